@@ -1,0 +1,74 @@
+using UnityEngine;
+/// <summary>
+/// A two-button dialog whose children are looked up by name in Start.
+/// </summary>
+public class AskDoWinManager : BaseWin {
+	private Transform m_tranform;
+	
+	//UI Events
+	private GameObject AskExitButton;
+	private GameObject AskYesButton;
+	private GameObject TitleLabel;
+	private GameObject MsgLabel;
+
+    public delegate void ClickOkBtn(GameObject vBtn);
+    private ClickOkBtn vTest;
+	// Use this for initialization
+	void Start ()
+    {
+		//初始化
+		m_tranform = transform;
+		
+        //部件
+		AskExitButton = getGameObjForEvent(m_tranform,  "AskExitButton");
+        UIEventListener.Get(AskExitButton).onClick = onBtnClick;
+		
+		AskYesButton = getGameObjForEvent(m_tranform,  "AskYesButton");
+        UIEventListener.Get(AskYesButton).onClick = onBtnClick;
+
+        TitleLabel = getGameObjForEvent(m_tranform, "TitleLabel");
+        MsgLabel = getGameObjForEvent(m_tranform, "MsgLabel");
+
+        vTest = test;
+		// Clears both labels. If SetTitleAndMsg is called before Start, the label fields are still
+		// null.
+		SetTitleAndMsg("","");
+	}
+	
+	// Update is called once per frame
+	void Update ()
+    {
+	}
+
+    private void onBtnClick(GameObject vBtn)
+    {
+
+        // The exit button runs the click delegate and then destroys the dialog; the yes button
+        // only destroys it.
+        switch(vBtn.name)
+        {
+            case "AskExitButton" :                
+                vTest(vBtn);
+                Destroy(gameObject);
+                break;
+            case "AskYesButton" :                
+                Destroy(gameObject);
+                break;
+        }
+    }
+    public  static void test(GameObject vBtn)
+    {
+        Debug.Log(".........................111"+vBtn.name);
+    }
+	
+	/// <summary>
+	/// 设置标题和内容
+	/// </summary>
+	/// <param name="vTitle"></param>
+	/// <param name="vMSg"></param>
+	public void SetTitleAndMsg(string vTitle,string vMSg)
+	{
+		TitleLabel.GetComponent<UILabel>().text = vTitle;
+		MsgLabel.GetComponent<UILabel>().text = vMSg;
+	}
+}

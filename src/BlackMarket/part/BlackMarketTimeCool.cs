@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace BlackMarket.part
+{
+    [System.Serializable]
+    public class BlackMarketTimeCool
+    {
+        public BlackMarketTimeCool()
+        {
+           
+        }
+    }
+}

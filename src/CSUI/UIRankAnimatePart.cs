@@ -1,0 +1,15 @@
+using System;
+using Packet;
+
+namespace CSUI
+{
+    [Serializable]
+    public class UIRankAnimatePart:UIAnimatePart
+    {
+        public void Show(bool isShow)
+        {
+            _go=isShow;
+            _moving=true;
+        }
+    }
+}

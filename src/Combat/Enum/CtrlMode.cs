@@ -1,0 +1,12 @@
+namespace Combat.Enum
+{
+    public enum CtrlMode : byte
+    {
+        /// <summary>
+        /// The underlying type is byte, with None at 0 by position.
+        /// </summary>
+        None,
+        First,
+        Third,
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using Combat.SkinMgr.SkinCharacter;
+using Combat.Data;
+
+namespace Combat.SkinMgr.Model
+{
+    /// <summary>
+    /// The third-person weapon model type that CombatSkinThirdManager looks up on loaded weapons.
+    /// </summary>
+    public class CombatSkinWponThird : CombatSkinWpon
+    {
+    }
+}

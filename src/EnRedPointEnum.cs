@@ -1,0 +1,5 @@
+public enum EnRedPointEnum
+{
+    FriendChat = 0,
+    PMChat = 1
+}

@@ -1,0 +1,11 @@
+using System;
+
+[Serializable]
+public enum FightState : byte
+{
+    /// <summary>
+    /// The byte base type; None is 0.
+    /// </summary>
+    None,
+    Finish
+}

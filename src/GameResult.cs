@@ -1,0 +1,9 @@
+public enum GameResult
+{
+    /// <summary>
+    /// Gaming is 0, the default.
+    /// </summary>
+    Gaming,
+    TeamA_Win,
+    TeamB_Win
+}

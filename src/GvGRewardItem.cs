@@ -1,0 +1,13 @@
+using UnityEngine;
+using Engine.Utility;
+
+/// <summary>
+/// GvG-specific type for reward entries; all behavior comes from ESRewardItemNew.
+/// </summary>
+public class GvGRewardItem :ESRewardItemNew
+{
+    public GvGRewardItem()
+    {
+        
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+using Game.UI;
+
+
+    /// <summary>
+    /// Empty base type for hot-update UI.
+    /// </summary>
+    public class HotUpdateUIBase:MonoBehaviour
+    {
+        
+    }
+
+    public class HotUpdateUIPanel : HotUpdateUIBase
+    {
+
+    }

@@ -1,0 +1,7 @@
+public interface IPveEvent
+{
+    /// <summary>
+    /// One parameterless trigger for a PVE event.
+    /// </summary>
+    void EventTrigger();	
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using Game.UI;
+using Controller;
+
+namespace Interface
+{
+    /// <summary>
+    /// The argument is a UnityEngine.Object.
+    /// </summary>
+    public interface IBehaviour
+    {
+        void OnBehaviour(Object obj);
+    }
+}

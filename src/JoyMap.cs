@@ -1,0 +1,8 @@
+using Combat.Interface.Equip;
+
+/// <summary>
+/// Empty placeholder type; nothing in this file reads or writes it.
+/// </summary>
+public class JoyMap
+{
+}

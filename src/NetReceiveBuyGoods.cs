@@ -1,0 +1,17 @@
+using System;
+using CS.Net;
+using Config;
+
+public class NetReceiveBuyGoods
+{
+    public NetReceiveBuyGoods(NetPacket package)
+    {
+        NetBitStream mReceiveNetBitStream = new NetBitStream();
+        mReceiveNetBitStream.BeginRead(package);
+        Int32 size = mReceiveNetBitStream.ReadInt();
+        Int32 errorCode = mReceiveNetBitStream.ReadInt();
+        int mGoodLibraryType = mReceiveNetBitStream.ReadInt();
+        int mGoodGID = mReceiveNetBitStream.ReadInt();
+        GameProData.Inst().OnGetGoodstReceive(mGoodLibraryType, mGoodGID, errorCode);
+    }
+}

@@ -1,0 +1,17 @@
+using CS.Net;
+using UnityEngine;
+
+
+public class NetReceiveRoomList
+	{
+    public NetReceiveRoomList(NetPacket package)
+		{
+		CS.Net.NetBitStream bs = new CS.Net.NetBitStream ();
+		bs.BeginRead (package);
+			
+		// This reply's body is not read; it only closes the server connection.
+		NetSendToServer.Close ();
+			
+		}
+		
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+using System.Net.Sockets;
+using UnityNetwork;
+using CS.Net;
+
+using CS.Game;
+using CS.Manager;
+
+using CS.Protocol;
+
+using Utils;
+
+
+using Fighting;
+
+public class NetReceiveWebBtnShow
+{
+    public NetReceiveWebBtnShow(NetPacket package)
+	{
+		NetBitStream stream = new NetBitStream();
+		stream.BeginRead(package);
+		
+		int retcode = stream.ReadInt();
+        GameProData.Inst().webBtnShow = stream.ReadInt();
+    }
+}

@@ -1,0 +1,20 @@
+using CS.Net;
+using Module.Log;
+using UI.Channels;
+using UnityEngine;
+using AppStart;
+public class NetSendRanageByFire
+{
+    /// <summary>
+    /// This packet sends no player ID, only the item ID and the count.
+    /// </summary>
+    public NetSendRanageByFire(int vId, int vCount)
+    {
+        NetBitStream send = new NetBitStream();
+        send.BeginWrite(7435);
+        send.WriteInt(vId);
+        send.WriteInt(vCount);
+        send.EncodeHeader();
+        PhotonTool.clinet.Send(send);
+    }
+}

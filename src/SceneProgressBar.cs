@@ -1,0 +1,11 @@
+using UnityEngine;
+
+using CSUI.Core;
+
+public class SceneProgressBar : MonoBehaviour
+{
+    void Start()
+    {
+        UIManager.GetInstance().ClearAllWindow();
+    }
+}

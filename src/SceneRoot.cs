@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SceneRoot : MonoBehaviour 
+{
+	public UICamera uicamera;
+}

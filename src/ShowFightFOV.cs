@@ -1,0 +1,20 @@
+using UnityEngine;
+using NewRoom;
+
+public class ShowFightFOV : MonoBehaviour
+{
+    private TextMesh text;
+    private void Awake()
+    {
+        text = GetComponent<TextMesh>();
+    }
+    private void Update()
+    {
+        // The text keeps its last value until the room controller exists.
+        if (RoomManager.Inst.ctrl != null)
+        {
+            text.text = "FOV:" + RoomManager.Inst.ctrl.lookat.Camera.fieldOfView;
+        }
+    }
+
+}

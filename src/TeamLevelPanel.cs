@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class TeamLevelPanel : MonoBehaviour {
+    void Start()
+    {
+
+    }
+
+	void Update () {
+	}
+}

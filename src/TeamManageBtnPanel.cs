@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class TeamManageBtnPanel : MonoBehaviour {
+    void Start()
+    {
+
+    }
+
+	void Update () {
+	}
+}

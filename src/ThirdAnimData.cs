@@ -1,0 +1,21 @@
+using System;
+using Action = CS.Game.Action;
+
+public class ThirdAnimData
+{
+    public FightWeaponType FightWeaponType;
+
+    public FightActionType FightActionType;
+
+    public string ArtName;
+
+    public string ProgramName;
+
+    public FightBodyType FightBodyType;
+
+    public FightMaskType FightMaskType;
+
+    public FightWalkType FightWalkType;
+
+    public FightDirectionType FightDirectionType;
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class TitleItem : MonoBehaviour {
+    public UISprite TiTleIcon;
+    public UILabel TitleLbl;
+    public void InitTitleItem()
+    {
+        
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using CSUI;
+
+/// <summary>
+/// Gives each hud item its own Uibase record.
+/// </summary>
+public class UIBaseItem : CSUI.HudItem
+{
+    protected Uibase uibase = new Uibase();
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty item type; all behavior comes from HudItem.
+/// </summary>
+public class WelveraItem : HudItem {
+
+	void Start () {
+	
+	}
+
+	void Update () {
+	
+	}
+}

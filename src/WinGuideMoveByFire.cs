@@ -1,0 +1,18 @@
+using UnityEngine;
+using CSUI.Core;
+
+/// <summary>
+/// Popup showing the move-while-firing hint; it only sets up window data.
+/// </summary>
+public class WinGuideMoveByFire : CSUI.Core.UIBaseWindow {
+    public override void InitWindowOnAwake() {
+        windowID = HudType.winGuideMoveByFire;
+        windowData.windowType = CSUI.Core.UIWindowType.PopUp;
+        windowData.HudName = LanguageManager.GetText(LanguageKey.WINGUIDETALK_PASS_INFO);
+        InitWindowCoreData();
+        base.InitWindowOnAwake();
+    }
+    protected override void InitWindowCoreData() {
+        base.InitWindowCoreData();
+    }
+}
