@@ -1,0 +1,4 @@
+// Replacements for Unity plug-ins: see README.md.
+namespace Plugins
+{
+}

@@ -1,0 +1,4 @@
+// Stands in for the Unity engine: see README.md.
+namespace UnityEngine
+{
+}
