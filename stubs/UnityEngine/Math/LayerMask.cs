@@ -1,0 +1,74 @@
+// Stand-in for the Unity engine: LayerMask. The project's layer table is not here: Unity's built-in names keep their
+// numbers, and any other name asked for gets the next free user layer (8 and up), the same number every time.
+
+namespace UnityEngine
+{
+	public struct LayerMask
+	{
+		private static readonly string[] s_Names = new string[32];
+		private static readonly object s_Lock = new object();
+
+		static LayerMask()
+		{
+			s_Names[0] = "Default";
+			s_Names[1] = "TransparentFX";
+			s_Names[2] = "Ignore Raycast";
+			s_Names[4] = "Water";
+			s_Names[5] = "UI";
+		}
+
+		private int m_Mask;
+
+		public int value { get { return m_Mask; } set { m_Mask = value; } }
+
+		public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
+
+		public static implicit operator LayerMask(int intVal)
+		{
+			LayerMask m;
+			m.m_Mask = intVal;
+			return m;
+		}
+
+		public static string LayerToName(int layer)
+		{
+			if (layer < 0 || layer >= 32)
+				return string.Empty;
+			lock (s_Lock)
+				return s_Names[layer] ?? string.Empty;
+		}
+
+		public static int NameToLayer(string layerName)
+		{
+			if (string.IsNullOrEmpty(layerName))
+				return -1;
+			lock (s_Lock)
+			{
+				for (int i = 0; i < 32; i++)
+					if (s_Names[i] == layerName)
+						return i;
+				for (int i = 8; i < 32; i++)
+				{
+					if (s_Names[i] == null)
+					{
+						s_Names[i] = layerName;
+						return i;
+					}
+				}
+			}
+			return -1;
+		}
+
+		public static int GetMask(params string[] layerNames)
+		{
+			int mask = 0;
+			foreach (string name in layerNames)
+			{
+				int layer = NameToLayer(name);
+				if (layer != -1)
+					mask |= 1 << layer;
+			}
+			return mask;
+		}
+	}
+}
