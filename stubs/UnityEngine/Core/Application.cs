@@ -1,0 +1,188 @@
+// Stand-in for the Unity engine: Application (paths under EngineHost.DataPath, platform, levels, log callbacks).
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+	public sealed class Application
+	{
+		public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
+		static LogCallback s_LogCallback;
+		static string s_LoadedLevelName = "";
+		static int s_LoadedLevel;
+
+		public static event LogCallback logMessageReceived;
+
+		public static void RegisterLogCallback(LogCallback handler)
+		{
+			s_LogCallback = handler;
+		}
+
+		public static void RegisterLogCallbackThreaded(LogCallback handler)
+		{
+			s_LogCallback = handler;
+		}
+
+		internal static void RaiseLog(string condition, string stackTrace, LogType type)
+		{
+			LogCallback cb = s_LogCallback;
+			if (cb != null)
+				cb(condition, stackTrace, type);
+			LogCallback ev = logMessageReceived;
+			if (ev != null)
+				ev(condition, stackTrace, type);
+		}
+
+		static string Folder(string name)
+		{
+			string path = Path.Combine(EngineHost.DataPath, name);
+			Directory.CreateDirectory(path);
+			return path;
+		}
+
+		public static string dataPath
+		{
+			get { return Folder("Data"); }
+		}
+
+		public static string persistentDataPath
+		{
+			get { return Folder("Persistent"); }
+		}
+
+		public static string temporaryCachePath
+		{
+			get { return Folder("Cache"); }
+		}
+
+		public static string streamingAssetsPath
+		{
+			get { return Folder("StreamingAssets"); }
+		}
+
+		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
+
+		public static bool isEditor
+		{
+			get { return false; }
+		}
+
+		public static bool isMobilePlatform
+		{
+			get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; }
+		}
+
+		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+
+		public static string version { get; set; } = "1.0.0";
+
+		public static string unityVersion
+		{
+			get { return "5.3.4f1"; }
+		}
+
+		public static string bundleIdentifier { get; set; } = "com.game.client";
+
+		public static string productName { get; set; } = "Game";
+
+		public static string companyName { get; set; } = "Company";
+
+		public static int targetFrameRate { get; set; } = -1;
+
+		public static bool runInBackground { get; set; }
+
+		public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.Normal;
+
+		public static bool isPlaying
+		{
+			get { return true; }
+		}
+
+		public static bool isLoadingLevel
+		{
+			get { return EngineHost.IsLoadingLevel; }
+		}
+
+		public static string loadedLevelName
+		{
+			get { return s_LoadedLevelName; }
+		}
+
+		public static int loadedLevel
+		{
+			get { return s_LoadedLevel; }
+		}
+
+		public static int levelCount
+		{
+			get { return EngineHost.LevelNames.Count; }
+		}
+
+		// set by the start, read back by tests
+		public static bool HasQuit { get; private set; }
+
+		public static string LastOpenedURL { get; private set; }
+
+		static int IndexOf(string name)
+		{
+			int i = EngineHost.LevelNames.IndexOf(name);
+			return i;
+		}
+
+		static string NameOf(int index)
+		{
+			return index >= 0 && index < EngineHost.LevelNames.Count ? EngineHost.LevelNames[index] : index.ToString();
+		}
+
+		public static void LoadLevel(string name)
+		{
+			EngineHost.RequestLoadLevel(name, IndexOf(name));
+		}
+
+		public static void LoadLevel(int index)
+		{
+			EngineHost.RequestLoadLevel(NameOf(index), index);
+		}
+
+		public static AsyncOperation LoadLevelAsync(string levelName)
+		{
+			return EngineHost.RequestLoadLevel(levelName, IndexOf(levelName));
+		}
+
+		public static AsyncOperation LoadLevelAsync(int index)
+		{
+			return EngineHost.RequestLoadLevel(NameOf(index), index);
+		}
+
+		internal static void SetLoadedLevel(string name, int index)
+		{
+			s_LoadedLevelName = name;
+			s_LoadedLevel = index;
+		}
+
+		public static void Quit()
+		{
+			if (HasQuit)
+				return;
+			HasQuit = true;
+			EngineHost.Quit();
+		}
+
+		public static void OpenURL(string url)
+		{
+			LastOpenedURL = url;
+			Debug.Log("OpenURL: " + url);
+		}
+
+		internal static void ResetState()
+		{
+			s_LogCallback = null;
+			logMessageReceived = null;
+			s_LoadedLevelName = "";
+			s_LoadedLevel = 0;
+			HasQuit = false;
+			LastOpenedURL = null;
+		}
+	}
+}

@@ -1,0 +1,251 @@
+// Stand-in for the Unity engine: Instantiate's deep copy of a tree of GameObjects and their components.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.Serialization;
+
+namespace UnityEngine
+{
+	// Copies the objects, the Transforms and every component with its field values. Fields that hold an object of
+	// the copied tree point at its copy; other Unity objects (assets, scene objects outside the tree) are shared.
+	// Arrays, List<T> and [Serializable] classes are copied by value; delegates and other containers (dictionaries,
+	// non-serializable classes) keep the value the new component was constructed with, as Unity does not serialize them.
+	internal static class Cloner
+	{
+		const BindingFlags FieldFlags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+		const int MaxDepth = 8;
+		static readonly Dictionary<Type, FieldInfo[]> s_Fields = new Dictionary<Type, FieldInfo[]>();
+
+		public static Object Clone(Object original, Transform parent, bool placed, Vector3 position, Quaternion rotation)
+		{
+			if (ReferenceEquals(original, null) || original.m_Destroyed)
+				throw new ArgumentException("The Object you want to instantiate is null.");
+			GameObject go = original as GameObject;
+			Component comp = original as Component;
+			if (ReferenceEquals(go, null) && !ReferenceEquals(comp, null))
+				go = comp.m_GameObject;
+			if (ReferenceEquals(go, null))
+			{
+				Object copy = original.CloneShallow();
+				copy.name = original.name + "(Clone)";
+				ScriptableObject so = copy as ScriptableObject;
+				if (!ReferenceEquals(so, null))
+					EngineHost.s_ScriptableObjects.Add(so);
+				return copy;
+			}
+			Dictionary<object, object> map = new Dictionary<object, object>(ReferenceComparer.Instance);
+			List<KeyValuePair<Component, Component>> pairs = new List<KeyValuePair<Component, Component>>();
+			bool wasBuilding = EngineHost.s_Building;
+			GameObject root;
+			EngineHost.s_Building = true;
+			try
+			{
+				root = CopyTree(go, map, pairs);
+			}
+			finally
+			{
+				EngineHost.s_Building = wasBuilding;
+			}
+			foreach (KeyValuePair<Component, Component> p in pairs)
+				CopyFields(p.Key, p.Value, map);
+			root.name = go.name + "(Clone)";
+			Transform rt = root.m_Transform;
+			if (!ReferenceEquals(parent, null) && !parent.m_Destroyed)
+			{
+				rt.m_Parent = parent;
+				parent.m_Children.Add(rt);
+			}
+			if (placed)
+			{
+				rt.position = position;
+				rt.rotation = rotation;
+			}
+			if (!wasBuilding)
+				EngineHost.Enter(root);
+			return ReferenceEquals(comp, null) ? (Object)root : (Object)map[comp];
+		}
+
+		static GameObject CopyTree(GameObject src, Dictionary<object, object> map, List<KeyValuePair<Component, Component>> pairs)
+		{
+			GameObject dst = new GameObject(src.name);
+			dst.tag = src.tag;
+			dst.layer = src.layer;
+			dst.m_ActiveSelf = src.m_ActiveSelf;
+			dst.hideFlags = src.hideFlags;
+			map[src] = dst;
+			map[src.m_Transform] = dst.m_Transform;
+			dst.m_Transform.localPosition = src.m_Transform.localPosition;
+			dst.m_Transform.localRotation = src.m_Transform.localRotation;
+			dst.m_Transform.localScale = src.m_Transform.localScale;
+			foreach (Component c in src.m_Components)
+			{
+				if (c is Transform || c.m_Destroyed)
+					continue;
+				Component copy;
+				try
+				{
+					copy = (Component)Activator.CreateInstance(c.GetType(), true);
+				}
+				catch (Exception)
+				{
+					copy = (Component)FormatterServices.GetUninitializedObject(c.GetType());
+				}
+				copy.m_GameObject = dst;
+				Behaviour b = c as Behaviour;
+				if (!ReferenceEquals(b, null))
+					((Behaviour)copy).m_Enabled = b.m_Enabled;
+				dst.m_Components.Add(copy);
+				map[c] = copy;
+				pairs.Add(new KeyValuePair<Component, Component>(c, copy));
+			}
+			foreach (Transform child in src.m_Transform.m_Children)
+			{
+				if (child.m_Destroyed)
+					continue;
+				GameObject cc = CopyTree(child.m_GameObject, map, pairs);
+				cc.m_Transform.m_Parent = dst.m_Transform;
+				dst.m_Transform.m_Children.Add(cc.m_Transform);
+			}
+			return dst;
+		}
+
+		static FieldInfo[] FieldsOf(Type type)
+		{
+			FieldInfo[] fields;
+			if (!s_Fields.TryGetValue(type, out fields))
+			{
+				List<FieldInfo> list = new List<FieldInfo>();
+				for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
+				{
+					if (t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour) || t == typeof(Transform))
+						break;
+					foreach (FieldInfo f in t.GetFields(FieldFlags))
+					{
+						if (f.IsInitOnly || f.IsLiteral || typeof(Delegate).IsAssignableFrom(f.FieldType))
+							continue;
+						list.Add(f);
+					}
+				}
+				fields = list.ToArray();
+				s_Fields[type] = fields;
+			}
+			return fields;
+		}
+
+		static void CopyFields(object src, object dst, Dictionary<object, object> map)
+		{
+			foreach (FieldInfo f in FieldsOf(src.GetType()))
+			{
+				object value = f.GetValue(src);
+				bool ok;
+				object copy = CopyValue(value, f.FieldType, map, 0, out ok);
+				if (ok)
+					f.SetValue(dst, copy);
+			}
+		}
+
+		// Returns the value to store in the copy; ok is false where the copy keeps its own initial value.
+		static object CopyValue(object value, Type declared, Dictionary<object, object> map, int depth, out bool ok)
+		{
+			ok = true;
+			if (value == null)
+				return null;
+			Type type = value.GetType();
+			if (type.IsPrimitive || type.IsEnum || value is string || value is decimal)
+				return value;
+			Object uo = value as Object;
+			if (!ReferenceEquals(uo, null))
+			{
+				object mapped;
+				return map.TryGetValue(uo, out mapped) ? mapped : value;
+			}
+			if (value is Delegate || depth >= MaxDepth)
+			{
+				ok = false;
+				return null;
+			}
+			if (type.IsValueType)
+			{
+				if (type.Assembly == typeof(Object).Assembly || !type.IsSerializable)
+					return value;
+				object boxed = value;
+				CopyFieldsOf(value, boxed, map, depth + 1);
+				return boxed;
+			}
+			Array array = value as Array;
+			if (array != null)
+			{
+				if (array.Rank != 1)
+					return array.Clone();
+				Array copy = Array.CreateInstance(type.GetElementType(), array.Length);
+				for (int i = 0; i < array.Length; i++)
+				{
+					bool eok;
+					object e = CopyValue(array.GetValue(i), type.GetElementType(), map, depth + 1, out eok);
+					if (eok)
+						copy.SetValue(e, i);
+				}
+				return copy;
+			}
+			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+			{
+				IList list = (IList)value;
+				IList copy = (IList)Activator.CreateInstance(type);
+				Type et = type.GetGenericArguments()[0];
+				foreach (object item in list)
+				{
+					bool eok;
+					object e = CopyValue(item, et, map, depth + 1, out eok);
+					copy.Add(eok ? e : null);
+				}
+				return copy;
+			}
+			if (type.IsSerializable && !type.IsGenericType && !IsSystemType(type))
+			{
+				object copy = FormatterServices.GetUninitializedObject(type);
+				CopyFieldsOf(value, copy, map, depth + 1);
+				return copy;
+			}
+			ok = false;
+			return null;
+		}
+
+		static bool IsSystemType(Type type)
+		{
+			string ns = type.Namespace ?? "";
+			return ns == "System" || ns.StartsWith("System.", StringComparison.Ordinal);
+		}
+
+		static void CopyFieldsOf(object src, object dst, Dictionary<object, object> map, int depth)
+		{
+			for (Type t = src.GetType(); t != null && t != typeof(object); t = t.BaseType)
+			{
+				foreach (FieldInfo f in t.GetFields(FieldFlags))
+				{
+					if (f.IsLiteral)
+						continue;
+					bool ok;
+					object v = CopyValue(f.GetValue(src), f.FieldType, map, depth, out ok);
+					if (ok)
+						f.SetValue(dst, v);
+				}
+			}
+		}
+
+		sealed class ReferenceComparer : IEqualityComparer<object>
+		{
+			public static readonly ReferenceComparer Instance = new ReferenceComparer();
+
+			public new bool Equals(object x, object y)
+			{
+				return ReferenceEquals(x, y);
+			}
+
+			public int GetHashCode(object obj)
+			{
+				return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(obj);
+			}
+		}
+	}
+}

@@ -1,0 +1,119 @@
+// Stand-in for the Unity engine: Debug (log to the console and to Application's log callbacks).
+using System;
+using System.Diagnostics;
+
+namespace UnityEngine
+{
+	public sealed class Debug
+	{
+		public static bool isDebugBuild
+		{
+			get { return true; }
+		}
+
+		public static bool developerConsoleVisible { get; set; }
+
+		static void Write(LogType type, object message, string stackTrace)
+		{
+			string text = message == null ? "Null" : message.ToString();
+			string prefix = type == LogType.Log ? "" : type.ToString() + ": ";
+			Console.WriteLine(prefix + text);
+			Application.RaiseLog(text, stackTrace ?? "", type);
+		}
+
+		static string Trace()
+		{
+			return new StackTrace(2, false).ToString();
+		}
+
+		public static void Log(object message)
+		{
+			Write(LogType.Log, message, null);
+		}
+
+		public static void Log(object message, Object context)
+		{
+			Write(LogType.Log, message, null);
+		}
+
+		public static void LogFormat(string format, params object[] args)
+		{
+			Write(LogType.Log, string.Format(format, args), null);
+		}
+
+		public static void LogFormat(Object context, string format, params object[] args)
+		{
+			Write(LogType.Log, string.Format(format, args), null);
+		}
+
+		public static void LogWarning(object message)
+		{
+			Write(LogType.Warning, message, null);
+		}
+
+		public static void LogWarning(object message, Object context)
+		{
+			Write(LogType.Warning, message, null);
+		}
+
+		public static void LogWarningFormat(string format, params object[] args)
+		{
+			Write(LogType.Warning, string.Format(format, args), null);
+		}
+
+		public static void LogError(object message)
+		{
+			Write(LogType.Error, message, Trace());
+		}
+
+		public static void LogError(object message, Object context)
+		{
+			Write(LogType.Error, message, Trace());
+		}
+
+		public static void LogErrorFormat(string format, params object[] args)
+		{
+			Write(LogType.Error, string.Format(format, args), Trace());
+		}
+
+		public static void LogException(Exception exception)
+		{
+			if (exception == null)
+				return;
+			Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace);
+		}
+
+		public static void LogException(Exception exception, Object context)
+		{
+			LogException(exception);
+		}
+
+		public static void DrawLine(Vector3 start, Vector3 end)
+		{
+		}
+
+		public static void DrawLine(Vector3 start, Vector3 end, Color color)
+		{
+		}
+
+		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration)
+		{
+		}
+
+		public static void DrawRay(Vector3 start, Vector3 dir)
+		{
+		}
+
+		public static void DrawRay(Vector3 start, Vector3 dir, Color color)
+		{
+		}
+
+		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration)
+		{
+		}
+
+		public static void Break()
+		{
+		}
+	}
+}

@@ -1,4 +1,0 @@
-// Stands in for the Unity engine: see README.md.
-namespace UnityEngine
-{
-}
