@@ -12,26 +12,11 @@ namespace UnityEngine
 		static string s_LoadedLevelName = "";
 		static int s_LoadedLevel;
 
-		public static event LogCallback logMessageReceived;
-
-		public static void RegisterLogCallback(LogCallback handler)
-		{
-			s_LogCallback = handler;
-		}
-
-		public static void RegisterLogCallbackThreaded(LogCallback handler)
-		{
-			s_LogCallback = handler;
-		}
-
 		internal static void RaiseLog(string condition, string stackTrace, LogType type)
 		{
 			LogCallback cb = s_LogCallback;
 			if (cb != null)
 				cb(condition, stackTrace, type);
-			LogCallback ev = logMessageReceived;
-			if (ev != null)
-				ev(condition, stackTrace, type);
 		}
 
 		static string Folder(string name)
@@ -63,30 +48,7 @@ namespace UnityEngine
 
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
 
-		public static bool isEditor
-		{
-			get { return false; }
-		}
-
-		public static bool isMobilePlatform
-		{
-			get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; }
-		}
-
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-
-		public static string version { get; set; } = "1.0.0";
-
-		public static string unityVersion
-		{
-			get { return "5.3.4f1"; }
-		}
-
-		public static string bundleIdentifier { get; set; } = "com.game.client";
-
-		public static string productName { get; set; } = "Game";
-
-		public static string companyName { get; set; } = "Company";
 
 		public static int targetFrameRate { get; set; } = -1;
 
@@ -112,11 +74,6 @@ namespace UnityEngine
 		public static int loadedLevel
 		{
 			get { return s_LoadedLevel; }
-		}
-
-		public static int levelCount
-		{
-			get { return EngineHost.LevelNames.Count; }
 		}
 
 		// set by the start, read back by tests
@@ -169,6 +126,10 @@ namespace UnityEngine
 			EngineHost.Quit();
 		}
 
+		public static void CaptureScreenshot(string filename)
+		{
+		}
+
 		public static void OpenURL(string url)
 		{
 			LastOpenedURL = url;
@@ -178,7 +139,6 @@ namespace UnityEngine
 		internal static void ResetState()
 		{
 			s_LogCallback = null;
-			logMessageReceived = null;
 			s_LoadedLevelName = "";
 			s_LoadedLevel = 0;
 			HasQuit = false;

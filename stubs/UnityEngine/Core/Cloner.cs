@@ -72,7 +72,6 @@ namespace UnityEngine
 			dst.tag = src.tag;
 			dst.layer = src.layer;
 			dst.m_ActiveSelf = src.m_ActiveSelf;
-			dst.hideFlags = src.hideFlags;
 			map[src] = dst;
 			map[src.m_Transform] = dst.m_Transform;
 			dst.m_Transform.localPosition = src.m_Transform.localPosition;

@@ -225,10 +225,5 @@ namespace UnityEngine
 					EngineHost.UpdateState(this);
 			}
 		}
-
-		public bool isActiveAndEnabled
-		{
-			get { return m_Enabled && !ReferenceEquals(m_GameObject, null) && m_GameObject.activeInHierarchy; }
-		}
 	}
 }

@@ -90,13 +90,6 @@ namespace UnityEngine
 			EngineHost.UpdateTree(this);
 		}
 
-		public void SetActiveRecursively(bool state)
-		{
-			foreach (Transform t in m_Transform.m_Children.ToArray())
-				t.m_GameObject.SetActiveRecursively(state);
-			SetActive(state);
-		}
-
 		// components
 
 		public T AddComponent<T>() where T : Component
@@ -110,11 +103,8 @@ namespace UnityEngine
 				return m_Transform;
 			foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
 			{
-				foreach (Type t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-				{
-					if (t != null && GetComponent(t) == null)
-						AddComponent(t);
-				}
+				if (req.m_Type0 != null && GetComponent(req.m_Type0) == null)
+					AddComponent(req.m_Type0);
 			}
 			Component c = (Component)Activator.CreateInstance(componentType, true);
 			c.m_GameObject = this;

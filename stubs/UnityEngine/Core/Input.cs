@@ -92,7 +92,6 @@ namespace UnityEngine
 			Array.Clear(s_Mouse, 0, 3);
 			s_Touches = new Touch[0];
 			mousePosition = Vector3.zero;
-			acceleration = Vector3.zero;
 			inputString = "";
 		}
 
@@ -100,11 +99,7 @@ namespace UnityEngine
 
 		public static Vector3 mousePosition { get; set; }
 
-		public static Vector3 acceleration { get; set; }
-
 		public static string inputString { get; set; } = "";
-
-		public static bool multiTouchEnabled { get; set; } = true;
 
 		public static int touchCount
 		{

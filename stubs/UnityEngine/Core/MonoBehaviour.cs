@@ -9,8 +9,6 @@ namespace UnityEngine
 	{
 		internal bool m_Started;
 
-		public bool useGUILayout { get; set; }
-
 		public void Invoke(string methodName, float time)
 		{
 			EngineHost.AddInvoke(this, methodName, time, -1f);
@@ -42,11 +40,6 @@ namespace UnityEngine
 		}
 
 		public Coroutine StartCoroutine(IEnumerator routine)
-		{
-			return EngineHost.StartCoroutine(this, routine, null);
-		}
-
-		public Coroutine StartCoroutine_Auto(IEnumerator routine)
 		{
 			return EngineHost.StartCoroutine(this, routine, null);
 		}

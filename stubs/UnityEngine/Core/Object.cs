@@ -18,8 +18,6 @@ namespace UnityEngine
 			set { m_Name = value ?? ""; }
 		}
 
-		public HideFlags hideFlags { get; set; }
-
 		public int GetInstanceID()
 		{
 			return m_InstanceID;

@@ -88,7 +88,7 @@ namespace UnityEngine
 					sb.Append(type).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(value)).Append('\n');
 				}
 				Directory.CreateDirectory(EngineHost.DataPath);
-				File.WriteAllText(FilePath, sb.ToString(), Encoding.UTF8);
+				File.WriteAllText(FilePath, sb.ToString(), new UTF8Encoding(false));
 			}
 		}
 

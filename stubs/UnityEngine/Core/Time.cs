@@ -26,17 +26,7 @@ namespace UnityEngine
 			get { return s_InFixedStep ? s_FixedDeltaTime : s_DeltaTime; }
 		}
 
-		public static float unscaledTime
-		{
-			get { return s_UnscaledTime; }
-		}
-
-		public static float unscaledDeltaTime
-		{
-			get { return s_UnscaledDeltaTime; }
-		}
-
-		public static float fixedTime
+		internal static float fixedTime
 		{
 			get { return s_FixedTime; }
 		}
@@ -45,11 +35,6 @@ namespace UnityEngine
 		{
 			get { return s_FixedDeltaTime; }
 			set { s_FixedDeltaTime = value > 0.0001f ? value : 0.0001f; }
-		}
-
-		public static float smoothDeltaTime
-		{
-			get { return s_DeltaTime; }
 		}
 
 		public static float timeScale
@@ -67,15 +52,6 @@ namespace UnityEngine
 		{
 			get { return s_UnscaledTime; }
 		}
-
-		public static float timeSinceLevelLoad
-		{
-			get { return s_Time; }
-		}
-
-		public static float maximumDeltaTime { get; set; }
-
-		public static int captureFramerate { get; set; }
 
 		internal static void BeginFrame()
 		{

@@ -300,16 +300,6 @@ namespace UnityEngine
 			return InverseTransformDirection(new Vector3(x, y, z));
 		}
 
-		public Vector3 TransformVector(Vector3 vector)
-		{
-			return TransformPoint(vector) - TransformPoint(Vector3.zero);
-		}
-
-		public Vector3 InverseTransformVector(Vector3 vector)
-		{
-			return InverseTransformPoint(vector) - InverseTransformPoint(Vector3.zero);
-		}
-
 		// movement
 
 		public void Translate(Vector3 translation)

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: WWW and WWWForm (file:// and http to this machine, fetched at once).
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -13,22 +12,10 @@ namespace UnityEngine
 		byte[] m_Bytes;
 		string m_Error;
 
-		public WWW(string url) : this(url, null, null)
-		{
-		}
-
-		public WWW(string url, WWWForm form) : this(url, form == null ? null : form.data, form == null ? null : form.headers)
-		{
-		}
-
-		public WWW(string url, byte[] postData) : this(url, postData, null)
-		{
-		}
-
-		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+		public WWW(string url)
 		{
 			m_Url = url;
-			Fetch(postData, headers);
+			Fetch();
 		}
 
 		public static WWW LoadFromCacheOrDownload(string url, int version)
@@ -36,22 +23,7 @@ namespace UnityEngine
 			return new WWW(url);
 		}
 
-		public static WWW LoadFromCacheOrDownload(string url, int version, uint crc)
-		{
-			return new WWW(url);
-		}
-
-		public static string EscapeURL(string s)
-		{
-			return Uri.EscapeDataString(s ?? "");
-		}
-
-		public static string UnEscapeURL(string s)
-		{
-			return Uri.UnescapeDataString(s ?? "");
-		}
-
-		void Fetch(byte[] postData, Dictionary<string, string> headers)
+		void Fetch()
 		{
 			try
 			{
@@ -76,25 +48,6 @@ namespace UnityEngine
 					HttpWebRequest request = (HttpWebRequest)WebRequest.Create(uri);
 					request.Timeout = 10000;
 					request.Proxy = null;
-					if (headers != null)
-					{
-						foreach (KeyValuePair<string, string> h in headers)
-						{
-							if (string.Equals(h.Key, "Content-Type", StringComparison.OrdinalIgnoreCase))
-								request.ContentType = h.Value;
-							else
-								request.Headers[h.Key] = h.Value;
-						}
-					}
-					if (postData != null)
-					{
-						request.Method = "POST";
-						if (request.ContentType == null)
-							request.ContentType = "application/x-www-form-urlencoded";
-						request.ContentLength = postData.Length;
-						using (Stream s = request.GetRequestStream())
-							s.Write(postData, 0, postData.Length);
-					}
 					using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
 					using (Stream s = response.GetResponseStream())
 					using (MemoryStream ms = new MemoryStream())
@@ -164,33 +117,5 @@ namespace UnityEngine
 
 	public sealed class WWWForm
 	{
-		readonly StringBuilder m_Data = new StringBuilder();
-
-		public void AddField(string fieldName, string value)
-		{
-			if (m_Data.Length > 0)
-				m_Data.Append('&');
-			m_Data.Append(Uri.EscapeDataString(fieldName)).Append('=').Append(Uri.EscapeDataString(value ?? ""));
-		}
-
-		public void AddField(string fieldName, int i)
-		{
-			AddField(fieldName, i.ToString());
-		}
-
-		public byte[] data
-		{
-			get { return Encoding.UTF8.GetBytes(m_Data.ToString()); }
-		}
-
-		public Dictionary<string, string> headers
-		{
-			get
-			{
-				Dictionary<string, string> h = new Dictionary<string, string>();
-				h["Content-Type"] = "application/x-www-form-urlencoded";
-				return h;
-			}
-		}
 	}
 }
