@@ -1,0 +1,343 @@
+// Stand-in for the Unity engine: Animator and the legacy Animation. Nothing is animated; parameters, states and
+// settings keep the values set on them.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum WrapMode
+	{
+		Once = 1,
+		Loop = 2,
+		PingPong = 4,
+		Default = 0,
+		ClampForever = 8,
+		Clamp = 1
+	}
+
+	public enum AnimatorCullingMode
+	{
+		AlwaysAnimate = 0,
+		CullUpdateTransforms = 1,
+		CullCompletely = 2,
+		BasedOnRenderers = 1
+	}
+
+	public enum PlayMode
+	{
+		StopSameLayer = 0,
+		StopAll = 4
+	}
+
+	public class RuntimeAnimatorController : Object
+	{
+		public AnimationClip[] animationClips { get { return new AnimationClip[0]; } }
+	}
+
+	public class AnimationClip : Object
+	{
+		private float m_FrameRate = 30f;
+
+		public float length { get; set; }
+		public float frameRate { get { return m_FrameRate; } set { m_FrameRate = value; } }
+		public WrapMode wrapMode { get; set; }
+	}
+
+	public struct AnimatorStateInfo
+	{
+		internal int m_Hash;
+		internal float m_NormalizedTime;
+		internal float m_Length;
+
+		public bool IsName(string name) { return Animator.StringToHash(name) == m_Hash; }
+		public int nameHash { get { return m_Hash; } }
+		public int shortNameHash { get { return m_Hash; } }
+		public int fullPathHash { get { return m_Hash; } }
+		public float normalizedTime { get { return m_NormalizedTime; } }
+		public float length { get { return m_Length; } }
+		public bool loop { get { return false; } }
+		public bool IsTag(string tag) { return false; }
+	}
+
+	public class Animator : Behaviour
+	{
+		private readonly Dictionary<int, float> m_Floats = new Dictionary<int, float>();
+		private readonly Dictionary<int, int> m_Ints = new Dictionary<int, int>();
+		private readonly Dictionary<int, bool> m_Bools = new Dictionary<int, bool>();
+		private readonly HashSet<int> m_Triggers = new HashSet<int>();
+		private readonly Dictionary<int, int> m_LayerState = new Dictionary<int, int>();
+		private float m_Speed = 1f;
+
+		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+		public AnimatorCullingMode cullingMode { get; set; }
+		public float speed { get { return m_Speed; } set { m_Speed = value; } }
+		public bool applyRootMotion { get; set; }
+
+		public static int StringToHash(string name)
+		{
+			// Stable, like Unity's (which is a CRC of the name): the same name gives the same number.
+			unchecked
+			{
+				int h = (int)2166136261;
+				foreach (char c in name ?? string.Empty)
+					h = (h ^ c) * 16777619;
+				return h;
+			}
+		}
+
+		public void SetFloat(string name, float value) { m_Floats[StringToHash(name)] = value; }
+		public void SetFloat(int id, float value) { m_Floats[id] = value; }
+		public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
+		public float GetFloat(int id) { float v; return m_Floats.TryGetValue(id, out v) ? v : 0f; }
+		public void SetInteger(string name, int value) { m_Ints[StringToHash(name)] = value; }
+		public void SetInteger(int id, int value) { m_Ints[id] = value; }
+		public int GetInteger(string name) { return GetInteger(StringToHash(name)); }
+		public int GetInteger(int id) { int v; return m_Ints.TryGetValue(id, out v) ? v : 0; }
+		public void SetBool(string name, bool value) { m_Bools[StringToHash(name)] = value; }
+		public void SetBool(int id, bool value) { m_Bools[id] = value; }
+		public bool GetBool(string name) { return GetBool(StringToHash(name)); }
+		public bool GetBool(int id) { bool v; return m_Bools.TryGetValue(id, out v) && v; }
+		public void SetTrigger(string name) { m_Triggers.Add(StringToHash(name)); }
+		public void SetTrigger(int id) { m_Triggers.Add(id); }
+		public void ResetTrigger(string name) { m_Triggers.Remove(StringToHash(name)); }
+		public void ResetTrigger(int id) { m_Triggers.Remove(id); }
+
+		public void Play(string stateName) { Play(StringToHash(stateName), -1); }
+		public void Play(string stateName, int layer) { Play(StringToHash(stateName), layer); }
+		public void Play(string stateName, int layer, float normalizedTime) { Play(StringToHash(stateName), layer); }
+		public void Play(int stateNameHash) { Play(stateNameHash, -1); }
+		public void Play(int stateNameHash, int layer, float normalizedTime) { Play(stateNameHash, layer); }
+		public void Play(int stateNameHash, int layer) { m_LayerState[Math.Max(layer, 0)] = stateNameHash; }
+
+		public void CrossFade(string stateName, float transitionDuration) { Play(stateName, -1); }
+		public void CrossFade(string stateName, float transitionDuration, int layer) { Play(stateName, layer); }
+		public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime) { Play(stateName, layer); }
+		public void CrossFade(int stateNameHash, float transitionDuration, int layer) { Play(stateNameHash, layer); }
+
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+		{
+			AnimatorStateInfo info = new AnimatorStateInfo();
+			int h;
+			if (m_LayerState.TryGetValue(layerIndex, out h))
+				info.m_Hash = h;
+			return info;
+		}
+
+		public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
+		public bool IsInTransition(int layerIndex) { return false; }
+		public void Rebind() { m_LayerState.Clear(); }
+		public void Update(float deltaTime) { }
+	}
+
+	public class AnimationState
+	{
+		private float m_Speed = 1f;
+		private float m_Weight = 1f;
+
+		public string name { get; set; }
+		public AnimationClip clip { get; set; }
+		public bool enabled { get; set; }
+		public float time { get; set; }
+		public float normalizedTime { get; set; }
+		public float speed { get { return m_Speed; } set { m_Speed = value; } }
+		public float weight { get { return m_Weight; } set { m_Weight = value; } }
+		public int layer { get; set; }
+		public WrapMode wrapMode { get; set; }
+		public float length { get { return clip != null ? clip.length : 0f; } }
+	}
+
+	public class Animation : Behaviour, IEnumerable
+	{
+		private readonly List<AnimationState> m_States = new List<AnimationState>();
+		private AnimationState m_Playing;
+
+		public AnimationClip clip { get; set; }
+		public bool playAutomatically { get; set; }
+		public WrapMode wrapMode { get; set; }
+		public AnimationCullingType cullingType { get; set; }
+
+		public AnimationState this[string name] { get { return Find(name); } }
+
+		public bool isPlaying { get { return m_Playing != null; } }
+
+		private AnimationState Find(string name)
+		{
+			foreach (AnimationState s in m_States)
+				if (s.name == name)
+					return s;
+			return null;
+		}
+
+		public int GetClipCount() { return m_States.Count; }
+		public AnimationClip GetClip(string name) { AnimationState s = Find(name); return s != null ? s.clip : null; }
+
+		public void AddClip(AnimationClip clip, string newName)
+		{
+			RemoveClip(newName);
+			AnimationState s = new AnimationState();
+			s.name = newName;
+			s.clip = clip;
+			m_States.Add(s);
+		}
+
+		public void RemoveClip(string clipName)
+		{
+			m_States.RemoveAll(s => s.name == clipName);
+		}
+
+		public bool Play() { return clip != null || m_States.Count > 0 ? Play(clip != null ? clip.name : m_States[0].name) : false; }
+		public bool Play(PlayMode mode) { return Play(); }
+		public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
+
+		public bool Play(string animation, PlayMode mode)
+		{
+			AnimationState s = Find(animation);
+			if (s == null)
+				return false;
+			s.enabled = true;
+			s.time = 0f;
+			m_Playing = s;
+			return true;
+		}
+
+		public void CrossFade(string animation) { Play(animation); }
+		public void CrossFade(string animation, float fadeLength) { Play(animation); }
+		public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation); }
+		public AnimationState CrossFadeQueued(string animation) { Play(animation); return Find(animation); }
+		public AnimationState PlayQueued(string animation) { Play(animation); return Find(animation); }
+		public bool IsPlaying(string name) { return m_Playing != null && m_Playing.name == name; }
+
+		public void Stop()
+		{
+			foreach (AnimationState s in m_States)
+				s.enabled = false;
+			m_Playing = null;
+		}
+
+		public void Stop(string name)
+		{
+			AnimationState s = Find(name);
+			if (s != null)
+				s.enabled = false;
+			if (m_Playing == s)
+				m_Playing = null;
+		}
+
+		public void Rewind() { foreach (AnimationState s in m_States) s.time = 0f; }
+		public void Sample() { }
+
+		public IEnumerator GetEnumerator() { return m_States.ToArray().GetEnumerator(); }
+	}
+
+	public enum AnimationCullingType
+	{
+		AlwaysAnimate = 0,
+		BasedOnRenderers = 1
+	}
+
+	public struct Keyframe
+	{
+		public Keyframe(float time, float value)
+		{
+			this.time = time;
+			this.value = value;
+			inTangent = 0f;
+			outTangent = 0f;
+		}
+
+		public Keyframe(float time, float value, float inTangent, float outTangent)
+		{
+			this.time = time;
+			this.value = value;
+			this.inTangent = inTangent;
+			this.outTangent = outTangent;
+		}
+
+		public float time { get; set; }
+		public float value { get; set; }
+		public float inTangent { get; set; }
+		public float outTangent { get; set; }
+	}
+
+	public class AnimationCurve
+	{
+		private Keyframe[] m_Keys;
+
+		public AnimationCurve(params Keyframe[] keys)
+		{
+			m_Keys = keys != null ? (Keyframe[])keys.Clone() : new Keyframe[0];
+			Array.Sort(m_Keys, (a, b) => a.time.CompareTo(b.time));
+		}
+
+		public AnimationCurve()
+			: this(new Keyframe[0])
+		{
+		}
+
+		public Keyframe[] keys
+		{
+			get { return (Keyframe[])m_Keys.Clone(); }
+			set { m_Keys = value != null ? (Keyframe[])value.Clone() : new Keyframe[0]; Array.Sort(m_Keys, (a, b) => a.time.CompareTo(b.time)); }
+		}
+
+		public int length { get { return m_Keys.Length; } }
+
+		public Keyframe this[int index] { get { return m_Keys[index]; } }
+
+		// Hermite interpolation between the keys around time, clamped at the ends.
+		public float Evaluate(float time)
+		{
+			if (m_Keys.Length == 0)
+				return 0f;
+			if (time <= m_Keys[0].time)
+				return m_Keys[0].value;
+			Keyframe last = m_Keys[m_Keys.Length - 1];
+			if (time >= last.time)
+				return last.value;
+			for (int i = 0; i < m_Keys.Length - 1; i++)
+			{
+				Keyframe a = m_Keys[i];
+				Keyframe b = m_Keys[i + 1];
+				if (time > b.time)
+					continue;
+				float dt = b.time - a.time;
+				if (dt <= 0f)
+					return b.value;
+				float t = (time - a.time) / dt;
+				float t2 = t * t;
+				float t3 = t2 * t;
+				float h00 = 2f * t3 - 3f * t2 + 1f;
+				float h10 = t3 - 2f * t2 + t;
+				float h01 = -2f * t3 + 3f * t2;
+				float h11 = t3 - t2;
+				return h00 * a.value + h10 * dt * a.outTangent + h01 * b.value + h11 * dt * b.inTangent;
+			}
+			return last.value;
+		}
+
+		public int AddKey(float time, float value)
+		{
+			return AddKey(new Keyframe(time, value));
+		}
+
+		public int AddKey(Keyframe key)
+		{
+			List<Keyframe> list = new List<Keyframe>(m_Keys);
+			list.Add(key);
+			keys = list.ToArray();
+			return Array.IndexOf(m_Keys, key);
+		}
+
+		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
+		{
+			float tangent = timeEnd != timeStart ? (valueEnd - valueStart) / (timeEnd - timeStart) : 0f;
+			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, tangent), new Keyframe(timeEnd, valueEnd, tangent, 0f));
+		}
+
+		public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
+		{
+			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, 0f), new Keyframe(timeEnd, valueEnd, 0f, 0f));
+		}
+	}
+}

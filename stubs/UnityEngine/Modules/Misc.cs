@@ -1,0 +1,57 @@
+// Stand-in for the Unity engine: Ping, the Android Java bridge and small enums. There is no network and no Java VM
+// here: a ping ends at once with no time (-1); Java calls do nothing and return the default.
+using System;
+
+namespace UnityEngine
+{
+	public enum FullScreenMovieControlMode
+	{
+		Full = 0,
+		Minimal = 1,
+		CancelOnInput = 2,
+		Hidden = 3
+	}
+
+	public sealed class Ping
+	{
+		public Ping(string address)
+		{
+			ip = address;
+		}
+
+		public string ip { get; private set; }
+		public bool isDone { get { return true; } }
+		public int time { get { return -1; } }
+
+		public void DestroyPing() { }
+	}
+
+	public class AndroidJavaObject : IDisposable
+	{
+		public AndroidJavaObject(string className, params object[] args)
+		{
+			ClassName = className;
+		}
+
+		internal string ClassName { get; private set; }
+
+		public void Call(string methodName, params object[] args) { }
+		public ReturnType Call<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
+		public void CallStatic(string methodName, params object[] args) { }
+		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
+		public FieldType Get<FieldType>(string fieldName) { return default(FieldType); }
+		public void Set<FieldType>(string fieldName, FieldType val) { }
+		public FieldType GetStatic<FieldType>(string fieldName) { return default(FieldType); }
+		public void SetStatic<FieldType>(string fieldName, FieldType val) { }
+
+		public void Dispose() { }
+	}
+
+	public class AndroidJavaClass : AndroidJavaObject
+	{
+		public AndroidJavaClass(string className)
+			: base(className)
+		{
+		}
+	}
+}

@@ -1,0 +1,110 @@
+// Stand-in for the Unity engine (old API, namespace UnityEngine): NavMeshAgent, NavMesh. There is no baked navigation
+// mesh: SamplePosition finds nothing; an agent keeps its settings and its destination, and does not move by itself.
+namespace UnityEngine
+{
+	public enum ObstacleAvoidanceType
+	{
+		NoObstacleAvoidance = 0,
+		LowQualityObstacleAvoidance = 1,
+		MedQualityObstacleAvoidance = 2,
+		GoodQualityObstacleAvoidance = 3,
+		HighQualityObstacleAvoidance = 4
+	}
+
+	public enum NavMeshPathStatus
+	{
+		PathComplete = 0,
+		PathPartial = 1,
+		PathInvalid = 2
+	}
+
+	public struct NavMeshHit
+	{
+		public Vector3 position { get; set; }
+		public Vector3 normal { get; set; }
+		public float distance { get; set; }
+		public int mask { get; set; }
+		public bool hit { get; set; }
+	}
+
+	public sealed class NavMesh
+	{
+		public const int AllAreas = -1;
+
+		public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
+		{
+			hit = new NavMeshHit();
+			return false;
+		}
+	}
+
+	public class NavMeshAgent : Behaviour
+	{
+		private float m_Speed = 3.5f;
+		private float m_AngularSpeed = 120f;
+		private float m_Acceleration = 8f;
+		private float m_Radius = 0.5f;
+		private float m_Height = 2f;
+		private bool m_UpdatePosition = true;
+		private bool m_UpdateRotation = true;
+		private ObstacleAvoidanceType m_Avoidance = ObstacleAvoidanceType.HighQualityObstacleAvoidance;
+		private Vector3 m_Destination;
+		private bool m_HasPath;
+
+		public float speed { get { return m_Speed; } set { m_Speed = value; } }
+		public float angularSpeed { get { return m_AngularSpeed; } set { m_AngularSpeed = value; } }
+		public float acceleration { get { return m_Acceleration; } set { m_Acceleration = value; } }
+		public float stoppingDistance { get; set; }
+		public float radius { get { return m_Radius; } set { m_Radius = value; } }
+		public float height { get { return m_Height; } set { m_Height = value; } }
+		public float baseOffset { get; set; }
+		public int avoidancePriority { get; set; }
+		public bool autoBraking { get; set; }
+		public bool updatePosition { get { return m_UpdatePosition; } set { m_UpdatePosition = value; } }
+		public bool updateRotation { get { return m_UpdateRotation; } set { m_UpdateRotation = value; } }
+		public ObstacleAvoidanceType obstacleAvoidanceType { get { return m_Avoidance; } set { m_Avoidance = value; } }
+		public Vector3 velocity { get; set; }
+		public Vector3 desiredVelocity { get { return Vector3.zero; } }
+		public bool isStopped { get; set; }
+		public bool pathPending { get { return false; } }
+		public bool hasPath { get { return m_HasPath; } }
+		public bool isOnNavMesh { get { return false; } }
+		public NavMeshPathStatus pathStatus { get { return m_HasPath ? NavMeshPathStatus.PathComplete : NavMeshPathStatus.PathInvalid; } }
+
+		public Vector3 destination
+		{
+			get { return m_Destination; }
+			set { SetDestination(value); }
+		}
+
+		public float remainingDistance
+		{
+			get { return m_HasPath && transform != null ? Vector3.Distance(transform.position, m_Destination) : 0f; }
+		}
+
+		public Vector3 nextPosition
+		{
+			get { return transform != null ? transform.position : Vector3.zero; }
+			set { }
+		}
+
+		public bool SetDestination(Vector3 target)
+		{
+			m_Destination = target;
+			m_HasPath = true;
+			return true;
+		}
+
+		public void ResetPath() { m_HasPath = false; }
+		public void Stop() { isStopped = true; }
+		public void Stop(bool stopUpdates) { isStopped = true; }
+		public void Resume() { isStopped = false; }
+
+		public bool Warp(Vector3 newPosition)
+		{
+			if (transform != null)
+				transform.position = newPosition;
+			return true;
+		}
+	}
+}

@@ -1,0 +1,100 @@
+// Stand-in for the Unity engine: fonts and text components (Font, TextMesh, GUIText, Canvas, UnityEngine.UI.Text).
+// Text components keep their text and settings; nothing is drawn.
+namespace UnityEngine
+{
+	public enum FontStyle
+	{
+		Normal = 0,
+		Bold = 1,
+		Italic = 2,
+		BoldAndItalic = 3
+	}
+
+	public sealed class Font : Object
+	{
+		public Font()
+		{
+		}
+
+		public Font(string name)
+		{
+			this.name = name;
+		}
+
+		public Material material { get; set; }
+		public int fontSize { get { return 0; } }
+		public bool dynamic { get { return true; } }
+
+		public bool HasCharacter(char c) { return true; }
+		public void RequestCharactersInTexture(string characters) { }
+		public void RequestCharactersInTexture(string characters, int size) { }
+		public void RequestCharactersInTexture(string characters, int size, FontStyle style) { }
+	}
+
+	public sealed class TextMesh : Component
+	{
+		private Color m_Color = Color.white;
+		private float m_CharacterSize = 1f;
+
+		public string text { get; set; }
+		public Font font { get; set; }
+		public int fontSize { get; set; }
+		public FontStyle fontStyle { get; set; }
+		public float characterSize { get { return m_CharacterSize; } set { m_CharacterSize = value; } }
+		public TextAnchor anchor { get; set; }
+		public TextAlignment alignment { get; set; }
+		public Color color { get { return m_Color; } set { m_Color = value; } }
+	}
+
+	public enum TextAlignment
+	{
+		Left = 0,
+		Center = 1,
+		Right = 2
+	}
+
+	public sealed class GUIText : GUIElement
+	{
+		private Color m_Color = Color.white;
+
+		public string text { get; set; }
+		public Font font { get; set; }
+		public int fontSize { get; set; }
+		public FontStyle fontStyle { get; set; }
+		public Color color { get { return m_Color; } set { m_Color = value; } }
+		public Vector2 pixelOffset { get; set; }
+	}
+
+	public enum RenderMode
+	{
+		ScreenSpaceOverlay = 0,
+		ScreenSpaceCamera = 1,
+		WorldSpace = 2
+	}
+
+	public sealed class Canvas : Behaviour
+	{
+		public RenderMode renderMode { get; set; }
+		public Camera worldCamera { get; set; }
+		public int sortingOrder { get; set; }
+
+		public static void ForceUpdateCanvases() { }
+	}
+}
+
+namespace UnityEngine.UI
+{
+	public class Text : MonoBehaviour
+	{
+		private Color m_Color = Color.white;
+		private int m_FontSize = 14;
+
+		public virtual string text { get; set; }
+		public Font font { get; set; }
+		public int fontSize { get { return m_FontSize; } set { m_FontSize = value; } }
+		public FontStyle fontStyle { get; set; }
+		public TextAnchor alignment { get; set; }
+		public bool supportRichText { get; set; }
+		public Color color { get { return m_Color; } set { m_Color = value; } }
+	}
+}
