@@ -31,6 +31,43 @@ namespace UnityEngine
 			}
 		}
 
+		// the legacy shortcut properties of Unity 4
+
+		public Renderer renderer
+		{
+			get { return GetComponent<Renderer>(); }
+		}
+
+		public Collider collider
+		{
+			get { return GetComponent<Collider>(); }
+		}
+
+		public AudioSource audio
+		{
+			get { return GetComponent<AudioSource>(); }
+		}
+
+		public Animation animation
+		{
+			get { return GetComponent<Animation>(); }
+		}
+
+		public ParticleSystem particleSystem
+		{
+			get { return GetComponent<ParticleSystem>(); }
+		}
+
+		public ParticleEmitter particleEmitter
+		{
+			get { return GetComponent<ParticleEmitter>(); }
+		}
+
+		public GUIText guiText
+		{
+			get { return GetComponent<GUIText>(); }
+		}
+
 		public string tag
 		{
 			get { return m_GameObject.tag; }

@@ -71,14 +71,6 @@ namespace UnityEngine
 		}
 	}
 
-	public enum FullScreenMovieControlMode
-	{
-		Full = 0,
-		Minimal = 1,
-		CancelOnInput = 2,
-		Hidden = 3
-	}
-
 	public sealed class Handheld
 	{
 		public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode)

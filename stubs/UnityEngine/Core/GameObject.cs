@@ -47,6 +47,11 @@ namespace UnityEngine
 			get { return this; }
 		}
 
+		public AudioSource audio
+		{
+			get { return GetComponent<AudioSource>(); }
+		}
+
 		public int layer { get; set; }
 
 		public string tag

@@ -105,6 +105,12 @@ namespace UnityEngine
 			}
 		}
 
+		// a blank placeholder: images are not decoded here
+		public Texture2D texture
+		{
+			get { return new Texture2D(2, 2); }
+		}
+
 		public AssetBundle assetBundle
 		{
 			get { return m_Error == null ? AssetBundle.FromBytes(m_Url, bytes) : null; }
