@@ -12,6 +12,11 @@ namespace UnityEngine
 		static string s_LoadedLevelName = "";
 		static int s_LoadedLevel;
 
+		public static void RegisterLogCallback(LogCallback handler)
+		{
+			s_LogCallback = handler;
+		}
+
 		internal static void RaiseLog(string condition, string stackTrace, LogType type)
 		{
 			LogCallback cb = s_LogCallback;

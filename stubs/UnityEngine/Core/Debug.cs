@@ -10,7 +10,7 @@ namespace UnityEngine
 		{
 			string text = message == null ? "Null" : message.ToString();
 			string prefix = type == LogType.Log ? "" : type.ToString() + ": ";
-			Console.WriteLine(prefix + text);
+			Console.WriteLine(type == LogType.Exception ? prefix + text + "\n" + stackTrace : prefix + text);
 			Application.RaiseLog(text, stackTrace ?? "", type);
 		}
 

@@ -446,7 +446,7 @@ namespace UnityEngine
 		{
 			if (routine == null)
 				return null;
-			if (!owner.m_GameObject.m_InScene || !owner.m_GameObject.activeInHierarchy)
+			if (ReferenceEquals(owner.m_GameObject, null) || !owner.m_GameObject.m_InScene || !owner.m_GameObject.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;

@@ -85,6 +85,11 @@ namespace UnityEngine
 			get { return m_Children.Count; }
 		}
 
+		public int GetChildCount()
+		{
+			return m_Children.Count;
+		}
+
 		public Transform GetChild(int index)
 		{
 			if (index < 0 || index >= m_Children.Count)
