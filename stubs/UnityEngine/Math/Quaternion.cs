@@ -34,6 +34,16 @@ namespace UnityEngine
 			w = newW;
 		}
 
+		public void SetLookRotation(Vector3 view)
+		{
+			this = LookRotation(view);
+		}
+
+		public void SetLookRotation(Vector3 view, Vector3 up)
+		{
+			this = LookRotation(view, up);
+		}
+
 		public static Quaternion Euler(float x, float y, float z)
 		{
 			return Euler(new Vector3(x, y, z));

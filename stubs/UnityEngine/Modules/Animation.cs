@@ -127,6 +127,7 @@ namespace UnityEngine
 		public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
 		public bool IsInTransition(int layerIndex) { return false; }
 		public void Rebind() { m_LayerState.Clear(); }
+		public void StopPlayback() { }
 		public void Update(float deltaTime) { }
 	}
 

@@ -60,6 +60,7 @@ namespace UnityEngine
 		public float baseOffset { get; set; }
 		public int avoidancePriority { get; set; }
 		public bool autoBraking { get; set; }
+		public bool autoTraverseOffMeshLink { get; set; }
 		public bool updatePosition { get { return m_UpdatePosition; } set { m_UpdatePosition = value; } }
 		public bool updateRotation { get { return m_UpdateRotation; } set { m_UpdateRotation = value; } }
 		public ObstacleAvoidanceType obstacleAvoidanceType { get { return m_Avoidance; } set { m_Avoidance = value; } }

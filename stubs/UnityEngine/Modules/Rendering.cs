@@ -41,6 +41,9 @@ namespace UnityEngine
 		{
 			get { return new Bounds(transform != null ? transform.position : Vector3.zero, Vector3.zero); }
 		}
+
+		public int sortingOrder { get; set; }
+		public string sortingLayerName { get; set; }
 	}
 
 	public class MeshRenderer : Renderer
@@ -64,6 +67,7 @@ namespace UnityEngine
 
 	public class ParticleSystemRenderer : Renderer
 	{
+		public float lengthScale { get; set; }
 	}
 
 	public class TrailRenderer : Renderer
@@ -75,10 +79,43 @@ namespace UnityEngine
 
 	public class LineRenderer : Renderer
 	{
+		private Vector3[] m_Positions = new Vector3[2];
+
+		public Color startColor { get; private set; }
+		public Color endColor { get; private set; }
+
+		public void SetColors(Color start, Color end)
+		{
+			startColor = start;
+			endColor = end;
+		}
+
+		public void SetPosition(int index, Vector3 position)
+		{
+			if (index >= 0 && index < m_Positions.Length)
+				m_Positions[index] = position;
+		}
 	}
 
 	public class Shader : Object
 	{
+		private static readonly Dictionary<string, int> s_Ids = new Dictionary<string, int>();
+
+		// The same name gives the same number for the whole run.
+		public static int PropertyToID(string name)
+		{
+			lock (s_Ids)
+			{
+				int id;
+				if (!s_Ids.TryGetValue(name, out id))
+				{
+					id = s_Ids.Count + 1;
+					s_Ids[name] = id;
+				}
+				return id;
+			}
+		}
+
 		public static Shader Find(string name)
 		{
 			Shader s = new Shader();
@@ -89,7 +126,13 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		private readonly Dictionary<string, object> m_Values = new Dictionary<string, object>();
+		private readonly Dictionary<int, object> m_Values = new Dictionary<int, object>();
+		private int m_RenderQueue = 2000;
+
+		// For Resources' blank placeholders.
+		internal Material()
+		{
+		}
 
 		public Material(Shader shader)
 		{
@@ -102,26 +145,47 @@ namespace UnityEngine
 			{
 				shader = source.shader;
 				name = source.name;
-				foreach (KeyValuePair<string, object> kv in source.m_Values)
+				m_RenderQueue = source.m_RenderQueue;
+				foreach (KeyValuePair<int, object> kv in source.m_Values)
 					m_Values[kv.Key] = kv.Value;
 			}
 		}
 
 		public Shader shader { get; set; }
+		public int renderQueue { get { return m_RenderQueue; } set { m_RenderQueue = value; } }
 
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
-		public bool HasProperty(string propertyName) { return m_Values.ContainsKey(propertyName); }
+		private T Get<T>(int id, T fallback)
+		{
+			object v;
+			return m_Values.TryGetValue(id, out v) && v is T ? (T)v : fallback;
+		}
 
-		public void SetColor(string propertyName, Color color) { m_Values[propertyName] = color; }
-		public Color GetColor(string propertyName) { object v; return m_Values.TryGetValue(propertyName, out v) && v is Color ? (Color)v : new Color(1f, 1f, 1f, 1f); }
-		public void SetFloat(string propertyName, float value) { m_Values[propertyName] = value; }
-		public float GetFloat(string propertyName) { object v; return m_Values.TryGetValue(propertyName, out v) && v is float ? (float)v : 0f; }
-		public void SetTexture(string propertyName, Texture texture) { m_Values[propertyName] = texture; }
-		public Texture GetTexture(string propertyName) { object v; return m_Values.TryGetValue(propertyName, out v) ? v as Texture : null; }
-		public void SetVector(string propertyName, Vector4 vector) { m_Values[propertyName] = vector; }
-		public Vector4 GetVector(string propertyName) { object v; return m_Values.TryGetValue(propertyName, out v) && v is Vector4 ? (Vector4)v : Vector4.zero; }
+		public bool HasProperty(string propertyName) { return m_Values.ContainsKey(Shader.PropertyToID(propertyName)); }
+
+		public void SetColor(string propertyName, Color color) { SetColor(Shader.PropertyToID(propertyName), color); }
+		public void SetColor(int nameID, Color color) { m_Values[nameID] = color; }
+		public Color GetColor(string propertyName) { return GetColor(Shader.PropertyToID(propertyName)); }
+		public Color GetColor(int nameID) { return Get(nameID, Color.white); }
+		public void SetFloat(string propertyName, float value) { SetFloat(Shader.PropertyToID(propertyName), value); }
+		public void SetFloat(int nameID, float value) { m_Values[nameID] = value; }
+		public float GetFloat(string propertyName) { return GetFloat(Shader.PropertyToID(propertyName)); }
+		public float GetFloat(int nameID) { return Get(nameID, 0f); }
+		public void SetInt(string propertyName, int value) { SetFloat(propertyName, value); }
+		public void SetInt(int nameID, int value) { SetFloat(nameID, value); }
+		public void SetTexture(string propertyName, Texture texture) { SetTexture(Shader.PropertyToID(propertyName), texture); }
+		public void SetTexture(int nameID, Texture texture) { m_Values[nameID] = texture; }
+		public Texture GetTexture(string propertyName) { return GetTexture(Shader.PropertyToID(propertyName)); }
+		public Texture GetTexture(int nameID) { return Get<Texture>(nameID, null); }
+		public void SetVector(string propertyName, Vector4 vector) { SetVector(Shader.PropertyToID(propertyName), vector); }
+		public void SetVector(int nameID, Vector4 vector) { m_Values[nameID] = vector; }
+		public Vector4 GetVector(string propertyName) { return GetVector(Shader.PropertyToID(propertyName)); }
+		public Vector4 GetVector(int nameID) { return Get(nameID, Vector4.zero); }
+
+		// Nothing is drawn: no pass to activate.
+		public bool SetPass(int pass) { return false; }
 	}
 
 	public class Texture : Object
@@ -169,7 +233,12 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		private Color[] m_Pixels;
+		private Color[] m_Pixels = new Color[0];
+
+		// For Resources' blank placeholders.
+		internal Texture2D()
+		{
+		}
 
 		public Texture2D(int width, int height)
 			: this(width, height, TextureFormat.RGBA32, true)
@@ -218,12 +287,18 @@ namespace UnityEngine
 		}
 
 		public byte[] EncodeToPNG() { return new byte[0]; }
+		public byte[] EncodeToJPG() { return new byte[0]; }
+		public void Compress(bool highQuality) { }
 
 		public void ReadPixels(Rect source, int destX, int destY) { }
 	}
 
 	public class RenderTexture : Texture
 	{
+		internal RenderTexture()
+		{
+		}
+
 		public RenderTexture(int width, int height, int depth)
 		{
 			this.width = width;
@@ -264,6 +339,7 @@ namespace UnityEngine
 		public Vector3[] normals { get; set; }
 		public Color[] colors { get; set; }
 		public Bounds bounds { get; set; }
+		public int subMeshCount { get { return 1; } }
 
 		public void Clear()
 		{

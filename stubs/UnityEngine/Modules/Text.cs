@@ -74,9 +74,12 @@ namespace UnityEngine
 
 	public sealed class Canvas : Behaviour
 	{
+		private float m_ScaleFactor = 1f;
+
 		public RenderMode renderMode { get; set; }
 		public Camera worldCamera { get; set; }
 		public int sortingOrder { get; set; }
+		public float scaleFactor { get { return m_ScaleFactor; } set { m_ScaleFactor = value; } }
 
 		public static void ForceUpdateCanvases() { }
 	}
@@ -96,5 +99,8 @@ namespace UnityEngine.UI
 		public TextAnchor alignment { get; set; }
 		public bool supportRichText { get; set; }
 		public Color color { get { return m_Color; } set { m_Color = value; } }
+
+		// A UI element's RectTransform; the stand-in's objects carry a plain Transform.
+		public Transform rectTransform { get { return transform; } }
 	}
 }
