@@ -4,14 +4,7 @@ using Broadcast;
 using Combat;
 using Combat.SkinMgr;
 using Combat.Data;
-using Npc;
-using Combat.UI;
-using Debuger;
-using Combat.Common.UI;
 using Combat.Controller;
-using Combat.Character;
-using Combat.Weapon;
-using Holoville.HOTween;
 using Combat.Game;
 using Fighting;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using XMLData;
 public class AchievePromptManager : BaseWin
 {
 	public PromptElem _data;

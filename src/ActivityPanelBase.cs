@@ -1,4 +1,3 @@
-using CountersProject;
 using UnityEngine;
 using System;
 /// <summary>

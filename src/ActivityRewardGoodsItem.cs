@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using CSUI.Core;
-using CSUI.Utility;
 
 /// <summary>
 /// 此类主要用于构造单个里面带物品的

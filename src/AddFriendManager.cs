@@ -1,5 +1,4 @@
 using UnityEngine;
-using CSNet;
 
 public class AddFriendManager : MonoBehaviour
 {

@@ -1,8 +1,4 @@
 using UnityEngine;
-using ProtoProvider;
-using MSG;
-using Debuger;
-using SPacket;
 using CSUI;
 using CSUI.Core;
 

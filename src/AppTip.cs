@@ -3,8 +3,6 @@ using UnityEngine;
 using System;
 using System.Xml.Serialization;
 
-using BestHTTP;
-using DLLFileLoader;
 using CS.Net;
 
 /// <summary>

@@ -3,9 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Combat;
 using Combat.Data.CombatForm;
-using Combat.Map;
 using Broadcast;
-using Fighting.NewBack;
 using Combat.Game;
 
 public class BOTBase : AIBase

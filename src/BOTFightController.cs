@@ -5,7 +5,6 @@ using Fighting;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Combat.Effect;
 using Combat.Controller;
 using Combat.SkinMgr.Model;
 

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Fighting;
-using Combat.CameraMgr;
 
 /// <summary>
 /// Drives a remotely ordered burst: StartFire arms it, Update spends one shot per frame once the

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using CSUI.Core;
-using CSUI.Data;
 using CSUI;
-using CSUI.Flow;
 
 public enum BuyGoodsPanelType
 {

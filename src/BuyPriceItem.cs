@@ -1,4 +1,3 @@
-using CSProtocol;
 using CSUI.Core;
 using UnityEngine;
 

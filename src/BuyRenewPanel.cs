@@ -1,7 +1,4 @@
 using UnityEngine;
-using Velrivik.Lua;
-using LuaInterface;
-using CSProtocol;
 using CSUI.Core;
 
 // <summary>

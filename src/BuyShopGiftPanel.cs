@@ -3,7 +3,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using LuaInterface;
 
 // <summary>
 // B 区详细信息面板上控制面板

@@ -1,8 +1,5 @@
 using Combat.Data;
 using UnityEngine;
-using LuaInterface;
-using UnityEngine.UI;
-using CSProtocol;
 
 // <summary>
 // B 区详细信息面板上控制面板

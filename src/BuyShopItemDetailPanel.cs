@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Combat.Data;
 using Combat.Enum;
-using CSProtocol;
-using UnityEngine.UI;
 using CSUI.Core;
 
 // <summary>

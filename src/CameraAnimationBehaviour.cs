@@ -1,6 +1,5 @@
 using Broadcast;
 using UnityEngine;
-using Debugger;
 
 /// <summary>
 /// 开启摄像机动画+开启相机的自动跟随

@@ -1,6 +1,5 @@
 using Broadcast;
 using UnityEngine;
-using Debugger;
 
 /// <summary>
 /// 按指定点切换摄像机

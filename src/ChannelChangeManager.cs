@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Protocol;
-using PCVR;
 
 /// <summary>
 /// 频道选择面板管理

@@ -1,5 +1,4 @@
 using UnityEngine;
-using QuaneRex;
 
 /// <summary>
 /// 对聊天进行Vip背景判断

@@ -1,5 +1,4 @@
 using UnityEngine;
-using QuaneRex;
 
 
 public class ChatPlayerItemManager : BaseWin {

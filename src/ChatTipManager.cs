@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using XMLTable;
-using QuaneRex;
 
 /// <summary>
 /// Chat popup window. Any button click hides it instead of destroying it.

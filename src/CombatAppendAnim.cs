@@ -1,5 +1,4 @@
 using Combat;
-using Combat.Constant;
 using Combat.Data;
 using Combat.Data.CombatForm;
 using Combat.Enum;

@@ -1,4 +1,3 @@
-using Combat.Constant;
 using Combat.Data;
 using Combat.Data.CombatForm;
 using Combat.Enum;

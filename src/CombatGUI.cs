@@ -3,7 +3,6 @@ using Combat;
 using Combat.SkinMgr.Model;
 using System.Collections.Generic;
 using Combat.Controller;
-using Combat.bp3d;
 using Combat.Enum;
 using Combat.Data;
 

@@ -1,6 +1,4 @@
 using Combat.Controller;
-using Combat.CtrlPart;
-using Combat.Fire;
 using Combat.Game;
 using Combat.Other;
 using Fighting;

@@ -8,9 +8,6 @@ using Combat.Other;
 
 using Fighting;
 
-using GameData;
-using Resource;
-using Sound;
 using Combat.SkinMgr.Model;
 
 /// <summary>

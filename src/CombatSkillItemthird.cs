@@ -2,9 +2,7 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 
-using GameProtocol;
 
-using Pathfinding;
 using Combat.Enum;
 using Fighting;
 using Combat.Controller;

@@ -1,9 +1,6 @@
 using UnityEngine;
-using Combat.SkinMgr.SkinCharacter;
 using Combat.Data;
-using Debuger;
 using Fighting;
-using Combat.Component;
 using Combat.SkinMgr.Model;
 
 /// <summary>

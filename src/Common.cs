@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Combat.Enum;
 using Combat.Data;
-using Combat.DB;
 
 
 /// <summary>

@@ -5,7 +5,6 @@ using System.Diagnostics;
 using UnityEngine;
 using Fighting;
 using Debug = UnityEngine.Debug;
-using Data.Item;
 
 /// <summary>
 /// Lobby component that holds at most one pending connect action and drives the Photon connection

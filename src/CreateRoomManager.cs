@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using PCVR;
-using Protocol;
 using System.Collections.Generic;
 
 /// <summary>

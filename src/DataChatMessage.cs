@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Message;
-using EntryNet;
 
 public class DataChatMessage
 {

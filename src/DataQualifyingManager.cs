@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using XMLData;
 
 /// <summary>
 /// Ranked entries keyed by PlayerId, with a callback after each change.

@@ -1,6 +1,4 @@
-using Combat.Constant;
 using Combat.Enum;
-using Com.Game.Data;
 using System.Collections.Generic;
 using Combat;
 using Combat.Controller.AnimatorStateMachine;

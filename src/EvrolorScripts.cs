@@ -1,7 +1,5 @@
 using System;
 using System.Xml;
-using LitJson;
-using OBJECT;
 
 /// <summary>
 /// One drone row from the config table. Every field starts at its type default (0 for ints, null

@@ -1,4 +1,3 @@
-using CSUI.DataModel;
 using UnityEngine;
 
 public class ExpiredPanelItem : UIBaseItem

@@ -1,9 +1,7 @@
 using UnityEngine;
-using CSProtocol;
 using System.Collections.Generic;
 using CSUI.Core;
 using System;
-using CSGameDataSc;
 using Broadcast;
 
 public enum fightBeforeContainerType

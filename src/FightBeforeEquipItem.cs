@@ -1,7 +1,5 @@
 using UnityEngine;
-using CSProtocol;
 using CSUI.Core;
-using CSGameDataSc;
 
 /// <summary>
 /// One timed battle-prop row: name, description, icon and price come from the item template, and

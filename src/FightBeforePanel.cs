@@ -1,7 +1,5 @@
 using UnityEngine;
 using CSUI.Core;
-using CSProtocol;
-using CSGameDataSc;
 
 public class FightBeforePanel : UIBaseWindow
 {

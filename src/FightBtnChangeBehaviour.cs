@@ -1,6 +1,5 @@
 using Broadcast;
 using CSUI.Core;
-using GameDefine;
 using System.Collections.Generic;
 using UITools;
 

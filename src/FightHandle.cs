@@ -1,6 +1,5 @@
 using UnityEngine;
 using Fighting;
-using DG.Tweening;
 
 public static class FightHandle
 {

@@ -1,5 +1,4 @@
 using System;
-using BattleCore;
 using UnityEngine;
 /// <summary>
 /// One consumable in the pre-round shop: shows its description, price and count, and toggles

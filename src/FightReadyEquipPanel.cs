@@ -1,10 +1,7 @@
-using CSProtocol;
-using GameStruct;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 public class FightReadyEquipPanel : VRMonoBehaviour
 {

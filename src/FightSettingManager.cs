@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using Broadcast;
-using Protocol;
-using Engine.Utility;
 
 /// <summary>
 /// 战斗内设置

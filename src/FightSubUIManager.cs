@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Combat.Game;
 using UnityEngine;
-using DY;
 
 /// <summary>
 /// Shows the round-result banner and the spawn-protection countdown bar. It reacts to ModeNotify

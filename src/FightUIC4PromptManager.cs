@@ -1,6 +1,4 @@
 using UnityEngine;
-using NewResourceSolution;
-using NewNetwork;
 
 /// <summary>
 /// Shows the bomb countdown label and ticks it down once a second after each BOMB_TIME event.

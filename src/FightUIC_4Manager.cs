@@ -1,6 +1,4 @@
 using UnityEngine;
-using NewNetwork;
-using NewResourceSolution;
 
 /// <summary>
 /// Bomb button: while carrying the bomb it starts the install, otherwise it acts as a fire button.

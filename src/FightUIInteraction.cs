@@ -1,6 +1,5 @@
 using UnityEngine;
 using Fighting;
-using NewResourceSolution;
 
 /// <summary>
 /// Routes button taps to gameplay. With NewFightModel they go to the room's uiModeControler;

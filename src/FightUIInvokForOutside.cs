@@ -1,8 +1,4 @@
 using UnityEngine;
-using NewResourceSolution;
-using xc.ui;
-using NewNetwork;
-using NewMessageAuthor;
 
 /// <summary>
 /// Facade that gameplay code uses to update the fight screen. Most methods do nothing while the

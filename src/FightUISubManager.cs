@@ -1,6 +1,4 @@
 using UnityEngine;
-using xc.ui;
-using NewResourceSolution;
 
 /// <summary>
 /// Holds the shoot button type selected for this fight screen.

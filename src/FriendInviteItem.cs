@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Binding;
 using CSUI.Core;
-using WCYXYLegend.XYLegendPanel;
 
 /// <summary>
 /// 客户端邀请组队界面

@@ -1,9 +1,7 @@
 using System;
-using Binding;
 using System.Collections.Generic;
 using CSUI.Core;
 using Combat.Data;
-using WCYXYLegend.XYLegendPanel;
 using UnityEngine;
 using Combat.Enum;
 

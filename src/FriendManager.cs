@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CSNet;
 
 /// <summary>
 /// 好友数据管理类

@@ -1,10 +1,7 @@
 using UnityEngine;
-using Combat.Component.Entity;
 using System.Collections.Generic;
 using System;
-using Combat.Component.Entity.Skill;
 using System.IO;
-using Combat.Unit;
 using Combat.SkinMgr.Model;
 using ExitGames.Client.Photon;
 using System.Text;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Scripts.UI.Language;
 
 public class GameFightUiPromptTextManager : MonoBehaviour
 {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using FastBuf;
 using ICSharpCode.SharpZipLib.Zip;
-using Assets.Scripts.UI.Language;
 
 /// <summary>
 /// 战斗场景解锁位置的ui 2014.2.13

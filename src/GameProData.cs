@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Message;
 using NewChat.part;
 
 public class GameProData

@@ -3,18 +3,11 @@ using System.Collections;
 using System.IO;
 using System.Text;
 using AppStart;
-using Combat.Model;
-using Combat.State;
 using ICSharpCode.SharpZipLib.Zip;
 using NewChat.part;
 using UnityEngine;
 using CSUI.Core;
 using AssetLoader;
-using Asset.Xls.Logic;
-using Pathea;
-using Game.Logic;
-using Core.Cast;
-using Core.Utility;
 using Uobject = UnityEngine.Object;
 using NetMessage;
 /// <summary>

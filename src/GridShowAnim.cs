@@ -1,5 +1,4 @@
 using UnityEngine;
-using DY;
 
 /// <summary>
 /// Fades in the direct children one after another.

@@ -2,15 +2,12 @@ using UnityEngine;
 using System.Collections;
 using Fighting;
 using Combat;
-using Combat.BasicEnum;
 using Combat.Game;
 using Combat.Controller;
-using Combat.Graphic;
 using Combat.SkinMgr.Model;
 using Common;
 using Combat.Data.CombatForm;
 using Combat.Data;
-using CaldeRex.X3;
 using System.Collections.Generic;
 using System.Timers;
 

@@ -1,10 +1,7 @@
 using UnityEngine;
 using Combat.Data.CombatForm;
 using Combat.Controller;
-using Combat.Skeleton;
-using Combat.Helper;
 using Combat.SkinMgr.Model;
-using Combat.BasicModel;
 using Fighting;
 
 /// <summary>

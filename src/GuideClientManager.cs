@@ -1,6 +1,4 @@
 using CSUI.Core;
-using GameDefine;
-using Receivers;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Engine.Utility;
 
 //实现背景音乐的播放
 public class GuideCombatAudio : MonoBehaviour

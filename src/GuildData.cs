@@ -1,4 +1,3 @@
-using Net;
 
 /// <summary>
 /// Client-side copy of one guild's details. It is filled from a server MsgTeamData, or copied field

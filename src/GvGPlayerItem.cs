@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
-using Engine.Utility;
 using ExitGames.Client.Photon;
-using GameCommon;
 /// <summary>
 /// One row of the GvG room member list; a row with no player shows the empty state from ClearUI and
 /// keeps mPlayerId at 0.

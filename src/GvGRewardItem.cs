@@ -1,5 +1,4 @@
 using UnityEngine;
-using Engine.Utility;
 
 /// <summary>
 /// GvG-specific type for reward entries; all behavior comes from ESRewardItemNew.

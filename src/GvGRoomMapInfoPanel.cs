@@ -1,5 +1,4 @@
 using UnityEngine;
-using Engine.Utility;
 
 /// <summary>
 /// Shows room id, mode, player count and map for the waiting room.

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Engine.Utility;
-using Bias.Core;
 
 /// <summary>
 /// GvG 開始倒數按鈕面板

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Engine.Utility;
-using Combat.Component.Entity;
-using Combat.Component.Unit;
 
 /// <summary>
 /// GvG 成員列表面板

@@ -1,19 +1,8 @@
 using System;
 using UnityEngine;
-using Engine.Utility;
 using ExitGames.Client.Photon;
-using Bias.Web;
 using Object = UnityEngine.Object;
-using Combat.UI;
-using Combat.Config;
-using Combat.Utility.FilterWord;
-using CampaignUpdate.Core;
 using Combat.Data;
-using Engine;
-using Combat.Manager;
-using Bias.Core;
-using GvgFriendRoom;
-using GameCommon;
 
 /// <summary>
 /// GvG Item

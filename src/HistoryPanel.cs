@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using DataCenter;
 using Combat;
 
 public class HistoryPanel : MonoBehaviour

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataCenter;
 using Combat;
 
 /// <summary>

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Message;
-using EntryNet;
 
 public class HornInputWinManager : BaseWin
 {

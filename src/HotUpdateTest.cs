@@ -1,5 +1,4 @@
 using UnityEngine;
-using Game.UI;
 
 /// <summary>
 /// Survives scene loads; the button builds a new custom window on every click.

@@ -1,27 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Effect;
-using Math;
-using Info;
-using Loader;
-using Protocol;
-using Protocol.Constant;
 using UnityEngine;
 using Broadcast;
-using Cealetor;
-using UIbase;
-using Fight;
-using Fight.CameraController;
-using Protocol.easing;
-using Fight.Stage;
-using Daily;
-using MycoopPVE;
-using Yunying;
-using Swap;
-using Transfer;
-using Exam;
-using Furion.Aim;
-using GVR;
 
 /// <summary>
 /// Static table giving each screen type its layer and link flag. OpenHud reads it by indexer, so

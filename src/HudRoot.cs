@@ -1,6 +1,4 @@
-using Loader;
 using Broadcast;
-using UIbase;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using WCYXYLegend.XYLegendPanel;
 using System.Collections.Generic;
 
 public class InviteItem : MonoBehaviour

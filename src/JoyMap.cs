@@ -1,4 +1,3 @@
-using Combat.Interface.Equip;
 
 /// <summary>
 /// Empty placeholder type; nothing in this file reads or writes it.

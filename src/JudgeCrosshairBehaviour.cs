@@ -1,5 +1,4 @@
 using Broadcast;
-using GameDefine;
 using UITools;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Binding;
 
 /// <summary>
 /// Row widgets for one listed judge.

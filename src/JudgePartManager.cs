@@ -1,5 +1,3 @@
-using Binding;
-using Combat.View;
 using System.Collections.Generic;
 using UnityEngine;
 using Combat.Data;

@@ -1,6 +1,5 @@
 using System;
 using CSUI.Core;
-using Binding;
 using UnityEngine;
 
 public class JudgeSearchPanel : UIBaseWindow

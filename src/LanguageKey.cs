@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Keys for the game's on-screen texts. The number is the key, not the name: each value is fixed

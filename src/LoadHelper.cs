@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Broadcast;
-using DownLoadOrUpLoadUtil;
 /// <summary>
 /// 加载模块管理类
 /// </summary>

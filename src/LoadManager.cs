@@ -1,5 +1,4 @@
 using Broadcast;
-using InGameMsg;
 using Photon;
 using System;
 using System.Collections;

@@ -1,13 +1,9 @@
-using Combat.Scene;
-using Controller;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Pathfinding;
 using Combat.Game;
 using Broadcast;
-using Combat.Component;
 
 /// <summary>
 /// Kept alive across scene loads and opened through GAME_LOAD_START or the static helpers.

@@ -3,9 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using CSUI.Core;
-using CSL.PropObject;
-using Debuger;
-using CataMsgID;
 #region MS_7898_JunbeifireBuyRespond
 /// <summary>
 /// 消息提示

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using Common.NetCommunication;
 using Common.NetCommunication.MessageTypes;
-using Framework._0_Scripts._UI.ManagerSelf;
 
 /// <summary>
 /// Feedback screen: players pick a type, enter a title and text, submit to support, and see their

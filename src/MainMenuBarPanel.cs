@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Framework._0_Scripts._UI.ManagerSelf;
 
 /// <summary>
 /// Main menu bar; each public Invoke method opens one window.

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System;
 using System.Text;
 using CSUI.Core;
-using Com.Game.Module;
 
 
 /// <summary>

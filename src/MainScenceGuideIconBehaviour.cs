@@ -1,7 +1,5 @@
 using UnityEngine;
-using Game.UI;
 using Guide;
-using Att.UI;
 
 /// <summary>
 /// Placeholder step that does nothing and never ends the step itself.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Combat.GameNet.Message;
 
 /// <summary>
 /// Room browser window. Rows are built from GameProData.Inst().roomList.roomList, filtered by the

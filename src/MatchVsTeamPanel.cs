@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
-using Protocol;
-using Games.SpecailEffect;
 
 /// <summary>
 /// One team's column in the match-up screen. It holds that team's player data and the slot objects

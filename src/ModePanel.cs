@@ -4,7 +4,6 @@ using System.Linq;
 using Combat.Enum;
 using Combat.SkinMgr.Model;
 using UnityEngine;
-using Widget.Locater;
 
 /// <summary>
 /// Preview area that shows a rotating 3D weapon for weaponsoft 1, 2 and 3, or the item icon

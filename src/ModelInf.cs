@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using Common;
-using NewResourceSolution;
 using ExitGames.Client.Photon;
 using UnityEngine;
-using NewFightMap;
 using Fighting;
 using Interface.Fight;
-using HotfixProxy.Utility;
 
 public class ModelInf : BasicModelControl ,IBasicModel
 {

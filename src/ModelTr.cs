@@ -1,7 +1,5 @@
 using Common;
-using NewResourceSolution;
 using Fighting;
-using HotfixProxy.Utility;
 using UnityEngine;
 using Interface.Fight;
 

@@ -3,7 +3,6 @@ using UnityEngine;
 
 using System.Xml;
 
-using BaseData;
 
 
 

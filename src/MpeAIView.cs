@@ -1,7 +1,5 @@
 using Combat.Data;
-using Combat.Data.Event;
 using CSUI;
-using KXSGCodec;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using CS.Net;
-using CS.Game;
 
 public class NetRceceiveGuildAble
 {

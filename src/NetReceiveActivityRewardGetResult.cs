@@ -1,5 +1,4 @@
 using CS.Net;
-using Protocol;
 
 /// <summary> 接收[活动奖励-> 领取结果] </summary>
 public class NetReceiveActivityRewardGetResult

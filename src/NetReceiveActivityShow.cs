@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CS.Net;
-using Protocol;
 using UnityEngine;
 
 /// <summary> 接收[个性化活动展示] </summary>

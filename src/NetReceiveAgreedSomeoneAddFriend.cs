@@ -1,5 +1,4 @@
 using CS.Net;
-using Config;
 
 public class NetReceiveAgreedSomeoneAddFriend
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CS.Net;
-using Protocol;
 using UnityEngine;
 
 /// <summary> 接收[战斗结果:累计奖励] </summary>

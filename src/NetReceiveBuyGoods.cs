@@ -1,6 +1,5 @@
 using System;
 using CS.Net;
-using Config;
 
 public class NetReceiveBuyGoods
 {

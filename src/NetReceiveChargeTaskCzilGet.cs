@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CS.Net;
-using Protocol;
 
 /// <summary> 接收[领取充值返利结果] </summary>
 public class NetReceiveChargeTaskCzilGet

@@ -1,5 +1,4 @@
 using CS.Net;
-using Protocol;
 using UnityEngine;
 
 public class NetReceiveESAnnouncement

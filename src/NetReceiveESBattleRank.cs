@@ -1,5 +1,4 @@
 using CS.Net;
-using Protocol;
 using UnityEngine;
 
 /// <summary> 接收[电子竞技战斗排行榜] </summary>

@@ -1,5 +1,4 @@
 using CS.Net;
-using Protocol;
 using UnityEngine;
 
 /// <summary> 只发给比赛的相关玩家 </summary>

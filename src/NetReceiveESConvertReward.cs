@@ -1,5 +1,4 @@
 using CS.Net;
-using Protocol;
 using UnityEngine;
 
 /// <summary> 兑换竞技币获得的兑换物品id </summary>

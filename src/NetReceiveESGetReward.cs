@@ -1,6 +1,5 @@
 using System;
 using CS.Net;
-using Protocol;
 using UnityEngine;
 
 /// <summary> 接收[领取电子竞技奖励] </summary>

@@ -1,5 +1,4 @@
 using CS.Net;
-using Protocol;
 using UnityEngine;
 
 /// <summary> 接收[今日竞技收入] </summary>

@@ -1,5 +1,4 @@
 using CS.Net;
-using Assets.Scripts.Model;
 public class NetReceiveGVGChat
 {
     /// <summary>

@@ -1,6 +1,4 @@
 using CS.Net;
-using Assets.Scripts.Model;
-using ClientServiceUtility;
 /// <summary>
 /// 创建小队返回
 /// </summary>

@@ -1,6 +1,4 @@
 using CS.Net;
-using Assets.Scripts.Model;
-using ClientServiceUtility;
 
 /// <summary>
 /// 进入小队返回

@@ -1,6 +1,4 @@
 using CS.Net;
-using Assets.Scripts.Model;
-using ClientServiceUtility;
 
 /// <summary>
 /// 邀请进入小队返回

@@ -1,4 +1,3 @@
-using ClientServiceUtility;
 using CS.Net;
 
 public class NetReceiveGVGRecord

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using CS.Net;
-using Assets.Scripts.Model;
-using ClientServiceUtility;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using CS.Net;
-using Protocol;
 
 /// <summary> 接收[游戏创建天数和充值天数] </summary>
 public class NetReceiveGameCreateDays

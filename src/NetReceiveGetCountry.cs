@@ -1,8 +1,6 @@
 using UnityEngine;
-using Bugly;
 using CS.Net;
 using Broadcast;
-using GameData;
 
 
 

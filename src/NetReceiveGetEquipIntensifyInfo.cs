@@ -1,6 +1,5 @@
 using CS.Net;
 using UnityEngine;
-using GameData.TrainGameData;
 
 
 public class NetReceiveGetEquipIntensifyInfo:MonoBehaviour

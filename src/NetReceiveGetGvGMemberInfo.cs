@@ -1,7 +1,6 @@
 using CS.Net;
 using System.Collections.Generic;
 using UnityEngine;
-using CS.Debuger;
 
 public class NetReceiveGetGvGMemberInfo
 {

@@ -1,4 +1,3 @@
-using CS.Debuger;
 using CS.Net;
 using System;
 using System.Collections.Generic;

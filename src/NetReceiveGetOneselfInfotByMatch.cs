@@ -1,5 +1,4 @@
 using CS.Net;
-using Protocol;
 using UnityEngine;
 
 /// <summary> 网络发来本角色玩家信息(由于比赛) </summary>

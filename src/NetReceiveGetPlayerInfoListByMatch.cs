@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CS.Net;
-using Protocol;
 using UnityEngine;
 
 /// <summary> 网络发来玩家信息列表(由于比赛) </summary>

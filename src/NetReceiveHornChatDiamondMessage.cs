@@ -1,7 +1,5 @@
 using UnityEngine;
 using CS.Net;
-using Debuger;
-using Wing;
 /// <summary>
 /// Decodes a horn chat broadcast, stores it in chat history and pushes the same text to the
 /// marquee.

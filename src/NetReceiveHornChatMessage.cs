@@ -1,7 +1,5 @@
 using UnityEngine;
 using CS.Net;
-using Debuger;
-using Wing;
 /// <summary>
 /// Same wire layout and handling as the diamond horn message; both store the chat with type Hron.
 /// </summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using CS.Net;
-using Debuger;
 
 /// <summary>
 /// Reads the message id, builds the message from the rest of the stream and sends it.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using CS.Net;
-using Wing;
 
 /// <summary>
 /// The message constructor does all the work, so the returned object is not kept.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using CS.Net;
-using Wing;
 
 /// <summary>
 /// The user id is read here, before the message is built, so MsgItemRemove starts reading at the

@@ -1,4 +1,3 @@
-using CS.Debuger;
 using CS.Net;
 using UnityEngine;
 public class NetReceiveJudgeFindPlayer

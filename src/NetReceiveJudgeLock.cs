@@ -1,6 +1,5 @@
 using UnityEngine;
 using CS.Net;
-using Wing;
 
 public class NetReceiveJudgeLock  {
 

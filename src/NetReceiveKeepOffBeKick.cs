@@ -1,6 +1,5 @@
 using UnityEngine;
 using CS.Net;
-using Wing;
 
 /// <summary>
 /// Reports the remaining and total kick-protection counts and the state.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using CS.Net;
-using Wing;
 
 /// <summary>
 /// Passes the daily login prize status on to listeners.

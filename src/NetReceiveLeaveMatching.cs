@@ -1,5 +1,4 @@
 using UnityEngine;
-using unityNative.Sdks;
 using Broadcast;
 /// <summary>
 /// 离开匹配协议

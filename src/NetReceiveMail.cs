@@ -1,6 +1,5 @@
 using UnityEngine;
 using CS.Net;
-using Wing;
 
 /// <summary>
 /// Decodes one mail and stores it if the valid flag allows.

@@ -3,12 +3,8 @@ using System.Net.Sockets;
 using UnityNetwork;
 using CS.Net;
 
-using CS.Game;
-using CS.Manager;
 
-using CS.Protocol;
 
-using Utils;
 
 
 using Fighting;

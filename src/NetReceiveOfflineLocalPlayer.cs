@@ -1,6 +1,5 @@
 using AppStart;
 using CS.Net;
-using UI.Login;
 using UnityEngine;
 
 public class NetReceiveOfflineLocalPlayer

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CS.Net;
-using Protocol;
 using UnityEngine;
 
 /// <summary> 网络发来本角色请求的比赛列表 </summary>

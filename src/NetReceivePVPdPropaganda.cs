@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using CS.Net;
-using Wing;
 
 /// <summary>
 /// The message constructor does the decoding and sending.

@@ -1,7 +1,5 @@
 using UnityEngine;
 using CS.Net;
-using Debuger;
-using Wing;
 
 /// <summary>
 /// Decodes a private chat, notifies with state 3 and stores the message.

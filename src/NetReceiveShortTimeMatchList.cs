@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CS.Net;
-using Protocol;
 using UnityEngine;
 
 /// <summary> 网络发来刚刚结束比赛列表 </summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using unityNative.Sdks;
 using CS.Net;
 using Broadcast;
 /// <summary>

@@ -1,5 +1,4 @@
 using CS.Net;
-using Protocol;
 
 /// <summary> 发送[请求个性化活动展示信息] </summary>
 public class NetSendActivityData

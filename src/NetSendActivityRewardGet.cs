@@ -1,5 +1,4 @@
 using CS.Net;
-using Protocol;
 
 /// <summary> 发送[活动奖励-> 领取] </summary>
 public class NetSendActivityRewardGet

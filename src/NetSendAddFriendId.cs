@@ -1,6 +1,5 @@
 using AppStart;
 using CS.Net;
-using UI.Channels;
 using UnityEngine;
 
 public class NetSendAddFriendId

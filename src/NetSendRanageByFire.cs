@@ -1,6 +1,4 @@
 using CS.Net;
-using Module.Log;
-using UI.Channels;
 using UnityEngine;
 using AppStart;
 public class NetSendRanageByFire

@@ -1,5 +1,4 @@
 using CS.Net;
-using UI.Channels;
 using UnityEngine;
 
 public class NetSendRefreshFriend

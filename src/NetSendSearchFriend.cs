@@ -1,7 +1,6 @@
 using CS.Net;
 using UnityEngine;
 using AppStart;
-using UI.Channels;
 public class NetSendSearchFriend
 {
     /// <summary>

@@ -1,10 +1,5 @@
-using Procotol;
 using UnityEngine;
-using XMLTable;
 using System.Collections.Generic;
-using Message;
-using Entry;
-using WCK;
 using AppStart;
 
 /// <summary>

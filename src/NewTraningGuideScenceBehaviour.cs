@@ -1,7 +1,5 @@
 using UnityEngine;
-using Game.UI;
 using Guide;
-using Att.UI;
 /// <summary>
 /// Marks a main-scene button with a guide icon; the path under the UI root is des followed by
 /// clickName.

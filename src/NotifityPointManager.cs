@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using Broadcast;
-using DataModel;
-using DataModel.part;
-using Data.part;
 using UnityEngine;
 using NewChat.part;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Utils;
 
 /// <summary>
 /// Mission goal met when every hostage that was alive at Init stands within _checkDis of _pos.

@@ -2,8 +2,6 @@ using UnityEngine;
 using Guide;
 using NewRoom;
 using Combat.Controller;
-using Att.UI;
-using Game.UI;
 using Broadcast;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using UIPVP;
 using UnityEngine;
 
 /*

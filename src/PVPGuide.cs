@@ -1,14 +1,7 @@
-using Data;
-using Data.Csv;
-using Data.Csv.StructData;
-using UIPVP;
 using UnityEngine;
 using Combat.Data;
 using CSUI.Core;
 using Photon;
-using Combat.General.CombatEvents;
-using VR;
-using Debuger;
 
 /*
  * 因为数据层同时用于pvp和引导，所以引导的引导组件相关组件和逻辑放在PvpGuide.cs中

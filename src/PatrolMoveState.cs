@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Utils;
 
 /// <summary>
 /// Wanders near BornPos and scans for foes every 0.6 s.

@@ -1,4 +1,3 @@
-using BrineRex.LJ.XMLData;
 using UnityEngine;
 
 /// <summary>

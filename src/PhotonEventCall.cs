@@ -1,18 +1,12 @@
 using Bullet.Constant;
 using Combat;
-using Combat.Data.DataBase;
 using UnityEngine;
 using Bullet.Ctrl;
 using Bullet.Data;
-using Forever;
 using Fighting;
-using Combat.Component.UI.CameraSys;
 using Combat.Game;
 using Combat.Data;
-using Combat.Inf;
-using CommandSystem;
 using Broadcast;
-using Combat.Scenes;
 
 public class PhotonEventCall : ObjDebug
 {

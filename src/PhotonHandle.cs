@@ -1,7 +1,6 @@
 using Fighting;
 
 using System.Collections;
-using XInputDotNetPure;
 
 using System.Security.Cryptography;
 

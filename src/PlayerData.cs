@@ -1,4 +1,3 @@
-using Games.ExchangeData;
 
 /// <summary>
 /// Player info for one room member as received for the lobby.

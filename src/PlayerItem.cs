@@ -1,7 +1,4 @@
 using UnityEngine;
-using Protocol;
-using Games.LogicObj;
-using PCustomDataType;
 
 /// <summary>
 /// One lobby slot. It shows a player's rank, state, side and host role, and drives the local

@@ -1,5 +1,4 @@
 using CSUI.Core;
-using GameDefine;
 using UnityEngine;
 
 /// <summary>

@@ -1,12 +1,9 @@
 using UnityEngine;
 using Fighting;
 using Combat;
-using Combat.Component;
 using Combat.Data;
 using Common.ClientConfig;
 using Combat.Controller;
-using Skill;
-using Combat.View;
 
 /// <summary>
 /// 飞道具类技能

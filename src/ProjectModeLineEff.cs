@@ -1,9 +1,7 @@
 using UnityEngine;
 using Fighting;
-using Combat.Component;
 using Combat.Controller;
 using Combat.Data;
-using Skill;
 
 /// <summary>
 /// 飞道具类技能(连线特效)

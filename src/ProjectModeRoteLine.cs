@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Fighting;
 using Common.ClientConfig;
-using Combat.Component;
-using Skill;
 
 /// <summary>
 /// 飞道具类技能(旋转射线)

@@ -1,8 +1,6 @@
 using UnityEngine;
-using Combat.Component;
 using Combat.Controller;
 using Combat.Data;
-using Skill;
 
 /// <summary>
 /// 飞道具类技能

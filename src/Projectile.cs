@@ -5,7 +5,6 @@ using Combat;
 using Combat.Controller;
 using Fighting;
 using Combat.Data;
-using Combat.Helper;
 
 /// <summary>
 /// Grenade that flies along a SmokeParabola and, when its fuse ends, spawns the blast effect. Only

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Combat;
-using Combat.Helper;
 using Combat.Controller;
 using Fighting;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Broadcast;
-using Debuger;
 
 /// <summary>
 /// Owns activity list, reward definition and reward progress state from the server, and

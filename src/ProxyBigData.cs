@@ -1,5 +1,4 @@
 using Broadcast;
-using Debuger;
 using System.Collections;
 using System.Collections.Generic;
 

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Broadcast;
-using Net;
 using ExitGames.Client.Photon;
 
 /// <summary>

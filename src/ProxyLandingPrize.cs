@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Broadcast;
-using Net;
 
 /// <summary>
 /// Keeps the daily login reward state from the server and announces changes through broadcasts.

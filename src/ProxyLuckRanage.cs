@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Broadcast;
-using Net;
 using UnityEngine;
 
 /// <summary>

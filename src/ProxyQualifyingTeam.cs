@@ -1,6 +1,4 @@
 using System;
-using Combat.Component.Data;
-using Combat.Component.Init;
 using System.Collections.Generic;
 using Broadcast;
 using Combat.Data;
@@ -8,8 +6,6 @@ using CSUI;
 using Combat.Enum;
 using CSUI.Core;
 using Common.ExecutorLogic;
-using Debuger;
-using PatchLogic;
 using UnityEngine;
 using Object = UnityEngine.Object;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Broadcast;
-using KXSGCodec;
 using Time = UnityEngine.Time;
 
 public class ProxyShopStore : ProxyBase

@@ -1,10 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Utils;
 using Fighting;
 using Combat.Controller;
 using Combat;
-using Combat.UIModule.ModeController;
 using Combat.Data.CombatForm;
 using Combat.SkinMgr.Model;
 using Combat.Game;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Combat.Controller;
-using Combat.Character;
 using Combat.Game;
 
 /// <summary>

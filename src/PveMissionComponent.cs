@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Utils;
 
 /// <summary>
 /// Builds one mission step: monster spawners, map items, the goal condition and its music and

@@ -1,8 +1,4 @@
 using UnityEngine;
-using Game.Tools;
-using Scorpion.CRC;
-using UI.Framework;
-using UI.Tools;
 using System.Xml;
 using ICSharpCode.SharpZipLib.Zip;
 

@@ -1,8 +1,6 @@
 using Broadcast;
 using CSUI.Core;
-using User;
 using UnityEngine;
-using Protocol.MessageBlock;
 
 /// <summary>
 /// Season statistics panel for solo ranked play, refreshed on score and game data broadcasts.

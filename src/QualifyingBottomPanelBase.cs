@@ -1,11 +1,5 @@
 using System;
-using Thrift.Protocol;
-using Protocol.Constant;
-using Protocol.MessageBlock;
-using Protocol;
 using UnityEngine;
-using Protocol.MessageType;
-using User;
 using Broadcast;
 using CSUI.Core;
 

@@ -1,7 +1,5 @@
 using Broadcast;
-using Protocol.MessageType;
 using UnityEngine;
-using User;
 
 /// <summary>
 /// Team room chat box listing every message in the proxy in order.

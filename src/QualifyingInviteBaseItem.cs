@@ -1,11 +1,4 @@
-using Protocol.MessageType;
-using Protocol.Constant;
-using Protocol.MessageBlock;
-using Thrift.Protocol;
 using UnityEngine;
-using User;
-using Protocol;
-using Protocol.Data;
 
 /// <summary>
 /// Base for one team slot: keeps select state and hides every flag, button and label before

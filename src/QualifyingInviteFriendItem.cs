@@ -1,11 +1,4 @@
-using Protocol.MessageType;
-using Protocol.Constant;
-using Protocol.MessageBlock;
-using Thrift.Protocol;
 using UnityEngine;
-using User;
-using Protocol;
-using Protocol.Data;
 
 /// <summary>
 /// Team slot showing one member, an invite prompt or a system auto-match placeholder.

@@ -1,10 +1,5 @@
 using System.Collections.Generic;
-using Protocol.MessageType;
-using Protocol.Constant;
-using Protocol.MessageBlock;
-using Thrift.Protocol;
 using UnityEngine;
-using User;
 using Broadcast;
 
 /// <summary>

@@ -1,9 +1,4 @@
-using Protocol.MessageType;
-using Protocol.Constant;
-using Protocol.MessageBlock;
-using Thrift.Protocol;
 using UnityEngine;
-using User;
 
 /// <summary>
 /// Base for the invite slot lists: slot limits, member update hooks and opening once.

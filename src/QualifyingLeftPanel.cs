@@ -1,4 +1,3 @@
-using Protocol.Data;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CSProtocol;
 
 
 //联赛左侧Tab条

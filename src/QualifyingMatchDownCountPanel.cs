@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using CSUI.Core;
-using Debuger;
 
 public class QualifyingMatchDownCountPanel : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using CSUI.Core;
-using Debuger;
 
 public class QualifyingMatchingPanel : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using CSProtocol;
 
 public class QualifyingRankItem : QualifyingRankItemBase
 {

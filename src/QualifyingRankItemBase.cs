@@ -1,5 +1,4 @@
 using UnityEngine;
-using CSProtocol;
 
 /// <summary>
 /// Shared fields for rank rows. The base UpdateUI and RefreshUI do nothing, so drawing comes from

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using CSProtocol;
 
 /// <summary>
 /// One of the friend, world or team rank lists. All panels share the parent's single

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using CSProtocol;
 
 /// <summary>
 /// Slide-out rank panel with tabs. Only one list panel is open at a time, plus a standalone row for

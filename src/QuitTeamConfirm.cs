@@ -1,6 +1,5 @@
 using UnityEngine;
 using Broadcast;
-using NetSend;
 using CSUI;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DY;
  
 [ExecuteInEditMode]
 public class RIewardSubtem : HudItem

@@ -3,21 +3,11 @@ using Fighting;
 using System.Collections.Generic;
 using Combat.Data;
 using Combat.UAV;
-using Combat.Factory;
 using Common.Utils;
 using Combat.Controller;
-using Combat.State;
-using Combat.Scene;
-using Combat.Render;
-using Combat.Toolkit;
-using Combat.Component;
-using Combat.Controller.Manager;
 using Photon;
 
-using Com.Game.Module;
 
-using Combat.Component.Controller;
-using Combat.Common;
 using Combat.Game;
 using Combat.Controller.Net;
 using Combat.Controller.Skill;

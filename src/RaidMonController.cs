@@ -2,17 +2,13 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using CustomEventNS;
-using DG.Tweening;
 using Combat.Controller;
 using Combat.Game;
-using Combat.Game.Net;
 using Combat.Data.CombatForm;
 using Fighting;
 using System.Linq;
 using Combat.SkinMgr.Model;
 using Broadcast;
-using Smooth.Algorithms;
 
 public class RaidMonController : AIBase {
 	RaidMonData data;

@@ -1,9 +1,7 @@
 using UnityEngine;
 using Combat.Data;
-using Combat.Component;
 using System;
 using Combat;
-using Mode.Raid;
 
 public class RaidMonEffCfg : ScriptableObject
 {

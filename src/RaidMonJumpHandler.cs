@@ -1,5 +1,4 @@
 using UnityEngine;
-using Mode.Raid;
 
 /// <summary>
 /// Moves a raid monster along a parabola. The horizontal part goes through ctrl.move and the

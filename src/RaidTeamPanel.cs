@@ -1,12 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using LevelData;
-using game.main;
 using Data = game.main.Data;
-using game.main.avatar;
-using game.main.pro;
-using game.main.task;
 
 /// <summary>
 /// Lists raid categories for one mode and the stages of the selected category; confirm starts the

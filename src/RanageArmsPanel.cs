@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using CSUI;
-using CSUI.Net;
 using CSUI.Core;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Utils;
 
 /// <summary>
 /// Goal met when the living main role comes within _checkDis of _pos.

@@ -1,8 +1,4 @@
 using UnityEngine;
-using SPacket;
-using MSG;
-using Debuger;
-using DG.Tweening;
 
 public class RedPacket : MonoBehaviour
 {

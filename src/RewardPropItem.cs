@@ -1,5 +1,4 @@
 using UnityEngine;
-using DY;
 
 public class RewardPropItem : HudItem
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using CS.Project;
 using Fighting;
 
 public class RpsManToolMgr : MonoBehaviour

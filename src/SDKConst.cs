@@ -1,4 +1,3 @@
-using Debuger;
 
 /// <summary>
 /// Maps analytics sources to readable labels for the mobile analytics service. Labels are grouped

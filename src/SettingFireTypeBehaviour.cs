@@ -1,8 +1,6 @@
 using UnityEngine;
 using Guide;
 using NewRoom;
-using Game.UI;
-using Talbera.GameSystem.UI;
 using CSUI;
 
 /// <summary>

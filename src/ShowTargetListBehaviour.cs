@@ -1,7 +1,6 @@
 using UnityEngine;
 using Guide;
 using NewRoom;
-using Game.UI;
 
 /// <summary>
 /// Shows the target set chosen by the step's attackIndex and ends the step, even when there is no

@@ -1,4 +1,3 @@
-using KKSG;
 using UnityEngine;
 
 public class SkinWeaponForItem : Photon.MonoBehaviour

@@ -2,7 +2,6 @@ using UnityEngine;
 using Combat;
 using Combat.Controller;
 using Combat.Game;
-using Combat.Helper;
 using Combat.Data;
 
 /// <summary>

@@ -1,8 +1,6 @@
 using UnityEngine;
-using Game.UI;
 using NewRoom;
 using Guide;
-using Game.Sound;
 
 /// <summary>
 /// des "0" plays the clickName clip from the guide sound folder; any other des stops sound. Both

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Combat;
 using Combat.Data;
-using Combat.Weapon;
 using Combat.Enum;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Game.UI;
 using NewRoom;
 using CSUI;
 using Guide;

@@ -1,16 +1,10 @@
 using Combat.Controller;
 using Combat.Controller.Move;
-using Combat.Controller.Weapon;
 using Combat.SkinMgr;
 using Fighting;
 using AppStart;
-using BestHTTP.SignalR;
 using Combat.SkinMgr.Model;
-using com.tencent;
 using Combat.Enum;
-using Combat.Game.MainModel;
-using Combat.KCombat.Network.Showtime.PL.Protobuff;
-using Selvolin;
 using ExitGames.Client.Photon;
 
 public class TestController : BasicController

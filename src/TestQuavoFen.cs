@@ -1,12 +1,7 @@
 using UnityEngine;
 
-using CS.Game;
-using CS.Event;
-using CS.Manager;
-using CS.Protocol;
 using Fighting;
 using CS.Net;
-using NewFighting;
 
 public class TestQuavoFen : MonoBehaviour
 {

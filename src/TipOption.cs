@@ -1,6 +1,5 @@
 using UnityEngine;
 using CSUI;
-using CSUI.Utils;
 
 public class TipOption : MonoBehaviour
 {

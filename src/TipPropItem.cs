@@ -1,5 +1,4 @@
 using System;
-using CSUI.BaseClass;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using CSUDO;
 using CSUI.Core;
 using System;
 using System.Collections.Generic;

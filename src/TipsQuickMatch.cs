@@ -1,9 +1,6 @@
 using CSUI.Core;
 using UnityEngine;
 using System.Collections;
-using Protocol;
-using Data.ServerData;
-using CSProtocol;
 
 /// <summary>
 /// 快速匹配开打提示

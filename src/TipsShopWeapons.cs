@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Combat.Enum;
-using CSProtocol;
 
 public class TipsShopWeapons : TipWinBase
 {

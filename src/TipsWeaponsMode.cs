@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using CSProtocol;
 using Combat.Enum;
-using Combat.ResourceMgr;
 
 public class TipsWeaponsMode : TipWinBase
 {

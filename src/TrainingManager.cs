@@ -1,11 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using NewRoom;
-using Game.UI;
 using Guide;
 using Battle;
-using IXNETIA;
-using Game.Sound;
 
 /// <summary>
 /// Owns the training scene's target groups and trigger points; the step's attackIndex picks which

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Guide;
-using Game.UI;
 
 /// <summary>
 /// Ends the guide step on the first non-UI contact, then removes only this script, leaving the

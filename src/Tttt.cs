@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Fighting;
-using NetSyncData;
 using NewRoom;
 
 /// <summary>

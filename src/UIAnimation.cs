@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CSUIItem;
 
 /// <summary>
 /// Tweens a widget's anchor offsets rather than its position, so the panel slides while keeping its

@@ -1,10 +1,8 @@
 using System;
 using CSUI.Core;
 using UnityEngine;
-using Idol.Engine.Controller;
 using Combat.SkinMgr.Model;
 using Combat.Enum;
-using Param;
 
 /// <summary>
 /// Base detail panel: hides every section, then re-enables the ones that fit the item type, and

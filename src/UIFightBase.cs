@@ -1,13 +1,9 @@
 using UnityEngine;
 using CSUI.Core;
-using SPacket;
 using Fighting;
 using Combat.Data;
-using Debuger;
-using Ixnonex;
 using UIFight;
 using UIFight.Part;
-using Combat.Item.Weapon;
 using CSUI;
 
 public class UIFightBase : VRMonoBehaviour

@@ -1,5 +1,4 @@
 using CSUI.Core;
-using Engine;
 using ExitGames.Client.Photon;
 using Fighting;
 using System;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using CSUI.Core;
 using DataBase;
-using Engine;
-using LoginRes.Proxy;
 using TimerSystem;
 using UnityEngine;
 using UIAdaption;

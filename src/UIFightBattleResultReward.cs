@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections;
 using CSUI.Core;
 using UIAdaption;
-using DataStructure;
 using DataBase;
 using TimerSystem;
 

@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Combat;
-using Combat.Multitutorial;
-using CSProtocol;
 using Combat.Enum;
-using JoyStick;
 using Combat.Game;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using UnityEngine.UI;
 using CSUI.Core;
 using UnityEngine;
 /// <summary>

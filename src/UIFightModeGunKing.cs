@@ -3,10 +3,7 @@ using Combat.Data;
 using Combat.Enum;
 using Combat.Controller;
 using Combat.Game;
-using Energy;
 using Fighting;
-using Combat.Component;
-using UDB.Lib;
 using System;
 
 /// <summary>

@@ -1,10 +1,5 @@
 using System;
-using Combat.Component;
-using Combat.Component.Element;
-using Combat.Component.Operate;
-using Combat.Component.Unit;
 using Combat.Enum;
-using UDB.Lib;
 using UnityEngine;
 using Combat.Data;
 using Combat.Controller;

@@ -1,14 +1,11 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Combat.Component;
 using Combat.Data;
 using Combat.Enum;
 using Combat.Controller;
 using Combat.Game;
-using Energy;
 using Fighting;
-using UDB.Lib;
 
 
 /// <summary>

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using CSUI.Core;
 using Fighting;
-using Debuger;
 using Combat;
 using Combat.Game;
 using Combat.Controller;

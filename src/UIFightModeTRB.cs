@@ -3,27 +3,12 @@ using System.Linq;
 using Combat;
 using Combat.Controller;
 using Combat.Other;
-using Combat.Component;
 using Combat.Game;
-using Combat.LevelEditor.Script;
-using Debuger;
-using defines;
-using Fight;
 using Fighting;
-using Protocol;
-using Protocol.GameLobby;
-using Protocol.GameServer;
-using Protocol.LabyrintGameServer;
-using Crosstales.LoadUtil;
 using UIFight;
 using UIFight.Part;
-using UIWidget;
 using UnityEngine;
-using UnityBaseUI;
 using CSUI.Core;
-using CSUI.Element;
-using CSUI.Inst;
-using CSUI.Util;
 
 /// <summary>
 /// HUD overlay for the plant/defuse mode; every Init subscription keys on an EventID and

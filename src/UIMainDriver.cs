@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using CSUI.Core;
 using Broadcast;
-using CombatUI;
 using AppStart;
 #if UNITY_EDITOR || UNITY_IPHONE || UNITY_ANDROID
 using Wx;

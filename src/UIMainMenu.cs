@@ -3,7 +3,6 @@ using CSUI.Core;
 using UnityEngine;
 using AppStart;
 using Broadcast;
-using UnityEngine.UI;
 
 public class UIMainMenu : UIBaseWindow
 {

@@ -4,10 +4,7 @@ using Combat.SkinMgr.Model;
 using Combat.Enum;
 using CSUI.Core;
 using System;
-using CCU3DSpaceLib;
 using System.IO;
-using Config.TableTool;
-using Config;
 using System.Linq;
 
 public class UIModelController : MonoBehaviour

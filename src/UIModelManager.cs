@@ -1,8 +1,5 @@
 using UnityEngine;
-using Engine.Utility;
-using Combat.SkinUpdate;
 using Combat;
-using RENRILIO.IO;
 
 /// <summary>
 /// Keeps two preview models, one per team, built from the same skin; only the one for the current

@@ -1,14 +1,10 @@
 using Combat.Data;
-using Combat.Ctrl.Orchestration;
-using Combat.Component.Controller.Hunter;
 using ExitGames.Client.Photon;
 using CSUI.Core;
 using Combat.Controller.Viewer;
 using Fighting;
-using GameClientNet;
 using Logic;
 using UnityEngine;
-using WellFired;
 
 using Combat.Controller;
 using Combat.Enum;

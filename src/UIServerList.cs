@@ -2,9 +2,7 @@ using UnityEngine;
 using System.Collections;
 using AppStart;
 using AppStart.Version;
-using UnityEngine.UI;
 using System.Collections.Generic;
-using UI.Ski;
 
 public class UIServerList : VRMonoBehaviour
 {

@@ -1,5 +1,4 @@
 using Combat.Data;
-using Combat.Data.Component;
 using UnityEngine;
 	/// <summary>
 	/// Shop cell that shows one ShopData: icon, base and VIP price, daily or VIP limits and the

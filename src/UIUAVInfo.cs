@@ -1,11 +1,7 @@
 using System.Collections;
-using XNetwork;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Hxsy2.Logic;
-using Literacy;
-using UMeng;
 using RedPointPathData = RedpointManager.RedPointPathData;
 
 /// <summary>

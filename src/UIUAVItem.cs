@@ -1,5 +1,4 @@
 using UnityEngine;
-using XNetwork;
 
 /// <summary>
 /// 无人机按键 装备显示 交换之类

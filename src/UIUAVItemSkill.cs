@@ -1,6 +1,4 @@
 using UnityEngine;
-using XNetwork;
-using Literacy;
 
 /// <summary>
 /// 无人机合成材料按键个展示

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Hxsy2.Logic;
 using System;
 using System.Collections.Generic;
 

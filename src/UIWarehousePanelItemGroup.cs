@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using Uil;
 
 /// <summary>
 /// Pooled grid of item cells. Cells are created on demand and reused, and surplus cells are hidden

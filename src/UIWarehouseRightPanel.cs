@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using Uil;
-using UIItemSpace;
 
 /// <summary>
 /// Right side of the warehouse. It holds five main tabs, a sub-menu for the All tab, an item/coupon

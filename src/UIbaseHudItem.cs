@@ -1,4 +1,3 @@
-using Modle;
 using UnityEngine;
 
 public class UIbaseHudItem: UIBaseItem

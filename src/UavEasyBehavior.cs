@@ -6,7 +6,6 @@ using Combat.Enum;
 using Combat.Controller;
 using Combat.SkinMgr.Model;
 using Combat.Other;
-using Sound;
 
 public class UavEasyBehavior : UavSkillBehaviour {
     private MuzzleFlash muzzle_f;

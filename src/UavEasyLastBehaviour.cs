@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Resource;
 using Photon;
 using Fighting;
 using Combat.Enum;

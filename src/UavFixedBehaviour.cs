@@ -1,9 +1,6 @@
 using UnityEngine;
-using FairyGUI;
 using Combat.Controller;
-using Misty;
 using Combat.SkinMgr.Model;
-using Combat.MapSystem;
 using Combat.Enum;
 using Combat.Other;
 using Fighting;

@@ -1,12 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
-using FairyGUI;
 using Combat.Controller;
 using Combat.SkinMgr;
-using Combat.UI;
-using Misty;
 using Combat.Other;
-using Combat.MapSystem;
 using Combat.Enum;
 using Combat.SkinMgr.Model;
 using Fighting;

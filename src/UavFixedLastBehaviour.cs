@@ -1,6 +1,5 @@
 using UnityEngine;
 using Combat.Controller;
-using Misty;
 using Combat.SkinMgr.Model;
 
 /// <summary>

@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Fighting;
-using LobbySystem;
 using CSUI.Core;
 
 /// <summary>

@@ -2,12 +2,8 @@ using UnityEngine;
 using Combat.Data;
 using Combat.UAV;
 using System.Collections.Generic;
-using Combat.Data.UavHurtData;
 using Combat.Enum;
-using Combat.Constant;
 using Combat.Controller;
-using Combat.Component;
-using Combat.Factory;
 
 /// <summary>
 /// Runs a drone's skills in third-person mode: one active skill at a time plus any number of

@@ -1,7 +1,5 @@
-using Combat.Component.View;
 using Fighting;
 using Combat.Controller;
-using Combat.Data.Variable;
 using UnityEngine;
 using VRStandardAssets.Utils;
 

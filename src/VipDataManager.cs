@@ -1,5 +1,4 @@
 using UnityEngine;
-using XMLTable;
 
 /// <summary>
 /// Holds the player's real VIP state and, separately, the level being browsed in the VIP window.

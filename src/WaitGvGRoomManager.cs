@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DataCenter;
 using Property;
 using NewChat.part;
 using CSUI.Core;

@@ -1,12 +1,8 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using ProtoBuf;
 using CSUI.Core;
 using Broadcast;
-using PBbin;
-using Debuger;
-using C2sBool;
 
 /// <summary>
 /// Drives the room waiting screen: reads room and member state from GameProData, shows host-only

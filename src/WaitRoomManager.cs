@@ -1,7 +1,6 @@
 using UnityEngine;
 using CSUI.Core;
 using System.Timers;
-using CSGame.Lobby;
 
 /// <summary>
 /// Holds the ids for a friend's room invite; channel and room ids are kept as strings.

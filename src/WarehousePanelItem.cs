@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Broadcast;
 using Combat.Data;
-using Combat.Component.Unit.Soldier.AI;
 using Combat.Enum;
 
 /// <summary>

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CSUI.Interfaces;
 using CSUI.Core;
-using UnityEngine.EventSystems;
-using DG.Tweening;
 
 /// <summary>
 /// One weapon group slot; the group id picks the equipped list and matches the tab it belongs to.

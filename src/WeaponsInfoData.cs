@@ -1,7 +1,5 @@
 using UnityEngine;
 using CSUI.Core;
-using CSUI.Interfaces;
-using CSUI.Expand;
 
 /// <summary>
 /// One equipped-slot cell; its object name is the slot index used in callbacks.

@@ -1,5 +1,4 @@
 using CSUI.Core;
-using CSUI.Interfaces;
 using UnityEngine;
 
 /// <summary>

@@ -3,9 +3,6 @@ using System.Collections;
 using CSUI.Core;
 using Photon;
 using Broadcast;
-using VR;
-using Com.Valdavio;
-using Debuger;
 
 /// <summary>
 /// 开始进入战斗界面的引导弹窗

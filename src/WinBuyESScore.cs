@@ -1,6 +1,5 @@
 using UnityEngine;
 using Combat.Game;
-using UnityEngine.UI;
 using CSUI.Core;
 
 /// <summary>

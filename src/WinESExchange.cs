@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using CSUI.Core;
-using CSUI.HudWindow.Model;
 using Broadcast;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using CSUI.Core;
-using CSUI.HudWindow.Model;
 using Broadcast;
 using Combat.Data;
 

@@ -1,7 +1,6 @@
 using CSUI.Core;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using Broadcast;
 
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using Photon;
-using RENRILIO.NGUIExpand;
 using System;
 
 /// <summary>

@@ -3,11 +3,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Broadcast;
-using LitJson;
 using System.Text;
 using CSUI;
 using CSUI.Core;
-using CSProtocol;
 
 public class WinESports : UIBaseWindow
 {

@@ -3,10 +3,8 @@ using UnityEngine;
 using CSUI.Core;
 using Combat.Controller;
 using Logic;
-using UnityEngine.UI;
 
 using Fighting;
-using Debuger;
 
 public class WinFightUIManager : UIBaseWindow
 {

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using CSUI;
 using CSUI.Core;
-using ProtoBuf;
 using UnityEngine;
-using CSUtil;
 public class WinFirstRecharge : UIBaseWindow
 {
     public GameObject LinkBtn;

@@ -2,10 +2,6 @@ using UnityEngine;
 using CSUI.Core;
 using Broadcast;
 using Photon;
-using Data.Csv.StructData;
-using Debuger;
-using VR;
-using Com.Valdavio;
 
 /// <summary>
 /// 弹出界面管理

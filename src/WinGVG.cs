@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Combat.Data;
 using CSUI.Core;
 using Fighting;
-using Newbie;
 using NewChat.part;
 using UnityEngine;
 

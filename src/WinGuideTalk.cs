@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System;
 using Broadcast;
 using CSUI.Core;
-using DataSource;
-using CSTip;
-using Utils.PropertyProvider;
 
 /// <summary>
 /// Guide dialogue pop-up: pages of "sprite:title:text" separated by '|', typed out one at a time; a

@@ -2,9 +2,6 @@ using UnityEngine;
 using System;
 using Broadcast;
 using CSUI.Core;
-using DataSource;
-using CSTip;
-using Utils.PropertyProvider;
 
 /// <summary>
 /// Plot dialogue: each '|' entry "sound,seconds,tipIndex,icon" pairs with the object path at the

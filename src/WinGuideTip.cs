@@ -1,7 +1,6 @@
 using UnityEngine;
 using Broadcast;
 using CSUI.Core;
-using DataSource;
 
 /// <summary>
 /// Holds references only; no behaviour of its own.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System;
 using Broadcast;
 using CSUI.Core;
-using DataSource;
 
 /// <summary>
 /// Timed guide steps split by '#': "sound,seconds,effectId" plays a sound and broadcasts the

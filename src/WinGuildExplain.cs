@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CSUI.Core;
-using CSNet;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using CSNet;
 using UnityEngine;
 
 /// <summary>

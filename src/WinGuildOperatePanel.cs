@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CSNet;
 using Broadcast;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using CSNet;
 using UnityEngine;
 
 /// <summary>

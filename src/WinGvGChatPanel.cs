@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Fighting.NetPvp;
 using NewChat.part;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using CSUI.Core;
 using UnityEngine;
-using CSUI.WindowDRAG;
 
 /// <summary>
 /// Popup where the player picks, buys and equips a profile portrait; the chosen item drives the

@@ -1,4 +1,3 @@
-using DataTable;
 using System.Collections.Generic;
 using UIFight.Part;
 using UnityEngine;

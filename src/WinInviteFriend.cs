@@ -1,5 +1,4 @@
 using CSUI.Core;
-using CSUI.WindowDRAG;
 using UnityEngine;
 using System.Collections.Generic;
 using Debug = Debuger;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Notify;
 using CSUI.Core;
 
 /// <summary>

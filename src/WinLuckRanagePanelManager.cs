@@ -1,13 +1,11 @@
 using CSUI;
 using CSUI.Core;
 using Combat;
-using LG;
 using Photon;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using XUtliPoolLib;
 
 /// <summary>
 /// Panel for the lucky-draw wheel. A draw request is sent to the server, and the reply is shown

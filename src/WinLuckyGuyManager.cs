@@ -2,7 +2,6 @@ using UnityEngine;
 
 using System.Collections.Generic;
 
-using Data;
 using Fighting.FightPlayerDataManager;
 
 public class WinLuckyGuyManager : BaseWin

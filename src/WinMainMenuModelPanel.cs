@@ -1,6 +1,5 @@
 using UnityEngine;
 using Combat;
-using Proxy;
 
 /// <summary>
 /// Lobby character preview; keeps one model per side (A attack, B defence) and shows the one for

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using CSUI.Core;
-using ProtoTable;
 
 /// <summary>
 /// 新商店界面

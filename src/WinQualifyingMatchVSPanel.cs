@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using CSUI.Core;
-using Debuger;
 
 /// <summary>
 /// Solo versus screen. It shows both sides and counts down 20 seconds before it closes itself.

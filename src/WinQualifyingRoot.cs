@@ -1,6 +1,5 @@
 using System;
 using CSUI.Core;
-using Debuger;
 using UnityEngine;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// One button in the ranking side list. It acts as a mode cell (CellType 0) that owns an expandable

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using SPacket;
 
 /// <summary>
 /// Two-button popup whose handlers depend on whether it opens for normal rooms or ES rooms.

@@ -1,9 +1,6 @@
 using UnityEngine;
-using UnityEngine.UI;
 using CSUI.Core;
-using Protocol.New;
 using Broadcast;
-using LitJson;
 
 public class WinSELMELIN : UIBaseWindow
 {

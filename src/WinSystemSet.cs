@@ -1,7 +1,5 @@
 using UnityEngine;
-using LoginGame.Network.Sproto;
 using CS.Net;
-using CS.Net.Message;
 using CSUI.Core;
 using System.Collections.Generic;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using CSUI.Core;
-using Debuger;
 
 /// <summary>
 /// Team versus screen. It shares its window id with the solo version and reads its data from the

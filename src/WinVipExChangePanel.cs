@@ -1,4 +1,3 @@
-using CSUI.Core.MessageExchange;
 using UnityEngine;
 
 /// <summary>

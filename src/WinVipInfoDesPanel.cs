@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CSProtocol;
-using Protocol;
-using Protocol.Data;
 
 /// <summary>
 /// Vip信息列表

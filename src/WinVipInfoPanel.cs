@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using CSProtocol;
-using Protocol;
-using Protocol.Data;
 
 /// <summary>
 /// Vip等级信息排版面板

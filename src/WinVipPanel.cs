@@ -1,9 +1,7 @@
 using UnityEngine;
 
-using CSProtocol;
 using CSUI.Core;
 using Broadcast;
-using Protocol;
 //Vip主体界面
 public class WinVipPanel : UIBaseWindow
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SPacket;
 using CSUI.Core;
 
 /// <summary>

@@ -1,11 +1,9 @@
 using UnityEngine;
 using System.Collections;
 using CSUI.Core;
-using Business;
 using Broadcast;
 using System.Collections.Generic;
 using Combat.Enum;
-using XMLData;
 
 /// <summary>
 /// Warehouse window: a pooled grid of item cells is refilled from the server equipment and item

@@ -1,5 +1,4 @@
 using UnityEngine;
-using XMLData;
 using System;
 using System.Collections.Generic;
 

@@ -1,7 +1,5 @@
 using Photon;
-using LockStepNet;
 using UnityEngine;
-using Debuger;
 using Interface;
 /// <summary>
 /// Per-round match state. Clear prepares it for the next round but leaves winTeam, waitTime, the C4

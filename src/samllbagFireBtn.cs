@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using XUtliPoolLib;
 
 /// <summary>
 /// Controls the small-bag draw: a free button until the count reaches freeNum, then an ad button

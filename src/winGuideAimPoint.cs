@@ -1,7 +1,6 @@
 using UnityEngine;
 using Broadcast;
 using CSUI.Core;
-using DataSource;
 
 /// <summary>
 /// Pop-up aim point guide window with no behaviour beyond base window setup.

@@ -8,8 +8,6 @@ using System;
 using AppStart;
 using System.Net.Sockets;
 using Broadcast;
-using photonNetImp;
-using GuideModle;
 
     namespace AppStart
     {

@@ -7,8 +7,6 @@ using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 
-using BestHTTP;
-using DLLFileLoader;
 using System.Net.Sockets;
 using MELVILIX.Net;
 using CS.Net;

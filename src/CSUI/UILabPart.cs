@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Packet;
 using CSUI.Core;
 using Combat.VirtualData;
 using UnityEngine;
-using BlackJack.ProtoBufExt.PET;
 
 namespace CSUI
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Text;
-using Packet;
 using CSUI.Core;
 
 namespace CSUI

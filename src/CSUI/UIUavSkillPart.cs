@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Packet;
 using Combat.Enum;
-using Combat.Entity;
-using Combat.Item;
 
 
 namespace CSUI

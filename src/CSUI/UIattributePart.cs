@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Packet;
-using Combat.Entity;
 using CSUI.Core;
 using Combat.Enum;
-using Combat.Item;
 
 namespace CSUI
 {

@@ -6,7 +6,6 @@ using Combat.Game;
 using Fighting;
 using Combat.Drop;
 using Broadcast;
-using Fighting.Grenade;
 using CSUI.Core;
 using Lean.Touch;
 using Combat;

@@ -5,7 +5,6 @@ using UnityEngine;
 using Combat.Controller;
 using Combat.Data;
 
-using XmlParameter;
 
 namespace Combat
 {

@@ -1,11 +1,9 @@
 using Combat.Controller;
 using Combat.Data;
-using Combat.Data.Event;
 using Fighting;
 using UnityEngine;
 using TinyFrameWork;
 using Interface;
-using Module.Log;
 
 namespace Fighting
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using TinyFrameWork;
-using DataType.Switch;
 
 namespace Fighting
 {

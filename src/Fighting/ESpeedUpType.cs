@@ -1,7 +1,5 @@
 using Fighting;
 using Combat.Data;
-using Game.Mode;
-using Combat.Data.Event;
 namespace Fighting
 {
     /// <summary>

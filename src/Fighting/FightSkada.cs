@@ -1,11 +1,6 @@
 using Combat.Controller;
 using Combat.Data;
 using Combat.Enum;
-using Combat.Weapon;
-using Combat.Weapon.Drop;
-using Combat.Weapon.Relation;
-using Combat.Weapon.Settings;
-using Combat.Weapon.Use;
 using UnityEngine;
 
 namespace Fighting

@@ -1,10 +1,7 @@
 using UnityEngine;
-using PlayerDataUIMessage;
 using NewRoom;
 using Pool;
-using Fighting.Util;
 using Logic;
-using Entity.Behavior;
 using System.Collections.Generic;
 
 namespace Fighting

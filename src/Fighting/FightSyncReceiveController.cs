@@ -1,6 +1,4 @@
 using Fighting;
-using Fighting.Interface.Fight;
-using PlayerDataUIMessage;
 using UnityEngine;
 namespace Fighting
 {

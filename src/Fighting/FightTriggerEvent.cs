@@ -1,5 +1,4 @@
 using UnityEngine;
-using Combat.Item;
 
 /// <summary>
 /// Fight mode controler.

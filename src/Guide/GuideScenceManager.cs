@@ -1,41 +1,26 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
-using Game;
 using CSUI;
-using CSUI.Rank;
 
 using Fighting;
 using Photon;
 using Combat;
-using GameLogic;
-using Core;
 
 using Combat.Game;
 using Combat.Controller;
 using Combat.Enum;
-using Combat.Player;
 using Combat.Data;
 using Combat.Data.CombatForm;
 using FI = Combat.Config.FightingIndexTable;
 
-using Cross;
 
-using ai;
 using CSUI.Core;
-using CSProto.Response;
 
-using Active;
-using CSUI.Basic;
-using CSConst;
 
-using k2jsonclass;
-using Debuger;
 using Guide.Camera;
 using AppStart;
-using FirstBattle;
 
 /// <summary>
 /// 新场景管理

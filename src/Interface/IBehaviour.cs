@@ -1,6 +1,4 @@
 using UnityEngine;
-using Game.UI;
-using Controller;
 
 namespace Interface
 {

@@ -4,16 +4,10 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Fighting;
-using Fighting.VirtualData;
 using Utility;
 using FighterController = Fighting.FightController;
-using Protocol.Data;
-using Protocol.DataPVP;
-using NetHelper;
 using CSUI.Core;
 using CSUI;
-using CppProto;
-using Debuger;
 
 namespace NewRoom
 {

@@ -1,5 +1,3 @@
-using TinyFrameWork.EventSystem;
-using Combat.Data.Event;
 
 namespace TinyFrameWork
 {

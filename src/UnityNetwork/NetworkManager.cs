@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 
-using CS.Manager;
 
 namespace UnityNetwork
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using CS.Net;
 
-using CS.Log;
 
 using UnityNetwork;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Game.Asset;
 /// <summary>
 ///  增量更新的内容
 /// </summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using System.Text;
-using Game.Asset;
 using UI;
 using UnityEngine;
 

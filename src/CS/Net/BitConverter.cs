@@ -1,6 +1,5 @@
 using System;
 using System.Net.Sockets;
-using CS.IO;
 using System.Net.NetworkInformation;
 
 namespace CS.Net

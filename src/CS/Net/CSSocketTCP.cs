@@ -2,9 +2,7 @@ using System;
 using System.Net;
 using System.Net.Sockets;
 using System.IO;
-using CS.IO;
 using UnityEngine;
-using GameLogic;
 
 namespace CS.Net
 {

@@ -2,7 +2,6 @@ using System;
 using System.Net;
 using System.Net.Sockets;
 using System.Net.NetworkInformation;
-using CS.IO;
 using System.Collections.Generic;
 
 namespace CS.Net

@@ -1,7 +1,6 @@
 using System;
 using System.Net.Sockets;
 using System.Text;
-using SimpleLib;
 
 namespace CS.Net
 {

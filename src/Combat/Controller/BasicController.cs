@@ -4,8 +4,6 @@ using Combat.Enum;
 using Combat.Controller.Look;
 using Combat.Controller.Behaviour;
 using Combat.Data;
-using Combat.Controller.Action;
-using Combat.View.Spirit;
 using Combat.UAV;
 using System;
 

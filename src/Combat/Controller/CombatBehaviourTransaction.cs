@@ -1,12 +1,8 @@
-using Com.Games.Quicktest.Rpc;
-using Com.Union.Quicktest;
 using Combat.Data;
 using Combat.Enum;
 using System.Collections.Generic;
 using Combat.UAV;
-using Jetstorm_TE;
 using System;
-using Debuger;
 using AppStart.Version;
 using UnityEngine;
 

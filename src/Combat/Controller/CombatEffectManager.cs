@@ -3,10 +3,8 @@ using Combat;
 using Combat.Enum;
 using Combat.Data.CombatForm;
 using Combat.Data;
-using Combat.SkinMgr.Ctrl;
 using Combat.SkinMgr.Model;
 using Fighting;
-using Debuger;
 using Combat.Other;
 
 namespace Combat.Controller

@@ -7,7 +7,6 @@ using AppStart.Version;
 using Combat.Data;
 using Combat.Enum;
 using Combat.SkinMgr.Model;
-using Selvolin;
 
 namespace Combat.Controller
 {

@@ -9,7 +9,6 @@ using Combat.Controller.Look;
 using Combat.Data;
 using Combat.Other;
 using Fighting;
-using Game;
 using Combat.Controller.Behaviour;
 
 namespace Combat.Controller {

@@ -1,7 +1,6 @@
 using System;
 using Combat.Data;
 using Combat.Enum;
-using LuaInterface;
 using Photon;
 using UMath = System.Math;
 using UnityEngine;

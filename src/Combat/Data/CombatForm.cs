@@ -1,7 +1,5 @@
 using Combat.Enum;
-using Combat.Modules;
 using UIFight.Part;
-using Combat.Timer;
 using UIFight;
 
 namespace Combat.Data 

@@ -2,7 +2,6 @@ using UnityEngine;
 using Fighting;
 using Combat.Data;
 using Combat.Enum;
-using Combat.Data.Equip;
 
 namespace Combat.Data
 {

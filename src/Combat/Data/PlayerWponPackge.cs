@@ -1,7 +1,6 @@
 using Item.Config;
 using System;
 using System.Collections.Generic;
-using Combat.Data.Equip;
 
 
 namespace Combat.Data

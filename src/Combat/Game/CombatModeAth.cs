@@ -5,7 +5,6 @@ using ExitGames.Client.Photon;
 using Combat.Controller;
 using Combat.Data;
 using Combat.Other;
-using Combat.Event;
 using Combat.Enum;
 using Broadcast;
 using Fighting;

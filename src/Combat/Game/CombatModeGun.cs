@@ -3,10 +3,8 @@ using UnityEngine;
 using Combat.Enum;
 using Combat.Data;
 using Combat.Controller;
-using Combat.RPC;
 using Fighting;
 using Combat.Drop;
-using Combat.Drop.Item;
 using Combat.Drop.Wpon;
 
 

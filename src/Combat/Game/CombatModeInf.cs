@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using Combat.Component.UI3D;
 using Combat.Controller;
 using Combat.Data;
 using Combat.Enum;

@@ -1,4 +1,3 @@
-using Combat.Component.UI3D;
 using Combat.Controller;
 using Combat.Data;
 using Combat.Enum;

@@ -1,28 +1,13 @@
 using System.Collections.Generic;
-using Combat.Component;
-using Combat.Component.Controller;
-using Combat.Component.Exterior;
 using Combat.Controller;
 using Combat.Data;
 using Combat.Data.CombatForm;
-using Combat.Data.Video;
 using Combat.Enum;
-using Combat.Factory;
-using Combat.Game.PVPData;
-using Combat.Helper;
-using Combat.Panel;
-using Combat.Scene;
-using Combat.State.Item;
-using Combat.UI;
 using Fighting;
-using HUD;
-using Matrix3;
-using OpCodes;
 using Photon;
 using UI;
 using UIFight.Part;
 using UnityEngine;
-using Module;
 
 
 

@@ -2,7 +2,6 @@ using Combat.Controller;
 using Combat.Data.CombatForm;
 using Combat.Enum;
 using Fighting;
-using Matrix3;
 using UIFight.Part;
 using UnityEngine;
 

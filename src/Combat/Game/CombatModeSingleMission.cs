@@ -1,12 +1,7 @@
 using System.Collections.Generic;
-using Combat.Component.DamageOnHit;
-using Combat.Component.InteractiveAffect;
-using Combat.Component.Unit;
 using Combat.Controller;
-using Combat.CtrlPart;
 using Combat.Data;
 using Combat.Drop.Wpon;
-using Combat.Game.LateComponent;
 using Combat.Other;
 using Fighting;
 using UnityEngine;

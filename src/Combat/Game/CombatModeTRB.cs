@@ -5,14 +5,11 @@ using System.Linq;
 using ExitGames.Client.Photon;
 
 using Combat.Data;
-using Combat.Factory;
 using Combat.Controller;
-using Combat.Entity;
 using Fighting;
 using ExitGames.Client.Photon.Chat;
 using Combat.Controller.Behaviour;
 using Combat.Enum;
-using Combat.Controller.Recoil;
 
 namespace Combat.Game
 {

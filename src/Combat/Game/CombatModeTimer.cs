@@ -1,18 +1,9 @@
 using UnityEngine;
 using Combat.Data;
-using Combat.Inf;
 using Fighting;
-using Combat.Weapon;
-using Carriage;
-using Forever;
 using TimerSystem;
 using Combat.Game;
-using Combat.Data.DataBase;
-using CombatWeapon;
-using Carriage.View;
 using Combat.Enum;
-using Combat.Effects;
-using Combat.Scenes;
 
 namespace Combat.Game
 {

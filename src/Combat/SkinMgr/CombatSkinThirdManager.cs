@@ -1,12 +1,10 @@
 using UnityEngine;
 using Combat.Data;
-using Debuger;
 using Combat.Enum;
 using System;
 using Fighting;
 using Combat.SkinMgr.Model;
 using Photon;
-using Combat.SkinMgr.SkinCharacter;
 using Combat.Controller.AnimatorStateMachine;
 using ExitGames.Client.Photon;
 

@@ -2,7 +2,6 @@ using Combat.Controller;
 using Combat.Enum;
 using UnityEngine;
 using Fighting;
-using UAV;
 
 namespace Combat.UAV
 {

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using Combat.Enum;
 using Combat.Data;
 using Combat.Controller;
-using Combat.Managers;
-using Combat.Tool;
-using Combat.Constant;
 using Combat.UAV;
 namespace Combat.UAV
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Combat.Controller;
-using Selvolin;
 using Debuger = Selvolin.Debuger;
 
 namespace Combat.UAV

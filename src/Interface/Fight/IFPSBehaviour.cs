@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Fighting.Behaviour.Action;
 using Interface.Fight;
 
 namespace Interface.Fight

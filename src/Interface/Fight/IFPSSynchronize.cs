@@ -1,4 +1,3 @@
-using Interaction.Avatar;
 using ExitGames.Client.Photon;
 namespace Interface.Fight
 {

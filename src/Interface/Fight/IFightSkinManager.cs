@@ -1,5 +1,3 @@
-using DataType;
-using Fighting.Behaviour.Action;
 using System.Collections.Generic;
 using UnityEngine;
 using Combat.Data;

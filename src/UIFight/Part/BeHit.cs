@@ -1,6 +1,5 @@
 using UnityEngine;
 using Combat.Data;
-using Combat.Scene.AudioBoardcast;
 
 namespace UIFight.Part
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using Combat;
-using Combat.DataState;
-using Combat.CombatArgs;
 
 namespace UIFight.Part {
 

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UIFight.IO;
 using Combat;
 using Combat.Data;
 using Combat.Enum;

@@ -4,11 +4,8 @@ using System.Linq;
 using UnityEngine;
 using Combat;
 using Combat.Controller;
-using Combat.DataState;
-using Combat.CombatArgs;
 using Broadcast;
 using Combat.SkinMgr.Model;
-using Res;
 
 namespace UIFight.Part {
     /// <summary>

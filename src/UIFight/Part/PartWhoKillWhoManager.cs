@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using UIFight.Event;
 
 namespace UIFight.Part {
     [Serializable]

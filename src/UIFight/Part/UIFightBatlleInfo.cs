@@ -1,6 +1,5 @@
 using Combat.Data;
 using Fighting;
-using CEvent;
 using UnityEngine;
 using System.Collections.Generic;
 

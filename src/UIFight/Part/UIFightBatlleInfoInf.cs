@@ -1,5 +1,4 @@
 using Combat.Data;
-using CEvent;
 using UnityEngine;
 using System.Collections.Generic;
 using Combat.Game;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Combat.Data;
-using CEvent;
 using UnityEngine;
 using Fighting;
 using Combat.Game;

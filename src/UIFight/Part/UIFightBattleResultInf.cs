@@ -1,8 +1,4 @@
-using CSGame;
 using CSUI.Core;
-using CSUI.UIElement;
-using Debuger;
-using Engine;
 using System;
 using System.Collections.Generic;
 using Combat;

@@ -1,6 +1,4 @@
 using CSUI.Core;
-using CSUI.UIElement;
-using Engine;
 using System;
 using System.Collections.Generic;
 using Combat;

@@ -1,17 +1,10 @@
 using System;
 using CSUI.Core;
 using System.Collections.Generic;
-using Combat.Logic.CombatMap;
-using Combat.Logic.CombatUnit;
 using DataBase;
-using DataStructure;
-using LoginRes.Proxy;
 using UnityEngine;
 using UIAdaption;
-using HighlightingSystem;
-using Engine;
 using TimerSystem;
-using Engine.Utility;
 using Combat.Game;
 
 namespace UIFight.Part

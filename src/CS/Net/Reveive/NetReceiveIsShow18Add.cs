@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using CS.Net;
-using Debuger;
 
 namespace CS.Net.Reveive
 {

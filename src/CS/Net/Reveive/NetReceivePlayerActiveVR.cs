@@ -1,5 +1,4 @@
 using UnityEngine;
-using EventReportUtil;
 
 namespace CS.Net.Reveive
 {

@@ -1,4 +1,3 @@
-using CS.HttpServer;
 using System;
 using System.Net.Sockets;
 namespace CS.Net.Reveive

@@ -1,16 +1,13 @@
 using System;
 using System.Collections.Generic;
 using Broadcast;
-using Combat.Animation.PhysicsOp;
 using Combat.Controller.Net;
 using Combat.Data;
 using Combat.Data.CombatForm;
-using Combat.Net;
 using Combat.SkinMgr.Model;
 using Combat.UAV;
 using Fighting;
 using UnityEngine;
-using XmlConfig;
 
 namespace Combat.Controller.Behaviour
 {

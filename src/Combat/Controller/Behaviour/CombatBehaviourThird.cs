@@ -1,5 +1,3 @@
-using Com.Games.Quicktest.Rpc;
-using Com.Union.Quicktest;
 using Combat.Controller.AnimatorStateMachine;
 using Combat.Controller.Move;
 using Combat.Controller.Net;

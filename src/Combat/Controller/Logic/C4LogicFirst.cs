@@ -1,12 +1,7 @@
 using UnityEngine;
 using Combat.Enum;
-using Combat.Config;
 using Combat.Data;
 using Combat.Data.CombatForm;
-using Combat.Scene;
-using Combat.Helper;
-using Combat.InfoSys;
-using Combat.VoiceSys;
 using Combat.Game;
 
 namespace Combat.Controller.Logic

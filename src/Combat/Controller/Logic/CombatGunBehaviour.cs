@@ -3,7 +3,6 @@ using Combat.Data;
 using Combat.Game;
 using System;
 using Combat.Data.CombatForm;
-using Debuger;
 
 namespace Combat.Controller.Logic
 {

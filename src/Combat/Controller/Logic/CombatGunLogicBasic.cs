@@ -1,19 +1,9 @@
 using UnityEngine;
-using Debuger;
 using Combat.Data;
 using Combat.Game;
-using Combat.Config;
 using Combat.Data.CombatForm;
-using Combat.InfoSys;
-using Combat.Data.Influence;
-using Combat.Scene;
 using Combat.SkinMgr.Model;
 using Combat.Controller.Logic;
-using Combat.State.Showtime;
-using Combat.State.Motor;
-using Combat.State.Motor.Attack;
-using Launch;
-using Combat.VoiceSys;
 
 namespace Combat.Controller.Logic
 {

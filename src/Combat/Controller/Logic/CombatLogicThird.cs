@@ -1,18 +1,10 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Combat.Data;
 using Combat.Enum;
 using Combat.Data.CombatForm;
 using VRStandardAssets.Utils;
 using Combat.SkinMgr.Model;
 using UIFight.Part;
-using _ArtResources.TableCtrl;
-using Debuger;
-using Photon.Pun;
-using Combat.Controller.Animation.State;
-using UIFight.NewView;
-using Combat.Data.CombatData;
-using Combat.Controller.Animation.State.First;
 
 
 //广播的数据解析

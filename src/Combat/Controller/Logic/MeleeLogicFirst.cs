@@ -9,8 +9,6 @@ using Combat.Data.CombatForm;
 using Combat.Enum;
 using Pool;
 using Combat.SkinMgr.Model;
-using Combat.Data.Proto;
-using Debuger;
 using Type = System.Type;
 
 namespace Combat.Controller.Logic

@@ -6,10 +6,7 @@ using Combat.Data;
 using UnityEngine;
 using Combat.Data.CombatForm;
 using Combat.Enum;
-using Pool;
 using Combat.SkinMgr.Model;
-using Combat.Data.Proto;
-using Debuger;
 
 namespace Combat.Controller.Logic
 {

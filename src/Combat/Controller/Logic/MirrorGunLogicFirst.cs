@@ -6,11 +6,7 @@ using Combat.Data;
 using Combat.Enum;
 using UnityEngine;
 using System;
-using Pool;
 using Combat.SkinMgr.Model;
-using Combat.Controller.Bridge;
-using Combat.Data.Proto;
-using Debuger;
 
 namespace Combat.Controller.Logic
 {

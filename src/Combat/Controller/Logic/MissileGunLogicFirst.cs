@@ -4,8 +4,6 @@
 using Combat.Data;
 using Combat.Enum;
 using Combat.SkinMgr.Model;
-using Combat.Data.Proto;
-using Debuger;
 using UnityEngine;
 
 namespace Combat.Controller.Logic

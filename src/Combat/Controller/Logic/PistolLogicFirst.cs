@@ -6,10 +6,6 @@ using Combat.Data;
 using Combat.Enum;
 using Combat.SkinMgr.Model;
 using UnityEngine;
-using Combat.Controller.Bridge;
-using Combat.Data.Proto;
-using Debuger;
-using Pool;
 
 namespace Combat.Controller.Logic
 {

@@ -6,12 +6,8 @@ using Combat.Data;
 using Combat.Enum;
 using UnityEngine;
 using System;
-using Pool;
 using Combat.SkinMgr.Model;
-using Combat.Controller.Bridge;
-using Combat.Data.Proto;
 using Combat.Controller.Move;
-using Debuger;
 
 namespace Combat.Controller.Logic
 {

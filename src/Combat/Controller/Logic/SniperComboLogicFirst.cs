@@ -2,11 +2,8 @@ using UnityEngine;
 using Combat.Data.CombatForm;
 using Combat.Data;
 using Combat.Enum;
-using Combat.Data.CombatData;
 using VRStandardAssets.Utils;
 using UIFight.Part;
-using Pool;
-using _ArtResources.TableCtrl;
 using Combat.SkinMgr.Model;
 
 //广播的数据解析

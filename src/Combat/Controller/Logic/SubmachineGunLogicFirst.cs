@@ -9,9 +9,7 @@ using Combat.Enum;
 
 
 using Combat.Controller.Logic.Append;
-using Combat.Controller.Camera;
 
-using Combat.VR;
 using VRStandardAssets.Utils;
 
 namespace Combat.Controller.Logic

@@ -7,7 +7,6 @@ using Combat.Enum;
 
 
 using Combat.Controller.Logic.Append;
-using Combat.Controller.Camera;
 
 namespace Combat.Controller.Logic
 {

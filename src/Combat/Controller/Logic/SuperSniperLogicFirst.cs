@@ -9,7 +9,6 @@ using Combat.Enum;
 using Combat.Data;
 
 using Combat.Controller.Logic.Append;
-using Combat.Controller.Camera;
 
 namespace Combat.Controller.Logic
 {

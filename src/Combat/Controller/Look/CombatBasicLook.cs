@@ -4,7 +4,6 @@ using UnityEngine;
 
 
 using Combat.Enum;
-using Combat.Input;
 
 using Lean.Touch;
 

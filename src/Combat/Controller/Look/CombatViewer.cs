@@ -1,7 +1,6 @@
 using UnityEngine;
 using Combat.Enum;
 using Combat.Controller;
-using Combat.Info;
 
 namespace Combat.Controller.Look
 {

@@ -5,18 +5,8 @@ using Combat.Data;
 using Combat.Enum;
 using Combat.Controller;
 using Combat.Drop;
-using UnityEngine.UI;
-using Combat.Component;
-using Combat.State;
-using Combat.Factory;
-using Com.Game.Module;
-using Combat.Toolkit;
-using Combat.Hud;
-using Combat.Common;
 using Combat.UAV;
-using Combat.Scene;
 using Combat.Controller.Net;
-using Combat.Controller.View;
 
 namespace Combat.Controller.Net
 {

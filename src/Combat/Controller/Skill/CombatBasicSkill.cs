@@ -1,14 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Combat.Data;
-using Combat.Toolkit;
-using Combat.Retention;
-using Combat.Message;
 using Fighting;
 using Combat.UAV;
-using Combat.Component.Controller;
 using Combat.Controller;
-using Combat.Scene;
 using Combat.Game;
 using Combat.Drop;
 using Combat.Controller.Skill;

@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using Combat.Enum;
-using Selvolin;
 
 namespace Combat.Controller.Skill
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using Combat.Controller;
 using Combat.Data;
 using Combat.Enum;
-using Combat.View;
 using Fighting;
 using UnityEngine;
 

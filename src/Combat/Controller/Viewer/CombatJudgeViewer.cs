@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Combat.Enum;
-using Combat.View;
 using Fighting;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using Combat.Controller;
 using Combat.Data;
 using Combat.Enum;
-using DropWpon;
 
 namespace Combat.Drop.Wpon
 {

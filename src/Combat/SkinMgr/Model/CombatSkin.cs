@@ -2,12 +2,7 @@ using UnityEngine;
 using Combat.Enum;
 using ExitGames.Client.Photon;
 using Fighting;
-using Combat.Component.Element;
-using Debuger;
-using Combat.Component;
 using Combat.Controller.AnimatorStateMachine;
-using Effect;
-using Combat.UI;
 
 namespace Combat.SkinMgr.Model
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Effect;
 using Fighting;
 
 namespace Combat.SkinMgr.Model

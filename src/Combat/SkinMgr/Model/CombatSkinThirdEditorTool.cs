@@ -1,7 +1,6 @@
 using Combat.Data;
 using ICSharpCode.SharpZipLib.Zip;
 using UnityEngine;
-using Debuger;
 
 namespace Combat.SkinMgr.Model
 {

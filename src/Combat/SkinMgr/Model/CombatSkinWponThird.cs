@@ -1,5 +1,4 @@
 using UnityEngine;
-using Combat.SkinMgr.SkinCharacter;
 using Combat.Data;
 
 namespace Combat.SkinMgr.Model

@@ -1,15 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Debuger;
 using Combat.Data;
 using Combat.Game;
-using Combat.Config;
 using Combat.Data.CombatForm;
 using Combat.SkinMgr.Model;
 using Combat.Controller.Logic;
-using Combat.State.Showtime;
-using Combat.State.Motor;
-using Combat.State.Motor.Attack;
 
 namespace Combat.Controller.Logic.Append
 {

@@ -1,15 +1,9 @@
 using UnityEngine;
-using Debuger;
 using Combat.Data;
 using Combat.Game;
-using Combat.Config;
 using Combat.Data.CombatForm;
 using Combat.SkinMgr.Model;
 using Combat.Controller.Logic;
-using Combat.State.Showtime;
-using Combat.State.Motor;
-using Combat.State.Motor.Attack;
-using Launch;
 
 namespace Combat.Controller.Logic.Append
 {

@@ -1,14 +1,9 @@
 using Combat.Controller.Logic;
 using Combat.Controller.Logic.Append;
 using Combat.Data;
-using Combat.Config;
 using Combat.Data.CombatForm;
 using Combat.Enum;
-using Combat.InfoSys;
-using Combat.Scene;
 using Combat.SkinMgr.Model;
-using Combat.State.Motor;
-using Combat.State.Motor.Attack;
 using System.Collections.Generic;
 using UnityEngine;
 
