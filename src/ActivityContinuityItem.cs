@@ -1,6 +1,5 @@
 using UnityEngine;
 using Broadcast;
-using Debug = Debuger;
 
 /// <summary>
 /// Reward tile for the continuity activity; pressing it opens the warehouse popup for the item.

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Combat;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Broadcast;
 using Combat.Game;
 

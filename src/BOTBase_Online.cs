@@ -1,7 +1,7 @@
 using Broadcast;
 using Combat;
 using Combat.Controller;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Drop;
 using Combat.Game;
 using Combat.SkinMgr;

@@ -5,7 +5,7 @@ using Combat;
 using Combat.Controller;
 using Combat.Data;
 using Fighting;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 
 /// <summary>
 /// A pooled tracer that draws a short line from the muzzle toward the target and returns to the

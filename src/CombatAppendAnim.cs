@@ -1,6 +1,6 @@
 using Combat;
 using Combat.Data;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Enum;
 using UnityEngine;
 using Combat.Controller.Logic.Append;

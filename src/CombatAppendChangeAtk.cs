@@ -1,5 +1,5 @@
 using Combat.Data;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Enum;
 using UnityEngine;
 using Combat.Controller.Logic.Append;

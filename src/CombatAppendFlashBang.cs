@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Fighting;
 using Combat;
 using Combat.Data;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Enum;
 using UnityEngine;
 using Combat.Controller.Logic.Append;

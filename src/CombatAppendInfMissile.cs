@@ -1,13 +1,13 @@
 using Combat;
 using Combat.Data;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Enum;
 using UnityEngine;
 using Combat.Controller.Logic.Append;
 using Combat.Controller;
 using Combat.Controller.Move;
 using Combat.Controller.Logic;
-using Pool;
+using static Pool;
 
 /// <summary>
 /// Missile launcher that fires every loaded cartridge in one shot.

@@ -1,7 +1,7 @@
 using Combat;
 using Combat.Controller;
 using Combat.Controller.Logic.Append;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Enum;
 
 /// <summary>

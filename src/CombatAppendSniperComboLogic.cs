@@ -2,7 +2,7 @@ using Combat;
 using Combat.Controller.Logic;
 using Combat.Controller.Logic.Append;
 using Combat.Data;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Enum;
 using Combat.Game;
 

@@ -1,6 +1,6 @@
 using Combat.Controller.Logic;
 using Combat.Controller.Logic.Append;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Enum;
 using Combat.Game;
 using UnityEngine;

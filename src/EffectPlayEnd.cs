@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using GUIDE_MSG = Combat.Guide.GuideKeyData.GUIDE_MSG;
 using Broadcast;
 
 public class EffectPlayEnd : MonoBehaviour {

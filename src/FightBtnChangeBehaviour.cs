@@ -1,7 +1,7 @@
 using Broadcast;
 using CSUI.Core;
 using System.Collections.Generic;
-using UITools;
+using static UITools;
 
 ///战斗按钮操作
 public class FightBtnChangeBehaviour : GuideBehaviourBase

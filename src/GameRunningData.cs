@@ -9,7 +9,7 @@ using UnityEngine;
 using CSUI.Core;
 using AssetLoader;
 using Uobject = UnityEngine.Object;
-using NetMessage;
+using static NetMessage;
 /// <summary>
 /// 游戏的运行数据
 /// </summary>

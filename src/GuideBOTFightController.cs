@@ -1,5 +1,5 @@
 using UnityEngine;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Controller;
 using Combat.SkinMgr.Model;
 using Fighting;

@@ -1,7 +1,7 @@
 using Broadcast;
 using Combat.Controller;
 using Combat.Data;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Drop;
 using Combat.Enum;
 using Combat.Game;

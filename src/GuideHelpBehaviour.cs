@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using Common;
+using static Common;
 
 public class GuideHelpBehaviour : GuideBehaviourBase
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Combat;
 using Combat.Data;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 /// <summary>
 /// A slingshot pellet that flies straight and, when it hits, casts from its own orientation to
 /// report the hit for the local shooter.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MSG_HUD = UIDefine.MSG.MSG_HUD;
 /// <summary>
 /// HudHint背景的类型
 /// </summary>

@@ -1,5 +1,5 @@
 using Broadcast;
-using UITools;
+using static UITools;
 
 /// <summary>
 /// 判断准星是否为红色，不是则插入配置的步骤

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Fighting.FightPlayerDataManager;
+using static Fighting.FightPlayerDataManager;
 using System.Collections.Generic;
 
 public class ManagerFightListInfo : BaseWin 

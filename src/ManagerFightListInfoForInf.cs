@@ -1,7 +1,7 @@
 using UnityEngine;
 
 using System.Collections.Generic; 
-using Fighting.FightPlayerDataManager; 
+using static Fighting.FightPlayerDataManager; 
 
 /// <summary>
 /// 测试中界面用的, destroy后表示清除内存

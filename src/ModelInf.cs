@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Common;
+using static Common;
 using ExitGames.Client.Photon;
 using UnityEngine;
 using Fighting;

@@ -1,4 +1,4 @@
-using Common;
+using static Common;
 using Fighting;
 using UnityEngine;
 using Interface.Fight;

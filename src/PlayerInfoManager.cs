@@ -1,6 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using Announcement;
+using static Announcement;
 using UnityEngine;
 
 public class PlayerInfoManager : CSUI.Core.UIBaseWindow

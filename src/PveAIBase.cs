@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Fighting;
 using Combat.Controller;
 using Combat;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.SkinMgr.Model;
 using Combat.Game;
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Combat.Controller;
 using Combat.Game;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Fighting;
 using System.Linq;
 using Combat.SkinMgr.Model;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Data = game.main.Data;
 
 /// <summary>
 /// Lists raid categories for one mode and the stages of the selected category; confirm starts the

@@ -1,5 +1,4 @@
 using System;
-using Action = CS.Game.Action;
 
 public class ThirdAnimData
 {

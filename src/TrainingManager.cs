@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using NewRoom;
 using Guide;
-using Battle;
+using static Battle;
 
 /// <summary>
 /// Owns the training scene's target groups and trigger points; the step's attackIndex picks which

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using CSUI.Core;
-using DataBase;
-using TimerSystem;
+using static DataBase;
+using static TimerSystem;
 using UnityEngine;
 using UIAdaption;
 using UIFight.Part;

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Collections;
 using CSUI.Core;
 using UIAdaption;
-using DataBase;
-using TimerSystem;
+using static DataBase;
+using static TimerSystem;
 
 /// <summary>
 /// Slide-out panel that lists rewards; it starts tucked 185 scaled units to the right.

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using Common;
+using static Common;
 
 /// <summary>
 /// Destroys its own GameObject after the given number of seconds.

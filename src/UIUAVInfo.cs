@@ -2,7 +2,6 @@ using System.Collections;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using RedPointPathData = RedpointManager.RedPointPathData;
 
 /// <summary>
 /// 无人机信息界面

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Common;
+using static Common;
 
 /// <summary>
 /// Consumable cell. It expects CsItemData, and other data types leave itemdata null.

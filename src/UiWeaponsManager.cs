@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Fighting;
-using GameFightUiEmnu;
+using static GameFightUiEmnu;
 
 /// <summary>
 /// Weapon panel for the local player: current gun and current throwable with ammo, switched by tap,

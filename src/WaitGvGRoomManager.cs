@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Property;
+using static Property;
 using NewChat.part;
 using CSUI.Core;
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using Common;
+using static Common;
 
 /// <summary>
 /// Static helpers and shared state for the warehouse lists. tab records the last filtered tab, and

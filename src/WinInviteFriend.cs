@@ -1,7 +1,6 @@
 using CSUI.Core;
 using UnityEngine;
 using System.Collections.Generic;
-using Debug = Debuger;
 
 /// <summary>
 /// One online-friend row in the invite list; selection is reported to the owning panel.

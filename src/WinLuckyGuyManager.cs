@@ -2,7 +2,7 @@ using UnityEngine;
 
 using System.Collections.Generic;
 
-using Fighting.FightPlayerDataManager;
+using static Fighting.FightPlayerDataManager;
 
 public class WinLuckyGuyManager : BaseWin
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using CSUI.Core;
-using Combat.VirtualData;
+using static Combat.VirtualData;
 using UnityEngine;
 
 namespace CSUI

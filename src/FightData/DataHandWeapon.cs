@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using NormalEnumClass;
+using static NormalEnumClass;
 namespace FightData
 {
 	/// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Photon;
-using NormalEnumClass;
+using static NormalEnumClass;
 
 namespace Fighting
 {

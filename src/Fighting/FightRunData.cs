@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using NormalEnumClass;
+using static NormalEnumClass;
 
 namespace Fighting
 {

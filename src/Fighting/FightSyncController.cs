@@ -1,6 +1,6 @@
 using UnityEngine;
 using NewRoom;
-using Pool;
+using static Pool;
 using Logic;
 using System.Collections.Generic;
 

@@ -12,8 +12,7 @@ using Combat.Game;
 using Combat.Controller;
 using Combat.Enum;
 using Combat.Data;
-using Combat.Data.CombatForm;
-using FI = Combat.Config.FightingIndexTable;
+using static Combat.Data.CombatForm;
 
 
 using CSUI.Core;

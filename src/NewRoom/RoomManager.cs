@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Fighting;
-using Utility;
+using static Utility;
 using FighterController = Fighting.FightController;
 using CSUI.Core;
 using CSUI;

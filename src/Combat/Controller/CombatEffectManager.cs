@@ -1,7 +1,7 @@
 using UnityEngine;
 using Combat;
 using Combat.Enum;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Data;
 using Combat.SkinMgr.Model;
 using Fighting;

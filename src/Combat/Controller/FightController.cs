@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Combat.Enum;
 using Combat.Data;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.SkinMgr;
 using Combat.Controller;
 using Combat.Controller.Net;

@@ -4,7 +4,7 @@ using CSUI.Core;
 using Fighting;
 using UnityEngine;
 using Combat.Controller;
-using Combat.Other.PlayerPoint;
+using static Combat.Other.PlayerPoint;
 using Combat.Data;
 
 namespace Combat.Game

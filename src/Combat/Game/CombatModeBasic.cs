@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using Combat.Controller;
 using Combat.Data;
-using Combat.Other.PlayerPoint;
+using static Combat.Other.PlayerPoint;
 using Fighting;
 
 namespace Combat.Game

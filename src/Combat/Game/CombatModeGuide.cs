@@ -1,7 +1,7 @@
 using UnityEngine;
 using Combat.Controller;
 using Combat.Data;
-using Combat.Other.PlayerPoint;
+using static Combat.Other.PlayerPoint;
 using Broadcast;
 using Combat;
 using Combat.Enum;

@@ -5,7 +5,7 @@ using Combat.Controller;
 using Fighting;
 using Combat.Data;
 using System;
-using Combat.Other.PlayerPoint;
+using static Combat.Other.PlayerPoint;
 
 namespace Combat.Game
 {

@@ -1,5 +1,5 @@
 using Combat.Controller;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Enum;
 using Fighting;
 using UIFight.Part;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Combat.Controller;
 using Combat.Data;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Enum;
 using Fighting;
 using Photon;

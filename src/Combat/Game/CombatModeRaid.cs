@@ -11,7 +11,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using TimerSystem;
+using static TimerSystem;
 using UnityEngine;
 
 namespace Combat.Game

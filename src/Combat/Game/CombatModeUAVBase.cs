@@ -1,7 +1,7 @@
 using UnityEngine;
 using Combat.Data;
 using Fighting;
-using TimerSystem;
+using static TimerSystem;
 using Combat.Game;
 using Combat.Enum;
 

@@ -2,7 +2,7 @@ using System;
 using Combat.Data;
 using Fighting;
 using UnityEngine;
-using TimerSystem;
+using static TimerSystem;
 using Bullet.Constant;
 using Bullet.Ctrl;
 using Bullet.Data;

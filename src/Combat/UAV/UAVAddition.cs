@@ -3,7 +3,7 @@ using Combat.Data;
 
 namespace Combat.UAV
 {
-    using CombatAddition;
+    using static CombatAddition;
     public class UAVAddition : Addition
     {
         //追加属性：重量

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Combat.Controller;
-using Debuger = Selvolin.Debuger;
 
 namespace Combat.UAV
 {

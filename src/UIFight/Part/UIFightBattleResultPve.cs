@@ -1,10 +1,10 @@
 using System;
 using CSUI.Core;
 using System.Collections.Generic;
-using DataBase;
+using static DataBase;
 using UnityEngine;
 using UIAdaption;
-using TimerSystem;
+using static TimerSystem;
 
 namespace UIFight.Part
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using Combat.UAV;
-using TimerSystem;
+using static TimerSystem;
 
 namespace UIFight.Part
 {

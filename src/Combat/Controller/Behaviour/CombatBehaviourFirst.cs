@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Broadcast;
 using Combat.Controller.Net;
 using Combat.Data;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.SkinMgr.Model;
 using Combat.UAV;
 using Fighting;

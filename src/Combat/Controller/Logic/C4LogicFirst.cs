@@ -1,7 +1,7 @@
 using UnityEngine;
 using Combat.Enum;
 using Combat.Data;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Game;
 
 namespace Combat.Controller.Logic

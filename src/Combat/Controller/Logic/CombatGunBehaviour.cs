@@ -2,7 +2,7 @@ using UnityEngine;
 using Combat.Data;
 using Combat.Game;
 using System;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 
 namespace Combat.Controller.Logic
 {

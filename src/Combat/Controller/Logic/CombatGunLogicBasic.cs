@@ -1,7 +1,7 @@
 using UnityEngine;
 using Combat.Data;
 using Combat.Game;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.SkinMgr.Model;
 using Combat.Controller.Logic;
 

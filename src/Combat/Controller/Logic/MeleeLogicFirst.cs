@@ -5,9 +5,9 @@ using Combat.Data;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Enum;
-using Pool;
+using static Pool;
 using Combat.SkinMgr.Model;
 using Type = System.Type;
 

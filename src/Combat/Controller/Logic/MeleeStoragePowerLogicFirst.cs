@@ -4,7 +4,7 @@
 using Combat;
 using Combat.Data;
 using UnityEngine;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Enum;
 using Combat.SkinMgr.Model;
 

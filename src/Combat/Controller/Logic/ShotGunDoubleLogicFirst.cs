@@ -3,7 +3,7 @@
 #endif
 using Combat.Enum;
 using Combat;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Data;
 
 namespace Combat.Controller.Logic

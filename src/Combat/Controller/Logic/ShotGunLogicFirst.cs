@@ -1,7 +1,7 @@
 #if UNITY_EDITOR
 #define BRIDGE_NET
 #endif
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Data;
 using Combat.Enum;
 using UnityEngine;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Combat.Data;
 using Combat.Enum;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using VRStandardAssets.Utils;
 using Combat.SkinMgr.Model;
 using UIFight.Part;

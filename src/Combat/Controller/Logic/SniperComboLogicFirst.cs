@@ -1,5 +1,5 @@
 using UnityEngine;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Data;
 using Combat.Enum;
 using VRStandardAssets.Utils;

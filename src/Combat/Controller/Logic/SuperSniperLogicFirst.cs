@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Controller.Look;
 using Combat.Controller.Logic;
 using Combat.Enum;

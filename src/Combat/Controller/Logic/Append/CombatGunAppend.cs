@@ -1,7 +1,7 @@
 using Combat.Controller.Logic;
 using Combat.Controller.Logic.Append;
 using Combat.Data;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Enum;
 using Combat.SkinMgr.Model;
 using System.Collections.Generic;
