@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Common.NetCommunication;
-using Common.NetCommunication.MessageTypes;
 
 /// <summary>
 /// Feedback screen: players pick a type, enter a title and text, submit to support, and see their

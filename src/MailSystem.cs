@@ -1,7 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Common.NetCommunication;
-using Common.NetCommunication.MessageTypes;
 using UnityEngine;
 
 /// <summary>

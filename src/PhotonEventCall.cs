@@ -1,8 +1,5 @@
-using Bullet.Constant;
 using Combat;
 using UnityEngine;
-using Bullet.Ctrl;
-using Bullet.Data;
 using Fighting;
 using Combat.Game;
 using Combat.Data;

@@ -2,7 +2,6 @@ using UnityEngine;
 using Fighting;
 using Combat;
 using Combat.Data;
-using Common.ClientConfig;
 using Combat.Controller;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Fighting;
-using Common.ClientConfig;
 
 /// <summary>
 /// 飞道具类技能(旋转射线)

@@ -5,7 +5,6 @@ using Combat.Data;
 using CSUI;
 using Combat.Enum;
 using CSUI.Core;
-using Common.ExecutorLogic;
 using UnityEngine;
 using Object = UnityEngine.Object;
 

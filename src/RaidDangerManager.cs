@@ -3,7 +3,6 @@ using Fighting;
 using System.Collections.Generic;
 using Combat.Data;
 using Combat.UAV;
-using Common.Utils;
 using Combat.Controller;
 using Photon;
 

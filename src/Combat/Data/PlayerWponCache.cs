@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Item.Config;
 using Fighting;
 
 namespace Combat.Data

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Item.Config;
 using Fighting;
 
 namespace Combat.Data

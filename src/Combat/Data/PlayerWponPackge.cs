@@ -1,4 +1,3 @@
-using Item.Config;
 using System;
 using System.Collections.Generic;
 

@@ -3,10 +3,6 @@ using Combat.Data;
 using Fighting;
 using UnityEngine;
 using static TimerSystem;
-using Bullet.Constant;
-using Bullet.Ctrl;
-using Bullet.Data;
-using Bullet.MVC.Controller;
 
 namespace Combat.Game
 {
