@@ -5,6 +5,7 @@ using Combat;
 using static Combat.Data.CombatForm;
 using Broadcast;
 using Combat.Game;
+using static Combat.SkinMgr.CombatSkinBasic<UnityEngine.MonoBehaviour>;
 
 public class BOTBase : AIBase
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Combat;
 using Combat.Game;
 using Broadcast;
+using static Combat.SkinMgr.CombatSkinBasic<UnityEngine.MonoBehaviour>;
 
 /// <summary>
 /// GunKing模式related BOT

@@ -3,6 +3,7 @@ using Combat.Game;
 using Combat.Other;
 using Fighting;
 using UnityEngine;
+using Combat;
 
 public class CombatModeRaidMoba : CombatModeRaid
 {

@@ -3,6 +3,7 @@ using Combat.Game;
 using Combat.Other;
 using Fighting;
 using UnityEngine;
+using Combat;
 
 /// <summary>
 /// Raid mode with a normal stage and a boss stage, each with its own spawn and respawn point sets;

@@ -3,6 +3,7 @@ using static Combat.Data.CombatForm;
 using Combat.Controller;
 using Combat.SkinMgr.Model;
 using Fighting;
+using Combat;
 
 /// <summary>
 /// Targeting and firing loop for a guide bot. It searches every 0.3 s and fires on a per-weapon

@@ -3,6 +3,7 @@ using Fighting;
 using Combat;
 using Combat.Data;
 using Combat.Controller;
+using Logic;
 
 /// <summary>
 /// 飞道具类技能

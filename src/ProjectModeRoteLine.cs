@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Fighting;
+using Logic;
 
 /// <summary>
 /// 飞道具类技能(旋转射线)

@@ -1,6 +1,7 @@
 using UnityEngine;
 using Combat.Controller;
 using Combat.Data;
+using Logic;
 
 /// <summary>
 /// 飞道具类技能

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Combat.Controller;
+using Logic;
 
 /// <summary>
 /// 飞行一定时间并且会进行碰撞检测

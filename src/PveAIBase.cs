@@ -6,6 +6,7 @@ using Combat;
 using static Combat.Data.CombatForm;
 using Combat.SkinMgr.Model;
 using Combat.Game;
+using Broadcast;
 
 
 

@@ -9,6 +9,8 @@ using Fighting;
 using System.Linq;
 using Combat.SkinMgr.Model;
 using Broadcast;
+using Combat;
+using Logic;
 
 public class RaidMonController : AIBase {
 	RaidMonData data;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using CSUI;
 [System.Serializable]
 public class UIBriefPart_Anim
 {

@@ -3,6 +3,7 @@ using CSUI.Core;
 using UnityEngine;
 using Combat.SkinMgr.Model;
 using Combat.Enum;
+using CSUI;
 
 /// <summary>
 /// Base detail panel: hides every section, then re-enables the ones that fit the item type, and

@@ -2,6 +2,7 @@ using UnityEngine;
 using Combat.SkinMgr;
 using Combat.SkinMgr.Model;
 using Combat.Enum;
+using CSUI;
 
 /// <summary>
 /// Detail panel for super weapons: a rotating 3D model, a right-hand list of the current node's

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Broadcast;
 
 /// <summary>
 /// Slide-out panel showing today's top coin and diamond earners, with the player's own row. The

@@ -1,5 +1,6 @@
 using UnityEngine;
 using CSUI.Core;
+using Broadcast;
 
 /// <summary>
 /// Form for the contact details needed to redeem a prize item. Entries are kept in PlayerPrefs so

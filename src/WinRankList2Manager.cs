@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Broadcast;
 using CSUI.Core;
 using UnityEngine;
+using CSUI;
 
 /// <summary>
 /// Leaderboard window. Mode, match and score choices are remembered separately for each rank type.

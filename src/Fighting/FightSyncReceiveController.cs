@@ -1,5 +1,6 @@
 using Fighting;
 using UnityEngine;
+using Interface.Fight;
 namespace Fighting
 {
     /// <summary>

@@ -7,6 +7,7 @@ using UnityEngine;
 using System.IO;
 using ICSharpCode.SharpZipLib.GZip;
 using UnityNetwork;
+using CS.Net;
 
 namespace UnityNetwork
 {

@@ -13,6 +13,7 @@ using System.Collections.Generic;
 using System.Linq;
 using static TimerSystem;
 using UnityEngine;
+using Logic;
 
 namespace Combat.Game
 {

@@ -5,6 +5,7 @@ using Combat.Drop.Wpon;
 using Combat.Other;
 using Fighting;
 using UnityEngine;
+using Combat.Enum;
 
 namespace Combat.Game
 {

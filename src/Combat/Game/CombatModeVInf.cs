@@ -3,6 +3,7 @@ using Combat.Data;
 using Fighting;
 using UnityEngine;
 using static TimerSystem;
+using Combat.Enum;
 
 namespace Combat.Game
 {

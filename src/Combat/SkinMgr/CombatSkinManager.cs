@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Combat.Data;
 using Combat.Enum;
 using Combat.Controller;
+using Combat.SkinMgr.Model;
 
 namespace Combat.SkinMgr
 {

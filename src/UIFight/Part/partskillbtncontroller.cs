@@ -1,6 +1,7 @@
 using UnityEngine;
 using Combat.UAV;
 using static TimerSystem;
+using Combat.Other;
 
 namespace UIFight.Part
 {

@@ -8,6 +8,7 @@ using Combat.SkinMgr.Model;
 using Combat.UAV;
 using Fighting;
 using UnityEngine;
+using Combat.Game;
 
 namespace Combat.Controller.Behaviour
 {

@@ -4,6 +4,7 @@ using Combat.Game;
 using static Combat.Data.CombatForm;
 using Combat.SkinMgr.Model;
 using Combat.Controller.Logic;
+using Combat.Enum;
 
 namespace Combat.Controller.Logic
 {
