@@ -7,7 +7,6 @@ using UnityEngine;
 using System.IO;
 using ICSharpCode.SharpZipLib.GZip;
 using UnityNetwork;
-using CS.Net;
 
 namespace UnityNetwork
 {
