@@ -39,17 +39,6 @@ public struct WeaponEffectData
         
 }
 
-
-/// <summary>
-/// Members carry no explicit values, so prop through uav are 0 to 3 by position.
-/// </summary>
-public enum fightBeforeContainerType
-{
-    prop,
-    equip,
-    role,
-    uav
-}
 public enum e_chat_msgtype
 {
     chat_msgtype_image,

@@ -10,12 +10,6 @@ public enum BuyGoodsPanelType
     RENEW,//续费界面
 }
 
-public enum ContrastPanelType
-{
-    WAREHOUNSETYPE,
-    SHOPTYPE,
-}
-
 public class BuyGoodsPanel : BaseWin
 {
     public GameObject RightPanel;

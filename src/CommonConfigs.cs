@@ -312,12 +312,6 @@ public enum BuffType
   /// </summary>
   Property=101,       // 技能 属性增益
 }
-public enum BuyGoodsPanelType
-{
-  WEAPONS,
-  GIFT,
-  DEBRIS,
-}
 public enum BuyLimitType{
   None = 0,
   Level =1,

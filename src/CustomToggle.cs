@@ -1,13 +1,5 @@
 using UnityEngine;
 
-public enum ToggleType
-{
-    WAREHOUSE,
-    DEFAULT,
-    RANK,
-    SETGAME
-}
-
 /// <summary>
 /// Tab group that recolours labels on click; the selected tab gets the highlight colour and the
 /// rest get the Type's idle colour.

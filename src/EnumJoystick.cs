@@ -44,6 +44,7 @@ public enum EJoyBtn
 public enum EJoyBtnAct
 {
     Click = 0,
+    OnPress = 0,
     LongPress = 1,
     PressDown = 2,
     PressUp = 3

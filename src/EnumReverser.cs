@@ -1,9 +1,3 @@
-public enum LimitType
-{
-    NoLimit = 0,
-    LevelLimit,
-    VIPLevelLimit,
-}
 public enum LoadMsg
 {
     None = 0,
@@ -482,6 +476,7 @@ public enum MyEnConnectType
 {
     /// <summary> 打开Facebook头像的链接 </summary>
     OPEN_WIN = 0,
+    SOCIAL = 0,
     /// <summary>电子邮件连接 </summary>
     EMAIL = 1,
     /// <summary>BBS连接 </summary>

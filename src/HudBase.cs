@@ -1,25 +1,5 @@
 using UnityEngine;
 /// <summary>
-/// HudHint背景的类型
-/// </summary>
-public enum HudReturnBgType
-{
-    /// <summary>
-    /// 标准
-    /// </summary>
-    Type1 = 1,
-    /// <summary>
-    /// 标准+模型
-    /// </summary>
-    Type2 = 2,
-    /// <summary>
-    /// 西特
-    /// </summary>
-    Type3 = 3,
-
-}
-
-/// <summary>
 /// Base for interface windows: it opens and closes with the child BaseWin's animation, and nested
 /// panels also play the main menu's animation.
 /// </summary>

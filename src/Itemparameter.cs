@@ -3,69 +3,6 @@ using System.Xml;
 using System;
 
 //-物品-*物品
-[Serializable]
-public partial class ItemparameterScript : ScriptableBase
-{
-///<summary>
-///物品编号
-///</summary>
-public int id;
-/// <summary>
-/// Unlike the other fields, name has no doc comment; it is filled from the "name" child node like
-/// the rest.
-/// </summary>
-public string name;
-///<summary>
-///物品类型
-///</summary>
-public int type;
-///<summary>
-///限重
-///</summary>
-public int num;
-///<summary>
-///品质
-///</summary>
-public int quality;
-///<summary>
-///是否战斗物品
-///</summary>
-public int battle;
-
-    /// <summary>
-    /// Each child element is optional: a missing node leaves the field at its previous value, so a
-    /// reused instance keeps stale data for absent columns.
-    /// </summary>
-    public override void Parse(XmlNode node)
-    {
-        if (node.SelectSingleNode("id") != null)
-        {
-            // int.Parse throws FormatException on empty or non-numeric text and OverflowException
-            // past Int32 range; one bad cell aborts the whole record.
-            id = int.Parse(node.SelectSingleNode("id").InnerText);
-        }
-        if (node.SelectSingleNode("name") != null)
-        {
-            name = node.SelectSingleNode("name").InnerText;
-        }
-        if (node.SelectSingleNode("type") != null)
-        {
-            type = int.Parse(node.SelectSingleNode("type").InnerText);
-        }
-        if (node.SelectSingleNode("num") != null)
-        {
-            num = int.Parse(node.SelectSingleNode("num").InnerText);
-        }
-        if (node.SelectSingleNode("quality") != null)
-        {
-            quality = int.Parse(node.SelectSingleNode("quality").InnerText);
-        }
-        if (node.SelectSingleNode("battle") != null)
-        {
-            battle = int.Parse(node.SelectSingleNode("battle").InnerText);
-        }
-    }
-}
 /// <summary>
 /// Runtime record built either from XML or from the serialized ItemparameterScript asset; values
 /// are exposed read-only through getters.

@@ -1,18 +1,6 @@
 using System;
 
 //语言类型
-public enum Language
-{
-    /// <summary>
-    /// 简体中文
-    /// </summary>
-    zhCN,
-    /// <summary>
-    /// 英文
-    /// </summary>
-    enUS
-}
-
 /// <summary>
 /// 文本key
 /// </summary>

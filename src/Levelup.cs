@@ -3,49 +3,6 @@ using System.Xml;
 using System;
 
 //-用户-*等级经验表
-[Serializable]
-public partial class LevelupScript : ScriptableBase
-{
-///<summary>
-///角色等级
-///</summary>
-public int level;
-///<summary>
-///所需经验
-///</summary>
-public int needexp;
-///<summary>
-///称谓
-///</summary>
-public string name;
-///<summary>
-///称谓图标
-///</summary>
-public string icon;
-
-    /// <summary>
-    /// Absent child elements keep the earlier field value; bad numeric text throws from int.Parse.
-    /// </summary>
-    public override void Parse(XmlNode node)
-    {
-        if (node.SelectSingleNode("level") != null)
-        {
-            level = int.Parse(node.SelectSingleNode("level").InnerText);
-        }
-        if (node.SelectSingleNode("needexp") != null)
-        {
-            needexp = int.Parse(node.SelectSingleNode("needexp").InnerText);
-        }
-        if (node.SelectSingleNode("name") != null)
-        {
-            name = node.SelectSingleNode("name").InnerText;
-        }
-        if (node.SelectSingleNode("icon") != null)
-        {
-            icon = node.SelectSingleNode("icon").InnerText;
-        }
-    }
-}
 /// <summary>
 /// Runtime level row; only name is inherited from XmlObject, level and needexp live in this class.
 /// </summary>

@@ -3,41 +3,6 @@ using System.Xml;
 using System;
 
 //-物品-*开局奖励
-[Serializable]
-public partial class LoadrewardScript : ScriptableBase
-{
-///<summary>
-///序号
-///</summary>
-public int order;
-///<summary>
-///物品id
-///</summary>
-public int itemid;
-///<summary>
-///数量
-///</summary>
-public int num;
-
-    /// <summary>
-    /// Missing elements leave fields unchanged; malformed numbers throw from int.Parse.
-    /// </summary>
-    public override void Parse(XmlNode node)
-    {
-        if (node.SelectSingleNode("order") != null)
-        {
-            order = int.Parse(node.SelectSingleNode("order").InnerText);
-        }
-        if (node.SelectSingleNode("itemid") != null)
-        {
-            itemid = int.Parse(node.SelectSingleNode("itemid").InnerText);
-        }
-        if (node.SelectSingleNode("num") != null)
-        {
-            num = int.Parse(node.SelectSingleNode("num").InnerText);
-        }
-    }
-}
 /// <summary>
 /// Runtime starting-reward row; itemid holds an item id and num the amount granted.
 /// </summary>

@@ -3,64 +3,6 @@ using System.Xml;
 using System;
 
 //-通用-*地图刷新点
-[Serializable]
-public partial class MapsupplyScript : ScriptableBase
-{
-///<summary>
-///编号(对应场景端的物资点*ScenceName*SuppLY*id)进入ｓｃｅｎｃｅ时看到数据就往场景里塞
-///</summary>
-public int id;
-/// <summary>
-/// name and ScenceName carry no doc comment; ScenceName keeps its spelling in the XML tag, so
-/// renaming it breaks both loading and the asset field.
-/// </summary>
-public string name;
-public string ScenceName;
-///<summary>
-///是否生产 1是 0否
-///</summary>
-public int supply;
-///<summary>
-///预置物品数量
-///</summary>
-public int preinstall;
-///<summary>
-///生成次数　－１代表无限生成
-///</summary>
-public int supplynumber;
-
-    /// <summary>
-    /// A missing child leaves the field at its earlier value, so an absent supplynumber reads as 0,
-    /// not as the -1 unlimited marker.
-    /// </summary>
-    public override void Parse(XmlNode node)
-    {
-        if (node.SelectSingleNode("id") != null)
-        {
-            id = int.Parse(node.SelectSingleNode("id").InnerText);
-        }
-        if (node.SelectSingleNode("name") != null)
-        {
-            name = node.SelectSingleNode("name").InnerText;
-        }
-        if (node.SelectSingleNode("ScenceName") != null)
-        {
-            ScenceName = node.SelectSingleNode("ScenceName").InnerText;
-        }
-        if (node.SelectSingleNode("supply") != null)
-        {
-            supply = int.Parse(node.SelectSingleNode("supply").InnerText);
-        }
-        if (node.SelectSingleNode("preinstall") != null)
-        {
-            preinstall = int.Parse(node.SelectSingleNode("preinstall").InnerText);
-        }
-        if (node.SelectSingleNode("supplynumber") != null)
-        {
-            supplynumber = int.Parse(node.SelectSingleNode("supplynumber").InnerText);
-        }
-    }
-}
 /// <summary>
 /// Runtime supply-point row; id and name are inherited from XmlObject, the scene and supply counts
 /// are declared here.

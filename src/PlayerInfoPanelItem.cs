@@ -1,11 +1,5 @@
 using UnityEngine;
 
-public enum PlayerInfoPanelType{
-    PveArchivesPanel,
-    PvpArchivesPanel,
-    PlayerRankPanel
-}
-
 public class PlayerInfoPanelItem : MonoBehaviour {
     public PlayerInfoPanelType TabType;
     private PlayerInfoManager _manager;

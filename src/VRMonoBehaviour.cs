@@ -77,18 +77,3 @@ public class VRMonoBehaviour : MonoDebug, IUIFightVRComponent
     {
     }
 }
-
-/// <summary>
-/// OnPress is a touch-screen press; LongPress fires once for a long trigger hold on a gamepad.
-/// </summary>
-public enum EJoyBtnAct
-{
-    /// <summary>
-    /// 手机触屏按下的动作
-    /// </summary>
-    OnPress=0,
-    /// <summary>
-    /// Wii等手柄扳机按钮长按的会有长按（触发一次）的动作
-    /// </summary>
-    LongPress=1,
-}

@@ -3,27 +3,6 @@ using UnityEngine;
 
 namespace UIAdaption
 {
-    public enum AdaptionItem
-    {
-        ScrollView,//可滚动类型//只有宽度或高度适配情况下比较适合使用
-        Transform,//容器类型//仅对位移换算 没有长度缩放
-        Sprite,//显示类型
-        UITexture,
-        NONE//不受影响的类型
-    }
-
-    public enum AdaptionType
-    {
-        Full,//全屏适配
-        Height,//按高度适配
-        Width,//按宽度缩放
-
-		InverseFull,
-		InverseWidth,
-		InverseHeight,
-        NONE//不设置大小
-    }
-
     /// <summary>
     /// Anchor follows the referenced root transform, measured in the parent space of the target.
     /// 
