@@ -2,11 +2,10 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Combat;
-using Combat.Data.CombatForm;
-using Combat.Map;
+using static Combat.Data.CombatForm;
 using Broadcast;
-using Fighting.NewBack;
 using Combat.Game;
+using static Combat.SkinMgr.CombatSkinBasic<UnityEngine.MonoBehaviour>;
 
 public class BOTBase : AIBase
 {

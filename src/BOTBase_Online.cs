@@ -1,13 +1,10 @@
 using Broadcast;
 using Combat;
 using Combat.Controller;
-using Combat.Data.CombatForm;
-using Combat.Data.PlayerSkinData;
+using static Combat.Data.CombatForm;
 using Combat.Drop;
-using Combat.Effect;
 using Combat.Game;
 using Combat.SkinMgr;
-using Combat.SkinMgr.Mgr.Combat;
 using Fighting;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,21 +1,13 @@
 using UnityEngine;
 using System.Collections.Generic;
 using CSUI.Core;
-using CSUI.Data;
 using CSUI;
-using CSUI.Flow;
 
 public enum BuyGoodsPanelType
 {
     UNKOWN,//未知
     BUY,//购买界面
     RENEW,//续费界面
-}
-
-public enum ContrastPanelType
-{
-    WAREHOUNSETYPE,
-    SHOPTYPE,
 }
 
 public class BuyGoodsPanel : BaseWin

@@ -1,10 +1,9 @@
 using Combat.Controller;
-using Combat.CtrlPart;
-using Combat.Fire;
 using Combat.Game;
 using Combat.Other;
 using Fighting;
 using UnityEngine;
+using Combat;
 
 public class CombatModeRaidMoba : CombatModeRaid
 {

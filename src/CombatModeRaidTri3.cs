@@ -1,11 +1,9 @@
-using Combat.Component.Unit;
 using Combat.Controller;
-using Combat.CtrlPart;
-using Combat.Fire;
 using Combat.Game;
 using Combat.Other;
 using Fighting;
 using UnityEngine;
+using Combat;
 
 /// <summary>
 /// Raid mode with a normal stage and a boss stage, each with its own spawn and respawn point sets;

@@ -1,13 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
-
-public enum ToggleType
-{
-    WAREHOUSE,
-    DEFAULT,
-    RANK,
-    SETGAME
-}
 
 /// <summary>
 /// Tab group that recolours labels on click; the selected tab gets the highlight colour and the

@@ -1,11 +1,9 @@
 using UnityEngine;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Controller;
-using Combat.Skeleton;
-using Combat.Helper;
 using Combat.SkinMgr.Model;
-using Combat.BasicModel;
 using Fighting;
+using Combat;
 
 /// <summary>
 /// Targeting and firing loop for a guide bot. It searches every 0.3 s and fires on a per-weapon

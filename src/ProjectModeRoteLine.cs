@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Fighting;
-using Common.ClientConfig;
-using Combat.Component;
-using Skill;
+using Logic;
 
 /// <summary>
 /// 飞道具类技能(旋转射线)

@@ -1,8 +1,7 @@
 using UnityEngine;
-using Combat.Component;
 using Combat.Controller;
 using Combat.Data;
-using Skill;
+using Logic;
 
 /// <summary>
 /// 飞道具类技能

@@ -1,15 +1,10 @@
 using System;
-using Combat.Component.Data;
-using Combat.Component.Init;
 using System.Collections.Generic;
 using Broadcast;
 using Combat.Data;
 using CSUI;
 using Combat.Enum;
 using CSUI.Core;
-using Common.ExecutorLogic;
-using Debuger;
-using PatchLogic;
 using UnityEngine;
 using Object = UnityEngine.Object;
 

@@ -1,10 +1,9 @@
 using System;
 using CSUI.Core;
 using UnityEngine;
-using Idol.Engine.Controller;
 using Combat.SkinMgr.Model;
 using Combat.Enum;
-using Param;
+using CSUI;
 
 /// <summary>
 /// Base detail panel: hides every section, then re-enables the ones that fit the item type, and

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using CSUI.Core;
-using DataBase;
-using Engine;
-using LoginRes.Proxy;
-using TimerSystem;
+using static DataBase;
+using static TimerSystem;
 using UnityEngine;
 using UIAdaption;
 using UIFight.Part;

@@ -1,6 +1,5 @@
 using UnityEngine;
-using Uil;
-using Common;
+using static Common;
 
 /// <summary>
 /// Consumable cell. It expects CsItemData, and other data types leave itemdata null.

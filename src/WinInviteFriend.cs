@@ -1,8 +1,6 @@
 using CSUI.Core;
-using CSUI.WindowDRAG;
 using UnityEngine;
 using System.Collections.Generic;
-using Debug = Debuger;
 
 /// <summary>
 /// One online-friend row in the invite list; selection is reported to the owning panel.

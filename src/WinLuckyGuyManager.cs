@@ -2,8 +2,7 @@ using UnityEngine;
 
 using System.Collections.Generic;
 
-using Data;
-using Fighting.FightPlayerDataManager;
+using static Fighting.FightPlayerDataManager;
 
 public class WinLuckyGuyManager : BaseWin
 {

@@ -1,7 +1,6 @@
 using Fighting;
-using Fighting.Interface.Fight;
-using PlayerDataUIMessage;
 using UnityEngine;
+using Interface.Fight;
 namespace Fighting
 {
     /// <summary>

@@ -1,12 +1,10 @@
 using UnityEngine;
 using Combat;
 using Combat.Enum;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Data;
-using Combat.SkinMgr.Ctrl;
 using Combat.SkinMgr.Model;
 using Fighting;
-using Debuger;
 using Combat.Other;
 
 namespace Combat.Controller

@@ -1,7 +1,5 @@
-using Item.Config;
 using System;
 using System.Collections.Generic;
-using Combat.Data.Equip;
 
 
 namespace Combat.Data

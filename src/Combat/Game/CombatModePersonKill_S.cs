@@ -1,8 +1,7 @@
 using Combat.Controller;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Enum;
 using Fighting;
-using Matrix3;
 using UIFight.Part;
 using UnityEngine;
 

@@ -1,28 +1,19 @@
 using AppStart;
-using Architecture.SkinMgr;
-using AssetBundles;
 using Broadcast;
 using Combat;
-using Combat.ActorDriver;
-using Combat.Component;
-using Combat.Component.Util;
-using Combat.Constants;
 using Combat.Controller;
 using Combat.Enum;
-using Combat.MoveMgr;
-using Combat.MultiTrigger.Helper;
 using Combat.Other;
 using Combat.SkinMgr.Model;
-using Combat.UI;
 using ExitGames.Client.Photon;
 using Fighting;
-using SimpleAudio;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using TimerSystem;
+using static TimerSystem;
 using UnityEngine;
+using Logic;
 
 namespace Combat.Game
 {

@@ -1,24 +1,9 @@
 using System;
-using Combat.Component.UI.Image;
-using Combat.Component.UI.Orientation;
 using Combat.Data;
-using Combat.Data.DataBase;
-using Combat.Inf;
 using Fighting;
 using UnityEngine;
-using Combat.Weapon;
-using Carriage;
-using UIPanelManage;
-using Combat.Effects;
-using Combat.Scenes;
-using MapSystem;
-using Scene.AnimCtrl;
-using Holoville.HOTween.Core;
-using TimerSystem;
-using Bullet.Constant;
-using Bullet.Ctrl;
-using Bullet.Data;
-using Bullet.MVC.Controller;
+using static TimerSystem;
+using Combat.Enum;
 
 namespace Combat.Game
 {

@@ -1,16 +1,14 @@
 using System;
 using System.Collections.Generic;
 using Broadcast;
-using Combat.Animation.PhysicsOp;
 using Combat.Controller.Net;
 using Combat.Data;
-using Combat.Data.CombatForm;
-using Combat.Net;
+using static Combat.Data.CombatForm;
 using Combat.SkinMgr.Model;
 using Combat.UAV;
 using Fighting;
 using UnityEngine;
-using XmlConfig;
+using Combat.Game;
 
 namespace Combat.Controller.Behaviour
 {

@@ -1,19 +1,10 @@
 using UnityEngine;
-using Debuger;
 using Combat.Data;
 using Combat.Game;
-using Combat.Config;
-using Combat.Data.CombatForm;
-using Combat.InfoSys;
-using Combat.Data.Influence;
-using Combat.Scene;
+using static Combat.Data.CombatForm;
 using Combat.SkinMgr.Model;
 using Combat.Controller.Logic;
-using Combat.State.Showtime;
-using Combat.State.Motor;
-using Combat.State.Motor.Attack;
-using Launch;
-using Combat.VoiceSys;
+using Combat.Enum;
 
 namespace Combat.Controller.Logic
 {

@@ -5,12 +5,10 @@ using Combat.Data;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Enum;
-using Pool;
+using static Pool;
 using Combat.SkinMgr.Model;
-using Combat.Data.Proto;
-using Debuger;
 using Type = System.Type;
 
 namespace Combat.Controller.Logic

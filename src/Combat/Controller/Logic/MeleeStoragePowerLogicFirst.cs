@@ -4,12 +4,9 @@
 using Combat;
 using Combat.Data;
 using UnityEngine;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Enum;
-using Pool;
 using Combat.SkinMgr.Model;
-using Combat.Data.Proto;
-using Debuger;
 
 namespace Combat.Controller.Logic
 {

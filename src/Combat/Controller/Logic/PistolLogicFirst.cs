@@ -1,15 +1,11 @@
 #if UNITY_EDITOR
 #define BRIDGE_NET
 #endif
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Data;
 using Combat.Enum;
 using Combat.SkinMgr.Model;
 using UnityEngine;
-using Combat.Controller.Bridge;
-using Combat.Data.Proto;
-using Debuger;
-using Pool;
 
 namespace Combat.Controller.Logic
 {

@@ -1,17 +1,13 @@
 #if UNITY_EDITOR
 #define BRIDGE_NET
 #endif
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Data;
 using Combat.Enum;
 using UnityEngine;
 using System;
-using Pool;
 using Combat.SkinMgr.Model;
-using Combat.Controller.Bridge;
-using Combat.Data.Proto;
 using Combat.Controller.Move;
-using Debuger;
 
 namespace Combat.Controller.Logic
 {

@@ -1,12 +1,9 @@
 using UnityEngine;
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Data;
 using Combat.Enum;
-using Combat.Data.CombatData;
 using VRStandardAssets.Utils;
 using UIFight.Part;
-using Pool;
-using _ArtResources.TableCtrl;
 using Combat.SkinMgr.Model;
 
 //广播的数据解析

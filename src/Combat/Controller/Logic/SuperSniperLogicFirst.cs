@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using Combat.Data.CombatForm;
+using static Combat.Data.CombatForm;
 using Combat.Controller.Look;
 using Combat.Controller.Logic;
 using Combat.Enum;
@@ -9,7 +9,6 @@ using Combat.Enum;
 using Combat.Data;
 
 using Combat.Controller.Logic.Append;
-using Combat.Controller.Camera;
 
 namespace Combat.Controller.Logic
 {
