@@ -1,0 +1,55 @@
+// Stand-in for the Yunva IM voice SDK: ProtocolEnum, the ids of its messages, and YvNet, its network state.
+namespace YunvaIM
+{
+    public enum ProtocolEnum
+    {
+        IM_THIRD_LOGIN_RESP = 1,
+        IM_NET_STATE_NOTIFY = 2,
+        IM_RECONNECTION_NOTIFY = 3,
+        IM_USER_GET_INFO_RESP = 4,
+        IM_GET_THIRD_BIND_INFO_RESP = 5,
+        IM_FRIEND_ADD_RESP = 6,
+        IM_FRIEND_ADD_NOTIFY = 7,
+        IM_FRIEND_ACCEPT_RESP = 8,
+        IM_FRIEND_DEL_RESP = 9,
+        IM_FRIEND_DEL_NOTIFY = 10,
+        IM_FRIEND_RECOMMAND_RESP = 11,
+        IM_FRIEND_SEARCH_RESP = 12,
+        IM_FRIEND_OPER_RESP = 13,
+        IM_FRIEND_LIST_NOTIFY = 14,
+        IM_FRIEND_BLACK_LIST_NOTIFY = 15,
+        IM_FRIEND_NEAR_LIST_NOTIFY = 16,
+        IM_REMOVE_CONTACTES_RESP = 17,
+        IM_CHAT_FRIEND_RESP = 18,
+        IM_CHAT_FRIEND_NOTIFY = 19,
+        IM_CLOUDMSG_NOTIFY = 20,
+        IM_CLOUDMSG_LIMIT_RESP = 21,
+        IM_CLOUDMSG_LIMIT_NOTIFY = 22,
+        IM_CHANNEL_LOGIN_RESP = 23,
+        IM_CHANNEL_GET_INFO_RESP = 24,
+        IM_CHANNEL_GET_PARAM_RESP = 25,
+        IM_CHANNEL_MOTIFY_RESP = 26,
+        IM_CHANNEL_SEND_MSSAGE_RESP = 27,
+        IM_CHANNEL_MESSAGE_NOTIFY = 28,
+        IM_CHANNEL_HISTORY_MSG_RESP = 29,
+        IM_CHANNEL_PUSH_MSG_NOTIFY = 30,
+        IM_RECORD_STOP_RESP = 31,
+        IM_RECORD_FINISHPLAY_RESP = 32,
+        IM_RECORD_VOLUME_NOTIFY = 33,
+        IM_PLAY_PERCENT_RESP = 34,
+        IM_SPEECH_STOP_RESP = 35,
+        IM_UPLOAD_FILE_RESP = 36,
+        IM_DOWNLOAD_FILE_RESP = 37,
+        IM_UPLOAD_LOCATION_RESP = 38,
+        IM_GET_LOCATION_RESP = 39,
+        IM_SEARCH_AROUND_RESP = 40,
+        IM_SHARE_LOCATION_RESP = 41,
+        IM_LBS_SET_LOCATIONG_TYPE_RESP = 42,
+        IM_LBS_GET_SUPPORT_LANGUAGE_RESP = 43,
+        IM_LBS_SET_LOCAL_LANGUAGE_RESP = 44,
+    }
+
+    public enum YvNet
+    {
+    }
+}
