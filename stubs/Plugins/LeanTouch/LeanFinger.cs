@@ -6,10 +6,10 @@ namespace Lean.Touch
     public class LeanFinger
     {
         public int Index;
-        public bool Set;
-        public bool LastSet;
+        internal bool Set;
+        internal bool LastSet;
         public Vector2 StartScreenPosition;
-        public Vector2 LastScreenPosition;
+        internal Vector2 LastScreenPosition;
         public Vector2 ScreenPosition;
 
         public bool Down

@@ -7,8 +7,8 @@ namespace Lean.Touch
 {
     public class LeanTouch : MonoBehaviour
     {
-        public const int MouseFingerIndex = -1;
-        public const float ReferenceDpi = 200f;
+        private const int MouseFingerIndex = -1;
+        private const float ReferenceDpi = 200f;
 
         public static event Action<LeanFinger> OnFingerDown;
         public static event Action<LeanFinger> OnFingerSet;
