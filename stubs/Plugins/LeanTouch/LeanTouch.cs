@@ -50,7 +50,7 @@ namespace Lean.Touch
             int touchCount = Input.touchCount;
             for (int i = 0; i < touchCount; i++)
             {
-                Touch touch = Input.GetTouch(i);
+                UnityEngine.Touch touch = Input.GetTouch(i);
                 if (touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled)
                 {
                     AddFinger(touch.fingerId, touch.position);
