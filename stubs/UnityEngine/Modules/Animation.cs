@@ -32,7 +32,6 @@ namespace UnityEngine
 
 	public class RuntimeAnimatorController : Object
 	{
-		public AnimationClip[] animationClips { get { return new AnimationClip[0]; } }
 	}
 
 	public class AnimationClip : Object
@@ -40,7 +39,6 @@ namespace UnityEngine
 		private float m_FrameRate = 30f;
 
 		public float length { get; set; }
-		public float frameRate { get { return m_FrameRate; } set { m_FrameRate = value; } }
 		public WrapMode wrapMode { get; set; }
 	}
 
@@ -51,13 +49,9 @@ namespace UnityEngine
 		internal float m_Length;
 
 		public bool IsName(string name) { return Animator.StringToHash(name) == m_Hash; }
-		public int nameHash { get { return m_Hash; } }
-		public int shortNameHash { get { return m_Hash; } }
-		public int fullPathHash { get { return m_Hash; } }
 		public float normalizedTime { get { return m_NormalizedTime; } }
 		public float length { get { return m_Length; } }
 		public bool loop { get { return false; } }
-		public bool IsTag(string tag) { return false; }
 	}
 
 	public class Animator : Behaviour
@@ -72,7 +66,6 @@ namespace UnityEngine
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 		public AnimatorCullingMode cullingMode { get; set; }
 		public float speed { get { return m_Speed; } set { m_Speed = value; } }
-		public bool applyRootMotion { get; set; }
 
 		public static int StringToHash(string name)
 		{
@@ -124,8 +117,6 @@ namespace UnityEngine
 			return info;
 		}
 
-		public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
-		public bool IsInTransition(int layerIndex) { return false; }
 		public void Rebind() { m_LayerState.Clear(); }
 		public void StopPlayback() { }
 		public void Update(float deltaTime) { }
@@ -154,9 +145,7 @@ namespace UnityEngine
 		private AnimationState m_Playing;
 
 		public AnimationClip clip { get; set; }
-		public bool playAutomatically { get; set; }
 		public WrapMode wrapMode { get; set; }
-		public AnimationCullingType cullingType { get; set; }
 
 		public AnimationState this[string name] { get { return Find(name); } }
 
@@ -170,7 +159,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public int GetClipCount() { return m_States.Count; }
 		public AnimationClip GetClip(string name) { AnimationState s = Find(name); return s != null ? s.clip : null; }
 
 		public void AddClip(AnimationClip clip, string newName)
@@ -206,7 +194,6 @@ namespace UnityEngine
 		public void CrossFade(string animation, float fadeLength) { Play(animation); }
 		public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation); }
 		public AnimationState CrossFadeQueued(string animation) { Play(animation); return Find(animation); }
-		public AnimationState PlayQueued(string animation) { Play(animation); return Find(animation); }
 		public bool IsPlaying(string name) { return m_Playing != null && m_Playing.name == name; }
 
 		public void Stop()
@@ -226,15 +213,10 @@ namespace UnityEngine
 		}
 
 		public void Rewind() { foreach (AnimationState s in m_States) s.time = 0f; }
+		public void Rewind(string name) { AnimationState s = Find(name); if (s != null) s.time = 0f; }
 		public void Sample() { }
 
 		public IEnumerator GetEnumerator() { return m_States.ToArray().GetEnumerator(); }
-	}
-
-	public enum AnimationCullingType
-	{
-		AlwaysAnimate = 0,
-		BasedOnRenderers = 1
 	}
 
 	public struct Keyframe

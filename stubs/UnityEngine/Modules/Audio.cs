@@ -9,13 +9,6 @@ namespace UnityEngine
 		public int frequency { get; set; }
 	}
 
-	public enum AudioRolloffMode
-	{
-		Logarithmic = 0,
-		Linear = 1,
-		Custom = 2
-	}
-
 	public class AudioSource : Behaviour
 	{
 		private float m_Volume = 1f;
@@ -30,22 +23,14 @@ namespace UnityEngine
 		public bool mute { get; set; }
 		public bool playOnAwake { get { return m_PlayOnAwake; } set { m_PlayOnAwake = value; } }
 		public float time { get; set; }
-		public float minDistance { get; set; }
-		public float maxDistance { get; set; }
-		public float spatialBlend { get; set; }
-		public float panStereo { get; set; }
 		public int priority { get; set; }
-		public bool ignoreListenerVolume { get; set; }
-		public AudioRolloffMode rolloffMode { get; set; }
 
 		public bool isPlaying { get { return m_Playing && clip != null; } }
 
 		public void Play() { m_Playing = true; time = 0f; }
 		public void Play(ulong delay) { Play(); }
-		public void PlayDelayed(float delay) { Play(); }
 		public void Stop() { m_Playing = false; time = 0f; }
 		public void Pause() { m_Playing = false; }
-		public void UnPause() { m_Playing = true; }
 		public void PlayOneShot(AudioClip clip) { }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 

@@ -66,11 +66,8 @@ namespace UnityEngine
 			}
 		}
 
-		public static int allCamerasCount { get { return allCameras.Length; } }
 
 		public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
-		public float nearClipPlane { get { return m_Near; } set { m_Near = value; } }
-		public float farClipPlane { get { return m_Far; } set { m_Far = value; } }
 		public bool orthographic { get; set; }
 		public float orthographicSize { get { return m_OrthographicSize; } set { m_OrthographicSize = value; } }
 		public float depth { get; set; }
@@ -172,11 +169,9 @@ namespace UnityEngine
 
 	public class GUILayer : Behaviour
 	{
-		public GUIElement HitTest(Vector3 screenPosition) { return null; }
 	}
 
 	public class GUIElement : Behaviour
 	{
-		public bool HitTest(Vector3 screenPosition) { return false; }
 	}
 }

@@ -24,7 +24,6 @@ namespace UnityEngine
 
 		public string text { get; set; }
 		public Texture image { get; set; }
-		public string tooltip { get; set; }
 
 		public static GUIContent none { get { return new GUIContent(string.Empty); } }
 	}
@@ -51,7 +50,6 @@ namespace UnityEngine
 				fontStyle = other.fontStyle;
 				font = other.font;
 				alignment = other.alignment;
-				wordWrap = other.wordWrap;
 				m_Normal.textColor = other.m_Normal.textColor;
 				m_Normal.background = other.m_Normal.background;
 			}
@@ -62,8 +60,6 @@ namespace UnityEngine
 		public FontStyle fontStyle { get; set; }
 		public Font font { get; set; }
 		public TextAnchor alignment { get; set; }
-		public bool wordWrap { get; set; }
-		public bool richText { get; set; }
 		public GUIStyleState normal { get { return m_Normal; } set { m_Normal = value; } }
 
 		public static GUIStyle none { get { return new GUIStyle(); } }
@@ -139,7 +135,6 @@ namespace UnityEngine
 	{
 		public EventType type { get; set; }
 		public Vector2 mousePosition { get; set; }
-		public KeyCode keyCode { get; set; }
 		public char character { get; set; }
 
 		// OnGUI is not called by the frame loop, so there is no current event.
@@ -159,7 +154,6 @@ namespace UnityEngine
 		internal static string Clipboard { get; private set; }
 
 		public void OnFocus() { }
-		public void SelectAll() { }
 		public void Copy() { Clipboard = text; }
 	}
 
@@ -172,11 +166,7 @@ namespace UnityEngine
 		private static GUISkin s_Skin;
 
 		public static Color color { get { return s_Color; } set { s_Color = value; } }
-		public static Color backgroundColor { get; set; }
-		public static Color contentColor { get; set; }
 		public static bool enabled { get { return s_Enabled; } set { s_Enabled = value; } }
-		public static int depth { get; set; }
-		public static Matrix4x4 matrix { get; set; }
 
 		public static GUISkin skin
 		{
@@ -203,7 +193,6 @@ namespace UnityEngine
 		public static void DrawTexture(Rect position, Texture image) { }
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { }
 		public static float HorizontalScrollbar(Rect position, float value, float size, float leftValue, float rightValue) { return value; }
-		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { return value; }
 		public static Rect Window(int id, Rect clientRect, GUIWindowFunction func, string text) { return clientRect; }
 		public static void DragWindow() { }
 		public static void DragWindow(Rect position) { }
@@ -213,9 +202,7 @@ namespace UnityEngine
 	{
 		public static GUILayoutOption Width(float width) { return new GUILayoutOption("Width", width); }
 		public static GUILayoutOption Height(float height) { return new GUILayoutOption("Height", height); }
-		public static GUILayoutOption MinWidth(float minWidth) { return new GUILayoutOption("MinWidth", minWidth); }
 		public static GUILayoutOption MinHeight(float minHeight) { return new GUILayoutOption("MinHeight", minHeight); }
-		public static GUILayoutOption ExpandWidth(bool expand) { return new GUILayoutOption("ExpandWidth", expand ? 1f : 0f); }
 
 		public static void Label(string text, params GUILayoutOption[] options) { }
 		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { }
@@ -229,15 +216,9 @@ namespace UnityEngine
 		public static bool Toggle(bool value, string text, params GUILayoutOption[] options) { return value; }
 		public static int SelectionGrid(int selected, string[] texts, int xCount, params GUILayoutOption[] options) { return selected; }
 		public static int SelectionGrid(int selected, GUIContent[] content, int xCount, params GUILayoutOption[] options) { return selected; }
-		public static float HorizontalSlider(float value, float leftValue, float rightValue, params GUILayoutOption[] options) { return value; }
 		public static void Space(float pixels) { }
-		public static void FlexibleSpace() { }
 		public static void BeginHorizontal(params GUILayoutOption[] options) { }
 		public static void EndHorizontal() { }
-		public static void BeginVertical(params GUILayoutOption[] options) { }
-		public static void EndVertical() { }
-		public static void BeginArea(Rect screenRect) { }
-		public static void EndArea() { }
 		public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options) { return scrollPosition; }
 		public static void EndScrollView() { }
 	}

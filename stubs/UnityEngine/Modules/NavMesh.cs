@@ -50,6 +50,7 @@ namespace UnityEngine
 		private ObstacleAvoidanceType m_Avoidance = ObstacleAvoidanceType.HighQualityObstacleAvoidance;
 		private Vector3 m_Destination;
 		private bool m_HasPath;
+		private bool m_Stopped;
 
 		public float speed { get { return m_Speed; } set { m_Speed = value; } }
 		public float angularSpeed { get { return m_AngularSpeed; } set { m_AngularSpeed = value; } }
@@ -57,19 +58,9 @@ namespace UnityEngine
 		public float stoppingDistance { get; set; }
 		public float radius { get { return m_Radius; } set { m_Radius = value; } }
 		public float height { get { return m_Height; } set { m_Height = value; } }
-		public float baseOffset { get; set; }
-		public int avoidancePriority { get; set; }
-		public bool autoBraking { get; set; }
 		public bool autoTraverseOffMeshLink { get; set; }
-		public bool updatePosition { get { return m_UpdatePosition; } set { m_UpdatePosition = value; } }
-		public bool updateRotation { get { return m_UpdateRotation; } set { m_UpdateRotation = value; } }
 		public ObstacleAvoidanceType obstacleAvoidanceType { get { return m_Avoidance; } set { m_Avoidance = value; } }
 		public Vector3 velocity { get; set; }
-		public Vector3 desiredVelocity { get { return Vector3.zero; } }
-		public bool isStopped { get; set; }
-		public bool pathPending { get { return false; } }
-		public bool hasPath { get { return m_HasPath; } }
-		public bool isOnNavMesh { get { return false; } }
 		public NavMeshPathStatus pathStatus { get { return m_HasPath ? NavMeshPathStatus.PathComplete : NavMeshPathStatus.PathInvalid; } }
 
 		public Vector3 destination
@@ -96,10 +87,9 @@ namespace UnityEngine
 			return true;
 		}
 
-		public void ResetPath() { m_HasPath = false; }
-		public void Stop() { isStopped = true; }
-		public void Stop(bool stopUpdates) { isStopped = true; }
-		public void Resume() { isStopped = false; }
+		public void Stop() { m_Stopped = true; }
+		public void Stop(bool stopUpdates) { m_Stopped = true; }
+		public void Resume() { m_Stopped = false; }
 
 		public bool Warp(Vector3 newPosition)
 		{

@@ -13,6 +13,7 @@ namespace UnityEngine
 		private float m_StartLifetime = 5f;
 		private Color m_StartColor = Color.white;
 		private bool m_PlayOnAwake = true;
+		private bool m_Paused;
 
 		public float duration { get { return m_Duration; } }
 		public bool loop { get { return m_Loop; } set { m_Loop = value; } }
@@ -23,29 +24,18 @@ namespace UnityEngine
 		public float startSpeed { get { return m_StartSpeed; } set { m_StartSpeed = value; } }
 		public float startLifetime { get { return m_StartLifetime; } set { m_StartLifetime = value; } }
 		public Color startColor { get { return m_StartColor; } set { m_StartColor = value; } }
-		public float startRotation { get; set; }
-		public float emissionRate { get; set; }
-		public bool enableEmission { get; set; }
 		public float time { get; set; }
-		public int particleCount { get { return 0; } }
 		public bool isPlaying { get { return m_Playing; } }
-		public bool isPaused { get; private set; }
-		public bool isStopped { get { return !m_Playing && !isPaused; } }
 
 		public void Play() { Play(true); }
-		public void Play(bool withChildren) { m_Playing = true; isPaused = false; }
+		public void Play(bool withChildren) { m_Playing = true; m_Paused = false; }
 		public void Stop() { Stop(true); }
-		public void Stop(bool withChildren) { m_Playing = false; isPaused = false; }
+		public void Stop(bool withChildren) { m_Playing = false; m_Paused = false; }
 		public void Pause() { Pause(true); }
-		public void Pause(bool withChildren) { if (m_Playing) { m_Playing = false; isPaused = true; } }
+		public void Pause(bool withChildren) { if (m_Playing) { m_Playing = false; m_Paused = true; } }
 		public void Clear() { }
 		public void Clear(bool withChildren) { }
-		public void Simulate(float t) { }
-		public void Simulate(float t, bool withChildren) { }
-		public void Simulate(float t, bool withChildren, bool restart) { }
 		public void Emit(int count) { }
-		public bool IsAlive() { return m_Playing; }
-		public bool IsAlive(bool withChildren) { return m_Playing; }
 	}
 
 	public class ParticleEmitter : Component
@@ -56,14 +46,8 @@ namespace UnityEngine
 		public bool emit { get; set; }
 		public float minSize { get; set; }
 		public float maxSize { get; set; }
-		public float minEnergy { get; set; }
-		public float maxEnergy { get; set; }
-		public float minEmission { get; set; }
-		public float maxEmission { get; set; }
-		public int particleCount { get { return 0; } }
 
 		public void Emit() { }
 		public void Emit(int count) { }
-		public void ClearParticles() { }
 	}
 }

@@ -59,8 +59,6 @@ namespace UnityEngine
 		public static Collider[] OverlapSphere(Vector3 position, float radius) { return new Collider[0]; }
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask) { return new Collider[0]; }
 
-		public static void IgnoreCollision(Collider collider1, Collider collider2) { }
-		public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore) { }
 
 		public static void IgnoreLayerCollision(int layer1, int layer2) { IgnoreLayerCollision(layer1, layer2, true); }
 
@@ -72,10 +70,6 @@ namespace UnityEngine
 			s_IgnoredLayers[layer2, layer1] = ignore;
 		}
 
-		public static bool GetIgnoreLayerCollision(int layer1, int layer2)
-		{
-			return s_IgnoredLayers[layer1, layer2];
-		}
 	}
 
 	public struct RaycastHit
@@ -83,8 +77,6 @@ namespace UnityEngine
 		public Vector3 point { get; set; }
 		public Vector3 normal { get; set; }
 		public float distance { get; set; }
-		public Vector2 textureCoord { get; set; }
-		public int triangleIndex { get; set; }
 		public Collider collider { get; set; }
 		public Transform transform { get { Collider c = collider; return c != null ? c.transform : null; } }
 		public Rigidbody rigidbody { get { Collider c = collider; return c != null ? c.attachedRigidbody : null; } }
@@ -166,29 +158,6 @@ namespace UnityEngine
 	public class MeshCollider : Collider
 	{
 		public Mesh sharedMesh { get; set; }
-		public bool convex { get; set; }
-	}
-
-	public enum ForceMode
-	{
-		Force = 0,
-		Impulse = 1,
-		VelocityChange = 2,
-		Acceleration = 5
-	}
-
-	public enum RigidbodyConstraints
-	{
-		None = 0,
-		FreezePositionX = 2,
-		FreezePositionY = 4,
-		FreezePositionZ = 8,
-		FreezeRotationX = 16,
-		FreezeRotationY = 32,
-		FreezeRotationZ = 64,
-		FreezePosition = 14,
-		FreezeRotation = 112,
-		FreezeAll = 126
 	}
 
 	public class Rigidbody : Component
@@ -197,14 +166,8 @@ namespace UnityEngine
 		private bool m_UseGravity = true;
 
 		public Vector3 velocity { get; set; }
-		public Vector3 angularVelocity { get; set; }
-		public float mass { get { return m_Mass; } set { m_Mass = value; } }
-		public float drag { get; set; }
-		public float angularDrag { get; set; }
 		public bool useGravity { get { return m_UseGravity; } set { m_UseGravity = value; } }
 		public bool isKinematic { get; set; }
-		public bool detectCollisions { get; set; }
-		public RigidbodyConstraints constraints { get; set; }
 
 		public Vector3 position
 		{
@@ -218,34 +181,14 @@ namespace UnityEngine
 			set { if (transform != null) transform.rotation = value; }
 		}
 
-		public void MovePosition(Vector3 position) { this.position = position; }
-		public void MoveRotation(Quaternion rot) { rotation = rot; }
-		public void AddForce(Vector3 force) { }
-		public void AddForce(Vector3 force, ForceMode mode) { }
-		public void AddForce(float x, float y, float z) { }
-		public void AddRelativeForce(Vector3 force) { }
-		public void AddTorque(Vector3 torque) { }
-		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius) { }
-		public void Sleep() { }
-		public void WakeUp() { }
-	}
-
-	public struct ContactPoint
-	{
-		public Vector3 point { get; set; }
-		public Vector3 normal { get; set; }
-		public Collider thisCollider { get; set; }
-		public Collider otherCollider { get; set; }
 	}
 
 	public class Collision
 	{
-		public Vector3 relativeVelocity { get; set; }
 		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 		public Collider collider { get; set; }
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 		public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
-		public ContactPoint[] contacts { get; set; }
 	}
 
 	[Flags]
@@ -270,7 +213,6 @@ namespace UnityEngine
 		public Vector3 point { get; set; }
 		public Vector3 normal { get; set; }
 		public Vector3 moveDirection { get; set; }
-		public float moveLength { get; set; }
 	}
 
 	public class CharacterController : Collider
@@ -284,10 +226,7 @@ namespace UnityEngine
 		public Vector3 center { get; set; }
 		public float radius { get { return m_Radius; } set { m_Radius = value; } }
 		public float height { get { return m_Height; } set { m_Height = value; } }
-		public float slopeLimit { get { return m_SlopeLimit; } set { m_SlopeLimit = value; } }
 		public float stepOffset { get { return m_StepOffset; } set { m_StepOffset = value; } }
-		public float skinWidth { get { return m_SkinWidth; } set { m_SkinWidth = value; } }
-		public bool detectCollisions { get; set; }
 
 		// Nothing to collide with: the controller is never grounded, and its velocity is the last move over its time.
 		public bool isGrounded { get { return (collisionFlags & CollisionFlags.Below) != 0; } }

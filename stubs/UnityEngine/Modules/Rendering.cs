@@ -81,13 +81,13 @@ namespace UnityEngine
 	{
 		private Vector3[] m_Positions = new Vector3[2];
 
-		public Color startColor { get; private set; }
-		public Color endColor { get; private set; }
+		private Color m_StartColor;
+		private Color m_EndColor;
 
 		public void SetColors(Color start, Color end)
 		{
-			startColor = start;
-			endColor = end;
+			m_StartColor = start;
+			m_EndColor = end;
 		}
 
 		public void SetPosition(int index, Vector3 position)
@@ -192,21 +192,6 @@ namespace UnityEngine
 	{
 		public virtual int width { get; set; }
 		public virtual int height { get; set; }
-		public FilterMode filterMode { get; set; }
-		public TextureWrapMode wrapMode { get; set; }
-	}
-
-	public enum FilterMode
-	{
-		Point = 0,
-		Bilinear = 1,
-		Trilinear = 2
-	}
-
-	public enum TextureWrapMode
-	{
-		Repeat = 0,
-		Clamp = 1
 	}
 
 	public enum TextureFormat
@@ -270,7 +255,6 @@ namespace UnityEngine
 				m_Pixels[y * width + x] = color;
 		}
 
-		public Color[] GetPixels() { return (Color[])m_Pixels.Clone(); }
 
 		public void SetPixels(Color[] colors)
 		{
@@ -335,9 +319,6 @@ namespace UnityEngine
 	{
 		public Vector3[] vertices { get; set; }
 		public int[] triangles { get; set; }
-		public Vector2[] uv { get; set; }
-		public Vector3[] normals { get; set; }
-		public Color[] colors { get; set; }
 		public Bounds bounds { get; set; }
 		public int subMeshCount { get { return 1; } }
 
@@ -345,12 +326,8 @@ namespace UnityEngine
 		{
 			vertices = new Vector3[0];
 			triangles = new int[0];
-			uv = new Vector2[0];
-			normals = new Vector3[0];
-			colors = new Color[0];
 		}
 
-		public void RecalculateNormals() { }
 		public void RecalculateBounds()
 		{
 			Vector3[] v = vertices;
@@ -432,7 +409,6 @@ namespace UnityEngine
 		private static int s_Level = 3;
 
 		public static string[] names { get { return (string[])s_Names.Clone(); } }
-		public static int GetQualityLevel() { return s_Level; }
 		public static void SetQualityLevel(int index) { SetQualityLevel(index, true); }
 		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { s_Level = Mathf.Clamp(index, 0, s_Names.Length - 1); }
 
@@ -442,28 +418,8 @@ namespace UnityEngine
 			set { s_Level = (int)value; }
 		}
 
-		public static int vSyncCount { get; set; }
-		public static int antiAliasing { get; set; }
-		public static int pixelLightCount { get; set; }
-		public static int masterTextureLimit { get; set; }
 		public static BlendWeights blendWeights { get; set; }
 		public static AnisotropicFiltering anisotropicFiltering { get; set; }
-		public static ShadowProjection shadowProjection { get; set; }
-		public static float shadowDistance { get; set; }
-	}
-
-	public enum ShadowProjection
-	{
-		CloseFit = 0,
-		StableFit = 1
-	}
-
-	public enum LightType
-	{
-		Spot = 0,
-		Directional = 1,
-		Point = 2,
-		Area = 3
 	}
 
 	public class Light : Behaviour
@@ -471,11 +427,8 @@ namespace UnityEngine
 		private Color m_Color = Color.white;
 		private float m_Intensity = 1f;
 
-		public LightType type { get; set; }
 		public Color color { get { return m_Color; } set { m_Color = value; } }
 		public float intensity { get { return m_Intensity; } set { m_Intensity = value; } }
-		public float range { get; set; }
-		public int cullingMask { get; set; }
 	}
 
 	public sealed class GL
@@ -499,10 +452,8 @@ namespace UnityEngine
 		public static Matrix4x4 matrix { get; set; }
 		public static void DrawLine(Vector3 from, Vector3 to) { }
 		public static void DrawWireSphere(Vector3 center, float radius) { }
-		public static void DrawSphere(Vector3 center, float radius) { }
 		public static void DrawWireCube(Vector3 center, Vector3 size) { }
 		public static void DrawCube(Vector3 center, Vector3 size) { }
 		public static void DrawRay(Vector3 from, Vector3 direction) { }
-		public static void DrawIcon(Vector3 center, string name) { }
 	}
 }

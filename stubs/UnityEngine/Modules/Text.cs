@@ -25,10 +25,6 @@ namespace UnityEngine
 		public int fontSize { get { return 0; } }
 		public bool dynamic { get { return true; } }
 
-		public bool HasCharacter(char c) { return true; }
-		public void RequestCharactersInTexture(string characters) { }
-		public void RequestCharactersInTexture(string characters, int size) { }
-		public void RequestCharactersInTexture(string characters, int size, FontStyle style) { }
 	}
 
 	public sealed class TextMesh : Component
@@ -40,17 +36,7 @@ namespace UnityEngine
 		public Font font { get; set; }
 		public int fontSize { get; set; }
 		public FontStyle fontStyle { get; set; }
-		public float characterSize { get { return m_CharacterSize; } set { m_CharacterSize = value; } }
-		public TextAnchor anchor { get; set; }
-		public TextAlignment alignment { get; set; }
 		public Color color { get { return m_Color; } set { m_Color = value; } }
-	}
-
-	public enum TextAlignment
-	{
-		Left = 0,
-		Center = 1,
-		Right = 2
 	}
 
 	public sealed class GUIText : GUIElement
@@ -62,21 +48,12 @@ namespace UnityEngine
 		public int fontSize { get; set; }
 		public FontStyle fontStyle { get; set; }
 		public Color color { get { return m_Color; } set { m_Color = value; } }
-		public Vector2 pixelOffset { get; set; }
-	}
-
-	public enum RenderMode
-	{
-		ScreenSpaceOverlay = 0,
-		ScreenSpaceCamera = 1,
-		WorldSpace = 2
 	}
 
 	public sealed class Canvas : Behaviour
 	{
 		private float m_ScaleFactor = 1f;
 
-		public RenderMode renderMode { get; set; }
 		public Camera worldCamera { get; set; }
 		public int sortingOrder { get; set; }
 		public float scaleFactor { get { return m_ScaleFactor; } set { m_ScaleFactor = value; } }
@@ -96,8 +73,6 @@ namespace UnityEngine.UI
 		public Font font { get; set; }
 		public int fontSize { get { return m_FontSize; } set { m_FontSize = value; } }
 		public FontStyle fontStyle { get; set; }
-		public TextAnchor alignment { get; set; }
-		public bool supportRichText { get; set; }
 		public Color color { get { return m_Color; } set { m_Color = value; } }
 
 		// A UI element's RectTransform; the stand-in's objects carry a plain Transform.
