@@ -62,7 +62,7 @@ namespace UnityEngine
 		// Called by Application.LoadLevel after the old objects are gone, to put the level's objects in the scene.
 		public static Action<string> LoadLevelContent;
 
-		public static bool IsInFrame
+		internal static bool IsInFrame
 		{
 			get { return s_InFrame; }
 		}
