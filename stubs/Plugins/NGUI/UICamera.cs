@@ -1,0 +1,152 @@
+// Replaces NGUI: UICamera, which sends touch and mouse events to the objects under them; here events are raised by call.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UICamera : MonoBehaviour
+{
+	public enum ControlScheme
+	{
+		Mouse,
+		Touch,
+		Controller,
+	}
+
+	public class MouseOrTouch
+	{
+		public Vector2 pos;
+		public Vector2 lastPos;
+		public Vector2 delta;
+		public GameObject current;
+		public GameObject pressed;
+		public float clickTime = 0f;
+	}
+
+	static public List<UICamera> list = new List<UICamera>();
+	static public ControlScheme currentScheme = ControlScheme.Mouse;
+	static public int currentTouchID = -1;
+	static public MouseOrTouch currentTouch = null;
+	static public UICamera current = null;
+	static public Camera currentCamera = null;
+	static public RaycastHit lastHit;
+	static public GameObject _MHover;
+
+	static GameObject mHover;
+	static GameObject mSelected;
+	static Dictionary<int, MouseOrTouch> mTouches = new Dictionary<int, MouseOrTouch>();
+
+	static public GameObject hoveredObject
+	{
+		get { return _MHover != null ? _MHover : mHover; }
+		set { mHover = value; }
+	}
+
+	static public GameObject selectedObject
+	{
+		get { return mSelected; }
+		set
+		{
+			if (mSelected == value) return;
+			if (mSelected != null) Notify(mSelected, "OnSelect", false);
+			mSelected = value;
+			if (mSelected != null) Notify(mSelected, "OnSelect", true);
+		}
+	}
+
+	static public int touchCount
+	{
+		get
+		{
+			int count = 0;
+			foreach (MouseOrTouch t in mTouches.Values)
+				if (t.pressed != null) ++count;
+			return count;
+		}
+	}
+
+	static public Camera mainCamera
+	{
+		get
+		{
+			UICamera cam = eventHandler;
+			return cam != null ? cam.GetComponent<Camera>() : null;
+		}
+	}
+
+	static public UICamera eventHandler
+	{
+		get
+		{
+			for (int i = 0; i < list.Count; ++i)
+			{
+				UICamera cam = list[i];
+				if (cam != null && cam.enabled && cam.gameObject.activeInHierarchy) return cam;
+			}
+			return null;
+		}
+	}
+
+	void Awake()
+	{
+		if (!list.Contains(this)) list.Add(this);
+	}
+
+	void OnDestroy()
+	{
+		list.Remove(this);
+	}
+
+	static public MouseOrTouch GetTouch(int id)
+	{
+		MouseOrTouch touch;
+		if (!mTouches.TryGetValue(id, out touch))
+		{
+			touch = new MouseOrTouch();
+			mTouches.Add(id, touch);
+		}
+		return touch;
+	}
+
+	static public void Notify(GameObject go, string funcName, object obj)
+	{
+		if (go == null || !go.activeInHierarchy) return;
+		go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
+	}
+
+	/// <summary>
+	/// No geometry is rendered, so no ray hits a widget.
+	/// </summary>
+	static public bool Raycast(Vector3 inPos)
+	{
+		lastHit = new RaycastHit();
+		mHover = null;
+		return false;
+	}
+
+	static public bool UICameraRaycast(Vector3 inPos, UICamera cam)
+	{
+		return Raycast(inPos);
+	}
+
+	/// <summary>
+	/// Presses and releases the object as a player's touch would: OnPress true, OnPress false, then OnClick.
+	/// </summary>
+	static public void Click(GameObject go)
+	{
+		if (go == null) return;
+		MouseOrTouch touch = GetTouch(-1);
+		touch.current = go;
+		touch.pressed = go;
+		touch.delta = Vector2.zero;
+		currentTouchID = -1;
+		currentTouch = touch;
+		if (current == null) current = eventHandler;
+		currentCamera = current != null ? current.GetComponent<Camera>() : null;
+		mHover = go;
+		Notify(go, "OnPress", true);
+		touch.pressed = null;
+		Notify(go, "OnPress", false);
+		Notify(go, "OnClick", null);
+		currentTouch = null;
+		currentTouchID = -100;
+	}
+}

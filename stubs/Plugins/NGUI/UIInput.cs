@@ -1,0 +1,76 @@
+// Replaces NGUI: UIInput and UIInputOnGUI; an input keeps its value shown on its label, with change and submit events.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIInput : MonoBehaviour
+{
+	static public UIInput current;
+	static public UIInput selection;
+
+	public UILabel label;
+	public Color activeTextColor = Color.white;
+	public List<EventDelegate> onSubmit = new List<EventDelegate>();
+	public List<EventDelegate> onChange = new List<EventDelegate>();
+
+	[SerializeField]
+	protected string mValue = "";
+	protected string mDefaultText = "";
+
+	public string defaultText
+	{
+		get { return mDefaultText; }
+		set
+		{
+			mDefaultText = value ?? "";
+			UpdateLabel();
+		}
+	}
+
+	public string value
+	{
+		get { return mValue; }
+		set
+		{
+			string v = value ?? "";
+			if (mValue == v) return;
+			mValue = v;
+			UpdateLabel();
+			if (current == null)
+			{
+				current = this;
+				EventDelegate.Execute(onChange);
+				current = null;
+			}
+		}
+	}
+
+	public bool isSelected
+	{
+		get { return selection == this; }
+		set
+		{
+			if (value) selection = this;
+			else if (selection == this) selection = null;
+		}
+	}
+
+	public void Submit()
+	{
+		if (current == null)
+		{
+			current = this;
+			EventDelegate.Execute(onSubmit);
+			current = null;
+		}
+	}
+
+	public void UpdateLabel()
+	{
+		if (label == null) return;
+		label.text = string.IsNullOrEmpty(mValue) ? mDefaultText : mValue;
+	}
+}
+
+public class UIInputOnGUI : MonoBehaviour
+{
+}

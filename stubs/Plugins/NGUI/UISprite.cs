@@ -1,0 +1,36 @@
+// Replaces NGUI: UISprite, a sprite named in an atlas.
+using UnityEngine;
+
+public class UISprite : UIBasicSprite
+{
+	UIAtlas mAtlas;
+	string mSpriteName;
+
+	public UIAtlas atlas
+	{
+		get { return mAtlas; }
+		set { mAtlas = value; }
+	}
+
+	public string spriteName
+	{
+		get { return mSpriteName; }
+		set { mSpriteName = value; }
+	}
+
+	public UISpriteData GetAtlasSprite()
+	{
+		return mAtlas != null ? mAtlas.GetSprite(mSpriteName) : null;
+	}
+
+	public override void MakePixelPerfect()
+	{
+		base.MakePixelPerfect();
+		UISpriteData sp = GetAtlasSprite();
+		if (sp != null && (mType == Type.Simple || mType == Type.Filled))
+		{
+			width = sp.width + sp.paddingLeft + sp.paddingRight;
+			height = sp.height + sp.paddingTop + sp.paddingBottom;
+		}
+	}
+}
