@@ -57,5 +57,26 @@ public class RealTime : MonoBehaviour
 {
 	static public float time { get { return Time.realtimeSinceStartup; } }
 
-	static public float deltaTime { get { return Time.unscaledDeltaTime; } }
+	static int mFrame = -1;
+	static float mTime = 0f;
+	static float mDelta = 0f;
+
+	/// <summary>
+	/// Unscaled seconds per frame, from the engine's real time between the frames it was asked in.
+	/// </summary>
+	static public float deltaTime
+	{
+		get
+		{
+			int frame = Time.frameCount;
+			if (frame != mFrame)
+			{
+				float now = Time.realtimeSinceStartup;
+				mDelta = (mFrame < 0 || frame < mFrame) ? 0f : (now - mTime) / (frame - mFrame);
+				mTime = now;
+				mFrame = frame;
+			}
+			return mDelta;
+		}
+	}
 }

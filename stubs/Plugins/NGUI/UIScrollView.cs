@@ -282,7 +282,7 @@ public class SpringPanel : MonoBehaviour
 	{
 		Transform t = transform;
 		Vector3 before = t.localPosition;
-		Vector3 after = Vector3.Lerp(before, target, 1f - Mathf.Exp(-strength * RealTime.deltaTime));
+		Vector3 after = Vector3.Lerp(before, target, 1f - (float)System.Math.Exp(-strength * RealTime.deltaTime));
 		bool done = (after - target).sqrMagnitude < 0.01f;
 		if (done) after = target;
 		t.localPosition = after;
@@ -327,7 +327,7 @@ public class SpringPosition : MonoBehaviour
 	{
 		Transform t = transform;
 		Vector3 now = worldSpace ? t.position : t.localPosition;
-		Vector3 next = Vector3.Lerp(now, target, 1f - Mathf.Exp(-strength * RealTime.deltaTime));
+		Vector3 next = Vector3.Lerp(now, target, 1f - (float)System.Math.Exp(-strength * RealTime.deltaTime));
 		bool done = (next - target).sqrMagnitude < 0.01f;
 		if (done) next = target;
 		if (worldSpace) t.position = next;
