@@ -10,16 +10,12 @@ public class UIEventListener : MonoBehaviour
 	public VoidDelegate onClick;
 	public VoidDelegate onDoubleClick;
 	public BoolDelegate onPress;
-	public BoolDelegate onHover;
-	public BoolDelegate onSelect;
 	public VectorDelegate onDrag;
 	public VoidDelegate onDragOut;
 
 	void OnClick() { if (onClick != null) onClick(gameObject); }
 	void OnDoubleClick() { if (onDoubleClick != null) onDoubleClick(gameObject); }
 	void OnPress(bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
-	void OnHover(bool isOver) { if (onHover != null) onHover(gameObject, isOver); }
-	void OnSelect(bool selected) { if (onSelect != null) onSelect(gameObject, selected); }
 	void OnDrag(Vector2 delta) { if (onDrag != null) onDrag(gameObject, delta); }
 	void OnDragOut() { if (onDragOut != null) onDragOut(gameObject); }
 

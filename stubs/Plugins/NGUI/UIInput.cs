@@ -44,6 +44,12 @@ public class UIInput : MonoBehaviour
 		}
 	}
 
+	public string text
+	{
+		get { return value; }
+		set { this.value = value; }
+	}
+
 	public bool isSelected
 	{
 		get { return selection == this; }

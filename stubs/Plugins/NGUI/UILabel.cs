@@ -15,6 +15,8 @@ public class UILabel : UIWidget
 	FontStyle mFontStyle = FontStyle.Normal;
 	Font mTrueTypeFont;
 	Effect mEffectStyle = Effect.None;
+	Color mEffectColor = Color.black;
+	int mMaxLineCount = 0;
 	bool mApplyGradient = false;
 	NGUIText.Alignment mAlignment = NGUIText.Alignment.Automatic;
 
@@ -46,6 +48,18 @@ public class UILabel : UIWidget
 	{
 		get { return mEffectStyle; }
 		set { mEffectStyle = value; }
+	}
+
+	public Color effectColor
+	{
+		get { return mEffectColor; }
+		set { mEffectColor = value; }
+	}
+
+	public int maxLineCount
+	{
+		get { return mMaxLineCount; }
+		set { mMaxLineCount = value; }
 	}
 
 	public bool applyGradient

@@ -24,6 +24,15 @@ public abstract class UIRect : MonoBehaviour
 
 	public abstract float alpha { get; set; }
 
+	public UIRect parent
+	{
+		get
+		{
+			Transform t = transform.parent;
+			return t != null ? NGUITools.FindInParents<UIRect>(t.gameObject) : null;
+		}
+	}
+
 	public GameObject cachedGameObject { get { return gameObject; } }
 
 	public Transform cachedTransform { get { return transform; } }
