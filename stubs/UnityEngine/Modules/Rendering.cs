@@ -41,6 +41,9 @@ namespace UnityEngine
 		{
 			get { return new Bounds(transform != null ? transform.position : Vector3.zero, Vector3.zero); }
 		}
+
+		public int sortingOrder { get; set; }
+		public string sortingLayerName { get; set; }
 	}
 
 	public class MeshRenderer : Renderer
@@ -64,6 +67,7 @@ namespace UnityEngine
 
 	public class ParticleSystemRenderer : Renderer
 	{
+		public float lengthScale { get; set; }
 	}
 
 	public class TrailRenderer : Renderer
@@ -75,10 +79,43 @@ namespace UnityEngine
 
 	public class LineRenderer : Renderer
 	{
+		private Vector3[] m_Positions = new Vector3[2];
+
+		private Color m_StartColor;
+		private Color m_EndColor;
+
+		public void SetColors(Color start, Color end)
+		{
+			m_StartColor = start;
+			m_EndColor = end;
+		}
+
+		public void SetPosition(int index, Vector3 position)
+		{
+			if (index >= 0 && index < m_Positions.Length)
+				m_Positions[index] = position;
+		}
 	}
 
 	public class Shader : Object
 	{
+		private static readonly Dictionary<string, int> s_Ids = new Dictionary<string, int>();
+
+		// The same name gives the same number for the whole run.
+		public static int PropertyToID(string name)
+		{
+			lock (s_Ids)
+			{
+				int id;
+				if (!s_Ids.TryGetValue(name, out id))
+				{
+					id = s_Ids.Count + 1;
+					s_Ids[name] = id;
+				}
+				return id;
+			}
+		}
+
 		public static Shader Find(string name)
 		{
 			Shader s = new Shader();
@@ -89,7 +126,13 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		private readonly Dictionary<string, object> m_Values = new Dictionary<string, object>();
+		private readonly Dictionary<int, object> m_Values = new Dictionary<int, object>();
+		private int m_RenderQueue = 2000;
+
+		// For Resources' blank placeholders.
+		internal Material()
+		{
+		}
 
 		public Material(Shader shader)
 		{
@@ -102,47 +145,53 @@ namespace UnityEngine
 			{
 				shader = source.shader;
 				name = source.name;
-				foreach (KeyValuePair<string, object> kv in source.m_Values)
+				m_RenderQueue = source.m_RenderQueue;
+				foreach (KeyValuePair<int, object> kv in source.m_Values)
 					m_Values[kv.Key] = kv.Value;
 			}
 		}
 
 		public Shader shader { get; set; }
+		public int renderQueue { get { return m_RenderQueue; } set { m_RenderQueue = value; } }
 
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
-		public bool HasProperty(string propertyName) { return m_Values.ContainsKey(propertyName); }
+		private T Get<T>(int id, T fallback)
+		{
+			object v;
+			return m_Values.TryGetValue(id, out v) && v is T ? (T)v : fallback;
+		}
 
-		public void SetColor(string propertyName, Color color) { m_Values[propertyName] = color; }
-		public Color GetColor(string propertyName) { object v; return m_Values.TryGetValue(propertyName, out v) && v is Color ? (Color)v : new Color(1f, 1f, 1f, 1f); }
-		public void SetFloat(string propertyName, float value) { m_Values[propertyName] = value; }
-		public float GetFloat(string propertyName) { object v; return m_Values.TryGetValue(propertyName, out v) && v is float ? (float)v : 0f; }
-		public void SetTexture(string propertyName, Texture texture) { m_Values[propertyName] = texture; }
-		public Texture GetTexture(string propertyName) { object v; return m_Values.TryGetValue(propertyName, out v) ? v as Texture : null; }
-		public void SetVector(string propertyName, Vector4 vector) { m_Values[propertyName] = vector; }
-		public Vector4 GetVector(string propertyName) { object v; return m_Values.TryGetValue(propertyName, out v) && v is Vector4 ? (Vector4)v : Vector4.zero; }
+		public bool HasProperty(string propertyName) { return m_Values.ContainsKey(Shader.PropertyToID(propertyName)); }
+
+		public void SetColor(string propertyName, Color color) { SetColor(Shader.PropertyToID(propertyName), color); }
+		public void SetColor(int nameID, Color color) { m_Values[nameID] = color; }
+		public Color GetColor(string propertyName) { return GetColor(Shader.PropertyToID(propertyName)); }
+		public Color GetColor(int nameID) { return Get(nameID, Color.white); }
+		public void SetFloat(string propertyName, float value) { SetFloat(Shader.PropertyToID(propertyName), value); }
+		public void SetFloat(int nameID, float value) { m_Values[nameID] = value; }
+		public float GetFloat(string propertyName) { return GetFloat(Shader.PropertyToID(propertyName)); }
+		public float GetFloat(int nameID) { return Get(nameID, 0f); }
+		public void SetInt(string propertyName, int value) { SetFloat(propertyName, value); }
+		public void SetInt(int nameID, int value) { SetFloat(nameID, value); }
+		public void SetTexture(string propertyName, Texture texture) { SetTexture(Shader.PropertyToID(propertyName), texture); }
+		public void SetTexture(int nameID, Texture texture) { m_Values[nameID] = texture; }
+		public Texture GetTexture(string propertyName) { return GetTexture(Shader.PropertyToID(propertyName)); }
+		public Texture GetTexture(int nameID) { return Get<Texture>(nameID, null); }
+		public void SetVector(string propertyName, Vector4 vector) { SetVector(Shader.PropertyToID(propertyName), vector); }
+		public void SetVector(int nameID, Vector4 vector) { m_Values[nameID] = vector; }
+		public Vector4 GetVector(string propertyName) { return GetVector(Shader.PropertyToID(propertyName)); }
+		public Vector4 GetVector(int nameID) { return Get(nameID, Vector4.zero); }
+
+		// Nothing is drawn: no pass to activate.
+		public bool SetPass(int pass) { return false; }
 	}
 
 	public class Texture : Object
 	{
 		public virtual int width { get; set; }
 		public virtual int height { get; set; }
-		public FilterMode filterMode { get; set; }
-		public TextureWrapMode wrapMode { get; set; }
-	}
-
-	public enum FilterMode
-	{
-		Point = 0,
-		Bilinear = 1,
-		Trilinear = 2
-	}
-
-	public enum TextureWrapMode
-	{
-		Repeat = 0,
-		Clamp = 1
 	}
 
 	public enum TextureFormat
@@ -169,7 +218,12 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		private Color[] m_Pixels;
+		private Color[] m_Pixels = new Color[0];
+
+		// For Resources' blank placeholders.
+		internal Texture2D()
+		{
+		}
 
 		public Texture2D(int width, int height)
 			: this(width, height, TextureFormat.RGBA32, true)
@@ -201,7 +255,6 @@ namespace UnityEngine
 				m_Pixels[y * width + x] = color;
 		}
 
-		public Color[] GetPixels() { return (Color[])m_Pixels.Clone(); }
 
 		public void SetPixels(Color[] colors)
 		{
@@ -218,12 +271,18 @@ namespace UnityEngine
 		}
 
 		public byte[] EncodeToPNG() { return new byte[0]; }
+		public byte[] EncodeToJPG() { return new byte[0]; }
+		public void Compress(bool highQuality) { }
 
 		public void ReadPixels(Rect source, int destX, int destY) { }
 	}
 
 	public class RenderTexture : Texture
 	{
+		internal RenderTexture()
+		{
+		}
+
 		public RenderTexture(int width, int height, int depth)
 		{
 			this.width = width;
@@ -260,21 +319,15 @@ namespace UnityEngine
 	{
 		public Vector3[] vertices { get; set; }
 		public int[] triangles { get; set; }
-		public Vector2[] uv { get; set; }
-		public Vector3[] normals { get; set; }
-		public Color[] colors { get; set; }
 		public Bounds bounds { get; set; }
+		public int subMeshCount { get { return 1; } }
 
 		public void Clear()
 		{
 			vertices = new Vector3[0];
 			triangles = new int[0];
-			uv = new Vector2[0];
-			normals = new Vector3[0];
-			colors = new Color[0];
 		}
 
-		public void RecalculateNormals() { }
 		public void RecalculateBounds()
 		{
 			Vector3[] v = vertices;
@@ -356,7 +409,6 @@ namespace UnityEngine
 		private static int s_Level = 3;
 
 		public static string[] names { get { return (string[])s_Names.Clone(); } }
-		public static int GetQualityLevel() { return s_Level; }
 		public static void SetQualityLevel(int index) { SetQualityLevel(index, true); }
 		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { s_Level = Mathf.Clamp(index, 0, s_Names.Length - 1); }
 
@@ -366,28 +418,8 @@ namespace UnityEngine
 			set { s_Level = (int)value; }
 		}
 
-		public static int vSyncCount { get; set; }
-		public static int antiAliasing { get; set; }
-		public static int pixelLightCount { get; set; }
-		public static int masterTextureLimit { get; set; }
 		public static BlendWeights blendWeights { get; set; }
 		public static AnisotropicFiltering anisotropicFiltering { get; set; }
-		public static ShadowProjection shadowProjection { get; set; }
-		public static float shadowDistance { get; set; }
-	}
-
-	public enum ShadowProjection
-	{
-		CloseFit = 0,
-		StableFit = 1
-	}
-
-	public enum LightType
-	{
-		Spot = 0,
-		Directional = 1,
-		Point = 2,
-		Area = 3
 	}
 
 	public class Light : Behaviour
@@ -395,11 +427,8 @@ namespace UnityEngine
 		private Color m_Color = Color.white;
 		private float m_Intensity = 1f;
 
-		public LightType type { get; set; }
 		public Color color { get { return m_Color; } set { m_Color = value; } }
 		public float intensity { get { return m_Intensity; } set { m_Intensity = value; } }
-		public float range { get; set; }
-		public int cullingMask { get; set; }
 	}
 
 	public sealed class GL
@@ -423,10 +452,8 @@ namespace UnityEngine
 		public static Matrix4x4 matrix { get; set; }
 		public static void DrawLine(Vector3 from, Vector3 to) { }
 		public static void DrawWireSphere(Vector3 center, float radius) { }
-		public static void DrawSphere(Vector3 center, float radius) { }
 		public static void DrawWireCube(Vector3 center, Vector3 size) { }
 		public static void DrawCube(Vector3 center, Vector3 size) { }
 		public static void DrawRay(Vector3 from, Vector3 direction) { }
-		public static void DrawIcon(Vector3 center, string name) { }
 	}
 }
