@@ -127,7 +127,6 @@ public class UIScrollView : MonoBehaviour
 		int p = (int)contentPivot;
 		float px = (p % 3) * 0.5f;
 		float py = 1f - (p / 3) * 0.5f;
-		SetDragAmount(px, 1f - py, false);
 		SetDragAmount(px, 1f - py, true);
 	}
 

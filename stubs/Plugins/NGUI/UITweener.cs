@@ -61,7 +61,7 @@ public abstract class UITweener : MonoBehaviour
 		set { mFactor = Mathf.Clamp01(value); }
 	}
 
-	protected virtual void Start()
+	void Start()
 	{
 		Update();
 	}
