@@ -418,6 +418,7 @@ public class GameRunningData : MonoBehaviour
     {
 
         MsgReceivePlayerGagData gagMsg = msg as MsgReceivePlayerGagData;
+        GameStaticData.playGag = gagMsg.isGag;
         TipExpand.AddTipMsg(TipType.Warning, new object[] { LanguageManager.GetText(LanguageKey.Account_irregularities_tip3), gagMsg.time, false }, (obj) =>
         {
 

@@ -173,7 +173,7 @@ public class QualifyingRankListPanel : MonoBehaviour
         _dataList = new Dictionary<int, DataBase>();
         if (ProxyQualifying.Instance.MsgQualifyingRankData != null)
         {
-            QualifyingRankDataPacket data = ProxyQualifying.Instance.MsgQualifyingRankData;
+            MsgQualifyingRankData data = ProxyQualifying.Instance.MsgQualifyingRankData;
             // Loops to AllCount, so RankDatas must hold at least that many entries. Only friends
             // and the local player are kept. The cut-off counts positions in the server list, not
             // rows kept, so at most the first 50 server entries are considered.
