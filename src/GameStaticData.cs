@@ -7,7 +7,7 @@ using UnityEngine;
 /// Values that one part of the game sets and another reads (server switches, sign-in, fight
 /// results, ad counters, C4 state), and the small helpers for names and input text.
 /// </summary>
-public class GameStaticData
+public partial class GameStaticData
 {
     #region 启动
     /// <summary>
@@ -114,7 +114,6 @@ public class GameStaticData
     public static bool IsRefreshUAVAtt;
     public static int RefreshUAVAttByIdex = -1;
     public static bool IsDataComplete;
-    public static TypedLobby typedLobby;
     public static NormalReturnMainScenceOpenWin.ReturnWinType ReturnWinType;
     #endregion
 
@@ -188,31 +187,6 @@ public class GameStaticData
             }
         }
         return Vector3.zero;
-    }
-
-    public static void InitPlayerCustom(string customName, object initValue)
-    {
-        ExitGames.Client.Photon.Hashtable initHt = new ExitGames.Client.Photon.Hashtable();
-        initHt[customName] = initValue;
-        InitPlayerCustom(initHt);
-    }
-
-    public static void InitPlayerCustom(ExitGames.Client.Photon.Hashtable hashtable)
-    {
-        if (PhotonNetwork.player != null)
-        {
-            PhotonNetwork.player.SetCustomProperties(hashtable);
-        }
-    }
-
-    public static void InitRoomCustom(string customName, object initValue)
-    {
-        if (PhotonNetwork.room != null)
-        {
-            ExitGames.Client.Photon.Hashtable initHt = new ExitGames.Client.Photon.Hashtable();
-            initHt[customName] = initValue;
-            PhotonNetwork.room.SetCustomProperties(initHt);
-        }
     }
     #endregion
 
