@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
+using Broadcast;
 
 /// <summary>
 /// Values that one part of the game sets and another reads (server switches, sign-in, fight
