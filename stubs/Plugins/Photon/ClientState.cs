@@ -1,0 +1,17 @@
+// Replaces Photon PUN: ClientState, the detailed state of the client (PhotonNetwork.connectionStateDetailed).
+public enum ClientState
+{
+	PeerCreated,
+	Authenticated,
+	JoinedLobby,
+	ConnectingToGameserver,
+	Joining,
+	Joined,
+	Leaving,
+	ConnectingToMasterserver,
+	Disconnecting,
+	Disconnected,
+	ConnectedToMaster,
+	ConnectingToNameServer,
+	Authenticating
+}

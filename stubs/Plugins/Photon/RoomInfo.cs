@@ -1,0 +1,66 @@
+// Replaces Photon PUN: RoomInfo and Room, a room as the client sees it.
+using ExitGames.Client.Photon;
+
+public class RoomInfo
+{
+	private readonly Hashtable customPropertiesField = new Hashtable();
+
+	protected internal RoomInfo(string roomName)
+	{
+		name = roomName;
+	}
+
+	public string name { get; private set; }
+
+	public int maxPlayers { get; protected internal set; }
+
+	public virtual int playerCount { get; protected internal set; }
+
+	/// <summary>Only the properties with string keys, as PUN keeps them.</summary>
+	public Hashtable customProperties
+	{
+		get { return customPropertiesField; }
+	}
+
+	internal void CacheProperties(System.Collections.Hashtable props)
+	{
+		if (props == null)
+		{
+			return;
+		}
+		foreach (System.Collections.DictionaryEntry entry in props)
+		{
+			if (entry.Key is string)
+			{
+				if (entry.Value == null)
+				{
+					customPropertiesField.Remove(entry.Key);
+				}
+				else
+				{
+					customPropertiesField[entry.Key] = entry.Value;
+				}
+			}
+		}
+	}
+
+	public override string ToString()
+	{
+		return string.Format("Room: '{0}' {1}/{2} players.", name, playerCount, maxPlayers);
+	}
+}
+
+/// <summary>
+/// The room the client is in.
+/// </summary>
+public class Room : RoomInfo
+{
+	internal Room(string roomName) : base(roomName)
+	{
+	}
+
+	public override int playerCount
+	{
+		get { return PhotonNetwork.playerList.Length; }
+	}
+}
