@@ -481,6 +481,7 @@ public class NetworkingPeer
 
 	internal void Enqueue(Action action)
 	{
+		PhotonNetwork.EnsureHandler();
 		incoming.Add(action);
 	}
 

@@ -13,18 +13,27 @@ public static class PhotonNetwork
 
 	public static readonly NetworkingPeer networkingPeer;
 
-	internal static readonly PhotonHandler photonMono;
-
 	private static bool isOfflineMode;
 	private static bool isMessageQueueRunningField = true;
 
 	static PhotonNetwork()
 	{
 		networkingPeer = new NetworkingPeer();
-		GameObject photonGO = new GameObject("PhotonMono");
-		photonMono = photonGO.AddComponent<PhotonHandler>();
-		PhotonHandler.SP = photonMono;
-		Object.DontDestroyOnLoad(photonGO);
+		EnsureHandler();
+	}
+
+	/// <summary>
+	/// Makes the "PhotonMono" object with the PhotonHandler that dispatches the messages, again if it was
+	/// destroyed.
+	/// </summary>
+	internal static void EnsureHandler()
+	{
+		if (PhotonHandler.SP == null)
+		{
+			GameObject photonGO = new GameObject("PhotonMono");
+			PhotonHandler.SP = photonGO.AddComponent<PhotonHandler>();
+			Object.DontDestroyOnLoad(photonGO);
+		}
 	}
 
 	public static AuthenticationValues AuthValues { get; set; }

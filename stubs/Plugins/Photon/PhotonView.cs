@@ -8,7 +8,7 @@ public class PhotonView : Photon.MonoBehaviour
 	/// <summary>The actor number of the player who owns this view.</summary>
 	public int ownerId;
 
-	public int instantiationId;
+	internal int instantiationId;
 
 	/// <summary>ownerId * 1000 + a number of that owner; setting it sets the owner.</summary>
 	public int viewID
