@@ -2,7 +2,6 @@
 public enum ClientState
 {
 	PeerCreated,
-	Authenticated,
 	JoinedLobby,
 	ConnectingToGameserver,
 	Joining,

@@ -17,10 +17,8 @@ public static class LocalRoomServer
 	internal class RoomRecord
 	{
 		public string Name;
-		public TypedLobby Lobby;
 		public byte MaxPlayers;
 		public bool IsOpen;
-		public bool IsVisible;
 		public readonly System.Collections.Hashtable Properties = new System.Collections.Hashtable();
 		public readonly List<PhotonPlayer> Players = new List<PhotonPlayer>();
 		public int LastActorNr;
@@ -43,7 +41,7 @@ public static class LocalRoomServer
 		PhotonNetwork.networkingPeer.EnqueueEvent(eventCode, content, senderId);
 	}
 
-	internal static short CreateRoom(string roomName, RoomOptions options, TypedLobby lobby, PhotonPlayer player, out RoomRecord room)
+	internal static short CreateRoom(string roomName, RoomOptions options, PhotonPlayer player, out RoomRecord room)
 	{
 		room = null;
 		if (string.IsNullOrEmpty(roomName))
@@ -60,10 +58,8 @@ public static class LocalRoomServer
 		}
 		room = new RoomRecord();
 		room.Name = roomName;
-		room.Lobby = lobby ?? TypedLobby.Default;
 		room.MaxPlayers = options.maxPlayers;
 		room.IsOpen = options.isOpen;
-		room.IsVisible = options.isVisible;
 		if (options.customRoomProperties != null)
 		{
 			foreach (System.Collections.DictionaryEntry entry in options.customRoomProperties)

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using ExitGames.Client.Photon;
 using UnityEngine;
 
 /// <summary>
@@ -55,6 +54,10 @@ public class NetworkingPeer
 		}
 		isInitialConnect = IsDisconnected;
 		server = (ServerConnection)type.Value;
+		if (server == ServerConnection.MasterServer)
+		{
+			MasterServerAddress = serverAddress;
+		}
 		State = ClientState.ConnectingToMasterserver;
 		Enqueue(OnConnected);
 		return true;
@@ -147,7 +150,7 @@ public class NetworkingPeer
 		}
 	}
 
-	internal bool OpJoinLobby(TypedLobby typedLobby)
+	internal bool OpJoinLobby()
 	{
 		Enqueue(delegate
 		{
@@ -165,7 +168,7 @@ public class NetworkingPeer
 	/// Creates and/or joins a room on the room server; OnCreatedRoom and OnJoinedRoom follow, or
 	/// OnPhotonCreateRoomFailed / OnPhotonJoinRoomFailed with the error code and message.
 	/// </summary>
-	internal bool OpJoinRoom(string roomName, RoomOptions options, TypedLobby typedLobby, bool create, bool join)
+	internal bool OpJoinRoom(string roomName, RoomOptions options, bool create, bool join)
 	{
 		ClientState before = State;
 		State = ClientState.Joining;
@@ -184,7 +187,7 @@ public class NetworkingPeer
 			}
 			else
 			{
-				code = LocalRoomServer.CreateRoom(roomName, options, typedLobby ?? lobby, mLocalActor, out record);
+				code = LocalRoomServer.CreateRoom(roomName, options, mLocalActor, out record);
 				created = code == 0;
 			}
 			if (code != 0)

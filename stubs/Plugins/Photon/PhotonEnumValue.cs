@@ -73,15 +73,13 @@ internal enum ConnectionState
 	Disconnected,
 	Connecting,
 	Connected,
-	Disconnecting,
-	InitializingApplication
+	Disconnecting
 }
 
 internal enum ServerConnection
 {
 	MasterServer,
-	GameServer,
-	NameServer
+	GameServer
 }
 
 internal enum LobbyType : byte

@@ -232,7 +232,7 @@ public static class PhotonNetwork
 			{
 				typedLobby = TypedLobby.Default;
 			}
-			bool sent = networkingPeer.OpJoinLobby(typedLobby);
+			bool sent = networkingPeer.OpJoinLobby();
 			if (sent)
 			{
 				networkingPeer.lobby = typedLobby;
@@ -248,7 +248,7 @@ public static class PhotonNetwork
 		{
 			return false;
 		}
-		return networkingPeer.OpJoinRoom(roomName, roomOptions, typedLobby, true, false);
+		return networkingPeer.OpJoinRoom(roomName, roomOptions, true, false);
 	}
 
 	public static bool JoinRoom(string roomName)
@@ -262,7 +262,7 @@ public static class PhotonNetwork
 			Debug.LogError("JoinRoom failed. A roomname is required. If you don't know one, how will you join?");
 			return false;
 		}
-		return networkingPeer.OpJoinRoom(roomName, null, null, false, true);
+		return networkingPeer.OpJoinRoom(roomName, null, false, true);
 	}
 
 	public static bool JoinOrCreateRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby)
@@ -276,7 +276,7 @@ public static class PhotonNetwork
 			Debug.LogError("JoinOrCreateRoom failed. A roomname is required. If you don't know one, how will you join?");
 			return false;
 		}
-		return networkingPeer.OpJoinRoom(roomName, roomOptions, typedLobby, true, true);
+		return networkingPeer.OpJoinRoom(roomName, roomOptions, true, true);
 	}
 
 	private static bool CanJoinOrCreate(string operation)
