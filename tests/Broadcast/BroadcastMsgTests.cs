@@ -5,17 +5,22 @@ namespace Tests.Broadcast
 {
     public class BroadcastMsgTests
     {
+        int got;
+
+        void OnValue(int v)
+        {
+            got += v;
+        }
+
         [Fact]
         public void ListenerGetsWhatIsBroadcastUnderItsKeyUntilRemoved()
         {
             var bus = new BroadcastMsg();
-            int got = 0;
-            Callback<int> listener = v => got += v;
-            bus.AddListener("key", listener);
+            bus.AddListener<int>("key", OnValue);
             bus.Broadcast("other", 5);
             bus.Broadcast("key", 3);
             Assert.Equal(3, got);
-            bus.ReleaseListener("key", listener);
+            bus.ReleaseListener<int>("key", OnValue);
             bus.Broadcast("key", 4);
             Assert.Equal(3, got);
         }
