@@ -36,5 +36,70 @@ namespace CS.Net
 		{
 			return System.BitConverter.GetBytes(value);
 		}
+
+		public static byte[] GetBytes (long value)
+		{
+			return System.BitConverter.GetBytes(value);
+		}
+
+		public static byte[] GetBytes (ulong value)
+		{
+			return System.BitConverter.GetBytes(value);
+		}
+
+		public static byte[] GetBytes (float value)
+		{
+			return System.BitConverter.GetBytes(value);
+		}
+
+		public static byte[] GetBytes (double value)
+		{
+			return System.BitConverter.GetBytes(value);
+		}
+
+		public static byte[] GetBytes (bool value)
+		{
+			return System.BitConverter.GetBytes(value);
+		}
+
+		public static short ToInt16 (byte[] value, int startIndex)
+		{
+			return System.BitConverter.ToInt16(value, startIndex);
+		}
+
+		public static ushort ToUInt16 (byte[] value, int startIndex)
+		{
+			return System.BitConverter.ToUInt16(value, startIndex);
+		}
+
+		public static int ToInt32 (byte[] value, int startIndex)
+		{
+			return System.BitConverter.ToInt32(value, startIndex);
+		}
+
+		public static uint ToUInt32 (byte[] value, int startIndex)
+		{
+			return System.BitConverter.ToUInt32(value, startIndex);
+		}
+
+		public static long ToInt64 (byte[] value, int startIndex)
+		{
+			return System.BitConverter.ToInt64(value, startIndex);
+		}
+
+		public static ulong ToUInt64 (byte[] value, int startIndex)
+		{
+			return System.BitConverter.ToUInt64(value, startIndex);
+		}
+
+		public static float ToSingle (byte[] value, int startIndex)
+		{
+			return System.BitConverter.ToSingle(value, startIndex);
+		}
+
+		public static double ToDouble (byte[] value, int startIndex)
+		{
+			return System.BitConverter.ToDouble(value, startIndex);
+		}
 	}
 }
