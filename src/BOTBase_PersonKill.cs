@@ -1,6 +1,7 @@
 using Broadcast;
 using Combat;
 using Combat.Controller;
+using FightController = Combat.Controller.FightController;
 using static Combat.Data.CombatForm;
 using Fighting;
 using System.Collections.Generic;

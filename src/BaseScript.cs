@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using UnityEngine;
 using System.Xml.Serialization;
-using ICSharpCode.SharpZipLib.Checksums;
 
 /// <summary>
 /// Holds one weapon attribute row: damage, clip sizes, timings, spread, aim and penetration values,

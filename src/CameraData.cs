@@ -1,5 +1,4 @@
 using UnityEngine;
-using MiniJSON;
 #if UNITY_EDITOR
 using UnityEditor;
 #endif

@@ -8,6 +8,7 @@ using Combat.Enum;
 using UnityEngine;
 using Combat.Controller.Logic.Append;
 using Combat.Controller;
+using FightController = Combat.Controller.FightController;
 using Combat.Controller.Behaviour;
 using Combat.Controller.Logic;
 

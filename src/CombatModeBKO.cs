@@ -1,6 +1,7 @@
 using Combat;
 using Combat.Data;
 using Combat.Controller;
+using FightController = Combat.Controller.FightController;
 using Combat.Game;
 using Combat.Other;
 using CSUI.Core;

@@ -1,4 +1,5 @@
 using Combat.Controller;
+using FightController = Combat.Controller.FightController;
 using Combat.Game;
 using Combat.Other;
 using Fighting;

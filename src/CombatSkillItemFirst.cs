@@ -3,6 +3,7 @@ using UnityEngine;
 
 using Combat.Enum;
 using Combat.Controller;
+using FightController = Combat.Controller.FightController;
 using Combat.UAV;
 using Combat.Other;
 

@@ -1,6 +1,8 @@
 using Combat;
 using Combat.Controller;
+using FightController = Combat.Controller.FightController;
 using Combat.Data;
+using FightRunData = Combat.Data.FightRunData;
 using Combat.Enum;
 using Fighting;
 using System;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Combat;
 using Combat.Data;
 using Combat.Controller;
+using FightController = Combat.Controller.FightController;
 using Fighting;
 
 /// <summary>

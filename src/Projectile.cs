@@ -5,6 +5,7 @@ using Combat;
 using Combat.Controller;
 using Fighting;
 using Combat.Data;
+using FightRunData = Combat.Data.FightRunData;
 
 /// <summary>
 /// Grenade that flies along a SmokeParabola and, when its fuse ends, spawns the blast effect. Only

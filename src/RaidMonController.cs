@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Combat.Controller;
+using FightController = Combat.Controller.FightController;
 using Combat.Game;
 using static Combat.Data.CombatForm;
 using Fighting;

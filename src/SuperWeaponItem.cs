@@ -1,4 +1,5 @@
 using Combat.Data;
+using FightRunData = Combat.Data.FightRunData;
 using Combat.Drop;
 using Combat.Drop.Wpon;
 using Fighting;

@@ -1,8 +1,10 @@
 using UnityEngine;
 using Combat.Controller;
+using FightController = Combat.Controller.FightController;
 using Fighting;
 using System.Xml.Serialization;
 using Combat.Data;
+using FightRunData = Combat.Data.FightRunData;
 using Combat;
 
 public class SupplyPoint : MonoBehaviour 

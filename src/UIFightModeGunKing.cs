@@ -2,6 +2,7 @@ using UnityEngine;
 using Combat.Data;
 using Combat.Enum;
 using Combat.Controller;
+using FightController = Combat.Controller.FightController;
 using Combat.Game;
 using Fighting;
 using System;

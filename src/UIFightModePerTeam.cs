@@ -5,6 +5,7 @@ using Fighting;
 using Combat;
 using Combat.Game;
 using Combat.Controller;
+using FightController = Combat.Controller.FightController;
 using Combat.Data;
 using Combat.Enum;
 

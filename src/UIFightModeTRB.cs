@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Combat;
 using Combat.Controller;
+using FightController = Combat.Controller.FightController;
 using Combat.Other;
 using Combat.Game;
 using Fighting;

@@ -1,4 +1,5 @@
 using Combat.Data;
+using FightRunData = Combat.Data.FightRunData;
 using ExitGames.Client.Photon;
 using CSUI.Core;
 using Combat.Controller.Viewer;

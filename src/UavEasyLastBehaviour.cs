@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Photon;
 using Fighting;
 using Combat.Enum;
 using Combat.Controller;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Combat.Controller;
+using FightController = Combat.Controller.FightController;
 using Combat.SkinMgr;
 using Combat.Other;
 using Combat.Enum;

@@ -1,12 +1,12 @@
 using Combat;
 using Combat.Controller;
+using FightController = Combat.Controller.FightController;
 using Combat.Data;
 using Combat.Enum;
 using Combat.Other;
 using Combat.UAV;
 using Fighting;
 using CSUI.Core;
-using Photon;
 using System;
 using System.Collections.Generic;
 using System.Linq;

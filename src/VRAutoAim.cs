@@ -1,5 +1,6 @@
 using Fighting;
 using Combat.Controller;
+using FightController = Combat.Controller.FightController;
 using UnityEngine;
 using VRStandardAssets.Utils;
 

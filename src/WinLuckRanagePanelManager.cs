@@ -1,7 +1,6 @@
 using CSUI;
 using CSUI.Core;
 using Combat;
-using Photon;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Combat.Controller;
+using FightController = Combat.Controller.FightController;
 using Combat.Game;
 using Fighting;
 using Combat.Drop;

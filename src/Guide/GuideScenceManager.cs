@@ -5,13 +5,14 @@ using UnityEngine;
 using CSUI;
 
 using Fighting;
-using Photon;
 using Combat;
 
 using Combat.Game;
 using Combat.Controller;
+using FightController = Combat.Controller.FightController;
 using Combat.Enum;
 using Combat.Data;
+using FightRunData = Combat.Data.FightRunData;
 using static Combat.Data.CombatForm;
 
 

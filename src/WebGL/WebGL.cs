@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Combat;
 using Combat.Data;
+using FightRunData = Combat.Data.FightRunData;
 using Combat.Enum;
 using Fighting;
 using UnityEngine;

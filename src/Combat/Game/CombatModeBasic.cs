@@ -2,7 +2,9 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Combat.Controller;
+using FightController = Combat.Controller.FightController;
 using Combat.Data;
+using FightRunData = Combat.Data.FightRunData;
 using static Combat.Other.PlayerPoint;
 using Fighting;
 

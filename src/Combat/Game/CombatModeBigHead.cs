@@ -2,6 +2,7 @@ using UnityEngine;
 using Combat.Data;
 using Fighting;
 using Combat.Controller;
+using FightController = Combat.Controller.FightController;
 using Combat.SkinMgr.Model;
 
 namespace Combat.Game

@@ -7,6 +7,7 @@ using Fighting;
 using Combat.Data;
 using Combat.Enum;
 using Combat.Controller;
+using FightController = Combat.Controller.FightController;
 
 namespace Combat.Game {
 

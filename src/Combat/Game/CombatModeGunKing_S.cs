@@ -1,5 +1,6 @@
 using Combat.Controller;
 using Combat.Data;
+using FightRunData = Combat.Data.FightRunData;
 using Fighting;
 using UnityEngine;
 

@@ -4,6 +4,7 @@ using UnityEngine;
 using Combat.Controller;
 using Fighting;
 using Combat.Data;
+using FightRunData = Combat.Data.FightRunData;
 using System;
 using static Combat.Other.PlayerPoint;
 

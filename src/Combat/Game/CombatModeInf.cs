@@ -4,7 +4,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using Combat.Controller;
+using FightController = Combat.Controller.FightController;
 using Combat.Data;
+using FightRunData = Combat.Data.FightRunData;
 using Combat.Enum;
 using Combat.Other;
 using Fighting;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Combat.Controller;
+using FightController = Combat.Controller.FightController;
 using Combat.Data;
 using static Combat.Data.CombatForm;
 using Combat.Enum;

@@ -2,6 +2,7 @@ using AppStart;
 using Broadcast;
 using Combat;
 using Combat.Controller;
+using FightController = Combat.Controller.FightController;
 using Combat.Enum;
 using Combat.Other;
 using Combat.SkinMgr.Model;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Combat.Controller;
 using Combat.Data;
+using FightRunData = Combat.Data.FightRunData;
 using Combat.Drop.Wpon;
 using Combat.Other;
 using Fighting;

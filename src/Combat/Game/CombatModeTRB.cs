@@ -5,9 +5,10 @@ using System.Linq;
 using ExitGames.Client.Photon;
 
 using Combat.Data;
+using FightRunData = Combat.Data.FightRunData;
 using Combat.Controller;
+using FightController = Combat.Controller.FightController;
 using Fighting;
-using ExitGames.Client.Photon.Chat;
 using Combat.Controller.Behaviour;
 using Combat.Enum;
 

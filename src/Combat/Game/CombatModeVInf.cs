@@ -1,5 +1,6 @@
 using System;
 using Combat.Data;
+using FightRunData = Combat.Data.FightRunData;
 using Fighting;
 using UnityEngine;
 using static TimerSystem;

@@ -1,5 +1,6 @@
 using System;
 using Combat.Controller;
+using FightController = Combat.Controller.FightController;
 using Fighting;
 using UnityEngine;
 using System.Collections.Generic;

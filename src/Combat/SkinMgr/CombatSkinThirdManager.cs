@@ -4,7 +4,6 @@ using Combat.Enum;
 using System;
 using Fighting;
 using Combat.SkinMgr.Model;
-using Photon;
 using Combat.Controller.AnimatorStateMachine;
 using ExitGames.Client.Photon;
 

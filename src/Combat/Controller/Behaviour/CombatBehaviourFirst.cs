@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Broadcast;
 using Combat.Controller.Net;
 using Combat.Data;
+using FightRunData = Combat.Data.FightRunData;
 using static Combat.Data.CombatForm;
 using Combat.SkinMgr.Model;
 using Combat.UAV;

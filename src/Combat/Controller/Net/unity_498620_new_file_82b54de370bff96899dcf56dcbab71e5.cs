@@ -2,6 +2,7 @@ using UnityEngine;
 using Fighting;
 using Photon;
 using Combat.Data;
+using FightRunData = Combat.Data.FightRunData;
 using Combat.Enum;
 using Combat.Controller;
 using Combat.Drop;
