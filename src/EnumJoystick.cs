@@ -47,7 +47,13 @@ public enum EJoyBtnAct
     OnPress = 0,
     LongPress = 1,
     PressDown = 2,
-    PressUp = 3
+    PressUp = 3,
+    CLICK = Click,
+    Down = PressDown,
+    DOWN = PressDown,
+    UP = PressUp,
+    Jump,
+    Act
 }
 
 public enum EJoyType

@@ -1449,6 +1449,7 @@ public enum SaleType
     SuperWeapon=45,//高级武器库
     AwakenSell=145,//特种武器库
     ContinuityGift=90,//连续登陆礼包页
+    NoneSell,
 }
 public enum SeasonTeamPanelMsg
 {

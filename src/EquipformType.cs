@@ -8,5 +8,6 @@ public enum EquipformType
     None = 100,
     Form1 = 0,
     Form2 = 1,
-    Form3 = 2
+    Form3 = 2,
+    Initial
 }

@@ -85,7 +85,7 @@ public class PhonePlatform : MonoBehaviour
         if (PlayerPrefs.GetInt("KEY_CACHE_LANGUAGE", 0) == 0)
         {
             int language = int.Parse(val);
-            if (language == (int)Language.SimplifiedChinese || language == (int)Language.English)
+            if (language == (int)Language.zhCN || language == (int)Language.enUS)
             {
                 LanguageCache.I.SwitchLanguageToType((Language)language);
             }

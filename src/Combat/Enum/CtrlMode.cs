@@ -8,5 +8,6 @@ namespace Combat.Enum
         None,
         First,
         Third,
+        FRAME,
     }
 }
