@@ -1,0 +1,18 @@
+namespace CSUI.Core
+{
+    public partial class UIBaseWindow
+    {
+        /// <summary>
+        /// Leaves the battle room as MonoDebug.LeaveRoom does: a round not yet TotalEnded is marked
+        /// as logged out first.
+        /// </summary>
+        protected void LeaveRoom()
+        {
+            if (PhotonTool.roundState != RoundState.TotalEnded)
+            {
+                PhotonTool.roundState = RoundState.Logout;
+            }
+            GameRunningData.Instance.exitGame(true);
+        }
+    }
+}
