@@ -15,6 +15,7 @@
 //                                                                   relative to the root, "." is the root itself)
 //       <Field name="font" asset="Fonts/Main"/>                       (Resources.Load(path, field type))
 //       <Field name="items"><Item>a</Item><Item ref="B"/></Field>     (arrays and List<T>, one Item each)
+//       <Field name="slide"><Field name="page" ref="P"/></Field>        (the fields of a serializable class member)
 //     </Component>
 //     <GameObject name="Child"> ... </GameObject>
 //   </GameObject>
@@ -132,6 +133,11 @@ namespace UnityEngine
 				if (!ReferenceEquals(b, null))
 					b.m_Enabled = bool.Parse(e.GetAttribute("enabled"));
 			}
+			SetFields(c, type, e, refs, file);
+		}
+
+		static void SetFields(object target, Type type, XmlElement e, List<PendingRef> refs, string file)
+		{
 			foreach (XmlNode node in e.ChildNodes)
 			{
 				XmlElement f = node as XmlElement;
@@ -144,14 +150,25 @@ namespace UnityEngine
 					Debug.LogWarning("Prefab " + file + ": " + type.Name + " has no field '" + memberName + "'");
 					continue;
 				}
+				if (f["Field"] != null && !MemberType(m).IsValueType)
+				{
+					object inner = m is FieldInfo ? ((FieldInfo)m).GetValue(target) : ((PropertyInfo)m).GetValue(target, null);
+					if (inner == null)
+					{
+						inner = Activator.CreateInstance(MemberType(m), true);
+						SetMember(target, m, inner, file);
+					}
+					SetFields(inner, inner.GetType(), f, refs, file);
+					continue;
+				}
 				PendingRef r = new PendingRef();
-				r.Target = c;
+				r.Target = target;
 				r.Member = m;
 				r.Element = f;
 				if (HasRefs(f))
 					refs.Add(r);
 				else
-					SetMember(c, m, ReadValue(f, MemberType(m), null, file), file);
+					SetMember(target, m, ReadValue(f, MemberType(m), null, file), file);
 			}
 		}
 
