@@ -1,19 +1,7 @@
 using System;
 using System.Xml;
 
-public class XmlObject {
-
-	protected int _id;
-    protected string _name;
-    public virtual int id {get {return _id;}}
-    public virtual string name { get { return _name;}}
-
-	public virtual void Parse(XmlNode node) {
-	}
-
-    public virtual void Parse(ScriptableBase node)
-    {
-    }
+public partial class XmlObject {
 
     public virtual void CopyTo(XmlObject obj)
     {

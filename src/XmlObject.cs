@@ -1,7 +1,7 @@
 /// <summary>
 /// 基类场景中的可以XmlObject
 /// </summary>
-public class XmlObject : ScriptableBase
+public partial class XmlObject : ScriptableBase
 {
 	
 	protected int _id;
