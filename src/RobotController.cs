@@ -1,0 +1,9 @@
+// The project's controller of a robot player (missing from src/): only held by the fight controller, which marks a player run by a robot.
+using UnityEngine;
+
+namespace Combat.Controller
+{
+    public class RobotController : MonoBehaviour
+    {
+    }
+}
