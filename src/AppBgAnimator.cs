@@ -16,7 +16,7 @@ public class AppBgAnimator:MonoBehaviour
     /// before the first SetFloat.
     /// </summary>
     private static int FLOVEKEY = 0;
-    public void Init(bool activeAD)
+    public void Init(bool activeAD = false)
     {
         // Update, and with it the slide cycle, runs only while ads are active.
         enabled = activeAD;

@@ -1,0 +1,131 @@
+// The start: does Unity's part for the first scene, ApplicationInit, with the game's servers played by the local
+// stand-ins on 127.0.0.1 (the game's addresses are pointed there through its own setting, PhonePlatformEvent.Apisate
+// and VersionParameter.HTTP_IP, which PlatformHttpDns reads).
+using System;
+using System.IO;
+using AppStart;
+using Servers;
+using UnityEngine;
+
+namespace Start
+{
+	public static class GameStart
+	{
+		// The levels by build index, as the build settings list them.
+		static readonly string[] Levels = { "ApplicationInit", "LoginScence", "LandAndCreateRole", "MainMenu" };
+
+		// What the scenes hold that no code creates: level name, object name, component class.
+		static readonly string[][] SceneObjects =
+		{
+			new[] { "MainMenu", "__Lobby", "ConnectMenu" },
+			new[] { "MainMenu", "__EventNotify", "EventNotify" },
+			new[] { "MainMenu", "UIMainDriver", "UIMainDriver" },
+		};
+
+		static HttpServer s_Http;
+		static LoginServer s_Login;
+		static GameServer s_Game;
+
+		public static Action<string> Log = Console.WriteLine;
+
+		public static HttpServer Http
+		{
+			get { return s_Http; }
+		}
+
+		// Starts the servers, points the game at them and opens the first scene (its frames are not run yet).
+		public static void Open(string dataPath)
+		{
+			EngineHost.DataPath = dataPath;
+			Directory.CreateDirectory(dataPath);
+			Say("data folder " + dataPath + ", resources " + Resources.RootPath);
+
+			s_Game = new GameServer();
+			s_Game.Log = Log;
+			s_Game.Start();
+			s_Login = new LoginServer((ushort)ServerCommand.NET_MSG_GATE_TO_UTL_LGS_CHECK_ACCOUNT_RET, s_Game.Host, s_Game.Port);
+			s_Login.Log = Log;
+			s_Login.Start();
+			s_Http = new HttpServer();
+			s_Http.Log = Log;
+			s_Http.LoginHost = s_Login.Host;
+			s_Http.LoginPort = s_Login.Port;
+			s_Http.Version = VersionParameter.versionCode;
+			s_Http.Start();
+			Say(string.Format("servers: http {0}, login server {1}:{2}, game server {3}:{4}", s_Http.Address, s_Login.Host, s_Login.Port, s_Game.Host, s_Game.Port));
+
+			PhonePlatformEvent.Apisate = APIState.USEDIP;
+			VersionParameter.HTTP_IP = s_Http.Address;
+
+			NativeSdk sdk = new NativeSdk();
+			sdk.Log = Log;
+			sdk.Install();
+
+			EngineHost.LevelNames.Clear();
+			EngineHost.LevelNames.AddRange(Levels);
+			EngineHost.LoadLevelContent = LoadLevelContent;
+
+			new GameObject("ApplicationInit").AddComponent<ApplicationInit>();
+		}
+
+		public static void Close()
+		{
+			NativeSdk.Uninstall();
+			EngineHost.LoadLevelContent = null;
+			if (s_Http != null)
+				s_Http.Dispose();
+			if (s_Login != null)
+				s_Login.Dispose();
+			if (s_Game != null)
+				s_Game.Dispose();
+			s_Http = null;
+			s_Login = null;
+			s_Game = null;
+		}
+
+		// The start flow's step, or null before AppStartManager is up.
+		public static AppState? State
+		{
+			get { return AppStartManager.Inst == null ? (AppState?)null : AppStartManager.Inst.state; }
+		}
+
+		// The login UI's button with that name, where it is shown.
+		public static GameObject ShownButton(string name)
+		{
+			if (AppStartManager.Inst == null || AppStartManager.Inst.login == null)
+				return null;
+			Transform t = AppStartManager.Inst.login.transform.Find(name);
+			return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
+		}
+
+		// Presses a button as the player's tap does (NGUI sends OnClick to it).
+		public static void Press(GameObject button)
+		{
+			Say("pressing " + button.name);
+			button.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		}
+
+		static void LoadLevelContent(string level)
+		{
+			Say("level " + level + " loaded");
+			foreach (string[] o in SceneObjects)
+			{
+				if (o[0] != level)
+					continue;
+				Type type = typeof(ApplicationInit).Assembly.GetType(o[2]);
+				if (type == null)
+				{
+					Say("  " + o[1] + ": class " + o[2] + " is not in the build yet");
+					continue;
+				}
+				new GameObject(o[1]).AddComponent(type);
+			}
+		}
+
+		static void Say(string line)
+		{
+			if (Log != null)
+				Log("[start] " + line);
+		}
+	}
+}
