@@ -4,6 +4,7 @@
 using System;
 using System.IO;
 using AppStart;
+using CS.Net;
 using Servers;
 using UnityEngine;
 
