@@ -221,16 +221,6 @@ public partial class XmlObject {
 		}
 	}
 
-    public virtual void Clear() {
-	}
-	
-	/// <summary>
-	/// The base returns null. Subclasses that can be duplicated override this.
-	/// </summary>
-	public virtual object Copy() {
-		return null;
-	}
-
     /// <summary>
     /// Clear runs first so that the object goes back into the pool already reset. After Dispose the
     /// instance may be handed out again, so do not keep a reference to it.
