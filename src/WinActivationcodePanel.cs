@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using CSUI.Core;
 
 /// <summary>
 /// Activation-code popup; the reply arrives as message 7844, and success marks the player active

@@ -1,4 +1,5 @@
 using UnityEngine;
+using CSUI.Core;
 using NewChat.part;
 
 
