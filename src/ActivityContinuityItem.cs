@@ -50,11 +50,11 @@ public class ActivityContinuityItem : RewardItem
     {
         WarehouseUtility.IsactivityOpen = true;
 
-        CSUI.Core.HudType type = CSUI.Core.HudType.winActivityNew; 
+        HudType type = HudType.winActivityNew; 
 
-        CSUI.Core.UIManager.GetInstance().ShowWindow(CSUI.Core.HudType.NewWinWarehouse, type, null);
+        CSUI.Core.UIManager.GetInstance().ShowWindow(HudType.NewWinWarehouse, type, null);
 
-        UIWarehouseManager _warehouseManager = CSUI.Core.UIManager.GetInstance().GetGameWindow(CSUI.Core.HudType.NewWinWarehouse) as UIWarehouseManager;
+        UIWarehouseManager _warehouseManager = CSUI.Core.UIManager.GetInstance().GetGameWindow(HudType.NewWinWarehouse) as UIWarehouseManager;
         if (_warehouseManager != null)
         {
             _warehouseManager.ShowPopRoot(_uibase);

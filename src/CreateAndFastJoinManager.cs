@@ -186,7 +186,7 @@ public class CreateAndFastJoinManager : CSUI.Core.UIBaseWindow
     protected override void InitWindowCoreData()
     {
         base.InitWindowCoreData();
-        this.preWindowID = CSUI.Core.HudType.WinMainMenu;
+        this.preWindowID = HudType.WinMainMenu;
         this.windowData.showMode = CSUI.Core.UIWindowShowMode.HideOther;
 
         Init();
@@ -344,7 +344,7 @@ public class CreateAndFastJoinManager : CSUI.Core.UIBaseWindow
 
     private void OnBtn_ES() {
         GameProData.Inst().DataManagerES.winStartType = EESMatchType.CM;
-        CSUI.Core.UIManager.GetInstance().ShowWindow(CSUI.Core.HudType.WinESports);
+        CSUI.Core.UIManager.GetInstance().ShowWindow(HudType.WinESports);
     }
 
     void OnDestroy()
@@ -1036,7 +1036,7 @@ public class CreateAndFastJoinManager : CSUI.Core.UIBaseWindow
 
     public void fightBefore()
     {
-        CSUI.Core.HudType hudid = CSUI.Core.HudType.FightBefore;
+        HudType hudid = HudType.FightBefore;
         UIManager.GetInstance().ShowWindow(hudid, this.GetID);
     }
     void ChangeMap()

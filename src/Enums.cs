@@ -204,6 +204,7 @@ public enum HudType
     /// Last member; appending here is the only change that leaves existing values untouched.
     /// </summary>
     WinEvaluation, //打分界面
+    NONE,
 }
 
 

@@ -96,7 +96,7 @@ public class FightBeforeContainerPanel : VRMonoBehaviour
     /// </summary>
     private void OnUpdateRoomInfo()
     {
-        if (PreWindowType == CSUI.Core.HudType.winWaitRoom_v1)
+        if (PreWindowType == HudType.winWaitRoom_v1)
         {
             int maxcount = MAX_COUNT;
             if (GameProData.Inst().FightMatchMode == FightMatchMode.NormalMode)
@@ -142,7 +142,7 @@ public class FightBeforeContainerPanel : VRMonoBehaviour
     /// </summary>
     private void OnReceiveRaidTeamInfo(MsgBase arg1)
     {
-        if (PreWindowType == CSUI.Core.HudType.WinRaidTeam)
+        if (PreWindowType == HudType.WinRaidTeam)
         {
             int maxcount = 5;
             List<PlayerData> dataList = GameProData.Inst().playerDataRaidList;
@@ -174,7 +174,7 @@ public class FightBeforeContainerPanel : VRMonoBehaviour
     {
         // Only for qualifying rooms, and only once the local player is found among the room
         // members.
-        if (PreWindowType == CSUI.Core.HudType.WinQulifyingRoot)
+        if (PreWindowType == HudType.WinQulifyingRoot)
         {
             _selfItemData = ProxyQualifyingTeam.Instance.FindRoomMemData(GameProData.Inst().player.me.playerID);
             if (_selfItemData != null)
@@ -207,7 +207,7 @@ public class FightBeforeContainerPanel : VRMonoBehaviour
     }
     private void UpdateQualifyingData()
     {
-        if (PreWindowType == CSUI.Core.HudType.WinQulifyingRoot)
+        if (PreWindowType == HudType.WinQulifyingRoot)
         {
             List<MsgAddMatchQualifyingData> msg = ProxyQualifying.Instance.MsgTeamMemberList;
             if (msg != null)

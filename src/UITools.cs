@@ -962,14 +962,14 @@ public class UITools
 
     public static object[] GetWeaponsSpNameById(int weaposId)
     {
-        UnitywebUI.Equipui equip = EquipTool.GetEquipuiDataByEquip(weaposId);
+        Equipui equip = EquipTool.GetEquipuiDataByEquip(weaposId);
         // The array order is quality, name, sprite id; callers index it by position.
         return new object[] { equip.quality, equip.name, equip.spriteid };
     }
 
     public static object[] GetUavSpNameById(int UavId)
     {
-        UnitywebUI.Uavui uav = UavTool.GetUavUIByConId(UavId);
+        Uavui uav = UavTool.GetUavUIByConId(UavId);
         return new object[] { uav.quality, uav.icon};
     }
 
@@ -1331,7 +1331,7 @@ public class UITools
 
     public static string GetCountrySpriteName(int countryId)
     {
-        UnitywebUI.Country country = Combat.VirtualData.Inst.country.GetDataByID(countryId);
+        Country country = Combat.VirtualData.Inst.country.GetDataByID(countryId);
         if (country != null)
         {
             return country.flge;
@@ -1428,7 +1428,7 @@ public class UITools
     /// <param name="countryID"></param>
     public static void SetCountryTxu(UISprite icon, int countryID)
     {
-        UnitywebUI.Country country = Combat.VirtualData.Inst.country.GetDataByID(countryID);
+        Country country = Combat.VirtualData.Inst.country.GetDataByID(countryID);
         if (country != null)
         {
             icon.alpha = 1;

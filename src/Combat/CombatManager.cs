@@ -184,7 +184,7 @@ namespace Combat
             _trigger.InitEvent();
             _viewer.Init();
             _hpMgr.Init();
-            CSUI.Core.UIManager.GetInstance().ShowWindow(CSUI.Core.HudType.winFightUIManage, null);
+            CSUI.Core.UIManager.GetInstance().ShowWindow(HudType.winFightUIManage, null);
             _ui = (WinFightUIManager)CSUI.Core.UIManager.GetInstance().GetGameWindow(HudType.winFightUIManage);
             _other.Init();
             if (_model != null)

@@ -20,6 +20,10 @@ public class UIScrollView : MonoBehaviour
 	public OnDragNotification onDragStarted;
 	public OnDragNotification onDragFinished;
 	public OnDragNotification onStoppedMoving;
+	/// <summary>
+	/// The last drag movement; zero once the press is released.
+	/// </summary>
+	public Vector3 currentMomentum = Vector3.zero;
 
 	UIPanel mPanel;
 	bool mPressed = false;
@@ -160,6 +164,7 @@ public class UIScrollView : MonoBehaviour
 		}
 		else
 		{
+			currentMomentum = Vector3.zero;
 			if (restrictWithinPanel) RestrictWithinBounds(false);
 			if (onDragFinished != null) onDragFinished();
 		}
@@ -170,6 +175,7 @@ public class UIScrollView : MonoBehaviour
 		if (UICamera.currentTouch == null) return;
 		Vector2 delta = UICamera.currentTouch.delta;
 		Vector3 move = new Vector3(canMoveHorizontally ? delta.x : 0f, canMoveVertically ? delta.y : 0f, 0f);
+		currentMomentum = move;
 		if (move.sqrMagnitude > 0f) MoveRelative(move);
 	}
 
