@@ -3,6 +3,6 @@ using UnityEngine;
 /// <summary>
 /// Guide-specific controller type with nothing added to BasicController.
 /// </summary>
-public class GuideBasicController : Combat.Controller.BasicController
+public abstract class GuideBasicController : Combat.Controller.BasicController
 {
 }

@@ -59,6 +59,8 @@ namespace CS.Net
         /// </summary>
         public override int port { get { return mPort; } }
 
+        public override bool connected { get { return mNetState == NetState.Connected; } }
+
         /// <summary>
         /// get udp max size 
         /// </summary>
