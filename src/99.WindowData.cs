@@ -22,6 +22,7 @@ public enum WarehouseMsg {
 public enum WeaponEffectShowType {
     Default,
     Fire,            
+    InitiaShow,
 }
 
 public enum WeaponEffectSkinType {

@@ -9,5 +9,7 @@ public enum CoinType
     Gold,
     Diamond,
     Honor,
-    None = 100
+    None = 100,
+    RMB,
+    GOLD = Gold
 }

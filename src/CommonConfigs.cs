@@ -91,12 +91,14 @@ public enum AdaptionPivot
     BottomAuto = 1 << 5,
     LeftAuto = 1 << 6,
     RightAuto = 1 << 7,
+    NULL = None,
 }
 public enum AdaptionSpace
 {
 	Self,
 	World,
-	InverseWorld
+	InverseWorld,
+	Local
 }
 public enum AimingStat
 {
@@ -196,6 +198,11 @@ public enum AttackBehaviorType
    ChainTarget,   //链式寻找目标
    LinearPenetration, //穿刺伤害
    KickLeg, //劈腿
+   FlickEasy,
+   FixedEasy,
+   FlickEasyLast,
+   FixedEasyDir,
+   LinkEasy,
 }
 public enum AttributeType{
   PVP,
@@ -228,6 +235,7 @@ public enum BOTMsg : ushort
     BotDead,           // 机器人死亡
     BotResult,         // 机器人销毁
     RefreshScore,        // 刷新分数
+    BotHp,
 }
 public enum BOTState
 {
@@ -311,6 +319,11 @@ public enum BuffType
   /// Property sits at 101, apart from the status buffs 1 to 20, and 12 is not used among those.
   /// </summary>
   Property=101,       // 技能 属性增益
+  BUFE_CD2_1,
+  EffectSkillLimited,
+  AddProperty,
+  SpeedDown,
+  BuffTrap,
 }
 public enum BuyLimitType{
   None = 0,
@@ -330,6 +343,11 @@ public enum BuyType
   ItemExChange=4,
   ScorePoint=10,
   Exp=11,
+  GoodItem,
+  EquipExg,
+  default_Data,
+  Item,
+  HONORExchange,
 }
 public enum C4State
 {
@@ -373,6 +391,7 @@ public enum CUSTOMTYPE{
   UAVSKILLMATERIAL = 19,
   UAVADVANCEDMATERIAL = 20,
   CASHCOUPON = 21,
+  GAMEPROP,
 };
 /// <summary>
 /// One delegate name is declared with zero to three type parameters, so callbacks of each arity

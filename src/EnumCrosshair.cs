@@ -9,7 +9,8 @@ public enum CrosshairColorType
 public enum CrosshairStyleType
 {
     Normal,
-    Circular = 1
+    Circular = 1,
+    None
 }
 /// <summary>
 /// Implicit indices 0 to 3 follow declaration order, so reordering changes them.

@@ -229,6 +229,8 @@ public enum MSG_HUD
     /// values below it.
     /// </summary>
     SYSTEM_NOTICE,//系统提示
+    QUALIFYING_ROOM,
+    INVITE_FRIEND_TO_BATTLE,
 }
 /// <summary>
 /// Ids run from 7100 to 7103, above the 7000 range of MATCHING_MSG. CHANGE_TEAMMATE_DATA (7103) and
@@ -288,6 +290,7 @@ public enum MarqueeScene
 {
     Normal = 0,//非战场场景
     Battle = 1,//战场场景
+    None,
 }
 /// <summary>
 /// Closed is 0, so a fresh MarqueeState starts closed.
@@ -306,6 +309,7 @@ enum MarqueeType
     Chat = 6,//玩家聊天消息
     SysAnnouncement = 7,//系统公告
     ESSysAnnouncement = 8,//电竞系统公告
+    Global,
 }
 public enum MatchmakingMode : byte
 {
@@ -579,6 +583,8 @@ public enum NotifityPointType : int
     SELMELIN,    //和包支付小红点
     SlotMachine,    //老虎机
     Continuity,     //晚9点礼包
+    TeamAll,
+    TaskAll,
 }
 public enum NpcNameType
 {
@@ -695,6 +701,7 @@ public enum ParticleType
     Diamond,
     /// <summary> 引导特效 </summary>
     Guide_Effect,
+    Main,
 }
 public enum PhoneMessage
 {
@@ -798,6 +805,7 @@ public enum PickAndThrow
     None = 0,
     Pick = 1,
     Throw = 2,
+    Null,
 }
 public enum PlatformTKCustomEvent
 {
@@ -820,7 +828,8 @@ public enum PlayerMemberRoomState
 {
     Waiting = 0,
     Preparing,
-    Fighting
+    Fighting,
+    UnReady
 }
 /// <summary>
 /// None is 0 and the rest start at 1001, ending with LevelUpEnd at 1004. ServerMsg numbers its
@@ -899,7 +908,8 @@ public enum PvePropUseDataType
 {
     FirstAidKit,
     RPG,
-    SpeedUpForZombies
+    SpeedUpForZombies,
+    FirstAid
 }
 /// <summary>
 /// PVE怪物出生类型
@@ -1293,6 +1303,9 @@ public enum RewardType
     EXP = 4,
     RANK = 5,
     GVGSCORE = 6,
+    Nimbus,
+    RANDOM_WEAPON_ZERO,
+    RANDOM_WEAPON_HERO,
 }
 public enum RightMenuType
 {
@@ -1407,7 +1420,8 @@ public enum RoundState : byte
     /// <summary>
     /// 有人退出战斗房间，短时间状态
     /// </summary>
-    RoundEnd = 103
+    RoundEnd = 103,
+    Ready
 }
 public enum SGroup
 {
@@ -1597,7 +1611,8 @@ public enum SkillType
 {
     Active = 1,
     Passive,
-    AI
+    AI,
+    Buff
 }
 public enum SoundType : byte
 {
@@ -1806,6 +1821,7 @@ public enum TQMsg
     /// 赛季消息刷新
     /// </summary>
     TQSeasonInfoRefresh,
+    Cmd_Fight_Team_Info,
 }
 public enum TacticBtn : byte
 {
@@ -1846,6 +1862,8 @@ public enum TaskType
     RechargeTask = 7,
     MissionS = 9,
     GrowRewardTask = 10,
+    SevenDays,
+    Deposit,
 }
 /// <summary>
 /// Roles are spaced 100 apart and the value falls with rank, from Captain at 900 down to NormalMan
@@ -1864,6 +1882,8 @@ public enum TeamJobType
     Elite_Man = 600,
     /// <summary> 普通队员 </summary>
     NormalMan = 0,
+    Leader,
+    TeamManager,
 }
 public enum TeamMgTabType
 {
@@ -1988,6 +2008,8 @@ public enum TipType
     ShopWeapons = 17,//商店商品框显示
     Warning = 18,//警告
     BoxList = 19,//英雄榜开箱记录
+    GUIDE,
+    NetTips,
 }
 public enum ToggleType
 {

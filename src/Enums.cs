@@ -204,6 +204,7 @@ public enum HudType
     /// Last member; appending here is the only change that leaves existing values untouched.
     /// </summary>
     WinEvaluation, //打分界面
+    NONE,
 }
 
 
@@ -463,7 +464,9 @@ public enum InviteFriendModeType
     /// </summary>
     Ranking,
 
-    Raid
+    Raid,
+    Qualifying,
+    Normal
 }
 
 /// <summary>

@@ -9,5 +9,7 @@ public enum EquipformType
     Form1 = 0,
     Form2 = 1,
     Form3 = 2,
-    Initial
+    Form4,
+    Initial,
+    back
 }

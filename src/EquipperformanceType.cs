@@ -3,5 +3,6 @@ using System;
 public enum EquipperformanceType
 {
     Primary,
-    Append
+    Append,
+    Normal
 }

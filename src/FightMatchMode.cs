@@ -9,5 +9,7 @@ public enum FightMatchMode
     PersonMode = 2,
     QualifyingMode = 3,
     TeamQualifyingMode = 4,
-    GvGMode = 5
+    GvGMode = 5,
+    NormalMode,
+    RankMode
 }

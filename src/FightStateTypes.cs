@@ -109,7 +109,9 @@ internal enum EPlayerPointState
 public enum EPlayerSoundType
 {
     Hited = 0,
-    Die = 1
+    Die = 1,
+    BeHit,
+    Hurt
 }
 
 public enum EWatchStyle

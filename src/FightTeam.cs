@@ -10,5 +10,12 @@ public enum FightTeam : byte
     /// Empty is 0xff (255) and All is 3, after TeamA = 1 and TeamB = 2.
     /// </summary>
     Empty = 0xff,
-    All = 3
+    All = 3,
+    ALL,
+    Neutral,
+    MonsterTeam,
+    TeamNone,
+    NONE,
+    right,
+    team01
 }

@@ -8,5 +8,6 @@ public enum FightWin : byte
     Setting,
     ReadyGo,
     FightInfo,
-    FightResult
+    FightResult,
+    FightUIManage
 }

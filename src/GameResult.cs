@@ -5,5 +5,7 @@ public enum GameResult
     /// </summary>
     Gaming,
     TeamA_Win,
-    TeamB_Win
+    TeamB_Win,
+    Continue,
+    Quit
 }

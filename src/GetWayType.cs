@@ -6,4 +6,5 @@ public enum GetWayType
     Synthetic,//合成
     WashsPractice,//洗练石训练
     Intensify,//强化
+    Buy,
 }

@@ -11,4 +11,5 @@ public enum GuideCallBackType
     SelectWeapon,//准备界面选枪
     HideChangeBtn,//一些特殊界面隐藏上下页按钮
     SniperFire,
+    PlayerMove,
 }

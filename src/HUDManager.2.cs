@@ -47,4 +47,5 @@ public enum HudDestroyType
     None = 0,
     Destroy  = 1,
     Hide = 2,
+    Destory,
 }

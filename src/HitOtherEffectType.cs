@@ -8,5 +8,6 @@ public enum HitOtherEffectType
     /// </summary>
     NONE = 0,
     FIRST = 1,
-    SECOND = 2
+    SECOND = 2,
+    None = NONE
 }

@@ -235,4 +235,5 @@ public enum UIFightEvent : ushort
     /// This is the last member. New events appended below it leave every existing number unchanged.
     /// </summary>
     REFRESH_GET_RED_RED_PACKET,
+    RefreshWeapon,
 }

@@ -19,4 +19,10 @@ public enum WeaponType
     Gift = 11, // 礼包
     portrait = 12,  // 肖像
     fightItem = 13,   //战斗道具
+    primary,
+    secondary,
+    Knife,
+    Jetpack,
+    Parachute,
+    Equip_MakingFire,
 }

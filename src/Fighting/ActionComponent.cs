@@ -38,7 +38,8 @@ namespace Fighting
         MACHINE_GUN,
         GRENADE_LAUNCHER,
         SHOTGUN,
-        KNIFE
+        KNIFE,
+        S0
     }
 
     public enum LogicType

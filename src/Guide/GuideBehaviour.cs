@@ -262,6 +262,7 @@ namespace Guide
         /// 战斗最后面的C4引导结束，判断能不能出新手礼包等
         /// </summary>
         GB_ADCANCED_GUIDE_OVER = 67,
-        GB_END = 10001
+        GB_END = 10001,
+        GB_CREATE_SHOW_AWP
     }
 }

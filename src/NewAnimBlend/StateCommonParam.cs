@@ -50,6 +50,7 @@ namespace NewAnimBlend
         Fire,
         Hited,
         Reload,
+        Free,
     }
     
     /// <summary>
@@ -61,6 +62,8 @@ namespace NewAnimBlend
         Walk,
         Jump,
         KickLeg,
+        Stand,
+        Normal,
         None = 255,
     }
 
@@ -71,5 +74,6 @@ namespace NewAnimBlend
     {
         Stand = 1,
         Crouch,
+        Queezy,
     }
 }

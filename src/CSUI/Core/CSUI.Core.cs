@@ -10,6 +10,7 @@ namespace CSUI.Core
         Normal,
         Fixed,
         PopUp,
+        Nest,
     }
 
     /// <summary>

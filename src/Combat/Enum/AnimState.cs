@@ -43,6 +43,7 @@ namespace Combat.Enum
         Fire1Loop0 = 203,	//循环0
         Fire1Loop1 = 204,	//循环1
         Fire1Loop2 = 205,	//循环2
+        Fire1Loop3 = 206,
 
         Fire2 = 210,	    //Fire2
         Fire2In = 211,	//进入射击状态

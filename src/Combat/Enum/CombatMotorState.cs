@@ -17,5 +17,7 @@ namespace Combat.Enum
         /// None is 5, placed after the motion states instead of at 0.
         /// </summary>
         None = 5,
+        Stand,
+        Idle,
     }
 }

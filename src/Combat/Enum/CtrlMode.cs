@@ -9,5 +9,8 @@ namespace Combat.Enum
         First,
         Third,
         FRAME,
+        Close,
+        Normal,
+        RPCController,
     }
 }

@@ -21,6 +21,8 @@ namespace Combat.Enum
         /// 默认视角类型(legacy)
         /// </summary>
         Default,
+        LocalFirst,
+        GAMEPLAYERPREFERENCE,
     }
 
     public enum RebornState : byte

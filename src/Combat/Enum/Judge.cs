@@ -21,5 +21,6 @@ namespace Combat.Enum
         /// 自动化测试
         /// </summary>
         JudgeTest,
+        Combat,
     }
 }

@@ -65,5 +65,7 @@ namespace Combat.Enum
         /// 箱子 //提供给场景小地图展示用
         /// </summary>
         Box = 20,
+        Gun,
+        Bomb,
     }
 }

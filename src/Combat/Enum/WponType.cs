@@ -86,7 +86,8 @@ namespace Combat.Enum
         /// <summary>
         /// 藤蔓粘手
         /// </summary>
-        Glovevs = 19
+        Glovevs = 19,
+        Guided
 
 
     }
