@@ -1,17 +1,17 @@
 using System;
 using System.Xml;
 
-public class XmlObject {
+public class XmlObject : ScriptableBase {
 
 	protected int _id;
     protected string _name;
     public virtual int id {get {return _id;}}
     public virtual string name { get { return _name;}}
 
-	public virtual void Parse(XmlNode node) {
+	public override void Parse(XmlNode node) {
 	}
 
-    public virtual void Parse(ScriptableBase node)
+    public override void Parse(ScriptableBase node)
     {
     }
 

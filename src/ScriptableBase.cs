@@ -3,7 +3,7 @@ using System.Xml;
 /// <summary>
 /// Base for rows parsed from XML; the array helpers split on '|'.
 /// </summary>
-public class ScriptableBase
+public class ScriptableBase : UnityEngine.ScriptableObject
 {
 	///<summary>
 	///xml文件数组分割的区分符。
