@@ -30,9 +30,9 @@ namespace Combat.Game
 			_waitTimer.intervalCallback = WaitTimerInterval;
 			_waitTimer.lifeTime = time;
 
-			if (TimerSystem.TimerSystem.Inst != null)
+			if (TimerSystem.Inst != null)
 			{
-				TimerSystem.TimerSystem.Inst.AddTimer(_waitTimer);
+				TimerSystem.Inst.AddTimer(_waitTimer);
 			}
 			// Runs the interval handler once with 0 so the label shows right away instead of after
 			// the first tick.
@@ -79,9 +79,9 @@ namespace Combat.Game
 			_roundTimer.intervalCallback = RoundTimerInterval;
 			_roundTimer.lifeTime = time;
 
-			if (TimerSystem.TimerSystem.Inst != null)
+			if (TimerSystem.Inst != null)
 			{
-				TimerSystem.TimerSystem.Inst.AddTimer(_roundTimer);
+				TimerSystem.Inst.AddTimer(_roundTimer);
 			}
 			RoundTimerInterval(0);
 		}
@@ -106,7 +106,7 @@ namespace Combat.Game
 		{
 			if (!timer.isComplete)
 			{
-				TimerSystem.TimerSystem.Inst.Remove(timer);
+				TimerSystem.Inst.Remove(timer);
 				timer.Clear();
 			}
 			timer.Reset();
@@ -119,7 +119,7 @@ namespace Combat.Game
 		{
 			if (!timer.isComplete)
 			{
-				TimerSystem.TimerSystem.Inst.Remove(timer);
+				TimerSystem.Inst.Remove(timer);
 				timer.Clear();
 			}
 		}

@@ -184,7 +184,7 @@ namespace UIFight.Part
             _timer.interval = 20;
             _timer.intervalCallback = TickRunning;
             _timer.callback = TickFinish;
-            TimerSystem.TimerSystem.Inst.AddTimer(_timer);
+            TimerSystem.Inst.AddTimer(_timer);
         }
 
         protected void TickRunning(int tick)
@@ -198,7 +198,7 @@ namespace UIFight.Part
 
         protected void TickFinish()
         {
-            TimerSystem.TimerSystem.Inst.Remove(_timer);
+            TimerSystem.Inst.Remove(_timer);
             _timer.Reset();
             this.cdSkill.fillAmount = 0f;
         }
