@@ -594,7 +594,7 @@ public class ConnectMenu : Photon.MonoBehaviour {
         AddConnectActionToQueue(action);
     }
 
-    public void Invoke_StarAIMap(Data.Item.Aimap map)
+    public void Invoke_StarAIMap(Aimap map)
     {
         Combat.Game.CombatModeBOT.CurMap =   map;
         QualifyingRoomData roomData = new QualifyingRoomData()

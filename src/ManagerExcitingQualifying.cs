@@ -14,14 +14,14 @@ public class ManagerExcitingQualifying : BaseWin {
         RefreshData();
         // The team room opens only after the server reports success. On failure this window stays
         // as it is.
-        BroadcastMsg.Instance.AddListener(QualifyPanelMsg.CreateQualifyTeamSuccess.ToString(), new Callback(OnCreateQualifyTeamSuccess));
-        BroadcastMsg.Instance.AddListener(QualifyPanelMsg.CreateQualifyTeamFailed.ToString(), new Callback(OnCreateQualifyTeamFailed));
+        BroadcastMsg.Instance.AddListener(QualifyPanelMsg.CreateQualifyTeamSuccess.ToString(), new Broadcast.Callback(OnCreateQualifyTeamSuccess));
+        BroadcastMsg.Instance.AddListener(QualifyPanelMsg.CreateQualifyTeamFailed.ToString(), new Broadcast.Callback(OnCreateQualifyTeamFailed));
     }
 
     void OnDestroy()
     {
-        BroadcastMsg.Instance.ReleaseListener(QualifyPanelMsg.CreateQualifyTeamSuccess.ToString(), new Callback(OnCreateQualifyTeamSuccess));
-        BroadcastMsg.Instance.ReleaseListener(QualifyPanelMsg.CreateQualifyTeamFailed.ToString(), new Callback(OnCreateQualifyTeamFailed));
+        BroadcastMsg.Instance.ReleaseListener(QualifyPanelMsg.CreateQualifyTeamSuccess.ToString(), new Broadcast.Callback(OnCreateQualifyTeamSuccess));
+        BroadcastMsg.Instance.ReleaseListener(QualifyPanelMsg.CreateQualifyTeamFailed.ToString(), new Broadcast.Callback(OnCreateQualifyTeamFailed));
     }
 
     void RefreshData()

@@ -44,7 +44,7 @@ public class UIModelManager : MonoBehaviour
             // Builds a throwaway TeamA model only so that _uiModelCtrl is non-null before the
             // Update calls; its SkinId, EquipId and UavId are then compared against the requested
             // ids.
-            Model.Character charData = Combat.SkinMgr.combatSkinCharacter.GetPlayerCharacterData(GameProData.Inst().player.me.modelId, EInfType.MonLv4, FightTeam.TeamA);
+            Character charData = Combat.SkinMgr.combatSkinCharacter.GetPlayerCharacterData(GameProData.Inst().player.me.modelId, EInfType.MonLv4, FightTeam.TeamA);
             _uiModelCtrl = CreateCharModel(charData, FightTeam.TeamA);
             // The object is destroyed at once, but the reference stays until UpdateSkin replaces
             // it, so the early-return checks below read its ids.
@@ -223,8 +223,8 @@ public class UIModelManager : MonoBehaviour
         // Releases the loaded character assets after destroying both models and before loading the
         // new skin's prefabs.
         PersionUse.ClearAndGCToModel();
-        Model.Character charDataA = Combat.SkinMgr.combatSkinCharacter.GetPlayerCharacterData(skinId, EInfType.MonLv4, FightTeam.TeamA);
-        Model.Character charDataB = Combat.SkinMgr.combatSkinCharacter.GetPlayerCharacterData(skinId, EInfType.MonLv4, FightTeam.TeamB);
+        Character charDataA = Combat.SkinMgr.combatSkinCharacter.GetPlayerCharacterData(skinId, EInfType.MonLv4, FightTeam.TeamA);
+        Character charDataB = Combat.SkinMgr.combatSkinCharacter.GetPlayerCharacterData(skinId, EInfType.MonLv4, FightTeam.TeamB);
         // If either team has no data for this skin, no new models are built, but the old
         // controller fields still refer to destroyed objects.
         if (charDataA == null || charDataB == null)
@@ -257,7 +257,7 @@ public class UIModelManager : MonoBehaviour
         }
     }
 
-    private UIModelController CreateCharModel(Model.Character charData, FightTeam team)
+    private UIModelController CreateCharModel(Character charData, FightTeam team)
     {
         // Prefab name is "ui_<picid>_<team>", for example picid 12 for TeamB with a byte value of
         // 1 gives "ui_12_1". Types above 2 use one shared "ui_<picid>" prefab for both teams.

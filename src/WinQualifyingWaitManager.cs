@@ -13,16 +13,16 @@ public class WinQualifyingWaitManager : BaseWin {
     void Start()
     {
         StartMarching();
-        BroadcastMsg.Instance.AddListener(WinQualifyMatchMsg.WinQualifyMatchStartMatchSuccess.ToString(),new Callback(OnQualifyStartMatchSuccess));
-        BroadcastMsg.Instance.AddListener(WinQualifyMatchMsg.WinQualifyMatchCancleMatchSuccess.ToString(),new Callback(OnQualifyCancleMatchSuccess));
+        BroadcastMsg.Instance.AddListener(WinQualifyMatchMsg.WinQualifyMatchStartMatchSuccess.ToString(),new Broadcast.Callback(OnQualifyStartMatchSuccess));
+        BroadcastMsg.Instance.AddListener(WinQualifyMatchMsg.WinQualifyMatchCancleMatchSuccess.ToString(),new Broadcast.Callback(OnQualifyCancleMatchSuccess));
     }
 
     void OnDestroy()
     {
         // In C#, delegates built from the same method and target compare equal, so new Callback
         // objects here stand for the ones added in Start.
-        BroadcastMsg.Instance.ReleaseListener(WinQualifyMatchMsg.WinQualifyMatchStartMatchSuccess.ToString(), new Callback(OnQualifyStartMatchSuccess));
-        BroadcastMsg.Instance.ReleaseListener(WinQualifyMatchMsg.WinQualifyMatchCancleMatchSuccess.ToString(), new Callback(OnQualifyCancleMatchSuccess));
+        BroadcastMsg.Instance.ReleaseListener(WinQualifyMatchMsg.WinQualifyMatchStartMatchSuccess.ToString(), new Broadcast.Callback(OnQualifyStartMatchSuccess));
+        BroadcastMsg.Instance.ReleaseListener(WinQualifyMatchMsg.WinQualifyMatchCancleMatchSuccess.ToString(), new Broadcast.Callback(OnQualifyCancleMatchSuccess));
     }
 	
     void Update()

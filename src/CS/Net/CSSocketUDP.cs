@@ -116,7 +116,7 @@ namespace CS.Net
                     mNetState = NetState.ConnectedFailed;
                 }
             }
-            catch (SocketException e)
+            catch (System.Net.Sockets.SocketException e)
             {
                 Exception(NetState.ConnectingFailed, e);
             }
@@ -138,7 +138,7 @@ namespace CS.Net
                         // reuse it until SendCallback runs.
                         mSocket.BeginSendTo(data, 0, data.Length, SocketFlags.None, remote, SendCallback, null);
                     }
-                    catch (SocketException e)
+                    catch (System.Net.Sockets.SocketException e)
                     {
                         Exception(NetState.ConnectingFailed, e);
                     }
@@ -166,7 +166,7 @@ namespace CS.Net
                             mSocket.BeginReceiveFrom(state.buffer, 0, MTU, SocketFlags.None, ref remote, ReceiveCallback, state);
                         }
                     }
-                    catch (SocketException e)
+                    catch (System.Net.Sockets.SocketException e)
                     {
                         Exception(NetState.ConnectingFailed, e);
                     }
@@ -209,7 +209,7 @@ namespace CS.Net
             try
             {
             }
-            catch (SocketException e)
+            catch (System.Net.Sockets.SocketException e)
             {
                 Exception(NetState.ConnectingFailed, e);
             }
@@ -221,7 +221,7 @@ namespace CS.Net
             {
                 mSocket.EndSendTo(ar);
             }
-            catch (SocketException e)
+            catch (System.Net.Sockets.SocketException e)
             {
                 Exception(NetState.ConnectingFailed, e);
             }
@@ -258,7 +258,7 @@ namespace CS.Net
                 if (mNetState == NetState.Connected)
                     mSocket.BeginReceiveFrom(so.buffer, 0, MTU, SocketFlags.None, ref remote, ReceiveCallback, so);
             }
-            catch (SocketException e)
+            catch (System.Net.Sockets.SocketException e)
             {
                 Exception(NetState.ConnectingFailed, e);
             }
