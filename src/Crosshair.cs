@@ -4,6 +4,7 @@ using FightController = Combat.Controller.FightController;
 using Combat.Data;
 using FightRunData = Combat.Data.FightRunData;
 using Combat.Enum;
+using LogicType = Combat.Enum.LogicType;
 using Fighting;
 using System;
 using System.Collections.Generic;

@@ -3,6 +3,7 @@ using Combat;
 using Combat.Data;
 using FightRunData = Combat.Data.FightRunData;
 using Combat.Enum;
+using LogicType = Combat.Enum.LogicType;
 using Fighting;
 using UnityEngine;
 using UIFight.Part;
