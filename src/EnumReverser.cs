@@ -453,6 +453,7 @@ public enum MonsterType
     Soldier = 3,
     /// <summary> 人质</summary>
     Hostage = 4,
+    NPC,
 }
 public enum MoveMode : byte
 {

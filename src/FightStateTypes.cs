@@ -39,7 +39,8 @@ public enum EInfChangeType
     Attacked = 1,
     BioLvUp = 2,
     Hunter = 3,
-    MidwayBio = 4
+    MidwayBio = 4,
+    LookDeath
 }
 
 public enum EInfType

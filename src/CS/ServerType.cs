@@ -13,5 +13,6 @@ namespace CS
         LoginServer,        // 登录服务器
         GameServer,         // 游戏服务器
         ChatServer,         // 聊天服务器
+        FishHallServer,
     }
 }

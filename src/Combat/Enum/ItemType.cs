@@ -104,5 +104,6 @@ namespace Combat.Enum
         /// DamageAllGun is 1080. The 1037 to 1041 entries above are per-weapon damage multipliers.
         /// </summary>
         DamageAllGun = 1080,
+        ShootDamage,
     }
 }

@@ -100,6 +100,8 @@ namespace Combat.Enum
         /// 弹弓
         /// </summary>
         SlingShot = 23,     //弹弓
+        BowAndArrow,
+        SickLayer,
 
     }
 }
