@@ -1623,6 +1623,21 @@ public enum SoundType : byte
     UIBG = 3,
     FIGHT = 4,
     FIGHT_EFF = 5,
+    Ambience,
+    BackGroundMusic,
+    Combat,
+    EFFECT,
+    EFFECT_SOUND,
+    FIGHT_AUDIO_SCENE,
+    FightSound,
+    KILLSOUND,
+    MediumSound,
+    Music,
+    Player,
+    RespawnVoice,
+    Self,
+    SoundUI,
+    Voice,
 }
 /// <summary>
 /// 表格资源类型

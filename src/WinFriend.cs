@@ -106,6 +106,7 @@ public class WinFriend : CSUI.Core.UIBaseWindow
         Pvp = 3, 	        //pvp
         Pve = 4, 	        //pve
         Challenge = 5, 	    //挑战
+        All,
     }
 
     private Dictionary<int, GameObject> friendGameObjectList = new Dictionary<int, GameObject>();

@@ -51,6 +51,9 @@ namespace NewAnimBlend
         Hited,
         Reload,
         Free,
+        FireIdle,
+        LongAttack,
+        Hit = Hited,
     }
     
     /// <summary>

@@ -37,5 +37,6 @@ namespace Combat.Enum
         /// </summary>
         PLAYER_REBORN,      // 重生【已经死亡】
         PLAYER_VIEWER,      // 观战【已经死亡】
+        NORMAL,
     }
 }

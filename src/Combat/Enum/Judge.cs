@@ -22,5 +22,6 @@ namespace Combat.Enum
         /// </summary>
         JudgeTest,
         Combat,
+        Laser,
     }
 }

@@ -20,7 +20,7 @@ namespace Combat.Enum
         RIGHT_FORWARD = 6,
         LEFT_BACK = 7,
         RIGHT_BACK = 8,
-        NONE = None,
         STOP,
+        NONE = None,
     }
 }

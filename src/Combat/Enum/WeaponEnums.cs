@@ -67,5 +67,6 @@ namespace Combat.Enum
         Box = 20,
         Gun,
         Bomb,
+        Body,
     }
 }

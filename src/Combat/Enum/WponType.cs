@@ -87,7 +87,8 @@ namespace Combat.Enum
         /// 藤蔓粘手
         /// </summary>
         Glovevs = 19,
-        Guided
+        Guided,
+        Throw
 
 
     }

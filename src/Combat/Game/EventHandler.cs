@@ -121,7 +121,6 @@ namespace Combat.Game
         ModeDamageCallBack,
         SkinMgrDoDamageByPlayer,
         REMOVE_VIEWER,
-        GAME_PLAYER_FIRST_BORN,
         ClearBufferState,
         UAVChange,
         RemoveXSQuanAndCD,
@@ -143,12 +142,6 @@ namespace Combat.Game
         ON_ROUND_OVER,
         ON_FIRST_VIEW_CAMERA_READY,
         ON_BOT_DID_DAMAGE,
-        PLAYER_DIE,
-        PLAYER_REBORN,
-        PLAYER_REBORN_CUSTOM,
-        REFRESH_WPON_PACKGE,
-        PLAYER_LEAVEROOM,
-        PLAYER_SELECT_WPON_COMPLETE,
         CAMERA_READY,
         BIG_HEAD_THIRD_REVIVE,
         ThrowWpon,
@@ -169,7 +162,6 @@ namespace Combat.Game
         MU_ROUND_END,
         CancelSelectWpon,
         PlayAudio,
-        G_PlayerFirstReborn,
         ON_TALUOSI_GETONE,
         ON_BKO_REFRESH_BK_UI,
         ON_BKO_HERO_OUT_TARGET_POINT,
@@ -195,6 +187,28 @@ namespace Combat.Game
         showRebornPanel,
         TRB_PackMove,
         TRB_StopPack,
+        ADD_IMAGEBLUR,
+        BattleEndKill,
+        BigHeadModeInit,
+        ChangeCamera,
+        Hurt,
+        ON_PLAYER_DIE_BY_OWNER,
+        ON_PLAYER_FIRE,
+        PLAYER_IN_DELIVERY_ROOM,
+        ShootHit,
+        SkinMgrDamage,
+        SkinMgrThrowGun,
+        StartPlayerGod,
+        UavShootHit,
+        GAME_PLAYER_FIRST_BORN = OnPlayerFirstReborn,
+        PLAYER_DIE = OnPlayerDie,
+        PLAYER_REBORN = OnPlayerReborn,
+        PLAYER_REBORN_CUSTOM = OnPlayerRebornCustom,
+        REFRESH_WPON_PACKGE = OnRefreshWponPackge,
+        PLAYER_LEAVEROOM = OnPlayerLeaveRoom,
+        PLAYER_SELECT_WPON_COMPLETE = OnPlayerSelectWponComplete,
+        G_PlayerFirstReborn = OnPlayerFirstReborn,
+        GamePlayerFirstReborn = OnPlayerFirstReborn,
     }
 
     /// <summary>
@@ -284,6 +298,12 @@ namespace Combat.Game
         /// 领土战可破坏物  INfWAY_EVENT=24  channelAttackActions
         /// </summary>
         DoDamage_DestroyableBuilding = 137,
+        BKOPushChangeOutPointState,
+        BKOPushData,
+        BKOSetDoorData,
+        BombPlant,
+        MessageBox,
+        Res_To_Next_Step,
     }
 
 
@@ -347,6 +367,14 @@ namespace Combat.Game
         BKOPlayerIntoOutPoint = 136,
         DoDamage_DestroyableBuilding = 137,
         BattleItemUse = 138,
+        SEND_Ball_Get = Send_Ball_Get,
+        SEND_Ball_Join = Send_Ball_Joined,
+        SEND_Ball_Shoot = Send_Ball_Shoot,
+        ENTERBATTLE = EnterBattle,
+        GetRpcCache = GetCache,
+        SomeOneRebornOther = RaidRebornOther,
+        RaidUseItem = BattleItemUse,
+        BotAttack_client,
     }
 
     /// <summary>

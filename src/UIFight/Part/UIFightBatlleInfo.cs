@@ -17,6 +17,7 @@ namespace UIFight.Part
         {
             Left = 0,
             right,
+            LEFT = Left,
         }
 
         /// <summary>
