@@ -4,7 +4,7 @@ using CSUI;
 /// <summary>
 /// Gives each hud item its own Uibase record.
 /// </summary>
-public class UIBaseItem : CSUI.HudItem
+public class UIBaseItem : HudItem
 {
     protected Uibase uibase = new Uibase();
 }

@@ -9,7 +9,7 @@ namespace Fighting
     /// <summary>
     /// 战斗逻辑同步脚本，
     /// </summary>
-    public class FightSyncController : ObjDebug, Fighting.Interface.Fight.IFPSSynchronize, Fighting.Interface.IClear ,Interface.IPhotonSerializeViewWirteRead,Interface.IUpdate
+    public class FightSyncController : ObjDebug, Interface.Fight.IFPSSynchronize, Interface.IClear ,Interface.IPhotonSerializeViewWirteRead,Interface.IUpdate
     {
         /// <summary>
         /// 角色控制类

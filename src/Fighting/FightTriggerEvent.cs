@@ -11,7 +11,7 @@ using UnityEngine;
 namespace Fighting
 {
     //处理游戏中UI事件
-    public class FightTriggerEvent : ObjDebug, IInitEvent, Interface.Fight.IUIMode
+    public class FightTriggerEvent : ObjDebug, IInitEvent, IUIMode
     {
         /// <summary>
         /// Set by a forced scope close; while true, pressing fire on a scoped weapon does not
