@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Combat;
+using static Combat.Data.CombatForm;
 using Combat.Game;
 using Broadcast;
 using static Combat.SkinMgr.CombatSkinBasic<UnityEngine.MonoBehaviour>;
