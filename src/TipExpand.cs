@@ -53,6 +53,14 @@ public static class TipExpand
     }
 
     /// <summary>
+    /// For callers that pass one value (a text, a number) instead of the param array.
+    /// </summary>
+    public static void AddTipMsg(this object self, TipType type, object param, Callback<object> callback = null, Callback<object> cancelCallback = null)
+    {
+        AddTipMsg(self, type, new object[] { param }, callback, cancelCallback);
+    }
+
+    /// <summary>
     /// Pushes without setting isShow, so several tips can be queued and then shown together through
     /// ShowTipMsg.
     /// </summary>
@@ -76,6 +84,11 @@ public static class TipExpand
         tipData.param = param;
         tipData.CallbackOneParam = callback;
         TipQueue.Inst.AddMsg(tipData);
+    }
+
+    public static void AddTipMsgQueue(this object self, TipType type, object param, Callback<object> callback = null)
+    {
+        AddTipMsgQueue(self, type, new object[] { param }, callback);
     }
 
     /// <summary>

@@ -67,8 +67,8 @@ namespace UIFight.Part {
 
             isShoot = false;
 
-            foreach(Transform tran in root.transform) {
-                UIEventListener.Get(tran.gameObject).onPress = pressCallback;
+            foreach(Transform item in root.transform) {
+                UIEventListener.Get(item.gameObject).onPress = pressCallback;
             }
 
             this.ResetPosition();
