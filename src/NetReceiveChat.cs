@@ -10,7 +10,7 @@ public class NetReceiveChat
         mReceiveNetBitStream.BeginRead(package);
         UInt16 id = 0;
         mReceiveNetBitStream.TOID(out id);
-        ChatData chatData = new ChatData();
+        NewChat.part.ChatData chatData = new NewChat.part.ChatData();
         Int32 size = mReceiveNetBitStream.ReadInt();
         chatData.type = mReceiveNetBitStream.ReadInt();
         chatData.exID = mReceiveNetBitStream.ReadInt();
@@ -54,8 +54,8 @@ public class NetReceiveChat
 
 public class MsgChatData : MsgBase
 {
-    public ChatData Chat;
-    public MsgChatData(ChatData data, UInt16 msgid) : base(msgid)
+    public NewChat.part.ChatData Chat;
+    public MsgChatData(NewChat.part.ChatData data, UInt16 msgid) : base(msgid)
     {
         Chat = data;
         MsgSender.Instance.AddMsg(this);

@@ -38,7 +38,7 @@ public class WinNewChat : UIBaseWindow
         chatSendPart.Init();
 
         //注册 头上菜单点击事件
-        Broadcast.BroadcastMsg.Instance.AddListener<ChatData>(ReceiveMsg.RECEIVE_CHAT_MENU_ITEM_CLICK.ToString(), OnTipClick);
+        Broadcast.BroadcastMsg.Instance.AddListener<NewChat.part.ChatData>(ReceiveMsg.RECEIVE_CHAT_MENU_ITEM_CLICK.ToString(), OnTipClick);
 
         UIEventListener.Get(closeBtn).onClick = OnCloseClick;
 
@@ -71,7 +71,7 @@ public class WinNewChat : UIBaseWindow
     /// Moves the menu to the last click point, then offsets it 90 right and down by 50, or by 254
     /// when the local y is at or above -90, which places it clear of the clicked item.
     /// </summary>
-    public void OnTipClick(ChatData vData)
+    public void OnTipClick(NewChat.part.ChatData vData)
     {
         chatMenuManager.transform.position = clickPos;
         float _y = chatMenuManager.transform.localPosition.y < -90 ? -50 : -51 - 203;
@@ -90,7 +90,7 @@ public class WinNewChat : UIBaseWindow
     /// </summary>
     void OnClose()
     {
-        Broadcast.BroadcastMsg.Instance.ReleaseListener<ChatData>(ReceiveMsg.RECEIVE_CHAT_MENU_ITEM_CLICK.ToString(), OnTipClick);
+        Broadcast.BroadcastMsg.Instance.ReleaseListener<NewChat.part.ChatData>(ReceiveMsg.RECEIVE_CHAT_MENU_ITEM_CLICK.ToString(), OnTipClick);
         chatTabPart.OnDestroy();
         chatSendPart.OnDestroy();
         CSUI.Core.UIManager.GetInstance().HideWindow(HudType.WinNewChat);
