@@ -98,7 +98,7 @@ public class CheckEquipment: BaseWin {
 	
 	// Use this for initialization
 	void Start () {
-        RenewGoodsPanel.ClosePanel();
+        RenewGoodsPanel.ClosePanel(null);
 		showListframeShow(false);
 		GameProData.Inst().onItemReplace += RefreshData;
 		GameProData.Inst().onRemoveOneItem += this.RefreshData;
