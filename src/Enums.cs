@@ -464,7 +464,9 @@ public enum InviteFriendModeType
     /// </summary>
     Ranking,
 
-    Raid
+    Raid,
+    Qualifying,
+    Normal
 }
 
 /// <summary>

@@ -39,7 +39,8 @@ public enum EInfChangeType
     Attacked = 1,
     BioLvUp = 2,
     Hunter = 3,
-    MidwayBio = 4
+    MidwayBio = 4,
+    LookDeath
 }
 
 public enum EInfType
@@ -109,7 +110,9 @@ internal enum EPlayerPointState
 public enum EPlayerSoundType
 {
     Hited = 0,
-    Die = 1
+    Die = 1,
+    BeHit,
+    Hurt
 }
 
 public enum EWatchStyle

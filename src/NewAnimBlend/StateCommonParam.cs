@@ -50,6 +50,10 @@ namespace NewAnimBlend
         Fire,
         Hited,
         Reload,
+        Free,
+        FireIdle,
+        LongAttack,
+        Hit = Hited,
     }
     
     /// <summary>
@@ -61,6 +65,8 @@ namespace NewAnimBlend
         Walk,
         Jump,
         KickLeg,
+        Stand,
+        Normal,
         None = 255,
     }
 
@@ -71,5 +77,6 @@ namespace NewAnimBlend
     {
         Stand = 1,
         Crouch,
+        Queezy,
     }
 }

@@ -21,6 +21,8 @@ namespace Combat.Enum
         /// 默认视角类型(legacy)
         /// </summary>
         Default,
+        LocalFirst,
+        GAMEPLAYERPREFERENCE,
     }
 
     public enum RebornState : byte
@@ -35,5 +37,6 @@ namespace Combat.Enum
         /// </summary>
         PLAYER_REBORN,      // 重生【已经死亡】
         PLAYER_VIEWER,      // 观战【已经死亡】
+        NORMAL,
     }
 }
