@@ -1,0 +1,13 @@
+/// <summary>
+/// Ids read through BroadcastType.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// </summary>
+public enum BroadcastType
+{
+    AnimData = 27600,
+    Recoil = 27601,
+    Player = 27602,
+    Skin = 27603,
+    Monobehaviour = 27604,
+    InfSpeedup = 27605,
+    PhotonStream = 27606,
+}

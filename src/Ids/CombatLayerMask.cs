@@ -1,0 +1,10 @@
+/// <summary>
+/// Ids read through CombatLayerMask.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// </summary>
+public class CombatLayerMask
+{
+    public const int PLAYER_NOATTACK = 19;
+    public const int PlAYER_SELF_A_NOATTACK = 17;
+    public const int PlAYER_SELF_B_NOATTACK = 18;
+    public const int PLAYER_MOVE = 917504;
+}

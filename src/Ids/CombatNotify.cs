@@ -1,0 +1,19 @@
+/// <summary>
+/// Ids read through CombatNotify.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// </summary>
+public class CombatNotify
+{
+    public const int CLI_CX_GETSKIN = 20900;
+    public const int CLI_CX_AUDIO_CHANGESOUND = 20901;
+    public const int CLI_CX_BULLET_CREAT = 20902;
+    public const int CLI_CX_NETWORK_FIREWEAPON = 20903;
+    public const int CLI_CX_BULLET_IMPACT = 20904;
+    public const int CLI_CX_MSGFORM = 20905;
+    public const int CLI_CX_NETWORK_SYNCMOTOR = 20906;
+    public const int CLI_CX_DAODAO_COLLIDERCONTROL = 20907;
+    public const int CLI_CX_MODE_ForEnd = 20908;
+    public const int CLI_CX_MODE_Going = 20909;
+    public const int CLI_CX_CULLORESCAPE_CHANGE = 20910;
+    public const int CLI_CX_MODE_Loop = 20911;
+    public const int CTRL_CX_KEYCALL_Loop = 20912;
+}

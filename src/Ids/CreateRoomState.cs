@@ -1,0 +1,13 @@
+/// <summary>
+/// Ids read through CreateRoomState.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// </summary>
+public enum CreateRoomState
+{
+    CRSSUCCEED = 0,
+    CRSERROR_PARAM = 1,
+    CRSERROR_ROOMFULL = 2,
+    CRSERROR_PLAYERINOTHERROOM = 3,
+    CRSERROR_CHANNELILLEGAL = 4,
+    CRSERROR_MAXNUMERROR = 5,
+    CRSERROR_NOTENOUGHLV = 6,
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Ids read through EEquipType.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// </summary>
+public enum EEquipType
+{
+    Equip_Body = 0,
+    Equip_Bag = 1,
+    Equip_Helmet = 2,
+    Equip_Wing = 3,
+    Equip_Hat = 4,
+}

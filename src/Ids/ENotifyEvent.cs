@@ -1,0 +1,30 @@
+/// <summary>
+/// Ids read through ENotifyEvent.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// </summary>
+public enum ENotifyEvent
+{
+    OnHandlerFireBack = 28200,
+    RefreshHpState = 28201,
+    AI_Reload = 28202,
+    AI_Crouch = 28203,
+    AI_StandUp = 28204,
+    BeAttack = 28205,
+    FightSound = 28206,
+    OnRefreshPublicRank = 28207,
+    RefreshPlayerRank = 28208,
+    OpenOrCloseMoveCamera = 28209,
+    LockCamera = 28210,
+    ShowResult = 28211,
+    RefreshRemainSacke = 28212,
+    OwnerDie = 28213,
+    OnLimitFire = 28214,
+    ControlFace = 28215,
+    DieCameraAnim = 28216,
+    ResetFaceAndPrivacyView = 28217,
+    SetFirstPerspective = 28218,
+    DieAnim = 28219,
+    GetThird = 28220,
+    TimeNotice = 28221,
+    SetPlayerGod = 28222,
+    AddBuff = 28223,
+}

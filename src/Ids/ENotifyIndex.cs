@@ -1,0 +1,22 @@
+/// <summary>
+/// Ids read through ENotifyIndex.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// </summary>
+public enum ENotifyIndex
+{
+    OnThirdSKin = 20700,
+    OnIdle = 20701,
+    OnMove = 20702,
+    OnWalk = 20703,
+    OnCheer = 20704,
+    OnCaptive = 20705,
+    OnSkill = 20706,
+    OnStop = 20707,
+    IsDie = 20708,
+    BeAttack = 20709,
+    OnFlyUp = 20710,
+    OnFlyDown = 20711,
+    OnFlyLand = 20712,
+    OnJump = 20713,
+    OnAddKillNum = 20714,
+    OnBullet = 20715,
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Ids read through EVENT_TYPE.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// </summary>
+public enum EVENT_TYPE
+{
+    BTN_CLICKED_UIVR = 33600,
+    PRESS_START_UIVR = 33601,
+    RESERVE_MOJING_UIVR = 33602,
+    PRESS_SELECT_UIVR = 33603,
+}

@@ -1,0 +1,31 @@
+/// <summary>
+/// Ids read through EventConst.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// </summary>
+public class EventConst
+{
+    public const int InDangerChanged = 28900;
+    public const int UpdateItemCount = 28901;
+    public const int ShowItemUsedEff = 28902;
+    public const int ShowFightMode = 28903;
+    public const int RaidTotalEndRebornWithAuto = 28904;
+    public const int PlayerHitedBySkill = 28905;
+    public const int MonDieByOwnerMethod = 28906;
+    public const int GameOverMoveTimeEnd = 28907;
+    public const int RaidRevieSummonCave = 28908;
+    public const int UpdateCaveCount = 28909;
+    public const int WinEffPlayEnd = 28910;
+    public const int ShowRaidTips = 28911;
+    public const int OnChangeLifePop = 28912;
+    public const int OnPopUpForTip = 28913;
+    public const int LoadRaidBossHpUI = 28914;
+    public const int LoadEnermyCoreHpUI = 28915;
+    public const int ShowPauseImage = 28916;
+    public const int OnCloseMapXmasWish = 28917;
+    public const int FightGameOver = 28918;
+    public const int ShowRaidLostTui = 28919;
+    public const int OnClearPreview = 28920;
+    public const int PlayDeadSound = 28921;
+    public const int OpenViewerTarget = 28922;
+    public const int OnReborn = 28923;
+    public const int OnPlayerLeaveRoom_UpdateUI = 28924;
+}

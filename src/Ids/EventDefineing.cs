@@ -1,0 +1,14 @@
+/// <summary>
+/// Ids read through EventDefineing.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// </summary>
+public class EventDefineing
+{
+    public const int OpenResultWindowFromServer = 26100;
+    public const int SelfReborn = 26101;
+    public const int SelfDie = 26102;
+    public const int ChangeToObserver = 26103;
+    public const int RefreshShootCrosshair = 26104;
+    public const int EnableMojingBtn = 26105;
+    public const int CustomUIEditing = 26106;
+    public const int StartPing = 26107;
+}

@@ -1,0 +1,29 @@
+/// <summary>
+/// Ids read through EventEnum.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// </summary>
+public class EventEnum
+{
+    public const int EFFECT_SET_GOD = 21500;
+    public const int EFFECT_INF_HUNTER = 21501;
+    public const int EFFECT_INF_SPEED_UP = 21502;
+    public const int EFFECT_WEAPON_MUZZLE = 21503;
+    public const int EFFECT_HIT_WALL = 21504;
+    public const int EFFECT_PLAY_FIGHT_AUDIO = 21505;
+    public const int EFFECT_PLAY_EFFECT_AUDIO = 21506;
+    public const int EFFECT_PLAY_FOOT_AUDIO = 21507;
+    public const int EFFECT_HIT_SOUND = 21508;
+    public const int COMBAT_GET_FIRE_POINT = 21509;
+    public const int PLAYER_DIE = 21510;
+    public const int COMBAT_PLAYER_INVINCIBLE = 21511;
+    public const int COMBAT_GET_FIRST_SM = 21512;
+    public const int EFFECT_BULLET = 21513;
+    public const int EFFECT_FALL_PLAY = 21514;
+    public const int COMBAT_GET_WEAPON_SM = 21515;
+    public const int REFRESH_JUDGE_CHANGE_VIEW = 21516;
+    public const int SHOW_JUDGE_PLAYER_DAMGE_INFO = 21517;
+    public const int BOMB_TIME = 21518;
+    public const int GOT_C_4BOMB = 21519;
+    public const int ENABLED_BOMB_BUTTON = 21520;
+    public const int INSTALL_C_4BOMB = 21521;
+    public const int CLICK_FIRE = 21522;
+}

@@ -1,0 +1,23 @@
+/// <summary>
+/// Ids read through EventHold.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// </summary>
+public class EventHold
+{
+    public const int Anima_Cheer = 23300;
+    public const int Anima_Captive = 23301;
+    public const int Anima_NormalFire = 23302;
+    public const int Anima_Run = 23303;
+    public const int Anima_Walk = 23304;
+    public const int Anima_Idle = 23305;
+    public const int Anima_Skill = 23306;
+    public const int GetBC = 23307;
+    public const int GetContainerBC = 23308;
+    public const int GetModelPos = 23309;
+    public const int GetTeam = 23310;
+    public const int GetFirePoint = 23311;
+    public const int GetSkillSource = 23312;
+    public const int MoveForUpdate = 23313;
+    public const int UAVButtonState = 23314;
+    public const int ReceiveVUSkillList = 23315;
+    public const int DamageByRaycast = 23316;
+}

@@ -1,0 +1,33 @@
+/// <summary>
+/// Ids read through EventKey.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// </summary>
+public enum EventKey
+{
+    GetBlend1stData = 24100,
+    GetRecoil = 24101,
+    RefreshCurWponCount = 24102,
+    PlayerDamage = 24103,
+    Hited = 24104,
+    PlayerSound = 24105,
+    AddGrenade = 24106,
+    SkillIdentify = 24107,
+    OnHeadShotInfos = 24108,
+    AddTips = 24109,
+    PlayerDie = 2,
+    UINextWeapon = 24111,
+    UIPreWeapon = 24112,
+    UICurWeapon = 24113,
+    UIHandWeaponToThrow = 24114,
+    UIQuickChangeWeapon = 24115,
+    UILookatForce = 24116,
+    UIFire = 24117,
+    UIReLoadBullet = 24118,
+    UIPickUpWeapon = 24119,
+    UIThrowWeapon = 24120,
+    UIRunningJump = 24121,
+    UIRunningCrouch = 24122,
+    UITransWeapon = 24123,
+    UIRefreshWeaponData = 24124,
+    UISnipeValue = 24125,
+    UIState = 24126,
+}

@@ -1,0 +1,19 @@
+/// <summary>
+/// Ids read through EventKeyS.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// </summary>
+public class EventKeyS
+{
+    public const int SHOW_TWO_CAMP_HP = 29100;
+    public const int SELF_HPCHANGE = 29101;
+    public const int INIT_FRIENDSHIP_PLAYER = 29102;
+    public const int VIEWER_CHANGE = 29103;
+    public const int Action_PlayerFirstJoin = 29104;
+    public const int DTDS_ALARM = 29105;
+    public const int PVPCommontData = 29106;
+    public const int PVP_END = 29107;
+    public const int UI_TRB_C4INSTALL_AREA = 29108;
+    public const int WPON_CHANGE_HAND = 29109;
+    public const int UI_TRB_C4_COUNTDOWN = 29110;
+    public const int UI_TRB_C4_FINISH = 29111;
+    public const int UI_TRB_C4_PROGRESS = 29112;
+}

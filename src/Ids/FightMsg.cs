@@ -1,0 +1,8 @@
+/// <summary>
+/// Ids read through FightMsg.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// </summary>
+public class FightMsg
+{
+    public const int EM3_THIRD_PERSON_VIEW_SWITCH = 32700;
+    public const int EM3_UPDATE_TP_FOLLOW_EFFECT = 32701;
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// Ids read through IdCtrl.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// </summary>
+public class IdCtrl
+{
+    public const int Stand = 22300;
+    public const int Crouch = 22301;
+    public const int Idle = 22302;
+    public const int GrenderDamage = 22303;
+    public const int GetSkin = 22304;
+    public const int GetControl = 22305;
+}

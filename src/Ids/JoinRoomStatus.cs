@@ -1,0 +1,14 @@
+/// <summary>
+/// Ids read through JoinRoomStatus.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// </summary>
+public enum JoinRoomStatus
+{
+    JRSUCCESS = 0,
+    JRERROR_PARAM = 1,
+    JRERROR_PSW = 2,
+    JRERROR_NO_ROOM = 3,
+    JRERROR_PLAYER_IN_ROOM = 4,
+    RJERROR_ROOM_NOT_FIND = 5,
+    JRERROR_ENOUGHLV = 6,
+    JRERROR_ROOM_STATE = 7,
+}

@@ -1,0 +1,39 @@
+/// <summary>
+/// Ids read through MessageID.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// </summary>
+public enum MessageID
+{
+    ReqMsgGuildRename = 21000,
+    ReqTeamAppointMember = 21001,
+    ReqTeamCreateTeam = 21002,
+    ReqTeamDeleteTeam = 21003,
+    ReqHonorShopBuy = 21004,
+    ReqHonorShopRefresh = 21005,
+    ReqTeamAgreeMemberJoin = 21006,
+    ReqTeamDeleteMember = 21007,
+    ReqTeamExit = 21008,
+    ReqTeamExpandMember = 21009,
+    ReqTeamJoinTeam = 21010,
+    ReqTeamLevelUpdate = 21011,
+    ReqTeamRejectMemberJoin = 21012,
+    ReqTeamSwapCaptain = 21013,
+    ReqTeamUpdateNotice = 21014,
+    BeHitShow = 21015,
+    PlayerACERank = 21016,
+    AddText = 21017,
+    ShowSYSInfo = 21018,
+    TouchPosition = 21019,
+    RefreshTouchPartPosition = 21020,
+}
+/// <summary>
+/// Ids read through MessageId.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// </summary>
+public enum MessageId
+{
+    GET_BLACKMARKET_RMB_DATA = 23600,
+    GET_BLACKMARKET_DIMOND_DATA = 23601,
+    UPDATE_BLACKMARKET_DATA = 23602,
+    GET_HAPPY_COMPETITION_DATA = 23603,
+    GET_HAPPY_COMPETITION_DATA_REWARD = 23604,
+    UPDATE_QUESTION_SERVER_DATA = 23605,
+}

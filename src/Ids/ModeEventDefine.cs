@@ -1,0 +1,10 @@
+/// <summary>
+/// Ids read through ModeEventDefine.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// </summary>
+public class ModeEventDefine
+{
+    public const int SwithCamera = 22900;
+    public const int RefreshBottomStatePanel = 22901;
+    public const int GameOverShowWinorLost = 22902;
+    public const int PLAYER_SKIN = 22903;
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Ids read through MsgIdDefine.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// </summary>
+public enum MsgIdDefine
+{
+    RAID_GETLIST_ACK = 34700,
+    RAID_DETAIL_ACK = 34701,
+    RAID_KICKING_ACK = 34702,
+    RAID_TEAMINFO_ACK = 34703,
+}

@@ -1,0 +1,20 @@
+/// <summary>
+/// Ids read through NTDefine.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// </summary>
+public class NTDefine
+{
+    public const int Die = 26600;
+    public const int AddAndSelectWpon = 26601;
+    public const int UAVDoDamage = 26602;
+    public const int DoDamage = 26603;
+    public const int SelectWeapon = 26604;
+    public const int OnFall = 26605;
+    public const int addCrossHair = 26606;
+    public const int TriggerBornSkill = 26607;
+    public const int InitUAV = 26608;
+    public const int SkillTriggerLogic = 26609;
+    public const int SelectWeapon_Common = 26610;
+    public const int Rpc_Pickup = 26611;
+    public const int Rpc_ThrowWpon = 26612;
+    public const int Rpc_DoDamage = 26613;
+}

@@ -1,0 +1,13 @@
+/// <summary>
+/// Ids read through NetCommandID.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// </summary>
+public enum NetCommandID
+{
+    ChatCmd_SM_SERVICE_MAIL_SUBMIT_RESULT = 25200,
+    ChatCmd_SM_SERVICE_MAIL_RETURN_INFO = 25201,
+    ChatCmd_SM_SERVICE_MAIL_READ_RESULT = 25202,
+    ChatCmd_SM_SERVICE_MAIL_LIST_GET_RESULT = 25203,
+    CreatureCmd_SM_MAIL_ARRIVE = 25204,
+    ChatCmd_SM_GETMAILREWARDDONE = 25205,
+    ChatCmd_SM_GETALLMAILREWARD = 25206,
+}

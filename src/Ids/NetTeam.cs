@@ -1,0 +1,28 @@
+/// <summary>
+/// Holder of the NetTeam id types.
+/// </summary>
+public class NetTeam
+{
+    /// <summary>
+    /// Ids read through EI.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+    /// </summary>
+    public enum EI
+    {
+        AddRoomSucees = 20200,
+        CancelStartGameFail = 20201,
+        ChangeReadyResultBack = 20202,
+        CancelStartGameSucc = 20203,
+        CancelStartGame = 20204,
+        ChangeArmyError = 20205,
+        RoomDataDirty = 20206,
+        RoomChatAdd = 20207,
+        CountDownChanges = 20208,
+        CreateRoomSuccee = 20209,
+        DelTeam = 20210,
+        DelPlayerSucees = 20211,
+        EnterMatchingChang = 20212,
+        ReturnFightInfo = 20213,
+        InviteList = 20214,
+        EnterMatchingOK = 20215,
+    }
+}

@@ -1,0 +1,15 @@
+/// <summary>
+/// Ids read through NotifyTypes.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// </summary>
+public class NotifyTypes
+{
+    public const int UavPlayAnim = 25800;
+    public const int CustomEvent = 25801;
+    public const int GetCombatPlayer = 25802;
+    public const int SkinController = 25803;
+    public const int GetCtrlSkin = 25804;
+    public const int SkinPlayAudio = 25805;
+    public const int UavDamage = 25806;
+    public const int GetPosition = 25807;
+    public const int GetNextTarget = 25808;
+}
