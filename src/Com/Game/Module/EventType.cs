@@ -1,0 +1,16 @@
+namespace Com.Game.Module
+{
+    /// <summary>
+    /// Ids read through EventType.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+    /// </summary>
+    public enum EventType
+    {
+        FlashTime = 37100,
+        UpdateBolt = 37101,
+        SetBloodAngle = 37102,
+        UpdateKill = 37103,
+        RemoveNamePanel = 37104,
+        ViewObSpeedUP = 37105,
+        KillEnemyEvent = 37106,
+    }
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Holder of the CONST.RPC ids.
+/// </summary>
+public class CONST
+{
+    public enum RPC
+    {
+        DAMAGE = 37000,
+    }
+}

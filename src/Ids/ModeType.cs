@@ -1,0 +1,7 @@
+/// <summary>
+/// Mode names compared through ToString().
+/// </summary>
+public enum ModeType
+{
+    Gost = 0,
+}

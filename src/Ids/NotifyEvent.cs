@@ -1,0 +1,19 @@
+/// <summary>
+/// Ids read through NotifyEvent.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// </summary>
+public class NotifyEvent
+{
+    public const int SetLookParam = 35800;
+    public const int CUSTORM_RESET = 35801;
+    public const int CUSTORM_SET_GLOBALLEVEL = 35802;
+    public const int ChangeAtmosphereLevel = 35803;
+    public const int RaycastShootDamageEnemy = 35804;
+    public const int GunKingMaxLevel = 35805;
+    public const int GunKingNotLeader = 35806;
+    public const int BroadLeaderGunPlayerName = 35807;
+    public const int PLAYER_KILLED = 35808;
+    public const int Other = 35809;
+    public const int OpenUAV = 35810;
+    public const int UAVSkillUpdateCD = 35811;
+    public const int UpdateKickLegPixel = 35812;
+}

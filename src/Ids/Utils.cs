@@ -1,0 +1,12 @@
+/// <summary>
+/// Layer numbers: team A players are on layer 17, team B on 18 and the own role on 19.
+/// </summary>
+public class Utils
+{
+    public class MaskDef
+    {
+        public const int TeamALayer = 17;
+        public const int TeamBLayer = 18;
+        public const int MyRoleLayer = 19;
+    }
+}

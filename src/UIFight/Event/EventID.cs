@@ -1,0 +1,10 @@
+namespace UIFight.Event
+{
+    /// <summary>
+    /// EventID ids as read inside UIFight.Event; it adds its own ids to the global ones.
+    /// </summary>
+    public class EventID : global::EventID
+    {
+        public const int KillInfo = 35700;
+    }
+}
