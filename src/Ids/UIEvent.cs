@@ -11,3 +11,13 @@ public class UIEvent
         }
     }
 }
+/// <summary>
+/// Ids read through UiEvent.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// </summary>
+public enum UiEvent
+{
+    PlayerReconnect = 24200,
+    TEAM_CLEARUP = 24201,
+    ShowFightVersusInfo = 24202,
+    FIGHTING_RESULTS = 24203,
+}
