@@ -1,10 +1,7 @@
-/// <summary>
-/// Holder of the CSProtocol id types.
-/// </summary>
-public class CSProtocol
+namespace CSProtocol
 {
     /// <summary>
-    /// Ids read through COM_NOTIFY_TYPE.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+    /// Common notification ids read as CSProtocol.COM_NOTIFY_TYPE.*.
     /// </summary>
     public enum COM_NOTIFY_TYPE
     {

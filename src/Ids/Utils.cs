@@ -1,8 +1,8 @@
-/// <summary>
-/// Layer numbers: team A players are on layer 17, team B on 18 and the own role on 19.
-/// </summary>
-public class Utils
+namespace Utils
 {
+    /// <summary>
+    /// Layer numbers: team A players are on layer 17, team B on 18 and the own role on 19.
+    /// </summary>
     public class MaskDef
     {
         public const int TeamALayer = 17;
