@@ -1,7 +1,7 @@
 /// <summary>
-/// Ids read through CombatViewerType.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Viewer types compared with CombatViewerManager.ViewType.
 /// </summary>
 public class CombatViewerType
 {
-    public const int FirstViewer = 0;
+    public const Combat.Enum.ViewerType FirstViewer = Combat.Enum.ViewerType.First;
 }

@@ -1,7 +1,7 @@
 /// <summary>
-/// Ids read through JudgeEnum.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Judge modes compared with JudgePlayer.mode.
 /// </summary>
 public class JudgeEnum
 {
-    public const int undefined = 0;
+    public const Combat.Enum.Judge undefined = Combat.Enum.Judge.None;
 }

@@ -1,7 +1,7 @@
 /// <summary>
-/// Ids read through JudgeMode.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Judge modes compared with JudgePlayer.mode; the normal mode is the plain judge (not the test one).
 /// </summary>
 public class JudgeMode
 {
-    public const int Normal = 0;
+    public const Combat.Enum.Judge Normal = Combat.Enum.Judge.Judge;
 }

@@ -1,7 +1,7 @@
 /// <summary>
-/// Ids read through JudgeType.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Judge modes compared with JudgePlayer.mode.
 /// </summary>
 public class JudgeType
 {
-    public const int None = 0;
+    public const Combat.Enum.Judge None = Combat.Enum.Judge.None;
 }

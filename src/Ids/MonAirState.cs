@@ -1,7 +1,7 @@
 /// <summary>
-/// Ids read through MonAirState.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Monster air states.
 /// </summary>
 public class MonAirState
 {
-    public const int NotInAir = 0;
+    public const EAirState NotInAir = EAirState.Land;
 }

@@ -1,7 +1,7 @@
 /// <summary>
-/// Ids read through TeamMark.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Spawn point teams.
 /// </summary>
 public class TeamMark
 {
-    public const int TeamA = 0;
+    public const BattleSpawnPoint.Team TeamA = BattleSpawnPoint.Team.A;
 }
