@@ -1,7 +1,7 @@
 namespace Combat
 {
     /// <summary>
-    /// Ids read through EGameEvent.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+    /// Ids and constants read through EGameEvent.*.
     /// </summary>
     public enum EGameEvent
     {

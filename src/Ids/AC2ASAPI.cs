@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through AC2ASAPI.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through AC2ASAPI.*.
 /// </summary>
 public enum AC2ASAPI
 {

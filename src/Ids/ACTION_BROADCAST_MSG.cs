@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through ACTION_BROADCAST_MSG.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through ACTION_BROADCAST_MSG.*.
 /// </summary>
 public enum ACTION_BROADCAST_MSG
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through ADD_MSG_TYPE.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through ADD_MSG_TYPE.*.
 /// </summary>
 public enum ADD_MSG_TYPE
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through BSC_NOTIFY_TYPE.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through BSC_NOTIFY_TYPE.*.
 /// </summary>
 public enum BSC_NOTIFY_TYPE
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through BULLET_NOTIFY.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through BULLET_NOTIFY.*.
 /// </summary>
 public enum BULLET_NOTIFY
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through CSOUPLEWEAPON.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through CSOUPLEWEAPON.*.
 /// </summary>
 public enum CSOUPLEWEAPON
 {

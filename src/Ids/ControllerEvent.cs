@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through ControllerEvent.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through ControllerEvent.*.
 /// </summary>
 public class ControllerEvent
 {

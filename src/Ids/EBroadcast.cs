@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through EBroadcast.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through EBroadcast.*.
 /// </summary>
 public enum EBroadcast
 {

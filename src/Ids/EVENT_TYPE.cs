@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through EVENT_TYPE.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through EVENT_TYPE.*.
 /// </summary>
 public enum EVENT_TYPE
 {

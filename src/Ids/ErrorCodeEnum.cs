@@ -4,7 +4,7 @@
 public class ErrorCodeEnum
 {
     /// <summary>
-    /// Ids read through ErrorCode.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+    /// Ids and constants read through ErrorCode.*.
     /// </summary>
     public enum ErrorCode
     {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through EventCode.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through EventCode.*.
 /// </summary>
 public class EventCode
 {

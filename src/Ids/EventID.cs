@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through EventID.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through EventID.*.
 /// </summary>
 public class EventID
 {
@@ -99,7 +99,7 @@ public class EventID
     public const int FightUICustomStatus = 35593;
 }
 /// <summary>
-/// Ids read through EventId.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through EventId.*.
 /// </summary>
 public class EventId
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through EventIDDefine.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through EventIDDefine.*.
 /// </summary>
 public enum EventIDDefine
 {
@@ -11,7 +11,7 @@ public enum EventIDDefine
     CombatWeaponOutEvent = 24805,
 }
 /// <summary>
-/// Ids read through EventIdDefine.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through EventIdDefine.*.
 /// </summary>
 public enum EventIdDefine
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through EvtType.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through EvtType.*.
 /// </summary>
 public enum EvtType
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through FIGHT_EVENT.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through FIGHT_EVENT.*.
 /// </summary>
 public enum FIGHT_EVENT
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through FightModeRaidReceiveMsg.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through FightModeRaidReceiveMsg.*.
 /// </summary>
 public enum FightModeRaidReceiveMsg
 {

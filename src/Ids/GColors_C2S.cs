@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through GColors_C2S.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through GColors_C2S.*.
 /// </summary>
 public enum GColors_C2S
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through INotifyPProtoc.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through INotifyPProtoc.*.
 /// </summary>
 public class INotifyPProtoc
 {

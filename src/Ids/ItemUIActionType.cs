@@ -4,7 +4,7 @@
 public class ItemUIActionType
 {
     /// <summary>
-    /// Ids read through OpenPageType.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+    /// Ids and constants read through OpenPageType.*.
     /// </summary>
     public enum OpenPageType
     {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through LogcEvent.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through LogcEvent.*.
 /// </summary>
 public enum LogcEvent
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through MAIL_MSG.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through MAIL_MSG.*.
 /// </summary>
 public enum MAIL_MSG
 {

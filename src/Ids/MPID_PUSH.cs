@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through MPID_PUSH.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through MPID_PUSH.*.
 /// </summary>
 public enum MPID_PUSH
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through MSG.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through MSG.*.
 /// </summary>
 public class MSG
 {
@@ -29,7 +29,7 @@ public class MSG
     }
 }
 /// <summary>
-/// Ids read through Msg.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through Msg.*.
 /// </summary>
 public class Msg
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through MessageID.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through MessageID.*.
 /// </summary>
 public enum MessageID
 {
@@ -26,7 +26,7 @@ public enum MessageID
     RefreshTouchPartPosition = 21020,
 }
 /// <summary>
-/// Ids read through MessageId.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through MessageId.*.
 /// </summary>
 public enum MessageId
 {

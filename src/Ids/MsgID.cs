@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through MsgID.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through MsgID.*.
 /// </summary>
 public enum MsgID
 {
@@ -9,29 +9,29 @@ public enum MsgID
     ReceivePlayerKickData = 7830,
     ReceivePlayerGagData = 7832,
     ReceivePlayerDeblocking = 7828,
-    C_S_ACCEPP_QTEAM = 20106,
-    C_S_CHAT_QTEAM = 20107,
-    C_S_CREATE_QTEAM = 20108,
-    C_S_INVITE_QTEAM = 20109,
-    C_S_KICK_QTEAM = 20110,
-    C_S_LEAVE_QTEAM = 20111,
-    C_S_NOT_READY_QTEAM = 20112,
-    C_S_OFFSTATE_QTEAM_REP = 20113,
-    C_S_CANCEL_PQMATCH = 20114,
-    C_S_QTEAM_MODE = 20115,
-    C_S_ADD_PQMATCH = 20116,
-    C_S_QTEAM_RANK = 20117,
+    C_S_ACCEPP_QTEAM = 5117,
+    C_S_CHAT_QTEAM = 5113,
+    C_S_CREATE_QTEAM = 5101,
+    C_S_INVITE_QTEAM = 5115,
+    C_S_KICK_QTEAM = 5105,
+    C_S_LEAVE_QTEAM = 5103,
+    C_S_NOT_READY_QTEAM = 5109,
+    C_S_OFFSTATE_QTEAM_REP = 5351,
+    C_S_CANCEL_PQMATCH = 5119,
+    C_S_QTEAM_MODE = 5123,
+    C_S_ADD_PQMATCH = 5111,
+    C_S_QTEAM_RANK = 11009,
     C_S_REFUSE_QTEAM = 20118,
-    C_S_READY_QTEAM = 20119,
-    C_S_QTEAM_CHAT = 20120,
-    C_S_PQTEAM_RANK = 20121,
+    C_S_READY_QTEAM = 5107,
+    C_S_QTEAM_CHAT = 12319,
+    C_S_PQTEAM_RANK = 12127,
     CLIENT_PKG_CONNECTED = 20122,
     CLIENT_PKG_CONNECT_FAILED = 20123,
     CLIENT_PKG_LOST = 20124,
     CLIENT_PKG_SEND_FAILED = 20125,
 }
 /// <summary>
-/// Ids read through MSGID.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through MSGID.*.
 /// </summary>
 public enum MSGID
 {
@@ -40,7 +40,7 @@ public enum MSGID
     MSGID_S2C_MARQUEE = 31702,
 }
 /// <summary>
-/// Ids read through MsgId.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through MsgId.*.
 /// </summary>
 public enum MsgId
 {

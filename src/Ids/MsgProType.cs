@@ -4,7 +4,7 @@
 public class MsgProType
 {
     /// <summary>
-    /// Ids read through EnterCode.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+    /// Ids and constants read through EnterCode.*.
     /// </summary>
     public enum EnterCode
     {

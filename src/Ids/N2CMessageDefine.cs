@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through N2CMessageDefine.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through N2CMessageDefine.*.
 /// </summary>
 public enum N2CMessageDefine
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through NetCmd.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through NetCmd.*.
 /// </summary>
 public enum NetCmd
 {

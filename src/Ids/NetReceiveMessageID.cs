@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through NetReceiveMessageID.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through NetReceiveMessageID.*.
 /// </summary>
 public class NetReceiveMessageID
 {

@@ -4,7 +4,7 @@
 public class NetTeam
 {
     /// <summary>
-    /// Ids read through EI.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+    /// Ids and constants read through EI.*.
     /// </summary>
     public enum EI
     {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through OWN_EWEAPOONTYPE.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through OWN_EWEAPOONTYPE.*.
 /// </summary>
 public enum OWN_EWEAPOONTYPE
 {

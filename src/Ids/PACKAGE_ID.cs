@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through PACKAGE_ID.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through PACKAGE_ID.*.
 /// </summary>
 public enum PACKAGE_ID
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read through RewardBehaviorType.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through RewardBehaviorType.*.
 /// </summary>
 public enum RewardBehaviorType
 {

@@ -4,7 +4,7 @@
 public class ToolEnum
 {
     /// <summary>
-    /// Ids read through MSG_GUIDE_STATE.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+    /// Ids and constants read through MSG_GUIDE_STATE.*.
     /// </summary>
     public enum MSG_GUIDE_STATE
     {

@@ -12,7 +12,7 @@ public class UIEvent
     }
 }
 /// <summary>
-/// Ids read through UiEvent.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+/// Ids and constants read through UiEvent.*.
 /// </summary>
 public enum UiEvent
 {

@@ -1,7 +1,7 @@
 namespace Com.Game.Module
 {
     /// <summary>
-    /// Ids read through EventType.*; values other than the ones that meet a fixed number elsewhere are in declaration order.
+    /// Ids and constants read through EventType.*.
     /// </summary>
     public enum EventType
     {
