@@ -3,5 +3,5 @@
 /// </summary>
 public class CustomEventTypeCode
 {
-    public const int AddBuff = 25;
+    public const int AddBuff = 39;
 }
