@@ -3,5 +3,5 @@
 /// </summary>
 public enum ACTION_BROADCAST_MSG
 {
-    NOTIFY_FRIEND_ONLINE = 31600,
+    NOTIFY_FRIEND_ONLINE = 4128,
 }

@@ -3,5 +3,5 @@
 /// </summary>
 public enum ClientToServerMsgName
 {
-    NetSendGetOtherPlayerDataForJudgeId = 33500,
+    NetSendGetOtherPlayerDataForJudgeId = 7668,
 }

@@ -3,5 +3,5 @@
 /// </summary>
 public enum DBMsgSvr
 {
-    s2c_CreateRole = 32000,
+    s2c_CreateRole = 7104,
 }

@@ -1,8 +1,8 @@
 /// <summary>
 /// Ids and constants read through LogicServerEvt.*.
 /// </summary>
-public enum LogicServerEvt
+public class LogicServerEvt
 {
-    RaidItemUse = 0,
-    RaidReborn = 1,
+    public const int RaidItemUse = 7230;
+    public const int RaidReborn = 7234;
 }

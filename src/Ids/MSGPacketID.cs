@@ -3,6 +3,6 @@
 /// </summary>
 public enum MSGPacketID
 {
-    SHOPTOGUN = 30100,
-    SHOP_UPDATE_TIMELIMIT = 30101,
+    SHOPTOGUN = 7304,
+    SHOP_UPDATE_TIMELIMIT = 7402,
 }

@@ -3,7 +3,7 @@
 /// </summary>
 public enum N2CMessageDefine
 {
-    N2CWinLuckHuangJinJunbeiDraw = 32600,
-    N2CWinLuckHuangJinJunbeiData = 32601,
+    N2CWinLuckHuangJinJunbeiDraw = 7892,
+    N2CWinLuckHuangJinJunbeiData = 7890,
     N2CPackbagexianshi = 32602,
 }

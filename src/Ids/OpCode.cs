@@ -3,6 +3,6 @@
 /// </summary>
 public enum OpCode
 {
-    MSG_GET_RAID_TC_PRICES = 34500,
-    MSG_OPEN_RAID_TC = 34501,
+    MSG_GET_RAID_TC_PRICES = 16204,
+    MSG_OPEN_RAID_TC = 16202,
 }

@@ -3,5 +3,5 @@
 /// </summary>
 public enum PACKAGE_ID
 {
-    PACKAGE_S2C_SAMECITY_PROP = 30500,
+    PACKAGE_S2C_SAMECITY_PROP = 7224,
 }

@@ -3,5 +3,5 @@
 /// </summary>
 public enum RaidMSGDefine
 {
-    Echo_RaidTcRadio = 31800,
+    Echo_RaidTcRadio = 16008,
 }

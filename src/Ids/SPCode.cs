@@ -3,5 +3,5 @@
 /// </summary>
 public enum SPCode
 {
-    UseItem = 33800,
+    UseItem = 7228,
 }

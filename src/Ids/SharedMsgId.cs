@@ -3,7 +3,7 @@
 /// </summary>
 public enum SharedMsgId
 {
-    MSGID_USEITEMEX = 35100,
-    MSGID_ES_CONVERT_REWARD = 35101,
+    MSGID_USEITEMEX = 7230,
+    MSGID_ES_CONVERT_REWARD = 7232,
     MSGID_DEBRIS = 35102,
 }

@@ -3,6 +3,6 @@
 /// </summary>
 public enum UpdateDataMsgId
 {
-    SHOP_DAILY = 23500,
-    REWARDPROGRESS = 23501,
+    SHOP_DAILY = 7420,
+    REWARDPROGRESS = 7762,
 }
