@@ -3,6 +3,6 @@
 /// </summary>
 public class ActionType
 {
-    public const int GetPlayer = 36700;
-    public const int NotifySkillAction = 36701;
+    public const int GetPlayer = 2;
+    public const int NotifySkillAction = 17;
 }

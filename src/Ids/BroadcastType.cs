@@ -3,9 +3,9 @@
 /// </summary>
 public enum BroadcastType
 {
-    AnimData = 27600,
-    Recoil = 27601,
-    Player = 27602,
+    AnimData = 22,
+    Recoil = 4,
+    Player = 2,
     Skin = 27603,
     Monobehaviour = 27604,
     InfSpeedup = 27605,

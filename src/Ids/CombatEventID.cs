@@ -4,6 +4,6 @@
 public enum CombatEventID
 {
     FIRE_START = 21700,
-    FIRE_HIT = 21701,
-    FIRE_HIT_EFFECT = 21702,
+    FIRE_HIT = 200,
+    FIRE_HIT_EFFECT = 202,
 }

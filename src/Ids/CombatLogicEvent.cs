@@ -3,9 +3,9 @@
 /// </summary>
 public enum CombatLogicEvent
 {
-    ReCoil = 23900,
-    ReLoad = 23901,
-    Fire = 23902,
-    Fire2 = 23903,
-    KickLeg = 23904,
+    ReCoil = 4,
+    ReLoad = 112,
+    Fire = 109,
+    Fire2 = 113,
+    KickLeg = 114,
 }

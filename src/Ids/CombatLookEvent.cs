@@ -3,6 +3,6 @@
 /// </summary>
 public enum CombatLookEvent
 {
-    Parameter = 24000,
+    Parameter = 3,
     Show = 24001,
 }

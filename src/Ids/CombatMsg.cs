@@ -3,6 +3,6 @@
 /// </summary>
 public class CombatMsg
 {
-    public const int GET_LOOK = 28300;
+    public const int GET_LOOK = 3;
     public const int PHYSIC_COLLIDER = 28301;
 }

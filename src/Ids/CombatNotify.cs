@@ -4,10 +4,10 @@
 public class CombatNotify
 {
     public const int CLI_CX_GETSKIN = 20900;
-    public const int CLI_CX_AUDIO_CHANGESOUND = 20901;
-    public const int CLI_CX_BULLET_CREAT = 20902;
+    public const int CLI_CX_AUDIO_CHANGESOUND = 211;
+    public const int CLI_CX_BULLET_CREAT = 200;
     public const int CLI_CX_NETWORK_FIREWEAPON = 20903;
-    public const int CLI_CX_BULLET_IMPACT = 20904;
+    public const int CLI_CX_BULLET_IMPACT = 202;
     public const int CLI_CX_MSGFORM = 20905;
     public const int CLI_CX_NETWORK_SYNCMOTOR = 20906;
     public const int CLI_CX_DAODAO_COLLIDERCONTROL = 20907;

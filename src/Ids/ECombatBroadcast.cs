@@ -3,11 +3,11 @@
 /// </summary>
 public enum ECombatBroadcast
 {
-    Walk = 22700,
-    LookParameter = 22701,
+    Walk = 5,
+    LookParameter = 3,
     UpdateMotionState = 22702,
     SlowWalking = 22703,
-    LookRecoil = 22704,
-    Motor = 22705,
+    LookRecoil = 4,
+    Motor = 18,
     UsefulZone = 22706,
 }

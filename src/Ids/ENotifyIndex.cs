@@ -3,7 +3,7 @@
 /// </summary>
 public enum ENotifyIndex
 {
-    OnThirdSKin = 20700,
+    OnThirdSKin = 21,
     OnIdle = 20701,
     OnMove = 20702,
     OnWalk = 20703,

@@ -3,16 +3,16 @@
 /// </summary>
 public class EventEnum
 {
-    public const int EFFECT_SET_GOD = 21500;
-    public const int EFFECT_INF_HUNTER = 21501;
-    public const int EFFECT_INF_SPEED_UP = 21502;
+    public const int EFFECT_SET_GOD = 204;
+    public const int EFFECT_INF_HUNTER = 207;
+    public const int EFFECT_INF_SPEED_UP = 208;
     public const int EFFECT_WEAPON_MUZZLE = 21503;
-    public const int EFFECT_HIT_WALL = 21504;
-    public const int EFFECT_PLAY_FIGHT_AUDIO = 21505;
-    public const int EFFECT_PLAY_EFFECT_AUDIO = 21506;
-    public const int EFFECT_PLAY_FOOT_AUDIO = 21507;
-    public const int EFFECT_HIT_SOUND = 21508;
-    public const int COMBAT_GET_FIRE_POINT = 21509;
+    public const int EFFECT_HIT_WALL = 202;
+    public const int EFFECT_PLAY_FIGHT_AUDIO = 211;
+    public const int EFFECT_PLAY_EFFECT_AUDIO = 212;
+    public const int EFFECT_PLAY_FOOT_AUDIO = 213;
+    public const int EFFECT_HIT_SOUND = 205;
+    public const int COMBAT_GET_FIRE_POINT = 214;
     public const int PLAYER_DIE = 21510;
     public const int COMBAT_PLAYER_INVINCIBLE = 21511;
     public const int COMBAT_GET_FIRST_SM = 21512;

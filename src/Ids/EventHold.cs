@@ -11,11 +11,11 @@ public class EventHold
     public const int Anima_Idle = 23305;
     public const int Anima_Skill = 23306;
     public const int GetBC = 23307;
-    public const int GetContainerBC = 23308;
-    public const int GetModelPos = 23309;
-    public const int GetTeam = 23310;
-    public const int GetFirePoint = 23311;
-    public const int GetSkillSource = 23312;
+    public const int GetContainerBC = 11;
+    public const int GetModelPos = 14;
+    public const int GetTeam = 16;
+    public const int GetFirePoint = 214;
+    public const int GetSkillSource = 15;
     public const int MoveForUpdate = 23313;
     public const int UAVButtonState = 23314;
     public const int ReceiveVUSkillList = 23315;

@@ -10,7 +10,7 @@ public class EventID
     public const int WatchTarget = 35504;
     public const int UI_COMBAT_SHOW_C4 = 35505;
     public const int INPUT_ENABLED = 35506;
-    public const int PLAYER_DOCOMBAT = 35507;
+    public const int PLAYER_DOCOMBAT = 200;
     public const int UI_COMBAT_FIRETARGERTPLAYER = 35508;
     public const int SYS_OPENAUTO_CALLBACK = 35509;
     public const int SHOWLOADINGSCENE_END = 35510;
@@ -26,13 +26,13 @@ public class EventID
     public const int BT_HITED_DRAW = 35520;
     public const int ON_PROJECT_HIT = 35521;
     public const int AI_STAND = 35522;
-    public const int GET_ATTACK_PLAYER = 35523;
+    public const int GET_ATTACK_PLAYER = 10;
     public const int GET_NEAREST_ENEMY_PLAYER = 35524;
-    public const int GET_MODEL_POS = 35525;
+    public const int GET_MODEL_POS = 14;
     public const int GRENADE_DAMAGE = 35526;
     public const int SYNC_DO_DAMAGE = 35527;
     public const int ON_FIRE_HIT_AI = 38;
-    public const int SHOW_SKILLICON_CLICKTEXT = 35529;
+    public const int SHOW_SKILLICON_CLICKTEXT = 17;
     public const int BOSS_RAID_HP_CHANGE = 35530;
     public const int CORE_TOWER_HP_CHANGE = 35531;
     public const int MYCORE_TOWER_HP_CHANGE = 35532;
@@ -46,7 +46,7 @@ public class EventID
     public const int TOWER_RAID_REMOVE = 35540;
     public const int RAIDMONGROL_ON_DIE_DESTROY = 35541;
     public const int RAID_MON_HIT_PLAYER = 35542;
-    public const int GET_AI_PERSON_SKIN = 35543;
+    public const int GET_AI_PERSON_SKIN = 21;
     public const int FIGHT_SHOW_ACHIEVE = 35544;
     public const int FIGHT_PACKAGE_SHOWORHIDE = 35545;
     public const int VETOFIGHT_CHANGEMAP = 35546;

@@ -3,14 +3,14 @@
 /// </summary>
 public enum EventKey
 {
-    GetBlend1stData = 24100,
-    GetRecoil = 24101,
+    GetBlend1stData = 22,
+    GetRecoil = 4,
     RefreshCurWponCount = 24102,
     PlayerDamage = 24103,
     Hited = 24104,
     PlayerSound = 24105,
     AddGrenade = 24106,
-    SkillIdentify = 24107,
+    SkillIdentify = 17,
     OnHeadShotInfos = 24108,
     AddTips = 24109,
     PlayerDie = 2,

@@ -4,5 +4,5 @@
 public class FC
 {
     public const int EV_ADSVT = 30900;
-    public const int EV_LOOKMGR_GET = 30901;
+    public const int EV_LOOKMGR_GET = 3;
 }

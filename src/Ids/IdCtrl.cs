@@ -7,6 +7,6 @@ public class IdCtrl
     public const int Crouch = 22301;
     public const int Idle = 22302;
     public const int GrenderDamage = 22303;
-    public const int GetSkin = 22304;
+    public const int GetSkin = 21;
     public const int GetControl = 22305;
 }

@@ -5,7 +5,7 @@ public class NotifyTypes
 {
     public const int UavPlayAnim = 25800;
     public const int CustomEvent = 25801;
-    public const int GetCombatPlayer = 25802;
+    public const int GetCombatPlayer = 2;
     public const int SkinController = 25803;
     public const int GetCtrlSkin = 25804;
     public const int SkinPlayAudio = 25805;

@@ -3,7 +3,7 @@
 /// </summary>
 public class PlayerEvent
 {
-    public const int RECOIL = 23800;
+    public const int RECOIL = 4;
     public const int RPCPickUpWeapon = 23801;
-    public const int GetPlayer = 23802;
+    public const int GetPlayer = 2;
 }

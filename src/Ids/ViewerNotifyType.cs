@@ -3,6 +3,6 @@
 /// </summary>
 public enum ViewerNotifyType
 {
-    GetPlayerLook = 27200,
+    GetPlayerLook = 3,
     ObserverChangeViewType = 27201,
 }
