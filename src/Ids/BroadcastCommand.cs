@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids and constants read through BroadcastCommand.*.
+/// </summary>
+public enum BroadcastCommand
+{
+    InitMove = 26800,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids and constants read through BroadcastEvent.*.
+/// </summary>
+public enum BroadcastEvent
+{
+    SHOW_C4 = 33900,
+}

@@ -1,0 +1,13 @@
+/// <summary>
+/// Ids and constants read through BroadcastType.*.
+/// </summary>
+public enum BroadcastType
+{
+    AnimData = 22,
+    Recoil = 4,
+    Player = 2,
+    Skin = 27603,
+    Monobehaviour = 27604,
+    InfSpeedup = 27605,
+    PhotonStream = 27606,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids and constants read through CbtEvent.*.
+/// </summary>
+public enum CbtEvent
+{
+    ON_DAMAGE = 28500,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids and constants read through ClientMsgId.*.
+/// </summary>
+public enum ClientMsgId
+{
+    NetMsgUpdateServerItem = 35200,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids and constants read through ClientToServerMsgName.*.
+/// </summary>
+public enum ClientToServerMsgName
+{
+    NetSendGetOtherPlayerDataForJudgeId = 7668,
+}

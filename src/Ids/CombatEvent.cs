@@ -1,0 +1,8 @@
+/// <summary>
+/// Ids and constants read through CombatEvent.*.
+/// </summary>
+public enum CombatEvent
+{
+    SKIN_PERSON_THIRD = 26500,
+    REFRESH_WPON = 26501,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Ids and constants read through CombatEventID.*.
+/// </summary>
+public enum CombatEventID
+{
+    FIRE_START = 21700,
+    FIRE_HIT = 200,
+    FIRE_HIT_EFFECT = 202,
+}

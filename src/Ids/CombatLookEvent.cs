@@ -1,0 +1,8 @@
+/// <summary>
+/// Ids and constants read through CombatLookEvent.*.
+/// </summary>
+public enum CombatLookEvent
+{
+    Parameter = 3,
+    Show = 24001,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Ids and constants read through CombatMsg.*.
+/// </summary>
+public class CombatMsg
+{
+    public const int GET_LOOK = 3;
+    public const int PHYSIC_COLLIDER = 28301;
+}

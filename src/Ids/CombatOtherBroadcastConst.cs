@@ -1,0 +1,8 @@
+/// <summary>
+/// Ids and constants read through CombatOtherBroadcastConst.*.
+/// </summary>
+public class CombatOtherBroadcastConst
+{
+    public const int SceneLoadObject = 27400;
+    public const int FormOrBallAni = 27401;
+}

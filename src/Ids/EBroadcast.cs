@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids and constants read through EBroadcast.*.
+/// </summary>
+public enum EBroadcast
+{
+    OPENWINRAIDALL = 34600,
+}

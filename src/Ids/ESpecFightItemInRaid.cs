@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids and constants read through ESpecFightItemInRaid.*.
+/// </summary>
+public enum ESpecFightItemInRaid
+{
+    ESFI_RecoverHPItem = 0,
+}

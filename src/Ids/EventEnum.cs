@@ -1,0 +1,29 @@
+/// <summary>
+/// Ids and constants read through EventEnum.*.
+/// </summary>
+public class EventEnum
+{
+    public const int EFFECT_SET_GOD = 204;
+    public const int EFFECT_INF_HUNTER = 207;
+    public const int EFFECT_INF_SPEED_UP = 208;
+    public const int EFFECT_WEAPON_MUZZLE = 21503;
+    public const int EFFECT_HIT_WALL = 202;
+    public const int EFFECT_PLAY_FIGHT_AUDIO = 211;
+    public const int EFFECT_PLAY_EFFECT_AUDIO = 212;
+    public const int EFFECT_PLAY_FOOT_AUDIO = 213;
+    public const int EFFECT_HIT_SOUND = 205;
+    public const int COMBAT_GET_FIRE_POINT = 214;
+    public const int PLAYER_DIE = 21510;
+    public const int COMBAT_PLAYER_INVINCIBLE = 21511;
+    public const int COMBAT_GET_FIRST_SM = 21512;
+    public const int EFFECT_BULLET = 21513;
+    public const int EFFECT_FALL_PLAY = 21514;
+    public const int COMBAT_GET_WEAPON_SM = 21515;
+    public const int REFRESH_JUDGE_CHANGE_VIEW = 21516;
+    public const int SHOW_JUDGE_PLAYER_DAMGE_INFO = 21517;
+    public const int BOMB_TIME = 21518;
+    public const int GOT_C_4BOMB = 21519;
+    public const int ENABLED_BOMB_BUTTON = 21520;
+    public const int INSTALL_C_4BOMB = 21521;
+    public const int CLICK_FIRE = 21522;
+}

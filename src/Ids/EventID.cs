@@ -1,0 +1,107 @@
+/// <summary>
+/// Ids and constants read through EventID.*.
+/// </summary>
+public class EventID
+{
+    public const int ClientDataResponse = 35500;
+    public const int ClickToggleBattleRadio = 35501;
+    public const int BeginSystemBattle = 35502;
+    public const int IsInWatchMode = 35503;
+    public const int WatchTarget = 35504;
+    public const int UI_COMBAT_SHOW_C4 = 35505;
+    public const int INPUT_ENABLED = 35506;
+    public const int PLAYER_DOCOMBAT = 200;
+    public const int UI_COMBAT_FIRETARGERTPLAYER = 35508;
+    public const int SYS_OPENAUTO_CALLBACK = 35509;
+    public const int SHOWLOADINGSCENE_END = 35510;
+    public const int FIGHT_READY_PACKAGE_CLOSE = 35511;
+    public const int JOY_CLICK_A = 35512;
+    public const int JOY_DRAG_UP = 35513;
+    public const int JOY_DRAG_DOWN = 35514;
+    public const int UPDATE_TEAM_LIST = 35515;
+    public const int AddPlayerData_Kill_Message = 35516;
+    public const int BOT_INIT = 35517;
+    public const int BOT_BEATTACK = 35518;
+    public const int BOT_DIE = 35519;
+    public const int BT_HITED_DRAW = 35520;
+    public const int ON_PROJECT_HIT = 35521;
+    public const int AI_STAND = 35522;
+    public const int GET_ATTACK_PLAYER = 10;
+    public const int GET_NEAREST_ENEMY_PLAYER = 35524;
+    public const int GET_MODEL_POS = 14;
+    public const int GRENADE_DAMAGE = 35526;
+    public const int SYNC_DO_DAMAGE = 35527;
+    public const int ON_FIRE_HIT_AI = 38;
+    public const int SHOW_SKILLICON_CLICKTEXT = 17;
+    public const int BOSS_RAID_HP_CHANGE = 35530;
+    public const int CORE_TOWER_HP_CHANGE = 35531;
+    public const int MYCORE_TOWER_HP_CHANGE = 35532;
+    public const int RAID_FIGHT_MODE_MON_UNDER_ATK = 35533;
+    public const int RAIDMON_DIE_HP_SNAP_RELIVE = 35534;
+    public const int RAIDMON_FLYIN_ANIM = 35535;
+    public const int RAIDMON_FLYOUT_ANIM = 35536;
+    public const int ON_AIR_EVENT_FLYDOWN_END = 35537;
+    public const int AI_REMOVE_CONTROLLER = 35538;
+    public const int RAIDMON_SEALSTONE_OPEN = 35539;
+    public const int TOWER_RAID_REMOVE = 35540;
+    public const int RAIDMONGROL_ON_DIE_DESTROY = 35541;
+    public const int RAID_MON_HIT_PLAYER = 35542;
+    public const int GET_AI_PERSON_SKIN = 21;
+    public const int FIGHT_SHOW_ACHIEVE = 35544;
+    public const int FIGHT_PACKAGE_SHOWORHIDE = 35545;
+    public const int VETOFIGHT_CHANGEMAP = 35546;
+    public const int FIGHT_OBSERVE_PERSON_CHANGED = 35547;
+    public const int RaidChangeInfoPos = 35548;
+    public const int AddRaidTeammate = 35549;
+    public const int OnPlayerLevelup = 35550;
+    public const int BossIniting = 35551;
+    public const int BossInit = 35552;
+    public const int BossHpChanged = 35553;
+    public const int TowerDestroyed = 35554;
+    public const int HomeCoreBlood = 35555;
+    public const int AttackHomeCore = 35556;
+    public const int UpdateBossStats = 35557;
+    public const int SeverReport = 35558;
+    public const int RaidFailed = 35559;
+    public const int EvQMechineInit = 35560;
+    public const int CaveReive = 35561;
+    public const int CaveDie = 35562;
+    public const int EvAttackOurTower = 35563;
+    public const int InDangerAreaChanged = 35564;
+    public const int EvPlayerLevelChanged = 35565;
+    public const int EvFightModeType = 35566;
+    public const int EvCaveCount = 35567;
+    public const int EvBossOut = 35568;
+    public const int EvWarning = 35569;
+    public const int EvItemCount = 35570;
+    public const int EvHPRecover = 35571;
+    public const int RoundOver = 35572;
+    public const int EvSelfOwnerID = 35573;
+    public const int EvAutoReborn = 35574;
+    public const int TRB_C4Progress = 35575;
+    public const int TRB_C4_Button = 35576;
+    public const int TRB_C4_OnArea = 35577;
+    public const int TRB_C4_CountDown = 35578;
+    public const int TRB_C4_Fall = 35579;
+    public const int FightController_Sure = 35580;
+    public const int ServerReborn = 35581;
+    public const int TRBC4PROMPT = 35582;
+    public const int TRBC4PROMPTOFF = 35583;
+    public const int TRBC4SETPROMPT = 35584;
+    public const int C4PutDown = 35585;
+    public const int BattleChangeWeaponRightClickinHud = 35586;
+    public const int EventUIGainKillScore = 35587;
+    public const int EventUIGainToMonster = 35588;
+    public const int FightMVPUIEvent = 35589;
+    public const int FightDisplaySkadaForJudge = 35590;
+    public const int AddBuff = 39;
+    public const int PlayerDie = 35592;
+    public const int FightUICustomStatus = 35593;
+}
+/// <summary>
+/// Ids and constants read through EventId.*.
+/// </summary>
+public class EventId
+{
+    public const int Birthday_SkinPreview = 28700;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids and constants read through EventName.*.
+/// </summary>
+public class EventName
+{
+    public const int onRecvFlashEvent = 30700;
+}

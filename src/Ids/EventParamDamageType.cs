@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids and constants read through EventParamDamageType.*.
+/// </summary>
+public enum EventParamDamageType
+{
+    HitPerformance = 0,
+}

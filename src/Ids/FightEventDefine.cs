@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids and constants read through FightEventDefine.*.
+/// </summary>
+public class FightEventDefine
+{
+    public const string PlayAudio = "PlayAudio";
+}

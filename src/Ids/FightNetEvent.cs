@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids and constants read through FightNetEvent.*.
+/// </summary>
+public enum FightNetEvent
+{
+    ChatMsg = 36,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids and constants read through FriendOnlieStatus.*.
+/// </summary>
+public enum FriendOnlieStatus
+{
+    offline = 0,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids and constants read through HurtEvtType.*.
+/// </summary>
+public enum HurtEvtType
+{
+    Hurt = 29000,
+}

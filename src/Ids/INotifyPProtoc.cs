@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids and constants read through INotifyPProtoc.*.
+/// </summary>
+public class INotifyPProtoc
+{
+    public const int MSG_DYNAMIC_BULLET = 21800;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids and constants read through ItemClassType.*.
+/// </summary>
+public enum ItemClassType
+{
+    TempRead = 0,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Ids and constants read through MSGFLAG.*.
+/// </summary>
+public enum MSGFLAG
+{
+    MSG_SEARCH_FRIEND_REQ = 34300,
+    MSG_FOLLOW_FRIEND_REQ = 4126,
+}

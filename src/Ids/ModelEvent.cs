@@ -1,0 +1,30 @@
+/// <summary>
+/// Ids and constants read through ModelEvent.*.
+/// </summary>
+public class ModelEvent
+{
+    public const int GetHeadData = 20300;
+    public const int DieSocket = 20301;
+    public const int SyncAnimHand = 20302;
+    public const int GetHeadModel = 21;
+    public const int GunSound = 211;
+    public const int PLAY_SOUND = 211;
+    public const int FIRE2START = 20306;
+    public const int ACCURACY = 20307;
+    public const int ANIMATION_PLAY = 20308;
+    public const int RESET_ACCURACY = 20309;
+    public const int FIRE = 109;
+    public const int GET_HOLDSTATE = 20311;
+    public const int RAYCAST_LOGIC = 200;
+    public const int RAYCAST_LOGIC_EFFECT = 202;
+    public const int SHOOT_RECORRECT = 20314;
+    public const int SHOOT = 20315;
+    public const int FIRE2 = 113;
+    public const int KICK_LEG = 114;
+    public const int SHOW = 110;
+    public const int RELOAD = 112;
+    public const int ANIMATOR_ON_STATE_END = 133;
+    public const int ANIMATOR_ON_STATE_CENTER = 132;
+    public const int ANIMATION_INIT_COMPELET = 130;
+    public const int EQUIP_CHANGE_FORM = 20323;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids and constants read through MotionSyncType.*.
+/// </summary>
+public enum MotionSyncType
+{
+    Action = 22500,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Ids and constants read through NetDefine.*.
+/// </summary>
+public enum NetDefine
+{
+    S2C_VIP_REFRESH = 35000,
+    S2C_VIP_ACTIVATION = 35001,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids and constants read through NotificationType.*.
+/// </summary>
+public enum NotificationType
+{
+    MultiMatch = 34800,
+}

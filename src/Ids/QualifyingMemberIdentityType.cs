@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids and constants read through QualifyingMemberIdentityType.*.
+/// </summary>
+public enum QualifyingMemberIdentityType
+{
+    MemberItem = 0,
+}

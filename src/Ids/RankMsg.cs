@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids and constants read through RankMsg.*.
+/// </summary>
+public enum RankMsg
+{
+    SetMain = 26300,
+}

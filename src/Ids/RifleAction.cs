@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids and constants read through RifleAction.*.
+/// </summary>
+public enum RifleAction
+{
+    LatencyRifle = 24600,
+}

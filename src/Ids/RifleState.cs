@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids and constants read through RifleState.*.
+/// </summary>
+public enum RifleState
+{
+    OnfireState = 24700,
+}

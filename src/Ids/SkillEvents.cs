@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids and constants read through SkillEvents.*.
+/// </summary>
+public enum SkillEvents
+{
+    ANIMA_SYNC_USE_SKILL = 33000,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids and constants read through SkillInnateType.*.
+/// </summary>
+public enum SkillInnateType
+{
+    FightBorn = 0,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Spawn point teams.
+/// </summary>
+public class TeamMark
+{
+    public const BattleSpawnPoint.Team TeamA = BattleSpawnPoint.Team.A;
+}

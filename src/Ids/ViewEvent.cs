@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids and constants read through ViewEvent.*.
+/// </summary>
+public class ViewEvent
+{
+    public const int ChangeCamera = 31100;
+}

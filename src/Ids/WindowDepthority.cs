@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids and constants read through WindowDepthority.*.
+/// </summary>
+public enum WindowDepthority
+{
+    WinMapMin = 0,
+}
