@@ -259,7 +259,7 @@ public class BaseWin : VRMonoBehaviour
     {
         if (HudBase != null)
         {
-            return HudManager.Instance.CloseHud(HudBase.HudType, needClearAll: clearAll);
+            return HudManager.Instance.CloseHud(HudBase.HudType, clearHasHuds: clearAll);
         }
         return false;
     }

@@ -110,7 +110,7 @@ public class UIFightBase : VRMonoBehaviour
                 UIEventListener.Get(_bag.gameObject).onClick = OpenFightBefore;
         }
         ushort cMsg = (ushort)MSG.MsgID.KeepOffBeKick;
-        Broadcast.BroadcastMsg.Instance.AddListener<MSG.MsgBase>(cMsg.ToString(), OnReceiveKeepOffBeKick);//防挂机自己被踢消息提示
+        Broadcast.BroadcastMsg.Instance.AddListener<MsgBase>(cMsg.ToString(), OnReceiveKeepOffBeKick);//防挂机自己被踢消息提示
 
         //fps
         Transform trans = transform.Find("fps");
@@ -139,9 +139,9 @@ public class UIFightBase : VRMonoBehaviour
 
     }
 
-    private void  OnReceiveKeepOffBeKick(MSG.MsgBase msg)
+    private void  OnReceiveKeepOffBeKick(MsgBase msg)
     {
-        MSG.MsgKeepOffBeKick msgKick = msg as MSG.MsgKeepOffBeKick;
+        MsgKeepOffBeKick msgKick = msg as MsgKeepOffBeKick;
         // The warning shows only for state 1, with the remaining and total counts filled into the
         // localized text.
         if (msgKick.State == 1)
@@ -184,7 +184,7 @@ public class UIFightBase : VRMonoBehaviour
         flashLight.Clear();
         CancelInvoke("RefreshPing");
         ushort cMsg = (ushort)MSG.MsgID.KeepOffBeKick;//防挂机自己被踢消息提示
-        Broadcast.BroadcastMsg.Instance.ReleaseListener<MSG.MsgBase>(cMsg.ToString(), OnReceiveKeepOffBeKick);
+        Broadcast.BroadcastMsg.Instance.ReleaseListener<MsgBase>(cMsg.ToString(), OnReceiveKeepOffBeKick);
     }
     #endregion
 

@@ -1,3 +1,4 @@
+using Combat.Enum;
 using UnityEngine;
 using UIFight.Part;
 

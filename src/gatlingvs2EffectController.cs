@@ -25,11 +25,11 @@ public class gatlingvs2EffectController : WeaponEffectManager
     protected override void Form(int num)
     {
 
-        Combat.Define.EquipformType formtype = Combat.CombatTool.firstCache.curWeaponItem.curForm.formType;
+        EquipformType formtype = Combat.CombatTool.firstCache.curWeaponItem.curForm.formType;
 
         // Any form other than FirstForm counts as the second form, so a third form shows the
         // second form's effects.
-        if (formtype != Combat.Define.EquipformType.FirstForm)
+        if (formtype != EquipformType.FirstForm)
         {
             ShowEffect(Form1ShowEffect, false);
             ShowEffect(Form2ShowEffect, true);

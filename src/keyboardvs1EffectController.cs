@@ -11,10 +11,10 @@ public class keyboardvs1EffectController : WeaponEffectManager
     protected override void Form(int num)
     {
 
-        Combat.Define.EquipformType formtype = Combat.CombatTool.firstCache.curWeaponItem.curForm.formType;
+        EquipformType formtype = Combat.CombatTool.firstCache.curWeaponItem.curForm.formType;
 
         // Any form other than FirstForm shows the second effect.
-        if (formtype != Combat.Define.EquipformType.FirstForm)
+        if (formtype != EquipformType.FirstForm)
         {
             ShowEffect(Form1ShowEffect, false);
             ShowEffect(Form2ShowEffect, true);

@@ -25,7 +25,7 @@ public class MSG
     /// </summary>
     public enum MsgID
     {
-        KeepOffBeKick = 36900,
+        KeepOffBeKick = 10008,
     }
 }
 /// <summary>

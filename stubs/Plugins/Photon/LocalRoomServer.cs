@@ -91,6 +91,26 @@ public static class LocalRoomServer
 		return 0;
 	}
 
+	internal static void SetRoomProperties(string roomName, System.Collections.Hashtable props)
+	{
+		RoomRecord room;
+		if (roomName == null || !rooms.TryGetValue(roomName, out room))
+		{
+			return;
+		}
+		foreach (System.Collections.DictionaryEntry entry in props)
+		{
+			if (entry.Value == null)
+			{
+				room.Properties.Remove(entry.Key);
+			}
+			else
+			{
+				room.Properties[entry.Key] = entry.Value;
+			}
+		}
+	}
+
 	internal static bool Exists(string roomName)
 	{
 		return roomName != null && rooms.ContainsKey(roomName);

@@ -63,4 +63,18 @@ public class Room : RoomInfo
 	{
 		get { return PhotonNetwork.playerList.Length; }
 	}
+
+	/// <summary>
+	/// Merges the entries into the room's properties on the room server; the string-keyed ones are kept
+	/// here too. A null value removes its key.
+	/// </summary>
+	public void SetCustomProperties(Hashtable propertiesToSet, Hashtable expectedValues = null, bool webForward = false)
+	{
+		if (propertiesToSet == null)
+		{
+			return;
+		}
+		LocalRoomServer.SetRoomProperties(name, propertiesToSet);
+		CacheProperties(propertiesToSet);
+	}
 }

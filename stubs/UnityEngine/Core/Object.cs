@@ -120,6 +120,11 @@ namespace UnityEngine
 			EngineHost.DestroyNow(obj);
 		}
 
+		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
+		{
+			DestroyImmediate(obj);
+		}
+
 		public static void DestroyObject(Object obj)
 		{
 			Destroy(obj, 0f);
