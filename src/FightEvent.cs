@@ -7,4 +7,45 @@ public class FightEvent
     /// 战场通知 
     /// </summary>
     public const string ROLE = "Role";
+
+    /// <summary>
+    /// EventNotify ids of the fight (ushort keys); no sender or listener pins their values.
+    /// </summary>
+    public const int KEY_ATTACK = 41001;
+    public const int KEY_AIM = 41002;
+    public const int KEY_UPGAIM = 41003;
+    public const int KEY_RELOAD = 41004;
+    public const int KEY_CROUCH = 41005;
+    public const int KEY_JUMP = 41006;
+    public const int CHANGE_WEAPON = 41007;
+    public const int THROW_WEAPON = 41008;
+    public const int ENTER_QUICKBUY = 41009;
+    public const int OPEN_SIGHT_MASK = 41010;
+    public const int PICKUPITEM = 41011;
+    public const int UPDATE_PM = 41012;
+    public const int SelectWpon = 41013;
+    public const int NetIsBlind = 41014;
+    public const int UpdateUavBtnState = 41015;
+    public const int TriggerSkill = 41016;
+    public const int TimelineTiggerSkill = 41017;
+    public const int SkillImg = 41018;
+    public const int SkillImgSkin = 41019;
+    public const int SkillImgClear = 41020;
+    public const int SkillImgSkinClear = 41021;
+    public const int SkillFairySeconds = 41022;
+    public const int SkillFairySecondsSkin = 41023;
+    public const int GlobalLastPlayers = 41024;
+    public const int GlobalFirstBlood = 41025;
+    public const int GlobalHolyShit = 41026;
+    public const int GlobalEndHolyShit = 41027;
+    public const int GlabalACE = 41028;
+    public const int ShowGameOverResult = 41029;
+
+    /// <summary>
+    /// Byte-sized codes: FightEventManager keys (ACTOR_DIE, FIGHTER_ACTOR_DIE, EVENT_END_GAME) and a Photon event code (PLAYER_CHBEFCRABOX).
+    /// </summary>
+    public const int ACTOR_DIE = 160;
+    public const int FIGHTER_ACTOR_DIE = 161;
+    public const int EVENT_END_GAME = 162;
+    public const int PLAYER_CHBEFCRABOX = 163;
 }

@@ -252,7 +252,7 @@ public class PhotonTool
 
     public class Connect
     {
-        public ServerType type;
+        public CS.ServerType type;
         public string ip;
         public int port;
         /// <summary>
@@ -261,7 +261,7 @@ public class PhotonTool
         /// </summary>
         public bool locked = true;
 
-        public void SetConnect(string url, int port, ServerType type)
+        public void SetConnect(string url, int port, CS.ServerType type)
         {
             ip = url;
             this.port = port;

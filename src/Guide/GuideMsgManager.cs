@@ -105,14 +105,14 @@ namespace Guide
         
         void AddListener()
         {
-            Broadcast.BroadcastMsg.Instance.AddListener(Guide.GUIDE_MSG.GUIDE_STEP_START.ToString(), OnStepStar);
-            Broadcast.BroadcastMsg.Instance.AddListener(Guide.GUIDE_MSG.GUIDE_STEP_END.ToString(), OnStepEnd);
+            Broadcast.BroadcastMsg.Instance.AddListener(global::GUIDE_MSG.GUIDE_STEP_START.ToString(), OnStepStar);
+            Broadcast.BroadcastMsg.Instance.AddListener(global::GUIDE_MSG.GUIDE_STEP_END.ToString(), OnStepEnd);
         }
 
         void ReleaseListener()
         {
-            Broadcast.BroadcastMsg.Instance.ReleaseListener(Guide.GUIDE_MSG.GUIDE_STEP_START.ToString(), OnStepStar);
-            Broadcast.BroadcastMsg.Instance.ReleaseListener(Guide.GUIDE_MSG.GUIDE_STEP_END.ToString(), OnStepEnd);
+            Broadcast.BroadcastMsg.Instance.ReleaseListener(global::GUIDE_MSG.GUIDE_STEP_START.ToString(), OnStepStar);
+            Broadcast.BroadcastMsg.Instance.ReleaseListener(global::GUIDE_MSG.GUIDE_STEP_END.ToString(), OnStepEnd);
             _guideData = null;
         }
        

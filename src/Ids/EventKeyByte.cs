@@ -3,8 +3,8 @@
 /// </summary>
 public class EventKeyByte
 {
-    public const int BECOMESUPER = 0;
-    public const int REFRESH = 1;
-    public const int GET_SUPPLY = 2;
-    public const int REFRESH_SUPPLY = 3;
+    public const int BECOMESUPER = 120;
+    public const int REFRESH = 121;
+    public const int GET_SUPPLY = 122;
+    public const int REFRESH_SUPPLY = 123;
 }

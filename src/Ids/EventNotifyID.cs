@@ -23,7 +23,7 @@ public class EventNotifyID
     public const int CombatFirstFire = 21317;
     public const int GetCombatEntityModel = 21318;
     public const int FightCreateBullet = 21319;
-    public const int GetCombatReticle = 21320;
+    public const int GetCombatReticle = 25;
     public const int CombatReloadUp = 21321;
     public const int CheckPlayerDuckDontMinusAmmo = 21322;
     public const int CombatJudgeTargetViewer = 21323;

@@ -3,11 +3,11 @@
 /// </summary>
 public enum LuaEventType
 {
-    OnUpDownGun = 0,
-    OnLeaderGun = 1,
-    OnRequestRoomLockTimeStamp = 2,
-    OnUpdateRoomUnlockTimeStamp = 3,
-    SetPlayerName = 4,
-    OnRefreshFightGun = 5,
-    OnObtainFightGun = 6,
+    OnUpDownGun = 110,
+    OnLeaderGun = 111,
+    OnRequestRoomLockTimeStamp = 112,
+    OnUpdateRoomUnlockTimeStamp = 113,
+    SetPlayerName = 114,
+    OnRefreshFightGun = 115,
+    OnObtainFightGun = 116,
 }

@@ -98,7 +98,7 @@ namespace Combat.Controller {
             // The cursor moves first, and the read uses the old offset. BitConverter uses machine
             // byte order.
             position += 2;
-            return BitConverter.ToUInt16(_stream.AllBuffer, position - 2);
+            return System.BitConverter.ToUInt16(_stream.AllBuffer, position - 2);
         }
 
 		public int ReceiveInt()

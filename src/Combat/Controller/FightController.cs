@@ -239,7 +239,7 @@ namespace Combat.Controller
 					breathe = "breathe_wm_1";
 				}
 				_effect.isPlayBreatheAudio = true;
-				_effect.PlayerBreatheAudio(breathe);
+				_effect.PlayerBreatheAudio(breathe, -1);
 			}
 			if (PhotonTool.lastRoomData.gameMode == "Gost" && player != null && player.team == FightTeam.TeamB)
 			{

@@ -41,13 +41,13 @@ namespace Combat.Data
             _vip = vip;
         }
 
-        public FightRunData(int equipID, FightVip vip)
+        public FightRunData(int equipID, FightVip vip = null)
         {
             _vip = vip;
             Parse(equipID);
         }
 
-        public FightRunData(Equipcontainer equip, FightVip vip)
+        public FightRunData(Equipcontainer equip, FightVip vip = null)
         {
             _vip = vip;
             Parse(equip);

@@ -308,7 +308,7 @@ namespace Combat.Controller.Behaviour
             ModeNotify.Broadcastmsg<int, FightTeam, bool>(ModeEvent.EvenPlayerNodeStateFunc, _ctrl.ID, _ctrl.player.team, false);
             // The reborn event is sent last because its handlers set up the weapon, so the
             // character's pose and the held gun stay in step.
-            Combat.EventNotify.Broadcastmsg<int>(RpcEvent.PLAYER_REBORN, _ctrl.ID); // 放到这里  因为这个里面包含了枪械初始化 解决角色动作与枪械手持问题
+            global::EventNotify.Broadcastmsg<int>(RpcEvent.PLAYER_REBORN, _ctrl.ID); // 放到这里  因为这个里面包含了枪械初始化 解决角色动作与枪械手持问题
         }
         /// <summary>
         /// Attaches the suit effect to the "Bip01 Spine" bone. The bone and the effect are looked
