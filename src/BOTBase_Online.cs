@@ -194,7 +194,7 @@ public class BOTBase_Online : BOTBase
         {
             WaitForReborn(_fightData.ownerID);
             ModeNotify.Broadcastmsg(Combat.Game.ModeEvent.BattleEndKill, dmg1, dmg2);
-            EventNotify.Broadcastmsg(EventNotifyType.ExpAddUIACE, CombatManager.Inst.mode.GetPlayerACERank());
+            EventNotify.Broadcastmsg(EventNotifyType.ExpAddUIACE, ((CombatModeAth)CombatManager.Inst.mode).GetPlayerACERank());
         }
     }
     #endregion

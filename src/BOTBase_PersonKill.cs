@@ -127,7 +127,7 @@ public class BOTBase_PersonKill : BOTBase
                 (BOTManager.Instance as PersonKillManager).FirstKill = false;
 
                 bot.FightData.deaths++;
-                EventNotify.Broadcastmsg(EventNotifyType.ExpAddUIACE, CombatManager.Inst.mode.GetPlayerACERank());
+                EventNotify.Broadcastmsg(EventNotifyType.ExpAddUIACE, ((Combat.Game.CombatModeAth)CombatManager.Inst.mode).GetPlayerACERank());
             }
             else if (curHp - curDmg > 0)
             {
@@ -188,7 +188,7 @@ public class BOTBase_PersonKill : BOTBase
                     (BOTManager.Instance as PersonKillManager).FirstKill = false;
 
                     _fightData.deaths++;
-                    EventNotify.Broadcastmsg(EventNotifyType.ExpAddUIACE, CombatManager.Inst.mode.GetPlayerACERank());
+                    EventNotify.Broadcastmsg(EventNotifyType.ExpAddUIACE, ((Combat.Game.CombatModeAth)CombatManager.Inst.mode).GetPlayerACERank());
                 }
         }
         PlayerDMG.Release(dmg1);

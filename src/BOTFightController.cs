@@ -220,7 +220,7 @@ public class BOTFightController
                 if (_enemy.FightData != BOTManager.Instance.MainRoleData)
                     _enemy.FightData.deaths++;
                 _bot.FightData.killNum++;
-                EventNotify.Broadcastmsg(EventNotifyType.ExpAddUIACE, CombatManager.Inst.mode.GetPlayerACERank());
+                EventNotify.Broadcastmsg(EventNotifyType.ExpAddUIACE, ((CombatModeAth)CombatManager.Inst.mode).GetPlayerACERank());
             }
         }
 

@@ -95,7 +95,7 @@ public class BOTFightController_GunKing : BOTFightController
                 {
                     _enemy.Level -= 1;
                 }
-                EventNotify.Broadcastmsg(EventNotifyType.ExpAddUIACE, CombatManager.Inst.mode.GetPlayerACERank());
+                EventNotify.Broadcastmsg(EventNotifyType.ExpAddUIACE, ((CombatModeAth)CombatManager.Inst.mode).GetPlayerACERank());
             }
         }
 

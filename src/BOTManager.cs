@@ -289,7 +289,7 @@ public class BOTManager : MonoBehaviour
         for (int i = 0; i < _spawnPtsList.Length; i++)
         {
             // Points with no target team go to A, all others to B.
-            if (_spawnPtsList[i].targetTeam == FightTeam.None)
+            if ((FightTeam)_spawnPtsList[i].targetTeam == FightTeam.None)
             {
                 _spawnPointA.Add(_spawnPtsList[i]);
             }

@@ -126,7 +126,7 @@ public class FightTools  {
     {
         FightWeaponManager fwm = ctrl.WeaponManager;
       
-        FightRunData weaponData = RoomManager.Inst.weaponAtFloor.PickupWeaponCallBack(ordeID);
+        FightRunData weaponData = NewRoom.RoomManager.Inst.weaponAtFloor.PickupWeaponCallBack(ordeID);
 		// Only the owning client changes its weapons; weaponData comes from PickupWeaponCallBack
 		// before this check, for every controller.
 		if (ctrl.isMine) 

@@ -201,12 +201,12 @@ public class GuideBOTFightController
             // below.
             if (beforeHp > 0 && curHp <= 0)
             {
-                BOTManager.Instance.ShowKillEnemyPoint(_bot.FightData, _enemy.FightData, _wponCtrl.WeaponId);
+                BOTManager.Instance.ShowKillEnemyPoint(_bot.FightData, _enemy.FightData, _wponCtrl.WeaponId, false);
                 Broadcast.BroadcastMsg.Instance.Broadcast<int>(BOTMsg.BotDead.ToString(), _enemy.FightData.ownerID);
                 _enemy.FightData.deaths++;
                 _bot.FightData.killNum++;
 
-                EventNotify.Broadcastmsg<int>(Combat.CombatNotifyEvent.EN_INCREASE_COMBAT_ACE_VALUE, Combat.CombatManager.Inst.mode.GetPlayerACERank());
+                EventNotify.Broadcastmsg<int>(Combat.CombatNotifyEvent.EN_INCREASE_COMBAT_ACE_VALUE, ((Combat.Game.CombatModeAth)Combat.CombatManager.Inst.mode).GetPlayerACERank());
             }
         }
     }

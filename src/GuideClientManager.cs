@@ -139,7 +139,7 @@ public class GuideClientManager
     /// </summary>
     private void OpenActivityAnmet()
     {
-        Dictionary<int, GameDefine.DataActivity> _temDic = GameProData.Inst().ActivityData.AllActivityList;
+        Dictionary<int, DataActivity> _temDic = GameProData.Inst().ActivityData.AllActivityList;
         foreach (var item in _temDic)
         {
             if (item.Value.type == ActivityType.Pic)

@@ -14,7 +14,7 @@ public class OpenFireAndMoveBehaviour : GuideBehaviourBase
     {
         base.OnBehaviour();
         #region 第五步开启视角控制
-        Fighting.FightController ctrl = RoomManager.Inst.ctrl;
+        Fighting.FightController ctrl = NewRoom.RoomManager.Inst.ctrl;
         // Releases any touch held on the view control before it is unpaused.
         ctrl.lookat.TouchEnded(0, null);    //先手动吧视角的控制按钮
         ctrl.pause = false;

@@ -16,7 +16,7 @@ public class SelectFightModeBehaviour : GuideBehaviourBase
         base.OnBehaviour();
 
         //显示新手玩法推送界面
-        Receivers.ReceiveNotify.AddMessage(8124);
+        ReceiveNotify.AddMessage(8124);
 
         //打开战斗模式选择界面
         HudType type = HudType.winGBSelectModel;

@@ -11,9 +11,9 @@ public class ShowFightFOV : MonoBehaviour
     private void Update()
     {
         // The text keeps its last value until the room controller exists.
-        if (RoomManager.Inst.ctrl != null)
+        if (NewRoom.RoomManager.Inst.ctrl != null)
         {
-            text.text = "FOV:" + RoomManager.Inst.ctrl.lookat.Camera.fieldOfView;
+            text.text = "FOV:" + NewRoom.RoomManager.Inst.ctrl.lookat.Camera.fieldOfView;
         }
     }
 

@@ -13,9 +13,9 @@ public class ShowTargetListBehaviour : GuideBehaviourBase
     public override void OnBehaviour()
     {
         base.OnBehaviour();
-        if (RoomManager.Inst != null)      //如果房间存在
+        if (NewRoom.RoomManager.Inst != null)      //如果房间存在
         {
-            TrainingManager manager = RoomManager.Inst.GetComponent<TrainingManager>();
+            TrainingManager manager = NewRoom.RoomManager.Inst.GetComponent<TrainingManager>();
             if (manager != null)
             {
                 manager.SetListHideByIndex();

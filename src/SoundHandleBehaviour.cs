@@ -28,7 +28,7 @@ public class SoundHandleBehaviour : GuideBehaviourBase
             // source.
             if (GuideManager.Inst.IsGuideScene())
             {
-                RoomManager.Inst.audiolst.PlayStop();
+                NewRoom.RoomManager.Inst.audiolst.PlayStop();
             }
             else
             {

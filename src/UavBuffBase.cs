@@ -63,7 +63,7 @@ public class UavBuffBase :UavBehaviourBase
     /// </summary>
     protected virtual void SetContainer(int targetId)
     {
-        UavBuffBase buff = CombatManager.Inst.mode.BuffManager.GetBuffByType(targetId, (int)_type);
+        UavBuffBase buff = ((Combat.Game.CombatModeAth)CombatManager.Inst.mode).BuffManager.GetBuffByType(targetId, (int)_type);
         Container = BasicController.Get(targetId);
         if (Container == null)
         {
@@ -73,7 +73,7 @@ public class UavBuffBase :UavBehaviourBase
         if (buff != null)
         {
             BuffFxs = buff.BuffFxs;
-            CombatManager.Inst.mode.BuffManager.RemoveBuff(buff._id);
+            ((Combat.Game.CombatModeAth)CombatManager.Inst.mode).BuffManager.RemoveBuff(buff._id);
         }
         else
         {

@@ -23,7 +23,7 @@ public class UavBuffIcebound : UavBuffBase
     /// </summary>
     protected override void SetContainer(int targetId)
     {
-        UavBuffBase buff = CombatManager.Inst.mode.BuffManager.GetBuffByType(targetId, (int)_type);
+        UavBuffBase buff = ((Combat.Game.CombatModeAth)CombatManager.Inst.mode).BuffManager.GetBuffByType(targetId, (int)_type);
         Container = BasicController.Get(targetId);
         if (buff != null)
         {
@@ -31,7 +31,7 @@ public class UavBuffIcebound : UavBuffBase
             Person = (buff as UavBuffIcebound).Person;
             Texture = (buff as UavBuffIcebound).Texture;
             Intensity = (buff as UavBuffIcebound).Intensity;
-            CombatManager.Inst.mode.BuffManager.RemoveBuff(buff.ServerId);
+            ((Combat.Game.CombatModeAth)CombatManager.Inst.mode).BuffManager.RemoveBuff(buff.ServerId);
         }
         else
         {

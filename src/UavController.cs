@@ -411,7 +411,7 @@ public class UavController : MonoBehaviour, Interface.IClear, Interface.IUpdate,
     #endregion
     #region 旋转
 
-    public void Rotate(Vector3 dir, Callback callBack, bool ss = false)
+    public void Rotate(Vector3 dir, Callback callBack = null, bool ss = false)
     {
 
         SetAngular(0);

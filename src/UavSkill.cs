@@ -152,7 +152,7 @@ public class UavSkill
                 datas[0] = _skillData.id;
                 datas[1] = _uav.ID;
                 datas[2] = _target.ID;
-                datas[3] = Combat.Enum.SkillType.Passive;
+                datas[3] = SkillType.Passive;
                 datas[4] = Combat.Controller.ECtrlType.UAV;
                 _uav.BasicCtrl.notify.broadcast<object[]>(NotifyTypes.CustomEvent, datas); 
             }

@@ -39,11 +39,11 @@ namespace AssemblyCSharp
             {
                 // Event "70" with true or false marks entering or leaving the install area, with 1
                 // as the extra argument.
-                FightEventManager.Instance.DispatchEvent("70", true, 1);
+                FightEventManager.Instance.DispatchEvent("70", new object[] { true, 1 });
             }
             if (GUILayout.Button("out Install Area"))
             {
-                FightEventManager.Instance.DispatchEvent("70", false, 1);
+                FightEventManager.Instance.DispatchEvent("70", new object[] { false, 1 });
             }
             if (GUILayout.Button("Change Team To B"))
             {

@@ -643,7 +643,7 @@ namespace Combat
             lastHitPos.Clear();
         }
 
-        public static bool ParseKillAndHurterByDodamage(ref object[] data, int hurterID, ref PlayerDMG killer, ref PlayerDMG hurter,Callback<bool,int,FightPlayerData> onSendResult)
+        public static bool ParseKillAndHurterByDodamage(ref object[] data, int hurterID, ref PlayerDMG killer, ref PlayerDMG hurter,Callback<bool,int,FightPlayerData> onSendResult = null)
         {
             FightPlayerData player = playerCache.GetPlayer(hurterID);
             FightPlayerData p2 =playerCache.GetPlayer((int)data[6]);

@@ -79,6 +79,15 @@ namespace Fighting
 		}
 
         /// <summary>
+        /// Sends the upper-body state as a byte and the killer id, as Sync_UpperAnim reads them
+        /// (-1 marks a death act).
+        /// </summary>
+        public void RPC_UpperAnim(NewAnimBlend.EUpperState state, int killerId)
+        {
+            RPC_UpperAnim(new object[] { (byte)state, killerId });
+        }
+
+        /// <summary>
         /// 开火次数同步协议
         /// </summary>
         /// <param name="data"></param>

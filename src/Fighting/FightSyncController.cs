@@ -337,7 +337,7 @@ namespace Fighting
             //如果被攻击玩家是自己 则震动本方向摄像机
             if (ownerID == PhotonNetwork.player.ID)
             {
-                FightController m_mainCtrl = RoomManager.Inst.ctrl;
+                FightController m_mainCtrl = NewRoom.RoomManager.Inst.ctrl;
                 Vector3 enemyPos = FightPlayerDataManager.Inst.GetPosition(attacker.ownerID);//攻击者
                 Vector3 selfPos = FightPlayerDataManager.Inst.GetPosition(PhotonNetwork.player.ID);
                 float vAngle = Vector3.Angle(enemyPos - selfPos, m_mainCtrl.lookat.transform.forward);//这是水平方向的
@@ -628,7 +628,7 @@ namespace Fighting
         /// </summary>
         WeaponAtFloorManager weaponAtFloor
         {
-            get { return RoomManager.Inst.weaponAtFloor; }
+            get { return NewRoom.RoomManager.Inst.weaponAtFloor; }
         }
 
         public void Sync_WriteSerializeView(PhotonStream stream)

@@ -427,7 +427,7 @@ namespace Fighting
             // C4 state is reset only when this switch moves off the C4.
             if (cserverid == BattleNormalConst.C4BurstID && FightSkada.useWeapon.curWponSID != BattleNormalConst.C4BurstID)
             {
-                ModeNotify.Broadcastmsg<object[]>((Combat.Game.ModeEvent)(byte)Game.ModeNetEvent.C4ED, new object[] { C4State.None });
+                ModeNotify.Broadcastmsg<object[]>(Combat.Game.ModeEvent.SelfFixingBomb, new object[] { C4State.None });
             }
         }
 

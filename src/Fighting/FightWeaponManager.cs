@@ -674,11 +674,11 @@ namespace Fighting
             FightRunData weapon = GetFightWeaponFromXml(weaponsId);
             // Acts on the room's controller, not on this manager. AddWeaponAtHand receives the
             // weapon even when it is null; only the hand switch and transition are guarded.
-            RoomManager.Inst.ctrl.WeaponManager.useWeapon.AddWeaponAtHand(weapon, true);
+            NewRoom.RoomManager.Inst.ctrl.WeaponManager.useWeapon.AddWeaponAtHand(weapon, true);
             if (isShow && weapon != null)
             {
-                RoomManager.Inst.ctrl.WeaponManager.useWeapon.ChangeHandToWeapon(weapon.serverID);
-                RoomManager.Inst.ctrl.FPS_TransitionWeapon(weapon.serverID, FightTeam.TeamA);                
+                NewRoom.RoomManager.Inst.ctrl.WeaponManager.useWeapon.ChangeHandToWeapon(weapon.serverID);
+                NewRoom.RoomManager.Inst.ctrl.FPS_TransitionWeapon(weapon.serverID, FightTeam.TeamA);                
             }
         }
     }

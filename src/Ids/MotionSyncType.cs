@@ -3,5 +3,5 @@
 /// </summary>
 public enum MotionSyncType
 {
-    Action = 22500,
+    Action = 1,
 }

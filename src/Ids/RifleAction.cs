@@ -3,5 +3,5 @@
 /// </summary>
 public enum RifleAction
 {
-    LatencyRifle = 24600,
+    LatencyRifle = 1,
 }

@@ -3,5 +3,5 @@
 /// </summary>
 public enum RifleState
 {
-    OnfireState = 24700,
+    OnfireState = 1,
 }

@@ -3,6 +3,6 @@
 /// </summary>
 public enum StateSignType
 {
-    LeftHitting = 22600,
-    Replace = 22601,
+    LeftHitting = 1,
+    Replace = 2,
 }

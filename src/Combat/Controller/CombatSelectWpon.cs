@@ -51,7 +51,7 @@ namespace Combat.Controller
 			FightRunData wpon = txn.wpon;
 			Fighting.FightPlayerData fd = CombatTool.playerCache.GetPlayer(_ctrl.ID);
 			SkinData skin = _ctrl.skin;
-			Character person = CombatSkinMgr.combatSkinCharacter.GetPlayerCharacterData(skin.curID, skin.Type, fd.team);
+			Character person = combatSkinCharacter.GetPlayerCharacterData(skin.curID, skin.Type, fd.team);
 
 			// Recorded so SelectWpon can tell whether this load is still the current weapon.
 			wponID = wpon.baseID;

@@ -59,12 +59,12 @@ namespace Combat.Game
         {
             // The special weapon spawns only on maps with id 10105 or lower, and only when the
             // scene has a SuperGunBorn marker.
-            if (Proto.Proxys.ProxyPlayer.Instance.CurAiMap.id > 10105)
+            if (ProxyPlayer.Instance.CurAiMap.id > 10105)
                 return;
             GameObject bornPos = GameObject.Find("SuperGunBorn");
             if (bornPos == null)
                 return;
-            int wpid = Proto.Proxys.ProxyPlayer.Instance.CurAiMap.mapweapons;
+            int wpid = ProxyPlayer.Instance.CurAiMap.mapweapons;
             FightRunData fpd = new FightRunData(wpid, null);
             // When the weapon id has no form data, no weapon is dropped and nothing else happens.
             if (fpd.curForm != null)
@@ -161,7 +161,7 @@ namespace Combat.Game
             ProtoData.RewardPropData rewarddata = new ProtoData.RewardPropData();
             // Experience is awarded only when this map is the one the player just unlocked;
             // replaying an older map gives no reward entry.
-            if (CombatModeBOT.CurMap.id == Proto.Proxys.ProxyPlayer.Instance.NewUnLockId)
+            if (CombatModeBOT.CurMap.id == ProxyPlayer.Instance.NewUnLockId)
             {
                 rewarddata.propId = 4;
                 rewarddata.num = CombatModeBOT.CurMap.exp;

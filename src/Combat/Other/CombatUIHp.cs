@@ -170,7 +170,7 @@ namespace Combat.Other
             }
         }
 
-        public void ShowHitHp(int currentHp)
+        public void ShowHitHp(int currentHp = 0)
         {
             timer = 0;
             if (_trans == null || _camera == null)

@@ -96,7 +96,7 @@ namespace UIFight.Part
             /// A null data clears the slot, so an unused half of the row can stay visible but
             /// empty.
             /// </summary>
-            public void SetData(DataFightInfo data, Callback<DataFightInfo, GameObject> callback)
+            public void SetData(DataFightInfo data, Callback<DataFightInfo, GameObject> callback = null)
             {
                 if (root == null)
                 {

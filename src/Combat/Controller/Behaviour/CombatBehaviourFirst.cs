@@ -62,8 +62,8 @@ namespace Combat.Controller.Behaviour
 
             if (this._notify != null)
             {
-                this._notify.add(NTDefine.Die, base.Die);
-                this._notify.add<FightRunData>(NTDefine.AddAndSelectWpon, base.AddAndSelectWpon);
+                this._notify.add(NTDefine.Die, this.Die);
+                this._notify.add<FightRunData>(NTDefine.AddAndSelectWpon, this.AddAndSelectWpon);
                 this._notify.add<RaycastHit, object[]>(NTDefine.UAVDoDamage, this.UAVDoDamage);
                 this._notify.add<RaycastHit, CombatFormUnit>(NTDefine.DoDamage, this.DoDamage);
                 this._notify.add<Equipcontainer, EquipformType>(NTDefine.SelectWeapon, this.SelectWponByNotify);
@@ -79,8 +79,8 @@ namespace Combat.Controller.Behaviour
 
             if (this._notify != null)
             {
-                this._notify.release(NTDefine.Die, base.Die);
-                this._notify.release<FightRunData>(NTDefine.AddAndSelectWpon, base.AddAndSelectWpon);
+                this._notify.release(NTDefine.Die, this.Die);
+                this._notify.release<FightRunData>(NTDefine.AddAndSelectWpon, this.AddAndSelectWpon);
                 this._notify.release<RaycastHit, object[]>(NTDefine.UAVDoDamage, this.UAVDoDamage);
                 this._notify.release<RaycastHit, CombatFormUnit>(NTDefine.DoDamage, this.DoDamage);
                 this._notify.release<Equipcontainer, EquipformType>(NTDefine.SelectWeapon, this.SelectWponByNotify);
