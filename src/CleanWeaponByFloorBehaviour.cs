@@ -15,7 +15,7 @@ public class CleanWeaponByFloorBehaviour : GuideBehaviourBase {
 	{
 		if( NewRoom.RoomManager.Inst.weaponAtFloor != null )
 		{
-			NewRoom.RoomManager.Inst.weaponAtFloor.ClearTotalWpon();
+			NewRoom.RoomManager.Inst.weaponAtFloor.ClearTotalWpon(null);
 		}
 		GuideManager.Inst.RunStepEnd();
 		

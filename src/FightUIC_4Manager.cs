@@ -42,7 +42,7 @@ public class FightUIC_4Manager : BaseWin
         {
             // Ignores taps while an install is already in progress so INSTALL_C_4BOMB is never
             // sent twice.
-            if (NewRoom.RoomManager.Inst.uiManager.installing == GameFightUiEmnu.FixingBombButtonStat.INSTALING)
+            if (NewRoom.RoomManager.Inst.uiManager.isShowFixingBombButton == GameFightUiEmnu.FixingBombButtonStat.INSTALING)
             {
                 return;
             }

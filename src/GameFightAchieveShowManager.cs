@@ -41,7 +41,7 @@ public class GameFightAchieveShowManager : MonoBehaviour
         killnumber = DataFightingAchieveManager.Inst().GetPlayerKillNumber();
 
         UIBattleInfoQueueManager._Instance().EventEnqueue("85",
-                    vIsRifleman, vIsFirstKill, killnumber);
+                    new object[] { vIsRifleman, vIsFirstKill, killnumber });
     }
 
     void ShowUIKillCountInfo(object[] parmas)

@@ -630,7 +630,7 @@ public class UIFightModeRaid : UIFightModeBase
                 goItem = NGUITools.AddChild(parent.gameObject, prefabPlayerItem);
                 goItem.name = playerData.ownerID.ToString();
                 parent.Reposition();
-                List<Fighting.FightPlayerData> lstPlayers = Fighting.FightPlayerDataManager.Inst.GetPlayerList(FightTeam.TeamA, isContainsBoter: false);
+                List<Fighting.FightPlayerData> lstPlayers = Fighting.FightPlayerDataManager.Inst.GetPlayerList(FightTeam.TeamA, containRaidMon: false);
                 // When the team has more than five players, a new row starts hidden until Update
                 // places it in the visible window.
                 if (lstPlayers.Count > 5)

@@ -178,7 +178,7 @@ namespace Fighting
         {
             // The bare name is loaded first and only the URL result is instantiated; returns null
             // if that asset is missing.
-            UnityEngine.GameObject wponObj = ResroucesLoad(wponName, URL._wpon(wponName));
+            UnityEngine.GameObject wponObj = ResroucesLoad(wponName, URL._wpon(wponName, null, false));
             if (wponObj == null) return null;
             FightWponSkin skins = wponObj.GetComponent<FightWponSkin>();
             // The skin material is replaced with one chosen by weapon name and quality before it

@@ -127,9 +127,9 @@ namespace Combat.Game
             // and solo-mode sends share the same 13-field layout.
             int score = ProxyQualifying.Instance.GetCurStageScore(); //当前竞技场所在关卡
             byte modetype = (VRManager._Mode == EVRMode.Normal) ? (byte)0 : (byte)1;
-            string localName = Matrix3.GameProData.Inst().player.me.playerName;
-            int localLevel = Matrix3.GameProData.Inst().player.me.level;
-            int localIcon = Matrix3.GameProData.Inst().player.me.icon;
+            string localName = GameProData.Inst().player.me.playerName;
+            int localLevel = GameProData.Inst().player.me.level;
+            int localIcon = GameProData.Inst().player.me.icon;
 
             int localSocre = 0;
             int gameId = 1;
@@ -137,21 +137,21 @@ namespace Combat.Game
             int camp = 0;
             // Without fight data the defaults gameId 1, round 1, score 0 are sent and selfTeam
             // keeps its previous value.
-            if (Matrix3.GameProData.Inst().DataManagerES.fightData != null)
+            if (GameProData.Inst().DataManagerES.fightData != null)
             {
                 localSocre = mCurrMyScore;
-                gameId = Matrix3.GameProData.Inst().DataManagerES.fightData.gameId;
-                round = Matrix3.GameProData.Inst().DataManagerES.fightData.round;
-                camp = Matrix3.GameProData.Inst().DataManagerES.fightData.camp;
+                gameId = GameProData.Inst().DataManagerES.fightData.gameId;
+                round = GameProData.Inst().DataManagerES.fightData.round;
+                camp = GameProData.Inst().DataManagerES.fightData.camp;
                 string campValue = camp.ToString();
                 // Camp 1 maps to TeamA; any other camp value, including 0, maps to TeamB.
                 PhotonTool.round.selfTeam = (campValue == "1") ? FightTeam.TeamA : FightTeam.TeamB;
             }
 
-            int countryFlagId = Matrix3.GameProData.Inst().player.me.CountryFlagId;
+            int countryFlagId = GameProData.Inst().player.me.CountryFlagId;
             CombatAddition.Addition tAddition = CombatAddition.SetSpecialItmeParameter();
             CombatAddition.SetTimelinessItemParameter(ref tAddition);
-            byte type = (byte)Matrix3.GameProData.Inst().player.me.ISJudge;
+            byte type = (byte)GameProData.Inst().player.me.ISJudge;
 
             PhotonEventCall.SendToServer((byte)AssistCode.G10Enter, new object[]
             {

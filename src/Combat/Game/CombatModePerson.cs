@@ -149,31 +149,31 @@ namespace Combat.Game
         public override void Send_EnterBattle()
         {
             // Free-for-all sends no team, and selfTeam is cleared before the payload is built.
-            PhotonTool.round.selfTeam = Matrix3.FightTeam.None;
+            PhotonTool.round.selfTeam = FightTeam.None;
 
             int score = ProxyQualifying.Instance.GetCurStageScore(); //当前竞技场所在关卡
             byte modetype = (VRManager._Mode == EVRMode.Normal) ? (byte)0 : (byte)1;
-            string localName = Matrix3.GameProData.Inst().player.me.playerName;
-            int localLevel = Matrix3.GameProData.Inst().player.me.level;
-            int localIcon = Matrix3.GameProData.Inst().player.me.icon;
+            string localName = GameProData.Inst().player.me.playerName;
+            int localLevel = GameProData.Inst().player.me.level;
+            int localIcon = GameProData.Inst().player.me.icon;
 
             int localSocre = 1000;
             int gameId = 1;
             int round = 1;
             // The stored score is sent only in "Person" game mode with fight data; otherwise 1000
             // is sent.
-            if (PhotonTool.lastRoomData.gameMode == "Person" && Matrix3.GameProData.Inst().DataManagerES.fightData != null)
+            if (PhotonTool.lastRoomData.gameMode == "Person" && GameProData.Inst().DataManagerES.fightData != null)
             {
                 localSocre = mCurrMyScore;
-                gameId = Matrix3.GameProData.Inst().DataManagerES.fightData.gameId;
-                round = Matrix3.GameProData.Inst().DataManagerES.fightData.round;
+                gameId = GameProData.Inst().DataManagerES.fightData.gameId;
+                round = GameProData.Inst().DataManagerES.fightData.round;
             }
 
 
-            int countryFlagId = Matrix3.GameProData.Inst().player.me.CountryFlagId;
+            int countryFlagId = GameProData.Inst().player.me.CountryFlagId;
             CombatAddition.Addition tAddition = CombatAddition.SetSpecialItmeParameter();
             CombatAddition.SetTimelinessItemParameter(ref tAddition);
-            byte type = (byte)Matrix3.GameProData.Inst().player.me.ISJudge;
+            byte type = (byte)GameProData.Inst().player.me.ISJudge;
 
             PhotonEventCall.SendToServer((byte)AssistCode.G10Enter, new object[]
             {

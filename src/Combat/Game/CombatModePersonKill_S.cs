@@ -124,7 +124,7 @@ namespace Combat.Game
                 _bot.FightData.team = FightTeam.None;
                 _bot.gameObject.layer = 10;
                 _bot.FightData.wponID = CombatTool.firstCache.curWeaponItem.baseID;
-                _bot.FightData.icon = Matrix3.GameProData.Inst().player.me.icon;
+                _bot.FightData.icon = GameProData.Inst().player.me.icon;
                 CombatManager.Inst.other.hpMgr.Add(controller);
                 // Player shot hits are forwarded as PVE combat events so bot logic can react to
                 // them.

@@ -139,7 +139,7 @@ namespace Combat.Game
 
             EventNotify.Broadcastmsg(EventConst.UpdateItemCount, GameProData.Inst().raidDataManager.GetItemCout());
 
-            BroadcastMsg.Instance.AddListener(LogicServerEvt.RaidItemUse.ToString(), NetReceiveItemUse);
+            BroadcastMsg.Instance.AddListener<MsgBase>(LogicServerEvt.RaidItemUse.ToString(), NetReceiveItemUse);
         }
 
         private void NetReceiveItemUse(MsgBase msg)
@@ -403,7 +403,7 @@ namespace Combat.Game
             base.Clear();
             ResetTimer(_dieWait);
             ModeNotify.Release(ModeEvent.GodTimeFinish, OnFirstPlayerGodTimeFinish);
-            BroadcastMsg.Instance.ReleaseListener(LogicServerEvt.RaidItemUse.ToString(), NetReceiveItemUse);
+            BroadcastMsg.Instance.ReleaseListener<MsgBase>(LogicServerEvt.RaidItemUse.ToString(), NetReceiveItemUse);
         }
 
         #region 客户端网络数据接收

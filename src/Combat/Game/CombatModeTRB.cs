@@ -93,7 +93,7 @@ namespace Combat.Game
             Vector3 position = ctrl.self.position;
             Quaternion rotation = ctrl.recoil.rotate.targQua;
 			//1为 BS_SETTED
-			PhotonEventCall.SendToServer(PhotonSendCode.SetBoomState,(byte)NormalEnumClass.BoomState.BS_SETTED,position,rotation,PhotonTool.round.C4IsInArea);
+			PhotonEventCall.SendToServer(PhotonSendCode.SetBoomState, new object[] { (byte)NormalEnumClass.BoomState.BS_SETTED,position,rotation,PhotonTool.round.C4IsInArea });
 			new NetSendC4Install();
 		}
 		/// <summary>

@@ -93,6 +93,15 @@ namespace UIFight.Part
                 CrosshairSnipe.RefreshUseMask(this, OnSnipeLoaded);
         }
 
+        /// <summary>
+        /// Loads the overlay of a watched player's weapon form (the observer view); the form id
+        /// alone picks the prefab, and the overlay opens or closes with fovType.
+        /// </summary>
+        public void InitSnipeUIData(int wponID, int formID)
+        {
+            CrosshairSnipe.RefreshUseMaskByFormId(formID, this, OnSnipeLoaded);
+        }
+
         public void HShoot(bool bShoot)
         {
             if (_cur != null)
