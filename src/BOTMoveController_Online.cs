@@ -59,6 +59,18 @@ public class BOTMoveController_Online : MoveControllerBase
         GotoDestination(pos, null);
     }
 
+    /// <summary>
+    /// Moves the bot's root by offset in its own space, as Transform.Translate does (a raid
+    /// monster's jump carries it forward this way).
+    /// </summary>
+    public void Translate(Vector3 offset)
+    {
+        if (_ai != null)
+        {
+            _ai.transform.Translate(offset);
+        }
+    }
+
     public void Stop()
     {
         _moving = false;

@@ -93,7 +93,7 @@ public class GuideAIBase : BOTBase
         _animaCtrl = new BOTAnimatorController();
         _animaCtrl.Init(this, GetComponentInChildren<ThirdAnimatorManager>());
         // Needs WeaponId set first so the animator picks the matching weapon animation set.
-        _animaCtrl.ChangeWeaponAnima(_wponCtrl.WeaponId);
+        ((BOTAnimatorController)_animaCtrl).ChangeWeaponAnima(_wponCtrl.WeaponId);
         
         FightTools.SetTag(this.gameObject, _fightData.team);
 

@@ -42,7 +42,7 @@ public class ThirdAnimatorManager : MonoBehaviour
 
 		// A non-normal walk type takes over the WalkType parameter; otherwise the
 		// additional-animation value is sent in that slot.
-		if (_data.WalkType != EWalkType.Normal)
+		if ((int)_data.WalkType != (int)EWalkType.Normal)
 		{
             walkTag = (int)_data.WalkType;
 		}

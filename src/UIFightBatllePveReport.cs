@@ -96,7 +96,7 @@ public class UIFightBatllePveReport : UIFightBatlleReport
             EquipTool.GetTipsUIBaseByID(data.id, ref itemData);
             itemData.num = data.count;
             UITools.ParseDataToTimes(itemData.num, itemData.type);
-            cmp.SetData(itemData);
+            cmp.SetData(itemData, i);
         }
 
         (this.tcGrid as UIGrid).repositionNow = true;

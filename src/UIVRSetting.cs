@@ -72,7 +72,7 @@ public class UIVRSetting : CSUI.Core.UIBaseWindow
 
     public void OnDestroy()
     {
-        EventNotify.Release((ushort)EVENT_TYPE.PRESS_SELECT_UIVR, BtnClose);
+        EventNotify.Release<EJoyBtnAct>((ushort)EVENT_TYPE.PRESS_SELECT_UIVR, BtnClose);
         EventNotify.Release((ushort)EVENT_TYPE.RESERVE_MOJING_UIVR);
         EventNotify.Release((ushort)EVENT_TYPE.BTN_CLICKED_UIVR);
         EventNotify.Release((ushort)EVENT_TYPE.PRESS_START_UIVR);

@@ -19,6 +19,13 @@ namespace Fighting
         public FireRay fireRay = new FireRay();
 
         /// <summary>
+        /// Debug trace, as MonoDebug.Log: it writes nothing.
+        /// </summary>
+        protected void Log(string method, object content)
+        {
+        }
+
+        /// <summary>
         /// Returns true unless a subclass overrides it.
         /// </summary>
         public virtual bool isMine

@@ -346,7 +346,7 @@ namespace Combat.Controller.Viewer
                         continue;
                     }
 
-                    if (item.judgeMode != Fighting.EPlayerJudgeMode.PLAYER)
+                    if (item.judgeMode != Combat.Enum.Judge.None)
                     {
                         continue;
                     }
