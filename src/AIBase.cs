@@ -161,7 +161,7 @@ public class AIBase : BasicController
 	public void PlayPlayerSound(EPlayerSoundType type,FightTeam team)
 	{
         // Sounds come from the first player's current skin, not this bot's own skin.
-        Character character = combatSkinCharacter.GetPlayerCharacterData(((FightController)CombatTool.first).skin.curID, EInfType.HumanNormal, team);
+        Character character = combatSkinCharacter.GetPlayerCharacterData(((Combat.Controller.FightController)CombatTool.first).skin.curID, EInfType.HumanNormal, team);
 		if (_playerSound == null)
 		{
 			_playerSound = GetComponentInChildren<PlayerSound>();

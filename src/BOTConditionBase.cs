@@ -72,6 +72,25 @@ public class BOTConditionBase
         return GameResult.Gaming;
     }
 
+    /// <summary>
+    /// When the round time runs out before conNum is reached: the team with the higher value wins
+    /// (sent as ConditionReach does); equal values decide nothing.
+    /// </summary>
+    public virtual void CalculateResult()
+    {
+        if (_finish)
+        {
+            return;
+        }
+        int teamA;
+        int teamB;
+        GetTeamValues(out teamA, out teamB);
+        if (teamA != teamB)
+        {
+            ConditionReach(teamA > teamB ? GameResult.TeamA_Win : GameResult.TeamB_Win);
+        }
+    }
+
     protected virtual void ConditionReach(GameResult result)
     {
         if (!_finish)

@@ -378,7 +378,7 @@ public class BasicModelControl : BasicModel, IBasicModel
 
 		RoundEnd ();
 
-        DispatchEvent(EventCode.PlayerStopMove, new object[] { PhotonTool.round.winTeam });
+        DispatchEvent(EventCode.PlayerStopMove.ToString(), new object[] { PhotonTool.round.winTeam });
         
 		// Only the winning side's clients report the win.
 		if (PhotonTool.round.winTeam == PhotonTool.round.selfTeam) {

@@ -182,7 +182,7 @@ public class UavSkillBehaviour : UavBehaviourBase
         }
         if (muzzFlash == null)
         {
-            GameObject obj = Instantiate(Resources.Load("Prefabs/muzzle/muzzle1")) as GameObject;
+            GameObject obj = Object.Instantiate(Resources.Load("Prefabs/muzzle/muzzle1")) as GameObject;
             muzzFlash = obj.GetComponent<MuzzleFlash>();
             muzzFlash.duration = 3f;
         }

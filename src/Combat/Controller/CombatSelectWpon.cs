@@ -119,7 +119,7 @@ namespace Combat.Controller
 				m.movement.walkSpeed = m.inputCrouch ? m.crouch.speed : (m.inputSlowWalk ? slow : m.idle.speed);
 				m.jumping.baseHeight = _ctrl.skinMgr.lastSkin.person.jump * (1 / 10f);
 				// The Wl mode overrides the jump height with a fixed 4.5.
-				m.jumping.baseHeight = PhotonTool.lastRoomData.gameMode == PhotonTool.GameMode.Wl ? 4.5f : m.jumping.baseHeight;
+				m.jumping.baseHeight = PhotonTool.lastRoomData.gameMode == GameMode.Wl.ToString() ? 4.5f : m.jumping.baseHeight;
 				var op = CombatTool.RPC_SelectWpon(wpon, skin, fd);
 				_ctrl.notify.broadcast(ControllerEvent.RPCInitWpon, op);
 			}

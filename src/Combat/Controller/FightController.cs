@@ -276,7 +276,7 @@ namespace Combat.Controller
 			Ghost[] objs = (Ghost[])gameObject.GetComponentsInChildren<Ghost>();
 			foreach (Ghost item in objs)
 			{
-					item.SetIdleState(isSneak);
+					item.SetIdleState(isSneak, ctrlMode == CtrlMode.First);
 			}
 
 			if (blend.walkType == NewAnimBlend.EWalkType.Jump)

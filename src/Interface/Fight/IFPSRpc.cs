@@ -21,6 +21,10 @@ namespace Interface.Fight
         /// <param name="data"></param>
         void RPC_UpperAnim(object[] data);
         /// <summary>
+        /// RPC播放动画: the state as a byte and the killer id (-1 for a death act)
+        /// </summary>
+        void RPC_UpperAnim(NewAnimBlend.EUpperState state, int killerId);
+        /// <summary>
         /// RPC角色复活
         /// </summary>
         void RPC_Reborn(object[] data);

@@ -46,7 +46,7 @@ namespace Combat.Drop.Wpon
 
             // Held for the drop's lifetime as the payload keyed by the drop's orderID.
             data = new object[] { drop.orderID };
-            parabola.AddForce(velocity, 0.15f);
+            parabola.AddForce(velocity, 0.15f, false);
             enable = true;
         }
 
