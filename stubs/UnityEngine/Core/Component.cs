@@ -53,6 +53,11 @@ namespace UnityEngine
 			get { return GetComponent<Animation>(); }
 		}
 
+		public Camera camera
+		{
+			get { return GetComponent<Camera>(); }
+		}
+
 		public ParticleSystem particleSystem
 		{
 			get { return GetComponent<ParticleSystem>(); }

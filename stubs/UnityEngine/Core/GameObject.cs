@@ -52,6 +52,16 @@ namespace UnityEngine
 			get { return GetComponent<AudioSource>(); }
 		}
 
+		public Collider collider
+		{
+			get { return GetComponent<Collider>(); }
+		}
+
+		public Animation animation
+		{
+			get { return GetComponent<Animation>(); }
+		}
+
 		public int layer { get; set; }
 
 		public string tag

@@ -61,10 +61,12 @@ namespace UnityEngine
 		private readonly Dictionary<int, bool> m_Bools = new Dictionary<int, bool>();
 		private readonly HashSet<int> m_Triggers = new HashSet<int>();
 		private readonly Dictionary<int, int> m_LayerState = new Dictionary<int, int>();
+		private readonly Dictionary<int, float> m_LayerWeights = new Dictionary<int, float>();
 		private float m_Speed = 1f;
 
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 		public AnimatorCullingMode cullingMode { get; set; }
+		public bool applyRootMotion { get; set; }
 		public float speed { get { return m_Speed; } set { m_Speed = value; } }
 
 		public static int StringToHash(string name)
@@ -81,6 +83,15 @@ namespace UnityEngine
 
 		public void SetFloat(string name, float value) { m_Floats[StringToHash(name)] = value; }
 		public void SetFloat(int id, float value) { m_Floats[id] = value; }
+
+		// The damped form moves the parameter toward the value, by the share of the damp time that deltaTime covers.
+		public void SetFloat(int id, float value, float dampTime, float deltaTime)
+		{
+			float current = GetFloat(id);
+			float t = dampTime > 0f ? Mathf.Clamp01(deltaTime / dampTime) : 1f;
+			m_Floats[id] = current + (value - current) * t;
+		}
+
 		public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
 		public float GetFloat(int id) { float v; return m_Floats.TryGetValue(id, out v) ? v : 0f; }
 		public void SetInteger(string name, int value) { m_Ints[StringToHash(name)] = value; }
@@ -116,6 +127,14 @@ namespace UnityEngine
 				info.m_Hash = h;
 			return info;
 		}
+
+		// No transitions run in the stand-in, so there is never a next state: an empty state info.
+		public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex)
+		{
+			return new AnimatorStateInfo();
+		}
+
+		public void SetLayerWeight(int layerIndex, float weight) { m_LayerWeights[layerIndex] = weight; }
 
 		public void Rebind() { m_LayerState.Clear(); }
 		public void StopPlayback() { }
@@ -194,6 +213,7 @@ namespace UnityEngine
 		public void CrossFade(string animation, float fadeLength) { Play(animation); }
 		public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation); }
 		public AnimationState CrossFadeQueued(string animation) { Play(animation); return Find(animation); }
+		public AnimationState CrossFadeQueued(string animation, float fadeLength) { return CrossFadeQueued(animation); }
 		public bool IsPlaying(string name) { return m_Playing != null && m_Playing.name == name; }
 
 		public void Stop()

@@ -24,6 +24,7 @@ namespace UnityEngine
 		private Rect m_Rect = new Rect(0f, 0f, 1f, 1f);
 		private int m_CullingMask = -1;
 		private CameraClearFlags m_ClearFlags = CameraClearFlags.Skybox;
+		private readonly float[] m_LayerCullDistances = new float[32];
 
 		public Camera()
 		{
@@ -76,6 +77,13 @@ namespace UnityEngine
 		public Color backgroundColor { get; set; }
 		public RenderTexture targetTexture { get; set; }
 		public Rect rect { get { return m_Rect; } set { m_Rect = value; } }
+
+		// One distance a layer (0 = the far plane); like the engine, the array is copied in and out.
+		public float[] layerCullDistances
+		{
+			get { return (float[])m_LayerCullDistances.Clone(); }
+			set { Array.Copy(value, m_LayerCullDistances, Math.Min(value.Length, m_LayerCullDistances.Length)); }
+		}
 
 		public Rect pixelRect
 		{
