@@ -76,6 +76,11 @@ static public class NGUITools
 		return null;
 	}
 
+	static public T FindInParents<T>(Transform trans) where T : Component
+	{
+		return trans != null ? FindInParents<T>(trans.gameObject) : null;
+	}
+
 	static public void SetDirty(Object obj) { }
 
 	static public void SetActive(GameObject go, bool state)
@@ -88,7 +93,7 @@ static public class NGUITools
 		return mb != null && mb.enabled && mb.gameObject.activeInHierarchy;
 	}
 
-	static public bool GetActive(GameObject go)
+	static public bool GetActive(this GameObject go)
 	{
 		return go != null && go.activeInHierarchy;
 	}

@@ -135,6 +135,13 @@ public class TweenAlpha : UITweener
 		return comp;
 	}
 
+	static public TweenAlpha Begin(GameObject go, float duration, float alpha, float delay)
+	{
+		TweenAlpha comp = Begin(go, duration, alpha);
+		comp.delay = delay;
+		return comp;
+	}
+
 	public override void SetStartToCurrentValue() { from = value; }
 
 	public override void SetEndToCurrentValue() { to = value; }

@@ -94,6 +94,21 @@ public class UIGrid : UIWidgetContainer
 		Reposition();
 	}
 
+	// The grid's sorting always applies when it lays out its children, so sort adds nothing here.
+	public void AddChild(Transform trans, bool sort)
+	{
+		AddChild(trans);
+	}
+
+	// Takes the child out of the layout (it stays parented to the grid) and lays out the rest.
+	public bool RemoveChild(Transform t)
+	{
+		List<Transform> list = GetChildList();
+		if (!list.Remove(t)) return false;
+		ResetPosition(list);
+		return true;
+	}
+
 	static public int SortByName(Transform a, Transform b) { return string.Compare(a.name, b.name, StringComparison.Ordinal); }
 	static public int SortHorizontal(Transform a, Transform b) { return a.localPosition.x.CompareTo(b.localPosition.x); }
 	static public int SortVertical(Transform a, Transform b) { return b.localPosition.y.CompareTo(a.localPosition.y); }
@@ -117,7 +132,11 @@ public class UIGrid : UIWidgetContainer
 	public void Reposition()
 	{
 		mReposition = false;
-		List<Transform> list = GetChildList();
+		ResetPosition(GetChildList());
+	}
+
+	void ResetPosition(List<Transform> list)
+	{
 		int x = 0;
 		int y = 0;
 		for (int i = 0; i < list.Count; ++i)

@@ -95,4 +95,12 @@ public class UILabel : UIWidget
 	{
 		return null;
 	}
+
+	/// <summary>
+	/// The project's hook after a language's font is swapped in; the text and font are kept already, and nothing is
+	/// printed, so there is nothing to redo.
+	/// </summary>
+	public void OnRefreshLanguage()
+	{
+	}
 }

@@ -41,4 +41,11 @@ public abstract class UIRect : MonoBehaviour
 	{
 		get { return leftAnchor.target != null || rightAnchor.target != null || topAnchor.target != null || bottomAnchor.target != null; }
 	}
+
+	/// <summary>
+	/// The per-frame refresh (also called directly); no geometry is built, so there is nothing to redo.
+	/// </summary>
+	public void Update()
+	{
+	}
 }

@@ -33,4 +33,12 @@ public class UISprite : UIBasicSprite
 			height = sp.height + sp.paddingTop + sp.paddingBottom;
 		}
 	}
+
+	/// <summary>
+	/// The project's form; its callers pass false and set the scale themselves afterwards: sized as above.
+	/// </summary>
+	public void MakePixelPerfect(bool flag)
+	{
+		MakePixelPerfect();
+	}
 }

@@ -140,6 +140,16 @@ public abstract class UITweener : MonoBehaviour
 		EventDelegate.Set(onFinished, del);
 	}
 
+	public void SetOnFinished(EventDelegate del)
+	{
+		EventDelegate.Set(onFinished, del);
+	}
+
+	public void AddOnFinished(EventDelegate.Callback del)
+	{
+		EventDelegate.Add(onFinished, del);
+	}
+
 	void OnDisable()
 	{
 		mStarted = false;
