@@ -3,7 +3,7 @@ using System.Text;
 using System;
 using UnityEngine;
 
-public class BugCollect : UnityException
+public class BugCollect : MonoBehaviour
 {
     public static System.String battleStartTime;
 

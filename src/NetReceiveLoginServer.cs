@@ -27,7 +27,7 @@ public class NetReceiveLoginServer
             // The old client is closed before connecting to dbInfo, so there is never more than
             // one open connection.
             PhotonTool.clinet.Close();
-            PhotonTool.connect.SetConnect(dbInfo, flag, ServerType.GameServer);
+            PhotonTool.connect.SetConnect(dbInfo, flag, CS.ServerType.GameServer);
         }
         catch (System.Exception e)
         {

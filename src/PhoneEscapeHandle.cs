@@ -242,7 +242,7 @@ public class PhoneEscapeHandle
     }
 
     // 处理提示框返回
-    public static void OpenSub(MonoBehaviour mono, string mothedName, UnityEngine.Object param1, object param2, HudType parent = HudType.WindowID_Invaild)
+    public static void OpenSub(MonoBehaviour mono, string mothedName, UnityEngine.Object param1 = null, object param2 = null, HudType parent = HudType.WindowID_Invaild)
     {
         WinRecordSub item;
         item = new WinRecordSub();

@@ -65,75 +65,75 @@ public class ProxyQualifying : ProxyBase
 
     public override void AddListener()
     {
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_SEND_ADD_FRIEND_LIST).ToString(), OnApplyAddsFriendOther);
+        BroadcastMsg.Instance.AddListener<object>(((ushort)NetMsg.MSG_SEND_ADD_FRIEND_LIST).ToString(), OnApplyAddsFriendOther);
         
         //增加等待房间玩家
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_REVEIVE_ADD_MATCH_QUALFING).ToString(), OnMsgWaitRoomMemberJoinReq);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_REVEIVE_ADD_MATCH_QUALFING).ToString(), OnMsgWaitRoomMemberJoinReq);
         //移除等待房间玩家
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_REVEIVE_REMOVE_MATCH_QUALFING).ToString(), OnMsgWaitRoomMemberJoinRemove);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_REVEIVE_REMOVE_MATCH_QUALFING).ToString(), OnMsgWaitRoomMemberJoinRemove);
         //决斗场邀约数据
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_REVEIVE_QUALFING_INVITE_MEMBER).ToString(), OnMsgGetQualifyingInviteData);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_REVEIVE_QUALFING_INVITE_MEMBER).ToString(), OnMsgGetQualifyingInviteData);
 
         //玩家准备战斗
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_RECEIVE_READY).ToString(), OnMsgReadyFight);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_RECEIVE_READY).ToString(), OnMsgReadyFight);
         //玩家取消战斗
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_RECEIVE_CANCEL_READY).ToString(), OnMsgCancelReadyFight);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_RECEIVE_CANCEL_READY).ToString(), OnMsgCancelReadyFight);
         //玩家发布聊天信息
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_RECEIVE_QUALIFYING_CHAT_TEAM).ToString(), OnMsgChatTeam);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_RECEIVE_QUALIFYING_CHAT_TEAM).ToString(), OnMsgChatTeam);
         //创建决斗场 双排小队数据
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_GET_TEAM_QUALIFYING_DATA).ToString(), OnMsgGetTeamQualifyingData);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_GET_TEAM_QUALIFYING_DATA).ToString(), OnMsgGetTeamQualifyingData);
 
         #region 双排小队系统
         //创建小队
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_RECEIVE_CREATE_QUALIFYING).ToString(), OnMsgCreateTeam);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_RECEIVE_CREATE_QUALIFYING).ToString(), OnMsgCreateTeam);
         //离开小队
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_RECEIVE_LEAVE_QUALIFYING).ToString(), OnMsgLeftTeam);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_RECEIVE_LEAVE_QUALIFYING).ToString(), OnMsgLeftTeam);
         //踢人
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_RECEIVE_KICK_QUALIFYING).ToString(), OnMsgKickTeam);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_RECEIVE_KICK_QUALIFYING).ToString(), OnMsgKickTeam);
         //准备
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_RECEIVE_READY_QUALIFYING).ToString(), OnMsgPlayerReady);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_RECEIVE_READY_QUALIFYING).ToString(), OnMsgPlayerReady);
         //取消准备
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_RECEIVE_CANCEL_READY_QUALIFYING).ToString(), OnMsgCanCelReadyTeam);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_RECEIVE_CANCEL_READY_QUALIFYING).ToString(), OnMsgCanCelReadyTeam);
         //匹配
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_RECEIVE_QUALIFYING_MATCH).ToString(), OnMsgMatchTeam);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_RECEIVE_QUALIFYING_MATCH).ToString(), OnMsgMatchTeam);
         //取消匹配
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_RECEIVE_CANCEL_QUALIFYING_MATCH).ToString(), OnMsgQualifyCancleMatch);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_RECEIVE_CANCEL_QUALIFYING_MATCH).ToString(), OnMsgQualifyCancleMatch);
         //聊天
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_RECEIVE_CHAT_QUALIFYING_TEAM).ToString(), OnMsgPlayerChat);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_RECEIVE_CHAT_QUALIFYING_TEAM).ToString(), OnMsgPlayerChat);
         //邀请
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_RECEIVE_INVITE_QUALIFYING_TEAM).ToString(), OnMsgInviteTeam);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_RECEIVE_INVITE_QUALIFYING_TEAM).ToString(), OnMsgInviteTeam);
         //回应邀请
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_RECEIVE_ACCEPTED_INVITE_QUALIFYING_TEAM).ToString(), OnMsgAcceptedInviteTeam);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_RECEIVE_ACCEPTED_INVITE_QUALIFYING_TEAM).ToString(), OnMsgAcceptedInviteTeam);
 
         //双排积分数据
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_QUALIFYING_SCORE_DATA).ToString(), OnMsgQualifyingScoreData);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_QUALIFYING_SCORE_DATA).ToString(), OnMsgQualifyingScoreData);
         //双排进战斗数据
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_QUALIFYING_GAME_DATA).ToString(), OnMsgQualifyingGameData);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_QUALIFYING_GAME_DATA).ToString(), OnMsgQualifyingGameData);
 
         //双排邀约玩家状态
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_QUALIFYING_PLAYER_STATE).ToString(), OnMsgQualifyingPlayerState);
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_QUALIFYING_BE_REFUSED_INVITE).ToString(), OnMsgQualifyingBeRefusedInvite);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_QUALIFYING_PLAYER_STATE).ToString(), OnMsgQualifyingPlayerState);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_QUALIFYING_BE_REFUSED_INVITE).ToString(), OnMsgQualifyingBeRefusedInvite);
 
         //玩家随机迎击倒数时间
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_QUALIFYING_READY_TIME).ToString(), OnMsgQualifyingReadyTime);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_QUALIFYING_READY_TIME).ToString(), OnMsgQualifyingReadyTime);
 
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_OFFLINE_REMIND_ENTER_QUALIFYING_GAME).ToString(), OnMsgOfflineRemindEnterQualifyingGame);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_OFFLINE_REMIND_ENTER_QUALIFYING_GAME).ToString(), OnMsgOfflineRemindEnterQualifyingGame);
 
         //双排进战斗数据
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_QUALIFYING_ENTER_FIGHT).ToString(), OnMsgQualifyingEnterFight);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_QUALIFYING_ENTER_FIGHT).ToString(), OnMsgQualifyingEnterFight);
 
         //玩家逃跑取消匹配
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_QUALIFYING_CANCEL_MATCH).ToString(), OnMsgQualifyingCancelMatch);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_QUALIFYING_CANCEL_MATCH).ToString(), OnMsgQualifyingCancelMatch);
         //玩家逃跑时间
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_QUALIFYING_ESCAPE_TIME).ToString(), OnMsgQualifyingEscapeTime);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_QUALIFYING_ESCAPE_TIME).ToString(), OnMsgQualifyingEscapeTime);
         //玩家双排匹配信息
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_QUALIFYING_MATCH_INFO).ToString(), OnMsgQualifyingMatchInfo);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_QUALIFYING_MATCH_INFO).ToString(), OnMsgQualifyingMatchInfo);
 
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_QUALIFYING_MATCH_TIME_OUT).ToString(), OnMsgQualifyingMatchTimeOut);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_QUALIFYING_MATCH_TIME_OUT).ToString(), OnMsgQualifyingMatchTimeOut);
       
         //排位赛排名数据
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_GET_QUALIFYING_RANK_DATA).ToString(), OnQualifyingRankData);
-        BroadcastMsg.Instance.AddListener(((ushort)NetMsg.MSG_QUALIFYING_WEEK_HONOR_DATA).ToString(), OnMsgQualifyingWeekHonorData);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_GET_QUALIFYING_RANK_DATA).ToString(), OnQualifyingRankData);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)NetMsg.MSG_QUALIFYING_WEEK_HONOR_DATA).ToString(), OnMsgQualifyingWeekHonorData);
         #endregion
 
     }
@@ -141,75 +141,75 @@ public class ProxyQualifying : ProxyBase
     public override void ReleaseListener()
     {
 
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_SEND_ADD_FRIEND_LIST).ToString(), OnApplyAddsFriendOther);
+        BroadcastMsg.Instance.ReleaseListener<object>(((ushort)NetMsg.MSG_SEND_ADD_FRIEND_LIST).ToString(), OnApplyAddsFriendOther);
         //增加等待房间玩家
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_REVEIVE_ADD_MATCH_QUALFING).ToString(), OnMsgWaitRoomMemberJoinReq);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_REVEIVE_ADD_MATCH_QUALFING).ToString(), OnMsgWaitRoomMemberJoinReq);
 
         //移除等待房间玩家
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_REVEIVE_REMOVE_MATCH_QUALFING).ToString(), OnMsgWaitRoomMemberJoinRemove);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_REVEIVE_REMOVE_MATCH_QUALFING).ToString(), OnMsgWaitRoomMemberJoinRemove);
 
         //决斗场邀约数据
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_REVEIVE_QUALFING_INVITE_MEMBER).ToString(), OnMsgGetQualifyingInviteData);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_REVEIVE_QUALFING_INVITE_MEMBER).ToString(), OnMsgGetQualifyingInviteData);
 
         //玩家准备战斗
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_RECEIVE_READY).ToString(), OnMsgReadyFight);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_RECEIVE_READY).ToString(), OnMsgReadyFight);
         //玩家取消战斗
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_RECEIVE_CANCEL_READY).ToString(), OnMsgCancelReadyFight);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_RECEIVE_CANCEL_READY).ToString(), OnMsgCancelReadyFight);
         //玩家发布聊天信息
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_RECEIVE_QUALIFYING_CHAT_TEAM).ToString(), OnMsgChatTeam);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_RECEIVE_QUALIFYING_CHAT_TEAM).ToString(), OnMsgChatTeam);
         //创建决斗场 双排小队数据
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_GET_TEAM_QUALIFYING_DATA).ToString(), OnMsgGetTeamQualifyingData);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_GET_TEAM_QUALIFYING_DATA).ToString(), OnMsgGetTeamQualifyingData);
 
         #region 双排小队系统
         //创建小队
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_RECEIVE_CREATE_QUALIFYING).ToString(), OnMsgCreateTeam);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_RECEIVE_CREATE_QUALIFYING).ToString(), OnMsgCreateTeam);
         //离开小队
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_RECEIVE_LEAVE_QUALIFYING).ToString(), OnMsgLeftTeam);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_RECEIVE_LEAVE_QUALIFYING).ToString(), OnMsgLeftTeam);
         //踢人
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_RECEIVE_KICK_QUALIFYING).ToString(), OnMsgKickTeam);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_RECEIVE_KICK_QUALIFYING).ToString(), OnMsgKickTeam);
         //准备
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_RECEIVE_READY_QUALIFYING).ToString(), OnMsgPlayerReady);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_RECEIVE_READY_QUALIFYING).ToString(), OnMsgPlayerReady);
         //取消准备
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_RECEIVE_CANCEL_READY_QUALIFYING).ToString(), OnMsgCanCelReadyTeam);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_RECEIVE_CANCEL_READY_QUALIFYING).ToString(), OnMsgCanCelReadyTeam);
         //匹配
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_RECEIVE_QUALIFYING_MATCH).ToString(), OnMsgMatchTeam);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_RECEIVE_QUALIFYING_MATCH).ToString(), OnMsgMatchTeam);
         //取消匹配
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_RECEIVE_CANCEL_QUALIFYING_MATCH).ToString(), OnMsgQualifyCancleMatch);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_RECEIVE_CANCEL_QUALIFYING_MATCH).ToString(), OnMsgQualifyCancleMatch);
         //聊天
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_RECEIVE_CHAT_QUALIFYING_TEAM).ToString(), OnMsgPlayerChat);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_RECEIVE_CHAT_QUALIFYING_TEAM).ToString(), OnMsgPlayerChat);
         //邀请
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_RECEIVE_INVITE_QUALIFYING_TEAM).ToString(), OnMsgInviteTeam);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_RECEIVE_INVITE_QUALIFYING_TEAM).ToString(), OnMsgInviteTeam);
         //回应邀请
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_RECEIVE_ACCEPTED_INVITE_QUALIFYING_TEAM).ToString(), OnMsgAcceptedInviteTeam);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_RECEIVE_ACCEPTED_INVITE_QUALIFYING_TEAM).ToString(), OnMsgAcceptedInviteTeam);
         //双排积分数据
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_QUALIFYING_SCORE_DATA).ToString(), OnMsgQualifyingScoreData);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_QUALIFYING_SCORE_DATA).ToString(), OnMsgQualifyingScoreData);
         //双排进战斗数据
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_QUALIFYING_GAME_DATA).ToString(), OnMsgQualifyingGameData);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_QUALIFYING_GAME_DATA).ToString(), OnMsgQualifyingGameData);
 
         //双排邀约玩家状态
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_QUALIFYING_PLAYER_STATE).ToString(), OnMsgQualifyingPlayerState);
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_QUALIFYING_BE_REFUSED_INVITE).ToString(), OnMsgQualifyingBeRefusedInvite);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_QUALIFYING_PLAYER_STATE).ToString(), OnMsgQualifyingPlayerState);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_QUALIFYING_BE_REFUSED_INVITE).ToString(), OnMsgQualifyingBeRefusedInvite);
 
         //玩家随机迎击倒数时间
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_QUALIFYING_READY_TIME).ToString(), OnMsgQualifyingReadyTime);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_QUALIFYING_READY_TIME).ToString(), OnMsgQualifyingReadyTime);
 
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_OFFLINE_REMIND_ENTER_QUALIFYING_GAME).ToString(), OnMsgOfflineRemindEnterQualifyingGame);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_OFFLINE_REMIND_ENTER_QUALIFYING_GAME).ToString(), OnMsgOfflineRemindEnterQualifyingGame);
 
 
         //双排进战斗数据
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_QUALIFYING_ENTER_FIGHT).ToString(), OnMsgQualifyingEnterFight);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_QUALIFYING_ENTER_FIGHT).ToString(), OnMsgQualifyingEnterFight);
 
         //玩家逃跑取消匹配
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_QUALIFYING_CANCEL_MATCH).ToString(), OnMsgQualifyingCancelMatch);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_QUALIFYING_CANCEL_MATCH).ToString(), OnMsgQualifyingCancelMatch);
         //玩家逃跑时间
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_QUALIFYING_ESCAPE_TIME).ToString(), OnMsgQualifyingEscapeTime);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_QUALIFYING_ESCAPE_TIME).ToString(), OnMsgQualifyingEscapeTime);
         //玩家双排匹配信息
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_QUALIFYING_MATCH_INFO).ToString(), OnMsgQualifyingMatchInfo);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_QUALIFYING_MATCH_INFO).ToString(), OnMsgQualifyingMatchInfo);
 
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_QUALIFYING_MATCH_TIME_OUT).ToString(), OnMsgQualifyingMatchTimeOut);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_QUALIFYING_MATCH_TIME_OUT).ToString(), OnMsgQualifyingMatchTimeOut);
         //排位赛排名数据
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_GET_QUALIFYING_RANK_DATA).ToString(), OnQualifyingRankData);
-        BroadcastMsg.Instance.ReleaseListener(((ushort)NetMsg.MSG_QUALIFYING_WEEK_HONOR_DATA).ToString(), OnMsgQualifyingWeekHonorData);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_GET_QUALIFYING_RANK_DATA).ToString(), OnQualifyingRankData);
+        BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)NetMsg.MSG_QUALIFYING_WEEK_HONOR_DATA).ToString(), OnMsgQualifyingWeekHonorData);
         #endregion
 
 

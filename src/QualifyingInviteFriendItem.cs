@@ -1,4 +1,5 @@
 using UnityEngine;
+using CSUI.Core;
 
 /// <summary>
 /// Team slot showing one member, an invite prompt or a system auto-match placeholder.

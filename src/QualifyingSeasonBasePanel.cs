@@ -1,4 +1,5 @@
 using UnityEngine;
+using CSUI.Core;
 
 /// <summary>
 /// Shared season panel showing current and next tier, honor and the rewards popup.

@@ -897,7 +897,7 @@ public class UITools
         {
             return;
         }
-        Combat.VirtualData.Headportrait headData = XmlsManager.Inst.headportrait.GetDataById(icon);
+        Headportrait headData = XmlsManager.Inst.headportrait.GetDataById(icon);
         if (headData != null && portraitSp != null)
         {
             portraitSp.spriteName = headData.picid;
@@ -1129,7 +1129,7 @@ public class UITools
 
     public static void SetIconBg(int buytype,UISprite sprite)
     {
-        Combat.VirtualData.Item item = XmlsManager.Inst.item.getDataById(buytype);
+        Item item = XmlsManager.Inst.item.getDataById(buytype);
         if (item != null)
         {
             sprite.spriteName = item.picid;

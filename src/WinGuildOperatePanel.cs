@@ -1,4 +1,5 @@
 using System;
+using CSUI.Core;
 using System.Collections.Generic;
 using Broadcast;
 using UnityEngine;

@@ -62,7 +62,7 @@ public class WinMainMenuModelPanel : MonoBehaviour
         {
             // A temporary model is created and destroyed at once; _uiModelCtrl then stays
             // non-null, and its SkinId is never set here.
-            Character tempSkinCharacterData = SkinMgr.combatSkinCharacter.GetPlayerCharacterData(GameProData.Inst().player.me.modelId, EInfType.MonLv4, FightTeam.TeamA);
+            Character tempSkinCharacterData = Combat.SkinMgr.combatSkinCharacter.GetPlayerCharacterData(GameProData.Inst().player.me.modelId, EInfType.MonLv4, FightTeam.TeamA);
             _uiModelCtrl = CreateCharModel(tempSkinCharacterData, FightTeam.TeamA);
             GameObject.Destroy(_uiModelCtrl.gameObject);
         }
@@ -99,7 +99,7 @@ public class WinMainMenuModelPanel : MonoBehaviour
         {
             currentUavId = defaultUavIndex.vXmlId;
         }
-        Character tempSkinCharacterData = SkinMgr.combatSkinCharacter.GetPlayerCharacterData(id, EInfType.MonLv4, _teamType);
+        Character tempSkinCharacterData = Combat.SkinMgr.combatSkinCharacter.GetPlayerCharacterData(id, EInfType.MonLv4, _teamType);
         if (tempSkinCharacterData != null)
         {
             // 最后才修改 该ID 表示当前的UI 显示
@@ -249,8 +249,8 @@ public class WinMainMenuModelPanel : MonoBehaviour
 
 
         //创建人物
-        Character tempSkinCharacterDataA = SkinMgr.combatSkinCharacter.GetPlayerCharacterData(skinId, EInfType.MonLv4, FightTeam.TeamA);
-        Character tempSkinCharacterDataB = SkinMgr.combatSkinCharacter.GetPlayerCharacterData(skinId, EInfType.MonLv4, FightTeam.TeamB);
+        Character tempSkinCharacterDataA = Combat.SkinMgr.combatSkinCharacter.GetPlayerCharacterData(skinId, EInfType.MonLv4, FightTeam.TeamA);
+        Character tempSkinCharacterDataB = Combat.SkinMgr.combatSkinCharacter.GetPlayerCharacterData(skinId, EInfType.MonLv4, FightTeam.TeamB);
 
         // If either side has no data, both old models stay destroyed and no new ones are made.
         if (tempSkinCharacterDataA == null || tempSkinCharacterDataB == null)

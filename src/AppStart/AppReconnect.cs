@@ -94,7 +94,7 @@ using Broadcast;
                 string serverIP = _mrg.remote.curRemote.IP;
                 int port = _mrg.remote.curRemote.port;
                 Debug.Log(string.Format("[ Login End{0}]", serverIP));
-                PhotonTool.clinet.Connect(serverIP, port, ServerType.LoginServer);
+                PhotonTool.clinet.Connect(serverIP, port, CS.ServerType.LoginServer);
             }
 
             public void LoginFinishCallback()
