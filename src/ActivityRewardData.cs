@@ -22,6 +22,14 @@ public class ActivityRewardData
     public int RewardCount2;
     public ushort DescriptLength;
     public string Descript = string.Empty;
+    /// <summary>
+    /// Where the go-to button leads (a window link); "-1" is no link.
+    /// </summary>
+    public string GoToBtnLinkAddr = "-1";
+    /// <summary>
+    /// Progress this reward's segment ends at on the progress bar; -1 is a reward not on the bar.
+    /// </summary>
+    public int Progress = -1;
 
     public void Parse(NetBitStream bs)
     {

@@ -92,7 +92,7 @@ public class FightEventManager
         }
     }
 
-    public void DispatchEvent(string key, object[] arg1)
+    public void DispatchEvent(string key, params object[] arg1)
     {
         this.CheckEvent(key);
         if (this.eventListForlua.Contains(key) && this.OnFightEventForLua != null)

@@ -5,6 +5,11 @@ using NewChat.part;
 
 public class GameProData
 {
+    /// <summary>
+    /// Weapon groups and slots per group: the gun-group slots 0..48 come before the vest (49) and helmet (50).
+    /// </summary>
+    public const int kMaximumWeaponStesCount = 7;
+    public const int kMaximumWeaponClickIndex = 7;
     //是否禁止在平台发送信息 0:禁止 1:开启
     public int mChatProhibitState = 0;
     //是否开启踢人功能 2:开启 3:禁止

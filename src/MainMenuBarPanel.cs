@@ -111,7 +111,7 @@ public class MainMenuBarPanel : CSUI.Core.UIBaseWindow
     {
         // Clears the open ban and the click lock after opening the hud stored in _clickHudType.
         HudManager.Instance.BanOpenHud = false;
-        HudManager.Instance.OpenHud(_clickHudType, HudLoadType.Loader, closeMainHud: true,isCleanAll:false);
+        HudManager.Instance.OpenHud(_clickHudType, HudLoadType.Loader, true, false);
         _banClick = false;
     }
     /// <summary>

@@ -558,7 +558,7 @@ public class MainModePanel : UIBaseWindow
                     ProxyPlayer.Instance.SetExchangeDouble(double_id);
             }
         }
-        Broadcast.BroadcastMsg.Instance.Broadcast(winRecharge.CheckDoubleItem);	
+        Broadcast.BroadcastMsg.Instance.Broadcast(ExchangediamondPanel.CheckDoubleItem);	
 	}
 
 

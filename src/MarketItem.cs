@@ -50,12 +50,12 @@ public class MarketItem : MonoBehaviour
 
         if (isRmb)
         {
-            UITools.ParseDataToTimes(discountTimeLab, _vData.rmbweponnum);
+            UITools.ParseDataToTimes(_vData.rmbweponnum, discountTimeLab);
             itemId = _vData.rmbwepon;
         }
         else
         {
-            UITools.ParseDataToTimes(discountTimeLab, _vData.dimerponnum);
+            UITools.ParseDataToTimes(_vData.dimerponnum, discountTimeLab);
             itemId = _vData.dimerpon;
         }
 

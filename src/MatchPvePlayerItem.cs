@@ -101,7 +101,7 @@ public class MatchPvePlayerItem : MonoBehaviour
         // 国家
         if (GameStaticData.IsShowCountryIcon == true)
         {
-            Combat.Country country = Combat.VirtualData.Inst.country.GetDataByID(_data.CountryId);
+            Country country = Combat.VirtualData.Inst.country.GetDataByID(_data.CountryId);
             if (country != null)
             {
                 countryFlag.spriteName = country.flge;

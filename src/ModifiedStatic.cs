@@ -12,6 +12,21 @@ public class ModifiedStatic
     //--------------------
     public static DataItemForEquip CurSecletedData; //强化
     public static int ChooseEquipClassType = 9;
+    /// <summary>
+    /// Values of ChooseEquipClassType: 1 the weapon to strengthen, 8 the props used as material, 9 the accessories.
+    /// </summary>
+    public static class ChooseEquipType
+    {
+        public const int CET_Weapon = 1;
+        public const int CET_Armor = 2;
+        public const int CET_UAV = 3;
+        public const int CET_Avatar = 4;
+        public const int CET_gem = 5;
+        public const int CET_BattleSlot = 6;
+        public const int CET_SuitList = 7;
+        public const int CET_Medicine = 8;
+        public const int CET_Suit = 9;
+    }
     public static List<DataEquipBaseItem> CurSecletedDataList = new List<DataEquipBaseItem>();//当前选中的武器列表
     /// <summary>
     /// Upper bound on entries in CurSecletedDataList.

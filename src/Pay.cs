@@ -6,6 +6,14 @@ using System.Xml;
 /// </summary>
 public class Pay : XmlObject
 {
+    /// <summary>
+    /// Pay table ids of the goods bought by type (MonthCardItem prices the month card from entry 1001).
+    /// </summary>
+    public enum ePayType
+    {
+        Month_card = 1001,
+    }
+
     private int _sort;
     private string _des;
     private int _icon;

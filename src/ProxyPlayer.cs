@@ -559,7 +559,7 @@ public class ProxyPlayer : ProxyBase {
         if (!ExchangeDiamondDouble.Contains(itemId))
         {
             ExchangeDiamondDouble.Add(itemId);
-            Broadcast.BroadcastMsg.Instance.Broadcast(winRecharge.RefreshDiamondItem);
+            Broadcast.BroadcastMsg.Instance.Broadcast(ExchangediamondPanel.RefreshDiamondItem);
         }
     }
 

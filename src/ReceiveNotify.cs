@@ -7,6 +7,15 @@ using UnityEngine;
 /// </summary>
 public class ReceiveNotify : MonoBehaviour
 {
+    /// <summary>
+    /// Events raised by the packet decoders, keyed by the id of the packet they decode.
+    /// </summary>
+    public static class NetEvent
+    {
+        public const ushort Event_BuyDiamond = 7064;
+        public const ushort Event_ChangeJudgeSuccess = 6162;
+    }
+
     private static ReceiveNotify mInst;
 
     private EventNotifyBase<ushort> notify = new EventNotifyBase<UInt16>();

@@ -9,6 +9,14 @@ using UnityEngine;
 public class TipPropSubWin : TipWinBase
 {
     /// <summary>
+    /// Where the rewards shown come from (data[0] of ShowPropReward); the other callers pass 0.
+    /// </summary>
+    public enum TIPS_PROP_CONTROL_TYPE
+    {
+        NORMAL = 0,
+        FROM_FRIEND_SHARE = 1,
+    }
+    /// <summary>
     /// 物品显示中点坐标
     /// </summary>
     public const float center = -14f;

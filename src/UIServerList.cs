@@ -162,7 +162,7 @@ public class UIServerList : VRMonoBehaviour
             int i = 0;
             while (i < count)
             {
-                if (pings[i].state == AppRegion.PingNet.State.End)
+                if (pings[i].state == AppRegion.PingNet.State.Done)
                 {
                     pings[i].OnPingComplete();
                     pings[i].Destroy();

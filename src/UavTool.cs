@@ -5,6 +5,26 @@ using Combat;
 
 public class UavTool
 {
+	/// <summary>
+	/// Rows of the drone attribute table (WinUAVController): PVE rows, PVP rows, PVP drone rows, then the count.
+	/// </summary>
+	public enum UavAttrEATTR
+	{
+		ATTR_HURTPLUS,
+		ATTR_HPPLUS,
+		ATTR_HURT,
+		ATTR_HP,
+		ATTR_MAXCLIPNUM,
+		ATTR_PVPDAMAGE,
+		ATTR_PVPWEIGHT,
+		ATTR_PVPFSPEED,
+		ATTR_PVPHP,
+		ATTR_PVPUAV_HURT,
+		ATTR_PVPUAV_HP,
+		ATTR_PVPUAV_MAXCLIPNUM,
+		ENUM_EAttrEnd
+	}
+
 	public UavTool(){ }
 
 	public static void Init()

@@ -447,12 +447,12 @@ public class WaitGvGRoomManager : UIBaseWindow
 
     void UpdateChangeTroopsBtn()
     {
-        if (GameProData.Inst().FightMatchMode == (Property.FightMatchMode.GroupMode))
+        if (GameProData.Inst().FightMatchMode == (FightMatchMode.GroupMode))
         {
             btnChangeTroops.gameObject.SetActive(false);
             btnSetBalance.gameObject.SetActive(false);
         }
-        else if (GameProData.Inst().FightMatchMode == (Property.FightMatchMode.GvGMode))
+        else if (GameProData.Inst().FightMatchMode == (FightMatchMode.GvGMode))
         {
             btnSetBalance.gameObject.SetActive(true);
             if (GameProData.Inst().curSelectRoom.isBalance == 1)
@@ -476,17 +476,17 @@ public class WaitGvGRoomManager : UIBaseWindow
 
     void UpdateFightMatchMode()
     {
-        if (GameProData.Inst().FightMatchMode == (Property.FightMatchMode.PersonMode) ||
-            GameProData.Inst().FightMatchMode == (Property.FightMatchMode.None))
+        if (GameProData.Inst().FightMatchMode == (FightMatchMode.PersonMode) ||
+            GameProData.Inst().FightMatchMode == (FightMatchMode.None))
         {
             return;
         }
 
-        if (GameProData.Inst().FightMatchMode == (Property.FightMatchMode.GroupMode))
+        if (GameProData.Inst().FightMatchMode == (FightMatchMode.GroupMode))
         {
             ModeLbl.text = LanguageManager.GetText("WINGVG_TIPS_4");
         }
-        else if (GameProData.Inst().FightMatchMode == (Property.FightMatchMode.GvGMode))
+        else if (GameProData.Inst().FightMatchMode == (FightMatchMode.GvGMode))
         {
             ModeLbl.text = LanguageManager.GetText("WINGVG_TIPS_5");
         }

@@ -130,7 +130,7 @@ namespace CSUI
         }
         void OpenUIContrastPanel()
         {
-            UIManager.GetInstance().ShowWindow(CSUI.HudType.UIContrastPanel, null);
+            UIManager.GetInstance().ShowWindow(HudType.UIContrastPanel, null);
             ContrastPanel obj = UIManager.GetInstance().GetGameWindowScript<ContrastPanel>(HudType.UIContrastPanel);
             if (obj != null)
             {

@@ -28,7 +28,7 @@ namespace BlackMarket.part
             }
             else
             {
-                UITools.ParseDataToTimes(countLab, rewardNum);
+                UITools.ParseDataToTimes(rewardNum, countLab);
 
                 countLab.color = new Color(1, 188.0f / 255.0f, 0);
                 countLab.fontSize = 20;

@@ -37,7 +37,7 @@ namespace CS.Net.Reveive
             // Sends the login for the server type connected. Other server types send nothing.
             if (handler.serverType == ServerType.FishHallServer)
             {
-                new NetSend_1001((uint) PhonePlatformEvent.platform, PhonePlatformEvent.serveruid);
+                new NetSend_1001(PhonePlatformEvent.platform, PhonePlatformEvent.serveruid);
             }
             else if (handler.serverType == ServerType.GameServer)
             {
