@@ -42,10 +42,13 @@ public class FightEvent
     public const int ShowGameOverResult = 41029;
 
     /// <summary>
-    /// Byte-sized codes: FightEventManager keys (ACTOR_DIE, FIGHTER_ACTOR_DIE, EVENT_END_GAME) and a Photon event code (PLAYER_CHBEFCRABOX).
+    /// Byte-sized FightEventManager keys.
     /// </summary>
     public const int ACTOR_DIE = 160;
     public const int FIGHTER_ACTOR_DIE = 161;
     public const int EVENT_END_GAME = 162;
-    public const int PLAYER_CHBEFCRABOX = 163;
+    /// <summary>
+    /// Photon event the lobby server sends (after ESP_GAMEOVER 26 and ESS_SC_SHOWINFO 27) when the fight map is to be loaded.
+    /// </summary>
+    public const byte PLAYER_CHBEFCRABOX = 28;
 }
