@@ -3,7 +3,7 @@ using System.Text;
 using System;
 using UnityEngine;
 
-public class BugCollect : MonoBehaviour
+public class BugCollect : MonoBehaviour, IException
 {
     public static System.String battleStartTime;
 
@@ -101,6 +101,14 @@ public class BugCollect : MonoBehaviour
     public BugCollect()
     {
 
+    }
+
+    /// <summary>
+    /// Sends the error report to the bug collector started by Initialize.
+    /// </summary>
+    public void ErrorException(string exception, object obj)
+    {
+        UDP.Inst.SendTo(exception);
     }
 }
 

@@ -24,7 +24,7 @@ namespace CSUI
         {
             // Clear hides every child, then the loop re-shows only the three reused or new items.
             Clear();
-            Combat.VirtualData.Parameter uavskillData = Combat.VirtualData.Inst.parameter.GetDataByID(132);
+            Parameter uavskillData = Combat.VirtualData.Inst.parameter.GetDataByID(132);
             if (uavskillData != null)
             {
                 float _y=0;
