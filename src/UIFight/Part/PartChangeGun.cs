@@ -54,7 +54,7 @@ namespace UIFight.Part {
             EventNotify.Add((ushort)EventNotifyType.RefreshFightRunData, this.RefreshFightRunData);
             // In "Gr" mode the whole panel stays hidden, but the refresh listener is still
             // registered above.
-            if(LobbyLogic.PhotonTool.lastRoomData.gameMode == "Gr") {
+            if(PhotonTool.lastRoomData.gameMode == "Gr") {
                 root.SetActive(false);
             }
         }

@@ -90,7 +90,7 @@ namespace UIFight.Part {
             }
             // GAth and Gtrb hide the fire button at init, and RefreshFightRunData keeps it tied to
             // weapon rules in those modes.
-            if (LobbyLogic.PhotonTool.lastRoomData.gameMode == "GAth" || LobbyLogic.PhotonTool.lastRoomData.gameMode == "Gtrb")
+            if (PhotonTool.lastRoomData.gameMode == "GAth" || PhotonTool.lastRoomData.gameMode == "Gtrb")
             {
                 this.btnShoot.SetActive(false);
             }
@@ -123,7 +123,7 @@ namespace UIFight.Part {
                     guidePressDownLabel = tran.GetComponent<UILabel>();
                 }
             }
-            if(LobbyLogic.PhotonTool.lastRoomData.gameMode == "Foot")
+            if(PhotonTool.lastRoomData.gameMode == "Foot")
             {
                 UIEventListener.Get(btnSheetBall).onClick = OnClick;
             }
@@ -172,11 +172,11 @@ namespace UIFight.Part {
 
             FightRunData tmp = first.curWeaponItem;
             // isShoot=true 会存在一定问题 例如发生弓弩切换时, 从第二武器切回来的时候, 会出现自动射击的情况
-            if(LobbyLogic.PhotonTool.lastRoomData.gameMode == "GAth" || LobbyLogic.PhotonTool.lastRoomData.gameMode == "Gtrb" ||
-                (LobbyLogic.PhotonTool.lastRoomData.gameMode == "Sa" && ProxyPlayer.Instance.AutoFire) ||	// 屠龙战
-                (LobbyLogic.PhotonTool.IsInSingleMission() && ProxyPlayer.Instance.AutoFire) ||//单人关卡
-                (LobbyLogic.PhotonTool.lastRoomData.gameMode == "Mpe" && ProxyPlayer.Instance.AutoFire) ||//多人单人关卡
-                (LobbyLogic.PhotonTool.lastRoomData.gameMode == "Occ" && ProxyPlayer.Instance.AutoFire)
+            if(PhotonTool.lastRoomData.gameMode == "GAth" || PhotonTool.lastRoomData.gameMode == "Gtrb" ||
+                (PhotonTool.lastRoomData.gameMode == "Sa" && ProxyPlayer.Instance.AutoFire) ||	// 屠龙战
+                (PhotonTool.IsInSingleMission() && ProxyPlayer.Instance.AutoFire) ||//单人关卡
+                (PhotonTool.lastRoomData.gameMode == "Mpe" && ProxyPlayer.Instance.AutoFire) ||//多人单人关卡
+                (PhotonTool.lastRoomData.gameMode == "Occ" && ProxyPlayer.Instance.AutoFire)
                 ) {
                 // In these modes, having no current weapon hides the fire button and ends the
                 // refresh early.
@@ -199,9 +199,9 @@ namespace UIFight.Part {
                         value = false;
                     }
                 }
-                if(LobbyLogic.PhotonTool.lastRoomData.gameMode == "Sa") { //屠龙战,不显示
+                if(PhotonTool.lastRoomData.gameMode == "Sa") { //屠龙战,不显示
                     value = false;
-                } else if(LobbyLogic.PhotonTool.lastRoomData.gameMode == "Mpe") {//多人关卡
+                } else if(PhotonTool.lastRoomData.gameMode == "Mpe") {//多人关卡
                     if(wponSoft == WponSoft.Main || wponSoft == WponSoft.Secondary) {
                         if(logicType != LogicType.Snipe && logicType != LogicType.SuperSniper) {
                             value = true;
@@ -246,7 +246,7 @@ namespace UIFight.Part {
                 if(!PhotonTool.pvp.guide.OnGuideCombatUI(this.btnFire2)) {
                     // The skill button needs a second unit or a second form to switch to.
                     if(tmp.curForm.units.Length > 1 || tmp.FormCount > 1) {
-                        if(LobbyLogic.PhotonTool.lastRoomData.gameMode == "Sn") {
+                        if(PhotonTool.lastRoomData.gameMode == "Sn") {
                             //在雷神模式中，该按钮特殊处理
                             btnFire2.gameObject.SetActive(recordId == 1030901 ? false : true);//配置器特殊处理
                         } else if(GuideManager.Inst.IsGuideScene() || GuideManager.Inst.IsAdvancedGuideScene()) {
