@@ -30,6 +30,17 @@ public class AchievementType
 	//任务状态
 	static public int Task_Runing = 0;//进行中
 
+	/// <summary>
+	/// Reward ready to take (stat 1, as WinAchievementManager reads it); TaskComparison sorts it first.
+	/// </summary>
+	static public int Task_Receive = 1;
+
+	/// <summary>
+	/// Tasks that lead to an activity or to another task; sorted right after Task_Receive. Free codes of DataTask.stat.
+	/// </summary>
+	static public int Task_Activity = 4;
+	static public int Task_Task = 6;
+
 	static public int Task_UnOpen = 2;//未解锁
 
 	static public int Task_Share = 3;// share

@@ -758,7 +758,7 @@ public class CustomEventManager : ObjDebug
         // Sent reliably, with null options, so the default receivers apply.
         PhotonNetwork.RaiseEvent(key,null, true,null);
     }
-    public static void SendToServer(byte key, object[] data)
+    public static void SendToServer(byte key, params object[] data)
     {
 
         PhotonNetwork.RaiseEvent(key, data, true, null);

@@ -47,7 +47,7 @@ public class ESReportPlayerInfoItem : MonoBehaviour
     /// For the player's own row, no data or rank 0 shows the placeholder part and stops. Other rows
     /// need a non-null vData.
     /// </summary>
-    public void OnInit(ESRepostData vData, bool isOneself)
+    public void OnInit(ESRepostData vData, bool isOneself = false)
     {
         _vData = vData;
         _isOneself = isOneself;

@@ -345,7 +345,7 @@ public class PhonePlatform : MonoBehaviour
         {
             if (item.id.ToString() == productId)
             {
-                Globalpay cou = item.GetCountryGlobalPay();
+                Globalpay cou = UITools.GetCountryGlobalPay(item);
                 int num= cou.diamond + cou.discount;
                 if (ProxyPlayer.Instance.HasExchangeDouble(pid))
                 {

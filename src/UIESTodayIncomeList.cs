@@ -51,7 +51,7 @@ public class UIESTodayIncomeList : MonoBehaviour
 	/// </summary>
 	public void Init()
 	{
-		BroadcastMsg.Instance.AddListener(((int)ProtoIDs.UD_ESIncomeList).ToString(), OnReceiveGetIncomeList);
+		BroadcastMsg.Instance.AddListener<MsgBase>(((int)ProtoIDs.UD_ESIncomeList).ToString(), OnReceiveGetIncomeList);
 		btnToggleShow.onClick.Add(new EventDelegate(BtnToggleShow));
 		uiToggleCoin.onChange.Add(new EventDelegate(OnSelectListCoin));
 		uiToggleDiamond.onChange.Add(new EventDelegate(OnSelectListDiamond));

@@ -63,7 +63,7 @@ public class UIMainDriver : MonoBehaviour
             PhonePlatformEvent.PlatformRoleInfo(serverid.ToString(), servername);
         }
 
-        ProxyPlayer.Instance.RefreshDiamondDouble();
+        ProxyPlayer.Instance.RefreshDiamondDouble(null);
 
 
         //红点

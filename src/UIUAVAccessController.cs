@@ -175,7 +175,7 @@ public class UIUAVAccessController : MonoBehaviour {
 		if(type == HudType.winActivityNew)
 		{
 			var winActivityNew = UIManager.GetInstance().GetGameWindow(HudType.winActivityNew) as ManagerExcitingActivities ;
-			winActivityNew.GoTo("1");
+			winActivityNew.GoTo(new string[] { "1" });
 		}
 
 		Hide();

@@ -87,7 +87,7 @@ public class WinAdditionPanel : MonoBehaviour
 
                 // Assumes every non-zero set id returned above exists in the set table. A missing
                 // entry would throw on itemparameterid.
-                Combat.Data.Suit suit = Combat.VirtualData.Inst.suit.GetDataByID(item);
+                Suit suit = Combat.VirtualData.Inst.suit.GetDataByID(item);
                 int length = suit.itemparameterid.Length;
                 for (int i = 0; i < length; i++)
                 {

@@ -96,7 +96,7 @@ public class WinRaidTeam : UIBaseWindow
         // Cleared again in OnDestroy; the two must stay paired or the room state outlives the
         // window.
         GameProData.Inst().isInRoom = true;
-        GameRunningData.Instance.ConfigHoverChat(ChatParent, HoverChatPrefabs, NewChat.part.ChatType.Chat_Room);
+        GameRunningData.Instance.ConfigHoverChat(ChatParent, HoverChatPrefabs, NewChat.part.ChatType.Chat_Room, false);
 
         UIEventListener.Get(btnFastJoin).onClick = OnBtnFastJoinClick;
         UIEventListener.Get(btnFightBefore).onClick = OnBtnFightBeforeClick;

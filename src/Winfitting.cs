@@ -104,11 +104,11 @@ public class Winfitting : MonoBehaviour
         Dictionary<int, DataItemForEquip> vList = GameProData.Inst().ItemsDataManager.GetEquipByWeaponFit(_curData.id);
         
         // Attachments already on this weapon are taken out, so only spare ones are listed.
-        foreach (DataItemForEquip item in vList.Values)
+        foreach (DataItemForEquip fitItem in vList.Values)
         {
-            if (_posType!=null && _posType.ContainsKey(item.serverId))
+            if (_posType!=null && _posType.ContainsKey(fitItem.serverId))
             {
-                _posType.Remove(item.serverId);  //处理掉已经装备上的同位置同类型的数据项
+                _posType.Remove(fitItem.serverId);  //处理掉已经装备上的同位置同类型的数据项
             }
         }
 

@@ -29,7 +29,7 @@ public class gatlingvs2EffectController : WeaponEffectManager
 
         // Any form other than FirstForm counts as the second form, so a third form shows the
         // second form's effects.
-        if (formtype != EquipformType.FirstForm)
+        if (formtype != EquipformType.Form1)
         {
             ShowEffect(Form1ShowEffect, false);
             ShowEffect(Form2ShowEffect, true);

@@ -14,7 +14,7 @@ public class keyboardvs1EffectController : WeaponEffectManager
         EquipformType formtype = Combat.CombatTool.firstCache.curWeaponItem.curForm.formType;
 
         // Any form other than FirstForm shows the second effect.
-        if (formtype != EquipformType.FirstForm)
+        if (formtype != EquipformType.Form1)
         {
             ShowEffect(Form1ShowEffect, false);
             ShowEffect(Form2ShowEffect, true);

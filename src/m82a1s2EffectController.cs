@@ -17,8 +17,8 @@ public class m82a1s2EffectController : WeaponEffectManager
 	{
         ShowEffect(Form1ShowEffect, false);
         ShowEffect(Form2ShowEffect, false);
-        Combat.Define.EquipformType formtype = Combat.CombatTool.firstCache.curWeaponItem.curForm.formType;
-		if(formtype== Combat.Define.EquipformType.FirstForm)
+        EquipformType formtype = Combat.CombatTool.firstCache.curWeaponItem.curForm.formType;
+		if(formtype== EquipformType.Form1)
 		{
 			ShowEffect(Form1BobyEffect, true);
 			ShowEffect(Form2BobyEffect, false);
@@ -33,11 +33,11 @@ public class m82a1s2EffectController : WeaponEffectManager
 	protected override void Form(int num)
 	{
 
-		Combat.Define.EquipformType formtype = Combat.CombatTool.firstCache.curWeaponItem.curForm.formType;
+		EquipformType formtype = Combat.CombatTool.firstCache.curWeaponItem.curForm.formType;
 
 		// On a form change the current form's body and show effects turn on and the other form's
 		// turn off.
-		if (formtype == Combat.Define.EquipformType.FirstForm)
+		if (formtype == EquipformType.Form1)
 		{
 			ShowEffect(Form1BobyEffect, true);
 			ShowEffect(Form1ShowEffect, true);
