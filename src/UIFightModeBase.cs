@@ -1,4 +1,5 @@
 using UnityEngine;
+using Combat.Enum;
 using UIFight.Part;
 
 /// <summary>
