@@ -1,5 +1,6 @@
 using Combat.Enum;
 using UnityEngine;
+using Combat.Enum;
 using UIFight.Part;
 
 /// <summary>
