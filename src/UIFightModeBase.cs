@@ -1,6 +1,5 @@
 using Combat.Enum;
 using UnityEngine;
-using Combat.Enum;
 using UIFight.Part;
 
 /// <summary>
