@@ -264,8 +264,8 @@ public class BOTBase_Online : BOTBase
         // weapon drop.
         if ((int)e.weaponsoft == 9)
         {
-            m.wpon.AddDropC4(data, (int)e.picid, e.icon,false);
+            m.wpon.AddDropC4(data, e.picid, e.icon,false);
         }
-        else m.wpon.AddDropWpon(data, (int)e.picid, e.icon);
+        else m.wpon.AddDropWpon(data, e.picid, e.icon);
     }
 }

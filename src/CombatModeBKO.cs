@@ -206,7 +206,7 @@ public class CombatModeBKO : Combat.Game.CombatModeAth
 
 	protected override void RoundEnd(object[] data)
 	{
-        Combat.CombatAudio.Inst.Stop(SoundType.BG);
+        CombatAudio.Inst.Stop(SoundType.BG);
 		base.RoundEnd(data);
 		var playersData = CombatTool.playerCache.AllPlayer;
 		foreach (var playerData in playersData.Values)

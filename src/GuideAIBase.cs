@@ -99,7 +99,7 @@ public class GuideAIBase : BOTBase
 
         // Every bot listens to the same hit event, so DoDamageByPlayer filters on the hit root;
         // OnDestroy must release this handler.
-        ModeNotify.Add<RaycastHit, CombatFormUnit>((byte)ModeEvent.HIT_DOKILL_DRAW, DoDamageByPlayer);
+        ModeNotify.Add<RaycastHit, CombatFormUnit>(ModeEvent.HIT_DOKILL_DRAW, DoDamageByPlayer);
 
         Collider[] boxs = this.GetComponentsInChildren<Collider>();
         foreach (Collider box in boxs)
@@ -224,6 +224,6 @@ public class GuideAIBase : BOTBase
 
     protected override void OnDestroy()
     {
-        ModeNotify.Release<RaycastHit, CombatFormUnit>((byte)ModeEvent.HIT_DOKILL_DRAW, DoDamageByPlayer);
+        ModeNotify.Release<RaycastHit, CombatFormUnit>(ModeEvent.HIT_DOKILL_DRAW, DoDamageByPlayer);
     }
 }

@@ -206,7 +206,7 @@ public class GuideBOTFightController
                 _enemy.FightData.deaths++;
                 _bot.FightData.killNum++;
 
-                EventNotify.Broadcastmsg<int>(Combat.CombatNotifyEvent.EN_INCREASE_COMBAT_ACE_VALUE, ((Combat.Game.CombatModeAth)Combat.CombatManager.Inst.mode).GetPlayerACERank());
+                EventNotify.Broadcastmsg<int>(EventNotifyType.ExpAddUIACE, ((Combat.Game.CombatModeAth)Combat.CombatManager.Inst.mode).GetPlayerACERank());
             }
         }
     }

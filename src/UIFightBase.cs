@@ -246,7 +246,7 @@ public class UIFightBase : VRMonoBehaviour
 
         PhotonTool.pvp.OnOpenOtherWin();
         if (VRManager._Mode == EVRMode.Normal)
-            CSUI.Core.UIManager.GetInstance().ShowWindow(CSUI.HudType.WinSetting);
+            CSUI.Core.UIManager.GetInstance().ShowWindow(HudType.WinSetting);
         else
             CSUI.Core.UIManager.GetInstance().ShowWindow(HudType.WinSettingVR);
     }
@@ -270,7 +270,7 @@ public class UIFightBase : VRMonoBehaviour
     {
         // The ready window opens only while the bag panel is active.
         if (_bag.gameObject.activeSelf)
-            CSUI.Core.UIManager.GetInstance().ShowWindow(CSUI.HudType.winFightReadyPanel);
+            CSUI.Core.UIManager.GetInstance().ShowWindow(HudType.winFightReadyPanel);
 
     }
 
@@ -318,7 +318,7 @@ public class UIFightBase : VRMonoBehaviour
     private void OnForceCloseWponPackge()
     {
         _bag.gameObject.SetActive(false);
-        CSUI.Core.UIManager.GetInstance().HideWindow(CSUI.HudType.winFightReadyPanel);
+        CSUI.Core.UIManager.GetInstance().HideWindow(HudType.winFightReadyPanel);
     }
     #endregion
 

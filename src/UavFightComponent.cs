@@ -113,7 +113,7 @@ public class UavFightComponent : UavThirdFightComponent
                 // Skill types other than 2 close in to 2 units inside the use range. Type 2 only
                 // re-checks the distance.
                 if (_curSkill.SkillData.skillType != 2) //近战技能
-                    _uav.move.GotoDestinationUpdate(_enemy, _useSkillRange - 2f);
+                    _uav.move.GotoDestinationUpdate(_enemy, _useSkillRange - 2f, null);
                 else
                     CalculateDistance();    //远程            
             }

@@ -141,7 +141,7 @@ namespace Fighting
                 points[i] = point;
             }
             fwm.controller.rpc.RPC_UpperAnim(NewAnimBlend.EUpperState.Fire, 0);
-            wpon.Fire(points, collider);
+            wpon.Fire(points, collider, fwm.controller.isMine);
             fwm.corsshair.FightChangeTability(wpon.curWpon.fstability, nextFireTime);
             return true;
         }

@@ -490,7 +490,7 @@ namespace Combat.Controller
 				}
 				else if (bulletType == Pool.PrefabType.EXPLOSIVES)
 				{
-					tmpBullet = SkinMgr.Model.SkinTool.CreateThirdWpon (uiData.thirdform, uiData.icon);
+					tmpBullet = Combat.SkinTool.CreateThirdWpon (uiData.thirdform, uiData.icon);
 					if (tmpBullet)
 					{
 						tmpBullet.transform.position = firepointPos;

@@ -122,7 +122,7 @@ namespace Combat.Game
                 // Loads a new FPSOffline prefab only when no controller exists yet; otherwise the
                 // existing one is moved.
                 GameObject resource = Resources.Load("FPSOffline", typeof(GameObject)) as GameObject;
-                go = Instantiate(resource, point.point, point.rotation) as GameObject;
+                go = Object.Instantiate(resource, point.point, point.rotation) as GameObject;
             }
 
             if (go != null)

@@ -68,7 +68,7 @@ namespace Combat.Game
         {
             base.RoundStart(data);
 
-            if (PhotonTool.roundState != Enum.RoundState.TotalEnded)
+            if (PhotonTool.roundState != RoundState.TotalEnded)
             {
                 BOTManager.Instance.StartGame();
             }

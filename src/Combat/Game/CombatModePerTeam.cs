@@ -247,7 +247,7 @@ namespace Combat.Game
                     if (list[i] > 0)
                     {
                         var data = EquipTool.GetCSEquipDataByServerID(list[i]);
-                        if (data != null && data.type == Combat.Data.CUSTOMTYPE.EQUIP)
+                        if (data != null && data.type == CUSTOMTYPE.EQUIP)
                         {
                             var weapon = EquipTool.GetEquipuiDataByEquip(data.vXmlId);
                             WponSoft soft = (WponSoft)weapon.weaponsoft;

@@ -231,7 +231,7 @@ namespace Combat.Game
             base.InitModelEvent();
             ModeNotify.Add(ModeEvent.GodTimeFinish, OnFirstPlayerGodTimeFinish);
             EventNotify.Add(EventConst.RaidTotalEndRebornWithAuto, RebornWithAuto);
-            BroadcastMsg.Instance.AddListener(LogicServerEvt.RaidReborn.ToString(), ReceiveRaidReborn);
+            BroadcastMsg.Instance.AddListener<MsgBase>(LogicServerEvt.RaidReborn.ToString(), ReceiveRaidReborn);
             EventNotify.Add<ProjectHitInfo>(EventConst.PlayerHitedBySkill, OnPlayerHitedBySkill);
             EventNotify.Add<RaidMonController>(EventConst.MonDieByOwnerMethod, OnMonDie);
             EventNotify.Add(EventConst.GameOverMoveTimeEnd, OnGameOverMoiveTimeEnd);

@@ -7,7 +7,7 @@ namespace Combat.UAV
     {
         public UAVFactory() { }
 
-        public static IUAVController Select(BasicController bc, object[] data, int[] property)
+        public static IUAVController Select(BasicController bc, object[] data, int[] property = null)
         {
             //是否存在相应id的无人机
             int uavkey = (int)data[2];

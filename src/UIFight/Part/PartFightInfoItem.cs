@@ -729,7 +729,7 @@ namespace UIFight.Part
         /// <summary>
         /// 设置左方数据
         /// </summary>
-        public void SetLeftData(DataFightInfo left, Callback<DataFightInfo, GameObject> callback)
+        public void SetLeftData(DataFightInfo left, Callback<DataFightInfo, GameObject> callback = null)
         {
             this.left.SetData(left, callback);
         }
@@ -737,7 +737,7 @@ namespace UIFight.Part
         /// <summary>
         /// 设置右方数据
         /// </summary>
-        public void SetRightData(DataFightInfo right, Callback<DataFightInfo, GameObject> callback)
+        public void SetRightData(DataFightInfo right, Callback<DataFightInfo, GameObject> callback = null)
         {
             this.right.SetData(right, callback);
         }

@@ -28,7 +28,7 @@ namespace UIFight.Part
 		
 		protected override void PlayerBattleResultSound()
 		{
-			CombatAudio.Inst.Play(Part.SoundType.const2, "account_battlewin");
+			CombatAudio.Inst.Play(SoundType.UI, "account_battlewin");
 		}
 		
 		/// <summary>

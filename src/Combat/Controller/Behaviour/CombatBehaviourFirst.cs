@@ -151,8 +151,8 @@ namespace Combat.Controller.Behaviour
                 #endregion
                 #region 清空全部的buff
                 Other.BufferTotalAddition.Instance.Clear();
-                EventNotify.Broadcastmsg(ModeEvent.ClearBufferState);
-                EventNotify.Broadcastmsg<Uavbuffdata>(ModeEvent.UAVChange, null);
+                EventNotify.Broadcastmsg((ushort)ModeEvent.ClearBufferState);
+                EventNotify.Broadcastmsg<Uavbuffdata>((ushort)178, null);
                 #endregion
                 CombatTool.Sync_Reborn(_player.ownerID, _ctrl.skin, data, (Enum.RebornState)rs);
 

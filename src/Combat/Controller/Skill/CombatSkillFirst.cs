@@ -243,8 +243,8 @@ namespace Combat.Controller.Skill
 			{
 				_notify.release<int[]>(ControllerEvent.AddSkill, AddSkill);
 				_notify.release<int[]>(ControllerEvent.AddSkinSkill, AddSkinSkill);
-				EventNotify.Remove<Uavskilldata>(FightEvent.TriggerSkill, TriggerSkill);
-				EventNotify.Remove<Uavskilldata>(FightEvent.TimelineTiggerSkill, TriggerSkill);
+				EventNotify.Release<Uavskilldata>(FightEvent.TriggerSkill, TriggerSkill);
+				EventNotify.Release<Uavskilldata>(FightEvent.TimelineTiggerSkill, TriggerSkill);
 				_notify.releaseFun<IBaseGameController>(ControllerEvent.GetAtkPlayer, GetAtkPlayer);
 				_notify.releaseFun<Vector3>(ControllerEvent.GetModelPos, GetModelPos);
 				_notify.releaseFun<IBaseGameController>(ControllerEvent.GetSkillAtkPlayer, GetAtkPlayer);
