@@ -403,7 +403,7 @@ public class BasicModelControl : BasicModel, IBasicModel
 		OnSelfDie ();
 		GameRunningData.Instance.fightState = FightState.Finish;
 		RoundUI_Reset ();
-		FightEventManager.Instance.DispatchEvent (EventCode.OnGameOver);
+		FightEventManager.Instance.DispatchEvent (EventCode.OnGameOver.ToString());
     }
 
 	/// <summary>

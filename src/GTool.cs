@@ -870,6 +870,16 @@ public partial class GTool : MonoBehaviour
         return b;
     }
 
+    /// <summary>
+    /// Normalizes dir and sets normal to the unit vector across it in the XY plane (dir turned a
+    /// quarter to the left); a zero dir leaves both zero.
+    /// </summary>
+    static void Ortho(ref Vector3 dir, ref Vector3 normal)
+    {
+        dir = dir.normalized;
+        normal = new Vector3(-dir.y, dir.x, 0f);
+    }
+
     public static Vector3 CalRelativePos(Transform tfParent, Vector3 locPos, Transform root)
     {
         Vector3 locNextPos = Vector3.zero;

@@ -125,7 +125,7 @@ public class SmokeLogic : Projectile
         {
             return per;
         }
-        Character character = SkinMgr.combatSkinCharacter.GetPlayerCharacterData(
+        Character character = Combat.SkinMgr.combatSkinCharacter.GetPlayerCharacterData(
             fc.skin.curID, EInfType.HumanNormal, fc.player.team);
         if (character != null)
         {

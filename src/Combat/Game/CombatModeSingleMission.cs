@@ -158,14 +158,14 @@ namespace Combat.Game
             //发送副本完成消息
             new NetSendSingleMissionComplete(CombatModeBOT.CurMap.id);
 
-            ProtoData.RewardPropData rewarddata = new ProtoData.RewardPropData();
+            RewardPropData rewarddata = new RewardPropData();
             // Experience is awarded only when this map is the one the player just unlocked;
             // replaying an older map gives no reward entry.
             if (CombatModeBOT.CurMap.id == ProxyPlayer.Instance.NewUnLockId)
             {
                 rewarddata.propId = 4;
                 rewarddata.num = CombatModeBOT.CurMap.exp;
-                GameProData.Inst().rewardPropDatalist = new List<ProtoData.RewardPropData>();
+                GameProData.Inst().rewardPropDatalist = new List<RewardPropData>();
                 GameProData.Inst().rewardPropDatalist.Add(rewarddata);
             }
 

@@ -56,7 +56,7 @@ namespace Combat.Controller.Viewer
             {
                 // Acts on the stored previous target rather than the argument, and only when its
                 // control type is All.
-                if (_perTarget.ctrlType == CombatTool.CtrlType.All)
+                if (_perTarget.ctrlType == ECtrlType.Player)
                 {
                     FightController fc = _perTarget as FightController;
                     fc.viewer.SetObCameraState(ViewerType.None);
