@@ -10,6 +10,19 @@ using Combat.Data;
 /// </summary>
 public class Common
 {
+    /// <summary>
+    /// Result codes of the chat/propaganda sends; 1, 3 and 4 as the chat replies read them (WINNEWCHAT_TIP_ERROR_n),
+    /// 9 the cool-down text ERROR_9, 10 not enough diamonds.
+    /// </summary>
+    public enum ErrorCode
+    {
+        LESS_TIMEOUT = 1,
+        BLOW_LIMIT = 3,
+        NO_MECHANISM = 4,
+        MORE_NEED_WAIT = 9,
+        NO_WORD_DIAMOND = 10,
+    }
+
     public static List<SubNoDiffWeaponType> DoubleGunGeneralAnimTypes = new List<SubNoDiffWeaponType>()
     {
         SubNoDiffWeaponType.Pistol,

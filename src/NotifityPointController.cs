@@ -14,7 +14,7 @@ using System.Collections.Generic;
         private int _redCount;
         private List<NotifityPointController> _childs = new List<NotifityPointController>(); 
 
-        public NotifityPointController(int level, NotifityPointType notifityPointType, List<NotifityPointController> childs)
+        public NotifityPointController(int level, NotifityPointType notifityPointType, List<NotifityPointController> childs = null)
         {
             _level = level;
             _notifityPointType = notifityPointType;

@@ -1,9 +1,9 @@
 /// <summary>
-/// Ids and constants read through CSOUPLEWEAPON.*.
+/// Ids read through CSOUPLEWEAPON.*: weaponsoft values (as Combat.Enum.WponSoft: Throw 4, Armor 7, Helmet 8).
 /// </summary>
 public enum CSOUPLEWEAPON
 {
-    Grenade = 0,
-    Vest = 1,
-    Helmet = 2,
+    Grenade = 4,
+    Vest = 7,
+    Helmet = 8,
 }

@@ -1,10 +1,10 @@
 /// <summary>
-/// Ids and constants read through OWN_EWEAPOONTYPE.*.
+/// Ids read through OWN_EWEAPOONTYPE.*: weaponsoft values (as Combat.Enum.WponSoft: Armor 7, Helmet 8, UAV 12; the bag 10, a free code).
 /// </summary>
 public enum OWN_EWEAPOONTYPE
 {
-    EW_Vest = 0,
-    EW_Helmet = 1,
-    EW_Bag = 2,
-    EW_Uav = 3,
+    EW_Vest = 7,
+    EW_Helmet = 8,
+    EW_Bag = 10,
+    EW_Uav = 12,
 }
