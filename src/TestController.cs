@@ -61,7 +61,7 @@ public class TestController : BasicController
 		count++;
 		ownerID = count;
 		self = transform;
-		BasicController.Add(this);
+		Add(this);
 	}
 
 	protected override void OnDestroy()

@@ -14,6 +14,6 @@ public class TestFire : MonoBehaviour {
 	void Update () {
         // Left mouse click plays the muzzle flash toward tfTarget.
         if (Input.GetMouseButtonDown(0))
-            mf.Show(tfTarget);
+            mf.Show(tfTarget, 0);
 	}
 }
