@@ -42,7 +42,7 @@ public static class TipExpand
     /// <param name="param">提示内容</param>
     /// <param name="callback">点击确定后事件</param>
     /// <param name="cancelCallback">其他方式退出后事件</param>
-    public static void AddTipMsg(this object self, TipType type, object[] param, Callback<object> callback = null, Callback<object> cancelCallback = null)
+    public static void AddTipMsg(this object self, TipType type, object[] param = null, Callback<object> callback = null, Callback<object> cancelCallback = null)
     {
         TipElem tipData = new TipElem();
         tipData.type = type;

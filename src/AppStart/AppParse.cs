@@ -142,7 +142,7 @@ namespace AppStart
             {
                 AppStart.Version.Version v = preload.Next;
                 // Assets already in the cache are skipped by recursing straight to the next entry.
-                if (AssetLoader.AssetCache.Inst.IsContanier(v.type, v.name))
+                if (AssetCache.Inst.IsContanier(v.type, v.name))
                 {
                     PreloadAssetCallback(v.type, v.name, null, 1f);
                 }
