@@ -503,14 +503,14 @@ public class BasicModelControl : BasicModel, IBasicModel
 				return;
 			}
 
-            PvePropUseData data = Fighting.FightPlayerDataManager.Inst.GetSpecData(BattleNormalConst.AddHPID);
+            PvePropUseData propData = Fighting.FightPlayerDataManager.Inst.GetSpecData(BattleNormalConst.AddHPID);
 
-			if (data == null) {
+			if (propData == null) {
 				return;
 			}
 			ReqFightItemCount teachReq = new ReqFightItemCount();
 			teachReq.UserId = GameProData.Inst().player.me.playerID;
-			teachReq.ItemId = data.id;
+			teachReq.ItemId = propData.id;
 			teachReq.ItemCount = 1;
 			teachReq.Index = 0;
 			teachReq.length = 0;
@@ -518,10 +518,10 @@ public class BasicModelControl : BasicModel, IBasicModel
 			
 			// Local count and cooldown change right after the request is sent, without waiting for
 			// a reply.
-			data.num--;
-			data.cd = data.maxCD;
+			propData.num--;
+			propData.cd = propData.maxCD;
 			// The HP gain is passed as a negative value.
-			Fighting.FightPlayerDataManager.Inst.UpdateHp (PhotonNetwork.player.ID, 0 - data.addValue);
+			Fighting.FightPlayerDataManager.Inst.UpdateHp (PhotonNetwork.player.ID, 0 - propData.addValue);
 		}
 	}
 

@@ -127,7 +127,7 @@ public class UIFightSkada : MonoDebug
     public class UIHurter : UIFight.Part.PartBase
     {
         public UIGrid grid;
-        public UIFight.Part.PartHurterItem[] items;
+        public PartHurterItem[] items;
 
         /// <summary>
         /// Fills one item per damage entry up to items.Length; extra entries are dropped and unused

@@ -124,7 +124,7 @@ namespace Combat.Game
         protected override BasicController InstantiateFirstPlayer(int ownerID, FightTeam team, Point point)
         {
 			// Returns null in any mode except offline.
-			if(Data.JudgePlayer.Inst.mode != Combat.Enum.PlayerMode.Offline)
+			if(Data.JudgePlayer.Inst.mode != Combat.Enum.Judge.None)
 				return null;
 
 			BasicController ctrl = BasicController.Get(ownerID);

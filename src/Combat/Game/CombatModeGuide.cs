@@ -152,8 +152,8 @@ namespace Combat.Game
             // Sends the bomb plant event with the current position and recoil-adjusted aim
             // rotation; the leading byte 1 comes first in the payload.
             PhotonEventCall.onEventCall(
-                code: (byte)PhotonNetR.BombPlant,
-                datas: new object[] { (byte)1, p, r, PhotonTool.round.C4IsInArea }
+                (byte)PhotonNetR.BombPlant,
+                new object[] { (byte)1, p, r, PhotonTool.round.C4IsInArea }
                 );
         }
 

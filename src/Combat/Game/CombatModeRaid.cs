@@ -260,7 +260,7 @@ namespace Combat.Game
         private void EndMovieAndShowSuccessUI()
         {
             movieViewCtl.Close();
-            Timer.Inst.Remove(_waitTimerBeforeGameOver);
+            TimerSystem.Inst.Remove(_waitTimerBeforeGameOver);
             if (GameProData.Inst().raidDataManager.raidIsSuccess)
             {
                 _HasShowSuccessUI = true;
@@ -269,7 +269,7 @@ namespace Combat.Game
                 _waitTimerAfterWinEff.Reset();
                 _waitTimerAfterWinEff.lifeTime = 2500;
                 _waitTimerAfterWinEff.callback = OnWinEffEnd;
-                Timer.Inst.AddTimer(_waitTimerAfterWinEff);
+                TimerSystem.Inst.AddTimer(_waitTimerAfterWinEff);
             }
         }
 
@@ -1387,17 +1387,17 @@ namespace Combat.Game
             PhotonTool.round.roundTime = 0;
             // Timers are removed, and the pre-game-over timer is added with whatever settings it
             // already has.
-            Timer.Inst.Remove(_waitTimer);
-            Timer.Inst.Remove(_roundTimer);
+            TimerSystem.Inst.Remove(_waitTimer);
+            TimerSystem.Inst.Remove(_roundTimer);
             if (GameRunningData.Instance != null)
                 GameRunningData.Instance.fightState = Combat.Enum.FightState.Finish;
 
             EventNotify.Broadcastmsg(EventConst.FightGameOver);
 
             GameProData.Inst().raidDataManager.raidGameOverData = data;
-            if (Timer.Inst != null)
+            if (TimerSystem.Inst != null)
             {
-                Timer.Inst.AddTimer(_waitTimerBeforeGameOver);
+                TimerSystem.Inst.AddTimer(_waitTimerBeforeGameOver);
             }
 
             UavBehaviourHelper.Instance.Clear();

@@ -220,7 +220,7 @@ namespace Combat.Game
         protected override Controller.BasicController InstantiateFirstPlayer(int ownerID, FightTeam team, PlayerPoint.Point point)
         {
             // Outside Normal control mode no player is created, and callers receive null.
-            if (JudgePlayer.Inst.mode != CtrlMode.Normal)
+            if (JudgePlayer.Inst.mode != Combat.Enum.Judge.None)
             {
                 return null;
             }
