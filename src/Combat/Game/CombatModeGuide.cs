@@ -122,7 +122,7 @@ namespace Combat.Game
                 // Loads a new FPSOffline prefab only when no controller exists yet; otherwise the
                 // existing one is moved.
                 GameObject resource = Resources.Load("FPSOffline", typeof(GameObject)) as GameObject;
-                go = Instantiate(resource, point.point, point.rotation) as GameObject;
+                go = Object.Instantiate(resource, point.point, point.rotation) as GameObject;
             }
 
             if (go != null)
@@ -152,8 +152,8 @@ namespace Combat.Game
             // Sends the bomb plant event with the current position and recoil-adjusted aim
             // rotation; the leading byte 1 comes first in the payload.
             PhotonEventCall.onEventCall(
-                code: (byte)PhotonNetR.BombPlant,
-                datas: new object[] { (byte)1, p, r, PhotonTool.round.C4IsInArea }
+                (byte)PhotonNetR.BombPlant,
+                new object[] { (byte)1, p, r, PhotonTool.round.C4IsInArea }
                 );
         }
 
