@@ -1,7 +1,0 @@
-/// <summary>
-/// Ids and constants read through WindowDepthority.*.
-/// </summary>
-public enum WindowDepthority
-{
-    WinMapMin = 0,
-}
