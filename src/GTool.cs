@@ -721,9 +721,9 @@ public partial class GTool : MonoBehaviour
         int index = 0;
         // The order x, y, z must match the order the sender serialized the values in. The shared
         // index advances through the byte array after each read.
-        Protocol.Deserialize(out vec3.x, data, ref index);
-        Protocol.Deserialize(out vec3.y, data, ref index);
-        Protocol.Deserialize(out vec3.z, data, ref index);
+        ExitGames.Client.Photon.Protocol.Deserialize(out vec3.x, data, ref index);
+        ExitGames.Client.Photon.Protocol.Deserialize(out vec3.y, data, ref index);
+        ExitGames.Client.Photon.Protocol.Deserialize(out vec3.z, data, ref index);
         return vec3;
     }
 

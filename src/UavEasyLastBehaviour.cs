@@ -213,13 +213,13 @@ public class UavEasyLastBehaviour : UavSkillBehaviour {
             int _mask = 0;
             // Team A targets are hit on the Enemy layer, Team B on Mine, anyone else on Dummy.
             if (_targetData.team == FightTeam.TeamA) {
-                _mask = (int)LayerMask.Check.Enemy;
+                _mask = FightRayLayer.TeamA;
             }
             else if (_targetData.team == FightTeam.TeamB) {
-                _mask = (int)LayerMask.Check.Mine;
+                _mask = FightRayLayer.TeamB;
             }
             else {
-                _mask = (int)LayerMask.Check.Dummy;
+                _mask = CombatLayerMask.PLAYER_NOATTACK;
             }
             if (_skillData.damageValue != 0) {
                 CombatSkinPersonThird.JointInfo joint = GTool.GetJoint(cell, "Pelvis");
@@ -227,7 +227,7 @@ public class UavEasyLastBehaviour : UavSkillBehaviour {
                 RaycastHit hit;
                 // The ray goes from the target's root toward its pelvis; if an obstacle is hit
                 // first, there is no damage.
-                if (Physics.Raycast(cell.self.position, (joint.col.transform.position - cell.self.position).normalized, out hit, 100, (1 << _mask) | (1 << (int)LayerMask.Check.Obstacle))) {
+                if (Physics.Raycast(cell.self.position, (joint.col.transform.position - cell.self.position).normalized, out hit, 100, (1 << _mask) | (1 << FightRayLayer.Cover))) {
                     if (hit.transform.gameObject.layer == _mask) {
                         object[] args = new object[4];
                         if (_skillData.skillType == (int)UAVSkillType.UAVSkillTypeSniper) {

@@ -53,9 +53,9 @@ namespace Combat
             // A new 12-byte array (three 4-byte floats) is made on each call, so callers may keep
             // the result.
             byte[] bts = new byte[12];
-            Protocol.Serialize(vo.x, bts, ref pos);
-            Protocol.Serialize(vo.y, bts, ref pos);
-            Protocol.Serialize(vo.z, bts, ref pos);
+            ExitGames.Client.Photon.Protocol.Serialize(vo.x, bts, ref pos);
+            ExitGames.Client.Photon.Protocol.Serialize(vo.y, bts, ref pos);
+            ExitGames.Client.Photon.Protocol.Serialize(vo.z, bts, ref pos);
             return bts;
         }
 
@@ -65,9 +65,9 @@ namespace Combat
             lock (memVector3)
             {
                 int offset = 0;
-                Protocol.Deserialize(out target.x, bytes, ref offset);
-                Protocol.Deserialize(out target.y, bytes, ref offset);
-                Protocol.Deserialize(out target.z, bytes, ref offset);
+                ExitGames.Client.Photon.Protocol.Deserialize(out target.x, bytes, ref offset);
+                ExitGames.Client.Photon.Protocol.Deserialize(out target.y, bytes, ref offset);
+                ExitGames.Client.Photon.Protocol.Deserialize(out target.z, bytes, ref offset);
             }
             return target;
         }
@@ -78,14 +78,14 @@ namespace Combat
         public static int DeserializeInt(CSStream inStream, ref int position)
         {
             int retVal = 0;
-            Protocol.Deserialize(out retVal, inStream.AllBuffer, ref position);
+            ExitGames.Client.Photon.Protocol.Deserialize(out retVal, inStream.AllBuffer, ref position);
             return retVal;
         }
 
         public static float DeserializeFloat(CSStream inStream, ref int position)
         {
             float retVal = 0.0f;
-            Protocol.Deserialize(out retVal, inStream.AllBuffer, ref position);
+            ExitGames.Client.Photon.Protocol.Deserialize(out retVal, inStream.AllBuffer, ref position);
             return retVal;
         }
 
@@ -98,9 +98,9 @@ namespace Combat
                 // is 12, so position advances by exactly 12.
                 byte[] readBytes = inStream.Read(position, 12);
                 int offset = 0;
-                Protocol.Deserialize(out target.x, readBytes, ref offset);
-                Protocol.Deserialize(out target.y, readBytes, ref offset);
-                Protocol.Deserialize(out target.z, readBytes, ref offset);
+                ExitGames.Client.Photon.Protocol.Deserialize(out target.x, readBytes, ref offset);
+                ExitGames.Client.Photon.Protocol.Deserialize(out target.y, readBytes, ref offset);
+                ExitGames.Client.Photon.Protocol.Deserialize(out target.z, readBytes, ref offset);
 
                 position += offset;
             }
