@@ -511,7 +511,7 @@ namespace Combat.Controller
 					
 					if (tmpBullet)
 					{
-						SkinMgr.Model.SkinTool.SetThirdWponMt(tmpBullet, uiData.thirdform, uiData.icon);
+						SkinTool.SetThirdWponMt(tmpBullet, uiData.thirdform, uiData.icon);
 
 						bulletScript = tmpBullet.GetComponent<Missile>();
 						if (bulletScript != null)
@@ -526,7 +526,7 @@ namespace Combat.Controller
 
 					if (tmpBullet)
 					{
-						SkinMgr.Model.SkinTool.SetThirdWponMt(tmpBullet, uiData.thirdform, uiData.icon);
+						SkinTool.SetThirdWponMt(tmpBullet, uiData.thirdform, uiData.icon);
 						
 						bulletScript = tmpBullet.GetComponent<Grenade>();
 						if (bulletScript != null)
@@ -552,7 +552,7 @@ namespace Combat.Controller
 					
 					if (tmpBullet) {
 
-						SkinMgr.Model.SkinTool.SetThirdWponMt(tmpBullet, uiData.thirdform, uiData.icon);
+						SkinTool.SetThirdWponMt(tmpBullet, uiData.thirdform, uiData.icon);
 
 						bulletScript = tmpBullet.GetComponent<Hoodle> ();
 						if (bulletScript != null) {
@@ -598,7 +598,7 @@ namespace Combat.Controller
             FightPlayerData npc = CombatTool.playerCache.GetPlayer(_ctrl.ID);
             // In Gost mode, a TeamB player who is sneaking lands with the quieter fall sound. This
             // assumes the player cache holds an entry for this ID.
-            if (PhotonTool.lastRoomData.gameMode == ModeType.Gost.ToString() && npc.team == Combat.Enum.FightTeam.TeamB && _ctrl.isSneak)
+            if (PhotonTool.lastRoomData.gameMode == ModeType.Gost.ToString() && npc.team == FightTeam.TeamB && _ctrl.isSneak)
             {
                 fallAudio = "evenjump_1";
             }

@@ -1,4 +1,5 @@
 using Combat.Enum;
+using Combat.Data;
 using UnityEngine;
 using DateTime = System.DateTime;
 
