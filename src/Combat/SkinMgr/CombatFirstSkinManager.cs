@@ -209,7 +209,7 @@ namespace Combat.SkinMgr
                     // material.
                     if(PhotonTool.lastRoomData.gameMode == "Gost"&& team == FightTeam.TeamB)
                     {
-                        Combat.Controller.Ghost ghost = Combat.Controller.Ghost.Get(cp.gameObject);
+                        Ghost ghost = Ghost.Get(cp.gameObject);
                         ghost.InitColor();
                     }
                     return cp.mt;
@@ -258,7 +258,7 @@ namespace Combat.SkinMgr
                         cp.UsedSkinner();
                         if(PhotonTool.lastRoomData.gameMode == "Gost"&& team == FightTeam.TeamB)
                         {
-                            Combat.Controller.Ghost ghost = Combat.Controller.Ghost.Get(cp.gameObject);
+                            Ghost ghost = Ghost.Get(cp.gameObject);
                             ghost.InitColor();
                         }
                     }

@@ -193,7 +193,7 @@ namespace Combat.Controller.Behaviour
                     // related ring and cooldown UI.
                     if (uavID == -1)
                     {
-                        EventNotify.Broadcastmsg(ModeEvent.RemoveXSQuanAndCD, new int[] { -1 });
+                        EventNotify.Broadcastmsg((ushort)ModeEvent.RemoveXSQuanAndCD, new int[] { -1 });
                     }
                     CreateUav(uavdata);
                 }
@@ -323,7 +323,7 @@ namespace Combat.Controller.Behaviour
             }
             CombatTool.first.notify.broadcast<int[]>(NTDefine.InitUAV, uavSkills.ToArray());
             List<int> charSkills = new List<int>();
-            Character character = SkinMgr.combatSkinCharacter.GetPlayerCharacterData(_ctrl.skin.curID);
+            Character character = SkinMgr.combatSkinCharacter.GetPlayerCharacterData(_ctrl.skin.curID, _ctrl.skin.Type, CombatTool.playerCache.GetPlayer(_ctrl.ID).team);
             if (character != null)
             {
                 int[] charSkillArrInt = character.skillid;
@@ -373,7 +373,7 @@ namespace Combat.Controller.Behaviour
             // Falls never cost health in single-player missions or on the one excluded language,
             // mode and map combination; these early returns also leave the stored start position
             // and _jumping untouched.
-            if (LanguageManager.CurrentLanguage == Language.viVn && PhotonTool.lastRoomData.ModeType == Fighting.FightModeType.Ath && PhotonTool.lastRoomData.mapId == "108") return;
+            if (LanguageManager.CurrentLanguage == Language.viVn && PhotonTool.lastRoomData.ModeType == FightModeType.Ath && PhotonTool.lastRoomData.mapId == "108") return;
             if (PhotonTool.IsInSingleMission()) return;
             // While the fall is running, only the latest position is recorded; damage is decided
             // once, on the call that reports the fall has ended.
@@ -417,7 +417,7 @@ namespace Combat.Controller.Behaviour
                     // positive result is sent to the server as drop damage.
                     if (Mathf.CeilToInt(v) > 0)
                     {
-                        var arg = CombatTool.Rpc_DodamageCustom(_ctrl, Mathf.CeilToInt(v), 0, false, Enum.DeadType.Drop);
+                        var arg = CombatTool.Rpc_DodamageCustom(_ctrl, Mathf.CeilToInt(v), 0, false, DeadType.Drop);
                         rpc.RPC_DoDamage(arg);
                     }
 
@@ -562,7 +562,7 @@ namespace Combat.Controller.Behaviour
 
         public void ThrowdownWpon(FightRunData wpon, bool isDead = false)
         {
-            object[] arg = CombatTool.RPC_ThrowWpon(wpon, _ctrl);
+            object[] arg = CombatTool.RPC_ThrowWpon(wpon, _ctrl, isDead);
             if (arg == null) { return; }
             // Slot 6 is overwritten with the throw direction, which combines body rotation and
             // recoil aim.
@@ -652,7 +652,7 @@ namespace Combat.Controller.Behaviour
                 return;
             }
             CombatSkinPersonThird.JointInfo info = CombatTool.GetJointInfo(hit.transform);
-            object[] arg1 = CombatTool.Rpc_UAVDoDamage(baseCtrl, uavdata, info);
+            object[] arg1 = CombatTool.Rpc_UAVDoDamage(baseCtrl, uavdata, info, false);
             if (arg1 != null)
             {
                 object[] args = CombatTool.ShowNumEffect(hit, baseCtrl, arg1, false);
