@@ -29,6 +29,7 @@ public class Equipperformance : XmlObject{
 	private string _thirdgunfire;
 	private string _killui;
 	private string _killanimation;
+	private string[] _effectorigin;
 
 	public Equipperformance()
 	{
@@ -184,6 +185,12 @@ public class Equipperformance : XmlObject{
 		}
 	}
 
+	public string[] effectorigin {
+		get {
+			return _effectorigin;
+		}
+	}
+
 	/// <summary>
 	/// Reads each child element only when it is present, so a missing tag leaves the field as it
 	/// was (0 or null on a fresh instance). A present but non-numeric tag makes int.Parse throw,
@@ -267,6 +274,9 @@ public class Equipperformance : XmlObject{
 		}
 		if (node.SelectSingleNode("killanimation") != null) {
 			_killanimation = node.SelectSingleNode ("killanimation").InnerText;
+		}
+		if (node.SelectSingleNode("effectorigin") != null) {
+			_effectorigin = ParseToStrArr (node.SelectSingleNode ("effectorigin").InnerText);
 		}
 		// Base parsing runs last, after this record's own fields have been set.
 		base.Parse (node);
