@@ -104,7 +104,7 @@ public class CheckEquipment: BaseWin {
 		GameProData.Inst().onRemoveOneItem += this.RefreshData;
 		// The listener is keyed by the protocol number as a string, so OnDestroy must release it
 		// under the same key.
-		Broadcast.BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)Protocol.BUY_ITEM_REPLY).ToString(),UpdateTimeLabel);
+		Broadcast.BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)MSG.RECEIVE_SHOP_BUYGOODS).ToString(),UpdateTimeLabel);
 	}
 
 	/// <summary>
@@ -180,7 +180,7 @@ public class CheckEquipment: BaseWin {
 	void OnDestroy(){
 		GameProData.Inst().onItemReplace -= RefreshData;
 		GameProData.Inst().onRemoveOneItem-=this.RefreshData;
-		Broadcast.BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)Protocol.BUY_ITEM_REPLY).ToString(),UpdateTimeLabel);
+		Broadcast.BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)MSG.RECEIVE_SHOP_BUYGOODS).ToString(),UpdateTimeLabel);
 	}
 	
 	/// <summary>

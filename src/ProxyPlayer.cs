@@ -490,7 +490,7 @@ public class ProxyPlayer : ProxyBase {
         {
             Debug.Log("NotifyLevelUp=="+_playerInfo.Level);
             GuideManager.Inst.guidePartManager.isLevelChangeStepEnd = true;
-            TipExpand.AddTipMsg(this, TipType.LevelUpEffect);
+            TipExpand.AddTipMsg(this, TipType.LevelUpEffect, null);
             DataManagerEvaluation.Inst.GetLevelUp(_playerInfo.Level);
             _playerInfo = null;
         }
