@@ -105,10 +105,10 @@ public class WinRaidTeam : UIBaseWindow
 
         // These four listeners are released one for one in OnDestroy; adding one here without
         // releasing it there leaves a handler pointing at a destroyed window.
-        Broadcast.BroadcastMsg.Instance.AddListener(((ushort)MsgIdDefine.RAID_GETLIST_ACK).ToString(), OnReceiveGetRaidListInfos);
-        Broadcast.BroadcastMsg.Instance.AddListener(((ushort)MsgIdDefine.RAID_DETAIL_ACK).ToString(), OnReceiveRaidLevelDetail);
-        Broadcast.BroadcastMsg.Instance.AddListener(((ushort)MsgIdDefine.RAID_KICKING_ACK).ToString(), OnReceiveRaidKicking);
-        Broadcast.BroadcastMsg.Instance.AddListener(((ushort)MsgIdDefine.RAID_TEAMINFO_ACK).ToString(), OnReceiveRaidTeamInfo);
+        Broadcast.BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)MsgIdDefine.RAID_GETLIST_ACK).ToString(), OnReceiveGetRaidListInfos);
+        Broadcast.BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)MsgIdDefine.RAID_DETAIL_ACK).ToString(), OnReceiveRaidLevelDetail);
+        Broadcast.BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)MsgIdDefine.RAID_KICKING_ACK).ToString(), OnReceiveRaidKicking);
+        Broadcast.BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)MsgIdDefine.RAID_TEAMINFO_ACK).ToString(), OnReceiveRaidTeamInfo);
         // With no chapter data yet, a known level id triggers a list request whose reply then asks
         // for the level detail; with no level id there is nothing to show, so the next Update
         // returns to the previous window.
@@ -144,10 +144,10 @@ public class WinRaidTeam : UIBaseWindow
 
     void OnDestroy()
     {
-        Broadcast.BroadcastMsg.Instance.ReleaseListener(((ushort)MsgIdDefine.RAID_GETLIST_ACK).ToString(), OnReceiveGetRaidListInfos);
-        Broadcast.BroadcastMsg.Instance.ReleaseListener(((ushort)MsgIdDefine.RAID_DETAIL_ACK).ToString(), OnReceiveRaidLevelDetail);
-        Broadcast.BroadcastMsg.Instance.ReleaseListener(((ushort)MsgIdDefine.RAID_KICKING_ACK).ToString(), OnReceiveRaidKicking);
-        Broadcast.BroadcastMsg.Instance.ReleaseListener(((ushort)MsgIdDefine.RAID_TEAMINFO_ACK).ToString(), OnReceiveRaidTeamInfo);
+        Broadcast.BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)MsgIdDefine.RAID_GETLIST_ACK).ToString(), OnReceiveGetRaidListInfos);
+        Broadcast.BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)MsgIdDefine.RAID_DETAIL_ACK).ToString(), OnReceiveRaidLevelDetail);
+        Broadcast.BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)MsgIdDefine.RAID_KICKING_ACK).ToString(), OnReceiveRaidKicking);
+        Broadcast.BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)MsgIdDefine.RAID_TEAMINFO_ACK).ToString(), OnReceiveRaidTeamInfo);
         // The room chat history is discarded with the window, so reopening starts with an empty
         // chat.
         GameProData.Inst().chatManager.ChatList[NewChat.part.ChatType.Chat_Room].Clear();
