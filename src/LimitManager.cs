@@ -72,8 +72,8 @@ public class LimitManager
             case BuffType.Stun:
             case BuffType.Icebound:
             case BuffType.Sleep:
-                CombatTool.first.moveMgr.pause = true;
-                CombatTool.first.lookMgr.pause = true;
+                CombatTool.firstFightCtrl.moveMgr.pause = true;
+                CombatTool.firstFightCtrl.lookMgr.pause = true;
                 option = XmlsManager.Inst.BuffLimitOptionData.GetDataByID(data.type);
                 break;
 
@@ -82,7 +82,7 @@ public class LimitManager
                 break;
 
             case BuffType.CantMove:
-                CombatTool.first.moveMgr.pause = true;
+                CombatTool.firstFightCtrl.moveMgr.pause = true;
                 option = XmlsManager.Inst.BuffLimitOptionData.GetDataByID(data.type);
                 break;
 
@@ -182,8 +182,8 @@ public class LimitManager
             case BuffType.Stun:
             case BuffType.Icebound:
             case BuffType.Sleep:
-                CombatTool.first.moveMgr.pause = false;
-                CombatTool.first.lookMgr.pause = false;
+                CombatTool.firstFightCtrl.moveMgr.pause = false;
+                CombatTool.firstFightCtrl.lookMgr.pause = false;
                 option = XmlsManager.Inst.BuffLimitOptionData.GetDataByID(data.type);
                 break;
 
@@ -192,7 +192,7 @@ public class LimitManager
                 break;
 
             case BuffType.CantMove:
-                CombatTool.first.moveMgr.pause = false;
+                CombatTool.firstFightCtrl.moveMgr.pause = false;
                 option = XmlsManager.Inst.BuffLimitOptionData.GetDataByID(data.type);
                 break;
 
@@ -234,8 +234,8 @@ public class LimitManager
         InitState();
         if (CombatTool.first != null)
         {
-            CombatTool.first.moveMgr.pause = PhotonTool.roundState == RoundState.Playing ? false : true;
-            CombatTool.first.lookMgr.pause = false;
+            CombatTool.firstFightCtrl.moveMgr.pause = PhotonTool.roundState == RoundState.Playing ? false : true;
+            CombatTool.firstFightCtrl.lookMgr.pause = false;
         }
         _list.Clear();
         _buffList.Clear();

@@ -15,7 +15,7 @@ namespace NewRoom
     /// Room-level controller for one match: collects spawn, revive and supply points from the scene
     /// at Start, spawns or respawns the local player, and builds the end-of-match score lists.
     /// </summary>
-    public class RoomManager : Photon.MonoBehaviour
+    public partial class RoomManager : Photon.MonoBehaviour
     {
         private static RoomManager mInst;
         /// <summary>
@@ -120,7 +120,7 @@ namespace NewRoom
 
             for (int i = 0; i < bspss.Length; i++)
             {
-                if (bspss[i].targetTeam == FightTeam.TeamA)
+                if (bspss[i].targetTeam == BattleSpawnPoint.Team.A)
                 {
                     teamAPoint.Add(new SwapPoint(bspss[i].transform));
                 }

@@ -314,17 +314,17 @@ namespace WebGL
                 if (btn.state == WebKeyCode.State.Down)
                 {
                     // CombatTool.first is assumed to be a FightController.
-                    if (!(CombatTool.first as FightController).motor.inputCrouch)
+                    if (!CombatTool.firstFightCtrl.motor.inputCrouch)
                     {
-                        (CombatTool.first as FightController).motor.inputCrouch = false;
+                        CombatTool.firstFightCtrl.motor.inputCrouch = false;
                     }
                     EventNotify.Broadcastmsg((ushort)FightEvent.KEY_CROUCH);
                 }
                 else if (btn.state == WebKeyCode.State.Up)
                 {
-                    if (!(CombatTool.first as FightController).motor.inputCrouch)
+                    if (!CombatTool.firstFightCtrl.motor.inputCrouch)
                     {
-                        (CombatTool.first as FightController).motor.inputCrouch = true;
+                        CombatTool.firstFightCtrl.motor.inputCrouch = true;
                     }
                     EventNotify.Broadcastmsg((ushort)FightEvent.KEY_CROUCH);
                 }
