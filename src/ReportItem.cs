@@ -455,7 +455,7 @@ public class ReportItem : MonoBehaviour
 		case ReportBtn.AddFriend:
 			if (info != null)
 			{
-				new NeSendApplyAddFriendOther(info.PlayerId.ToString(), info.PlayerName, string.Empty, bCheckCanAdd: true);
+				new NeSendApplyAddFriendOther(info.PlayerId.ToString(), info.PlayerName, string.Empty, isYanZheng: true);
 			}
 			break;
 		case ReportBtn.Jubao:
@@ -486,7 +486,7 @@ public class ReportItem : MonoBehaviour
 		{
 			if (info != null)
 			{
-				new NeSendApplyAddFriendOther(info.PlayerId.ToString(), info.PlayerName, string.Empty, bCheckCanAdd: true);
+				new NeSendApplyAddFriendOther(info.PlayerId.ToString(), info.PlayerName, string.Empty, isYanZheng: true);
 			}
 		}
 		else if (mReportBtn == ReportBtn.Jubao)

@@ -84,7 +84,7 @@ public class WinESConvertItemUse : UIBaseWindow {
 
         // Handlers are attached by child name under Root/Win; a renamed button would get no click
         // handler.
-        foreach (var item in base.gameObject.GetTransformInChildByPathSimple("Root/Win"))
+        foreach (Transform item in GTool.GetTransformInChildByPathSimple(base.gameObject, "Root/Win"))
         {
             if (item.name == "BtnClose")
             {
@@ -116,7 +116,7 @@ public class WinESConvertItemUse : UIBaseWindow {
             txtTip.text = string.Format(LanguageManager.GetText(LanguageKey.WINESPORTS_ESCONVERT_TIP), GameProData.Inst().itemIdToUse);
         }
 
-        BroadcastMsg.Instance.AddListener(((int)ProtoIDs.UD_ESConvertReward).ToString(), OnReceiveConvertReward);
+        BroadcastMsg.Instance.AddListener<MsgBase>(((int)ProtoIDs.UD_ESConvertReward).ToString(), OnReceiveConvertReward);
     }
     public void OnDestroy()
     {
