@@ -1,12 +1,15 @@
-// The project's simple mover of a raid monster (missing from src/): a straight run to a point at maxspeed (the charge), and whether the monster is moving.
+// The project's simple mover of a raid monster (missing from src/): straight runs to queued points at maxspeed (the walk and the charge), and whether the monster is moving.
+using System.Collections.Generic;
 using UnityEngine;
 
 public class MoveCtlSimple
 {
     private AIBase _owner;
     private bool _enable;
-    private bool _hasTarget;
-    private Vector3 _target;
+    /// <summary>
+    /// Points still to reach; the last one added is walked to first (the server's path is pushed from its end).
+    /// </summary>
+    private readonly List<Vector3> _targets = new List<Vector3>();
     private Vector3 _lastPos;
 
     public float maxspeed;
@@ -37,26 +40,57 @@ public class MoveCtlSimple
         _enable = enable;
         if (!enable)
         {
-            _hasTarget = false;
+            _targets.Clear();
         }
     }
 
     public void ToTargetPos(Vector3 pos)
     {
-        _target = pos;
-        _hasTarget = true;
+        _targets.Add(pos);
+    }
+
+    /// <summary>
+    /// Puts the monster at pos at once, then walks it to tarPos.
+    /// </summary>
+    public void ToPosAtOnce(Vector3 pos, Vector3 tarPos)
+    {
+        _targets.Clear();
+        _owner.transform.position = pos;
+        _lastPos = pos;
+        ToTargetPos(tarPos);
+    }
+
+    /// <summary>
+    /// When the monster already stands near pos (the end of its path), it is set on pos and true is returned.
+    /// </summary>
+    public bool SetNearPos(Vector3 pos)
+    {
+        Transform tf = _owner.transform;
+        Vector3 flat = new Vector3(pos.x, tf.position.y, pos.z);
+        if (Vector3.Distance(tf.position, flat) > 0.5f)
+        {
+            return false;
+        }
+        tf.position = flat;
+        return true;
+    }
+
+    public void ClearTargets()
+    {
+        _targets.Clear();
     }
 
     public void Update()
     {
         Transform tf = _owner.transform;
-        if (_enable && _hasTarget)
+        if (_enable && _targets.Count > 0)
         {
-            Vector3 flat = new Vector3(_target.x, tf.position.y, _target.z);
+            Vector3 target = _targets[_targets.Count - 1];
+            Vector3 flat = new Vector3(target.x, tf.position.y, target.z);
             tf.position = Vector3.MoveTowards(tf.position, flat, maxspeed * Time.deltaTime);
             if (Vector3.Distance(tf.position, flat) <= 0.01f)
             {
-                _hasTarget = false;
+                _targets.RemoveAt(_targets.Count - 1);
             }
         }
         Vector3 pos = tf.position;

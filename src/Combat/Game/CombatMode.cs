@@ -142,9 +142,9 @@ namespace Combat.Game
                 // order using a shared offset.
                 byte[] b = (byte[])data[i];
                 int offset = 0;
-                Protocol.Deserialize(out v3.x, b, ref offset);
-                Protocol.Deserialize(out v3.y, b, ref offset);
-                Protocol.Deserialize(out v3.z, b, ref offset);
+                ExitGames.Client.Photon.Protocol.Deserialize(out v3.x, b, ref offset);
+                ExitGames.Client.Photon.Protocol.Deserialize(out v3.y, b, ref offset);
+                ExitGames.Client.Photon.Protocol.Deserialize(out v3.z, b, ref offset);
                 points[i] = v3;
             }
             Broadcast.BroadcastMsg.Instance.Broadcast<Vector3[]>("Test", points);

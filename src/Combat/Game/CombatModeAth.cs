@@ -245,9 +245,9 @@ namespace Combat.Game
             // shared index advances through it, so the calls cannot be reordered.
             byte[] arr = (byte[])data[2];
             int index = 0;
-            Protocol.Deserialize(out pos.x, arr, ref index);
-            Protocol.Deserialize(out pos.y, arr, ref index);
-            Protocol.Deserialize(out pos.z, arr, ref index);
+            ExitGames.Client.Photon.Protocol.Deserialize(out pos.x, arr, ref index);
+            ExitGames.Client.Photon.Protocol.Deserialize(out pos.y, arr, ref index);
+            ExitGames.Client.Photon.Protocol.Deserialize(out pos.z, arr, ref index);
             _bot_base.OnReborn(pos);
         }
         private void SyncPlayerAssist(object[] dataObj)
@@ -302,9 +302,9 @@ namespace Combat.Game
             Vector3 pos = new Vector3();
             byte[] arr = (byte[])dataObj[8];
             int index = 0;
-            Protocol.Deserialize(out pos.x, arr, ref index);
-            Protocol.Deserialize(out pos.y, arr, ref index);
-            Protocol.Deserialize(out pos.z, arr, ref index);
+            ExitGames.Client.Photon.Protocol.Deserialize(out pos.x, arr, ref index);
+            ExitGames.Client.Photon.Protocol.Deserialize(out pos.y, arr, ref index);
+            ExitGames.Client.Photon.Protocol.Deserialize(out pos.z, arr, ref index);
             fightPlayerData.position = pos;
             fightPlayerData.killNum = (int)dataObj[9];
             fightPlayerData.deaths = (int)dataObj[10];
@@ -324,9 +324,9 @@ namespace Combat.Game
                 Vector3 dest = new Vector3();
                 byte[] arr = (byte[])dataObj[2];
                 int index = 0;
-                Protocol.Deserialize(out dest.x, arr, ref index);
-                Protocol.Deserialize(out dest.y, arr, ref index);
-                Protocol.Deserialize(out dest.z, arr, ref index);
+                ExitGames.Client.Photon.Protocol.Deserialize(out dest.x, arr, ref index);
+                ExitGames.Client.Photon.Protocol.Deserialize(out dest.y, arr, ref index);
+                ExitGames.Client.Photon.Protocol.Deserialize(out dest.z, arr, ref index);
                 Vector3 dir = new Vector3();
                 // A fourth element is an optional point to face. Without it the bot only walks to
                 // its destination.
@@ -334,9 +334,9 @@ namespace Combat.Game
                 {
                     arr = (byte[])dataObj[3];
                     index = 0;
-                    Protocol.Deserialize(out dir.x, arr, ref index);
-                    Protocol.Deserialize(out dir.y, arr, ref index);
-                    Protocol.Deserialize(out dir.z, arr, ref index);
+                    ExitGames.Client.Photon.Protocol.Deserialize(out dir.x, arr, ref index);
+                    ExitGames.Client.Photon.Protocol.Deserialize(out dir.y, arr, ref index);
+                    ExitGames.Client.Photon.Protocol.Deserialize(out dir.z, arr, ref index);
                     // Rotate takes a direction, so the facing point is turned into an offset from
                     // the bot's current position.
                     Vector3 targetDir = dir - bot.transform.position;
@@ -369,9 +369,9 @@ namespace Combat.Game
                 byte[] arr = (byte[])data[2];
                 int index = 0;
 
-                Protocol.Deserialize(out _target.x, arr, ref index);
-                Protocol.Deserialize(out _target.y, arr, ref index);
-                Protocol.Deserialize(out _target.z, arr, ref index);
+                ExitGames.Client.Photon.Protocol.Deserialize(out _target.x, arr, ref index);
+                ExitGames.Client.Photon.Protocol.Deserialize(out _target.y, arr, ref index);
+                ExitGames.Client.Photon.Protocol.Deserialize(out _target.z, arr, ref index);
                 Vector3 targetDir = _target - bot.transform.position;
                 bot.Rotate(targetDir,null);
 

@@ -112,8 +112,8 @@ namespace Combat.Game
                 CombatManager.Inst.other.hpMgr.Add(ctrl);
                 //拥有射击计算逻辑
                 CombatTool.first.notify.add<RaycastHit, Combat.Data.CombatForm.CombatFormUnit>(
-                    code: (ushort)NotifyEvent.RaycastShootDamageEnemy,
-                    func: this.DoDamageByPlayer);
+                    key: (ushort)NotifyEvent.RaycastShootDamageEnemy,
+                    callback: this.DoDamageByPlayer);
                 var lIndexArray = XmlsManager.Inst.weaponup.getDataById(_bot.Level).randomweapon;
                 // Random.Range with int bounds excludes the upper bound, so any index of the
                 // level-0 weapon pool can be picked.

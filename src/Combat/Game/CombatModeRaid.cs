@@ -1098,11 +1098,11 @@ namespace Combat.Game
 
             byte[] tempVec = (byte[])data[2];
             int off = 0;
-            Protocol.Deserialize(out target.x, tempVec, ref off);
-            Protocol.Deserialize(out target.y, tempVec, ref off);
-            Protocol.Deserialize(out target.z, tempVec, ref off);
+            ExitGames.Client.Photon.Protocol.Deserialize(out target.x, tempVec, ref off);
+            ExitGames.Client.Photon.Protocol.Deserialize(out target.y, tempVec, ref off);
+            ExitGames.Client.Photon.Protocol.Deserialize(out target.z, tempVec, ref off);
             Vector3 forward = new Vector3(target.x - mon.transform.position.x, 0, target.z - mon.transform.position.z);
-            mon.Rotate(forward);
+            mon.Rotate(forward, null);
         }
 
         private void AI_StopCasting(object[] data)
@@ -1390,7 +1390,7 @@ namespace Combat.Game
             TimerSystem.Inst.Remove(_waitTimer);
             TimerSystem.Inst.Remove(_roundTimer);
             if (GameRunningData.Instance != null)
-                GameRunningData.Instance.fightState = Combat.Enum.FightState.Finish;
+                GameRunningData.Instance.fightState = FightState.Finish;
 
             EventNotify.Broadcastmsg(EventConst.FightGameOver);
 
@@ -1574,7 +1574,7 @@ namespace Combat.Game
 
         public int GetPlayerACERank()
         {
-            List<Fighting.DataFightInfo> dataFightInfo = UIFightBattleResultBase.CalculateGameFightResultFromLoacl();
+            List<DataFightInfo> dataFightInfo = UIFightBattleResultBase.CalculateGameFightResultFromLoacl();
             dataFightInfo.Sort(new CompareACE());
             // Returns the zero-based position after sorting with CompareACE, or -1 when this owner
             // is missing. With duplicates, the last match wins.

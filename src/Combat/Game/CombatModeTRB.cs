@@ -519,9 +519,9 @@ namespace Combat.Game
                 Vector3 v3 = new Vector3();
                 byte[] bt = (byte[])data[1];
                 int n = 0;
-                Protocol.Deserialize(out v3.x, bt, ref n);
-                Protocol.Deserialize(out v3.y, bt, ref n);
-                Protocol.Deserialize(out v3.z, bt, ref n);
+                ExitGames.Client.Photon.Protocol.Deserialize(out v3.x, bt, ref n);
+                ExitGames.Client.Photon.Protocol.Deserialize(out v3.y, bt, ref n);
+                ExitGames.Client.Photon.Protocol.Deserialize(out v3.z, bt, ref n);
                 _C4Position = v3;
             }
 
