@@ -229,7 +229,7 @@ public class CombatModeBKO : Combat.Game.CombatModeAth
 	protected override void WaitForRoundStart(object[] data)
 	{
         _waitTimerContent = LanguageManager.GetText(LanguageKey.FIGHT_TIP_FIGHT_UI4);
-		Combat.FightDMGMgr.Inst.Clear();
+		FightDMGMgr.Inst.Clear();
 		// Before a round starts the local player is reset and respawned, then base handling runs,
 		// and doors are reset afterwards.
 		if(_notInitWaiting)

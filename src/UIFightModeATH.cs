@@ -194,6 +194,18 @@ public class UIFightModeATH : UIFightModeBase
 		(Combat.CombatManager.Inst.mode as Combat.Game.CombatModeFootball).SendBallShoot();
 	}
 
+    /// <summary>
+    /// Shows the window's score reminder (the RemindEffectLogic label under it), when the window has one.
+    /// </summary>
+    void ShowScoreRemind()
+    {
+        RemindEffectLogic remind = gameObject.GetComponentInChildren<RemindEffectLogic>(true);
+        if (remind != null)
+        {
+            remind.gameObject.SetActive(true);
+        }
+    }
+
     [ContextMenu("InitPartTeamPlayer")]
     void InitPartTeamPlayer()
     {

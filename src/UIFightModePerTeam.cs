@@ -82,7 +82,7 @@ public class UIFightModePerTeam : UIFightModeATH
         // When JudgePlayer mode is not Null, the rank asked for is the controlled target's,
         // falling back to the own player id if no FightController is controlled.
         int _playerId = 0;
-        if (JudgePlayer.Inst.mode != CombatMode.Null)
+        if (JudgePlayer.Inst.mode != Judge.None)
         {
             var ctrlTarget = CombatManager.Inst.GetCurCtrlTarget() as FightController;
             _playerId = ctrlTarget != null ? ctrlTarget.player.playerID : GameProData.Inst().player.me.playerID;
@@ -117,7 +117,7 @@ public class UIFightModePerTeam : UIFightModeATH
         }
         // In JudgePlayer mode, and only in first or third person view, the labels follow the
         // watched target's score. Outside that mode they are left to the event handlers.
-        if (JudgePlayer.Inst.mode != CombatMode.Null)
+        if (JudgePlayer.Inst.mode != Judge.None)
         {
             if (CombatViewerManager.Instance.ViewType == ViewerType.First || CombatViewerManager.Instance.ViewType == ViewerType.Third)
             {
@@ -402,7 +402,7 @@ public class UIFightModePerson : UIFightModeBase
 
         // In JudgePlayer mode the buy button is hidden even in "Person" mode. This runs after the
         // mode branch, so it overrides it.
-        if(JudgePlayer.Inst.mode != CombatMode.Null)
+        if(JudgePlayer.Inst.mode != Judge.None)
         {
             mBuyScoreButton.SetActive(false);
         }
@@ -435,7 +435,7 @@ public class UIFightModePerson : UIFightModeBase
     private void SendGetRank(int matchId)
     {
         int _playerId = 0;
-        if (JudgePlayer.Inst.mode != CombatMode.Null)
+        if (JudgePlayer.Inst.mode != Judge.None)
         {
             var ctrlTarget = CombatManager.Inst.GetCurCtrlTarget() as FightController;
             _playerId = ctrlTarget != null ? ctrlTarget.player.playerID : GameProData.Inst().player.me.playerID;
@@ -520,7 +520,7 @@ public class UIFightModePerson : UIFightModeBase
 
         // In JudgePlayer mode only the label is refreshed. The reborn panel, buy button and exit
         // flow are skipped.
-        if (JudgePlayer.Inst.mode != CombatMode.Null)
+        if (JudgePlayer.Inst.mode != Judge.None)
         {
             return;
         }

@@ -267,7 +267,7 @@ namespace Combat.Game
             playerCtrl.transform.position = point.point + new Vector3(0f, 0.34f, 0f); ;
             playerCtrl.transform.rotation = point.rotation;
 
-            ModeNotify.Broadcastmsg(Data.ModeEvent.ChangeCamera, look.scenecamera);
+            ModeNotify.Broadcastmsg(ModeEvent.ChangeCamera, look.scenecamera);
 
             return playerCtrl;
         }

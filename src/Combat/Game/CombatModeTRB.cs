@@ -868,7 +868,7 @@ namespace Combat.Game
 				}
 				if(!isHave)
 				{
-					List<List<int>> temp = PlayerWponPackge.GetPlayerWponPackge();
+					Dictionary<int, List<int>> temp = PlayerWponPackge.GetPlayerWponPackge();
 					for(int i = 0, arrLen = temp.Count; i < arrLen; i++)
 					{
 						List<int> toShow = temp[i];
