@@ -35,7 +35,7 @@ namespace Tests.Net
             {
                 int port = ((IPEndPoint)listener.LocalEndpoint).Port;
                 GameClient.InterNetworkType = InterNetworkType.IPV4;
-                PhotonTool.clinet.Connect("127.0.0.1", port, ServerType.gameNetServer);
+                PhotonTool.clinet.Connect("127.0.0.1", port, CS.ServerType.GameServer);
                 Assert.True(listener.Server.Poll(5000000, SelectMode.SelectRead), "no connection from the client");
                 using (TcpClient server = listener.AcceptTcpClient())
                 {
