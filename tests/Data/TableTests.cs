@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -12,8 +13,9 @@ namespace Tests.Data
     {
         static XmlScriptable LoadXml()
         {
-            // The test data sits in tests/Data/Resources; the tests run from tests/bin/...
-            DirectoryInfo dir = new DirectoryInfo(Path.GetDirectoryName(typeof(TableTests).Assembly.Location));
+            // The test data sits in tests/Data/Resources; the tests run from tests/bin/... (the runner shadow-copies
+            // the assembly elsewhere, so walk up from the base folder, not from Assembly.Location)
+            DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (dir != null && !File.Exists(Path.Combine(dir.FullName, "Tests.csproj")))
             {
                 dir = dir.Parent;
