@@ -11,6 +11,8 @@ namespace Tests.UI
         {
             // The lobby scene holds the model manager that the windows hide their model through.
             new GameObject("UIModelManager").AddComponent<UIModelManager>();
+            // The start scene's language cache stays loaded; windows read their texts through it.
+            new GameObject("LanguageCache").AddComponent<LanguageCache>();
             UIManager ui = UIManager.GetInstance();
 
             ui.ShowWindow(HudType.winWaitRoom_v1);
