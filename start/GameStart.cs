@@ -18,6 +18,7 @@ namespace Start
 		// What the scenes hold that no code creates: level name, object name, component class.
 		static readonly string[][] SceneObjects =
 		{
+			new[] { "ApplicationInit", "__Frame", "DonDesOnLoad" },
 			new[] { "MainMenu", "__Lobby", "ConnectMenu" },
 			new[] { "MainMenu", "__EventNotify", "EventNotify" },
 			new[] { "MainMenu", "UIMainDriver", "UIMainDriver" },
@@ -66,6 +67,7 @@ namespace Start
 			EngineHost.LevelNames.AddRange(Levels);
 			EngineHost.LoadLevelContent = LoadLevelContent;
 
+			LoadLevelContent(Levels[0]);
 			new GameObject("ApplicationInit").AddComponent<ApplicationInit>();
 		}
 
