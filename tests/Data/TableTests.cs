@@ -9,8 +9,14 @@ namespace Tests.Data
     /// The tables load from their XML text assets the way the start does it: the rows go into
     /// XmlsManager.Xml, then XmlsManager builds the table from them.
     /// </summary>
-    public class TableTests
+    public class TableTests : IDisposable
     {
+        public void Dispose()
+        {
+            // back to the project's own Resources/, where the other tests' views are
+            Resources.RootPath = null;
+        }
+
         static XmlScriptable LoadXml()
         {
             // The test data sits in tests/Data/Resources; the tests run from tests/bin/... (the runner shadow-copies
