@@ -7,7 +7,7 @@ namespace CSUI.Core
     /// Base of the windows that UIManager opens by HudType. UIManager calls InitWindowOnAwake once
     /// after it loads the view, then SetBaseWindowContextData and ShowWindow each time it is shown.
     /// </summary>
-    public partial class UIBaseWindow : MonoBehaviour
+    public class UIBaseWindow : MonoDebug
     {
         public HudType windowID = HudType.WindowID_Invaild;
         /// <summary>
