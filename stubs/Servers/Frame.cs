@@ -33,6 +33,37 @@ namespace Servers
 			return Bytes(BitConverter.GetBytes(value));
 		}
 
+		public FrameWriter Short(short value)
+		{
+			return Bytes(BitConverter.GetBytes(value));
+		}
+
+		public FrameWriter Long(long value)
+		{
+			return Bytes(BitConverter.GetBytes(value));
+		}
+
+		public FrameWriter Float(float value)
+		{
+			return Bytes(BitConverter.GetBytes(value));
+		}
+
+		public FrameWriter Double(double value)
+		{
+			return Bytes(BitConverter.GetBytes(value));
+		}
+
+		public FrameWriter Byte(byte value)
+		{
+			return Bytes(new[] { value });
+		}
+
+		// A bool as the client writes it: the ASCII digit '1' or '0'.
+		public FrameWriter Bool(bool value)
+		{
+			return Byte(value ? (byte)49 : (byte)48);
+		}
+
 		public FrameWriter String(string value)
 		{
 			byte[] b = Encoding.UTF8.GetBytes(value);
@@ -90,6 +121,51 @@ namespace Servers
 		public uint UInt()
 		{
 			return (uint)Int();
+		}
+
+		public short Short()
+		{
+			byte[] b = Take(2);
+			return b == null ? (short)0 : BitConverter.ToInt16(b, 0);
+		}
+
+		public long Long()
+		{
+			byte[] b = Take(8);
+			return b == null ? 0 : BitConverter.ToInt64(b, 0);
+		}
+
+		public float Float()
+		{
+			byte[] b = Take(4);
+			return b == null ? 0 : BitConverter.ToSingle(b, 0);
+		}
+
+		public byte Byte()
+		{
+			byte[] b = Take(1);
+			return b == null ? (byte)0 : b[0];
+		}
+
+		public bool Bool()
+		{
+			return Byte() == 49;
+		}
+
+		public string FixString(int length)
+		{
+			byte[] b = Take(length);
+			return b == null ? string.Empty : Encoding.UTF8.GetString(b).TrimEnd('\0');
+		}
+
+		byte[] Take(int n)
+		{
+			if (m_Pos + n > m_Body.Length)
+				return null;
+			byte[] b = new byte[n];
+			Array.Copy(m_Body, m_Pos, b, 0, n);
+			m_Pos += n;
+			return b;
 		}
 
 		public string String()

@@ -1,34 +1,89 @@
 // Stand-in for the game's TCP game server: answers the login 7001 with 7002 (flag 0), then pushes 7102 (has a role),
 // 7004 (role data) and 7008 (data complete); answers the heartbeat 7021 with 7022. Fields as the NetReceive* classes
-// read them. No game logic: other messages are only logged.
+// read them. The answers of each part of the game live in a file of their own (GameServer.<Part>.cs, a partial class):
+// a method marked [Answers(id)] answers that message id, from what was sent and the test account's state (Account).
 using System;
+using System.Collections.Generic;
 using System.Net.Sockets;
+using System.Reflection;
 
 namespace Servers
 {
-	public sealed class GameServer : TcpServer
+	// Marks a GameServer method, void M(NetworkStream stream, FrameReader frame), that answers the message id.
+	[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+	public sealed class AnswersAttribute : Attribute
 	{
+		public AnswersAttribute(ushort id)
+		{
+			Id = id;
+		}
+
+		public ushort Id { get; private set; }
+	}
+
+	// The test account's state that the game server keeps; each part's file adds its own fields (a partial class).
+	public sealed partial class Account
+	{
+		public int UserId = TestAccount.UserId;
+		public string Name = TestAccount.Name;
+		public int Gold = 1000;
+		public int Diamonds = 0;
+		public int Level = 1;
+	}
+
+	public sealed partial class GameServer : TcpServer
+	{
+		readonly Dictionary<ushort, MethodInfo> m_Answers = new Dictionary<ushort, MethodInfo>();
+		volatile NetworkStream m_Client;
+
+		public readonly Account Account = new Account();
+
+		public GameServer()
+		{
+			foreach (MethodInfo m in GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				foreach (AnswersAttribute a in m.GetCustomAttributes(typeof(AnswersAttribute), false))
+					m_Answers[a.Id] = m;
+		}
+
 		protected override void OnConnect(NetworkStream stream)
 		{
+			m_Client = stream;
 			Say("client connected");
 		}
 
 		protected override void OnFrame(NetworkStream stream, FrameReader frame)
 		{
-			switch (frame.Id)
+			MethodInfo answer;
+			if (m_Answers.TryGetValue(frame.Id, out answer))
 			{
-				case 7001:
-					Login(stream, frame);
-					break;
-				case 7021:
-					Send(stream, new FrameWriter(7022).Int((int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds));
-					break;
-				default:
-					Say("ignored message " + frame.Id);
-					break;
+				try
+				{
+					answer.Invoke(this, new object[] { stream, frame });
+				}
+				catch (TargetInvocationException e)
+				{
+					Say("message " + frame.Id + " failed: " + e.InnerException);
+				}
 			}
+			else
+				Say("ignored message " + frame.Id);
 		}
 
+		// Sends a message to the connected client unasked, as the server pushes news.
+		public void Push(FrameWriter frame)
+		{
+			NetworkStream client = m_Client;
+			if (client != null)
+				Send(client, frame);
+		}
+
+		[Answers(7021)]
+		void Heartbeat(NetworkStream stream, FrameReader frame)
+		{
+			Send(stream, new FrameWriter(7022).Int((int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds));
+		}
+
+		[Answers(7001)]
 		void Login(NetworkStream stream, FrameReader frame)
 		{
 			int playerId = frame.Int();
@@ -42,19 +97,19 @@ namespace Servers
 			Say(string.Format("7001 login: player={0} channel={1} language={2} gameid={3} core={4} platform={5} uid={6}",
 				playerId, channel, language, gameId, coreValue, platform, serverUid));
 
-			Send(stream, new FrameWriter(7002).Int(TestAccount.UserId).Int(0));
-			Send(stream, new FrameWriter(7102).Int(TestAccount.UserId).Int(1));
+			Send(stream, new FrameWriter(7002).Int(Account.UserId).Int(0));
+			Send(stream, new FrameWriter(7102).Int(Account.UserId).Int(1));
 			Send(stream, new FrameWriter(7004)
-				.Int(TestAccount.UserId)   // userID
+				.Int(Account.UserId)       // userID
 				.Int(0)                    // countryId
 				.Int(1)                    // icon
 				.Int(1)                    // name changed
-				.FixString(TestAccount.Name, 32)
+				.FixString(Account.Name, 32)
 				.Int(0)                    // sex
-				.Int(1000)                 // gold
-				.Int(0)                    // diamonds
+				.Int(Account.Gold)         // gold
+				.Int(Account.Diamonds)     // diamonds
 				.Int(0)                    // honor
-				.Int(1)                    // level
+				.Int(Account.Level)        // level
 				.Int(0)                    // exp
 				.Int(0)                    // unused
 				.Int(0)                    // praised

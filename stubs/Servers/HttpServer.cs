@@ -1,6 +1,8 @@
 // Stand-in for the game's HTTP servers: the notice text (title|body|json), the verify/update JSON with the server
 // list (one server: the local login server; no resources to download), the last-login report and the pay-detail
-// check (nothing paid). Plain HTTP/1.1 on 127.0.0.1, one request per connection.
+// check (nothing paid). Plain HTTP/1.1 on 127.0.0.1, one request per connection. Other answers live in files of
+// their own (HttpServer.<Part>.cs, a partial class): a method marked [Route(pathEnd)], string M(string body), answers
+// the requests whose path ends so.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,7 +13,18 @@ using System.Threading;
 
 namespace Servers
 {
-	public sealed class HttpServer : IDisposable
+	[AttributeUsage(AttributeTargets.Method)]
+	public sealed class RouteAttribute : Attribute
+	{
+		public RouteAttribute(string pathEnd)
+		{
+			PathEnd = pathEnd;
+		}
+
+		public string PathEnd { get; private set; }
+	}
+
+	public sealed partial class HttpServer : IDisposable
 	{
 		readonly TcpListener m_Listener = new TcpListener(IPAddress.Loopback, 0);
 		volatile bool m_Stopped;
@@ -152,6 +165,16 @@ namespace Servers
 			{
 				Say(method + " " + target + " -> nothing paid");
 				return "{\"result\":0,\"double\":[],\"data\":[]}";
+			}
+			foreach (System.Reflection.MethodInfo m in GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+			{
+				RouteAttribute route = (RouteAttribute)Attribute.GetCustomAttribute(m, typeof(RouteAttribute));
+				if (route != null && path.EndsWith(route.PathEnd, StringComparison.Ordinal))
+				{
+					string answer = (string)m.Invoke(this, new object[] { body });
+					Say(method + " " + target + " -> " + answer);
+					return answer;
+				}
 			}
 			Say(method + " " + target + " -> 404");
 			status = 404;
