@@ -96,7 +96,7 @@ public class BugCollect : MonoBehaviour, IException
             cs.AddComponent<BugCollect>();
         }
         
-        UDP.Inst.Start("203.0.113.10");
+        UDP.Inst.Start(NetReceiveRoleBasicData.UdpIP, NetReceiveRoleBasicData.UdpPort);
     }
     public BugCollect()
     {

@@ -7,6 +7,10 @@ using UnityEngine;
 /// </summary>
 public class NetReceiveRoleBasicData
 {
+	// The UDP channel's address.
+	public static string UdpIP = "203.0.113.10";
+	public static int UdpPort = 20000;
+
 	/// <summary>
 	/// Applies the player's basic profile to the local player. Every int here must be read in wire
 	/// order even when unused, or all later fields shift.
@@ -87,6 +91,6 @@ public class NetReceiveRoleBasicData
 
 		// The UDP channel is started only after the profile is loaded, so the player id is set by
 		// then.
-		UDP.Inst.Start("203.0.113.10",20000);
+		UDP.Inst.Start(UdpIP,UdpPort);
 	}
 }

@@ -602,9 +602,11 @@ public class ProxyPlayer : ProxyBase {
     #endregion
 
     #region 活动石油开启
+    public static string SendRewardsUrl = "http://203.0.113.10:8008/api/sendRewards";
+
     public void ActivitySendRewards()
     {
-        string url = "http://203.0.113.10:8008/api/sendRewards";
+        string url = SendRewardsUrl;
         Debug.LogError("url----------" + url);
 
         MELVILIX.Net.HttpRequest request = new MELVILIX.Net.HttpRequest(url);

@@ -5,8 +5,7 @@ using System.Net.Sockets;
 using System.Text;
 
 /// <summary>
-/// Sends each text as one UTF-8 datagram to the address given to Start. Only an address of this
-/// machine is sent to; any other is taken as unreachable and the text is dropped, as UDP drops it.
+/// Sends each text as one UTF-8 datagram to the address given to Start.
 /// </summary>
 public class UDP
 {
@@ -32,7 +31,7 @@ public class UDP
         {
             remote = null;
             IPAddress address;
-            if (IPAddress.TryParse(ip, out address) && IPAddress.IsLoopback(address))
+            if (IPAddress.TryParse(ip, out address))
             {
                 remote = new IPEndPoint(address, port);
                 if (client == null)

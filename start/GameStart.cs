@@ -27,6 +27,7 @@ namespace Start
 		static HttpServer s_Http;
 		static LoginServer s_Login;
 		static GameServer s_Game;
+		static UdpServer s_Udp;
 
 		public static Action<string> Log = Console.WriteLine;
 
@@ -58,6 +59,12 @@ namespace Start
 
 			PhonePlatformEvent.Apisate = APIState.USEDIP;
 			VersionParameter.HTTP_IP = s_Http.Address;
+			ProxyPlayer.SendRewardsUrl = "http://" + s_Http.Address + "/api/sendRewards";
+			s_Udp = new UdpServer();
+			s_Udp.Log = Log;
+			s_Udp.Start();
+			NetReceiveRoleBasicData.UdpIP = s_Udp.Host;
+			NetReceiveRoleBasicData.UdpPort = s_Udp.Port;
 
 			NativeSdk sdk = new NativeSdk();
 			sdk.Log = Log;
@@ -81,6 +88,9 @@ namespace Start
 				s_Login.Dispose();
 			if (s_Game != null)
 				s_Game.Dispose();
+			if (s_Udp != null)
+				s_Udp.Dispose();
+			s_Udp = null;
 			s_Http = null;
 			s_Login = null;
 			s_Game = null;

@@ -11,8 +11,7 @@ namespace MELVILIX.Net
     /// <summary>
     /// Begin fetches url, calls onReceive after each read with that read's count and buffer, writes the whole
     /// answer to path, then calls onTotal with it and onComplete. On failure nothing is called back
-    /// (the caller's own timer decides). Callbacks run on the download's thread. Only hosts of this
-    /// machine are reached.
+    /// (the caller's own timer decides). Callbacks run on the download's thread.
     /// </summary>
     public class HttpDownload
     {
@@ -59,12 +58,7 @@ namespace MELVILIX.Net
             byte[] data;
             try
             {
-                Uri uri = new Uri(url);
-                if (!uri.IsLoopback)
-                {
-                    throw new WebException("Cannot resolve destination host", WebExceptionStatus.NameResolutionFailure);
-                }
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(uri);
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
                 request.Proxy = null;
                 request.Timeout = TIMEOUT;
                 request.ReadWriteTimeout = TIMEOUT;

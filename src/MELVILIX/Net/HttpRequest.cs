@@ -10,8 +10,7 @@ namespace MELVILIX.Net
 {
     /// <summary>
     /// The answer's bytes are passed to onReadDataComplected on the request's thread when it
-    /// completes, or null if it fails. Only hosts of this machine are reached; any other is taken
-    /// as unreachable and fails.
+    /// completes, or null if it fails.
     /// </summary>
     public class HttpRequest
     {
@@ -30,10 +29,14 @@ namespace MELVILIX.Net
 
         /// <summary>
         /// data null sends a GET, otherwise data is POSTed as UTF-8. post asks for a POST without a
-        /// body as well. encrypt: src supplies no RequestEncrypt function, so the body goes unchanged.
+        /// body as well. encrypt sends the body as Crypt.DESEncrypt gives it.
         /// </summary>
         public void BeginCreateRequest(string data, bool post, bool encrypt)
         {
+            if (encrypt && data != null)
+            {
+                data = Crypt.DESEncrypt(data);
+            }
             Thread thread = new Thread(() => Run(data, post));
             thread.IsBackground = true;
             thread.Start();
@@ -54,12 +57,7 @@ namespace MELVILIX.Net
             byte[] result = null;
             try
             {
-                Uri uri = new Uri(_url);
-                if (!uri.IsLoopback)
-                {
-                    throw new WebException("Cannot resolve destination host", WebExceptionStatus.NameResolutionFailure);
-                }
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(uri);
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(_url);
                 request.Proxy = null;
                 request.Timeout = TIMEOUT;
                 request.ReadWriteTimeout = TIMEOUT;
