@@ -1,9 +1,11 @@
 // Stand-in for the native (Java) side of the platform SDK: init succeeds, sign-in answers as the fixed test account,
-// a payment is refused, the device is not flagged, the string pass-through calls (PlatFormGet*) return their
+// a payment is refused, the device keeps the flag the game sets (setDeviceId, in a file under the data folder, so
+// across starts; unset: 0) and getDeviceId answers it, the string pass-through calls (PlatFormGet*) return their
 // argument; everything else does nothing. Its answers reach the named GameObject by SendMessage on a later frame, as
 // UnitySendMessage does.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 namespace Servers
@@ -44,12 +46,22 @@ namespace Servers
 					Post("PlatformPayCallback", "{\"result\":\"0\",\"value\":\"refused\"}");
 					return null;
 				case "getDeviceId":
-					Post("PlatformGetDeviceIdCallBack", "0");
+					Post("PlatformGetDeviceIdCallBack", File.Exists(DeviceFlagPath) ? File.ReadAllText(DeviceFlagPath) : "0");
+					return null;
+				case "setDeviceId":
+					Directory.CreateDirectory(EngineHost.DataPath);
+					File.WriteAllText(DeviceFlagPath, Convert.ToString(args[0]));
+					Post("PlatformSetDeviceIdCallBack", Convert.ToString(args[0]));
 					return null;
 			}
 			if (method.StartsWith("PlatFormGet", StringComparison.Ordinal) && args != null && args.Length == 1 && args[0] is string)
 				return args[0];
 			return null;
+		}
+
+		static string DeviceFlagPath
+		{
+			get { return Path.Combine(EngineHost.DataPath, "NativeSdkDeviceFlag.txt"); }
 		}
 
 		void Post(string method, string value)
