@@ -12,10 +12,10 @@ public abstract class UIBasicSprite : UIWidget
 		Advanced,
 	}
 
-	protected Type mType = Type.Simple;
-	protected float mFillAmount = 1f;
-	protected bool mInvert = false;
-	protected Vector4 mDrawRegion = new Vector4(0f, 0f, 1f, 1f);
+	[SerializeField] protected Type mType = Type.Simple;
+	[SerializeField] protected float mFillAmount = 1f;
+	[SerializeField] protected bool mInvert = false;
+	[SerializeField] protected Vector4 mDrawRegion = new Vector4(0f, 0f, 1f, 1f);
 
 	public virtual Type type
 	{

@@ -10,15 +10,15 @@ public class UILabel : UIWidget
 		Outline,
 	}
 
-	string mText = "";
-	int mFontSize = 16;
-	FontStyle mFontStyle = FontStyle.Normal;
-	Font mTrueTypeFont;
-	Effect mEffectStyle = Effect.None;
-	Color mEffectColor = Color.black;
-	int mMaxLineCount = 0;
-	bool mApplyGradient = false;
-	NGUIText.Alignment mAlignment = NGUIText.Alignment.Automatic;
+	[SerializeField] string mText = "";
+	[SerializeField] int mFontSize = 16;
+	[SerializeField] FontStyle mFontStyle = FontStyle.Normal;
+	[SerializeField] Font mTrueTypeFont;
+	[SerializeField] Effect mEffectStyle = Effect.None;
+	[SerializeField] Color mEffectColor = Color.black;
+	[SerializeField] int mMaxLineCount = 0;
+	[SerializeField] bool mApplyGradient = false;
+	[SerializeField] NGUIText.Alignment mAlignment = NGUIText.Alignment.Automatic;
 
 	public string text
 	{

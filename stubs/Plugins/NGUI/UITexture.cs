@@ -3,9 +3,9 @@ using UnityEngine;
 
 public class UITexture : UIBasicSprite
 {
-	Texture mTexture;
-	Material mMat;
-	Rect mRect = new Rect(0f, 0f, 1f, 1f);
+	[SerializeField] Texture mTexture;
+	[SerializeField] Material mMat;
+	[SerializeField] Rect mRect = new Rect(0f, 0f, 1f, 1f);
 
 	public override Texture mainTexture
 	{

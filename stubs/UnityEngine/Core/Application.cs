@@ -97,23 +97,35 @@ namespace UnityEngine
 			return index >= 0 && index < EngineHost.LevelNames.Count ? EngineHost.LevelNames[index] : index.ToString();
 		}
 
+		// A level the build does not list (EngineHost.LevelNames) is not loaded: an error, as in Unity.
 		public static void LoadLevel(string name)
 		{
-			EngineHost.RequestLoadLevel(name, IndexOf(name));
+			LoadLevelAsync(name);
 		}
 
 		public static void LoadLevel(int index)
 		{
-			EngineHost.RequestLoadLevel(NameOf(index), index);
+			LoadLevelAsync(index);
 		}
 
 		public static AsyncOperation LoadLevelAsync(string levelName)
 		{
-			return EngineHost.RequestLoadLevel(levelName, IndexOf(levelName));
+			int index = IndexOf(levelName);
+			if (index < 0)
+			{
+				Debug.LogError("Level '" + levelName + "' (-1) couldn't be loaded because it has not been added to the build settings.");
+				return null;
+			}
+			return EngineHost.RequestLoadLevel(levelName, index);
 		}
 
 		public static AsyncOperation LoadLevelAsync(int index)
 		{
+			if (index < 0 || index >= EngineHost.LevelNames.Count)
+			{
+				Debug.LogError("Level " + index + " couldn't be loaded because it has not been added to the build settings.");
+				return null;
+			}
 			return EngineHost.RequestLoadLevel(NameOf(index), index);
 		}
 
@@ -123,6 +135,7 @@ namespace UnityEngine
 			s_LoadedLevel = index;
 		}
 
+		// Sends OnApplicationQuit and stops the frames (EngineHost.RunFrames/RunUntil return).
 		public static void Quit()
 		{
 			if (HasQuit)

@@ -7,10 +7,10 @@ using System.Runtime.Serialization;
 
 namespace UnityEngine
 {
-	// Copies the objects, the Transforms and every component with its field values. Fields that hold an object of
-	// the copied tree point at its copy; other Unity objects (assets, scene objects outside the tree) are shared.
-	// Arrays, List<T> and [Serializable] classes are copied by value; delegates and other containers (dictionaries,
-	// non-serializable classes) keep the value the new component was constructed with, as Unity does not serialize them.
+	// Copies the objects, the Transforms and every component with the fields Unity serializes (FieldsOf). Fields that
+	// hold an object of the copied tree point at its copy; other Unity objects (assets, scene objects outside the tree)
+	// are shared. Arrays, List<T> and [Serializable] classes are copied by value. The copy's other fields (private
+	// ones, delegates, dictionaries, non-serializable classes) keep the value it was constructed with.
 	internal static class Cloner
 	{
 		const BindingFlags FieldFlags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
@@ -109,27 +109,81 @@ namespace UnityEngine
 			return dst;
 		}
 
-		static FieldInfo[] FieldsOf(Type type)
+		// The fields that Unity serializes: public or [SerializeField], not [NonSerialized], static, readonly or const,
+		// of a type it serializes; the engine's own classes keep all their state.
+		internal static FieldInfo[] FieldsOf(Type type)
 		{
 			FieldInfo[] fields;
-			if (!s_Fields.TryGetValue(type, out fields))
+			lock (s_Fields)
 			{
-				List<FieldInfo> list = new List<FieldInfo>();
-				for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
-				{
-					if (t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour) || t == typeof(Transform))
-						break;
-					foreach (FieldInfo f in t.GetFields(FieldFlags))
-					{
-						if (f.IsInitOnly || f.IsLiteral || typeof(Delegate).IsAssignableFrom(f.FieldType))
-							continue;
-						list.Add(f);
-					}
-				}
-				fields = list.ToArray();
-				s_Fields[type] = fields;
+				if (s_Fields.TryGetValue(type, out fields))
+					return fields;
 			}
+			List<FieldInfo> list = new List<FieldInfo>();
+			for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
+			{
+				if (t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour) || t == typeof(Transform))
+					break;
+				bool engine = t.Assembly == typeof(Object).Assembly;
+				foreach (FieldInfo f in t.GetFields(FieldFlags))
+				{
+					if (f.IsInitOnly || f.IsLiteral || typeof(Delegate).IsAssignableFrom(f.FieldType))
+						continue;
+					if (engine || ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && IsSerializable(f.FieldType, true)))
+						list.Add(f);
+				}
+			}
+			fields = list.ToArray();
+			lock (s_Fields)
+				s_Fields[type] = fields;
 			return fields;
+		}
+
+		static bool IsSerializable(Type type, bool collection)
+		{
+			if (type.IsPrimitive || type.IsEnum || type == typeof(string) || typeof(Object).IsAssignableFrom(type))
+				return true;
+			if (typeof(Delegate).IsAssignableFrom(type) || type.IsInterface || type.IsAbstract || type.IsPointer)
+				return false;
+			if (type.IsArray)
+				return collection && type.GetArrayRank() == 1 && IsSerializable(type.GetElementType(), false);
+			if (type.IsGenericType)
+				return collection && type.GetGenericTypeDefinition() == typeof(List<>) && IsSerializable(type.GetGenericArguments()[0], false);
+			return type.Assembly == typeof(Object).Assembly || (type.IsSerializable && !IsSystemType(type));
+		}
+
+		// Unity's defaults for what it serializes: an array or List<T> is empty, a serializable class holds an instance.
+		internal static void FillDefaults(object obj, int depth)
+		{
+			if (depth >= MaxDepth)
+				return;
+			foreach (FieldInfo f in FieldsOf(obj.GetType()))
+			{
+				Type type = f.FieldType;
+				if (f.DeclaringType.Assembly == typeof(Object).Assembly || type.IsValueType || type == typeof(string) || typeof(Object).IsAssignableFrom(type) || f.GetValue(obj) != null)
+					continue;
+				if (type.IsArray)
+					f.SetValue(obj, Array.CreateInstance(type.GetElementType(), 0));
+				else if (type.IsGenericType || type.Assembly != typeof(Object).Assembly)
+				{
+					object value = Create(type);
+					f.SetValue(obj, value);
+					if (!type.IsGenericType)
+						FillDefaults(value, depth + 1);
+				}
+			}
+		}
+
+		static object Create(Type type)
+		{
+			try
+			{
+				return Activator.CreateInstance(type, true);
+			}
+			catch (Exception)
+			{
+				return FormatterServices.GetUninitializedObject(type);
+			}
 		}
 
 		static void CopyFields(object src, object dst, Dictionary<object, object> map)
@@ -142,6 +196,7 @@ namespace UnityEngine
 				if (ok)
 					f.SetValue(dst, copy);
 			}
+			FillDefaults(dst, 0);
 		}
 
 		// Returns the value to store in the copy; ok is false where the copy keeps its own initial value.
@@ -168,7 +223,7 @@ namespace UnityEngine
 			{
 				if (type.Assembly == typeof(Object).Assembly || !type.IsSerializable)
 					return value;
-				object boxed = value;
+				object boxed = Activator.CreateInstance(type);
 				CopyFieldsOf(value, boxed, map, depth + 1);
 				return boxed;
 			}
@@ -202,7 +257,7 @@ namespace UnityEngine
 			}
 			if (type.IsSerializable && !type.IsGenericType && !IsSystemType(type))
 			{
-				object copy = FormatterServices.GetUninitializedObject(type);
+				object copy = Create(type);
 				CopyFieldsOf(value, copy, map, depth + 1);
 				return copy;
 			}
@@ -218,17 +273,12 @@ namespace UnityEngine
 
 		static void CopyFieldsOf(object src, object dst, Dictionary<object, object> map, int depth)
 		{
-			for (Type t = src.GetType(); t != null && t != typeof(object); t = t.BaseType)
+			foreach (FieldInfo f in FieldsOf(src.GetType()))
 			{
-				foreach (FieldInfo f in t.GetFields(FieldFlags))
-				{
-					if (f.IsLiteral)
-						continue;
-					bool ok;
-					object v = CopyValue(f.GetValue(src), f.FieldType, map, depth, out ok);
-					if (ok)
-						f.SetValue(dst, v);
-				}
+				bool ok;
+				object v = CopyValue(f.GetValue(src), f.FieldType, map, depth, out ok);
+				if (ok)
+					f.SetValue(dst, v);
 			}
 		}
 

@@ -67,15 +67,16 @@ namespace UnityEngine
 			get { return s_InFrame; }
 		}
 
+		// Both stop once Application.Quit is called.
 		public static void RunFrames(int count)
 		{
-			for (int i = 0; i < count; i++)
+			for (int i = 0; i < count && !Application.HasQuit; i++)
 				Frame();
 		}
 
 		public static bool RunUntil(Func<bool> done, int maxFrames)
 		{
-			for (int i = 0; i < maxFrames; i++)
+			for (int i = 0; i < maxFrames && !Application.HasQuit; i++)
 			{
 				if (done())
 					return true;

@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: GameObject (components, active state, tags, Find, messages).
+// Stand-in for the Unity engine: GameObject (components with Unity's serialization defaults, active state, tags, Find,
+// messages to active objects).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -122,6 +123,7 @@ namespace UnityEngine
 					AddComponent(req.m_Type0);
 			}
 			Component c = (Component)Activator.CreateInstance(componentType, true);
+			Cloner.FillDefaults(c, 0);
 			c.m_GameObject = this;
 			m_Components.Add(c);
 			EngineHost.ComponentAdded(c);
@@ -415,8 +417,11 @@ namespace UnityEngine
 			return any;
 		}
 
+		// Messages reach only active objects, as in Unity.
 		internal bool Deliver(string methodName, object value)
 		{
+			if (!activeInHierarchy)
+				return false;
 			bool any = false;
 			foreach (Component c in m_Components.ToArray())
 			{
