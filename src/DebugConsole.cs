@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// In-game debug console: keeps the log lines written while it is open and the watched variables
-/// registered by WatchVar, by name. Debuger opens and closes it and clears the log on opening.
+/// registered by WatchVar, by name, and draws them while open. Debuger opens and closes it and
+/// clears the log on opening.
 /// </summary>
 public class DebugConsole : MonoBehaviour
 {
@@ -17,6 +18,7 @@ public class DebugConsole : MonoBehaviour
     private static Dictionary<string, WatchVar> watchVars = new Dictionary<string, WatchVar>();
 
     private List<string> lines = new List<string>();
+    private Vector2 scroll;
 
     public static DebugConsole Instance
     {
@@ -78,5 +80,26 @@ public class DebugConsole : MonoBehaviour
         {
             lines.RemoveAt(0);
         }
+    }
+
+    /// <summary>
+    /// The watched variables first, "name: value" a line each, then the log lines.
+    /// </summary>
+    void OnGUI()
+    {
+        if (!isOpen)
+        {
+            return;
+        }
+        scroll = GUILayout.BeginScrollView(scroll, GUILayout.Width(Screen.width), GUILayout.Height(Screen.height));
+        foreach (KeyValuePair<string, WatchVar> each in watchVars)
+        {
+            GUILayout.Label(each.Key + ": " + each.Value.GetValue());
+        }
+        for (int i = 0; i < lines.Count; i++)
+        {
+            GUILayout.Label(lines[i]);
+        }
+        GUILayout.EndScrollView();
     }
 }

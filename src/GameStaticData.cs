@@ -212,6 +212,14 @@ public partial class GameStaticData
         }
     }
 
+    public static void DefaultSet()
+    {
+        if (ondefaultSet != null)
+        {
+            ondefaultSet();
+        }
+    }
+
     public static void SetXSensitive(float value)
     {
         SystemSetStaticData.PlayerSetXcontrol = value;

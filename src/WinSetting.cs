@@ -267,7 +267,7 @@ public class winSetting : UIBaseWindow
 		firendsToggle.value = true;
 		roomToggle.value = true;
 		VoiceToggle.value = true;
-		
+		GameStaticData.DefaultSet();
 	}
 
 	void OnChangeServerClick(GameObject go)
