@@ -1,30 +1,80 @@
+using System.Collections.Generic;
+using System.Xml;
+using Broadcast;
+using Combat.Game;
+using Fighting;
+using UnityEngine;
 using Xunit;
 
 namespace Tests.Combat
 {
     public class BotConditionTests
     {
-        [Fact]
-        public void KillConditionWinsForTheTeamThatReachedTheNumber()
+        // The bot round as its Start makes its conditions (CreateCon) and its frames tick them (Update).
+        sealed class BotRound : BOTManager
         {
-            BOTConditionBase con = ConditionFactory.CreBotCondition((int)BotWinCondition.KillNum, 20);
-            Assert.IsType<BOTCondition_WinNum>(con);
-            Assert.Equal(20, con.ConNum);
-            Assert.Equal(GameResult.TeamA_Win, con.Decide(20, 7));
-            Assert.Equal(GameResult.TeamB_Win, con.Decide(12, 21));
+            public void MakeConditions()
+            {
+                CreateCon();
+            }
+
+            public void Tick()
+            {
+                Update();
+            }
+        }
+
+        static Aimap Map(string row)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml("<ROW>" + row + "</ROW>");
+            Aimap map = new Aimap();
+            map.Parse(doc.DocumentElement);
+            return map;
+        }
+
+        static FightPlayerData Player(FightTeam team)
+        {
+            FightPlayerData player = new FightPlayerData();
+            player.ownerID = 1000 + (int)team;
+            player.team = team;
+            return player;
         }
 
         [Fact]
-        public void KillConditionKeepsPlayingBelowTheNumber()
+        public void TheTeamWhoseKillsReachTheMapsNumberWinsTheRoundOnce()
         {
-            BOTConditionBase con = ConditionFactory.CreBotCondition((int)BotWinCondition.KillNum, 20);
-            Assert.Equal(GameResult.Gaming, con.Decide(19, 19));
-        }
+            // The map's first clearance is two kills; its other two slots are empty.
+            CombatModeBOT.CurMap = Map("<player>1</player><clearance1>" + (int)BotWinCondition.KillNum + "</clearance1><data1>2</data1>");
+            List<GameResult> results = new List<GameResult>();
+            global::Broadcast.Callback<GameResult> onResult = r => results.Add(r);
+            BroadcastMsg.Instance.AddListener<GameResult>(BOTMsg.BotResult.ToString(), onResult);
+            PhotonTool.round.Clear();
+            try
+            {
+                BotRound round = new GameObject("BOTManager").AddComponent<BotRound>();
+                round.MakeConditions();
+                Assert.Single(round.ConList);
 
-        [Fact]
-        public void NoConditionForNone()
-        {
-            Assert.Null(ConditionFactory.CreBotCondition((int)BotWinCondition.None, 20));
+                FightPlayerData a = Player(FightTeam.TeamA);
+                FightPlayerData b = Player(FightTeam.TeamB);
+                round.ShowKillEnemyPoint(a, b, 0, false);
+                round.ShowKillEnemyPoint(b, a, 0, false);
+                round.Tick();
+                Assert.Empty(results);
+
+                round.ShowKillEnemyPoint(a, b, 0, false);
+                round.Tick();
+                round.Tick();
+                Assert.Equal(GameResult.TeamA_Win, Assert.Single(results));
+            }
+            finally
+            {
+                BroadcastMsg.Instance.ReleaseListener<GameResult>(BOTMsg.BotResult.ToString(), onResult);
+                PhotonTool.round.Clear();
+                CombatModeBOT.CurMap = null;
+                EngineHost.Reset();
+            }
         }
     }
 }

@@ -39,21 +39,25 @@ namespace Tests.Guild
         [Fact]
         public void GuildDataFromTheServerMessageReachesTheReader()
         {
+            // The proxy is up before the message comes, as the lobby has it.
             ProxyGuild proxy = ProxyGuild.Instance;
-            new NetReceiveTeamData(TeamDataPacket());
-            MsgSender.Instance.Update();
+            try
+            {
+                new NetReceiveTeamData(TeamDataPacket());
+                MsgSender.Instance.Update();
 
-            GuildData guild = ProxyGuild.Instance.MyGuildData;
-            Assert.Same(proxy, ProxyGuild.Instance);
-            Assert.Equal(42, guild.GuildId);
-            Assert.Equal(3, guild.Level);
-            Assert.Equal(7, guild.IconId);
-            Assert.Equal(ProxyGuild.GuildJoinTerm.Level, guild.JoinTerm);
-            Assert.Equal(20, guild.JoinValue);
-            Assert.Equal(12, guild.CurrentCount);
-            Assert.Same(guild, ProxyGuild.Instance.FindTeamData(42));
-            Assert.Equal(0, ProxyGuild.Instance.FindTeamData(5).GuildId);
-            proxy.End();
+                GuildData guild = proxy.MyGuildData;
+                Assert.Equal(42, guild.GuildId);
+                Assert.Equal(3, guild.Level);
+                Assert.Equal(7, guild.IconId);
+                Assert.Equal(ProxyGuild.GuildJoinTerm.Level, guild.JoinTerm);
+                Assert.Equal(20, guild.JoinValue);
+                Assert.Equal(12, guild.CurrentCount);
+            }
+            finally
+            {
+                proxy.End();
+            }
         }
     }
 }

@@ -25,7 +25,7 @@ namespace Tests.Net
         }
 
         [Fact]
-        public void JoinRoomRequestIsFramedWithItsIdAndFields()
+        public void GameServerLoginIsFramedWithItsIdAndFieldsInOrder()
         {
             // A listener on 127.0.0.1 stands for the game server; the bytes the client writes to
             // its socket are the lowest point the request reaches.
@@ -47,7 +47,7 @@ namespace Tests.Net
                     Assert.Equal(NetState.Connected, PhotonTool.clinet.TCP.netState);
 
                     GameProData.Inst().player.me.playerID = 4321;
-                    new NetSendJoinRoom(6, "pw", 77);
+                    new NetSendLandGameServer(77u, "plat", 3);
 
                     NetworkStream ns = server.GetStream();
                     byte[] head = ReadExactly(ns, 2);
@@ -62,16 +62,20 @@ namespace Tests.Net
                     stream.Write(frame, 0, frame.Length);
                     NetPacket pack = new NetPacket();
                     pack.Init(stream);
-                    Assert.Equal((ushort)6103, pack.GetIdentifier());
-                    // length, id, player id, room id, string length and "pw", drone fight value
-                    Assert.Equal((ushort)(2 + 2 + 4 + 4 + 2 + 2 + 4), pack.GetLength());
+                    Assert.Equal((ushort)7001, pack.GetIdentifier());
+                    // length, id, seven ints, string length and "plat"
+                    Assert.Equal((ushort)(2 + 2 + 7 * 4 + 2 + 4), pack.GetLength());
 
                     NetBitStream bs = new NetBitStream();
                     bs.BeginRead(pack);
                     Assert.Equal(4321, bs.ReadInt());
-                    Assert.Equal(6, bs.ReadInt());
-                    Assert.Equal("pw", bs.ReadString());
-                    Assert.Equal(77, bs.ReadInt());
+                    Assert.Equal(3, bs.ReadInt());
+                    Assert.Equal(0, bs.ReadInt());
+                    Assert.Equal((int)LanguageManager.CurrentLanguage, bs.ReadInt());
+                    Assert.Equal(PhonePlatformEvent.gameid, bs.ReadInt());
+                    Assert.Equal(GameStaticData.coreValue, bs.ReadInt());
+                    Assert.Equal(77u, bs.ReadUInt());
+                    Assert.Equal("plat", bs.ReadString());
                 }
             }
             finally

@@ -1,11 +1,17 @@
+using System;
 using CSUI.Core;
 using UnityEngine;
 using Xunit;
 
 namespace Tests.UI
 {
-    public class UIManagerTests
+    public class UIManagerTests : IDisposable
     {
+        public void Dispose()
+        {
+            EngineHost.Reset();
+        }
+
         [Fact]
         public void NormalWindowHidesTheOneBeforeItAndReturnShowsItAgain()
         {
