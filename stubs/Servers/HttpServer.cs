@@ -1,8 +1,8 @@
 // Stand-in for the game's HTTP servers: the notice text (title|body|json), the verify/update JSON with the server
-// list (one server: the local login server; no resources to download), the last-login report and the pay-detail
-// check (nothing paid). Plain HTTP/1.1 on 127.0.0.1, one request per connection. Other answers live in files of
-// their own (HttpServer.<Part>.cs, a partial class): a method marked [Route(pathEnd)], string M(string body), answers
-// the requests whose path ends so.
+// list (one server: the local login server) and the bundles to update, the bundle files (HttpServer.Bundles.cs), the
+// last-login report and the pay-detail check (nothing paid). Plain HTTP/1.1 on 127.0.0.1, one request per
+// connection. Other answers live in files of their own (HttpServer.<Part>.cs, a partial class): a method marked
+// [Route(pathEnd)], string M(string body), answers the requests whose path ends so.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -106,11 +106,13 @@ namespace Servers
 							break;
 						read += n;
 					}
-					int status;
-					string answer = Answer(method, target, Encoding.UTF8.GetString(body, 0, read), out status);
-					byte[] content = Encoding.UTF8.GetBytes(answer);
-					string reply = string.Format("HTTP/1.1 {0} {1}\r\nContent-Type: text/plain; charset=utf-8\r\nContent-Length: {2}\r\nConnection: close\r\n\r\n",
-						status, status == 200 ? "OK" : "Not Found", content.Length);
+					int status = 200;
+					byte[] content = Bundle(method, target);
+					string type = content != null ? "application/octet-stream" : "text/plain; charset=utf-8";
+					if (content == null)
+						content = Encoding.UTF8.GetBytes(Answer(method, target, Encoding.UTF8.GetString(body, 0, read), out status));
+					string reply = string.Format("HTTP/1.1 {0} {1}\r\nContent-Type: {3}\r\nContent-Length: {2}\r\nConnection: close\r\n\r\n",
+						status, status == 200 ? "OK" : "Not Found", content.Length, type);
 					byte[] h = Encoding.ASCII.GetBytes(reply);
 					stream.Write(h, 0, h.Length);
 					stream.Write(content, 0, content.Length);
@@ -187,8 +189,8 @@ namespace Servers
 				"{{\"id\":1,\"name\":\"Local\",\"region\":\"1\",\"url\":\"{0}\",\"port\":{1},\"image\":\"\",\"state\":1,\"tips\":\"\",\"priority\":1}}",
 				LoginHost, LoginPort);
 			return string.Format(
-				"{{\"version\":\"{0}\",\"minversion\":\"{0}\",\"url\":\"http://{1}\",\"resource\":[],\"address\":{{\"server\":[{{\"region\":1,\"serlist\":[{2}]}}]}}}}",
-				Version, Address, remote);
+				"{{\"version\":\"{0}\",\"minversion\":\"{0}\",\"url\":\"http://{1}\",\"resource\":[{3}],\"address\":{{\"server\":[{{\"region\":1,\"serlist\":[{2}]}}]}}}}",
+				Version, Address, remote, ResourceList());
 		}
 
 		void Say(string line)

@@ -6,15 +6,16 @@ using Xunit;
 namespace Tests.Data
 {
     /// <summary>
-    /// The tables load from their XML text assets the way the start does it: the rows go into
-    /// XmlsManager.Xml, then XmlsManager builds the table from them.
+    /// The tables load the way the start does it: the bundle xmlscriptbale gives XmlsManager.Xml,
+    /// filled from the XML text assets, then XmlsManager builds the tables from its rows.
     /// </summary>
     public class TableTests : IDisposable
     {
         public void Dispose()
         {
-            // back to the project's own Resources/, where the other tests' views are
+            // back to the project's own Resources/, where the other tests' views are, and the default data folder
             Resources.RootPath = null;
+            EngineHost.DataPath = null;
         }
 
         static XmlScriptable LoadXml()
@@ -30,6 +31,24 @@ namespace Tests.Data
             XmlScriptable xml = new XmlScriptable();
             XmlsManager.Xml = xml;
             return xml;
+        }
+
+        [Fact]
+        public void TheTablesLoadFromTheirBundleAndAnswerTheSocketErrorLookup()
+        {
+            // the project's own Resources/ and StreamingAssets/, and a persistent folder with no downloaded copies
+            Resources.RootPath = null;
+            EngineHost.DataPath = Path.Combine(Path.GetTempPath(), "TableTests-" + Guid.NewGuid().ToString("N"));
+            PathTool.Init();
+            __MonoEvent.Init();
+            AssetCache.Inst.ClearByName(AssetType.SCRIPT, "xmlscriptbale");
+            XmlsManager.Xml = AssetCache.Inst.LoadAsset(AssetType.SCRIPT, "xmlscriptbale") as XmlScriptable;
+            Assert.NotNull(XmlsManager.Xml);
+            XmlsManager.Inst.Initialization();
+
+            Assert.Equal("TimedOut", XmlsManager.Inst.socketerror.GetDataByID(10060).error);
+            // an error code the table does not hold answers with the row of id -1
+            Assert.Equal(-1, XmlsManager.Inst.socketerror.GetDataByID(12345).id);
         }
 
         [Fact]

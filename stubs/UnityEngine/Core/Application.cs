@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: Application (paths under EngineHost.DataPath, platform, levels, log callbacks).
+// Stand-in for the Unity engine: Application (paths under EngineHost.DataPath, the project's StreamingAssets, platform,
+// levels, log callbacks).
 using System;
 using System.IO;
 
@@ -46,9 +47,16 @@ namespace UnityEngine
 			get { return Folder("Cache"); }
 		}
 
+		// The project's StreamingAssets folder, beside the Resources folder that Resources.Load reads (the bundles the
+		// app ships); where there is none, a folder under EngineHost.DataPath.
 		public static string streamingAssetsPath
 		{
-			get { return Folder("StreamingAssets"); }
+			get
+			{
+				string root = Resources.RootPath;
+				string shipped = root == null ? null : Path.Combine(Path.GetDirectoryName(root), "StreamingAssets");
+				return shipped != null && Directory.Exists(shipped) ? shipped : Folder("StreamingAssets");
+			}
 		}
 
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
