@@ -53,6 +53,7 @@ namespace Start
 			s_Http.LoginHost = s_Login.Host;
 			s_Http.LoginPort = s_Login.Port;
 			s_Http.Version = VersionParameter.versionCode;
+			s_Http.LastLoginFile = Path.Combine(dataPath, "HttpServer-lastlogin.txt");
 			s_Http.Start();
 			Say(string.Format("servers: http {0}, login server {1}:{2}, game server {3}:{4}", s_Http.Address, s_Login.Host, s_Login.Port, s_Game.Host, s_Game.Port));
 
@@ -101,11 +102,33 @@ namespace Start
 			return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
 		}
 
-		// Presses a button as the player's tap does (NGUI sends OnClick to it).
+		// The first server of the login UI's server list, where the list is shown.
+		public static GameObject FirstServer()
+		{
+			if (AppStartManager.Inst == null || AppStartManager.Inst.login == null)
+				return null;
+			UIServerList list = AppStartManager.Inst.login.ServerLst;
+			if (list == null || !list.gameObject.activeInHierarchy)
+				return null;
+			foreach (AppServerItem item in list.regioncontainer.GetComponentsInChildren<AppServerItem>())
+				return item.gameObject;
+			return null;
+		}
+
+		// Presses a button as the player's tap does: NGUI's UICamera sends it OnPress and OnClick.
 		public static void Press(GameObject button)
 		{
-			Say("pressing " + button.name);
-			button.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			Say("tapping " + PathOf(button));
+			UICamera.Click(button);
+		}
+
+		// The object's hierarchy path, root name first, as GameObject.Find("/" + path) takes it.
+		public static string PathOf(GameObject go)
+		{
+			string path = go.name;
+			for (Transform t = go.transform.parent; t != null; t = t.parent)
+				path = t.name + "/" + path;
+			return path;
 		}
 
 		static void LoadLevelContent(string level)

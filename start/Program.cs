@@ -1,5 +1,6 @@
-// The start's entry: opens the first scene, runs frames, prints each step of the start flow, presses Join when the
-// login UI offers it (as the player would), and ends in MainMenu or after the time limit.
+// The start's entry: opens the first scene, runs frames, prints each step of the start flow, picks the first server
+// where the server list shows and presses Join (as the player would), and ends in MainMenu or after the time limit.
+// With commands on standard input (Commands.cs), it carries them out from the main menu on and ends with them.
 using System;
 using System.IO;
 using System.Threading;
@@ -14,13 +15,17 @@ namespace Start
 		{
 			string dataPath = args.Length > 0 ? Path.GetFullPath(args[0]) : Path.Combine(Path.GetTempPath(), "GameStart");
 			int seconds = args.Length > 1 ? int.Parse(args[1]) : 60;
+			Commands commands = Console.IsInputRedirected ? new Commands(Console.In) : null;
 			GameStart.Open(dataPath);
+			if (commands != null)
+				Debug.Log("[start] commands: carried out from the main menu on");
 			AppState? last = null;
 			bool joined = false;
+			bool menu = false;
 			DateTime end = DateTime.UtcNow.AddSeconds(seconds);
 			try
 			{
-				bool done = EngineHost.RunUntil(delegate
+				EngineHost.RunUntil(delegate
 				{
 					AppState? state = GameStart.State;
 					if (state != last)
@@ -30,21 +35,30 @@ namespace Start
 					}
 					if (!joined && state == AppState.StartSelectGameServer)
 					{
+						GameObject server = GameStart.FirstServer();
 						GameObject join = GameStart.ShownButton("BtnJoin");
-						if (join != null)
+						if (server != null)
+							GameStart.Press(server);
+						else if (join != null)
 						{
 							joined = true;
 							GameStart.Press(join);
 						}
 					}
 					Thread.Sleep(5);
-					return (state == AppState.TotalFinish && Application.loadedLevelName == "MainMenu") || DateTime.UtcNow > end;
+					menu |= state == AppState.TotalFinish && Application.loadedLevelName == "MainMenu";
+					if (DateTime.UtcNow > end)
+						return true;
+					return commands == null ? menu : menu && commands.Step();
 				}, int.MaxValue);
 				Debug.Log("[start] stopped at AppState " + GameStart.State + ", level " + Application.loadedLevelName + ", frame " + Time.frameCount);
+				if (commands != null)
+					return commands.Ended ? 0 : 1;
 				return GameStart.State == AppState.TotalFinish ? 0 : 1;
 			}
 			finally
 			{
+				Application.Quit();
 				GameStart.Close();
 			}
 		}

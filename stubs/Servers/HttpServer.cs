@@ -1,6 +1,5 @@
 // Stand-in for the game's HTTP servers: the notice text (title|body|json), the verify/update JSON with the server
-// list (one server: the local login server; no resources to download), the last-login report and the pay-detail
-// check (nothing paid). Plain HTTP/1.1 on 127.0.0.1, one request per connection. Other answers live in files of
+// list (HttpServer.ServerList.cs; no resources to download) and the pay-detail check (nothing paid). Plain HTTP/1.1 on 127.0.0.1, one request per connection. Other answers live in files of
 // their own (HttpServer.<Part>.cs, a partial class): a method marked [Route(pathEnd)], string M(string body), answers
 // the requests whose path ends so.
 using System;
@@ -153,13 +152,8 @@ namespace Servers
 			}
 			if (path.EndsWith("/getClientAccess.php", StringComparison.Ordinal))
 			{
-				Say(method + " " + target + " -> verify JSON, one server at " + LoginHost + ":" + LoginPort);
-				return VerifyJson();
-			}
-			if (path.EndsWith("/addUserLastLogin.php", StringComparison.Ordinal))
-			{
-				Say(method + " " + target + " -> last login noted " + body);
-				return "{\"result\":0}";
+				Say(method + " " + target + " -> verify JSON, the servers at " + LoginHost + ":" + LoginPort);
+				return VerifyJson(target);
 			}
 			if (path.EndsWith("/getPayDetailByUid.php", StringComparison.Ordinal))
 			{
@@ -181,14 +175,11 @@ namespace Servers
 			return string.Empty;
 		}
 
-		string VerifyJson()
+		string VerifyJson(string target)
 		{
-			string remote = string.Format(
-				"{{\"id\":1,\"name\":\"Local\",\"region\":\"1\",\"url\":\"{0}\",\"port\":{1},\"image\":\"\",\"state\":1,\"tips\":\"\",\"priority\":1}}",
-				LoginHost, LoginPort);
 			return string.Format(
-				"{{\"version\":\"{0}\",\"minversion\":\"{0}\",\"url\":\"http://{1}\",\"resource\":[],\"address\":{{\"server\":[{{\"region\":1,\"serlist\":[{2}]}}]}}}}",
-				Version, Address, remote);
+				"{{\"version\":\"{0}\",\"minversion\":\"{0}\",\"url\":\"http://{1}\",\"resource\":[],\"address\":{2}}}",
+				Version, Address, AddressJson(QueryValue(target, "uid")));
 		}
 
 		void Say(string line)

@@ -33,6 +33,9 @@ namespace Tests.Start
 			bool loginUi = EngineHost.RunUntil(delegate
 			{
 				Thread.Sleep(2);
+				GameObject server = GameStart.FirstServer();
+				if (server != null)
+					GameStart.Press(server);
 				return GameStart.ShownButton("BtnJoin") != null;
 			}, 3000);
 			Assert.True(loginUi, "no Join button; the flow stopped at " + GameStart.State);
