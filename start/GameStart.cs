@@ -115,6 +115,19 @@ namespace Start
 			return null;
 		}
 
+		// The player's next tap on the login UI on the way in: the first server where the list shows, else Join where it
+		// shows. True once Join is pressed.
+		public static bool TapToJoin()
+		{
+			GameObject server = FirstServer();
+			GameObject join = ShownButton("BtnJoin");
+			if (server != null)
+				Press(server);
+			else if (join != null)
+				Press(join);
+			return server == null && join != null;
+		}
+
 		// Presses a button as the player's tap does: NGUI's UICamera sends it OnPress and OnClick.
 		public static void Press(GameObject button)
 		{

@@ -34,17 +34,7 @@ namespace Start
 						last = state;
 					}
 					if (!joined && state == AppState.StartSelectGameServer)
-					{
-						GameObject server = GameStart.FirstServer();
-						GameObject join = GameStart.ShownButton("BtnJoin");
-						if (server != null)
-							GameStart.Press(server);
-						else if (join != null)
-						{
-							joined = true;
-							GameStart.Press(join);
-						}
-					}
+						joined = GameStart.TapToJoin();
 					Thread.Sleep(5);
 					menu |= state == AppState.TotalFinish && Application.loadedLevelName == "MainMenu";
 					if (DateTime.UtcNow > end)

@@ -33,9 +33,8 @@ namespace Tests.Start
 			bool loginUi = EngineHost.RunUntil(delegate
 			{
 				Thread.Sleep(2);
-				GameObject server = GameStart.FirstServer();
-				if (server != null)
-					GameStart.Press(server);
+				if (GameStart.FirstServer() != null)
+					GameStart.TapToJoin();
 				return GameStart.ShownButton("BtnJoin") != null;
 			}, 3000);
 			Assert.True(loginUi, "no Join button; the flow stopped at " + GameStart.State);
