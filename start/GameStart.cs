@@ -5,6 +5,7 @@ using System;
 using System.IO;
 using AppStart;
 using CS.Net;
+using CSUI.Core;
 using Servers;
 using UnityEngine;
 
@@ -33,6 +34,11 @@ namespace Start
 		public static HttpServer Http
 		{
 			get { return s_Http; }
+		}
+
+		public static GameServer Game
+		{
+			get { return s_Game; }
 		}
 
 		// Starts the servers, points the game at them and opens the first scene (its frames are not run yet).
@@ -67,12 +73,15 @@ namespace Start
 			EngineHost.LevelNames.AddRange(Levels);
 			EngineHost.LoadLevelContent = LoadLevelContent;
 
+			EventDispatcher.GetInstance().MainEventManager.AddEventListener<HudType>("event_open_HudType", SayShown);
+
 			LoadLevelContent(Levels[0]);
 			new GameObject("ApplicationInit").AddComponent<ApplicationInit>();
 		}
 
 		public static void Close()
 		{
+			EventDispatcher.GetInstance().MainEventManager.RemoveEventListener<HudType>("event_open_HudType", SayShown);
 			NativeSdk.Uninstall();
 			EngineHost.LoadLevelContent = null;
 			if (s_Http != null)
@@ -123,6 +132,11 @@ namespace Start
 				}
 				new GameObject(o[1]).AddComponent(type);
 			}
+		}
+
+		static void SayShown(HudType window)
+		{
+			Say("window " + window + " shown");
 		}
 
 		static void Say(string line)

@@ -1,6 +1,7 @@
 // Stand-in for the game's TCP game server: answers the login 7001 with 7002 (flag 0), then pushes 7102 (has a role),
-// 7004 (role data) and 7008 (data complete); answers the heartbeat 7021 with 7022. Fields as the NetReceive* classes
-// read them. The answers of each part of the game live in a file of their own (GameServer.<Part>.cs, a partial class):
+// 7004 (role data) and 7008 (data complete); answers the heartbeat 7021 with 7022. It asks for an activation code
+// (7002 flag 5) only when AskActivationCode is set, and DropClient resets the connection. Fields as the NetReceive*
+// classes read them. The answers of each part of the game live in a file of their own (GameServer.<Part>.cs, a partial class):
 // a method marked [Answers(id)] answers that message id, from what was sent and the test account's state (Account).
 using System;
 using System.Collections.Generic;
@@ -38,6 +39,9 @@ namespace Servers
 
 		public readonly Account Account = new Account();
 
+		// Set by a test: the login then answers 7002 flag 5 (an activation code is needed) and sends no role data.
+		public volatile bool AskActivationCode;
+
 		public GameServer()
 		{
 			foreach (MethodInfo m in GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
@@ -69,6 +73,19 @@ namespace Servers
 				Say("ignored message " + frame.Id);
 		}
 
+		// Drops the connected client as a failing server does: the connection is reset, not closed in order.
+		public void DropClient()
+		{
+			NetworkStream client = m_Client;
+			m_Client = null;
+			if (client == null)
+				return;
+			Socket socket = (Socket)typeof(NetworkStream).GetProperty("Socket", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(client, null);
+			socket.LingerState = new LingerOption(true, 0);
+			socket.Close();
+			Say("client dropped");
+		}
+
 		// Sends a message to the connected client unasked, as the server pushes news.
 		public void Push(FrameWriter frame)
 		{
@@ -97,6 +114,12 @@ namespace Servers
 			Say(string.Format("7001 login: player={0} channel={1} language={2} gameid={3} core={4} platform={5} uid={6}",
 				playerId, channel, language, gameId, coreValue, platform, serverUid));
 
+			if (AskActivationCode)
+			{
+				Send(stream, new FrameWriter(7002).Int(Account.UserId).Int(5));
+				Say("sent 7002 (activation code needed)");
+				return;
+			}
 			Send(stream, new FrameWriter(7002).Int(Account.UserId).Int(0));
 			Send(stream, new FrameWriter(7102).Int(Account.UserId).Int(1));
 			Send(stream, new FrameWriter(7004)

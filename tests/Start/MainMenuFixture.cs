@@ -1,0 +1,67 @@
+// The game started once, as the player starts it, to the main menu: the start's own code (start/GameStart.cs) against
+// the local server stand-ins, Join pressed on the login UI, frames run until the start flow reaches TotalFinish in
+// level MainMenu with the top bar shown. Test classes of the collection "MainMenu" share it and leave it in the menu.
+using System;
+using System.IO;
+using System.Threading;
+using AppStart;
+using CSUI.Core;
+using Start;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests.Start
+{
+	public sealed class MainMenuFixture : IDisposable
+	{
+		public MainMenuFixture()
+		{
+			EngineHost.Reset();
+			GameStart.Log = null;
+			GameStart.Open(Path.Combine(Path.GetTempPath(), "MainMenuFixture-" + Guid.NewGuid().ToString("N")));
+			bool joined = false;
+			Reached = EngineHost.RunUntil(delegate
+			{
+				Thread.Sleep(2);
+				if (!joined && GameStart.ShownButton("BtnJoin") != null)
+				{
+					joined = true;
+					GameStart.Press(GameStart.ShownButton("BtnJoin"));
+				}
+				return InMainMenu();
+			}, 20000);
+			StoppedAt = GameStart.State + " in " + Application.loadedLevelName;
+		}
+
+		public bool Reached { get; private set; }
+
+		// Where the start flow stood when the fixture stopped running frames.
+		public string StoppedAt { get; private set; }
+
+		// The start flow has finished in the main menu and the top bar is shown.
+		public static bool InMainMenu()
+		{
+			return GameStart.State == AppState.TotalFinish && Application.loadedLevelName == "MainMenu" && Shown(HudType.Hud_TopBar) != null;
+		}
+
+		// The window of that type, where it is shown.
+		public static UIBaseWindow Shown(HudType window)
+		{
+			UIBaseWindow w = UIManager.GetInstance().GetGameWindow(window);
+			return w != null && w.gameObject.activeInHierarchy ? w : null;
+		}
+
+		public void Dispose()
+		{
+			GameStart.Close();
+			EngineHost.Reset();
+		}
+	}
+
+	[CollectionDefinition("MainMenu")]
+	public sealed class MainMenuCollection : ICollectionFixture<MainMenuFixture>
+	{
+	}
+}

@@ -1,0 +1,60 @@
+// The start job: from the first scene through the notice, SDK sign-in, update, language package, server list and
+// Join to the main menu, where the top bar shows the name and gold the game server sent; and a connection that the
+// game server drops is made again from the tip the player taps, back in the main menu.
+using System.Threading;
+using AppStart;
+using CS.Net;
+using CSUI.Core;
+using Start;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Start
+{
+	[Collection("MainMenu")]
+	public class StartTest
+	{
+		readonly MainMenuFixture m_Game;
+
+		public StartTest(MainMenuFixture game)
+		{
+			m_Game = game;
+		}
+
+		static string Label(UIBaseWindow window, string path)
+		{
+			return window.transform.Find(path).GetComponent<UILabel>().text;
+		}
+
+		[Fact]
+		public void TheStartReachesTheMainMenuWithTheNameAndGoldTheServerSent()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Assert.NotNull(MainMenuFixture.Shown(HudType.WinMainMenu));
+			UIBaseWindow topBar = MainMenuFixture.Shown(HudType.Hud_TopBar);
+			Assert.Equal(GameStart.Game.Account.Name, Label(topBar, "PlayerInfo/Name"));
+			Assert.Equal(GameStart.Game.Account.Gold.ToString(), Label(topBar, "RightTop/Gold/Label"));
+		}
+
+		[Fact]
+		public void ADroppedConnectionIsMadeAgainFromTheTipBackInTheMainMenu()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			GameStart.Game.DropClient();
+			Transform tip = AppStartManager.Inst.tip.transform.Find("Default");
+			Assert.True(EngineHost.RunUntil(delegate
+			{
+				Thread.Sleep(2);
+				return tip.gameObject.activeInHierarchy;
+			}, 3000), "no tip after the drop");
+
+			GameStart.Press(tip.Find("Btn").gameObject);
+			Assert.True(EngineHost.RunUntil(delegate
+			{
+				Thread.Sleep(2);
+				return !AppReconnect.Reconnect_running && PhotonTool.clinet.state == NetState.Connected && MainMenuFixture.InMainMenu();
+			}, 3000), "not back in the main menu: " + GameStart.State + " in " + Application.loadedLevelName);
+			Assert.False(tip.gameObject.activeInHierarchy);
+		}
+	}
+}
