@@ -1,6 +1,7 @@
 // The game started once, as the player starts it, to the main menu: the start's own code (start/GameStart.cs) against
-// the local server stand-ins, the first server picked and Join pressed on the login UI, frames run until the start flow reaches TotalFinish in
-// level MainMenu with the top bar shown. Test classes of the collection "MainMenu" share it and leave it in the menu.
+// the local server stand-ins, the first server picked and Join pressed on the login UI, frames run until the start flow
+// reaches TotalFinish in level MainMenu with the top bar shown. Test classes of the collection "MainMenu" share it and
+// leave it in the menu.
 using System;
 using System.IO;
 using System.Threading;
