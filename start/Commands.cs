@@ -1,6 +1,6 @@
 // The player's commands, one a line on standard input, carried out between frames as the player's touch screen and
 // display: tap <path>, type <path> <text>, screen, wait <seconds>, quit (or the end of the input). A path is the
-// hierarchy path of an active object, root name first, as GameObject.Find("/" + path) takes it.
+// hierarchy path of an active object: the root's name, then child names ("name[i]": the i-th active child so named).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -62,22 +62,29 @@ namespace Start
 			string verb = space < 0 ? line : line.Substring(0, space);
 			string rest = space < 0 ? "" : line.Substring(space + 1).Trim();
 			float seconds;
-			if (verb == "tap")
-				Tap(rest);
-			else if (verb == "type")
-				TypeText(rest);
-			else if (verb == "screen")
-				ShowScreen();
-			else if (verb == "wait" && float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+			try
 			{
-				m_Waiting = true;
-				m_WaitEnd = DateTime.UtcNow.AddSeconds(seconds);
-				m_WaitTime = Time.realtimeSinceStartup + seconds;
+				if (verb == "tap")
+					Tap(rest);
+				else if (verb == "type")
+					TypeText(rest);
+				else if (verb == "screen")
+					ShowScreen();
+				else if (verb == "wait" && float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+				{
+					m_Waiting = true;
+					m_WaitEnd = DateTime.UtcNow.AddSeconds(seconds);
+					m_WaitTime = Time.realtimeSinceStartup + seconds;
+				}
+				else if (verb == "quit")
+					Ended = true;
+				else
+					Say("unknown command; commands: tap <path>, type <path> <text>, screen, wait <seconds>, quit");
 			}
-			else if (verb == "quit")
-				Ended = true;
-			else
-				Say("unknown command; commands: tap <path>, type <path> <text>, screen, wait <seconds>, quit");
+			catch (Exception e)
+			{
+				Say(verb + " failed: " + e);
+			}
 			return Ended;
 		}
 
