@@ -1,0 +1,76 @@
+// The tasks' jobs from the main menu: the task window lists the daily tasks with the progress the game server sent;
+// a finished one is claimed (its gold is paid, it shows as done), an unfinished one offers no claim.
+using System;
+using System.Threading;
+using CSUI.Core;
+using Start;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Start
+{
+	[Collection("MainMenu")]
+	public class TasksTests
+	{
+		readonly MainMenuFixture m_Game;
+
+		public TasksTests(MainMenuFixture game)
+		{
+			m_Game = game;
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+		}
+
+		static bool RunUntil(Func<bool> done)
+		{
+			return EngineHost.RunUntil(delegate
+			{
+				Thread.Sleep(2);
+				return done();
+			}, 3000);
+		}
+
+		// The main menu's left panel button, as the player taps it.
+		static UIBaseWindow Open(string button, HudType window)
+		{
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "the main menu is not shown");
+			UIBaseWindow menu = MainMenuFixture.Shown(HudType.WinMainMenu);
+			GameStart.Press(menu.transform.Find("Root/MiddlePanel/MainMenuLeftPanel/Root/" + button).gameObject);
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(window) != null), window + " is not shown");
+			return MainMenuFixture.Shown(window);
+		}
+
+		static void Return()
+		{
+			GameStart.Press(MainMenuFixture.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+		}
+
+		static TaskItem Row(UIBaseWindow window, int taskId)
+		{
+			foreach (TaskItem item in window.transform.Find("Daily/Scroll/Grid").GetComponentsInChildren<TaskItem>())
+				if (item.DataTask.id == taskId)
+					return item;
+			return null;
+		}
+
+		[Fact]
+		public void AFinishedDailyTaskIsClaimedAndAnUnfinishedOneIsNot()
+		{
+			UIBaseWindow window = Open("TaskButton", HudType.winTaskPanel);
+			Assert.True(RunUntil(() => Row(window, 5001) != null && Row(window, 5002) != null), "the daily tasks are not listed");
+			TaskItem unfinished = Row(window, 5002);
+			Assert.Equal("Kill 20 enemies", unfinished.TitleLbl.text);
+			Assert.Contains("7[-][ffffff]/20", unfinished.ScheduleLbl.text);
+			Assert.False(unfinished.PickBtn.activeSelf);
+			Assert.True(unfinished.UnFinishBtn.activeSelf);
+
+			int gold = GameProData.Inst().player.me.gameGold;
+			GameStart.Press(Row(window, 5001).PickBtn);
+			Assert.True(RunUntil(() => Row(window, 5001).CompleteBtn.activeSelf), "the claimed task is not shown as done");
+			Assert.False(Row(window, 5001).PickBtn.activeSelf);
+			Assert.Equal(gold + 100, GameProData.Inst().player.me.gameGold);
+			Assert.Equal(gold + 100, GameStart.Game.Account.Gold);
+			Return();
+		}
+	}
+}
