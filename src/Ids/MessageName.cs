@@ -3,5 +3,5 @@
 /// </summary>
 public enum MessageName
 {
-    GetActivityDailyMsg = 26200,
+    GetActivityDailyMsg = NetReceiveMessageID.GET_RECEIVER_ACTIVITY_DAILY,
 }

@@ -1,5 +1,6 @@
 // The tasks' jobs from the main menu: the task window lists the daily tasks with the progress the game server sent;
-// a finished one is claimed (its gold is paid, it shows as done), an unfinished one offers no claim.
+// a finished one is claimed (its gold is paid, it shows as done), an unfinished one offers no claim. The events window
+// shows the monthly sign-in calendar; today is signed in once (its gold is paid), a second tap is not taken.
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -71,6 +72,29 @@ namespace Tests.Start
 			Assert.Equal(gold + 100, GameProData.Inst().player.me.gameGold);
 			Assert.Equal(gold + 100, GameStart.Game.Account.Gold);
 			Return();
+		}
+
+		[Fact]
+		public void TodayIsSignedInOnceFromTheEventsWindow()
+		{
+			UIBaseWindow window = Open("ActivityButton", HudType.winActivityNew);
+			Activity30Panel signIn = window.GetComponentInChildren<Activity30Panel>();
+			Assert.True(signIn != null && RunUntil(() => signIn.DailyGrid.transform.childCount == 5), "the sign-in calendar is not shown");
+			ActivityDailyDataInfo today = signIn.DailyGrid.transform.Find("2").GetComponent<ActivityDailyDataInfo>();
+			Assert.True(signIn.DailyGrid.transform.Find("1").GetComponent<ActivityDailyDataInfo>().hook.gameObject.activeSelf);
+			Assert.False(today.hook.gameObject.activeSelf);
+			Assert.Equal("x300", today.countLab.text);
+
+			int gold = GameProData.Inst().player.me.gameGold;
+			GameStart.Press(signIn.mBtn);
+			Assert.True(RunUntil(() => today.hook.gameObject.activeSelf), "today is not shown as signed");
+			Assert.Equal(gold + 300, GameProData.Inst().player.me.gameGold);
+			Assert.False(signIn.mBtn.GetComponent<BoxCollider>().enabled);
+			GameStart.Press(signIn.mBtn);
+			EngineHost.RunUntil(() => false, 300);
+			Assert.Equal(gold + 300, GameStart.Game.Account.Gold);
+			GameStart.Press(window.transform.Find("CloseBtn").gameObject);
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.winActivityNew) == null), "the events window is still shown");
 		}
 	}
 }

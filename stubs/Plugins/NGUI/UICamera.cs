@@ -128,11 +128,14 @@ public class UICamera : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Presses and releases the object as a player's touch would: OnPress true, OnPress false, then OnClick.
+	/// Presses and releases the object as a player's touch would: OnPress true, OnPress false, then OnClick. A touch
+	/// does not reach an object whose collider is disabled.
 	/// </summary>
 	static public void Click(GameObject go)
 	{
 		if (go == null) return;
+		Collider collider = go.GetComponent<Collider>();
+		if (collider != null && !collider.enabled) return;
 		MouseOrTouch touch = GetTouch(-1);
 		touch.current = go;
 		touch.pressed = go;
