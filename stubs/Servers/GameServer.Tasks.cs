@@ -1,7 +1,7 @@
-// Stand-in for the game's TCP game server, the tasks part: the account's daily and growth tasks, sent at the login
-// (7502 each: progress and state), and the claim of a task's prize (7505): a finished task (progress at its goal, not
-// yet claimed) pays its gold (7110), is marked claimed (7502, state 10) and 7506 tells the result (0, with the items
-// paid); a task unknown, unfinished or claimed already gets 7506 with result 1 and nothing changes.
+// Stand-in for the game's TCP game server, the tasks part: the account's daily and growth tasks and achievements,
+// sent at the login (7502 each: progress and state), and the claim of a task's prize (7505): a finished task (progress
+// at its goal, not yet claimed) pays its gold (7110), is marked claimed (7502, state 10) and 7506 tells the result (0,
+// with the items paid); a task unknown, unfinished or claimed already gets 7506 with result 1 and nothing changes.
 // Events: the monthly sign-in (activity 30) is added at the login (7740) with the account's sign-in calendar (7462:
 // month, the days signed as bits, today); signing in (7463) marks today, pays today's gold (day x 100, as the
 // checkins rows 201805xx say) and answers 7464 with 0; a second sign-in the same day answers 7464 with 2.
@@ -13,7 +13,7 @@ namespace Servers
 	public sealed partial class Account
 	{
 		// The tasks' progress by task id; a level task's progress is the level.
-		public readonly Dictionary<int, int> TaskProgress = new Dictionary<int, int> { { 5001, 3 }, { 5002, 7 } };
+		public readonly Dictionary<int, int> TaskProgress = new Dictionary<int, int> { { 5001, 3 }, { 5002, 7 }, { 5004, 7 }, { 5005, 7 } };
 		public readonly HashSet<int> TasksClaimed = new HashSet<int>();
 		// The sign-in calendar: its month, today's day in it and the days signed (bit d-1 for day d).
 		public int SignMonth = 201805, SignToday = 3, SignedDays = 3;
@@ -39,12 +39,15 @@ namespace Servers
 			}
 		}
 
-		// The tasks (mission rows 5001-5003): two daily ones (win 3 fights, kill 20 enemies) and a growth one (level 5).
+		// The tasks (mission rows 5001-5005): two daily ones (win 3 fights, kill 20 enemies), a growth one (level 5) and
+		// two achievements (1 and 100 kills).
 		readonly TaskRule[] m_Tasks =
 		{
 			new TaskRule(5001, 3, 100, false),
 			new TaskRule(5002, 20, 200, false),
 			new TaskRule(5003, 5, 500, true),
+			new TaskRule(5004, 1, 50, false),
+			new TaskRule(5005, 100, 1000, false),
 		};
 
 		int TaskCount(TaskRule t)

@@ -1,5 +1,6 @@
 // The tasks' jobs from the main menu: the task window lists the daily tasks with the progress the game server sent;
-// a finished one is claimed (its gold is paid, it shows as done), an unfinished one offers no claim. The events window
+// a finished one is claimed (its gold is paid, it shows as done), an unfinished one offers no claim; its achievement
+// tab lists the achievements with their progress. The events window
 // shows the monthly sign-in calendar; today is signed in once (its gold is paid), a second tap is not taken.
 using System;
 using System.Threading;
@@ -46,9 +47,9 @@ namespace Tests.Start
 			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
 		}
 
-		static TaskItem Row(UIBaseWindow window, int taskId)
+		static TaskItem Row(UIBaseWindow window, int taskId, string panel = "Daily")
 		{
-			foreach (TaskItem item in window.transform.Find("Daily/Scroll/Grid").GetComponentsInChildren<TaskItem>())
+			foreach (TaskItem item in window.transform.Find(panel + "/Scroll/Grid").GetComponentsInChildren<TaskItem>())
 				if (item.DataTask.id == taskId)
 					return item;
 			return null;
@@ -71,6 +72,18 @@ namespace Tests.Start
 			Assert.False(Row(window, 5001).PickBtn.activeSelf);
 			Assert.Equal(gold + 100, GameProData.Inst().player.me.gameGold);
 			Assert.Equal(gold + 100, GameStart.Game.Account.Gold);
+			Return();
+		}
+
+		[Fact]
+		public void TheAchievementTabListsTheAchievementsWithTheirProgress()
+		{
+			UIBaseWindow window = Open("TaskButton", HudType.winTaskPanel);
+			GameStart.Press(window.transform.Find("Tabs/AchieveTab").gameObject);
+			Assert.True(RunUntil(() => Row(window, 5005, "Achieve") != null), "the achievements are not listed");
+			Assert.False(window.transform.Find("Daily").gameObject.activeSelf);
+			Assert.Contains("7[-][ffffff]/100", Row(window, 5005, "Achieve").ScheduleLbl.text);
+			Assert.True(Row(window, 5004, "Achieve").PickBtn.activeSelf);
 			Return();
 		}
 
