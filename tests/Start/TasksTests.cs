@@ -1,7 +1,7 @@
 // The tasks' jobs from the main menu: the task window lists the daily tasks with the progress the game server sent;
 // a finished one is claimed (its gold is paid, it shows as done), an unfinished one offers no claim; its achievement
-// tab lists the achievements with their progress. The events window
-// shows the monthly sign-in calendar; today is signed in once (its gold is paid), a second tap is not taken.
+// tab lists the achievements with their progress. The events window shows the monthly sign-in calendar; today is
+// signed in once (its gold is paid), a second tap is not taken.
 using System;
 using System.Threading;
 using CSUI.Core;
