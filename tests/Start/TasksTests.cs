@@ -1,7 +1,8 @@
 // The tasks' jobs from the main menu: the task window lists the daily tasks with the progress the game server sent;
 // a finished one is claimed (its gold is paid, it shows as done), an unfinished one offers no claim; its achievement
 // tab lists the achievements with their progress. The events window shows the monthly sign-in calendar; today is
-// signed in once (its gold is paid), a second tap is not taken.
+// signed in once (its gold is paid), a second tap is not taken. The weekly leaderboard lists the server's players, the
+// highest score first, for the score chosen.
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -108,6 +109,38 @@ namespace Tests.Start
 			Assert.Equal(gold + 300, GameStart.Game.Account.Gold);
 			GameStart.Press(window.transform.Find("CloseBtn").gameObject);
 			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.winActivityNew) == null), "the events window is still shown");
+		}
+
+		// The rows of the leaderboard shown, name and score each, once the first count rows are filled.
+		static string[] Rows(Transform rows, int count)
+		{
+			Assert.True(RunUntil(() => rows.childCount >= count && rows.GetChild(count - 1).gameObject.activeSelf
+				&& rows.GetChild(count - 1).GetComponent<RankMemberItem>().ScoreLbl.text != ""), "no rows");
+			string[] names = new string[count];
+			for (int i = 0; i < count; i++)
+			{
+				RankMemberItem row = rows.GetChild(i).GetComponent<RankMemberItem>();
+				names[i] = row.PlayerNameLbl.text.TrimEnd('\0') + " " + row.ScoreLbl.text;
+			}
+			return names;
+		}
+
+		[Fact]
+		public void TheWeeklyLeaderboardListsTheServersPlayersByTheScoreChosen()
+		{
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "the main menu is not shown");
+			MainMenuFixture.Shown(HudType.WinMainMenu).GetComponentInChildren<MainMenuLeftPanel>().Invoke_Rank();
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.winRankList) != null), "the leaderboard is not shown");
+			Transform window = MainMenuFixture.Shown(HudType.winRankList).transform;
+			Transform rows = window.Find("Members/ScrollTwo/Grid");
+			Assert.Equal(new[] { "Alpha 30", "Charlie 15", "Tester 7", "Bravo 4" }, Rows(rows, 4));
+			RankMemberItem self = window.Find("Members/SelfTwo").GetComponent<RankMemberItem>();
+			Assert.Equal("comm_1_icon_3rd_phb", self.PlayerRankSprite.spriteName);
+
+			GameStart.Press(window.Find("Scores/1").gameObject);
+			Assert.True(RunUntil(() => rows.GetChild(3).GetComponent<RankMemberItem>().ScoreLbl.text.Contains(".")), "the kills per death are not listed");
+			Assert.Equal(new[] { "Bravo 4.0", "Alpha 3.0", "Tester 1.4", "Charlie 1.0" }, Rows(rows, 4));
+			Return();
 		}
 	}
 }
