@@ -1,6 +1,7 @@
-// Stand-in for the game's TCP game server, the part between the login and the main menu: the activation code (7011,
-// refused: the test account needs none, and no code is valid), and the requests the main menu sends as it opens, the
-// fight records (11003) and the qualifying records (11011) of the test account, which has played no fight yet.
+// Stand-in for the game's TCP game server, the part between the login and the main menu: the role's equipment sent
+// at the login (7206 for each thing it owns, then 7302 its loadouts), the activation code (7011, refused: the test
+// account needs none, and no code is valid), and the requests the main menu sends as it opens, the fight records
+// (11003) and the qualifying records (11011) of the test account, which has played no fight yet.
 using System.Collections.Generic;
 using System.Net.Sockets;
 
@@ -8,6 +9,14 @@ namespace Servers
 {
 	public sealed partial class Account
 	{
+		// What the role owns: server id, table id (a rifle, a knife, a skin).
+		public readonly List<int[]> Equips = new List<int[]> { new[] { 1, 1010101 }, new[] { 2, 2010101 }, new[] { 3, 5010101 } };
+		// The loadouts by server id: seven weapon groups of six weapons and a drone, then the looks (the skin fifth).
+		public readonly int[][] Loadouts =
+		{
+			new[] { 1, 2, 0, 0, 0, 0, 0 }, new int[7], new int[7], new int[7], new int[7], new int[7], new int[7],
+			new[] { 0, 0, 0, 0, 3, 0, 0 },
+		};
 		// Fight records, one per mode: mode, kills, head shots, knife kills, throw kills, deaths, wins, fights, score.
 		public readonly List<int[]> FightRecords = new List<int[]>();
 		// Qualifying records, one per mode: mode, kills, head shots, deaths, wins, escapes, fights, score.
@@ -16,6 +25,25 @@ namespace Servers
 
 	public sealed partial class GameServer
 	{
+		// The role's equipment, as the login sends it before 7008.
+		void SendEquipment(NetworkStream stream)
+		{
+			foreach (int[] equip in Account.Equips)
+			{
+				// player, table id, durability, level, exp, finish time, time left, activated, server id, three item and
+				// three skill slots, skills open, sort time, sort value
+				FrameWriter frame = new FrameWriter(7206).Int(Account.UserId).Int(equip[1]).Int(100).Int(1).Int(0).Int(0).Int(0).Int(1).Int(equip[0]);
+				for (int i = 0; i < 9; i++)
+					frame.Int(0);
+				Send(stream, frame);
+			}
+			FrameWriter loadouts = new FrameWriter(7302).Int(Account.UserId);
+			foreach (int[] group in Account.Loadouts)
+				foreach (int serverId in group)
+					loadouts.Int(serverId);
+			Send(stream, loadouts);
+		}
+
 		[Answers(7011)]
 		void ActivationCode(NetworkStream stream, FrameReader frame)
 		{

@@ -140,8 +140,9 @@ namespace Servers
 				.Int(100)                  // gun slots
 				.Int(100)                  // prop slots
 				.Int(100));                // debris slots
+			SendEquipment(stream);
 			Send(stream, new FrameWriter(7008).Int(0));
-			Say("sent 7002 (ok), 7102, 7004 and 7008");
+			Say("sent 7002 (ok), 7102, 7004, the equipment and 7008");
 		}
 	}
 }

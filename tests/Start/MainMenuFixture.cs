@@ -1,7 +1,7 @@
 // The game started once, as the player starts it, to the main menu: the start's own code (start/GameStart.cs) against
 // the local server stand-ins, the first server picked and Join pressed on the login UI, frames run until the start flow
-// reaches TotalFinish in level MainMenu with the top bar shown. Test classes of the collection "MainMenu" share it and
-// leave it in the menu.
+// reaches TotalFinish in level MainMenu with the top bar and the main menu shown, and one more frame (the views shown
+// start). Test classes of the collection "MainMenu" share it and leave it in the menu.
 using System;
 using System.IO;
 using System.Threading;
@@ -30,6 +30,7 @@ namespace Tests.Start
 					joined = GameStart.TapToJoin();
 				return InMainMenu();
 			}, 20000);
+			EngineHost.RunFrames(1);
 			StoppedAt = GameStart.State + " in " + Application.loadedLevelName;
 		}
 
@@ -38,10 +39,11 @@ namespace Tests.Start
 		// Where the start flow stood when the fixture stopped running frames.
 		public string StoppedAt { get; private set; }
 
-		// The start flow has finished in the main menu and the top bar is shown.
+		// The start flow has finished in level MainMenu and the top bar and the main menu are shown.
 		public static bool InMainMenu()
 		{
-			return GameStart.State == AppState.TotalFinish && Application.loadedLevelName == "MainMenu" && Shown(HudType.Hud_TopBar) != null;
+			return GameStart.State == AppState.TotalFinish && Application.loadedLevelName == "MainMenu"
+				&& Shown(HudType.Hud_TopBar) != null && Shown(HudType.WinMainMenu) != null;
 		}
 
 		// The window of that type, where it is shown.
@@ -53,6 +55,7 @@ namespace Tests.Start
 
 		public void Dispose()
 		{
+			Application.Quit();
 			GameStart.Close();
 			EngineHost.Reset();
 		}

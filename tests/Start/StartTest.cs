@@ -30,7 +30,6 @@ namespace Tests.Start
 		public void TheStartReachesTheMainMenuWithTheNameAndGoldTheServerSent()
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
-			Assert.NotNull(MainMenuFixture.Shown(HudType.WinMainMenu));
 			UIBaseWindow topBar = MainMenuFixture.Shown(HudType.Hud_TopBar);
 			Assert.Equal(GameStart.Game.Account.Name, Label(topBar, "PlayerInfo/Name"));
 			Assert.Equal(GameStart.Game.Account.Gold.ToString(), Label(topBar, "RightTop/Gold/Label"));
@@ -48,7 +47,7 @@ namespace Tests.Start
 				return tip.gameObject.activeInHierarchy;
 			}, 3000), "no tip after the drop");
 
-			GameStart.Press(tip.Find("Btn").gameObject);
+			GameStart.Press(tip.Find("OKButton").gameObject);
 			Assert.True(EngineHost.RunUntil(delegate
 			{
 				Thread.Sleep(2);
