@@ -113,6 +113,20 @@ namespace Start
 			get { return AppStartManager.Inst == null ? (AppState?)null : AppStartManager.Inst.state; }
 		}
 
+		// The start flow has finished in level MainMenu and the top bar and the main menu are shown.
+		public static bool InMainMenu()
+		{
+			return State == AppState.TotalFinish && Application.loadedLevelName == "MainMenu"
+				&& Shown(HudType.Hud_TopBar) != null && Shown(HudType.WinMainMenu) != null;
+		}
+
+		// The window of that type, where it is shown.
+		public static UIBaseWindow Shown(HudType window)
+		{
+			UIBaseWindow w = UIManager.GetInstance().GetGameWindow(window);
+			return w != null && w.gameObject.activeInHierarchy ? w : null;
+		}
+
 		// The login UI's button with that name, where it is shown.
 		public static GameObject ShownButton(string name)
 		{

@@ -5,8 +5,6 @@
 using System;
 using System.IO;
 using System.Threading;
-using AppStart;
-using CSUI.Core;
 using Start;
 using UnityEngine;
 using Xunit;
@@ -28,7 +26,7 @@ namespace Tests.Start
 				Thread.Sleep(2);
 				if (!joined)
 					joined = GameStart.TapToJoin();
-				return InMainMenu();
+				return GameStart.InMainMenu();
 			}, 20000);
 			EngineHost.RunFrames(1);
 			StoppedAt = GameStart.State + " in " + Application.loadedLevelName;
@@ -38,20 +36,6 @@ namespace Tests.Start
 
 		// Where the start flow stood when the fixture stopped running frames.
 		public string StoppedAt { get; private set; }
-
-		// The start flow has finished in level MainMenu and the top bar and the main menu are shown.
-		public static bool InMainMenu()
-		{
-			return GameStart.State == AppState.TotalFinish && Application.loadedLevelName == "MainMenu"
-				&& Shown(HudType.Hud_TopBar) != null && Shown(HudType.WinMainMenu) != null;
-		}
-
-		// The window of that type, where it is shown.
-		public static UIBaseWindow Shown(HudType window)
-		{
-			UIBaseWindow w = UIManager.GetInstance().GetGameWindow(window);
-			return w != null && w.gameObject.activeInHierarchy ? w : null;
-		}
 
 		public void Dispose()
 		{

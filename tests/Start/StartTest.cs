@@ -30,7 +30,7 @@ namespace Tests.Start
 		public void TheStartReachesTheMainMenuWithTheNameAndGoldTheServerSent()
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
-			UIBaseWindow topBar = MainMenuFixture.Shown(HudType.Hud_TopBar);
+			UIBaseWindow topBar = GameStart.Shown(HudType.Hud_TopBar);
 			Assert.Equal(GameStart.Game.Account.Name, Label(topBar, "PlayerInfo/Name"));
 			Assert.Equal(GameStart.Game.Account.Gold.ToString(), Label(topBar, "RightTop/Gold/Label"));
 		}
@@ -51,7 +51,7 @@ namespace Tests.Start
 			Assert.True(EngineHost.RunUntil(delegate
 			{
 				Thread.Sleep(2);
-				return !AppReconnect.Reconnect_running && PhotonTool.clinet.state == NetState.Connected && MainMenuFixture.InMainMenu();
+				return !AppReconnect.Reconnect_running && PhotonTool.clinet.state == NetState.Connected && GameStart.InMainMenu();
 			}, 3000), "not back in the main menu: " + GameStart.State + " in " + Application.loadedLevelName);
 			Assert.False(tip.gameObject.activeInHierarchy);
 		}
