@@ -1,10 +1,12 @@
 // The start's entry: opens the first scene, runs frames, prints each step of the start flow, picks the first server
-// where the server list shows and presses Join (as the player would), and ends in MainMenu or after the time limit.
+// where the server list shows and presses Join (as the player would), and ends in the main menu (the top bar and the
+// main menu window shown) or after the time limit.
 // With commands on standard input (Commands.cs), it carries them out from the main menu on and ends with them.
 using System;
 using System.IO;
 using System.Threading;
 using AppStart;
+using CSUI.Core;
 using UnityEngine;
 
 namespace Start
@@ -36,7 +38,7 @@ namespace Start
 					if (!joined && state == AppState.StartSelectGameServer)
 						joined = GameStart.TapToJoin();
 					Thread.Sleep(5);
-					menu |= state == AppState.TotalFinish && Application.loadedLevelName == "MainMenu";
+					menu |= state == AppState.TotalFinish && Application.loadedLevelName == "MainMenu" && Shown(HudType.Hud_TopBar) && Shown(HudType.WinMainMenu);
 					if (DateTime.UtcNow > end)
 						return true;
 					return commands == null ? menu : menu && commands.Step();
@@ -44,13 +46,19 @@ namespace Start
 				Debug.Log("[start] stopped at AppState " + GameStart.State + ", level " + Application.loadedLevelName + ", frame " + Time.frameCount);
 				if (commands != null)
 					return commands.Ended ? 0 : 1;
-				return GameStart.State == AppState.TotalFinish ? 0 : 1;
+				return menu ? 0 : 1;
 			}
 			finally
 			{
 				Application.Quit();
 				GameStart.Close();
 			}
+		}
+
+		static bool Shown(HudType window)
+		{
+			UIBaseWindow w = UIManager.GetInstance().GetGameWindow(window);
+			return w != null && w.gameObject.activeInHierarchy;
 		}
 	}
 }
