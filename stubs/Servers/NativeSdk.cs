@@ -42,6 +42,9 @@ namespace Servers
 					Post("PlatformLoginSuccessCallback", string.Format("{{\"uid\":\"{0}\",\"channelid\":\"{1}\",\"token\":\"{2}\",\"gameid\":\"{3}\"}}",
 						TestAccount.Uid, TestAccount.Channel, TestAccount.Token, TestAccount.GameId));
 					return null;
+				case "PlatformExitGame":
+					Post("PlatformExitGameCallback", "");
+					return null;
 				case "PlatformPay":
 					Post("PlatformPayCallback", "{\"result\":\"0\",\"value\":\"refused\"}");
 					return null;

@@ -174,7 +174,7 @@ namespace UnityEngine
 
 		static bool HasRefs(XmlElement e)
 		{
-			if (e.HasAttribute("ref"))
+			if (e.HasAttribute("ref") || e.SelectSingleNode(".//*[@ref]") != null)
 				return true;
 			foreach (XmlNode node in e.ChildNodes)
 			{
@@ -247,6 +247,18 @@ namespace UnityEngine
 			}
 			if (e.HasAttribute("ref"))
 				return Resolve(root, e.GetAttribute("ref"), type, file);
+			if (e["Field"] != null && !type.IsValueType)
+			{
+				object inner = Activator.CreateInstance(type, true);
+				foreach (XmlNode node in e.ChildNodes)
+				{
+					XmlElement f = node as XmlElement;
+					MemberInfo m = f == null || f.Name != "Field" ? null : FindMember(type, f.GetAttribute("name"));
+					if (m != null)
+						SetMember(inner, m, ReadValue(f, MemberType(m), root, file), file);
+				}
+				return inner;
+			}
 			if (e.HasAttribute("asset"))
 				return Resources.Load(e.GetAttribute("asset"), type);
 			return Parse(e.InnerText, type);
