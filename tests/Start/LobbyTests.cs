@@ -17,6 +17,8 @@ namespace Tests.Start
 		{
 			m_Game = game;
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			// The main scene's driver goes on after the top bar shows, to the menu and its model.
+			Until(() => UIModelManager.Instance != null);
 		}
 
 		static Transform At(string path)
@@ -64,6 +66,38 @@ namespace Tests.Start
 			Tap("UIRoot/UIFixedWindowRoot/UITopBar/RightTop/MailButton");
 			Opened(HudType.winMail);
 			BackToMenu();
+		}
+
+		static string Text(UIBaseWindow window, string path)
+		{
+			return window.transform.Find(path).GetComponent<UILabel>().text;
+		}
+
+		[Fact]
+		public void MyProfileShowsTheRecordsTheServerKeeps()
+		{
+			// A free-for-all record: 12 kills, 3 head shots, 1 knife kill, 0 throw kills, 4 deaths, 3 wins of 5 fights.
+			GameStart.Game.Account.FightRecords.Add(new[] { 2, 12, 3, 1, 0, 4, 3, 5, 300 });
+			try
+			{
+				// The top bar's player card opens the profile as its head button does.
+				At("UIRoot/UIFixedWindowRoot/UITopBar/PlayerInfo").GetComponent<MainMenuPlayerInfoPanel>().Invoke_OpenPlayerInfoPanel();
+				UIBaseWindow profile = Opened(HudType.winPerInfo);
+				Assert.True(Until(() => Text(profile, "PerArchives/Name") == GameStart.Game.Account.Name), "name: " + Text(profile, "PerArchives/Name"));
+				Assert.Equal("LV." + GameStart.Game.Account.Level, Text(profile, "PerArchives/Level"));
+
+				Tap("UIRoot/UINormalWindowRoot/winPerInfo/Tabs/PvpTab");
+				Assert.True(Until(() => Text(profile, "SportArchives/Kills") == "12/4"), "kills/deaths: " + Text(profile, "SportArchives/Kills"));
+				Assert.Equal("3.0", Text(profile, "SportArchives/KD"));
+				Assert.Equal("3/2", Text(profile, "SportArchives/WinFail"));
+				Assert.Equal("60.0%", Text(profile, "SportArchives/WinRate"));
+				Assert.False(profile.transform.Find("PerArchives").gameObject.activeSelf);
+				BackToMenu();
+			}
+			finally
+			{
+				GameStart.Game.Account.FightRecords.Clear();
+			}
 		}
 	}
 }
