@@ -2,6 +2,7 @@
 // windows, and each window of the lobby shows what the game server stand-in answers from the test account's state.
 using System.Threading;
 using CSUI.Core;
+using Servers;
 using Start;
 using UnityEngine;
 using Xunit;
@@ -98,6 +99,25 @@ namespace Tests.Start
 			{
 				GameStart.Game.Account.FightRecords.Clear();
 			}
+		}
+
+		[Fact]
+		public void AnotherPlayersProfileShowsTheServersRecordsAndAsksThemAsAFriend()
+		{
+			OtherPlayer rival = GameStart.Game.OtherPlayers[0];
+			// As the rank list's operations open it: the window, then the request.
+			UIManager.GetInstance().ShowWindow(HudType.OtherPlayerInfo);
+			new NetSendGetOtherPlayerDataForRankList(rival.Id);
+			UIBaseWindow profile = Opened(HudType.OtherPlayerInfo);
+			Assert.True(Until(() => profile.transform.Find("Root").gameObject.activeSelf), "no data shown");
+			// The name comes in a fixed field of 32 bytes; the zeros that pad it show nothing.
+			Assert.Equal(rival.Name, Text(profile, "Root/Name").TrimEnd('\0'));
+			Assert.Equal(rival.Pvp[1].ToString(), Text(profile, "Root/PVPKillTotal"));
+			Assert.Equal("2.5", Text(profile, "Root/PVPKillRatio"));
+			Assert.Equal(rival.Pvp[3].ToString(), Text(profile, "Root/PVPWinTimes"));
+
+			Tap("UIRoot/UIPopUpWindowRoot/OtherPlayerInfo/Root/JoinBtn");
+			Assert.True(Until(() => MainMenuFixture.Shown(HudType.OtherPlayerInfo) == null), "the profile stays open");
 		}
 	}
 }

@@ -1,0 +1,116 @@
+// Stand-in for the game's TCP game server, the lobby's part: another player's profile (7667 -> 7668) from the players
+// the server knows besides the test account, the country flag (7877 -> 7878: the first choice is free, each later
+// change costs diamonds), the gift codes (7451 -> 7452: a code the server holds gives its items once, any other is
+// refused) and the activation code (7843 -> 7844: refused, since the check it stands in for stays in force).
+using System.Collections.Generic;
+using System.Net.Sockets;
+
+namespace Servers
+{
+	public sealed partial class Account
+	{
+		public int CountryId;
+		public int CountryChanges;
+		public readonly HashSet<string> UsedGiftCodes = new HashSet<string>();
+	}
+
+	// Another player the game server knows, with the records its profile shows.
+	public sealed class OtherPlayer
+	{
+		public int Id;
+		public string Name;
+		public int Level;
+		public int CountryId;
+		// PVP: head shots, kills, deaths, wins, fights, escapes; qualifying: rank, head shots, kills, deaths, wins, fights.
+		public int[] Pvp = new int[6];
+		public int[] Rank = new int[6];
+	}
+
+	public sealed partial class GameServer
+	{
+		// Diamonds a change of the country flag costs after the first choice.
+		public const int CountryChangePrice = 50;
+
+		public readonly List<OtherPlayer> OtherPlayers = new List<OtherPlayer>
+		{
+			new OtherPlayer { Id = 10002, Name = "Rival", Level = 7, CountryId = 2, Pvp = new[] { 9, 40, 16, 11, 20, 1 }, Rank = new[] { 3, 2, 8, 4, 3, 6 } },
+		};
+
+		// The gift codes the server holds: code -> item id, count.
+		public readonly Dictionary<string, int[]> GiftCodes = new Dictionary<string, int[]>
+		{
+			{ "WELCOME2026", new[] { 8000001, 2 } },
+			{ "FRAGMENTS", new[] { 6000001, 5 } },
+		};
+
+		[Answers(7667)]
+		void OtherPlayerInfo(NetworkStream stream, FrameReader frame)
+		{
+			int me = frame.Int();
+			int id = frame.Int();
+			OtherPlayer p = OtherPlayers.Find(o => o.Id == id);
+			if (p == null)
+			{
+				Say("7667 player " + id + ": unknown");
+				return;
+			}
+			FrameWriter w = new FrameWriter(7668).Int(me).Int(p.Id).Int(p.Level).Int(0).Int(1).FixString(p.Name, 32);
+			for (int i = 0; i < 14; i++)
+				w.Int(0);                  // weapons, bodies, UAV and its level, guild, sex, avatar
+			foreach (int v in p.Rank)
+				w.Int(v);
+			foreach (int v in p.Pvp)
+				w.Int(v);
+			Send(stream, w.Int(1).Int(p.CountryId).Int(0));
+		}
+
+		[Answers(7877)]
+		void CountryFlag(NetworkStream stream, FrameReader frame)
+		{
+			int me = frame.Int();
+			int country = frame.Int();
+			int price = Account.CountryChanges > 0 ? CountryChangePrice : 0;
+			int result = 1;
+			if (Account.Diamonds >= price)
+			{
+				result = 0;
+				Account.Diamonds -= price;
+				Account.CountryId = country;
+				Account.CountryChanges++;
+			}
+			Say("7877 country " + country + ": " + (result == 0 ? "set for " + price + " diamonds" : "not enough diamonds"));
+			Send(stream, new FrameWriter(7878).Int(me).Int(result).Int(Account.CountryId).Int(Account.CountryChanges).Int(CountryChangePrice));
+			if (result == 0 && price > 0)
+				Send(stream, new FrameWriter(7108).Int(me).Int(Account.Diamonds).Int(0));
+		}
+
+		[Answers(7451)]
+		void GiftCode(NetworkStream stream, FrameReader frame)
+		{
+			int me = frame.Int();
+			frame.Int();
+			string code = frame.FixString(32);
+			int[] items;
+			int error = !GiftCodes.TryGetValue(code, out items) ? 1 : Account.UsedGiftCodes.Contains(code) ? 2 : 0;
+			Say("7451 gift code '" + code + "': " + (error == 0 ? "accepted" : error == 1 ? "unknown" : "used already"));
+			FrameWriter w = new FrameWriter(7452).Int(me).Int(error).Int(0);
+			for (int i = 0; i < 6; i++)
+			{
+				bool given = error == 0 && i == 0;
+				w.Int(given ? items[0] : 0).Int(given ? items[1] : 0);
+			}
+			if (error == 0)
+				Account.UsedGiftCodes.Add(code);
+			Send(stream, w);
+		}
+
+		[Answers(7843)]
+		void ActivationCodeVR(NetworkStream stream, FrameReader frame)
+		{
+			int me = frame.Int();
+			string code = frame.FixString(32);
+			Say("7843 activation code '" + code + "': refused");
+			Send(stream, new FrameWriter(7844).Int(me).Int(1));
+		}
+	}
+}
