@@ -119,5 +119,56 @@ namespace Tests.Start
 			Tap("UIRoot/UIPopUpWindowRoot/OtherPlayerInfo/Root/JoinBtn");
 			Assert.True(Until(() => MainMenuFixture.Shown(HudType.OtherPlayerInfo) == null), "the profile stays open");
 		}
+	
+		static UIBaseWindow OpenMyProfile()
+		{
+			At("UIRoot/UIFixedWindowRoot/UITopBar/PlayerInfo").GetComponent<MainMenuPlayerInfoPanel>().Invoke_OpenPlayerInfoPanel();
+			UIBaseWindow profile = Opened(HudType.winPerInfo);
+			Tap("UIRoot/UINormalWindowRoot/winPerInfo/Tabs/PerTab");
+			Assert.True(Until(() => Text(profile, "PerArchives/Name") != ""), "the profile is not filled");
+			return profile;
+		}
+
+		static void ChooseFlag(int country)
+		{
+			Tap("UIRoot/UINormalWindowRoot/winPerInfo/PerArchives/Country/FlagBtn");
+			UIBaseWindow flags = Opened(HudType.winFlag);
+			Until(() => flags.GetComponentsInChildren<WinCountryFlagItem>().Length > 1);
+			foreach (WinCountryFlagItem item in flags.GetComponentsInChildren<WinCountryFlagItem>())
+			{
+				if (item.gameObject.activeSelf && item.Id == country)
+					GameStart.Press(item.gameObject);
+			}
+			Tap("UIRoot/UIPopUpWindowRoot/winFlag/OkBtn");
+		}
+
+		static Transform Tip(string name)
+		{
+			Transform tip = TipSystem.Inst.transform.Find(name);
+			Assert.True(Until(() => tip.gameObject.activeInHierarchy), "no " + name + " tip");
+			return tip;
+		}
+
+		[Fact]
+		public void TheFirstFlagIsFreeAndAChangeCostsDiamonds()
+		{
+			GameStart.Game.Account.Diamonds = 0;
+			UIBaseWindow profile = OpenMyProfile();
+			UISprite flag = profile.transform.Find("PerArchives/Country/Flag").GetComponent<UISprite>();
+
+			ChooseFlag(2);
+			Assert.True(Until(() => flag.spriteName == "mult_flag_uk"), "flag: " + flag.spriteName);
+			Assert.Equal(2, GameStart.Game.Account.CountryId);
+
+			// A change is asked for at its price, then refused for the diamonds the account lacks.
+			ChooseFlag(1);
+			Transform dialog = Tip("DialogBox");
+			GameStart.Press(dialog.Find("OKButton").gameObject);
+			Assert.True(Until(() => dialog.gameObject.activeInHierarchy), "no tip of the diamonds lacking");
+			GameStart.Press(dialog.Find("CancelButton").gameObject);
+			Assert.Equal(2, GameStart.Game.Account.CountryId);
+			Assert.Equal("mult_flag_uk", flag.spriteName);
+			BackToMenu();
+		}
 	}
 }
