@@ -1,8 +1,8 @@
 // Stand-in for the game's HTTP servers: the notice text (title|body|json), the verify/update JSON with the server
-// list (HttpServer.ServerList.cs) and the bundles to update, the bundle files (HttpServer.Bundles.cs), the
-// last-login report and the pay-detail check (nothing paid). Plain HTTP/1.1 on 127.0.0.1, one request per
-// connection. Other answers live in files of their own (HttpServer.<Part>.cs, a partial class): a method marked
-// [Route(pathEnd)], string M(string body), answers the requests whose path ends so.
+// list (HttpServer.ServerList.cs) and the bundles to update, the bundle files (HttpServer.Bundles.cs) and the
+// pay-detail check (nothing paid). Plain HTTP/1.1 on 127.0.0.1, one request per connection. Other answers live in
+// files of their own (HttpServer.<Part>.cs, a partial class): a method marked [Route(pathEnd)], string M(string body),
+// answers the requests whose path ends so.
 using System;
 using System.Collections.Generic;
 using System.IO;
