@@ -1,7 +1,8 @@
 // Stand-in for the game's TCP game server, the lobby's part: another player's profile (7667 -> 7668) from the players
 // the server knows besides the test account, the country flag (7877 -> 7878: the first choice is free, each later
 // change costs diamonds), the gift codes (7451 -> 7452: a code the server holds gives its items once, any other is
-// refused) and the activation code (7843 -> 7844: refused, since the check it stands in for stays in force).
+// refused), the activation code (7843 -> 7844: refused, since the check it stands in for stays in force) and the
+// settings the server keeps: friend privacy (4101 -> 4102) and the shooting and sensitivity settings (7857).
 using System.Collections.Generic;
 using System.Net.Sockets;
 
@@ -12,6 +13,13 @@ namespace Servers
 		public int CountryId;
 		public int CountryChanges;
 		public readonly HashSet<string> UsedGiftCodes = new HashSet<string>();
+		// Friend privacy: others may ask to be friends, send messages, invite to rooms.
+		public bool AcceptsFriends = true;
+		public bool AcceptsMessages = true;
+		public bool AcceptsInvites = true;
+		// Shoot button mode, then the sniper, X and Y sensitivities.
+		public int ShootMode;
+		public float[] Sensitivity = new float[3];
 	}
 
 	// Another player the game server knows, with the records its profile shows.
@@ -111,6 +119,27 @@ namespace Servers
 			string code = frame.FixString(32);
 			Say("7843 activation code '" + code + "': refused");
 			Send(stream, new FrameWriter(7844).Int(me).Int(1));
+		}
+
+		[Answers(4101)]
+		void FriendSetting(NetworkStream stream, FrameReader frame)
+		{
+			int me = frame.Int();
+			Account.AcceptsFriends = frame.Int() == 1;
+			Account.AcceptsMessages = frame.Int() == 1;
+			Account.AcceptsInvites = frame.Int() == 1;
+			Say("4101 friend privacy: friends " + Account.AcceptsFriends + ", messages " + Account.AcceptsMessages + ", invites " + Account.AcceptsInvites);
+			Send(stream, new FrameWriter(4102).Int(me).Int(0).Int(Account.AcceptsFriends ? 1 : 0).Int(Account.AcceptsMessages ? 1 : 0).Int(Account.AcceptsInvites ? 1 : 0));
+		}
+
+		[Answers(7857)]
+		void PlayerSetting(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			Account.ShootMode = frame.Int();
+			for (int i = 0; i < 3; i++)
+				Account.Sensitivity[i] = frame.Float();
+			Say("7857 settings: shoot mode " + Account.ShootMode + ", sensitivity " + string.Join("/", Account.Sensitivity));
 		}
 	}
 }

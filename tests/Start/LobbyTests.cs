@@ -170,5 +170,28 @@ namespace Tests.Start
 			Assert.Equal("mult_flag_uk", flag.spriteName);
 			BackToMenu();
 		}
+	
+		[Fact]
+		public void SettingsAreKeptInThePlayersPrefsAndFriendPrivacyByTheServer()
+		{
+			Tap("UIRoot/UIFixedWindowRoot/UITopBar/RightTop/SettingBtn");
+			UIBaseWindow settings = Opened(HudType.WinSetting);
+			Assert.True(Until(() => settings.transform.Find("Basic/Friends").GetComponent<UIToggle>().value), "friends toggle");
+
+			settings.transform.Find("Basic/Music").GetComponent<UISlider>().value = 0.3f;
+			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Basic/Voice");
+			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Basic/Friends");
+			Assert.True(Until(() => !GameStart.Game.Account.AcceptsFriends), "the server keeps friend requests open");
+			Assert.True(GameStart.Game.Account.AcceptsInvites);
+
+			// What a restart reads back: the preferences file in the data folder.
+			string prefs = System.IO.File.ReadAllText(System.IO.Path.Combine(EngineHost.DataPath, "PlayerPrefs.txt"));
+			Assert.Contains("f\tMusicSlider\t0.3\n", prefs);
+			Assert.Contains("i\tVoicePrefs\t0\n", prefs);
+
+			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Basic/Friends");
+			Assert.True(Until(() => GameStart.Game.Account.AcceptsFriends), "friend requests not opened again");
+			UIManager.GetInstance().HideWindow(HudType.WinSetting);
+		}
 	}
 }
