@@ -193,5 +193,35 @@ namespace Tests.Start
 			Assert.True(Until(() => GameStart.Game.Account.AcceptsFriends), "friend requests not opened again");
 			UIManager.GetInstance().HideWindow(HudType.WinSetting);
 		}
+	
+		// Types the code and presses submit; returns the tip the window queued, if any.
+		static string Redeem(string code)
+		{
+			InfoQueue.I.infos.Clear();
+			UIInput input = At("UIRoot/UIPopUpWindowRoot/WinSetting/Exchange/CodeInput").GetComponent<UIInput>();
+			input.value = code;
+			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Exchange/SubmitBtn");
+			Until(() => InfoQueue.I.infos.Count > 0 || input.value == "");
+			return InfoQueue.I.infos.Count > 0 ? InfoQueue.I.infos.Peek() : null;
+		}
+
+		[Fact]
+		public void AGiftCodeTheServerHoldsIsAcceptedOnce()
+		{
+			Tap("UIRoot/UIFixedWindowRoot/UITopBar/RightTop/SettingBtn");
+			UIBaseWindow settings = Opened(HudType.WinSetting);
+			UIInput input = settings.transform.Find("Exchange/CodeInput").GetComponent<UIInput>();
+
+			Assert.Equal(LanguageManager.GetText(LanguageKey.WINSETTING_TIP_EXCHANGE_NUll), Redeem(" "));
+			Assert.Equal(LanguageManager.GetText(LanguageKey.WINSETTING_TIP_EXCHANGE_ERROR_1), Redeem("NOPE"));
+			Assert.Equal("NOPE", input.value);
+
+			Assert.Null(Redeem("WELCOME2026"));
+			Assert.Equal("", input.value);
+			Assert.Contains("WELCOME2026", GameStart.Game.Account.UsedGiftCodes);
+
+			Assert.Equal(LanguageManager.GetText(LanguageKey.WINSETTING_TIP_EXCHANGE_ERROR_2), Redeem("WELCOME2026"));
+			UIManager.GetInstance().HideWindow(HudType.WinSetting);
+		}
 	}
 }
