@@ -223,5 +223,22 @@ namespace Tests.Start
 			Assert.Equal(LanguageManager.GetText(LanguageKey.WINSETTING_TIP_EXCHANGE_ERROR_2), Redeem("WELCOME2026"));
 			UIManager.GetInstance().HideWindow(HudType.WinSetting);
 		}
+	
+		[Fact]
+		public void EveryActivationCodeIsRefused()
+		{
+			// As the top bar's VR button opens it for a player whose VR is not activated.
+			UIManager.GetInstance().ShowWindow(HudType.winActivationcode);
+			UIBaseWindow window = Opened(HudType.winActivationcode);
+			InfoQueue.I.infos.Clear();
+			window.transform.Find("CodeInput").GetComponent<UIInput>().value = "VR-2026-0001";
+			Tap("UIRoot/UIPopUpWindowRoot/winActivationcode/OkBtn");
+			Assert.True(Until(() => InfoQueue.I.infos.Count > 0), "no answer shown");
+			Assert.Equal(LanguageManager.GetText(LanguageKey.VR_TIP_ACTIVEVRFAIL), InfoQueue.I.infos.Peek());
+			Assert.False(GameProData.Inst().player.me.activeVR);
+			Assert.NotNull(MainMenuFixture.Shown(HudType.winActivationcode));
+			Tap("UIRoot/UIPopUpWindowRoot/winActivationcode/CancelBtn");
+			Assert.Null(MainMenuFixture.Shown(HudType.winActivationcode));
+		}
 	}
 }
