@@ -135,13 +135,16 @@ namespace Start
 			return null;
 		}
 
-		// The player's next tap on the login UI on the way in: the first server where the list shows, else Join where it
-		// shows. True once Join is pressed.
+		// The player's next tap on the way in: the announcement's OK where the notice shows it, then on the login UI the
+		// first server where the list shows, else Join where it shows. True once Join is pressed.
 		public static bool TapToJoin()
 		{
+			Transform notice = TipSystem.Inst != null ? TipSystem.Inst.transform.Find("Announcement/Root/OKButton") : null;
 			GameObject server = FirstServer();
 			GameObject join = ShownButton("BtnJoin");
-			if (server != null)
+			if (notice != null && notice.gameObject.activeInHierarchy)
+				Press(notice.gameObject);
+			else if (server != null)
 				Press(server);
 			else if (join != null)
 				Press(join);

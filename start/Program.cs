@@ -33,7 +33,7 @@ namespace Start
 						Debug.Log("[start] AppState " + (last.HasValue ? last.ToString() : "-") + " -> " + state);
 						last = state;
 					}
-					if (!joined && state == AppState.StartSelectGameServer)
+					if (!joined)
 						joined = GameStart.TapToJoin();
 					Thread.Sleep(5);
 					menu |= state == AppState.TotalFinish && Application.loadedLevelName == "MainMenu";

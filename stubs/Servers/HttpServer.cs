@@ -35,7 +35,7 @@ namespace Servers
 		public string LoginHost = "127.0.0.1";
 		public int LoginPort;
 		public int Version;
-		public string Notice = "Notice|Local test server|{\"ncopen\":\"0\"}";
+		public string Notice = "Notice|The local test server is open.|{\"ncopen\":\"1\"}";
 
 		public int Port
 		{

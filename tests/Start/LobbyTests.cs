@@ -240,5 +240,17 @@ namespace Tests.Start
 			Tap("UIRoot/UIPopUpWindowRoot/winActivationcode/CancelBtn");
 			Assert.Null(MainMenuFixture.Shown(HudType.winActivationcode));
 		}
+	
+		[Fact]
+		public void TheNoticeWithNcopenShowedTheAnnouncementAtTheStart()
+		{
+			// The HTTP stand-in's notice: title|body|{"ncopen":"1"}; the start pressed the announcement's OK on the way in.
+			string[] notice = GameStart.Http.Notice.Split('|');
+			Assert.Contains("\"ncopen\":\"1\"", notice[2]);
+			Transform announcement = TipSystem.Inst.transform.Find("Announcement/Root");
+			Assert.Equal("[58c7eb]" + notice[0] + "[-]", announcement.Find("Title").GetComponent<UILabel>().text);
+			Assert.Equal("[d0e2e6]" + notice[1] + "[-]", announcement.Find("Scroll View/Content").GetComponent<UILabel>().text);
+			Assert.False(announcement.gameObject.activeSelf);
+		}
 	}
 }
