@@ -34,17 +34,17 @@ namespace Tests.Start
 		// The main menu's left panel button, as the player taps it.
 		static UIBaseWindow Open(string button, HudType window)
 		{
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "the main menu is not shown");
-			UIBaseWindow menu = MainMenuFixture.Shown(HudType.WinMainMenu);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "the main menu is not shown");
+			UIBaseWindow menu = GameStart.Shown(HudType.WinMainMenu);
 			GameStart.Press(menu.transform.Find("Root/MiddlePanel/MainMenuLeftPanel/Root/" + button).gameObject);
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(window) != null), window + " is not shown");
-			return MainMenuFixture.Shown(window);
+			Assert.True(RunUntil(() => GameStart.Shown(window) != null), window + " is not shown");
+			return GameStart.Shown(window);
 		}
 
 		static void Return()
 		{
-			GameStart.Press(MainMenuFixture.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
 		}
 
 		static TaskItem Row(UIBaseWindow window, int taskId, string panel = "Daily")
@@ -107,7 +107,7 @@ namespace Tests.Start
 			EngineHost.RunUntil(() => false, 300);
 			Assert.Equal(gold + 300, GameStart.Game.Account.Gold);
 			GameStart.Press(window.transform.Find("CloseBtn").gameObject);
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.winActivityNew) == null), "the events window is still shown");
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.winActivityNew) == null), "the events window is still shown");
 		}
 	}
 }
