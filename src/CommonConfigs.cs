@@ -345,8 +345,8 @@ public enum BuyType
   Exp=11,
   GoodItem,
   EquipExg,
-  default_Data,
-  Item,
+  default_Data = All,
+  Item = 14,
   HONORExchange,
 }
 public enum C4State

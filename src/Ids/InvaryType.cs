@@ -3,6 +3,6 @@
 /// </summary>
 public enum InvaryType
 {
-    INVARY_HONOR = 0,
-    INVARY_VOUCHER = 1,
+    INVARY_HONOR = 3,
+    INVARY_VOUCHER = 2,
 }

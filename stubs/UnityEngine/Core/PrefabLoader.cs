@@ -16,6 +16,7 @@
 //       <Field name="font" asset="Fonts/Main"/>                       (Resources.Load(path, field type))
 //       <Field name="items"><Item>a</Item><Item ref="B"/></Field>     (arrays and List<T>, one Item each)
 //       <Field name="slide"><Field name="page" ref="P"/></Field>        (the fields of a serializable class member)
+//       <Field name="onClick"><Item><Field name="mTarget" ref="."/></Item></Field>  (arrays and List<T> of classes: each Item's fields)
 //     </Component>
 //     <GameObject name="Child"> ... </GameObject>
 //   </GameObject>
@@ -159,6 +160,30 @@ namespace UnityEngine
 						SetMember(target, m, inner, file);
 					}
 					SetFields(inner, inner.GetType(), f, refs, file);
+					continue;
+				}
+				Type mt = MemberType(m);
+				if ((mt.IsArray || (mt.IsGenericType && mt.GetGenericTypeDefinition() == typeof(List<>))) && f["Item"] != null && f["Item"]["Field"] != null)
+				{
+					Type et = mt.IsArray ? mt.GetElementType() : mt.GetGenericArguments()[0];
+					IList list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(et));
+					foreach (XmlNode n in f.ChildNodes)
+					{
+						XmlElement item = n as XmlElement;
+						if (item == null || item.Name != "Item")
+							continue;
+						object o = Activator.CreateInstance(et, true);
+						SetFields(o, et, item, refs, file);
+						list.Add(o);
+					}
+					if (mt.IsArray)
+					{
+						Array a = Array.CreateInstance(et, list.Count);
+						list.CopyTo(a, 0);
+						SetMember(target, m, a, file);
+					}
+					else
+						SetMember(target, m, list, file);
 					continue;
 				}
 				PendingRef r = new PendingRef();

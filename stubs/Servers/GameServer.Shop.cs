@@ -1,0 +1,111 @@
+// Stand-in for the game's TCP game server, the shop part: the goods on sale, sent at the login (7806, and 7904 for each
+// goods with the shop ids of its price choices), and the purchase (7401): the price is checked against the goods, the
+// gold (7110) or diamonds (7108) go down, the item in the bag goes up (7222), and 7402 tells the result (0 bought,
+// 1 no such goods, 4 not enough gold, 7 not enough diamonds, 8 a wrong price).
+using System.Collections.Generic;
+using System.Net.Sockets;
+
+namespace Servers
+{
+	public sealed partial class Account
+	{
+		// The props in the bag: item id, count.
+		public readonly Dictionary<int, int> Props = new Dictionary<int, int>();
+	}
+
+	public sealed partial class GameServer
+	{
+		const int Gold = 1, Diamonds = 2;
+		const int ShopOut = 3004;
+
+		sealed class Goods
+		{
+			public int ShopId, ItemId, ItemCount, Page, BuyType, Price;
+			public string Choices;
+
+			public Goods(int shopId, int itemId, int itemCount, int page, int buyType, int price, string choices)
+			{
+				ShopId = shopId;
+				ItemId = itemId;
+				ItemCount = itemCount;
+				Page = page;
+				BuyType = buyType;
+				Price = price;
+				Choices = choices;
+			}
+		}
+
+		// The goods on sale: page 1 is the shop's home page; 8002 is a second price of 8001's item.
+		readonly Goods[] m_Goods =
+		{
+			new Goods(8001, 8000001, 1, 1, Gold, 100, "8001|8002"),
+			new Goods(8002, 8000001, 5, 0, Diamonds, 20, "8002"),
+			new Goods(8003, 6000001, 1, 1, Gold, 300, "8003"),
+		};
+
+		Goods FindGoods(int shopId)
+		{
+			foreach (Goods g in m_Goods)
+				if (g.ShopId == shopId)
+					return g;
+			return null;
+		}
+
+		[AtLogin]
+		void ShopGoods(NetworkStream stream)
+		{
+			FrameWriter list = new FrameWriter(7806).UShort((ushort)m_Goods.Length);
+			foreach (Goods g in m_Goods)
+			{
+				list.UShort((ushort)g.ShopId).Int(g.ItemId).Int(g.ItemCount).Byte((byte)g.Page).Byte(0).Byte((byte)g.BuyType)
+					.Int(g.Price).Int(g.Price).Int(0)   // price, current price, coefficient
+					.Byte(0).Int(0)                     // limit type and its parameter
+					.Byte(0).Byte(1).Byte(0)            // identify, can buy, hot sell
+					.Int(0).Int(0).Int(0).Int(0).Int(0) // remain time, VIP discount, menu type and parameter, time left
+					.String("0");                       // source
+			}
+			Send(stream, list);
+			foreach (Goods g in m_Goods)
+				Send(stream, new FrameWriter(7904).Int(Account.UserId).Int(g.Page).Int(g.ShopId).String(g.Choices));
+		}
+
+		[Answers(7401)]
+		void ShopBuy(NetworkStream stream, FrameReader frame)
+		{
+			int userId = frame.Int();
+			int shopId = frame.Int();
+			int count = frame.Int();
+			int coupon = frame.Int();
+			int price = frame.Int();
+			Goods g = FindGoods(shopId);
+			int result = 0;
+			if (g == null || count < 1)
+				result = 1;
+			else if (price != g.Price)
+				result = 8;
+			else if (g.BuyType == Gold && Account.Gold < price * count)
+				result = 4;
+			else if (g.BuyType == Diamonds && Account.Diamonds < price * count)
+				result = 7;
+			Say(string.Format("7401 buy goods {0} x{1} at {2} (coupon {3}): result {4}", shopId, count, price, coupon, result));
+			if (result == 0)
+			{
+				if (g.BuyType == Gold)
+				{
+					Account.Gold -= price * count;
+					Send(stream, new FrameWriter(7110).Int(userId).Int(Account.Gold).Int(ShopOut));
+				}
+				else
+				{
+					Account.Diamonds -= price * count;
+					Send(stream, new FrameWriter(7108).Int(userId).Int(Account.Diamonds).Int(ShopOut));
+				}
+				int had;
+				Account.Props.TryGetValue(g.ItemId, out had);
+				Account.Props[g.ItemId] = had + g.ItemCount * count;
+				Send(stream, new FrameWriter(7222).Int(userId).Int(g.ItemId).Int(Account.Props[g.ItemId]));
+			}
+			Send(stream, new FrameWriter(7402).Int(userId).Int(result).Int(shopId).Int(count).Int(0).Int(price));
+		}
+	}
+}
