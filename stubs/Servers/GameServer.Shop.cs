@@ -41,6 +41,7 @@ namespace Servers
 			new Goods(8001, 8000001, 1, 1, Gold, 100, "8001|8002"),
 			new Goods(8002, 8000001, 5, 0, Diamonds, 20, "8002"),
 			new Goods(8003, 6000001, 1, 1, Gold, 300, "8003"),
+			new Goods(8004, 6000001, 10, 1, Gold, 5000, "8004"),
 		};
 
 		Goods FindGoods(int shopId)
@@ -67,6 +68,7 @@ namespace Servers
 			Send(stream, list);
 			foreach (Goods g in m_Goods)
 				Send(stream, new FrameWriter(7904).Int(Account.UserId).Int(g.Page).Int(g.ShopId).String(g.Choices));
+			Say("sent the goods on sale (7806, 7904)");
 		}
 
 		[Answers(7401)]
