@@ -1,4 +1,5 @@
-// The cash-coupon window (HudType.winCashCoupon), written from its caller BuyPriceItem: Init takes the price and the buy callback.
+// The cash-coupon window (HudType.winCashCoupon), written from its caller BuyPriceItem: Init takes the price and the buy
+// callback; the window lists the coupons the player holds that this price may use, and using one sends the purchase.
 using System;
 using UnityEngine;
 using CSUI.Core;
@@ -11,12 +12,56 @@ public class winCashCoupon : UIBaseWindow
     /// </summary>
     public int price;
 
+    public UIGrid Grid;
+    /// <summary>
+    /// One coupon of the list: a "Name" label and a "UseBtn" button.
+    /// </summary>
+    public GameObject ItemPrefab;
+
     private Action<int> _onUseCoupon;
+
+    public override void InitWindowOnAwake()
+    {
+        windowID = HudType.winCashCoupon;
+        windowData.windowType = UIWindowType.PopUp;
+        ItemPrefab.SetActive(false);
+        base.InitWindowOnAwake();
+    }
 
     public void Init(int vPrice, Action<int> onUseCoupon)
     {
         price = vPrice;
         _onUseCoupon = onUseCoupon;
+        ShowCoupons();
+    }
+
+    /// <summary>
+    /// The coupons in effect whose lowest price (triggerParam[3]) the price is above, as
+    /// ServerEquipData.CheckCashCouponIsUse counts them.
+    /// </summary>
+    private void ShowCoupons()
+    {
+        for (int i = Grid.transform.childCount - 1; i >= 0; i--)
+        {
+            Destroy(Grid.transform.GetChild(i).gameObject);
+        }
+        foreach (CSEquipData coupon in ServerEquipData.Inst().GetCashCouponList())
+        {
+            Item itemdata = XmlsManager.Inst.item.GetItemDataById(coupon.vXmlId);
+            if (price <= itemdata.triggerParam[3])
+            {
+                continue;
+            }
+            GameObject item = NGUITools.AddChild(Grid.gameObject, ItemPrefab);
+            item.SetActive(true);
+            item.transform.FindChild("Name").GetComponent<UILabel>().text = itemdata.name;
+            int cashCouponId = coupon.ServerId;
+            UIEventListener.Get(item.transform.FindChild("UseBtn").gameObject).onClick = delegate(GameObject go)
+            {
+                OnUseCoupon(cashCouponId);
+            };
+        }
+        Grid.Reposition();
     }
 
     /// <summary>
@@ -28,6 +73,6 @@ public class winCashCoupon : UIBaseWindow
         {
             _onUseCoupon(cashCouponId);
         }
-        HideWindow();
+        UIManager.GetInstance().HideWindow(HudType.winCashCoupon);
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the game's TCP game server, the shop part: the goods on sale, sent at the login (7806, and 7904 for each
 // goods with the shop ids of its price choices), and the purchase (7401): the price is checked against the goods, the
 // gold (7110) or diamonds (7108) go down, the item in the bag goes up (7222), and 7402 tells the result (0 bought,
-// 1 no such goods, 4 not enough gold, 7 not enough diamonds, 8 a wrong price).
+// 1 no such goods or coupon, 4 not enough gold, 7 not enough diamonds, 8 a wrong price). A cash coupon the account holds
+// (sent at the login as equipment, 7206) takes its value off the price once and is removed (7126).
 using System.Collections.Generic;
 using System.Net.Sockets;
 
@@ -11,12 +12,15 @@ namespace Servers
 	{
 		// The props in the bag: item id, count.
 		public readonly Dictionary<int, int> Props = new Dictionary<int, int>();
+		// The cash coupons held, by server id: 5 diamonds off a price above 10 (item 8008001, its triggerParam).
+		public readonly Dictionary<int, int> Coupons = new Dictionary<int, int> { { 8101, 8008001 } };
 	}
 
 	public sealed partial class GameServer
 	{
 		const int Gold = 1, Diamonds = 2;
 		const int ShopOut = 3004;
+		const int CouponValue = 5, CouponLowestPrice = 10;
 
 		sealed class Goods
 		{
@@ -68,7 +72,13 @@ namespace Servers
 			Send(stream, list);
 			foreach (Goods g in m_Goods)
 				Send(stream, new FrameWriter(7904).Int(Account.UserId).Int(g.Page).Int(g.ShopId).String(g.Choices));
-			Say("sent the goods on sale (7806, 7904)");
+			foreach (KeyValuePair<int, int> c in Account.Coupons)
+			{
+				Send(stream, new FrameWriter(7206).Int(Account.UserId).Int(c.Value)
+					.Int(3600).Int(1).Int(0).Int(0).Int(86400).Int(1).Int(c.Key) // in effect for an hour; server id
+					.Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0));
+			}
+			Say("sent the goods on sale (7806, 7904) and the coupons held (7206)");
 		}
 
 		[Answers(7401)]
@@ -81,25 +91,33 @@ namespace Servers
 			int price = frame.Int();
 			Goods g = FindGoods(shopId);
 			int result = 0;
-			if (g == null || count < 1)
+			int cost = g == null ? 0 : price * count;
+			if (coupon != 0 && Account.Coupons.ContainsKey(coupon) && price > CouponLowestPrice)
+				cost -= CouponValue;
+			if (g == null || count < 1 || (coupon != 0 && cost == price * count))
 				result = 1;
 			else if (price != g.Price)
 				result = 8;
-			else if (g.BuyType == Gold && Account.Gold < price * count)
+			else if (g.BuyType == Gold && Account.Gold < cost)
 				result = 4;
-			else if (g.BuyType == Diamonds && Account.Diamonds < price * count)
+			else if (g.BuyType == Diamonds && Account.Diamonds < cost)
 				result = 7;
 			Say(string.Format("7401 buy goods {0} x{1} at {2} (coupon {3}): result {4}", shopId, count, price, coupon, result));
 			if (result == 0)
 			{
+				if (coupon != 0)
+				{
+					Account.Coupons.Remove(coupon);
+					Send(stream, new FrameWriter(7126).Int(userId).Int(coupon));
+				}
 				if (g.BuyType == Gold)
 				{
-					Account.Gold -= price * count;
+					Account.Gold -= cost;
 					Send(stream, new FrameWriter(7110).Int(userId).Int(Account.Gold).Int(ShopOut));
 				}
 				else
 				{
-					Account.Diamonds -= price * count;
+					Account.Diamonds -= cost;
 					Send(stream, new FrameWriter(7108).Int(userId).Int(Account.Diamonds).Int(ShopOut));
 				}
 				int had;

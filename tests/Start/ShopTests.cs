@@ -1,5 +1,6 @@
 // The shop's jobs from the main menu: the goods the game server sells are listed, one is bought (the gold goes down,
-// the item is in the bag) and one costs more gold than the player has (the tip says so, nothing changes).
+// the item is in the bag) and one costs more gold than the player has (the tip says so, nothing changes); a price in
+// diamonds lists the player's cash coupon, and using it sends the purchase with the coupon off the price.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -54,13 +55,13 @@ namespace Tests.Start
 			return null;
 		}
 
-		// Taps the goods, then the buy button of its first price.
-		static void Buy(UIShopManager shop, int shopId)
+		// Taps the goods, then the buy button of one of its prices.
+		static void Buy(UIShopManager shop, int shopId, int price = 0)
 		{
 			GameStart.Press(Goods(shopId).gameObject);
 			UIDetailsPanel details = shop.UIShopRightPanel.UIDetailsPanel;
 			Assert.True(details.gameObject.activeInHierarchy, "no details of goods " + shopId);
-			GameStart.Press(details.GetComponentsInChildren<BuyPriceItem>()[0].btn.gameObject);
+			GameStart.Press(details.GetComponentsInChildren<BuyPriceItem>()[price].btn.gameObject);
 		}
 
 		[Fact]
@@ -94,6 +95,26 @@ namespace Tests.Start
 			Assert.Equal(gold, GameStart.Game.Account.Gold);
 			Assert.Null(ServerItemData.Inst().GetPropItemData(6000001));
 			GameStart.Press(((TipDefualt)tip.win).btn);
+			Return();
+		}
+
+		[Fact]
+		public void ACashCouponTheWindowListsIsUsedForAPriceInDiamonds()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			GameStart.Game.Account.Diamonds = 30;
+			UIShopManager shop = OpenShop();
+
+			Buy(shop, 8001, 1);
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.winCashCoupon) != null), "no coupon window");
+			UIBaseWindow coupons = MainMenuFixture.Shown(HudType.winCashCoupon);
+			Transform coupon = coupons.transform.Find("Grid").GetChild(0);
+			Assert.Equal("Diamond Coupon", coupon.Find("Name").GetComponent<UILabel>().text);
+			GameStart.Press(coupon.Find("UseBtn").gameObject);
+			Assert.True(RunUntil(() => ServerEquipData.Inst().GetCashCouponList().Count == 0), "the coupon was not used");
+			Assert.Equal(15, GameStart.Game.Account.Diamonds);
+			Assert.Equal(15, GameProData.Inst().player.me.gameIngot);
+			Assert.Null(MainMenuFixture.Shown(HudType.winCashCoupon));
 			Return();
 		}
 	}
