@@ -22,6 +22,7 @@ public class NetReceiveSlotMachine
             GameProData.Inst().slotMachineInfo.duandimaond = duandimaond;
             GameProData.Inst().slotMachineInfo.showdiamond = showdiamond;
             GameProData.Inst().slotMachineInfo.getdiamond = getdiamond;
+            ReceiveNotify.AddMessage((ushort)MsgType.Gac_SlotMachineOk);
         }
     }
 }

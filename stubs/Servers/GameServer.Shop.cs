@@ -2,7 +2,10 @@
 // goods with the shop ids of its price choices), and the purchase (7401): the price is checked against the goods, the
 // gold (7110) or diamonds (7108) go down, the item in the bag goes up (7222), and 7402 tells the result (0 bought,
 // 1 no such goods or coupon, 4 not enough gold, 7 not enough diamonds, 8 a wrong price). A cash coupon the account holds
-// (sent at the login as equipment, 7206) takes its value off the price once and is removed (7126).
+// (sent at the login as equipment, 7206) takes its value off the price once and is removed (7126). The slot machine:
+// its state at the login (7446: running, one free pull a day), and the pull (7447): diamonds drawn with a random
+// number (7448, 7108) and the day's pull used (7446).
+using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
 
@@ -14,6 +17,8 @@ namespace Servers
 		public readonly Dictionary<int, int> Props = new Dictionary<int, int>();
 		// The cash coupons held, by server id: 5 diamonds off a price above 10 (item 8008001, its triggerParam).
 		public readonly Dictionary<int, int> Coupons = new Dictionary<int, int> { { 8101, 8008001 } };
+		// The slot machine's pull of the day is used.
+		public bool SlotPulled;
 	}
 
 	public sealed partial class GameServer
@@ -79,6 +84,34 @@ namespace Servers
 					.Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0));
 			}
 			Say("sent the goods on sale (7806, 7904) and the coupons held (7206)");
+		}
+
+		readonly Random m_Random = new Random();
+
+		[AtLogin]
+		void SlotMachineInfo(NetworkStream stream)
+		{
+			// running, pulled today, slot id, diamonds a pull costs, requirement (2: level) and its value, time left
+			Send(stream, new FrameWriter(7446).Int(Account.UserId).Int(0).Int(Account.SlotPulled ? 1 : 0).Int(1).Int(0).Int(2).Int(1).Int(86400)
+				.UShort(0).String("One free pull a day: up to 100 diamonds").String("10-100"));
+		}
+
+		[Answers(7447)]
+		void SlotMachinePull(NetworkStream stream, FrameReader frame)
+		{
+			int userId = frame.Int();
+			if (Account.SlotPulled)
+			{
+				Send(stream, new FrameWriter(7448).Int(userId).Int(1));
+				return;
+			}
+			int drawn = m_Random.Next(10, 101);
+			Account.SlotPulled = true;
+			Account.Diamonds += drawn;
+			Say("7447 slot machine: " + drawn + " diamonds");
+			Send(stream, new FrameWriter(7108).Int(userId).Int(Account.Diamonds).Int(2003));
+			Send(stream, new FrameWriter(7448).Int(userId).Int(0).Int(0).Int(drawn).Int(drawn));
+			SlotMachineInfo(stream);
 		}
 
 		[Answers(7401)]

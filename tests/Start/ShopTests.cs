@@ -1,6 +1,7 @@
 // The shop's jobs from the main menu: the goods the game server sells are listed, one is bought (the gold goes down,
 // the item is in the bag) and one costs more gold than the player has (the tip says so, nothing changes); a price in
-// diamonds lists the player's cash coupon, and using it sends the purchase with the coupon off the price.
+// diamonds lists the player's cash coupon, and using it sends the purchase with the coupon off the price. The slot
+// machine's free pull of the day shows the diamonds drawn; a second pull is refused.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -116,6 +117,31 @@ namespace Tests.Start
 			Assert.Equal(15, GameProData.Inst().player.me.gameIngot);
 			Assert.Null(MainMenuFixture.Shown(HudType.winCashCoupon));
 			Return();
+		}
+
+		[Fact]
+		public void TheSlotMachinesPullOfTheDayDrawsDiamondsOnce()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			int diamonds = GameStart.Game.Account.Diamonds;
+			GameStart.Press(MainMenuFixture.Shown(HudType.WinMainMenu).transform.Find("Root/RightPanel/SlotMachineBtn").gameObject);
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinSlotMachine) != null), "no slot machine");
+			WinSlotMachine slot = (WinSlotMachine)MainMenuFixture.Shown(HudType.WinSlotMachine);
+
+			GameStart.Press(slot.SlotButton);
+			TipSystem.Elem tip = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DEFAULT);
+			Assert.True(EngineHost.RunUntil(() => { Thread.Sleep(2); return tip.win.gameObject.activeInHierarchy; }, 12000), "no result");
+			int drawn = GameStart.Game.Account.Diamonds - diamonds;
+			Assert.InRange(drawn, 10, 100);
+			Assert.Equal(GameStart.Game.Account.Diamonds, GameProData.Inst().player.me.gameIngot);
+			Assert.Contains(drawn.ToString(), ((TipDefualt)tip.win).label.text);
+			GameStart.Press(((TipDefualt)tip.win).btn);
+
+			GameStart.Press(slot.SlotButton);
+			Assert.Equal(LanguageManager.GetText("WINSLOTMACHINE_TIPS_01"), slot.descLbl.text);
+			Assert.Equal(diamonds + drawn, GameStart.Game.Account.Diamonds);
+			GameStart.Press(slot.CloseButton);
+			Assert.Null(MainMenuFixture.Shown(HudType.WinSlotMachine));
 		}
 	}
 }
