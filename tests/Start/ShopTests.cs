@@ -31,11 +31,17 @@ namespace Tests.Start
 			}, 3000);
 		}
 
+		// The main menu's button at the path.
+		static GameObject MenuButton(string path)
+		{
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "no main menu");
+			return MainMenuFixture.Shown(HudType.WinMainMenu).transform.Find(path).gameObject;
+		}
+
 		// The shop opened from the main menu's bar, its goods listed.
 		static UIShopManager OpenShop()
 		{
-			UIBaseWindow menu = MainMenuFixture.Shown(HudType.WinMainMenu);
-			GameStart.Press(menu.transform.Find("Root/BarPanel/BarGrid/ShopButton").gameObject);
+			GameStart.Press(MenuButton("Root/BarPanel/BarGrid/ShopButton"));
 			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.NewWinShop) != null && Goods(8001) != null), "no goods in the shop");
 			return (UIShopManager)MainMenuFixture.Shown(HudType.NewWinShop);
 		}
@@ -116,6 +122,7 @@ namespace Tests.Start
 			Assert.Equal(15, GameStart.Game.Account.Diamonds);
 			Assert.Equal(15, GameProData.Inst().player.me.gameIngot);
 			Assert.Null(MainMenuFixture.Shown(HudType.winCashCoupon));
+			GameStart.Press(shop.UIShopRightPanel.UIDetailsPanel.btnReturn);
 			Return();
 		}
 
@@ -124,17 +131,19 @@ namespace Tests.Start
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			int diamonds = GameStart.Game.Account.Diamonds;
-			GameStart.Press(MainMenuFixture.Shown(HudType.WinMainMenu).transform.Find("Root/RightPanel/SlotMachineBtn").gameObject);
+			GameStart.Press(MenuButton("Root/RightPanel/SlotMachineBtn"));
 			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinSlotMachine) != null), "no slot machine");
 			WinSlotMachine slot = (WinSlotMachine)MainMenuFixture.Shown(HudType.WinSlotMachine);
 
+			Assert.True(RunUntil(() => slot.descLbl.text.Length > 0), "the slot machine did not start");
 			GameStart.Press(slot.SlotButton);
 			TipSystem.Elem tip = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DEFAULT);
 			Assert.True(EngineHost.RunUntil(() => { Thread.Sleep(2); return tip.win.gameObject.activeInHierarchy; }, 12000), "no result");
 			int drawn = GameStart.Game.Account.Diamonds - diamonds;
 			Assert.InRange(drawn, 10, 100);
 			Assert.Equal(GameStart.Game.Account.Diamonds, GameProData.Inst().player.me.gameIngot);
-			Assert.Contains(drawn.ToString(), ((TipDefualt)tip.win).label.text);
+			for (int reel = 0; reel < 5; reel++)
+				Assert.Equal("num" + (drawn / (int)Math.Pow(10, reel) % 10), slot.UITextureNum[reel].mainTexture.name);
 			GameStart.Press(((TipDefualt)tip.win).btn);
 
 			GameStart.Press(slot.SlotButton);
