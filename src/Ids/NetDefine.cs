@@ -3,6 +3,6 @@
 /// </summary>
 public enum NetDefine
 {
-    S2C_VIP_REFRESH = 35000,
-    S2C_VIP_ACTIVATION = 35001,
+    S2C_VIP_REFRESH = 7036,
+    S2C_VIP_ACTIVATION = 7040,
 }

@@ -4,7 +4,9 @@
 // 1 no such goods or coupon, 4 not enough gold, 7 not enough diamonds, 8 a wrong price). A cash coupon the account holds
 // (sent at the login as equipment, 7206) takes its value off the price once and is removed (7126). The slot machine:
 // its state at the login (7446: running, one free pull a day), and the pull (7447): diamonds drawn with a random
-// number (7448, 7108) and the day's pull used (7446).
+// number (7448, 7108) and the day's pull used (7446). VIP: the account's VIP data at the login (7036, from the
+// diamonds recharged); a recharge the payment side confirms (Recharge, only on a test's call: the SDK stand-in refuses
+// every payment) adds the pack's diamonds (7108) and VIP experience (7036).
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -19,6 +21,8 @@ namespace Servers
 		public readonly Dictionary<int, int> Coupons = new Dictionary<int, int> { { 8101, 8008001 } };
 		// The slot machine's pull of the day is used.
 		public bool SlotPulled;
+		// The diamonds recharged: the VIP experience.
+		public int VipExp;
 	}
 
 	public sealed partial class GameServer
@@ -112,6 +116,33 @@ namespace Servers
 			Send(stream, new FrameWriter(7108).Int(userId).Int(Account.Diamonds).Int(2003));
 			Send(stream, new FrameWriter(7448).Int(userId).Int(0).Int(0).Int(drawn).Int(drawn));
 			SlotMachineInfo(stream);
+		}
+
+		// The recharge packs (pay ids) and their diamonds; VIP level 1 at 100 experience.
+		static readonly Dictionary<int, int> PackDiamonds = new Dictionary<int, int> { { 1, 60 }, { 2, 300 } };
+		const int VipLevelExp = 100;
+		const int RechargeIn = 10001;
+
+		FrameWriter VipInfo()
+		{
+			return new FrameWriter(7036).Int(Account.UserId).Int(Account.VipExp >= VipLevelExp ? 1 : 0).Int(Account.VipExp).Int(VipLevelExp).Int(0);
+		}
+
+		[AtLogin]
+		void VipData(NetworkStream stream)
+		{
+			Send(stream, VipInfo());
+		}
+
+		// The payment of a pack, confirmed by the payment side: its diamonds are added and pushed with the VIP data.
+		public void Recharge(int payId)
+		{
+			int diamonds = PackDiamonds[payId];
+			Account.Diamonds += diamonds;
+			Account.VipExp += diamonds;
+			Say("recharge of pack " + payId + ": " + diamonds + " diamonds");
+			Push(new FrameWriter(7108).Int(Account.UserId).Int(Account.Diamonds).Int(RechargeIn));
+			Push(VipInfo());
 		}
 
 		[Answers(7401)]

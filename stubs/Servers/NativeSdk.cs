@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 namespace Servers
@@ -14,6 +15,10 @@ namespace Servers
 	{
 		static readonly Queue<string[]> s_Messages = new Queue<string[]>();
 		static NativeSdkPump s_Pump;
+
+		// Set only by a test's own call: payments are then made, and the product id paid for handed to it; unset, every
+		// payment is refused.
+		public static Action<int> Pays;
 
 		// The GameObject that holds the game's SDK receiver (PhonePlatform).
 		public string Receiver = "PhonePlatform";
@@ -43,6 +48,12 @@ namespace Servers
 						TestAccount.Uid, TestAccount.Channel, TestAccount.Token, TestAccount.GameId));
 					return null;
 				case "PlatformPay":
+					if (Pays != null)
+					{
+						Pays(int.Parse(Regex.Match(Convert.ToString(args[0]), "\"productId\":\"(\\d+)\"").Groups[1].Value));
+						Post("PlatformPayCallback", "{\"result\":\"1\",\"value\":\"paid\"}");
+						return null;
+					}
 					Post("PlatformPayCallback", "{\"result\":\"0\",\"value\":\"refused\"}");
 					return null;
 				case "getDeviceId":

@@ -1,11 +1,13 @@
 // The shop's jobs from the main menu: the goods the game server sells are listed, one is bought (the gold goes down,
 // the item is in the bag) and one costs more gold than the player has (the tip says so, nothing changes); a price in
 // diamonds lists the player's cash coupon, and using it sends the purchase with the coupon off the price. The slot
-// machine's free pull of the day shows the diamonds drawn; a second pull is refused.
+// machine's free pull of the day shows the diamonds drawn; a second pull is refused. A recharge from the VIP window
+// asks the SDK to pay: refused, nothing is added; paid (only where the test sets it), the diamonds and VIP data come.
 using System;
 using System.Collections.Generic;
 using System.Threading;
 using CSUI.Core;
+using Servers;
 using Start;
 using UnityEngine;
 using Xunit;
@@ -151,6 +153,49 @@ namespace Tests.Start
 			Assert.Equal(diamonds + drawn, GameStart.Game.Account.Diamonds);
 			GameStart.Press(slot.CloseButton);
 			Assert.Null(MainMenuFixture.Shown(HudType.WinSlotMachine));
+		}
+
+		[Fact]
+		public void ARechargeTheSdkRefusesAddsNoDiamondsAndAPaidOneDoes()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			MenuButton("Root");
+			GameStart.Press(MainMenuFixture.Shown(HudType.Hud_TopBar).transform.Find("PlayerInfo/VipIcon").gameObject);
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.winVip) != null), "no VIP window");
+			GameStart.Press(((WinVipPanel)MainMenuFixture.Shown(HudType.winVip)).ExchangeBtn.gameObject);
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.ExchangeDPanel) != null), "no recharge window");
+			ExchangediamondPanel recharge = (ExchangediamondPanel)MainMenuFixture.Shown(HudType.ExchangeDPanel);
+			UILabel vipExp = recharge.VipDataPanel.valueLab;
+			string before = vipExp.text;
+			int diamonds = GameStart.Game.Account.Diamonds;
+			TipSystem.Elem dialog = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DialogBox);
+
+			// Refused: the SDK stand-in's answer, nothing added.
+			GameStart.Press(recharge.GetComponentsInChildren<ExchangediamondItem>()[0].ExchangeButton.gameObject);
+			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
+			GameStart.Press(((TipSelectionDialog)dialog.win).CallbackBtn);
+			RunUntil(() => false);
+			Assert.Equal(diamonds, GameStart.Game.Account.Diamonds);
+			Assert.Equal(diamonds, GameProData.Inst().player.me.gameIngot);
+			Assert.Equal(before, vipExp.text);
+
+			// Paid, on this test's call: the pack's 60 diamonds and the VIP experience.
+			NativeSdk.Pays = GameStart.Game.Recharge;
+			try
+			{
+				GameStart.Press(recharge.GetComponentsInChildren<ExchangediamondItem>()[0].ExchangeButton.gameObject);
+				Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
+				GameStart.Press(((TipSelectionDialog)dialog.win).CallbackBtn);
+				Assert.True(RunUntil(() => GameProData.Inst().player.me.gameIngot == diamonds + 60), "no diamonds");
+				Assert.True(RunUntil(() => vipExp.text != before), "no VIP experience");
+				Assert.Contains(GameStart.Game.Account.VipExp.ToString(), vipExp.text);
+			}
+			finally
+			{
+				NativeSdk.Pays = null;
+			}
+			GameStart.Press(recharge.CloseBtn.gameObject);
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
 		}
 	}
 }
