@@ -165,6 +165,7 @@ namespace Tests.Start
 			GameStart.Press(((WinVipPanel)MainMenuFixture.Shown(HudType.winVip)).ExchangeBtn.gameObject);
 			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.ExchangeDPanel) != null), "no recharge window");
 			ExchangediamondPanel recharge = (ExchangediamondPanel)MainMenuFixture.Shown(HudType.ExchangeDPanel);
+			Assert.True(RunUntil(() => recharge.GetComponentsInChildren<ExchangediamondItem>()[0].ExchangeButton.GetComponent<UIEventListener>() != null), "no packs");
 			UILabel vipExp = recharge.VipDataPanel.valueLab;
 			string before = vipExp.text;
 			int diamonds = GameStart.Game.Account.Diamonds;
