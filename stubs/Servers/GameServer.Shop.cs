@@ -6,7 +6,8 @@
 // its state at the login (7446: running, one free pull a day), and the pull (7447): diamonds drawn with a random
 // number (7448, 7108) and the day's pull used (7446). VIP: the account's VIP data at the login (7036, from the
 // diamonds recharged); a recharge the payment side confirms (Recharge, only on a test's call: the SDK stand-in refuses
-// every payment) adds the pack's diamonds (7108) and VIP experience (7036).
+// every payment) adds the pack's diamonds (7108) and VIP experience (7036); a VIP activation (7039), for VIP level 1
+// on, costs diamonds and adds its time (7108, 7040, 7036).
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -23,6 +24,8 @@ namespace Servers
 		public bool SlotPulled;
 		// The diamonds recharged: the VIP experience.
 		public int VipExp;
+		// When the VIP activation bought ends.
+		public DateTime VipActiveUntil;
 	}
 
 	public sealed partial class GameServer
@@ -125,7 +128,35 @@ namespace Servers
 
 		FrameWriter VipInfo()
 		{
-			return new FrameWriter(7036).Int(Account.UserId).Int(Account.VipExp >= VipLevelExp ? 1 : 0).Int(Account.VipExp).Int(VipLevelExp).Int(0);
+			int active = Math.Max(0, (int)Math.Ceiling((Account.VipActiveUntil - DateTime.UtcNow).TotalSeconds));
+			return new FrameWriter(7036).Int(Account.UserId).Int(Account.VipExp >= VipLevelExp ? 1 : 0).Int(Account.VipExp).Int(VipLevelExp).Int(active);
+		}
+
+		// The VIP activations on sale (the vipactivation rows): diamonds, seconds.
+		static readonly Dictionary<int, int[]> Activations = new Dictionary<int, int[]> { { 1, new[] { 1, 1 } }, { 2, new[] { 1, 1 } } };
+		const int VipActivationOut = 0x426a;
+
+		[Answers(7039)]
+		void VipActivation(NetworkStream stream, FrameReader frame)
+		{
+			int userId = frame.Int();
+			int item = frame.Int();
+			int[] activation;
+			int result = 0;
+			if (!Activations.TryGetValue(item, out activation) || Account.VipExp < VipLevelExp)
+				result = 1;
+			else if (Account.Diamonds < activation[0])
+				result = 2;
+			Say("7039 VIP activation " + item + ": result " + result);
+			if (result == 0)
+			{
+				Account.Diamonds -= activation[0];
+				DateTime from = Account.VipActiveUntil > DateTime.UtcNow ? Account.VipActiveUntil : DateTime.UtcNow;
+				Account.VipActiveUntil = from.AddSeconds(activation[1]);
+				Send(stream, new FrameWriter(7108).Int(userId).Int(Account.Diamonds).Int(VipActivationOut));
+			}
+			Send(stream, new FrameWriter(7040).Int(userId).Int(result).Int(item));
+			Send(stream, VipInfo());
 		}
 
 		[AtLogin]

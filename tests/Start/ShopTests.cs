@@ -3,6 +3,7 @@
 // diamonds lists the player's cash coupon, and using it sends the purchase with the coupon off the price. The slot
 // machine's free pull of the day shows the diamonds drawn; a second pull is refused. A recharge from the VIP window
 // asks the SDK to pay: refused, nothing is added; paid (only where the test sets it), the diamonds and VIP data come.
+// A VIP activation is refused below VIP level 1 and bought with diamonds from it on.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -175,7 +176,7 @@ namespace Tests.Start
 			GameStart.Press(recharge.GetComponentsInChildren<ExchangediamondItem>()[0].ExchangeButton.gameObject);
 			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
 			GameStart.Press(((TipSelectionDialog)dialog.win).CallbackBtn);
-			RunUntil(() => false);
+			EngineHost.RunUntil(() => false, 300);
 			Assert.Equal(diamonds, GameStart.Game.Account.Diamonds);
 			Assert.Equal(diamonds, GameProData.Inst().player.me.gameIngot);
 			Assert.Equal(before, vipExp.text);
@@ -197,6 +198,35 @@ namespace Tests.Start
 			}
 			GameStart.Press(recharge.CloseBtn.gameObject);
 			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+		}
+
+		[Fact]
+		public void AVipActivationIsBoughtFromVipLevelOne()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			MenuButton("Root");
+			GameStart.Press(MainMenuFixture.Shown(HudType.Hud_TopBar).transform.Find("PlayerInfo/VipIcon").gameObject);
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.winVip) != null), "no VIP window");
+			WinVipPanel vip = (WinVipPanel)MainMenuFixture.Shown(HudType.winVip);
+
+			// VIP level 0: the activation is refused on the spot.
+			Assert.Equal(0, ProxyVip.Instance.CurVipLevel);
+			GameStart.Press(vip.ActivationTwoBtn.gameObject);
+			EngineHost.RunUntil(() => false, 300);
+			Assert.False(vip.ExchangePanel.gameObject.activeSelf);
+
+			// The payment side confirms a 300-diamond pack: VIP level 1.
+			GameStart.Game.Recharge(2);
+			int diamonds = GameStart.Game.Account.Diamonds;
+			Assert.True(RunUntil(() => ProxyVip.Instance.CurVipLevel == 1 && GameProData.Inst().player.me.gameIngot == diamonds), "no VIP level 1");
+			GameStart.Press(vip.ActivationTwoBtn.gameObject);
+			Assert.True(vip.ExchangePanel.gameObject.activeSelf, "no activation to confirm");
+			GameStart.Press(vip.ExchangePanel.ActicationRoot.transform.Find("OkBtn").gameObject);
+			Assert.True(RunUntil(() => GameProData.Inst().player.me.gameIngot == diamonds - 1), "no diamonds paid");
+			Assert.True(RunUntil(() => vip.DataPanel.ActivationRoot.activeSelf), "not activated");
+			Assert.Equal(diamonds - 1, GameStart.Game.Account.Diamonds);
+			GameStart.Press(vip.CloseBtn.gameObject);
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.winVip) == null), "the VIP window stays");
 		}
 	}
 }
