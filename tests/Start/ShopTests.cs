@@ -3,7 +3,8 @@
 // diamonds lists the player's cash coupon, and using it sends the purchase with the coupon off the price. The slot
 // machine's free pull of the day shows the diamonds drawn; a second pull is refused. A recharge from the VIP window
 // asks the SDK to pay: refused, nothing is added; paid (only where the test sets it), the diamonds and VIP data come.
-// A VIP activation is refused below VIP level 1 and bought with diamonds from it on.
+// The recharge window of the top bar lists the packs; the SDK refuses the payment. A VIP activation is refused below
+// VIP level 1 and bought with diamonds from it on.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -227,6 +228,30 @@ namespace Tests.Start
 			Assert.Equal(diamonds - 1, GameStart.Game.Account.Diamonds);
 			GameStart.Press(vip.CloseBtn.gameObject);
 			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.winVip) == null), "the VIP window stays");
+		}
+
+		[Fact]
+		public void TheTopBarsRechargeWindowListsThePacksAndAddsNothingUnpaid()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			MenuButton("Root");
+			GameStart.Press(MainMenuFixture.Shown(HudType.Hud_TopBar).transform.Find("RightTop/Diamond/AddBtn").gameObject);
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.winRecharge) != null), "no recharge window");
+			winRecharge recharge = (winRecharge)MainMenuFixture.Shown(HudType.winRecharge);
+			RechargeItem[] packs = recharge.GetComponentsInChildren<RechargeItem>();
+			Assert.Equal(new[] { "x60", "x300" }, Array.ConvertAll(packs, p => p.DiamondLabel.text));
+			Assert.True(RunUntil(() => packs[1].ExchangeButton.GetComponent<UIEventListener>() != null), "the packs did not start");
+			int diamonds = GameStart.Game.Account.Diamonds;
+
+			GameStart.Press(packs[1].ExchangeButton.gameObject);
+			TipSystem.Elem dialog = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DialogBox);
+			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
+			GameStart.Press(((TipSelectionDialog)dialog.win).CallbackBtn);
+			EngineHost.RunUntil(() => false, 300);
+			Assert.Equal(diamonds, GameStart.Game.Account.Diamonds);
+			Assert.Equal(diamonds, GameProData.Inst().player.me.gameIngot);
+			GameStart.Press(recharge.CloseBtn);
+			Assert.Null(MainMenuFixture.Shown(HudType.winRecharge));
 		}
 	}
 }
