@@ -128,10 +128,10 @@ namespace Tests.Start
 		[Fact]
 		public void TheWeeklyLeaderboardListsTheServersPlayersByTheScoreChosen()
 		{
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "the main menu is not shown");
-			MainMenuFixture.Shown(HudType.WinMainMenu).GetComponentInChildren<MainMenuLeftPanel>().Invoke_Rank();
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.winRankList) != null), "the leaderboard is not shown");
-			Transform window = MainMenuFixture.Shown(HudType.winRankList).transform;
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "the main menu is not shown");
+			GameStart.Shown(HudType.WinMainMenu).GetComponentInChildren<MainMenuLeftPanel>().Invoke_Rank();
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.winRankList) != null), "the leaderboard is not shown");
+			Transform window = GameStart.Shown(HudType.winRankList).transform;
 			Transform rows = window.Find("Members/ScrollTwo/Grid");
 			Assert.Equal(new[] { "Alpha 30", "Charlie 15", "Tester 7", "Bravo 4" }, Rows(rows, 4));
 			RankMemberItem self = window.Find("Members/SelfTwo").GetComponent<RankMemberItem>();
