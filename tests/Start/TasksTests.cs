@@ -2,7 +2,7 @@
 // a finished one is claimed (its gold is paid, it shows as done), an unfinished one offers no claim; its achievement
 // tab lists the achievements with their progress. The events window shows the monthly sign-in calendar; today is
 // signed in once (its gold is paid), a second tap is not taken. The weekly leaderboard lists the server's players, the
-// highest score first, for the score chosen.
+// highest score first, for the score chosen (the menu's rank button is hidden: the weekly task's link opens it).
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -42,10 +42,11 @@ namespace Tests.Start
 			return GameStart.Shown(window);
 		}
 
-		static void Return()
+		// The top bar's return, back to the window before (the main menu unless said).
+		static void Return(HudType back = HudType.WinMainMenu)
 		{
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+			Assert.True(RunUntil(() => GameStart.Shown(back) != null), "not back in " + back);
 		}
 
 		static TaskItem Row(UIBaseWindow window, int taskId, string panel = "Daily")
@@ -128,8 +129,10 @@ namespace Tests.Start
 		[Fact]
 		public void TheWeeklyLeaderboardListsTheServersPlayersByTheScoreChosen()
 		{
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "the main menu is not shown");
-			GameStart.Shown(HudType.WinMainMenu).GetComponentInChildren<MainMenuLeftPanel>().Invoke_Rank();
+			UIBaseWindow tasks = Open("TaskButton", HudType.winTaskPanel);
+			GameStart.Press(tasks.transform.Find("Tabs/GrowTab").gameObject);
+			Assert.True(RunUntil(() => Row(tasks, 5006, "Grow") != null), "the weekly task is not listed");
+			GameStart.Press(Row(tasks, 5006, "Grow").GoToFinishBtn);
 			Assert.True(RunUntil(() => GameStart.Shown(HudType.winRankList) != null), "the leaderboard is not shown");
 			Transform window = GameStart.Shown(HudType.winRankList).transform;
 			Transform rows = window.Find("Members/ScrollTwo/Grid");
@@ -140,6 +143,7 @@ namespace Tests.Start
 			GameStart.Press(window.Find("Scores/1").gameObject);
 			Assert.True(RunUntil(() => rows.GetChild(3).GetComponent<RankMemberItem>().ScoreLbl.text.Contains(".")), "the kills per death are not listed");
 			Assert.Equal(new[] { "Bravo 4.0", "Alpha 3.0", "Tester 1.4", "Charlie 1.0" }, Rows(rows, 4));
+			Return(HudType.winTaskPanel);
 			Return();
 		}
 	}
