@@ -48,6 +48,8 @@ namespace Tests.Start
 		static UIBaseWindow Opened(HudType window)
 		{
 			Assert.True(Until(() => MainMenuFixture.Shown(window) != null), window + " is not shown");
+			// A new window's Start comes with the next frame.
+			EngineHost.RunFrames(2);
 			return MainMenuFixture.Shown(window);
 		}
 
@@ -193,7 +195,7 @@ namespace Tests.Start
 			Assert.True(Until(() => GameStart.Game.Account.AcceptsFriends), "friend requests not opened again");
 			UIManager.GetInstance().HideWindow(HudType.WinSetting);
 		}
-	
+
 		// Types the code and presses submit; returns the tip the window queued, if any.
 		static string Redeem(string code)
 		{
@@ -221,6 +223,10 @@ namespace Tests.Start
 			Assert.Contains("WELCOME2026", GameStart.Game.Account.UsedGiftCodes);
 
 			Assert.Equal(LanguageManager.GetText(LanguageKey.WINSETTING_TIP_EXCHANGE_ERROR_2), Redeem("WELCOME2026"));
+			// The tips are the texts of the game's language, loaded at the start, one for each refusal.
+			Assert.Equal(Language.enUS, LanguageCache.CurLanguage);
+			Assert.NotEqual("", LanguageManager.GetText(LanguageKey.WINSETTING_TIP_EXCHANGE_NUll));
+			Assert.NotEqual(LanguageManager.GetText(LanguageKey.WINSETTING_TIP_EXCHANGE_ERROR_1), LanguageManager.GetText(LanguageKey.WINSETTING_TIP_EXCHANGE_ERROR_2));
 			UIManager.GetInstance().HideWindow(HudType.WinSetting);
 		}
 	
