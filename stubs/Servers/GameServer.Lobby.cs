@@ -1,5 +1,6 @@
 // Stand-in for the game's TCP game server, the lobby's part: another player's profile (7667 -> 7668) from the players
-// the server knows besides the test account, the country flag (7877 -> 7878: the first choice is free, each later
+// the server knows besides the test account, buying a portrait (7207 -> 7208, the portrait 7206 and the gold or
+// diamonds left, 7110 or 7108; refused when the price is not there), the country flag (7877 -> 7878: the first choice is free, each later
 // change costs diamonds), the gift codes (7451 -> 7452: a code the server holds gives its items once, any other is
 // refused), the activation code (7843 -> 7844: refused, since the check it stands in for stays in force) and the
 // settings the server keeps: friend privacy (4101 -> 4102) and the shooting and sensitivity settings (7857).
@@ -44,6 +45,15 @@ namespace Servers
 			new OtherPlayer { Id = 10002, Name = "Rival", Level = 7, CountryId = 2, Pvp = new[] { 9, 40, 16, 11, 20, 1 }, Rank = new[] { 3, 2, 8, 4, 3, 6 } },
 		};
 
+		// The portraits on sale: id -> currency (1 gold, 2 diamonds), price.
+		public readonly Dictionary<int, int[]> Portraits = new Dictionary<int, int[]>
+		{
+			{ 1, new[] { 1, 1 } },
+			{ 2, new[] { 1, 1 } },
+			{ 7001, new[] { 1, 5000 } },
+			{ 7002, new[] { 1, 300 } },
+		};
+
 		// The gift codes the server holds: code -> item id, count.
 		public readonly Dictionary<string, int[]> GiftCodes = new Dictionary<string, int[]>
 		{
@@ -70,6 +80,45 @@ namespace Servers
 			foreach (int v in p.Pvp)
 				w.Int(v);
 			Send(stream, w.Int(1).Int(p.CountryId).Int(0));
+		}
+
+		[Answers(7207)]
+		void BuyPortrait(NetworkStream stream, FrameReader frame)
+		{
+			int me = frame.Int();
+			int id = frame.Int();
+			int[] price;
+			int error = 0;
+			if (!Portraits.TryGetValue(id, out price))
+				error = 2;
+			else if (Account.Equips.Exists(e => e[1] == id))
+				error = 1;
+			else if ((price[0] == 1 ? Account.Gold : Account.Diamonds) < price[1])
+				error = price[0] == 1 ? 4 : 3;
+			Say("7207 portrait " + id + ": " + (error == 0 ? "bought" : "refused (" + error + ")"));
+			Send(stream, new FrameWriter(7208).Int(me).Int(error));
+			if (error != 0)
+				return;
+			int serverId = 1;
+			foreach (int[] e in Account.Equips)
+				serverId = System.Math.Max(serverId, e[0] + 1);
+			Account.Equips.Add(new[] { serverId, id });
+			// player, table id, durability, level, exp, finish time, time left (-1: for good), activated, server id, three
+			// item and three skill slots, skills open, sort time, sort value
+			FrameWriter portrait = new FrameWriter(7206).Int(me).Int(id).Int(100).Int(1).Int(0).Int(0).Int(-1).Int(1).Int(serverId);
+			for (int i = 0; i < 9; i++)
+				portrait.Int(0);
+			Send(stream, portrait);
+			if (price[0] == 1)
+			{
+				Account.Gold -= price[1];
+				Send(stream, new FrameWriter(7110).Int(me).Int(Account.Gold).Int(0));
+			}
+			else
+			{
+				Account.Diamonds -= price[1];
+				Send(stream, new FrameWriter(7108).Int(me).Int(Account.Diamonds).Int(0));
+			}
 		}
 
 		[Answers(7877)]

@@ -258,5 +258,41 @@ namespace Tests.Start
 			Assert.Equal("[d0e2e6]" + notice[1] + "[-]", announcement.Find("Scroll View/Content").GetComponent<UILabel>().text);
 			Assert.False(announcement.gameObject.activeSelf);
 		}
+	
+		// Picks the portrait's cell, presses buy and confirms the price in the dialog tip.
+		static void BuyPortrait(UIBaseWindow window, int id)
+		{
+			foreach (PortraitItem item in window.GetComponentsInChildren<PortraitItem>())
+			{
+				if (item.Data != null && item.Data.id == id)
+					GameStart.Press(item.gameObject);
+			}
+			Tap("UIRoot/UIPopUpWindowRoot/WinHeadPortrait/btnBuy");
+			GameStart.Press(Tip("DialogBox").Find("OKButton").gameObject);
+		}
+
+		[Fact]
+		public void APortraitIsBoughtWithGoldAndRefusedWhenTheGoldLacks()
+		{
+			Account account = GameStart.Game.Account;
+			int gold = account.Gold;
+			UIBaseWindow profile = OpenMyProfile();
+			Tap("UIRoot/UINormalWindowRoot/winPerInfo/PerArchives/Head");
+			UIBaseWindow portraits = Opened(HudType.WinHeadPortrait);
+
+			InfoQueue.I.infos.Clear();
+			BuyPortrait(portraits, 7001);
+			Assert.True(Until(() => InfoQueue.I.infos.Count > 0), "no refusal told");
+			Assert.Equal(LanguageManager.GetText(LanguageKey.WINLUCK_TEXT_GOLD), InfoQueue.I.infos.Peek());
+			Assert.Equal(gold, account.Gold);
+
+			BuyPortrait(portraits, 7002);
+			Assert.True(Until(() => ServerEquipData.Inst().GetCurClickEquipDataByBaseId(7002) != null), "the portrait did not come");
+			Assert.Equal(gold - 300, account.Gold);
+			Assert.True(Until(() => Text(MainMenuFixture.Shown(HudType.Hud_TopBar), "RightTop/Gold/Label") == account.Gold.ToString()), "gold shown");
+			Assert.Null(ServerEquipData.Inst().GetCurClickEquipDataByBaseId(7001));
+			Tap("UIRoot/UIPopUpWindowRoot/WinHeadPortrait/btnClose");
+			BackToMenu();
+		}
 	}
 }
