@@ -47,10 +47,10 @@ namespace Tests.Start
 
 		static UIBaseWindow Opened(HudType window)
 		{
-			Assert.True(Until(() => MainMenuFixture.Shown(window) != null), window + " is not shown");
+			Assert.True(Until(() => GameStart.Shown(window) != null), window + " is not shown");
 			// A new window's Start comes with the next frame.
 			EngineHost.RunFrames(2);
-			return MainMenuFixture.Shown(window);
+			return GameStart.Shown(window);
 		}
 
 		// The top bar's return button, as the player leaves a window for the menu.
@@ -119,7 +119,7 @@ namespace Tests.Start
 			Assert.Equal(rival.Pvp[3].ToString(), Text(profile, "Root/PVPWinTimes"));
 
 			Tap("UIRoot/UIPopUpWindowRoot/OtherPlayerInfo/Root/JoinBtn");
-			Assert.True(Until(() => MainMenuFixture.Shown(HudType.OtherPlayerInfo) == null), "the profile stays open");
+			Assert.True(Until(() => GameStart.Shown(HudType.OtherPlayerInfo) == null), "the profile stays open");
 		}
 	
 		static UIBaseWindow OpenMyProfile()
@@ -172,7 +172,7 @@ namespace Tests.Start
 			Assert.Equal("mult_flag_uk", flag.spriteName);
 			BackToMenu();
 		}
-	
+
 		[Fact]
 		public void SettingsAreKeptInThePlayersPrefsAndFriendPrivacyByTheServer()
 		{
@@ -229,7 +229,7 @@ namespace Tests.Start
 			Assert.NotEqual(LanguageManager.GetText(LanguageKey.WINSETTING_TIP_EXCHANGE_ERROR_1), LanguageManager.GetText(LanguageKey.WINSETTING_TIP_EXCHANGE_ERROR_2));
 			UIManager.GetInstance().HideWindow(HudType.WinSetting);
 		}
-	
+
 		[Fact]
 		public void EveryActivationCodeIsRefused()
 		{
@@ -242,11 +242,11 @@ namespace Tests.Start
 			Assert.True(Until(() => InfoQueue.I.infos.Count > 0), "no answer shown");
 			Assert.Equal(LanguageManager.GetText(LanguageKey.VR_TIP_ACTIVEVRFAIL), InfoQueue.I.infos.Peek());
 			Assert.False(GameProData.Inst().player.me.activeVR);
-			Assert.NotNull(MainMenuFixture.Shown(HudType.winActivationcode));
+			Assert.NotNull(GameStart.Shown(HudType.winActivationcode));
 			Tap("UIRoot/UIPopUpWindowRoot/winActivationcode/CancelBtn");
-			Assert.Null(MainMenuFixture.Shown(HudType.winActivationcode));
+			Assert.Null(GameStart.Shown(HudType.winActivationcode));
 		}
-	
+
 		[Fact]
 		public void TheNoticeWithNcopenShowedTheAnnouncementAtTheStart()
 		{
@@ -258,7 +258,7 @@ namespace Tests.Start
 			Assert.Equal("[d0e2e6]" + notice[1] + "[-]", announcement.Find("Scroll View/Content").GetComponent<UILabel>().text);
 			Assert.False(announcement.gameObject.activeSelf);
 		}
-	
+
 		// Picks the portrait's cell, presses buy and confirms the price in the dialog tip.
 		static void BuyPortrait(UIBaseWindow window, int id)
 		{
@@ -289,7 +289,7 @@ namespace Tests.Start
 			BuyPortrait(portraits, 7002);
 			Assert.True(Until(() => ServerEquipData.Inst().GetCurClickEquipDataByBaseId(7002) != null), "the portrait did not come");
 			Assert.Equal(gold - 300, account.Gold);
-			Assert.True(Until(() => Text(MainMenuFixture.Shown(HudType.Hud_TopBar), "RightTop/Gold/Label") == account.Gold.ToString()), "gold shown");
+			Assert.True(Until(() => Text(GameStart.Shown(HudType.Hud_TopBar), "RightTop/Gold/Label") == account.Gold.ToString()), "gold shown");
 			Assert.Null(ServerEquipData.Inst().GetCurClickEquipDataByBaseId(7001));
 			Tap("UIRoot/UIPopUpWindowRoot/WinHeadPortrait/btnClose");
 			BackToMenu();

@@ -1,0 +1,226 @@
+// Stand-in for the game's TCP game server, the shop part: the goods on sale, sent at the login (7806, and 7904 for each
+// goods with the shop ids of its price choices), and the purchase (7401): the price is checked against the goods, the
+// gold (7110) or diamonds (7108) go down, the item in the bag goes up (7222), and 7402 tells the result (0 bought,
+// 1 no such goods or coupon, 4 not enough gold, 7 not enough diamonds, 8 a wrong price). A cash coupon the account holds
+// (sent at the login as equipment, 7206) takes its value off the price once and is removed (7126). The slot machine:
+// its state at the login (7446: running, one free pull a day), and the pull (7447): diamonds drawn with a random
+// number (7448, 7108) and the day's pull used (7446). VIP: the account's VIP data at the login (7036, from the
+// diamonds recharged); a recharge the payment side confirms (Recharge, only on a test's call: the SDK stand-in refuses
+// every payment) adds the pack's diamonds (7108) and VIP experience (7036); a VIP activation (7039), for VIP level 1
+// on, costs diamonds and adds its time (7108, 7040, 7036).
+using System;
+using System.Collections.Generic;
+using System.Net.Sockets;
+
+namespace Servers
+{
+	public sealed partial class Account
+	{
+		// The props in the bag: item id, count.
+		public readonly Dictionary<int, int> Props = new Dictionary<int, int>();
+		// The cash coupons held, by server id: 5 diamonds off a price above 10 (item 8008001, its triggerParam).
+		public readonly Dictionary<int, int> Coupons = new Dictionary<int, int> { { 8101, 8008001 } };
+		// The slot machine's pull of the day is used.
+		public bool SlotPulled;
+		// The diamonds recharged: the VIP experience.
+		public int VipExp;
+		// When the VIP activation bought ends.
+		public DateTime VipActiveUntil;
+	}
+
+	public sealed partial class GameServer
+	{
+		const int Gold = 1, Diamonds = 2;
+		const int ShopOut = 3004;
+		const int CouponValue = 5, CouponLowestPrice = 10;
+
+		sealed class Goods
+		{
+			public int ShopId, ItemId, ItemCount, Page, BuyType, Price;
+			public string Choices;
+
+			public Goods(int shopId, int itemId, int itemCount, int page, int buyType, int price, string choices)
+			{
+				ShopId = shopId;
+				ItemId = itemId;
+				ItemCount = itemCount;
+				Page = page;
+				BuyType = buyType;
+				Price = price;
+				Choices = choices;
+			}
+		}
+
+		// The goods on sale: page 1 is the shop's home page; 8002 is a second price of 8001's item.
+		readonly Goods[] m_Goods =
+		{
+			new Goods(8001, 8000001, 1, 1, Gold, 100, "8001|8002"),
+			new Goods(8002, 8000001, 5, 0, Diamonds, 20, "8002"),
+			new Goods(8003, 6000001, 1, 1, Gold, 300, "8003"),
+			new Goods(8004, 6000001, 10, 1, Gold, 5000, "8004"),
+		};
+
+		Goods FindGoods(int shopId)
+		{
+			foreach (Goods g in m_Goods)
+				if (g.ShopId == shopId)
+					return g;
+			return null;
+		}
+
+		[AtLogin]
+		void ShopGoods(NetworkStream stream)
+		{
+			FrameWriter list = new FrameWriter(7806).UShort((ushort)m_Goods.Length);
+			foreach (Goods g in m_Goods)
+			{
+				list.UShort((ushort)g.ShopId).Int(g.ItemId).Int(g.ItemCount).Byte((byte)g.Page).Byte(0).Byte((byte)g.BuyType)
+					.Int(g.Price).Int(g.Price).Int(0)   // price, current price, coefficient
+					.Byte(0).Int(0)                     // limit type and its parameter
+					.Byte(0).Byte(1).Byte(0)            // identify, can buy, hot sell
+					.Int(0).Int(0).Int(0).Int(0).Int(0) // remain time, VIP discount, menu type and parameter, time left
+					.String("0");                       // source
+			}
+			Send(stream, list);
+			foreach (Goods g in m_Goods)
+				Send(stream, new FrameWriter(7904).Int(Account.UserId).Int(g.Page).Int(g.ShopId).String(g.Choices));
+			foreach (KeyValuePair<int, int> c in Account.Coupons)
+			{
+				Send(stream, new FrameWriter(7206).Int(Account.UserId).Int(c.Value)
+					.Int(3600).Int(1).Int(0).Int(0).Int(86400).Int(1).Int(c.Key) // in effect for an hour; server id
+					.Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0));
+			}
+			Say("sent the goods on sale (7806, 7904) and the coupons held (7206)");
+		}
+
+		readonly Random m_Random = new Random();
+
+		[AtLogin]
+		void SlotMachineInfo(NetworkStream stream)
+		{
+			// running, pulled today, slot id, diamonds a pull costs, requirement (2: level) and its value, time left
+			Send(stream, new FrameWriter(7446).Int(Account.UserId).Int(0).Int(Account.SlotPulled ? 1 : 0).Int(1).Int(0).Int(2).Int(1).Int(86400)
+				.UShort(0).String("One free pull a day: up to 100 diamonds").String("10-100"));
+		}
+
+		[Answers(7447)]
+		void SlotMachinePull(NetworkStream stream, FrameReader frame)
+		{
+			int userId = frame.Int();
+			if (Account.SlotPulled)
+			{
+				Send(stream, new FrameWriter(7448).Int(userId).Int(1));
+				return;
+			}
+			int drawn = m_Random.Next(10, 101);
+			Account.SlotPulled = true;
+			Account.Diamonds += drawn;
+			Say("7447 slot machine: " + drawn + " diamonds");
+			Send(stream, new FrameWriter(7108).Int(userId).Int(Account.Diamonds).Int(2003));
+			Send(stream, new FrameWriter(7448).Int(userId).Int(0).Int(0).Int(drawn).Int(drawn));
+			SlotMachineInfo(stream);
+		}
+
+		// The recharge packs (pay ids) and their diamonds; VIP level 1 at 100 experience.
+		static readonly Dictionary<int, int> PackDiamonds = new Dictionary<int, int> { { 1, 60 }, { 2, 300 } };
+		const int VipLevelExp = 100;
+		const int RechargeIn = 10001;
+
+		FrameWriter VipInfo()
+		{
+			int active = Math.Max(0, (int)Math.Ceiling((Account.VipActiveUntil - DateTime.UtcNow).TotalSeconds));
+			return new FrameWriter(7036).Int(Account.UserId).Int(Account.VipExp >= VipLevelExp ? 1 : 0).Int(Account.VipExp).Int(VipLevelExp).Int(active);
+		}
+
+		// The VIP activations on sale (the vipactivation rows): diamonds, seconds.
+		static readonly Dictionary<int, int[]> Activations = new Dictionary<int, int[]> { { 1, new[] { 1, 1 } }, { 2, new[] { 1, 1 } } };
+		const int VipActivationOut = 0x426a;
+
+		[Answers(7039)]
+		void VipActivation(NetworkStream stream, FrameReader frame)
+		{
+			int userId = frame.Int();
+			int item = frame.Int();
+			int[] activation;
+			int result = 0;
+			if (!Activations.TryGetValue(item, out activation) || Account.VipExp < VipLevelExp)
+				result = 1;
+			else if (Account.Diamonds < activation[0])
+				result = 2;
+			Say("7039 VIP activation " + item + ": result " + result);
+			if (result == 0)
+			{
+				Account.Diamonds -= activation[0];
+				DateTime from = Account.VipActiveUntil > DateTime.UtcNow ? Account.VipActiveUntil : DateTime.UtcNow;
+				Account.VipActiveUntil = from.AddSeconds(activation[1]);
+				Send(stream, new FrameWriter(7108).Int(userId).Int(Account.Diamonds).Int(VipActivationOut));
+			}
+			Send(stream, new FrameWriter(7040).Int(userId).Int(result).Int(item));
+			Send(stream, VipInfo());
+		}
+
+		[AtLogin]
+		void VipData(NetworkStream stream)
+		{
+			Send(stream, VipInfo());
+		}
+
+		// The payment of a pack, confirmed by the payment side: its diamonds are added and pushed with the VIP data.
+		public void Recharge(int payId)
+		{
+			int diamonds = PackDiamonds[payId];
+			Account.Diamonds += diamonds;
+			Account.VipExp += diamonds;
+			Say("recharge of pack " + payId + ": " + diamonds + " diamonds");
+			Push(new FrameWriter(7108).Int(Account.UserId).Int(Account.Diamonds).Int(RechargeIn));
+			Push(VipInfo());
+		}
+
+		[Answers(7401)]
+		void ShopBuy(NetworkStream stream, FrameReader frame)
+		{
+			int userId = frame.Int();
+			int shopId = frame.Int();
+			int count = frame.Int();
+			int coupon = frame.Int();
+			int price = frame.Int();
+			Goods g = FindGoods(shopId);
+			int result = 0;
+			int cost = g == null ? 0 : price * count;
+			if (coupon != 0 && Account.Coupons.ContainsKey(coupon) && price > CouponLowestPrice)
+				cost -= CouponValue;
+			if (g == null || count < 1 || (coupon != 0 && cost == price * count))
+				result = 1;
+			else if (price != g.Price)
+				result = 8;
+			else if (g.BuyType == Gold && Account.Gold < cost)
+				result = 4;
+			else if (g.BuyType == Diamonds && Account.Diamonds < cost)
+				result = 7;
+			Say(string.Format("7401 buy goods {0} x{1} at {2} (coupon {3}): result {4}", shopId, count, price, coupon, result));
+			if (result == 0)
+			{
+				if (coupon != 0)
+				{
+					Account.Coupons.Remove(coupon);
+					Send(stream, new FrameWriter(7126).Int(userId).Int(coupon));
+				}
+				if (g.BuyType == Gold)
+				{
+					Account.Gold -= cost;
+					Send(stream, new FrameWriter(7110).Int(userId).Int(Account.Gold).Int(ShopOut));
+				}
+				else
+				{
+					Account.Diamonds -= cost;
+					Send(stream, new FrameWriter(7108).Int(userId).Int(Account.Diamonds).Int(ShopOut));
+				}
+				int had;
+				Account.Props.TryGetValue(g.ItemId, out had);
+				Account.Props[g.ItemId] = had + g.ItemCount * count;
+				Send(stream, new FrameWriter(7222).Int(userId).Int(g.ItemId).Int(Account.Props[g.ItemId]));
+			}
+			Send(stream, new FrameWriter(7402).Int(userId).Int(result).Int(shopId).Int(count).Int(0).Int(price));
+		}
+	}
+}
