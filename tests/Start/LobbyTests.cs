@@ -294,5 +294,45 @@ namespace Tests.Start
 			Tap("UIRoot/UIPopUpWindowRoot/WinHeadPortrait/btnClose");
 			BackToMenu();
 		}
+	
+		// Switches the language as the language window's OK does; the game logs out, downloads the language's package
+		// on the way in again and is back in the main menu with it.
+		static void SwitchLanguage(Language language)
+		{
+			LanguageCache.I.SwitchLanguageToType(language);
+			Assert.True(EngineHost.RunUntil(() => !GameStart.InMainMenu(), 3000), "still in the main menu");
+			bool joined = false;
+			Assert.True(EngineHost.RunUntil(delegate
+			{
+				Thread.Sleep(2);
+				if (!joined)
+					joined = GameStart.TapToJoin();
+				return GameStart.InMainMenu();
+			}, 20000), "not back in the main menu: " + GameStart.State + " in " + Application.loadedLevelName);
+			Until(() => UIModelManager.Instance != null);
+		}
+
+		[Fact]
+		public void ASwitchOfLanguageLoadsItsPackageAndTheWindowsTextsChange()
+		{
+			string english = LanguageManager.GetText(LanguageKey.WINFRIEND_OTHER_FRIEND);
+			SwitchLanguage(Language.zhCN);
+			try
+			{
+				Assert.Equal(Language.zhCN, LanguageCache.CurLanguage);
+				string chinese = LanguageManager.GetText(LanguageKey.WINFRIEND_OTHER_FRIEND);
+				Assert.NotEqual(english, chinese);
+				UIManager.GetInstance().ShowWindow(HudType.OtherPlayerInfo);
+				new NetSendGetOtherPlayerDataForRankList(GameStart.Game.OtherPlayers[0].Id);
+				UIBaseWindow profile = Opened(HudType.OtherPlayerInfo);
+				Assert.True(Until(() => Text(profile, "Root/PlayerID") == string.Format(chinese, GameStart.Game.OtherPlayers[0].Id)), "id: " + Text(profile, "Root/PlayerID"));
+				UIManager.GetInstance().HideWindow(HudType.OtherPlayerInfo);
+			}
+			finally
+			{
+				SwitchLanguage(Language.enUS);
+			}
+			Assert.Equal(english, LanguageManager.GetText(LanguageKey.WINFRIEND_OTHER_FRIEND));
+		}
 	}
 }
