@@ -61,13 +61,19 @@ namespace Tests.Start
 		}
 
 		[Fact]
-		public void TheTopBarButtonsOpenTheirWindows()
+		public void TheTopBarAndMenuBarButtonsOpenTheirWindows()
 		{
 			Tap("UIRoot/UIFixedWindowRoot/UITopBar/RightTop/SettingBtn");
 			Opened(HudType.WinSetting);
 			UIManager.GetInstance().HideWindow(HudType.WinSetting);
+			Tap("UIRoot/UIFixedWindowRoot/UITopBar/PlayerInfo/Head");
+			Opened(HudType.winPerInfo);
+			BackToMenu();
 			Tap("UIRoot/UIFixedWindowRoot/UITopBar/RightTop/MailButton");
 			Opened(HudType.winMail);
+			BackToMenu();
+			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/BarPanel/Grid/ShopButton");
+			Opened(HudType.NewWinShop);
 			BackToMenu();
 		}
 
