@@ -18,5 +18,6 @@ public class NetReceiveQuestionAnswer
         {
             GameProData.Inst().selectList.Add(bs.ReadInt());
         }
+        ReceiveNotify.AddMessage((ushort)MessageId.GET_HAPPY_COMPETITION_DATA);
     }
 }

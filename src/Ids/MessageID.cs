@@ -31,7 +31,7 @@ public enum MessageID
 public enum MessageId
 {
     GET_BLACKMARKET_RMB_DATA = ReceiveNotifyType.Market,
-    GET_BLACKMARKET_DIMOND_DATA = 23601,
+    GET_BLACKMARKET_DIMOND_DATA = ReceiveNotify.NetEvent.Event_BuyDiamond,
     UPDATE_BLACKMARKET_DATA = 24,
     GET_HAPPY_COMPETITION_DATA = 23603,
     GET_HAPPY_COMPETITION_DATA_REWARD = 22,

@@ -7,7 +7,10 @@
 // number (7448, 7108) and the day's pull used (7446). VIP: the account's VIP data at the login (7036, from the
 // diamonds recharged); a recharge the payment side confirms (Recharge, only on a test's call: the SDK stand-in refuses
 // every payment) adds the pack's diamonds (7108) and VIP experience (7036); a VIP activation (7039), for VIP level 1
-// on, costs diamonds and adds its time (7108, 7040, 7036).
+// on, costs diamonds and adds its time (7108, 7040, 7036). The black market: the quiz of the day (7048), answered
+// (7049: a wrong answer is refused with 3 and may be tried again, the right one is kept, 7050 and 7048) and its reward
+// claimed once after the right answer (7051: 7222, 7052); the market's offer (7060) bought with diamonds (7063: 7108,
+// 7222, 7064, 7060; 3 when the diamonds are short).
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -26,6 +29,11 @@ namespace Servers
 		public int VipExp;
 		// When the VIP activation bought ends.
 		public DateTime VipActiveUntil;
+		// The quiz of the day: the answer given (bit 0 for the first option), its reward claimed.
+		public int QuizAnswer;
+		public bool QuizRewardClaimed;
+		// The black market's diamond offer of the day is bought.
+		public bool MarketBought;
 	}
 
 	public sealed partial class GameServer
@@ -176,6 +184,96 @@ namespace Servers
 			Push(VipInfo());
 		}
 
+		// The quiz of the day: the questioner, the question, the options and their replies; the first option is right.
+		static readonly string[] Quiz = { "Armorer", "Which weapon holds the most rounds?", "Rifle", "Right: thirty rounds.", "Knife", "Wrong: a knife has none." };
+		const int QuizReward = 8000001, QuizRewardCount = 2;
+
+		void SendQuiz(NetworkStream stream)
+		{
+			FrameWriter quiz = new FrameWriter(7048).UShort(0).Int(Account.QuizAnswer).Int(Account.QuizRewardClaimed ? 1 : 0)
+				.Int(Account.QuizAnswer != 0 ? 1 : 0).Int(86400)   // answered, seconds to the next quiz
+				.Int(1).Int(0).Int(0).Int(0).Int(QuizReward).Int(QuizRewardCount); // id, single choice, text options, level, reward
+			for (int i = 0; i < 18; i++)
+			{
+				string text = i < Quiz.Length ? Quiz[i] : "0";
+				int length = System.Text.Encoding.UTF8.GetByteCount(text);
+				quiz.Int(length).FixString(text, length);
+			}
+			Send(stream, quiz);
+		}
+
+		[AtLogin]
+		void BlackMarket(NetworkStream stream)
+		{
+			SendQuiz(stream);
+			SendMarket(stream);
+		}
+
+		[Answers(7049)]
+		void QuizAnswerSent(NetworkStream stream, FrameReader frame)
+		{
+			int userId = frame.Int();
+			int answer = 0;
+			for (int i = 0; i < 8; i++)
+				answer |= frame.Int() != 0 ? 1 << i : 0;
+			int result = Account.QuizAnswer != 0 ? 1 : answer == 1 ? 0 : 3;
+			Say("7049 quiz answer " + answer + ": result " + result);
+			if (result == 0)
+				Account.QuizAnswer = answer;
+			FrameWriter reply = new FrameWriter(7050).Int(userId).Int(result);
+			for (int i = 0; i < 8; i++)
+				reply.Int((answer >> i) & 1);
+			Send(stream, reply);
+			SendQuiz(stream);
+		}
+
+		[Answers(7051)]
+		void QuizRewardClaim(NetworkStream stream, FrameReader frame)
+		{
+			int userId = frame.Int();
+			int result = Account.QuizAnswer == 0 ? 2 : Account.QuizRewardClaimed ? 1 : 0;
+			if (result == 0)
+			{
+				Account.QuizRewardClaimed = true;
+				AddProp(stream, userId, QuizReward, QuizRewardCount);
+			}
+			Send(stream, new FrameWriter(7052).Int(userId).Int(result));
+			SendQuiz(stream);
+		}
+
+		// The market's offer (market row 1): its diamond price and item.
+		const int MarketId = 1, MarketPrice = 1, MarketItem = 8000001, MarketItemCount = 1;
+
+		void SendMarket(NetworkStream stream)
+		{
+			Send(stream, new FrameWriter(7060).Int(0).Int(MarketId).Int(0).Int(Account.MarketBought ? 1 : 0));
+		}
+
+		[Answers(7063)]
+		void MarketBuy(NetworkStream stream, FrameReader frame)
+		{
+			int userId = frame.Int();
+			int result = Account.MarketBought ? 1 : Account.Diamonds < MarketPrice ? 3 : 0;
+			Say("7063 black market: result " + result);
+			if (result == 0)
+			{
+				Account.MarketBought = true;
+				Account.Diamonds -= MarketPrice;
+				Send(stream, new FrameWriter(7108).Int(userId).Int(Account.Diamonds).Int(ShopOut));
+				AddProp(stream, userId, MarketItem, MarketItemCount);
+			}
+			Send(stream, new FrameWriter(7064).Int(0).Int(result));
+			SendMarket(stream);
+		}
+
+		void AddProp(NetworkStream stream, int userId, int item, int count)
+		{
+			int had;
+			Account.Props.TryGetValue(item, out had);
+			Account.Props[item] = had + count;
+			Send(stream, new FrameWriter(7222).Int(userId).Int(item).Int(Account.Props[item]));
+		}
+
 		[Answers(7401)]
 		void ShopBuy(NetworkStream stream, FrameReader frame)
 		{
@@ -215,10 +313,7 @@ namespace Servers
 					Account.Diamonds -= cost;
 					Send(stream, new FrameWriter(7108).Int(userId).Int(Account.Diamonds).Int(ShopOut));
 				}
-				int had;
-				Account.Props.TryGetValue(g.ItemId, out had);
-				Account.Props[g.ItemId] = had + g.ItemCount * count;
-				Send(stream, new FrameWriter(7222).Int(userId).Int(g.ItemId).Int(Account.Props[g.ItemId]));
+				AddProp(stream, userId, g.ItemId, g.ItemCount * count);
 			}
 			Send(stream, new FrameWriter(7402).Int(userId).Int(result).Int(shopId).Int(count).Int(0).Int(price));
 		}

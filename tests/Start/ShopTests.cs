@@ -4,7 +4,8 @@
 // machine's free pull of the day shows the diamonds drawn; a second pull is refused. A recharge from the VIP window
 // asks the SDK to pay: refused, nothing is added; paid (only where the test sets it), the diamonds and VIP data come.
 // The recharge window of the top bar lists the packs; the SDK refuses the payment. A VIP activation is refused below
-// VIP level 1 and bought with diamonds from it on.
+// VIP level 1 and bought with diamonds from it on. The black market's quiz refuses a wrong answer and keeps the right
+// one, whose reward is claimed once; its offer is bought with diamonds.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -252,6 +253,49 @@ namespace Tests.Start
 			Assert.Equal(diamonds, GameProData.Inst().player.me.gameIngot);
 			GameStart.Press(recharge.CloseBtn);
 			Assert.Null(MainMenuFixture.Shown(HudType.winRecharge));
+		}
+
+		[Fact]
+		public void TheBlackMarketsQuizRewardsTheRightAnswerAndItsOfferIsBought()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			MenuButton("Root");
+			// As the main menu's left panel does (Invoke_BlackMarket).
+			UIManager.GetInstance().ShowWindow(HudType.WinBlackMarket);
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinBlackMarket) != null), "no black market");
+			WinBlackMarket market = (WinBlackMarket)MainMenuFixture.Shown(HudType.WinBlackMarket);
+			Transform answers = market.winQuestion.chooseByLabPart.grid.transform;
+			Assert.True(RunUntil(() => answers.childCount == 2), "no answers");
+			Assert.StartsWith("Which weapon holds the most rounds?", market.winQuestion.questionLab.text);
+
+			// The wrong answer is refused; the question stays open.
+			GameStart.Press(answers.GetChild(1).gameObject);
+			GameStart.Press(market.winQuestion.btnFinish);
+			Assert.True(RunUntil(() => GameProData.Inst().questionResult == 3), "the wrong answer was not refused");
+			Assert.True(market.winQuestion.btnFinish.activeSelf);
+			Assert.Equal(0, GameStart.Game.Account.QuizAnswer);
+
+			// The right one is kept, and its reward claimed once.
+			GameStart.Press(answers.GetChild(0).gameObject);
+			GameStart.Press(market.winQuestion.btnFinish);
+			Assert.True(RunUntil(() => market.winQuestion.btnGetReward.activeSelf), "the right answer was not kept");
+			CsItemData had = ServerItemData.Inst().GetPropItemData(8000001);
+			int count = had != null ? had.Num : 0;
+			GameStart.Press(market.winQuestion.btnGetReward);
+			Assert.True(RunUntil(() => ServerItemData.Inst().GetPropItemData(8000001) != null && ServerItemData.Inst().GetPropItemData(8000001).Num == count + 2), "no reward");
+			Assert.True(RunUntil(() => !market.winQuestion.btnGetReward.GetComponent<BoxCollider>().enabled), "the reward can be claimed again");
+
+			// The market's offer, for 1 diamond.
+			GameStart.Game.Account.Diamonds += 1;
+			int diamonds = GameStart.Game.Account.Diamonds;
+			GameStart.Press(market.bmTab.tabMarket.gameObject);
+			Assert.True(RunUntil(() => market.winMarket._dimondItem.buyBtn.GetComponent<UIEventListener>() != null), "no market tab");
+			GameStart.Press(market.winMarket._dimondItem.buyBtn);
+			Assert.True(RunUntil(() => GameProData.Inst().marketServerData.isDiamond == 1), "the offer was not bought");
+			Assert.Equal(diamonds - 1, GameStart.Game.Account.Diamonds);
+			Assert.Equal(count + 3, ServerItemData.Inst().GetPropItemData(8000001).Num);
+			GameStart.Press(market.btnClose);
+			Assert.Null(MainMenuFixture.Shown(HudType.WinBlackMarket));
 		}
 	}
 }
