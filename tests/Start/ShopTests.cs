@@ -3,7 +3,8 @@
 // diamonds lists the player's cash coupon, and using it sends the purchase with the coupon off the price. The slot
 // machine's free pull of the day shows the diamonds drawn; a second pull is refused. A recharge from the VIP window
 // asks the SDK to pay: refused, nothing is added; paid (only where the test sets it), the diamonds and VIP data come.
-// The recharge window of the top bar lists the packs; the SDK refuses the payment. A VIP activation is refused below
+// The recharge window of the top bar lists the packs; the SDK refuses the payment; the first-recharge window leads
+// to it. A VIP activation is refused below
 // VIP level 1 and bought with diamonds from it on. The black market's quiz refuses a wrong answer and keeps the right
 // one, whose reward is claimed once; its offer is bought with diamonds.
 using System;
@@ -294,6 +295,22 @@ namespace Tests.Start
 			Assert.Equal(count + 3, ServerItemData.Inst().GetPropItemData(8000001).Num);
 			GameStart.Press(market.btnClose);
 			Assert.Null(GameStart.Shown(HudType.WinBlackMarket));
+		}
+
+		[Fact]
+		public void TheFirstRechargeWindowLeadsToTheRechargeWindow()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			MenuButton("Root");
+			// As the mode panel's first-recharge button does (Invoke_FirstRechargeBtn).
+			UIManager.GetInstance().ShowWindow(HudType.WinFirstRecharge);
+			WinFirstRecharge first = (WinFirstRecharge)GameStart.Shown(HudType.WinFirstRecharge);
+			GameStart.Press(first.LinkBtn);
+			Assert.Null(GameStart.Shown(HudType.WinFirstRecharge));
+			winRecharge recharge = (winRecharge)GameStart.Shown(HudType.winRecharge);
+			Assert.NotNull(recharge);
+			GameStart.Press(recharge.CloseBtn);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
 		}
 	}
 }
