@@ -10,7 +10,9 @@
 // on, costs diamonds and adds its time (7108, 7040, 7036). The black market: the quiz of the day (7048), answered
 // (7049: a wrong answer is refused with 3 and may be tried again, the right one is kept, 7050 and 7048) and its reward
 // claimed once after the right answer (7051: 7222, 7052); the market's offer (7060) bought with diamonds (7063: 7108,
-// 7222, 7064, 7060; 3 when the diamonds are short).
+// 7222, 7064, 7060; 3 when the diamonds are short). The capsule machine: open (7908), its pool (7440) and the tokens held
+// (7222) at the login; a turn (7441) spends a token and draws a prize from the pool with a random number (7222, 7442;
+// 1 without a token).
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -272,6 +274,51 @@ namespace Servers
 			Account.Props.TryGetValue(item, out had);
 			Account.Props[item] = had + count;
 			Send(stream, new FrameWriter(7222).Int(userId).Int(item).Int(Account.Props[item]));
+		}
+
+		// The capsule machine's pool (type 92, blue): the token a turn costs and the prizes, item and count.
+		const int CapsulePool = 9201, CapsuleToken = 8008002, CapsuleTokensAtStart = 3;
+		static readonly int[][] CapsulePrizes = { new[] { 8000001, 1 }, new[] { 6000001, 2 } };
+
+		[AtLogin]
+		void CapsuleMachine(NetworkStream stream)
+		{
+			Send(stream, new FrameWriter(7908).Int(Account.UserId).Int(1));
+			FrameWriter pool = new FrameWriter(7440).Int(0).Int(0).Int(0).Int(0).Byte(0).Byte(0).Byte(0).Byte(0)
+				.Int(0).Int(0).Int(0).Int(0).UShort(1).UShort(0)
+				.Int(CapsulePool).Int(92).Int(1).Int(0);
+			for (int i = 0; i < 10; i++)
+				pool.Int(i == 0 ? CapsuleToken : 0).Int(i == 0 ? 1 : 0);
+			for (int i = 0; i < 12; i++)
+				pool.Int(i < CapsulePrizes.Length ? CapsulePrizes[i][0] : 0).Int(i < CapsulePrizes.Length ? CapsulePrizes[i][1] : 0);
+			Send(stream, pool.String("Blue capsules").String("icon_capsule").String("Two prizes"));
+			if (!Account.Props.ContainsKey(CapsuleToken))
+				Account.Props[CapsuleToken] = CapsuleTokensAtStart;
+			Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(CapsuleToken).Int(Account.Props[CapsuleToken]));
+		}
+
+		[Answers(7441)]
+		void CapsuleTurn(NetworkStream stream, FrameReader frame)
+		{
+			int pool = frame.Int();
+			int turns = frame.Int();
+			int tokens;
+			Account.Props.TryGetValue(CapsuleToken, out tokens);
+			if (pool != CapsulePool || turns != 1 || tokens < 1)
+			{
+				Send(stream, new FrameWriter(7442).Int(1).Int(CapsuleToken).Int(turns));
+				return;
+			}
+			int[] prize = CapsulePrizes[m_Random.Next(CapsulePrizes.Length)];
+			Say("7441 capsule turn: " + prize[1] + " of " + prize[0]);
+			AddProp(stream, Account.UserId, CapsuleToken, -1);
+			AddProp(stream, Account.UserId, prize[0], prize[1]);
+			FrameWriter result = new FrameWriter(7442).Int(0).Int(CapsuleToken).Int(turns).Int(CapsuleToken).Int(1);
+			for (int i = 0; i < 10; i++)
+				result.Int(i == 0 ? prize[0] : 0);
+			for (int i = 0; i < 10; i++)
+				result.Int(i == 0 ? prize[1] : 0);
+			Send(stream, result);
 		}
 
 		[Answers(7401)]

@@ -6,7 +6,8 @@
 // The recharge window of the top bar lists the packs; the SDK refuses the payment; the first-recharge window leads
 // to it. A VIP activation is refused below
 // VIP level 1 and bought with diamonds from it on. The black market's quiz refuses a wrong answer and keeps the right
-// one, whose reward is claimed once; its offer is bought with diamonds.
+// one, whose reward is claimed once; its offer is bought with diamonds. A turn of the capsule machine spends a token
+// for a prize drawn by the server; without tokens it offers the shop.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -50,6 +51,13 @@ namespace Tests.Start
 			GameStart.Press(MenuButton("Root/BarPanel/Grid/ShopButton"));
 			Assert.True(RunUntil(() => GameStart.Shown(HudType.NewWinShop) != null && Goods(8001) != null), "no goods in the shop");
 			return (UIShopManager)GameStart.Shown(HudType.NewWinShop);
+		}
+
+		// How many of the item the bag holds.
+		static int Held(int item)
+		{
+			CsItemData data = ServerItemData.Inst().GetPropItemData(item);
+			return data != null ? data.Num : 0;
 		}
 
 		// The top bar's return, back to the main menu.
@@ -311,6 +319,37 @@ namespace Tests.Start
 			Assert.NotNull(recharge);
 			GameStart.Press(recharge.CloseBtn);
 			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+		}
+
+		[Fact]
+		public void ACapsuleTurnSpendsATokenForAPrizeUntilTheTokensAreGone()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			GameStart.Press(MenuButton("Root/MiddlePanel/MainMenuLeftPanel/Root/GashaponButton"));
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinGashapon) != null), "no capsule machine");
+			GashaponPanel panel = GameStart.Shown(HudType.WinGashapon).GetComponentInChildren<GashaponPanel>();
+			GameObject start = panel.transform.Find("StartBtn").gameObject;
+			Assert.True(RunUntil(() => start.GetComponent<UIEventListener>() != null), "the machine did not start");
+
+			while (Held(8008002) > 0)
+			{
+				int tokens = Held(8008002);
+				Dictionary<int, int> bag = new Dictionary<int, int>(GameStart.Game.Account.Props);
+				GameStart.Press(start);
+				Assert.True(EngineHost.RunUntil(() => { Thread.Sleep(2); return panel.RewardItem.gameObject.activeSelf && start.GetComponent<UIButton>().isEnabled; }, 15000), "no prize");
+				Assert.Equal(tokens - 1, Held(8008002));
+				int prize = panel.RewardItem.data.id;
+				int had;
+				bag.TryGetValue(prize, out had);
+				Assert.Equal(had + panel.RewardItem.data.num, Held(prize));
+			}
+
+			// No token left: no turn, the dialog offers the shop.
+			GameStart.Press(start);
+			TipSystem.Elem dialog = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DialogBox);
+			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
+			GameStart.Press(((TipSelectionDialog)dialog.win).CloseBtn);
+			Return();
 		}
 	}
 }
