@@ -93,10 +93,10 @@ namespace Tests.Start
 			Assert.Contains("Exp Card", Goods(8001).GoodsName.text);
 			Assert.Equal("100", Goods(8001).curPrice.text);
 			int gold = GameProData.Inst().player.me.gameGold;
+			int cards = Held(8000001);
 
 			Buy(shop, 8001);
-			Assert.True(RunUntil(() => ServerItemData.Inst().GetPropItemData(8000001) != null), "the item is not in the bag");
-			Assert.Equal(1, ServerItemData.Inst().GetPropItemData(8000001).Num);
+			Assert.True(RunUntil(() => Held(8000001) == cards + 1), "the item is not in the bag");
 			Assert.Equal(gold - 100, GameProData.Inst().player.me.gameGold);
 			Assert.Equal(gold - 100, GameStart.Game.Account.Gold);
 			Return();
@@ -108,13 +108,14 @@ namespace Tests.Start
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			UIShopManager shop = OpenShop();
 			int gold = GameStart.Game.Account.Gold;
+			int fragments = Held(6000001);
 
 			Buy(shop, 8004);
 			TipSystem.Elem tip = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DEFAULT);
 			Assert.True(RunUntil(() => tip.win.gameObject.activeInHierarchy), "no tip");
 			Assert.Equal(LanguageManager.GetText(LanguageKey.NEWWINSHOP_TIP_BUYGOODS_4), ((TipDefualt)tip.win).label.text);
 			Assert.Equal(gold, GameStart.Game.Account.Gold);
-			Assert.Null(ServerItemData.Inst().GetPropItemData(6000001));
+			Assert.Equal(fragments, Held(6000001));
 			GameStart.Press(((TipDefualt)tip.win).btn);
 			Return();
 		}
