@@ -1,0 +1,93 @@
+// Stand-in for the game's TCP game server, the warehouse part: the bag sent at the login (7206 for each weapon, skin or
+// drone the account holds), the loadout (7302: groups 0 to 6 of seven slots, group 7 of five; slot id = group * 7 +
+// place) and the warehouse's screening tabs (7902, menu group 101); and equipping (7303): the item goes into the slot
+// (and out of any other slot of that group), the loadout is sent again (7302) and 7304 tells the result (0 done,
+// 3 no such slot, 5 already in that slot, 6 no such item).
+using System.Collections.Generic;
+using System.Net.Sockets;
+
+namespace Servers
+{
+	public sealed partial class Account
+	{
+		// The weapons, skins and drones in the bag: server id, table id.
+		public readonly SortedDictionary<int, int> Equips = new SortedDictionary<int, int> { { 9001, 1010101 }, { 9002, 2010101 } };
+
+		// The loadout: slot id, server id of the item in it (0 empty). The knife starts in group 0.
+		public readonly int[] Slots = NewSlots();
+
+		static int[] NewSlots()
+		{
+			int[] slots = new int[7 * 7 + 5];
+			slots[2] = 9002;
+			return slots;
+		}
+	}
+
+	public sealed partial class GameServer
+	{
+		const int WarehouseMenuGroup = 101;
+
+		[AtLogin]
+		void WarehouseBag(NetworkStream stream)
+		{
+			foreach (KeyValuePair<int, int> e in Account.Equips)
+				Send(stream, EquipFrame(e.Key, e.Value));
+			Send(stream, LoadoutFrame());
+			// The screening tabs: all the weapons, then the rifles (subclass 1) and the melee weapons (subclass 3).
+			string[,] menus = { { "All", "101" }, { "Rifles", "1" }, { "Melee", "3" } };
+			for (int i = 0; i < menus.GetLength(0); i++)
+			{
+				Send(stream, new FrameWriter(7902).Int(Account.UserId).UShort((ushort)menus.GetLength(0)).Int(WarehouseMenuGroup)
+					.Int(i == 0 ? 0 : 2).String("").String(menus[i, 0]).String("").String(menus[i, 1]));
+			}
+		}
+
+		FrameWriter EquipFrame(int serverId, int xmlId)
+		{
+			return new FrameWriter(7206).Int(Account.UserId).Int(xmlId)
+				.Int(100).Int(1).Int(0)     // durability, level, experience
+				.Int(0).Int(-1).Int(1)      // finish time, time left (-1 for ever), activated
+				.Int(serverId)
+				.Int(0).Int(0).Int(0)       // item slots
+				.Int(0).Int(0).Int(0)       // skill slots
+				.Int(0).Int(0).Int(0);      // skills open, sort time, sort value
+		}
+
+		FrameWriter LoadoutFrame()
+		{
+			FrameWriter frame = new FrameWriter(7302).Int(Account.UserId);
+			foreach (int serverId in Account.Slots)
+				frame.Int(serverId);
+			return frame;
+		}
+
+		[Answers(7303)]
+		void Equip(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int slot = frame.Int();
+			int serverId = frame.Int();
+			int error = 0;
+			if (!Account.Equips.ContainsKey(serverId))
+				error = 6;
+			else if (slot < 0 || slot >= Account.Slots.Length)
+				error = 3;
+			else if (Account.Slots[slot] == serverId)
+				error = 5;
+			else
+			{
+				int first = slot / 7 * 7;
+				for (int i = first; i < first + 7 && i < Account.Slots.Length; i++)
+				{
+					if (Account.Slots[i] == serverId)
+						Account.Slots[i] = 0;
+				}
+				Account.Slots[slot] = serverId;
+				Send(stream, LoadoutFrame());
+			}
+			Send(stream, new FrameWriter(7304).Int(Account.UserId).Int(error).Int(slot).Int(serverId));
+			Say(string.Format("7303 equip {0} into slot {1}: {2}", serverId, slot, error));
+		}
+	}
+}
