@@ -1,0 +1,80 @@
+// The warehouse's jobs from the main menu: the bag the game server sent is listed, a weapon is equipped into the
+// loadout (the server puts it in the slot, the list marks it equipped) and equipping it again is refused.
+using System;
+using System.Threading;
+using CSUI.Core;
+using Start;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Start
+{
+	[Collection("MainMenu")]
+	public class WarehouseTests
+	{
+		readonly MainMenuFixture m_Game;
+
+		public WarehouseTests(MainMenuFixture game)
+		{
+			m_Game = game;
+		}
+
+		static bool RunUntil(Func<bool> done)
+		{
+			return EngineHost.RunUntil(delegate
+			{
+				Thread.Sleep(2);
+				return done();
+			}, 3000);
+		}
+
+		static UIWarehouseDetailsItem Item(int serverId)
+		{
+			UIBaseWindow warehouse = MainMenuFixture.Shown(HudType.NewWinWarehouse);
+			foreach (UIWarehouseDetailsItem item in warehouse.GetComponentsInChildren<UIWarehouseDetailsItem>())
+			{
+				CSEquipData data = item.basedata as CSEquipData;
+				if (data != null && data.ServerId == serverId)
+					return item;
+			}
+			return null;
+		}
+
+		static bool Equipped(UIWarehouseDetailsItem item)
+		{
+			return item.BtnLabel.text.StartsWith("[0c3163]") && item.equipIndex.gameObject.activeSelf;
+		}
+
+		[Fact]
+		public void TheBagIsListedAndARifleIsEquippedOnce()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			int[] slots = GameStart.Game.Account.Slots;
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "no main menu");
+			GameStart.Press(MainMenuFixture.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/BarGrid/WarehouseButton").gameObject);
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.NewWinWarehouse) != null && Item(9001) != null && Item(9002) != null),
+				"the bag is not listed");
+			// The loadout panel opens on its first group.
+			WeaponsPanel loadout = MainMenuFixture.Shown(HudType.NewWinWarehouse).GetComponentInChildren<WeaponsPanel>();
+			Assert.True(RunUntil(() => loadout.curSelectTab == 0), "no group chosen");
+			UIWarehouseDetailsItem rifle = Item(9001);
+			Assert.Equal("[009cff]M4[-]", rifle.GoodsName.text);
+			Assert.False(Equipped(rifle));
+			Assert.True(Equipped(Item(9002)));
+
+			GameStart.Press(rifle.btncolor.gameObject);
+			Assert.True(RunUntil(() => Equipped(rifle)), "the rifle is not marked equipped");
+			Assert.Equal(9001, slots[0]);
+			Assert.Equal(9002, slots[2]);
+
+			// Equipping it again into the same slot is refused (5) and the loadout stays.
+			GameStart.Press(rifle.btncolor.gameObject);
+			EngineHost.RunUntil(() => false, 300);
+			Assert.True(Equipped(rifle));
+			Assert.Equal(9001, slots[0]);
+
+			GameStart.Press(MainMenuFixture.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+		}
+	}
+}
