@@ -1,5 +1,6 @@
 // The warehouse's jobs from the main menu: the bag the game server sent is listed, a weapon is equipped into the
-// loadout (the server puts it in the slot, the list marks it equipped) and equipping it again is refused.
+// loadout (the server puts it in the slot, the list marks it equipped) and equipping it again is refused; the vest
+// and helmet that the loadout panel offers to buy where none is owned are those of the tables.
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -75,6 +76,14 @@ namespace Tests.Start
 
 			GameStart.Press(MainMenuFixture.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
 			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+		}
+
+		[Fact]
+		public void TheVestAndHelmetOfferedAreThoseOfTheTables()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Assert.Equal(4009001, RecommendConfig.VestItemId);
+			Assert.Equal(4009002, RecommendConfig.HelmetItemId);
 		}
 	}
 }
