@@ -2,7 +2,10 @@
 // drone the account holds), the loadout (7302: groups 0 to 6 of seven slots, group 7 of five; slot id = group * 7 +
 // place) and the warehouse's screening tabs (7902, menu group 101); and equipping (7303): the item goes into the slot
 // (and out of any other slot of that group), the loadout is sent again (7302) and 7304 tells the result (0 done,
-// 3 no such slot, 5 already in that slot, 6 no such item).
+// 3 no such slot, 5 already in that slot, 6 no such item). The drones: the blueprints and parts in the props (7222 at
+// the login), and making drones from a blueprint (7127): the blueprint and its parts go out of the props (7222), the
+// drones come into the bag (7206) and 7128 tells the result (0 made, 1 no such blueprint or not enough of it, 2 not
+// enough parts).
 using System.Collections.Generic;
 using System.Net.Sockets;
 
@@ -12,6 +15,12 @@ namespace Servers
 	{
 		// The weapons, skins and drones in the bag: server id, table id.
 		public readonly SortedDictionary<int, int> Equips = new SortedDictionary<int, int> { { 9001, 1010101 }, { 9002, 2010101 } };
+
+		// The drone blueprints and parts have been put into the props (at the first login).
+		public bool UavPropsGiven;
+
+		// The next server id of a drone made.
+		public int NextUavId = 9101;
 
 		// The loadout: slot id, server id of the item in it (0 empty). The knife starts in group 0.
 		public readonly int[] Slots = NewSlots();
@@ -27,6 +36,10 @@ namespace Servers
 	public sealed partial class GameServer
 	{
 		const int WarehouseMenuGroup = 101;
+		const int GuardBlueprint = 8009001, DroneParts = 8009002, Guard = 7009001;
+
+		// The blueprints the server knows: blueprint, parts, parts needed for one drone, the drone made.
+		static readonly int[][] Blueprints = { new[] { GuardBlueprint, DroneParts, 2, Guard } };
 
 		[AtLogin]
 		void WarehouseBag(NetworkStream stream)
@@ -41,6 +54,66 @@ namespace Servers
 				Send(stream, new FrameWriter(7902).Int(Account.UserId).UShort((ushort)menus.GetLength(0)).Int(WarehouseMenuGroup)
 					.Int(i == 0 ? 0 : 2).String("").String(menus[i, 0]).String("").String(menus[i, 1]));
 			}
+		}
+
+		[AtLogin]
+		void UavProps(NetworkStream stream)
+		{
+			if (!Account.UavPropsGiven)
+			{
+				Account.UavPropsGiven = true;
+				Account.Props[GuardBlueprint] = 2;
+				Account.Props[DroneParts] = 3;
+			}
+			foreach (int id in new[] { GuardBlueprint, DroneParts })
+				Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(id).Int(Account.Props[id]));
+		}
+
+		int PropCount(int id)
+		{
+			int count;
+			Account.Props.TryGetValue(id, out count);
+			return count;
+		}
+
+		[Answers(7127)]
+		void UavMake(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int blueprint = frame.Int();
+			int count = frame.Int();
+			int[] recipe = null;
+			foreach (int[] b in Blueprints)
+			{
+				if (b[0] == blueprint)
+					recipe = b;
+			}
+			int error = 0;
+			if (recipe == null || count < 1 || PropCount(blueprint) < count)
+				error = 1;
+			else if (PropCount(recipe[1]) < recipe[2] * count)
+				error = 2;
+			Say(string.Format("7127 make {0} drones from blueprint {1}: {2}", count, blueprint, error));
+			if (error != 0)
+			{
+				Send(stream, new FrameWriter(7128).Int(Account.UserId).Int(error));
+				return;
+			}
+			Account.Props[blueprint] -= count;
+			Account.Props[recipe[1]] -= recipe[2] * count;
+			foreach (int id in new[] { blueprint, recipe[1] })
+				Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(id).Int(Account.Props[id]));
+			FrameWriter made = new FrameWriter(7128).Int(Account.UserId).Int(0).Int(blueprint)
+				.Int(blueprint).Int(count).Int(recipe[1]).Int(recipe[2] * count).Int(0).Int(0)
+				.UShort((ushort)count);
+			for (int i = 0; i < count; i++)
+			{
+				int serverId = Account.NextUavId++;
+				Account.Equips[serverId] = recipe[3];
+				Send(stream, EquipFrame(serverId, recipe[3]));
+				made.Int(recipe[3]).Int(1).Int(0).Int(0).Int(0);
+			}
+			Send(stream, made);
 		}
 
 		FrameWriter EquipFrame(int serverId, int xmlId)

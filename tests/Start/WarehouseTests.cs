@@ -1,6 +1,7 @@
 // The warehouse's jobs from the main menu: the bag the game server sent is listed, a weapon is equipped into the
 // loadout (the server puts it in the slot, the list marks it equipped) and equipping it again is refused; the vest
-// and helmet that the loadout panel offers to buy where none is owned are those of the tables.
+// and helmet that the loadout panel offers to buy where none is owned are those of the tables; a drone is made from a
+// blueprint and its parts (the server takes them and adds the drone), and a second one is refused for want of parts.
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -84,6 +85,58 @@ namespace Tests.Start
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			Assert.Equal(4009001, RecommendConfig.VestItemId);
 			Assert.Equal(4009002, RecommendConfig.HelmetItemId);
+		}
+	
+		static string Label(Transform root, string path)
+		{
+			return root.Find(path).GetComponent<UILabel>().text;
+		}
+
+		[Fact]
+		public void ADroneIsMadeFromABlueprintOnceThenThePartsAreShort()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Servers.Account account = GameStart.Game.Account;
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "no main menu");
+			GameStart.Press(MainMenuFixture.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/BarGrid/UAVButton").gameObject);
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinUAV) != null), "no drone window");
+			Transform uav = MainMenuFixture.Shown(HudType.WinUAV).transform;
+			Func<UIUAVItemSkill> blueprint = delegate
+			{
+				foreach (UIUAVItemSkill item in uav.GetComponentsInChildren<UIUAVItemSkill>())
+					if (item.data != null && item.data.ItemId == 8009001)
+						return item;
+				return null;
+			};
+			// The drone list is set up a frame after the window opens (its quality tabs then exist).
+			Assert.True(RunUntil(() => uav.Find("Manager/TabPanel/Grid").childCount > 0), "the drone list is not set up");
+			GameStart.Press(uav.Find("Manager/Menus/1").gameObject);
+			Assert.True(RunUntil(() => blueprint() != null), "the blueprints are not listed");
+			GameStart.Press(blueprint().transform.Find("Button").gameObject);
+			Assert.True(RunUntil(() => uav.Find("MakePanel") != null && uav.Find("MakePanel").gameObject.activeSelf), "no make panel");
+			Assert.Equal("3/2", Label(uav, "MakePanel/Materials/1/Count"));
+
+			GameStart.Press(uav.Find("MakePanel/ConfirmBtn").gameObject);
+			Assert.True(RunUntil(() => uav.Find("MakeResult") != null && uav.Find("MakeResult").gameObject.activeSelf), "no drone made");
+			Assert.Equal("Strike", Label(uav, "MakeResult/Grid/Template(Clone)/Skill"));
+			Assert.Equal(1, account.Props[8009001]);
+			Assert.Equal(1, account.Props[8009002]);
+			Assert.Contains(7009001, account.Equips.Values);
+			Assert.Equal("x1", Label(blueprint().transform, "Count"));
+
+			// One part is left of the two a drone needs: the panel says so and sends nothing.
+			GameStart.Press(uav.Find("MakeResult/CloseBtn").gameObject);
+			GameStart.Press(blueprint().transform.Find("Button").gameObject);
+			Assert.True(RunUntil(() => Label(uav, "MakePanel/Materials/1/Count") == "1/2"), "the parts are not counted again");
+			Assert.False(uav.Find("MakePanel/ConfirmBtn").GetComponent<UIButton>().isEnabled);
+			GameStart.Press(uav.Find("MakePanel/ConfirmBtn").gameObject);
+			EngineHost.RunUntil(() => false, 300);
+			Assert.Equal(1, account.Props[8009001]);
+			Assert.Equal(1, account.Props[8009002]);
+
+			GameStart.Press(uav.Find("MakePanel/CloseBtn").gameObject);
+			GameStart.Press(MainMenuFixture.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
 		}
 	}
 }
