@@ -1,8 +1,7 @@
-// Stand-in for the game's TCP game server, the warehouse part: the bag sent at the login (7206 for each weapon, skin or
-// drone the account holds), the loadout (7302: groups 0 to 6 of seven slots, group 7 of five; slot id = group * 7 +
-// place) and the warehouse's screening tabs (7902, menu group 101); and equipping (7303): the item goes into the slot
-// (and out of any other slot of that group), the loadout is sent again (7302) and 7304 tells the result (0 done,
-// 3 no such slot, 5 already in that slot, 6 no such item). The drones: the blueprints and parts in the props (7222 at
+// Stand-in for the game's TCP game server, the warehouse part: a second rifle in the bag and the warehouse's screening
+// tabs (7902, menu group 101) sent at the login, and equipping (7303): the item goes into the slot of the role's
+// loadouts (slot id = group * 7 + place; out of any other slot of that group), the loadouts are sent again (7302) and
+// 7304 tells the result (0 done, 3 no such slot, 5 already in that slot, 6 no such item). The drones: the blueprints and parts in the props (7222 at
 // the login), and making drones from a blueprint (7127): the blueprint and its parts go out of the props (7222), the
 // drones come into the bag (7206) and 7128 tells the result (0 made, 1 no such blueprint or not enough of it, 2 not
 // enough parts).
@@ -13,29 +12,17 @@ namespace Servers
 {
 	public sealed partial class Account
 	{
-		// The weapons, skins and drones in the bag: server id, table id.
-		public readonly SortedDictionary<int, int> Equips = new SortedDictionary<int, int> { { 9001, 1010101 }, { 9002, 2010101 } };
-
 		// The drone blueprints and parts have been put into the props (at the first login).
 		public bool UavPropsGiven;
 
 		// The next server id of a drone made.
 		public int NextUavId = 9101;
-
-		// The loadout: slot id, server id of the item in it (0 empty). The knife starts in group 0.
-		public readonly int[] Slots = NewSlots();
-
-		static int[] NewSlots()
-		{
-			int[] slots = new int[7 * 7 + 5];
-			slots[2] = 9002;
-			return slots;
-		}
 	}
 
 	public sealed partial class GameServer
 	{
 		const int WarehouseMenuGroup = 101;
+		const int SecondRifle = 9001, Rifle = 1010101;
 		const int GuardBlueprint = 8009001, DroneParts = 8009002, Guard = 7009001;
 
 		// The blueprints the server knows: blueprint, parts, parts needed for one drone, the drone made.
@@ -44,9 +31,9 @@ namespace Servers
 		[AtLogin]
 		void WarehouseBag(NetworkStream stream)
 		{
-			foreach (KeyValuePair<int, int> e in Account.Equips)
-				Send(stream, EquipFrame(e.Key, e.Value));
-			Send(stream, LoadoutFrame());
+			if (Owned(SecondRifle) == 0)
+				Account.Equips.Add(new[] { SecondRifle, Rifle });
+			Send(stream, EquipFrame(SecondRifle, Rifle));
 			// The screening tabs: all the weapons, then the rifles (subclass 1) and the melee weapons (subclass 3).
 			string[,] menus = { { "All", "101" }, { "Rifles", "1" }, { "Melee", "3" } };
 			for (int i = 0; i < menus.GetLength(0); i++)
@@ -109,7 +96,7 @@ namespace Servers
 			for (int i = 0; i < count; i++)
 			{
 				int serverId = Account.NextUavId++;
-				Account.Equips[serverId] = recipe[3];
+				Account.Equips.Add(new[] { serverId, recipe[3] });
 				Send(stream, EquipFrame(serverId, recipe[3]));
 				made.Int(recipe[3]).Int(1).Int(0).Int(0).Int(0);
 			}
@@ -127,11 +114,23 @@ namespace Servers
 				.Int(0).Int(0).Int(0);      // skills open, sort time, sort value
 		}
 
+		// The table id of the thing the role owns with that server id, 0 if none.
+		int Owned(int serverId)
+		{
+			foreach (int[] equip in Account.Equips)
+			{
+				if (equip[0] == serverId)
+					return equip[1];
+			}
+			return 0;
+		}
+
 		FrameWriter LoadoutFrame()
 		{
 			FrameWriter frame = new FrameWriter(7302).Int(Account.UserId);
-			foreach (int serverId in Account.Slots)
-				frame.Int(serverId);
+			foreach (int[] group in Account.Loadouts)
+				foreach (int serverId in group)
+					frame.Int(serverId);
 			return frame;
 		}
 
@@ -142,21 +141,21 @@ namespace Servers
 			int slot = frame.Int();
 			int serverId = frame.Int();
 			int error = 0;
-			if (!Account.Equips.ContainsKey(serverId))
+			int[] group = slot >= 0 && slot / 7 < Account.Loadouts.Length ? Account.Loadouts[slot / 7] : null;
+			if (Owned(serverId) == 0)
 				error = 6;
-			else if (slot < 0 || slot >= Account.Slots.Length)
+			else if (group == null || slot % 7 >= group.Length)
 				error = 3;
-			else if (Account.Slots[slot] == serverId)
+			else if (group[slot % 7] == serverId)
 				error = 5;
 			else
 			{
-				int first = slot / 7 * 7;
-				for (int i = first; i < first + 7 && i < Account.Slots.Length; i++)
+				for (int i = 0; i < group.Length; i++)
 				{
-					if (Account.Slots[i] == serverId)
-						Account.Slots[i] = 0;
+					if (group[i] == serverId)
+						group[i] = 0;
 				}
-				Account.Slots[slot] = serverId;
+				group[slot % 7] = serverId;
 				Send(stream, LoadoutFrame());
 			}
 			Send(stream, new FrameWriter(7304).Int(Account.UserId).Int(error).Int(slot).Int(serverId));

@@ -51,10 +51,10 @@ namespace Tests.Start
 		public void TheBagIsListedAndARifleIsEquippedOnce()
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
-			int[] slots = GameStart.Game.Account.Slots;
+			int[] group = GameStart.Game.Account.Loadouts[0];
 			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "no main menu");
 			GameStart.Press(MainMenuFixture.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/BarGrid/WarehouseButton").gameObject);
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.NewWinWarehouse) != null && Item(9001) != null && Item(9002) != null),
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.NewWinWarehouse) != null && Item(9001) != null && Item(1) != null),
 				"the bag is not listed");
 			// The loadout panel opens on its first group.
 			WeaponsPanel loadout = MainMenuFixture.Shown(HudType.NewWinWarehouse).GetComponentInChildren<WeaponsPanel>();
@@ -62,18 +62,18 @@ namespace Tests.Start
 			UIWarehouseDetailsItem rifle = Item(9001);
 			Assert.Equal("[009cff]M4[-]", rifle.GoodsName.text);
 			Assert.False(Equipped(rifle));
-			Assert.True(Equipped(Item(9002)));
+			Assert.True(Equipped(Item(1)));
 
 			GameStart.Press(rifle.btncolor.gameObject);
 			Assert.True(RunUntil(() => Equipped(rifle)), "the rifle is not marked equipped");
-			Assert.Equal(9001, slots[0]);
-			Assert.Equal(9002, slots[2]);
+			Assert.Equal(9001, group[0]);
+			Assert.False(Equipped(Item(1)));
 
 			// Equipping it again into the same slot is refused (5) and the loadout stays.
 			GameStart.Press(rifle.btncolor.gameObject);
 			EngineHost.RunUntil(() => false, 300);
 			Assert.True(Equipped(rifle));
-			Assert.Equal(9001, slots[0]);
+			Assert.Equal(9001, group[0]);
 
 			GameStart.Press(MainMenuFixture.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
 			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
@@ -121,7 +121,7 @@ namespace Tests.Start
 			Assert.Equal("Strike", Label(uav, "MakeResult/Grid/Template(Clone)/Skill"));
 			Assert.Equal(1, account.Props[8009001]);
 			Assert.Equal(1, account.Props[8009002]);
-			Assert.Contains(7009001, account.Equips.Values);
+			Assert.Contains(account.Equips, e => e[1] == 7009001);
 			Assert.Equal("x1", Label(blueprint().transform, "Count"));
 
 			// One part is left of the two a drone needs: the panel says so and sends nothing.
