@@ -1,5 +1,7 @@
 // The shop's jobs from the main menu: the goods the game server sells are listed, one is bought (the gold goes down,
-// the item is in the bag) and one costs more gold than the player has (the tip says so, nothing changes).
+// the item is in the bag) and one costs more gold than the player has (the tip says so, nothing changes); a price in
+// diamonds lists the player's cash coupon, and using it sends the purchase with the coupon off the price. The slot
+// machine's free pull of the day shows the diamonds drawn; a second pull is refused.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -29,11 +31,17 @@ namespace Tests.Start
 			}, 3000);
 		}
 
+		// The main menu's button at the path.
+		static GameObject MenuButton(string path)
+		{
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "no main menu");
+			return MainMenuFixture.Shown(HudType.WinMainMenu).transform.Find(path).gameObject;
+		}
+
 		// The shop opened from the main menu's bar, its goods listed.
 		static UIShopManager OpenShop()
 		{
-			UIBaseWindow menu = MainMenuFixture.Shown(HudType.WinMainMenu);
-			GameStart.Press(menu.transform.Find("Root/BarPanel/BarGrid/ShopButton").gameObject);
+			GameStart.Press(MenuButton("Root/BarPanel/BarGrid/ShopButton"));
 			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.NewWinShop) != null && Goods(8001) != null), "no goods in the shop");
 			return (UIShopManager)MainMenuFixture.Shown(HudType.NewWinShop);
 		}
@@ -54,13 +62,13 @@ namespace Tests.Start
 			return null;
 		}
 
-		// Taps the goods, then the buy button of its first price.
-		static void Buy(UIShopManager shop, int shopId)
+		// Taps the goods, then the buy button of one of its prices.
+		static void Buy(UIShopManager shop, int shopId, int price = 0)
 		{
 			GameStart.Press(Goods(shopId).gameObject);
 			UIDetailsPanel details = shop.UIShopRightPanel.UIDetailsPanel;
 			Assert.True(details.gameObject.activeInHierarchy, "no details of goods " + shopId);
-			GameStart.Press(details.GetComponentsInChildren<BuyPriceItem>()[0].btn.gameObject);
+			GameStart.Press(details.GetComponentsInChildren<BuyPriceItem>()[price].btn.gameObject);
 		}
 
 		[Fact]
@@ -95,6 +103,54 @@ namespace Tests.Start
 			Assert.Null(ServerItemData.Inst().GetPropItemData(6000001));
 			GameStart.Press(((TipDefualt)tip.win).btn);
 			Return();
+		}
+
+		[Fact]
+		public void ACashCouponTheWindowListsIsUsedForAPriceInDiamonds()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			GameStart.Game.Account.Diamonds = 30;
+			UIShopManager shop = OpenShop();
+
+			Buy(shop, 8001, 1);
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.winCashCoupon) != null), "no coupon window");
+			UIBaseWindow coupons = MainMenuFixture.Shown(HudType.winCashCoupon);
+			Transform coupon = coupons.transform.Find("Grid").GetChild(0);
+			Assert.Equal("Diamond Coupon", coupon.Find("Name").GetComponent<UILabel>().text);
+			GameStart.Press(coupon.Find("UseBtn").gameObject);
+			Assert.True(RunUntil(() => ServerEquipData.Inst().GetCashCouponList().Count == 0), "the coupon was not used");
+			Assert.Equal(15, GameStart.Game.Account.Diamonds);
+			Assert.Equal(15, GameProData.Inst().player.me.gameIngot);
+			Assert.Null(MainMenuFixture.Shown(HudType.winCashCoupon));
+			GameStart.Press(shop.UIShopRightPanel.UIDetailsPanel.btnReturn);
+			Return();
+		}
+
+		[Fact]
+		public void TheSlotMachinesPullOfTheDayDrawsDiamondsOnce()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			int diamonds = GameStart.Game.Account.Diamonds;
+			GameStart.Press(MenuButton("Root/RightPanel/SlotMachineBtn"));
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinSlotMachine) != null), "no slot machine");
+			WinSlotMachine slot = (WinSlotMachine)MainMenuFixture.Shown(HudType.WinSlotMachine);
+
+			Assert.True(RunUntil(() => slot.descLbl.text.Length > 0), "the slot machine did not start");
+			GameStart.Press(slot.SlotButton);
+			TipSystem.Elem tip = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DEFAULT);
+			Assert.True(EngineHost.RunUntil(() => { Thread.Sleep(2); return tip.win.gameObject.activeInHierarchy; }, 12000), "no result");
+			int drawn = GameStart.Game.Account.Diamonds - diamonds;
+			Assert.InRange(drawn, 10, 100);
+			Assert.Equal(GameStart.Game.Account.Diamonds, GameProData.Inst().player.me.gameIngot);
+			for (int reel = 0; reel < 5; reel++)
+				Assert.Equal("num" + (drawn / (int)Math.Pow(10, reel) % 10), slot.UITextureNum[reel].mainTexture.name);
+			GameStart.Press(((TipDefualt)tip.win).btn);
+
+			GameStart.Press(slot.SlotButton);
+			Assert.Equal(LanguageManager.GetText("WINSLOTMACHINE_TIPS_01"), slot.descLbl.text);
+			Assert.Equal(diamonds + drawn, GameStart.Game.Account.Diamonds);
+			GameStart.Press(slot.CloseButton);
+			Assert.Null(MainMenuFixture.Shown(HudType.WinSlotMachine));
 		}
 	}
 }
