@@ -4,7 +4,8 @@
 // 7304 tells the result (0 done, 3 no such slot, 5 already in that slot, 6 no such item). The drones: the blueprints and parts in the props (7222 at
 // the login), and making drones from a blueprint (7127): the blueprint and its parts go out of the props (7222), the
 // drones come into the bag (7206) and 7128 tells the result (0 made, 1 no such blueprint or not enough of it, 2 not
-// enough parts).
+// enough parts); merging skill stones (7131): three of a stone make one of the next (7222 for both, then 7132: 0 made,
+// 2 not enough stones).
 using System.Collections.Generic;
 using System.Net.Sockets;
 
@@ -24,6 +25,7 @@ namespace Servers
 		const int WarehouseMenuGroup = 101;
 		const int SecondRifle = 9001, Rifle = 1010101;
 		const int GuardBlueprint = 8009001, DroneParts = 8009002, Guard = 7009001;
+		const int StrikeStone = 8009011, StrikeStoneII = 8009012, StonesMerged = 3;
 
 		// The blueprints the server knows: blueprint, parts, parts needed for one drone, the drone made.
 		static readonly int[][] Blueprints = { new[] { GuardBlueprint, DroneParts, 2, Guard } };
@@ -51,8 +53,9 @@ namespace Servers
 				Account.UavPropsGiven = true;
 				Account.Props[GuardBlueprint] = 2;
 				Account.Props[DroneParts] = 3;
+				Account.Props[StrikeStone] = 4;
 			}
-			foreach (int id in new[] { GuardBlueprint, DroneParts })
+			foreach (int id in new[] { GuardBlueprint, DroneParts, StrikeStone })
 				Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(id).Int(Account.Props[id]));
 		}
 
@@ -101,6 +104,25 @@ namespace Servers
 				made.Int(recipe[3]).Int(1).Int(0).Int(0).Int(0);
 			}
 			Send(stream, made);
+		}
+
+		[Answers(7131)]
+		void UavStoneMerge(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int stone = frame.Int();
+			int count = frame.Int();
+			int error = stone != StrikeStone || count < 1 || PropCount(stone) < StonesMerged * count ? 2 : 0;
+			Say(string.Format("7131 merge {0} times stone {1}: {2}", count, stone, error));
+			if (error == 0)
+			{
+				Account.Props[stone] -= StonesMerged * count;
+				Account.Props[StrikeStoneII] = PropCount(StrikeStoneII) + count;
+				foreach (int id in new[] { stone, StrikeStoneII })
+					Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(id).Int(Account.Props[id]));
+			}
+			Send(stream, new FrameWriter(7132).Int(Account.UserId).Int(error).Int(stone).Int(error == 0 ? StonesMerged * count : 0)
+				.Int(StrikeStoneII).Int(error == 0 ? count : 0));
 		}
 
 		FrameWriter EquipFrame(int serverId, int xmlId)

@@ -1,7 +1,8 @@
 // The warehouse's jobs from the main menu: the bag the game server sent is listed, a weapon is equipped into the
 // loadout (the server puts it in the slot, the list marks it equipped) and equipping it again is refused; the vest
 // and helmet that the loadout panel offers to buy where none is owned are those of the tables; a drone is made from a
-// blueprint and its parts (the server takes them and adds the drone), and a second one is refused for want of parts.
+// blueprint and its parts (the server takes them and adds the drone), and a second one is refused for want of parts;
+// three skill stones are merged into one of the next kind, and the one left is too few to merge again.
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -92,25 +93,40 @@ namespace Tests.Start
 			return root.Find(path).GetComponent<UILabel>().text;
 		}
 
+		// The drone window opened from the main menu, its list showing the props of that menu (1 blueprints, 2 skill stones).
+		static Transform OpenDrones(int menu)
+		{
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "no main menu");
+			GameStart.Press(MainMenuFixture.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/BarGrid/UAVButton").gameObject);
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinUAV) != null), "no drone window");
+			Transform uav = MainMenuFixture.Shown(HudType.WinUAV).transform;
+			// The drone list is set up a frame after the window opens (its quality tabs then exist).
+			Assert.True(RunUntil(() => uav.Find("Manager/TabPanel/Grid").childCount > 0), "the drone list is not set up");
+			GameStart.Press(uav.Find("Manager/Menus/" + menu).gameObject);
+			return uav;
+		}
+
+		static UIUAVItemSkill Prop(Transform uav, int itemId)
+		{
+			foreach (UIUAVItemSkill item in uav.GetComponentsInChildren<UIUAVItemSkill>())
+				if (item.data != null && item.data.ItemId == itemId)
+					return item;
+			return null;
+		}
+
+		static void LeaveDrones()
+		{
+			GameStart.Press(MainMenuFixture.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+		}
+
 		[Fact]
 		public void ADroneIsMadeFromABlueprintOnceThenThePartsAreShort()
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			Servers.Account account = GameStart.Game.Account;
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "no main menu");
-			GameStart.Press(MainMenuFixture.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/BarGrid/UAVButton").gameObject);
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinUAV) != null), "no drone window");
-			Transform uav = MainMenuFixture.Shown(HudType.WinUAV).transform;
-			Func<UIUAVItemSkill> blueprint = delegate
-			{
-				foreach (UIUAVItemSkill item in uav.GetComponentsInChildren<UIUAVItemSkill>())
-					if (item.data != null && item.data.ItemId == 8009001)
-						return item;
-				return null;
-			};
-			// The drone list is set up a frame after the window opens (its quality tabs then exist).
-			Assert.True(RunUntil(() => uav.Find("Manager/TabPanel/Grid").childCount > 0), "the drone list is not set up");
-			GameStart.Press(uav.Find("Manager/Menus/1").gameObject);
+			Transform uav = OpenDrones(1);
+			Func<UIUAVItemSkill> blueprint = () => Prop(uav, 8009001);
 			Assert.True(RunUntil(() => blueprint() != null), "the blueprints are not listed");
 			GameStart.Press(blueprint().transform.Find("Button").gameObject);
 			Assert.True(RunUntil(() => uav.Find("MakePanel") != null && uav.Find("MakePanel").gameObject.activeSelf), "no make panel");
@@ -135,8 +151,35 @@ namespace Tests.Start
 			Assert.Equal(1, account.Props[8009002]);
 
 			GameStart.Press(uav.Find("MakePanel/CloseBtn").gameObject);
-			GameStart.Press(MainMenuFixture.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+			LeaveDrones();
+		}
+
+		[Fact]
+		public void ThreeSkillStonesMergeIntoOneOfTheNextKindOnce()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Servers.Account account = GameStart.Game.Account;
+			Transform uav = OpenDrones(2);
+			Assert.True(RunUntil(() => Prop(uav, 8009011) != null), "the skill stones are not listed");
+			Assert.Equal("x4", Label(Prop(uav, 8009011).transform, "Count"));
+			GameStart.Press(Prop(uav, 8009011).transform.Find("Button").gameObject);
+			Assert.True(RunUntil(() => uav.Find("SynthesisPanel") != null && uav.Find("SynthesisPanel").gameObject.activeSelf), "no merge panel");
+
+			GameStart.Press(uav.Find("SynthesisPanel/ConfirmBtn").gameObject);
+			Assert.True(RunUntil(() => Prop(uav, 8009012) != null), "no stone of the next kind");
+			Assert.Equal("x1", Label(Prop(uav, 8009012).transform, "Count"));
+			Assert.Equal("x1", Label(Prop(uav, 8009011).transform, "Count"));
+			Assert.Equal(1, account.Props[8009011]);
+			Assert.Equal(1, account.Props[8009012]);
+
+			// One stone is left of the three a merge needs: nothing is sent.
+			GameStart.Press(uav.Find("SynthesisPanel/ConfirmBtn").gameObject);
+			EngineHost.RunUntil(() => false, 300);
+			Assert.Equal(1, account.Props[8009011]);
+			Assert.Equal(1, account.Props[8009012]);
+
+			GameStart.Press(uav.Find("SynthesisPanel/CloseBtn").gameObject);
+			LeaveDrones();
 		}
 	}
 }
