@@ -19,10 +19,13 @@ public enum WeaponType
     Gift = 11, // 礼包
     portrait = 12,  // 肖像
     fightItem = 13,   //战斗道具
-    primary,
-    secondary,
-    Knife,
-    Jetpack,
+    /// <summary>
+    /// Weapon kinds compared with a weaponsoft: the values of WponSoft.Main, Secondary and Melee.
+    /// </summary>
+    primary = 1,
+    secondary = 2,
+    Knife = 3,
+    Jetpack = 17,
     Parachute,
     Equip_MakingFire,
 }

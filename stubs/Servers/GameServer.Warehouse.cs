@@ -1,4 +1,4 @@
-// Stand-in for the game's TCP game server, the warehouse part: a second rifle in the bag and the warehouse's screening
+// Stand-in for the game's TCP game server, the warehouse part: three more rifles in the bag and the warehouse's screening
 // tabs (7902, menu group 101) sent at the login, and equipping (7303): the item goes into the slot of the role's
 // loadouts (slot id = group * 7 + place; out of any other slot of that group), the loadouts are sent again (7302) and
 // 7304 tells the result (0 done, 3 no such slot, 5 already in that slot, 6 no such item). The drones: the blueprints and parts in the props (7222 at
@@ -23,7 +23,8 @@ namespace Servers
 	public sealed partial class GameServer
 	{
 		const int WarehouseMenuGroup = 101;
-		const int SecondRifle = 9001, Rifle = 1010101;
+		// More rifles in the bag: server id, table id (a second M4, an AK and a better AK to compare).
+		static readonly int[][] MoreRifles = { new[] { 9001, 1010101 }, new[] { 9002, 1009001 }, new[] { 9003, 1009002 } };
 		const int GuardBlueprint = 8009001, DroneParts = 8009002, Guard = 7009001;
 		const int StrikeStone = 8009011, StrikeStoneII = 8009012, StonesMerged = 3;
 
@@ -33,9 +34,12 @@ namespace Servers
 		[AtLogin]
 		void WarehouseBag(NetworkStream stream)
 		{
-			if (Owned(SecondRifle) == 0)
-				Account.Equips.Add(new[] { SecondRifle, Rifle });
-			Send(stream, EquipFrame(SecondRifle, Rifle));
+			foreach (int[] rifle in MoreRifles)
+			{
+				if (Owned(rifle[0]) == 0)
+					Account.Equips.Add(rifle);
+				Send(stream, EquipFrame(rifle[0], rifle[1]));
+			}
 			// The screening tabs: all the weapons, then the rifles (subclass 1) and the melee weapons (subclass 3).
 			string[,] menus = { { "All", "101" }, { "Rifles", "1" }, { "Melee", "3" } };
 			for (int i = 0; i < menus.GetLength(0); i++)

@@ -1,5 +1,6 @@
 // The warehouse's jobs from the main menu: the bag the game server sent is listed, a weapon is equipped into the
-// loadout (the server puts it in the slot, the list marks it equipped) and equipping it again is refused; the vest
+// loadout (the server puts it in the slot, the list marks it equipped) and equipping it again is refused; a rifle's
+// details compare it with a better one of the bag, row by row; the vest
 // and helmet that the loadout panel offers to buy where none is owned are those of the tables; a drone is made from a
 // blueprint and its parts (the server takes them and adds the drone), and a second one is refused for want of parts;
 // three skill stones are merged into one of the next kind, and the one left is too few to merge again.
@@ -31,10 +32,9 @@ namespace Tests.Start
 			}, 3000);
 		}
 
-		static UIWarehouseDetailsItem Item(int serverId)
+		static UIWarehouseDetailsItem Item(int serverId, HudType window = HudType.NewWinWarehouse)
 		{
-			UIBaseWindow warehouse = MainMenuFixture.Shown(HudType.NewWinWarehouse);
-			foreach (UIWarehouseDetailsItem item in warehouse.GetComponentsInChildren<UIWarehouseDetailsItem>())
+			foreach (UIWarehouseDetailsItem item in MainMenuFixture.Shown(window).GetComponentsInChildren<UIWarehouseDetailsItem>())
 			{
 				CSEquipData data = item.basedata as CSEquipData;
 				if (data != null && data.ServerId == serverId)
@@ -78,6 +78,41 @@ namespace Tests.Start
 
 			GameStart.Press(MainMenuFixture.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
 			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+		}
+
+		[Fact]
+		public void ARiflesDetailsCompareItWithABetterOne()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "no main menu");
+			GameStart.Press(MainMenuFixture.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/BarGrid/WarehouseButton").gameObject);
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.NewWinWarehouse) != null && Item(9002) != null), "the bag is not listed");
+			GameStart.Press(Item(9002).gameObject);
+			UIDetailsPanel details = null;
+			Assert.True(RunUntil(() => (details = MainMenuFixture.Shown(HudType.NewWinWarehouse).GetComponentInChildren<UIDetailsPanel>()) != null),
+				"no details");
+			Assert.Equal("[009cff]AK[-]", details.TitleLabel.text);
+			Assert.Equal("31", Label(details.transform, "Root/attributePart/Attributes/0/Value"));
+
+			// The compare button takes taps once the attribute part has started.
+			GameObject contrast = details.transform.Find("Root/attributePart/ContrastBtn").gameObject;
+			Assert.True(RunUntil(() => contrast.GetComponent<UIEventListener>() != null), "the compare button takes no taps");
+			GameStart.Press(contrast);
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.UIContrastPanel) != null && Item(9003, HudType.UIContrastPanel) != null),
+				"no rifles to compare");
+			Transform compare = MainMenuFixture.Shown(HudType.UIContrastPanel).transform;
+			GameStart.Press(Item(9003, HudType.UIContrastPanel).gameObject);
+			Assert.True(RunUntil(() => compare.Find("Attributes/Weapons/Down").gameObject.activeSelf), "nothing compared");
+			Assert.Equal("[d700ff]AK Gold[-]", Label(compare, "Attributes/Weapons/Down/Title"));
+			Assert.Equal("41", Label(compare, "Attributes/Weapons/Down/Attributes/0/Value"));
+			// The AK's damage is lower (arrow down), the AK Gold's higher (arrow up).
+			Assert.Equal("comm_1_arrow_dj_005", compare.Find("Attributes/Weapons/Up/Attributes/0/Arrow").GetComponent<UISprite>().spriteName);
+			Assert.Equal("comm_1_arrow_dj_004", compare.Find("Attributes/Weapons/Down/Attributes/0/Arrow").GetComponent<UISprite>().spriteName);
+
+			GameStart.Press(compare.Find("CloseBtn").gameObject);
+			GameStart.Press(details.btnReturn);
+			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.UIContrastPanel) == null && !details.gameObject.activeSelf), "the details stay");
+			LeaveDrones();
 		}
 
 		[Fact]
