@@ -112,7 +112,7 @@ namespace Tests.Start
 			GameStart.Press(compare.Find("CloseBtn").gameObject);
 			GameStart.Press(details.btnReturn);
 			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.UIContrastPanel) == null && !details.gameObject.activeSelf), "the details stay");
-			LeaveDrones();
+			ReturnToMainMenu();
 		}
 
 		[Fact]
@@ -149,7 +149,7 @@ namespace Tests.Start
 			return null;
 		}
 
-		static void LeaveDrones()
+		static void ReturnToMainMenu()
 		{
 			GameStart.Press(MainMenuFixture.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
 			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
@@ -186,7 +186,7 @@ namespace Tests.Start
 			Assert.Equal(1, account.Props[8009002]);
 
 			GameStart.Press(uav.Find("MakePanel/CloseBtn").gameObject);
-			LeaveDrones();
+			ReturnToMainMenu();
 		}
 
 		[Fact]
@@ -214,7 +214,7 @@ namespace Tests.Start
 			Assert.Equal(1, account.Props[8009012]);
 
 			GameStart.Press(uav.Find("SynthesisPanel/CloseBtn").gameObject);
-			LeaveDrones();
+			ReturnToMainMenu();
 		}
 	}
 }
