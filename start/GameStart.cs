@@ -113,6 +113,20 @@ namespace Start
 			get { return AppStartManager.Inst == null ? (AppState?)null : AppStartManager.Inst.state; }
 		}
 
+		// The start flow has finished in level MainMenu and the top bar and the main menu are shown.
+		public static bool InMainMenu()
+		{
+			return State == AppState.TotalFinish && Application.loadedLevelName == "MainMenu"
+				&& Shown(HudType.Hud_TopBar) != null && Shown(HudType.WinMainMenu) != null;
+		}
+
+		// The window of that type, where it is shown.
+		public static UIBaseWindow Shown(HudType window)
+		{
+			UIBaseWindow w = UIManager.GetInstance().GetGameWindow(window);
+			return w != null && w.gameObject.activeInHierarchy ? w : null;
+		}
+
 		// The login UI's button with that name, where it is shown.
 		public static GameObject ShownButton(string name)
 		{
@@ -135,13 +149,16 @@ namespace Start
 			return null;
 		}
 
-		// The player's next tap on the login UI on the way in: the first server where the list shows, else Join where it
-		// shows. True once Join is pressed.
+		// The player's next tap on the way in: the announcement's OK where the notice shows it, then on the login UI the
+		// first server where the list shows, else Join where it shows. True once Join is pressed.
 		public static bool TapToJoin()
 		{
+			Transform notice = TipSystem.Inst != null ? TipSystem.Inst.transform.Find("Announcement/Root/OKButton") : null;
 			GameObject server = FirstServer();
 			GameObject join = ShownButton("BtnJoin");
-			if (server != null)
+			if (notice != null && notice.gameObject.activeInHierarchy)
+				Press(notice.gameObject);
+			else if (server != null)
 				Press(server);
 			else if (join != null)
 				Press(join);
