@@ -47,8 +47,8 @@ namespace Tests.Start
 
 		static UIBaseWindow Opened(HudType window)
 		{
-			Assert.True(Until(() => MainMenuFixture.Shown(window) != null), window + " is not shown");
-			return MainMenuFixture.Shown(window);
+			Assert.True(Until(() => GameStart.Shown(window) != null), window + " is not shown");
+			return GameStart.Shown(window);
 		}
 
 		// The top bar's return button, as the player leaves a window for the menu.
@@ -117,7 +117,7 @@ namespace Tests.Start
 			Assert.Equal(rival.Pvp[3].ToString(), Text(profile, "Root/PVPWinTimes"));
 
 			Tap("UIRoot/UIPopUpWindowRoot/OtherPlayerInfo/Root/JoinBtn");
-			Assert.True(Until(() => MainMenuFixture.Shown(HudType.OtherPlayerInfo) == null), "the profile stays open");
+			Assert.True(Until(() => GameStart.Shown(HudType.OtherPlayerInfo) == null), "the profile stays open");
 		}
 	
 		static UIBaseWindow OpenMyProfile()
@@ -236,9 +236,9 @@ namespace Tests.Start
 			Assert.True(Until(() => InfoQueue.I.infos.Count > 0), "no answer shown");
 			Assert.Equal(LanguageManager.GetText(LanguageKey.VR_TIP_ACTIVEVRFAIL), InfoQueue.I.infos.Peek());
 			Assert.False(GameProData.Inst().player.me.activeVR);
-			Assert.NotNull(MainMenuFixture.Shown(HudType.winActivationcode));
+			Assert.NotNull(GameStart.Shown(HudType.winActivationcode));
 			Tap("UIRoot/UIPopUpWindowRoot/winActivationcode/CancelBtn");
-			Assert.Null(MainMenuFixture.Shown(HudType.winActivationcode));
+			Assert.Null(GameStart.Shown(HudType.winActivationcode));
 		}
 	
 		[Fact]

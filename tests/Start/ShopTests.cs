@@ -37,28 +37,28 @@ namespace Tests.Start
 		// The main menu's button at the path.
 		static GameObject MenuButton(string path)
 		{
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "no main menu");
-			return MainMenuFixture.Shown(HudType.WinMainMenu).transform.Find(path).gameObject;
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "no main menu");
+			return GameStart.Shown(HudType.WinMainMenu).transform.Find(path).gameObject;
 		}
 
 		// The shop opened from the main menu's bar, its goods listed.
 		static UIShopManager OpenShop()
 		{
-			GameStart.Press(MenuButton("Root/BarPanel/BarGrid/ShopButton"));
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.NewWinShop) != null && Goods(8001) != null), "no goods in the shop");
-			return (UIShopManager)MainMenuFixture.Shown(HudType.NewWinShop);
+			GameStart.Press(MenuButton("Root/BarPanel/Grid/ShopButton"));
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.NewWinShop) != null && Goods(8001) != null), "no goods in the shop");
+			return (UIShopManager)GameStart.Shown(HudType.NewWinShop);
 		}
 
 		// The top bar's return, back to the main menu.
 		static void Return()
 		{
-			GameStart.Press(MainMenuFixture.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
 		}
 
 		static UIShopDetailsItem Goods(int shopId)
 		{
-			UIBaseWindow shop = MainMenuFixture.Shown(HudType.NewWinShop);
+			UIBaseWindow shop = GameStart.Shown(HudType.NewWinShop);
 			foreach (UIShopDetailsItem item in shop.GetComponentsInChildren<UIShopDetailsItem>())
 				if (item.shopdata != null && item.shopdata.ShopID == shopId)
 					return item;
@@ -116,15 +116,15 @@ namespace Tests.Start
 			UIShopManager shop = OpenShop();
 
 			Buy(shop, 8001, 1);
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.winCashCoupon) != null), "no coupon window");
-			UIBaseWindow coupons = MainMenuFixture.Shown(HudType.winCashCoupon);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.winCashCoupon) != null), "no coupon window");
+			UIBaseWindow coupons = GameStart.Shown(HudType.winCashCoupon);
 			Transform coupon = coupons.transform.Find("Grid").GetChild(0);
 			Assert.Equal("Diamond Coupon", coupon.Find("Name").GetComponent<UILabel>().text);
 			GameStart.Press(coupon.Find("UseBtn").gameObject);
 			Assert.True(RunUntil(() => ServerEquipData.Inst().GetCashCouponList().Count == 0), "the coupon was not used");
 			Assert.Equal(15, GameStart.Game.Account.Diamonds);
 			Assert.Equal(15, GameProData.Inst().player.me.gameIngot);
-			Assert.Null(MainMenuFixture.Shown(HudType.winCashCoupon));
+			Assert.Null(GameStart.Shown(HudType.winCashCoupon));
 			GameStart.Press(shop.UIShopRightPanel.UIDetailsPanel.btnReturn);
 			Return();
 		}
@@ -135,8 +135,8 @@ namespace Tests.Start
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			int diamonds = GameStart.Game.Account.Diamonds;
 			GameStart.Press(MenuButton("Root/RightPanel/SlotMachineBtn"));
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinSlotMachine) != null), "no slot machine");
-			WinSlotMachine slot = (WinSlotMachine)MainMenuFixture.Shown(HudType.WinSlotMachine);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinSlotMachine) != null), "no slot machine");
+			WinSlotMachine slot = (WinSlotMachine)GameStart.Shown(HudType.WinSlotMachine);
 
 			Assert.True(RunUntil(() => slot.descLbl.text.Length > 0), "the slot machine did not start");
 			GameStart.Press(slot.SlotButton);
@@ -153,7 +153,7 @@ namespace Tests.Start
 			Assert.Equal(LanguageManager.GetText("WINSLOTMACHINE_TIPS_01"), slot.descLbl.text);
 			Assert.Equal(diamonds + drawn, GameStart.Game.Account.Diamonds);
 			GameStart.Press(slot.CloseButton);
-			Assert.Null(MainMenuFixture.Shown(HudType.WinSlotMachine));
+			Assert.Null(GameStart.Shown(HudType.WinSlotMachine));
 		}
 
 		[Fact]
@@ -161,11 +161,11 @@ namespace Tests.Start
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			MenuButton("Root");
-			GameStart.Press(MainMenuFixture.Shown(HudType.Hud_TopBar).transform.Find("PlayerInfo/VipIcon").gameObject);
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.winVip) != null), "no VIP window");
-			GameStart.Press(((WinVipPanel)MainMenuFixture.Shown(HudType.winVip)).ExchangeBtn.gameObject);
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.ExchangeDPanel) != null), "no recharge window");
-			ExchangediamondPanel recharge = (ExchangediamondPanel)MainMenuFixture.Shown(HudType.ExchangeDPanel);
+			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("PlayerInfo/VipIcon").gameObject);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.winVip) != null), "no VIP window");
+			GameStart.Press(((WinVipPanel)GameStart.Shown(HudType.winVip)).ExchangeBtn.gameObject);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.ExchangeDPanel) != null), "no recharge window");
+			ExchangediamondPanel recharge = (ExchangediamondPanel)GameStart.Shown(HudType.ExchangeDPanel);
 			Assert.True(RunUntil(() => recharge.GetComponentsInChildren<ExchangediamondItem>()[0].ExchangeButton.GetComponent<UIEventListener>() != null), "no packs");
 			UILabel vipExp = recharge.VipDataPanel.valueLab;
 			string before = vipExp.text;
@@ -197,7 +197,7 @@ namespace Tests.Start
 				NativeSdk.Pays = null;
 			}
 			GameStart.Press(recharge.CloseBtn.gameObject);
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
 		}
 
 		[Fact]
@@ -205,9 +205,9 @@ namespace Tests.Start
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			MenuButton("Root");
-			GameStart.Press(MainMenuFixture.Shown(HudType.Hud_TopBar).transform.Find("PlayerInfo/VipIcon").gameObject);
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.winVip) != null), "no VIP window");
-			WinVipPanel vip = (WinVipPanel)MainMenuFixture.Shown(HudType.winVip);
+			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("PlayerInfo/VipIcon").gameObject);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.winVip) != null), "no VIP window");
+			WinVipPanel vip = (WinVipPanel)GameStart.Shown(HudType.winVip);
 
 			// VIP level 0: the activation is refused on the spot.
 			Assert.Equal(0, ProxyVip.Instance.CurVipLevel);
@@ -226,7 +226,7 @@ namespace Tests.Start
 			Assert.True(RunUntil(() => vip.DataPanel.ActivationRoot.activeSelf), "not activated");
 			Assert.Equal(diamonds - 1, GameStart.Game.Account.Diamonds);
 			GameStart.Press(vip.CloseBtn.gameObject);
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.winVip) == null), "the VIP window stays");
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.winVip) == null), "the VIP window stays");
 		}
 	}
 }

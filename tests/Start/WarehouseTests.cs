@@ -34,7 +34,7 @@ namespace Tests.Start
 
 		static UIWarehouseDetailsItem Item(int serverId, HudType window = HudType.NewWinWarehouse)
 		{
-			foreach (UIWarehouseDetailsItem item in MainMenuFixture.Shown(window).GetComponentsInChildren<UIWarehouseDetailsItem>())
+			foreach (UIWarehouseDetailsItem item in GameStart.Shown(window).GetComponentsInChildren<UIWarehouseDetailsItem>())
 			{
 				CSEquipData data = item.basedata as CSEquipData;
 				if (data != null && data.ServerId == serverId)
@@ -53,12 +53,12 @@ namespace Tests.Start
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			int[] group = GameStart.Game.Account.Loadouts[0];
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "no main menu");
-			GameStart.Press(MainMenuFixture.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/BarGrid/WarehouseButton").gameObject);
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.NewWinWarehouse) != null && Item(9001) != null && Item(1) != null),
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "no main menu");
+			GameStart.Press(GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/Grid/WarehouseButton").gameObject);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.NewWinWarehouse) != null && Item(9001) != null && Item(1) != null),
 				"the bag is not listed");
 			// The loadout panel opens on its first group.
-			WeaponsPanel loadout = MainMenuFixture.Shown(HudType.NewWinWarehouse).GetComponentInChildren<WeaponsPanel>();
+			WeaponsPanel loadout = GameStart.Shown(HudType.NewWinWarehouse).GetComponentInChildren<WeaponsPanel>();
 			Assert.True(RunUntil(() => loadout.curSelectTab == 0), "no group chosen");
 			UIWarehouseDetailsItem rifle = Item(9001);
 			Assert.Equal("[009cff]M4[-]", rifle.GoodsName.text);
@@ -76,20 +76,20 @@ namespace Tests.Start
 			Assert.True(Equipped(rifle));
 			Assert.Equal(9001, group[0]);
 
-			GameStart.Press(MainMenuFixture.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
 		}
 
 		[Fact]
 		public void ARiflesDetailsCompareItWithABetterOne()
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "no main menu");
-			GameStart.Press(MainMenuFixture.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/BarGrid/WarehouseButton").gameObject);
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.NewWinWarehouse) != null && Item(9002) != null), "the bag is not listed");
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "no main menu");
+			GameStart.Press(GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/Grid/WarehouseButton").gameObject);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.NewWinWarehouse) != null && Item(9002) != null), "the bag is not listed");
 			GameStart.Press(Item(9002).gameObject);
 			UIDetailsPanel details = null;
-			Assert.True(RunUntil(() => (details = MainMenuFixture.Shown(HudType.NewWinWarehouse).GetComponentInChildren<UIDetailsPanel>()) != null),
+			Assert.True(RunUntil(() => (details = GameStart.Shown(HudType.NewWinWarehouse).GetComponentInChildren<UIDetailsPanel>()) != null),
 				"no details");
 			Assert.Equal("[009cff]AK[-]", details.TitleLabel.text);
 			Assert.Equal("31", Label(details.transform, "Root/attributePart/Attributes/0/Value"));
@@ -98,9 +98,9 @@ namespace Tests.Start
 			GameObject contrast = details.transform.Find("Root/attributePart/ContrastBtn").gameObject;
 			Assert.True(RunUntil(() => contrast.GetComponent<UIEventListener>() != null), "the compare button takes no taps");
 			GameStart.Press(contrast);
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.UIContrastPanel) != null && Item(9003, HudType.UIContrastPanel) != null),
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.UIContrastPanel) != null && Item(9003, HudType.UIContrastPanel) != null),
 				"no rifles to compare");
-			Transform compare = MainMenuFixture.Shown(HudType.UIContrastPanel).transform;
+			Transform compare = GameStart.Shown(HudType.UIContrastPanel).transform;
 			GameStart.Press(Item(9003, HudType.UIContrastPanel).gameObject);
 			Assert.True(RunUntil(() => compare.Find("Attributes/Weapons/Down").gameObject.activeSelf), "nothing compared");
 			Assert.Equal("[d700ff]AK Gold[-]", Label(compare, "Attributes/Weapons/Down/Title"));
@@ -111,7 +111,7 @@ namespace Tests.Start
 
 			GameStart.Press(compare.Find("CloseBtn").gameObject);
 			GameStart.Press(details.btnReturn);
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.UIContrastPanel) == null && !details.gameObject.activeSelf), "the details stay");
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.UIContrastPanel) == null && !details.gameObject.activeSelf), "the details stay");
 			ReturnToMainMenu();
 		}
 
@@ -131,10 +131,10 @@ namespace Tests.Start
 		// The drone window opened from the main menu, its list showing the props of that menu (1 blueprints, 2 skill stones).
 		static Transform OpenDrones(int menu)
 		{
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "no main menu");
-			GameStart.Press(MainMenuFixture.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/BarGrid/UAVButton").gameObject);
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinUAV) != null), "no drone window");
-			Transform uav = MainMenuFixture.Shown(HudType.WinUAV).transform;
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "no main menu");
+			GameStart.Press(GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/Grid/UAVButton").gameObject);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinUAV) != null), "no drone window");
+			Transform uav = GameStart.Shown(HudType.WinUAV).transform;
 			// The drone list is set up a frame after the window opens (its quality tabs then exist).
 			Assert.True(RunUntil(() => uav.Find("Manager/TabPanel/Grid").childCount > 0), "the drone list is not set up");
 			GameStart.Press(uav.Find("Manager/Menus/" + menu).gameObject);
@@ -151,8 +151,8 @@ namespace Tests.Start
 
 		static void ReturnToMainMenu()
 		{
-			GameStart.Press(MainMenuFixture.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
-			Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
 		}
 
 		[Fact]
