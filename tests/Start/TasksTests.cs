@@ -1,0 +1,113 @@
+// The tasks' jobs from the main menu: the task window lists the daily tasks with the progress the game server sent;
+// a finished one is claimed (its gold is paid, it shows as done), an unfinished one offers no claim; its achievement
+// tab lists the achievements with their progress. The events window shows the monthly sign-in calendar; today is
+// signed in once (its gold is paid), a second tap is not taken.
+using System;
+using System.Threading;
+using CSUI.Core;
+using Start;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Start
+{
+	[Collection("MainMenu")]
+	public class TasksTests
+	{
+		readonly MainMenuFixture m_Game;
+
+		public TasksTests(MainMenuFixture game)
+		{
+			m_Game = game;
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+		}
+
+		static bool RunUntil(Func<bool> done)
+		{
+			return EngineHost.RunUntil(delegate
+			{
+				Thread.Sleep(2);
+				return done();
+			}, 3000);
+		}
+
+		// The main menu's left panel button, as the player taps it.
+		static UIBaseWindow Open(string button, HudType window)
+		{
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "the main menu is not shown");
+			UIBaseWindow menu = GameStart.Shown(HudType.WinMainMenu);
+			GameStart.Press(menu.transform.Find("Root/MiddlePanel/MainMenuLeftPanel/Root/" + button).gameObject);
+			Assert.True(RunUntil(() => GameStart.Shown(window) != null), window + " is not shown");
+			return GameStart.Shown(window);
+		}
+
+		static void Return()
+		{
+			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+		}
+
+		static TaskItem Row(UIBaseWindow window, int taskId, string panel = "Daily")
+		{
+			foreach (TaskItem item in window.transform.Find(panel + "/Scroll/Grid").GetComponentsInChildren<TaskItem>())
+				if (item.DataTask.id == taskId)
+					return item;
+			return null;
+		}
+
+		[Fact]
+		public void AFinishedDailyTaskIsClaimedAndAnUnfinishedOneIsNot()
+		{
+			UIBaseWindow window = Open("TaskButton", HudType.winTaskPanel);
+			Assert.True(RunUntil(() => Row(window, 5001) != null && Row(window, 5002) != null), "the daily tasks are not listed");
+			TaskItem unfinished = Row(window, 5002);
+			Assert.Equal("Kill 20 enemies", unfinished.TitleLbl.text);
+			Assert.Contains("7[-][ffffff]/20", unfinished.ScheduleLbl.text);
+			Assert.False(unfinished.PickBtn.activeSelf);
+			Assert.True(unfinished.UnFinishBtn.activeSelf);
+
+			int gold = GameProData.Inst().player.me.gameGold;
+			GameStart.Press(Row(window, 5001).PickBtn);
+			Assert.True(RunUntil(() => Row(window, 5001).CompleteBtn.activeSelf), "the claimed task is not shown as done");
+			Assert.False(Row(window, 5001).PickBtn.activeSelf);
+			Assert.Equal(gold + 100, GameProData.Inst().player.me.gameGold);
+			Assert.Equal(gold + 100, GameStart.Game.Account.Gold);
+			Return();
+		}
+
+		[Fact]
+		public void TheAchievementTabListsTheAchievementsWithTheirProgress()
+		{
+			UIBaseWindow window = Open("TaskButton", HudType.winTaskPanel);
+			GameStart.Press(window.transform.Find("Tabs/AchieveTab").gameObject);
+			Assert.True(RunUntil(() => Row(window, 5005, "Achieve") != null), "the achievements are not listed");
+			Assert.False(window.transform.Find("Daily").gameObject.activeSelf);
+			Assert.Contains("7[-][ffffff]/100", Row(window, 5005, "Achieve").ScheduleLbl.text);
+			Assert.True(Row(window, 5004, "Achieve").PickBtn.activeSelf);
+			Return();
+		}
+
+		[Fact]
+		public void TodayIsSignedInOnceFromTheEventsWindow()
+		{
+			UIBaseWindow window = Open("ActivityButton", HudType.winActivityNew);
+			Activity30Panel signIn = window.GetComponentInChildren<Activity30Panel>();
+			Assert.True(signIn != null && RunUntil(() => signIn.DailyGrid.transform.childCount == 5), "the sign-in calendar is not shown");
+			ActivityDailyDataInfo today = signIn.DailyGrid.transform.Find("2").GetComponent<ActivityDailyDataInfo>();
+			Assert.True(signIn.DailyGrid.transform.Find("1").GetComponent<ActivityDailyDataInfo>().hook.gameObject.activeSelf);
+			Assert.False(today.hook.gameObject.activeSelf);
+			Assert.Equal("x300", today.countLab.text);
+
+			int gold = GameProData.Inst().player.me.gameGold;
+			GameStart.Press(signIn.mBtn);
+			Assert.True(RunUntil(() => today.hook.gameObject.activeSelf), "today is not shown as signed");
+			Assert.Equal(gold + 300, GameProData.Inst().player.me.gameGold);
+			Assert.False(signIn.mBtn.GetComponent<BoxCollider>().enabled);
+			GameStart.Press(signIn.mBtn);
+			EngineHost.RunUntil(() => false, 300);
+			Assert.Equal(gold + 300, GameStart.Game.Account.Gold);
+			GameStart.Press(window.transform.Find("CloseBtn").gameObject);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.winActivityNew) == null), "the events window is still shown");
+		}
+	}
+}
