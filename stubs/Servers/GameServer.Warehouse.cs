@@ -1,12 +1,11 @@
-// Stand-in for the game's TCP game server, the warehouse part: three more rifles in the bag and the warehouse's screening
-// tabs (7902, menu group 101) sent at the login, and equipping (7303): the item goes into the slot of the role's
-// loadouts (slot id = group * 7 + place; out of any other slot of that group), the loadouts are sent again (7302) and
-// 7304 tells the result (0 done, 3 no such slot, 5 already in that slot, 6 no such item). The drones: the blueprints and parts in the props (7222 at
-// the login), and making drones from a blueprint (7127): the blueprint and its parts go out of the props (7222), the
-// drones come into the bag (7206) and 7128 tells the result (0 made, 1 no such blueprint or not enough of it, 2 not
-// enough parts); merging skill stones (7131): three of a stone make one of the next (7222 for both, then 7132: 0 made,
-// 2 not enough stones).
-using System.Collections.Generic;
+// Stand-in for the game's TCP game server, the warehouse part: three more rifles in the bag and the warehouse's
+// screening tabs (7902, menu group 101) sent at the login, and equipping (7303): the item goes into the slot of the
+// role's loadouts (slot id = group * 7 + place; out of any other slot of that group), the loadouts are sent again
+// (7302) and 7304 tells the result (0 done, 3 no such slot, 5 already in that slot, 6 no such item). The drones:
+// blueprints, parts and skill stones in the props (7222 at the login); making drones from a blueprint (7127): the
+// blueprint and its parts go out of the props (7222), the drones come into the bag (7206) and 7128 tells the result
+// (0 made, 1 no such blueprint or not enough of it, 2 not enough parts); merging skill stones (7131): three of a stone
+// make one of the next (7222 for both, then 7132: 0 made, 2 not enough stones).
 using System.Net.Sockets;
 
 namespace Servers

@@ -1,9 +1,9 @@
 // The warehouse's jobs from the main menu: the bag the game server sent is listed, a weapon is equipped into the
 // loadout (the server puts it in the slot, the list marks it equipped) and equipping it again is refused; a rifle's
-// details compare it with a better one of the bag, row by row; the vest
-// and helmet that the loadout panel offers to buy where none is owned are those of the tables; a drone is made from a
-// blueprint and its parts (the server takes them and adds the drone), and a second one is refused for want of parts;
-// three skill stones are merged into one of the next kind, and the one left is too few to merge again.
+// details compare it with a better one of the bag, row by row; the vest and helmet that the loadout panel offers to
+// buy where none is owned are those of the tables; a drone is made from a blueprint and its parts (the server takes
+// them and adds the drone), and a second one is refused for want of parts; three skill stones are merged into one of
+// the next kind, and the one left is too few to merge again.
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -43,6 +43,15 @@ namespace Tests.Start
 			return null;
 		}
 
+		// Taps the main menu's bar button and waits for its window.
+		static UIBaseWindow Open(string button, HudType window)
+		{
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "no main menu");
+			GameStart.Press(GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/Grid/" + button).gameObject);
+			Assert.True(RunUntil(() => GameStart.Shown(window) != null), window + " is not shown");
+			return GameStart.Shown(window);
+		}
+
 		static bool Equipped(UIWarehouseDetailsItem item)
 		{
 			return item.BtnLabel.text.StartsWith("[0c3163]") && item.equipIndex.gameObject.activeSelf;
@@ -53,12 +62,10 @@ namespace Tests.Start
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			int[] group = GameStart.Game.Account.Loadouts[0];
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "no main menu");
-			GameStart.Press(GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/Grid/WarehouseButton").gameObject);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.NewWinWarehouse) != null && Item(9001) != null && Item(1) != null),
-				"the bag is not listed");
+			UIBaseWindow warehouse = Open("WarehouseButton", HudType.NewWinWarehouse);
+			Assert.True(RunUntil(() => Item(9001) != null && Item(1) != null), "the bag is not listed");
 			// The loadout panel opens on its first group.
-			WeaponsPanel loadout = GameStart.Shown(HudType.NewWinWarehouse).GetComponentInChildren<WeaponsPanel>();
+			WeaponsPanel loadout = warehouse.GetComponentInChildren<WeaponsPanel>();
 			Assert.True(RunUntil(() => loadout.curSelectTab == 0), "no group chosen");
 			UIWarehouseDetailsItem rifle = Item(9001);
 			Assert.Equal("[009cff]M4[-]", rifle.GoodsName.text);
@@ -84,13 +91,11 @@ namespace Tests.Start
 		public void ARiflesDetailsCompareItWithABetterOne()
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "no main menu");
-			GameStart.Press(GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/Grid/WarehouseButton").gameObject);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.NewWinWarehouse) != null && Item(9002) != null), "the bag is not listed");
+			UIBaseWindow warehouse = Open("WarehouseButton", HudType.NewWinWarehouse);
+			Assert.True(RunUntil(() => Item(9002) != null), "the bag is not listed");
 			GameStart.Press(Item(9002).gameObject);
 			UIDetailsPanel details = null;
-			Assert.True(RunUntil(() => (details = GameStart.Shown(HudType.NewWinWarehouse).GetComponentInChildren<UIDetailsPanel>()) != null),
-				"no details");
+			Assert.True(RunUntil(() => (details = warehouse.GetComponentInChildren<UIDetailsPanel>()) != null), "no details");
 			Assert.Equal("[009cff]AK[-]", details.TitleLabel.text);
 			Assert.Equal("31", Label(details.transform, "Root/attributePart/Attributes/0/Value"));
 
@@ -131,10 +136,7 @@ namespace Tests.Start
 		// The drone window opened from the main menu, its list showing the props of that menu (1 blueprints, 2 skill stones).
 		static Transform OpenDrones(int menu)
 		{
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "no main menu");
-			GameStart.Press(GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/Grid/UAVButton").gameObject);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinUAV) != null), "no drone window");
-			Transform uav = GameStart.Shown(HudType.WinUAV).transform;
+			Transform uav = Open("UAVButton", HudType.WinUAV).transform;
 			// The drone list is set up a frame after the window opens (its quality tabs then exist).
 			Assert.True(RunUntil(() => uav.Find("Manager/TabPanel/Grid").childCount > 0), "the drone list is not set up");
 			GameStart.Press(uav.Find("Manager/Menus/" + menu).gameObject);
