@@ -14,7 +14,8 @@
 //                                                                   field's type) in this prefab; the path is
 //                                                                   relative to the root, "." is the root itself)
 //       <Field name="font" asset="Fonts/Main"/>                       (Resources.Load(path, field type))
-//       <Field name="items"><Item>a</Item><Item ref="B"/></Field>     (arrays and List<T>, one Item each)
+//       <Field name="items"><Item>a</Item><Item ref="B"/></Field>     (arrays and List<T>, one Item each; an Item of a
+//                                                                   class holds its <Field>s, as the next line)
 //       <Field name="slide"><Field name="page" ref="P"/></Field>        (the fields of a serializable class member)
 //     </Component>
 //     <GameObject name="Child"> ... </GameObject>
@@ -179,7 +180,7 @@ namespace UnityEngine
 			foreach (XmlNode node in e.ChildNodes)
 			{
 				XmlElement item = node as XmlElement;
-				if (item != null && item.HasAttribute("ref"))
+				if (item != null && HasRefs(item))
 					return true;
 			}
 			return false;
@@ -244,6 +245,18 @@ namespace UnityEngine
 				foreach (object o in items)
 					list.Add(o);
 				return list;
+			}
+			if (e["Field"] != null && !type.IsValueType)
+			{
+				object inner = Activator.CreateInstance(type, true);
+				foreach (XmlNode node in e.ChildNodes)
+				{
+					XmlElement f = node as XmlElement;
+					MemberInfo m = f != null && f.Name == "Field" ? FindMember(type, f.GetAttribute("name")) : null;
+					if (m != null)
+						SetMember(inner, m, ReadValue(f, MemberType(m), root, file), file);
+				}
+				return inner;
 			}
 			if (e.HasAttribute("ref"))
 				return Resolve(root, e.GetAttribute("ref"), type, file);
