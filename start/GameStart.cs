@@ -20,6 +20,7 @@ namespace Start
 		static readonly string[][] SceneObjects =
 		{
 			new[] { "ApplicationInit", "__Frame", "DonDesOnLoad" },
+			new[] { "ApplicationInit", "GuideManager", "GuideManager" },
 			new[] { "MainMenu", "__Lobby", "ConnectMenu" },
 			new[] { "MainMenu", "__EventNotify", "EventNotify" },
 			new[] { "MainMenu", "UIMainDriver", "UIMainDriver" },
