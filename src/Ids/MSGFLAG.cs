@@ -3,6 +3,6 @@
 /// </summary>
 public enum MSGFLAG
 {
-    MSG_SEARCH_FRIEND_REQ = 34300,
+    MSG_SEARCH_FRIEND_REQ = 4124,
     MSG_FOLLOW_FRIEND_REQ = 4126,
 }

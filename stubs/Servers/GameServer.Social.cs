@@ -1,0 +1,357 @@
+// Stand-in for the game's TCP game server, the social part: friends (recommend and search 4123/4131 -> 4124, ask
+// 4103 -> 4104, accept 4107 -> 4108, refuse 4105 -> 4106, delete 4111 -> 4112, blacklist 4115 -> 4116 and 4117 -> 4118,
+// follow 4125 -> 4126, invite to a room 6121 -> 6122). The server holds a few other players and answers for them as it
+// relays them: customer service (a friend from the start), one who accepts every friend request (4110 and the
+// friend's data 4002), one who has asked the test account to be friends (4010 at login, with the friends 4002 and the
+// blacklist 4006), one who takes no friends. Chat: a line 7705 is answered 7706 (0, or 1 while the account is muted,
+// 2 for a guild line outside a guild) and comes back to the channel as 7708; a private line to an online friend is
+// answered by that friend, who says it back. Mail: the account's mails come at login (7324); read 7319 -> 7320,
+// claim one 7325 -> 7326 or all 7329 -> 7330, the gold of an attachment then comes as 7110 and an item's new count in
+// the bag as 7222.
+using System;
+using System.Collections.Generic;
+using System.Net.Sockets;
+
+namespace Servers
+{
+	// Another player on the server, as the test account meets them.
+	public sealed class OtherPlayer
+	{
+		public int Id;
+		public string Name;
+		public int Icon = 1;
+		public int Level;
+		public int Vip;
+		public bool Online = true;
+		public bool AcceptsFriends = true;
+		public bool AsksTester;
+	}
+
+	// A mail the server holds for the account; an attachment is an item id (1 is gold) and a count.
+	public sealed class Mail
+	{
+		public int Id;
+		public string Sender;
+		public string Title;
+		public string Content;
+		public int Item0Id;
+		public int Item0Count;
+		public int Item1Id;
+		public int Item1Count;
+		public bool Read;
+	}
+
+	public sealed partial class Account
+	{
+		public readonly List<Mail> Mails = new List<Mail>
+		{
+			new Mail { Id = 6001, Sender = "System", Title = "Welcome", Content = "Welcome to the game. Here is some gold.", Item0Id = 1, Item0Count = 500 },
+			new Mail { Id = 6002, Sender = "System", Title = "Supplies", Content = "Two exp cards for your start.", Item0Id = 8000001, Item0Count = 2 },
+			new Mail { Id = 6003, Sender = "System", Title = "News", Content = "The new season has begun." },
+		};
+		public readonly Dictionary<int, int> ItemCounts = new Dictionary<int, int>();
+
+		public readonly List<OtherPlayer> Others = new List<OtherPlayer>
+		{
+			new OtherPlayer { Id = 100, Name = "Customer Service", Level = 1, AcceptsFriends = false },
+			new OtherPlayer { Id = 10002, Name = "Alice", Level = 12, Vip = 1 },
+			new OtherPlayer { Id = 10003, Name = "Bob", Level = 8, AsksTester = true },
+			new OtherPlayer { Id = 10004, Name = "Carol", Level = 20, Online = false, AcceptsFriends = false },
+		};
+		// The customer-service player (ids 100 to 200) is every account's friend.
+		public readonly List<int> Friends = new List<int> { 100 };
+		public readonly List<int> Blacklist = new List<int>();
+		public readonly List<int> Followed = new List<int>();
+		// Set by a test: the account may not chat (7706 answers 1).
+		public volatile bool ChatMuted;
+		public readonly List<int> MutedPlayers = new List<int>();
+		public int GuildId;
+
+		public OtherPlayer Other(int id)
+		{
+			return Others.Find(delegate(OtherPlayer p) { return p.Id == id; });
+		}
+	}
+
+	public sealed partial class GameServer
+	{
+		// The players the test account may ask to be friends: not itself, not a friend, not blacklisted.
+		FrameWriter FriendCandidates(Predicate<OtherPlayer> match)
+		{
+			List<OtherPlayer> found = Account.Others.FindAll(delegate(OtherPlayer p)
+			{
+				return !Account.Friends.Contains(p.Id) && !Account.Blacklist.Contains(p.Id) && match(p);
+			});
+			FrameWriter answer = new FrameWriter(4124).Int(0).Int(found.Count);
+			foreach (OtherPlayer p in found)
+				answer.Int(p.Id).Int(p.Icon).Int(p.Level).Int(p.Vip).Int(0).FixString(p.Name, 32);
+			return answer;
+		}
+
+		FrameWriter FriendData(OtherPlayer p)
+		{
+			return new FrameWriter(4002).Int(Account.UserId).Int(p.Id).Int(p.Icon).Int(p.Level).Int(0).Int(p.Online ? 1 : 0)
+				.FixString(p.Name, 32).Int(0).Int(p.Vip).Int(0).Int(0)
+				.Int((int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds).Int(0).Int(0).Int(0)
+				.Byte((byte)(Account.Followed.Contains(p.Id) ? 1 : 0)).Int(Account.Friends.IndexOf(p.Id)).Int(0).Int(0).Int(0);
+		}
+
+		[Answers(4123)]
+		void RecommendFriends(NetworkStream stream, FrameReader frame)
+		{
+			Send(stream, FriendCandidates(delegate(OtherPlayer p) { return true; }));
+		}
+
+		// The friends, the blacklist and the players who ask to be friends, as the login completes.
+		[AtLogin]
+		void FriendsAtLogin(NetworkStream stream)
+		{
+			foreach (OtherPlayer p in Account.Others)
+			{
+				if (Account.Friends.Contains(p.Id))
+					Send(stream, FriendData(p));
+				else if (Account.Blacklist.Contains(p.Id))
+					Send(stream, BlackData(p));
+				else if (p.AsksTester)
+					Send(stream, new FrameWriter(4010).Int(Account.UserId).Int(p.Id).Int(p.Icon).Int(p.Level).Int(0)
+						.FixString(p.Name, 32).FixString("Hi, let us play", 64).Int(p.Vip).Int(0));
+			}
+		}
+
+		[Answers(4131)]
+		void SearchFriend(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			string text = frame.FixString(32);
+			Say("4131 search '" + text + "'");
+			Send(stream, FriendCandidates(delegate(OtherPlayer p)
+			{
+				return p.Name.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0 || p.Id.ToString() == text;
+			}));
+		}
+
+		[Answers(4103)]
+		void AskFriend(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int id = frame.Int();
+			OtherPlayer p = Account.Other(id);
+			int result = id == Account.UserId ? 1 : Account.Friends.Contains(id) ? 2 : Account.Blacklist.Contains(id) ? 3
+				: p == null || !p.AcceptsFriends ? 5 : Account.Friends.Count >= 100 ? 6 : 0;
+			string name = p != null ? p.Name : string.Empty;
+			Send(stream, new FrameWriter(4104).Int(Account.UserId).Int(result).Int(id).FixString(name, 32).FixString(string.Empty, 64));
+			if (result != 0)
+				return;
+			// The other player accepts at once, as the server relays it.
+			Account.Friends.Add(id);
+			Send(stream, new FrameWriter(4110).Int(Account.UserId).Int(id).FixString(name, 32));
+			Send(stream, FriendData(p));
+		}
+
+		[Answers(4107)]
+		void AgreeFriend(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int id = frame.Int();
+			OtherPlayer p = Account.Other(id);
+			int result = p == null || !p.AsksTester ? 1 : Account.Friends.Contains(id) ? 2 : Account.Blacklist.Contains(id) ? 3
+				: Account.Friends.Count >= 100 ? 6 : 0;
+			Send(stream, new FrameWriter(4108).Int(Account.UserId).Int(result).Int(0).Int(id).FixString(p != null ? p.Name : string.Empty, 32));
+			if (result != 0)
+				return;
+			p.AsksTester = false;
+			Account.Friends.Add(id);
+			Send(stream, FriendData(p));
+		}
+
+		[Answers(4105)]
+		void RefuseFriend(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int id = frame.Int();
+			OtherPlayer p = Account.Other(id);
+			bool asked = p != null && p.AsksTester;
+			if (asked)
+				p.AsksTester = false;
+			Send(stream, new FrameWriter(4106).Int(Account.UserId).Int(asked ? 0 : 1).Int(id));
+		}
+
+		[Answers(4111)]
+		void DeleteFriend(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int id = frame.Int();
+			bool removed = Account.Friends.Remove(id);
+			Send(stream, new FrameWriter(4112).Int(Account.UserId).Int(removed ? 0 : 1).Int(id));
+		}
+
+		[Answers(4115)]
+		void BlacklistPlayer(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int id = frame.Int();
+			OtherPlayer p = Account.Other(id);
+			bool ok = p != null && !Account.Blacklist.Contains(id);
+			Send(stream, new FrameWriter(4116).Int(Account.UserId).Int(ok ? 0 : 1).Int(id));
+			if (!ok)
+				return;
+			Account.Friends.Remove(id);
+			p.AsksTester = false;
+			Account.Blacklist.Add(id);
+			Send(stream, BlackData(p));
+		}
+
+		FrameWriter BlackData(OtherPlayer p)
+		{
+			return new FrameWriter(4006).Int(Account.UserId).Int(p.Id).Int(p.Icon).Int(p.Level).Int(p.Online ? 1 : 0).Int(0)
+				.FixString(p.Name, 32).Int(0).Int(p.Vip).Int(0).Int(0);
+		}
+
+		[Answers(4117)]
+		void UnBlacklistPlayer(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int id = frame.Int();
+			bool removed = Account.Blacklist.Remove(id);
+			Send(stream, new FrameWriter(4118).Int(Account.UserId).Int(removed ? 0 : 1).Int(id));
+		}
+
+		[Answers(4125)]
+		void FollowFriend(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int id = frame.Int();
+			byte follow = frame.Byte();
+			if (!Account.Friends.Contains(id))
+				return;
+			Account.Followed.Remove(id);
+			if (follow == 1)
+				Account.Followed.Add(id);
+			Send(stream, new FrameWriter(4126).Int(0).Int(id).Byte(follow));
+		}
+
+		[Answers(6121)]
+		void InviteFriend(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int id = frame.Int();
+			OtherPlayer p = Account.Other(id);
+			int result = p == null || !Account.Friends.Contains(id) || !p.Online ? 3 : 0;
+			Say("6121 invite " + id + ": " + result);
+			Send(stream, new FrameWriter(6122).Int(Account.UserId).Int(result));
+		}
+
+		FrameWriter ChatLine(int type, int playerId, int targetId, string name, int icon, int level, int vip, string text)
+		{
+			return new FrameWriter(7708).Int(Account.UserId).Int(type).Int(0).Int(playerId).Int(targetId).Int(icon).Int(level).Int(vip)
+				.Int(vip > 0 ? 1 : 0).Int(1).FixString(name, 32).Int((int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds)
+				.Int(Account.Friends.Contains(targetId) ? 1 : 0).Int(++m_ChatLines).UShort((ushort)System.Text.Encoding.UTF8.GetByteCount(text))
+				.FixString(text, System.Text.Encoding.UTF8.GetByteCount(text));
+		}
+
+		int m_ChatLines;
+
+		[Answers(7705)]
+		void Chat(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int target = frame.Int();
+			int type = frame.Int();
+			string text = frame.String();
+			OtherPlayer p = Account.Other(target);
+			int error = Account.ChatMuted ? 1 : type == 1 && Account.GuildId == 0 ? 2 : type == 4 && p == null ? 3 : 0;
+			Say("7705 chat type " + type + " to " + target + ": '" + text + "' -> " + error);
+			Send(stream, new FrameWriter(7706).Int(Account.UserId).Int(error));
+			if (error != 0)
+				return;
+			Send(stream, ChatLine(type, Account.UserId, target, Account.Name, 1, Account.Level, 0, text));
+			if (type == 4 && p.Online && Account.Friends.Contains(target) && !Account.MutedPlayers.Contains(target))
+				Send(stream, ChatLine(type, p.Id, p.Id, p.Name, p.Icon, p.Level, p.Vip, text));
+		}
+
+		[Answers(7881)]
+		void MutePlayer(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int id = frame.Int();
+			if (Account.Other(id) != null && !Account.MutedPlayers.Contains(id))
+				Account.MutedPlayers.Add(id);
+		}
+
+		[AtLogin]
+		void MailsAtLogin(NetworkStream stream)
+		{
+			foreach (Mail m in Account.Mails)
+			{
+				int time = (int)(DateTime.UtcNow.AddDays(-1) - new DateTime(1970, 1, 1)).TotalSeconds;
+				Send(stream, new FrameWriter(7324).Int(Account.UserId).UShort(0).Int(m.Id).Int(0).Int(Account.UserId)
+					.Int(m.Item0Id).Int(m.Item0Count).Int(m.Item1Id).Int(m.Item1Count).Int(time).Int(1).FixString(m.Sender, 32)
+					.String(m.Title).String(m.Content).Int(0).Int(0).Int(m.Read ? 1 : 0));
+			}
+		}
+
+		Mail FindMail(int id)
+		{
+			return Account.Mails.Find(delegate(Mail m) { return m.Id == id; });
+		}
+
+		[Answers(7319)]
+		void ReadMail(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			Mail m = FindMail(frame.Int());
+			if (m != null)
+				m.Read = true;
+			Send(stream, new FrameWriter(7320).Int(Account.UserId).Int(m != null ? m.Id : -1));
+		}
+
+		// Adds the attachment to the account and tells the client the new gold or item count.
+		void GiveAttachment(NetworkStream stream, int itemId, int count)
+		{
+			if (itemId <= 0)
+				return;
+			if (itemId == 1)
+			{
+				Account.Gold += count;
+				Send(stream, new FrameWriter(7110).Int(Account.UserId).Int(Account.Gold).Int(0));
+				return;
+			}
+			int had;
+			Account.ItemCounts.TryGetValue(itemId, out had);
+			Account.ItemCounts[itemId] = had + count;
+			Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(itemId).Int(had + count));
+		}
+
+		// Takes a mail with an attachment out of the box and gives what it holds; false when there is none to claim.
+		bool ClaimMail(NetworkStream stream, Mail m)
+		{
+			if (m == null || (m.Item0Id <= 0 && m.Item1Id <= 0))
+				return false;
+			Account.Mails.Remove(m);
+			GiveAttachment(stream, m.Item0Id, m.Item0Count);
+			GiveAttachment(stream, m.Item1Id, m.Item1Count);
+			return true;
+		}
+
+		[Answers(7325)]
+		void ClaimOneMail(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int id = frame.Int();
+			bool claimed = ClaimMail(stream, FindMail(id));
+			Say("7325 claim mail " + id + ": " + claimed);
+			Send(stream, new FrameWriter(7326).Int(Account.UserId).Int(claimed ? 0 : 1).Int(id));
+		}
+
+		[Answers(7329)]
+		void ClaimAllMails(NetworkStream stream, FrameReader frame)
+		{
+			int claimed = 0;
+			foreach (Mail m in Account.Mails.ToArray())
+				if (ClaimMail(stream, m))
+					claimed++;
+			Say("7329 claim all mails: " + claimed);
+			Send(stream, new FrameWriter(7330).Int(Account.UserId).Int(claimed));
+		}
+	}
+}
