@@ -378,12 +378,13 @@ namespace UnityEngine
 				DisableComponent(c);
 			foreach (Transform child in go.m_Transform.m_Children.ToArray())
 				DestroyGameObject(child.m_GameObject);
-			foreach (Component c in go.m_Components.ToArray())
-				KillComponent(c);
+			// Out of the parent's list before the transform dies: a dead object no longer equals itself.
 			Transform p = go.m_Transform.m_Parent;
 			if (!ReferenceEquals(p, null))
 				p.m_Children.Remove(go.m_Transform);
 			go.m_Transform.m_Parent = null;
+			foreach (Component c in go.m_Components.ToArray())
+				KillComponent(c);
 			go.m_Destroyed = true;
 			s_Objects.Remove(go);
 		}
