@@ -1,5 +1,5 @@
 // The social jobs from the main menu, as the player taps them, against the game server stand-in's other players:
-// friends (search, ask, accept).
+// friends (search, ask, accept); mail (read, claim one and all: the gold on the top bar, the item in the bag).
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -81,6 +81,40 @@ namespace Tests.Start
 			Transform friends = win.Find("LoopScrollView/Grid");
 			Assert.True(Until(delegate { return Names(friends).Contains("Alice;") && Names(friends).Contains("Bob;"); }), "friends: " + Names(friends));
 			Assert.Equal(new[] { 100, 10002, 10003 }, GameStart.Game.Account.Friends.ToArray());
+		}
+
+		// The shown mail row with that title.
+		static Transform MailRow(Transform grid, string title)
+		{
+			foreach (Transform row in grid)
+				if (row.gameObject.activeSelf && row.Find("Title").GetComponent<UILabel>().text == title)
+					return row;
+			return null;
+		}
+
+		[Fact]
+		public void MailIsReadAndItsAttachmentsClaimedIntoTheAccount()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Transform win = Open("MailButton", HudType.winMail);
+			Transform grid = win.Find("System/Scroll/Grid");
+			Assert.True(Until(delegate { return MailRow(grid, "Welcome") != null; }), "no Welcome mail");
+			GameStart.Press(MailRow(grid, "Welcome").gameObject);
+			Assert.Equal("Welcome to the game. Here is some gold.", win.Find("Details/Scroll/Content").GetComponent<UILabel>().text);
+			Assert.Equal("x500", win.Find("Details/Reward/Item0/Count").GetComponent<UILabel>().text);
+
+			int gold = GameStart.Game.Account.Gold;
+			Tap(win, "Details/BtnGet");
+			UILabel shownGold = MainMenuFixture.Shown(HudType.Hud_TopBar).transform.Find("RightTop/Gold/Label").GetComponent<UILabel>();
+			Assert.True(Until(delegate { return shownGold.text == (gold + 500).ToString() && MailRow(grid, "Welcome") == null; }), "gold shown: " + shownGold.text);
+
+			Tap(win, "System/BtnGetAll");
+			Assert.True(Until(delegate
+			{
+				CsItemData cards = ServerItemData.Inst().GetPropItemData(8000001);
+				return cards != null && cards.Num == 2 && MailRow(grid, "Supplies") == null;
+			}), "the exp cards are not in the bag");
+			Assert.NotNull(MailRow(grid, "News"));
 		}
 	}
 }
