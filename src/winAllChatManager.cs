@@ -23,11 +23,17 @@ public class winAllChatManager : BaseWin
     public int curPlayerId;
 
     /// <summary>
-    /// Shows the sub-window of the given chat type, with the given player for a private or friend chat.
+    /// Shows the chat window on the channel of the given chat type, with the given player for a private or friend chat.
     /// </summary>
     public void OpenSubWin(DatachatType.ChatMessageType vType, int playerId)
     {
         curChatType = vType;
         curPlayerId = playerId;
+        NewChat.part.ChatType type = NewChat.part.ChatType.Chat_ALL;
+        if (vType == DatachatType.ChatMessageType.Friend || vType == DatachatType.ChatMessageType.Per)
+            type = NewChat.part.ChatType.Chat_Single;
+        else if (vType == DatachatType.ChatMessageType.Team)
+            type = NewChat.part.ChatType.Chat_Guild;
+        GameRunningData.Instance.OpenChatWin(type, playerId);
     }
 }

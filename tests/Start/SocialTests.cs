@@ -1,5 +1,7 @@
 // The social jobs from the main menu, as the player taps them, against the game server stand-in's other players:
-// friends (search, ask, accept); mail (read, claim one and all: the gold on the top bar, the item in the bag).
+// friends (search, ask, accept); chat (a private line to customer service,
+// answered, a world line, a muted account, the all-chat window opening on a player); mail (read, claim one and all:
+// the gold on the top bar, the item in the bag).
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -115,6 +117,71 @@ namespace Tests.Start
 				return cards != null && cards.Num == 2 && MailRow(grid, "Supplies") == null;
 			}), "the exp cards are not in the bag");
 			Assert.NotNull(MailRow(grid, "News"));
+		}
+
+		// The chat lines shown under the grid, "name: message;" each.
+		static string Lines(Transform grid)
+		{
+			string lines = "";
+			foreach (Transform row in grid)
+				if (row.gameObject.activeSelf)
+					lines += row.Find("Name").GetComponent<UILabel>().text + ": " + row.Find("Message").GetComponent<UILabel>().text + ";";
+			return lines;
+		}
+
+		static void Say(Transform chat, string line)
+		{
+			chat.Find("Send/Input").GetComponent<UIInput>().value = line;
+			Tap(chat, "Send/BtnSend");
+		}
+
+		[Fact]
+		public void ChatLinesGoToCustomerServiceAndTheWorldAndNotWhileMuted()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Transform friends = Open("FriendButton", HudType.winFriend);
+			Tap(friends, "Tabs/TabFriend");
+			Frames(5);
+			Tap(friends, "LoopScrollView/Grid/0");
+			Frames(2);
+			Tap(friends, "InteractiveService/BtnChat");
+			Assert.True(Until(delegate { return MainMenuFixture.Shown(HudType.WinNewChat) != null; }), "no chat window");
+			Transform chat = MainMenuFixture.Shown(HudType.WinNewChat).transform;
+			Transform single = chat.Find("Info/Single/Scroll/Grid");
+			Say(chat, "I need help");
+			Assert.True(Until(delegate { return Lines(single) == "[Tester]: I need help;[Customer Service]: I need help;"; }), "private: " + Lines(single));
+
+			Tap(chat, "Tabs/TabAll");
+			Transform all = chat.Find("Info/Multy/Scroll/Grid");
+			Say(chat, "hello world");
+			Assert.True(Until(delegate { return Lines(all).EndsWith("[Tester]: hello world;"); }), "world: " + Lines(all));
+
+			string shown = Lines(all);
+			GameStart.Game.Account.ChatMuted = true;
+			try
+			{
+				Say(chat, "still here");
+				Assert.True(Until(delegate { return TipSystem.Inst.lastTip != null && TipSystem.Inst.lastTip.type == TipType.DEFAULT && TipSystem.Inst.lastTip.win.gameObject.activeSelf; }), "no tip for the muted line");
+				Assert.Equal(shown, Lines(all));
+			}
+			finally
+			{
+				GameStart.Game.Account.ChatMuted = false;
+			}
+		}
+
+		[Fact]
+		public void TheAllChatWindowOpensTheChatOnThePlayerItIsGiven()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			// As HudManager loads the all-chat window for GameRunningData.OpenChatWin(DatachatType.ChatMessageType).
+			GameObject hud = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Hud/winAllChat"));
+			hud.GetComponentInChildren<winAllChatManager>().OpenSubWin(DatachatType.ChatMessageType.Per, 100);
+			Assert.True(Until(delegate { return MainMenuFixture.Shown(HudType.WinNewChat) != null; }), "no chat window");
+			WinNewChat chat = (WinNewChat)MainMenuFixture.Shown(HudType.WinNewChat);
+			Assert.True(chat.transform.Find("Tabs/TabSingle").GetComponent<UIToggle>().value);
+			Assert.Equal(100, chat.chatInfoList.chatSingleManager.TargetId);
+			UnityEngine.Object.Destroy(hud);
 		}
 	}
 }
