@@ -5,7 +5,8 @@ using Broadcast;
 
 /// <summary>
 /// Keeps the guild data from the server (my guild, its members, notice, join requests and log,
-/// the guild lists) for the guild windows, and the emblem packing they share.
+/// the guild lists) for the guild windows, raising their WinTeamMsg refresh as each arrives, and
+/// the emblem packing they share.
 /// </summary>
 public class ProxyGuild : ProxyBase
 {
@@ -185,17 +186,29 @@ public class ProxyGuild : ProxyBase
 	{
 		MsgTeamData data = msg as MsgTeamData;
 		if (data == null) return;
+		bool hadGuild = MyGuildData.GuildId != 0;
 		MyGuildData = new GuildData(data);
 		MyTeamNotice = MyGuildData.StateMent ?? string.Empty;
+		if (hadGuild != (MyGuildData.GuildId != 0))
+			BroadcastMsg.Instance.Broadcast<bool>(WinTeamMsg.UpdateTeamBtnState.ToString(), MyGuildData.GuildId != 0);
+		BroadcastMsg.Instance.Broadcast<GuildData>(WinTeamMsg.UpdateMyTeamInfo.ToString(), MyGuildData);
+		BroadcastMsg.Instance.Broadcast<GuildData>(WinTeamMsg.UpdateGuildData.ToString(), MyGuildData);
+		BroadcastMsg.Instance.Broadcast<GuildData>(WinTeamMsg.UpdateOneTeamData.ToString(), MyGuildData);
+		BroadcastMsg.Instance.Broadcast<string>(WinTeamMsg.UpdateNoticePanel.ToString(), MyTeamNotice);
 	}
 
 	void OnTeamClear(MsgBase msg)
 	{
+		bool hadGuild = MyGuildData.GuildId != 0;
 		MyGuildData = new GuildData();
 		MyTeamMemberDatas.Clear();
 		MsgTeamMemberJoinReqList.Clear();
 		MyGuildLogBook.Clear();
 		MyTeamNotice = string.Empty;
+		if (hadGuild)
+			BroadcastMsg.Instance.Broadcast<bool>(WinTeamMsg.UpdateTeamBtnState.ToString(), false);
+		BroadcastMsg.Instance.Broadcast<List<MsgTeamMemberData>>(WinTeamMsg.UpdateMyTeamMembers.ToString(), MyTeamMemberDatas);
+		BroadcastMsg.Instance.Broadcast<List<MsgTeamMemberJoinReq>>(WinTeamMsg.UpdateCheckJoinPanel.ToString(), MsgTeamMemberJoinReqList);
 	}
 
 	void OnTeamNoticeUpdate(MsgBase msg)
@@ -204,6 +217,7 @@ public class ProxyGuild : ProxyBase
 		if (data == null) return;
 		MyTeamNotice = data.Notice;
 		MyGuildData.StateMent = data.Notice;
+		BroadcastMsg.Instance.Broadcast<string>(WinTeamMsg.UpdateNoticePanel.ToString(), MyTeamNotice);
 	}
 
 	/// <summary>
@@ -214,15 +228,18 @@ public class ProxyGuild : ProxyBase
 		MsgTeamMemberData data = msg as MsgTeamMemberData;
 		if (data == null) return;
 		data.NickName = GameStaticData.GetNormalName(data.NickName);
-		for (int i = 0; i < MyTeamMemberDatas.Count; i++)
-		{
-			if (MyTeamMemberDatas[i].UserId == data.UserId)
-			{
-				MyTeamMemberDatas[i] = data;
-				return;
-			}
-		}
-		MyTeamMemberDatas.Add(data);
+		int index = MyTeamMemberDatas.FindIndex(m => m.UserId == data.UserId);
+		if (index >= 0)
+			MyTeamMemberDatas[index] = data;
+		else
+			MyTeamMemberDatas.Add(data);
+		if (data.UserId == GameProData.Inst().player.me.playerID)
+			BroadcastMsg.Instance.Broadcast<MsgTeamMemberData>(WinTeamMsg.UpdateMyMemberData.ToString(), data);
+		BroadcastMsg.Instance.Broadcast(WinTeamMsg.UpdateMemberLimitCount.ToString());
+		if (index >= 0)
+			BroadcastMsg.Instance.Broadcast<MsgTeamMemberData>(WinTeamMsg.UpdateMyTeamOneMember.ToString(), data);
+		else
+			BroadcastMsg.Instance.Broadcast(WinTeamMsg.GuildAddMember.ToString());
 	}
 
 	void OnTeamMemberRemove(MsgBase msg)
@@ -230,11 +247,14 @@ public class ProxyGuild : ProxyBase
 		MsgTeamMemberRemove data = msg as MsgTeamMemberRemove;
 		if (data == null) return;
 		MyTeamMemberDatas.RemoveAll(m => m.UserId == data.UserId);
+		BroadcastMsg.Instance.Broadcast(WinTeamMsg.UpdateMemberLimitCount.ToString());
+		BroadcastMsg.Instance.Broadcast<List<MsgTeamMemberData>>(WinTeamMsg.UpdateMyTeamMembers.ToString(), MyTeamMemberDatas);
 	}
 
 	void OnTeamMemberClear(MsgBase msg)
 	{
 		MyTeamMemberDatas.Clear();
+		BroadcastMsg.Instance.Broadcast<List<MsgTeamMemberData>>(WinTeamMsg.UpdateMyTeamMembers.ToString(), MyTeamMemberDatas);
 	}
 
 	void OnTeamMemberJoinReq(MsgBase msg)
@@ -244,13 +264,17 @@ public class ProxyGuild : ProxyBase
 		data.NickName = GameStaticData.GetNormalName(data.NickName);
 		MsgTeamMemberJoinReqList.RemoveAll(m => m.UserId == data.UserId);
 		MsgTeamMemberJoinReqList.Add(data);
+		BroadcastMsg.Instance.Broadcast<List<MsgTeamMemberJoinReq>>(WinTeamMsg.UpdateCheckJoinPanel.ToString(), MsgTeamMemberJoinReqList);
 	}
 
 	void OnTeamMemberJoinRemove(MsgBase msg)
 	{
 		MsgTeamMemberJoinRemove data = msg as MsgTeamMemberJoinRemove;
 		if (data == null) return;
+		MsgTeamMemberJoinReq removed = MsgTeamMemberJoinReqList.Find(m => m.UserId == data.UserId);
 		MsgTeamMemberJoinReqList.RemoveAll(m => m.UserId == data.UserId);
+		if (removed != null)
+			BroadcastMsg.Instance.Broadcast<MsgTeamMemberJoinReq>(WinTeamMsg.RemoveTeamCheckJoinPanelItem.ToString(), removed);
 	}
 
 	void OnTeamHasReqAdd(MsgBase msg)
@@ -259,6 +283,7 @@ public class ProxyGuild : ProxyBase
 		if (data == null) return;
 		if (!HasReqJoinTeamList.Contains(data.TeamId))
 			HasReqJoinTeamList.Add(data.TeamId);
+		BroadcastMsg.Instance.Broadcast<List<int>>(WinTeamMsg.UpdateHasReqTeamInfo.ToString(), HasReqJoinTeamList);
 	}
 
 	void OnTeamHasReqRemove(MsgBase msg)
@@ -266,6 +291,7 @@ public class ProxyGuild : ProxyBase
 		MsgTeamHasReqTeamRemove data = msg as MsgTeamHasReqTeamRemove;
 		if (data == null) return;
 		HasReqJoinTeamList.Remove(data.TeamId);
+		BroadcastMsg.Instance.Broadcast<List<int>>(WinTeamMsg.UpdateHasReqTeamInfo.ToString(), HasReqJoinTeamList);
 	}
 
 	void OnGuildActiveRank(MsgBase msg)
@@ -273,6 +299,7 @@ public class ProxyGuild : ProxyBase
 		MsgGuildActiveRank data = msg as MsgGuildActiveRank;
 		if (data == null || data.GuildList == null) return;
 		AllTeamDatas = new List<GuildData>(data.GuildList);
+		BroadcastMsg.Instance.Broadcast<List<GuildData>>(WinTeamMsg.UpdateTeamDatas.ToString(), AllTeamDatas);
 	}
 
 	void OnGuildRecommend(MsgBase msg)
@@ -280,6 +307,7 @@ public class ProxyGuild : ProxyBase
 		MsgGuildRecommend data = msg as MsgGuildRecommend;
 		if (data == null) return;
 		GuildRecommend = data.guilds == null ? new List<GuildData>() : new List<GuildData>(data.guilds);
+		BroadcastMsg.Instance.Broadcast(WinTeamMsg.UpdateGuildRecommend.ToString());
 	}
 
 	void OnGuildSearch(MsgBase msg)
@@ -287,6 +315,7 @@ public class ProxyGuild : ProxyBase
 		MsgGuildSearch data = msg as MsgGuildSearch;
 		if (data == null) return;
 		GuildSearch = data.guilds == null ? new List<GuildData>() : new List<GuildData>(data.guilds);
+		BroadcastMsg.Instance.Broadcast(WinTeamMsg.UpdateGuildSearch.ToString());
 	}
 
 	void OnGuildLogBook(MsgBase msg)
@@ -294,6 +323,7 @@ public class ProxyGuild : ProxyBase
 		MsgGuildLogBook data = msg as MsgGuildLogBook;
 		if (data == null) return;
 		MyGuildLogBook = new List<GuildLogBook>(data.LogBookList);
+		BroadcastMsg.Instance.Broadcast(WinTeamMsg.UpdateGuildLogBook.ToString());
 	}
 	#endregion
 

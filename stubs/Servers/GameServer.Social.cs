@@ -7,7 +7,8 @@
 // 2 for a guild line outside a guild) and comes back to the channel as 7708; a private line to an online friend is
 // answered by that friend, who says it back. Mail: the account's mails come at login (7324); read 7319 -> 7320,
 // claim one 7325 -> 7326 or all 7329 -> 7330, the gold of an attachment then comes as 7110 and an item's new count in
-// the bag as 7222.
+// the bag as 7222. Guild: create 3101 -> 3102 with the guild's data 3004 and its member 3044 (also at login), leave
+// 3303 -> 3304 and 3006.
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -66,6 +67,8 @@ namespace Servers
 		public volatile bool ChatMuted;
 		public readonly List<int> MutedPlayers = new List<int>();
 		public int GuildId;
+		public string GuildName = string.Empty;
+		public int GuildIcon;
 
 		public OtherPlayer Other(int id)
 		{
@@ -352,6 +355,54 @@ namespace Servers
 					claimed++;
 			Say("7329 claim all mails: " + claimed);
 			Send(stream, new FrameWriter(7330).Int(Account.UserId).Int(claimed));
+		}
+
+		void SendGuild(NetworkStream stream)
+		{
+			Send(stream, new FrameWriter(3004).Int(Account.UserId).Int(Account.GuildId).Int(Account.GuildIcon).Int(1).Int(0).Int(100)
+				.Int(1).Int(30).FixString(Account.GuildName, 32).FixString(Account.Name, 32).Int(0).Int(0).Int(0)
+				.FixString(string.Empty, 64).Int(100));
+			Send(stream, new FrameWriter(3044).Int(Account.UserId).Int((int)TeamCaptainJob).Int(0).Int(0).Int(1).Int(Account.Level).Int(0)
+				.Int(1).Int((int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds).FixString(Account.Name, 32).Int(0).Int(0).Int(0));
+		}
+
+		// The job of a guild's captain, as TeamJobType numbers it.
+		const int TeamCaptainJob = 900;
+
+		[AtLogin]
+		void GuildAtLogin(NetworkStream stream)
+		{
+			if (Account.GuildId != 0)
+				SendGuild(stream);
+		}
+
+		[Answers(3101)]
+		void CreateGuild(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int icon = frame.Int();
+			string name = frame.FixString(32);
+			int result = Account.GuildId != 0 ? 1 : name.Length == 0 ? 2 : 0;
+			Say("3101 create guild '" + name + "': " + result);
+			Send(stream, new FrameWriter(3102).Int(Account.UserId).Int(result).FixString(name, 32));
+			if (result != 0)
+				return;
+			Account.GuildId = 6001;
+			Account.GuildName = name;
+			Account.GuildIcon = icon;
+			SendGuild(stream);
+		}
+
+		[Answers(3303)]
+		void LeaveGuild(NetworkStream stream, FrameReader frame)
+		{
+			int result = Account.GuildId == 0 ? 1 : 0;
+			Send(stream, new FrameWriter(3304).Int(Account.UserId).Int(result));
+			if (result != 0)
+				return;
+			Send(stream, new FrameWriter(3006).Int(Account.UserId).Int(Account.GuildId));
+			Account.GuildId = 0;
+			Account.GuildName = string.Empty;
 		}
 	}
 }
