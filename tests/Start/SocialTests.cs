@@ -49,10 +49,10 @@ namespace Tests.Start
 		// The window that the top bar's button opens.
 		static Transform Open(string button, HudType window)
 		{
-			Tap(MainMenuFixture.Shown(HudType.Hud_TopBar).transform, "RightTop/" + button);
-			Assert.True(Until(delegate { return MainMenuFixture.Shown(window) != null; }), window + " is not shown");
+			Tap(GameStart.Shown(HudType.Hud_TopBar).transform, "RightTop/" + button);
+			Assert.True(Until(delegate { return GameStart.Shown(window) != null; }), window + " is not shown");
 			Frames(20);
-			return MainMenuFixture.Shown(window).transform;
+			return GameStart.Shown(window).transform;
 		}
 
 		// The names on the shown rows under the grid.
@@ -110,7 +110,7 @@ namespace Tests.Start
 
 			int gold = GameStart.Game.Account.Gold;
 			Tap(win, "Details/BtnGet");
-			UILabel shownGold = MainMenuFixture.Shown(HudType.Hud_TopBar).transform.Find("RightTop/Gold/Label").GetComponent<UILabel>();
+			UILabel shownGold = GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/Gold/Label").GetComponent<UILabel>();
 			Assert.True(Until(delegate { return shownGold.text == (gold + 500).ToString() && MailRow(grid, "Welcome") == null; }), "gold shown: " + shownGold.text);
 
 			Tap(win, "System/BtnGetAll");
@@ -148,8 +148,8 @@ namespace Tests.Start
 			Tap(friends, "LoopScrollView/Grid/0");
 			Frames(2);
 			Tap(friends, "InteractiveService/BtnChat");
-			Assert.True(Until(delegate { return MainMenuFixture.Shown(HudType.WinNewChat) != null; }), "no chat window");
-			Transform chat = MainMenuFixture.Shown(HudType.WinNewChat).transform;
+			Assert.True(Until(delegate { return GameStart.Shown(HudType.WinNewChat) != null; }), "no chat window");
+			Transform chat = GameStart.Shown(HudType.WinNewChat).transform;
 			Transform single = chat.Find("Info/Single/Scroll/Grid");
 			Say(chat, "I need help");
 			Assert.True(Until(delegate { return Lines(single) == "[Tester]: I need help;[Customer Service]: I need help;"; }), "private: " + Lines(single));
@@ -180,8 +180,8 @@ namespace Tests.Start
 			// As HudManager loads the all-chat window for GameRunningData.OpenChatWin(DatachatType.ChatMessageType).
 			GameObject hud = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Hud/winAllChat"));
 			hud.GetComponentInChildren<winAllChatManager>().OpenSubWin(DatachatType.ChatMessageType.Per, 100);
-			Assert.True(Until(delegate { return MainMenuFixture.Shown(HudType.WinNewChat) != null; }), "no chat window");
-			WinNewChat chat = (WinNewChat)MainMenuFixture.Shown(HudType.WinNewChat);
+			Assert.True(Until(delegate { return GameStart.Shown(HudType.WinNewChat) != null; }), "no chat window");
+			WinNewChat chat = (WinNewChat)GameStart.Shown(HudType.WinNewChat);
 			Assert.True(chat.transform.Find("Tabs/TabSingle").GetComponent<UIToggle>().value);
 			Assert.Equal(100, chat.chatInfoList.chatSingleManager.TargetId);
 			UnityEngine.Object.Destroy(hud);
