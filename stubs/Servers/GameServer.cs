@@ -22,7 +22,8 @@ namespace Servers
 		public ushort Id { get; private set; }
 	}
 
-	// Marks a GameServer method, void M(NetworkStream stream), that sends its part's data as the login completes.
+	// Marks a GameServer method, void M(NetworkStream stream), that sends its part's data of the account at the login,
+	// before 7008 (data complete), as the server sends all of the player's data then.
 	[AttributeUsage(AttributeTargets.Method)]
 	public sealed class AtLoginAttribute : Attribute
 	{

@@ -14,9 +14,9 @@
 //                                                                   field's type) in this prefab; the path is
 //                                                                   relative to the root, "." is the root itself)
 //       <Field name="font" asset="Fonts/Main"/>                       (Resources.Load(path, field type))
-//       <Field name="items"><Item>a</Item><Item ref="B"/></Field>     (arrays and List<T>, one Item each; an Item of a
-//                                                                   class holds its <Field>s, as the next line)
+//       <Field name="items"><Item>a</Item><Item ref="B"/></Field>     (arrays and List<T>, one Item each)
 //       <Field name="slide"><Field name="page" ref="P"/></Field>        (the fields of a serializable class member)
+//       <Field name="onClick"><Item><Field name="mTarget" ref="."/></Item></Field>  (arrays and List<T> of classes: each Item's fields)
 //     </Component>
 //     <GameObject name="Child"> ... </GameObject>
 //   </GameObject>
@@ -162,6 +162,30 @@ namespace UnityEngine
 					SetFields(inner, inner.GetType(), f, refs, file);
 					continue;
 				}
+				Type mt = MemberType(m);
+				if ((mt.IsArray || (mt.IsGenericType && mt.GetGenericTypeDefinition() == typeof(List<>))) && f["Item"] != null && f["Item"]["Field"] != null)
+				{
+					Type et = mt.IsArray ? mt.GetElementType() : mt.GetGenericArguments()[0];
+					IList list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(et));
+					foreach (XmlNode n in f.ChildNodes)
+					{
+						XmlElement item = n as XmlElement;
+						if (item == null || item.Name != "Item")
+							continue;
+						object o = Activator.CreateInstance(et, true);
+						SetFields(o, et, item, refs, file);
+						list.Add(o);
+					}
+					if (mt.IsArray)
+					{
+						Array a = Array.CreateInstance(et, list.Count);
+						list.CopyTo(a, 0);
+						SetMember(target, m, a, file);
+					}
+					else
+						SetMember(target, m, list, file);
+					continue;
+				}
 				PendingRef r = new PendingRef();
 				r.Target = target;
 				r.Member = m;
@@ -175,12 +199,12 @@ namespace UnityEngine
 
 		static bool HasRefs(XmlElement e)
 		{
-			if (e.HasAttribute("ref"))
+			if (e.HasAttribute("ref") || e.SelectSingleNode(".//*[@ref]") != null)
 				return true;
 			foreach (XmlNode node in e.ChildNodes)
 			{
 				XmlElement item = node as XmlElement;
-				if (item != null && HasRefs(item))
+				if (item != null && item.HasAttribute("ref"))
 					return true;
 			}
 			return false;
@@ -246,20 +270,20 @@ namespace UnityEngine
 					list.Add(o);
 				return list;
 			}
+			if (e.HasAttribute("ref"))
+				return Resolve(root, e.GetAttribute("ref"), type, file);
 			if (e["Field"] != null && !type.IsValueType)
 			{
 				object inner = Activator.CreateInstance(type, true);
 				foreach (XmlNode node in e.ChildNodes)
 				{
 					XmlElement f = node as XmlElement;
-					MemberInfo m = f != null && f.Name == "Field" ? FindMember(type, f.GetAttribute("name")) : null;
+					MemberInfo m = f == null || f.Name != "Field" ? null : FindMember(type, f.GetAttribute("name"));
 					if (m != null)
 						SetMember(inner, m, ReadValue(f, MemberType(m), root, file), file);
 				}
 				return inner;
 			}
-			if (e.HasAttribute("ref"))
-				return Resolve(root, e.GetAttribute("ref"), type, file);
 			if (e.HasAttribute("asset"))
 				return Resources.Load(e.GetAttribute("asset"), type);
 			return Parse(e.InnerText, type);
