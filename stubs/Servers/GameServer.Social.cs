@@ -15,8 +15,8 @@ using System.Net.Sockets;
 
 namespace Servers
 {
-	// Another player on the server, as the test account meets them.
-	public sealed class OtherPlayer
+	// Another player on the server, as the test account meets them in its friend lists and chat.
+	public sealed class SocialPlayer
 	{
 		public int Id;
 		public string Name;
@@ -52,12 +52,12 @@ namespace Servers
 		};
 		public readonly Dictionary<int, int> ItemCounts = new Dictionary<int, int>();
 
-		public readonly List<OtherPlayer> Others = new List<OtherPlayer>
+		public readonly List<SocialPlayer> Others = new List<SocialPlayer>
 		{
-			new OtherPlayer { Id = 100, Name = "Customer Service", Level = 1, AcceptsFriends = false },
-			new OtherPlayer { Id = 10002, Name = "Alice", Level = 12, Vip = 1 },
-			new OtherPlayer { Id = 10003, Name = "Bob", Level = 8, AsksTester = true },
-			new OtherPlayer { Id = 10004, Name = "Carol", Level = 20, Online = false, AcceptsFriends = false },
+			new SocialPlayer { Id = 100, Name = "Customer Service", Level = 1, AcceptsFriends = false },
+			new SocialPlayer { Id = 10012, Name = "Alice", Level = 12, Vip = 1 },
+			new SocialPlayer { Id = 10013, Name = "Bob", Level = 8, AsksTester = true },
+			new SocialPlayer { Id = 10014, Name = "Carol", Level = 20, Online = false, AcceptsFriends = false },
 		};
 		// The customer-service player (ids 100 to 200) is every account's friend.
 		public readonly List<int> Friends = new List<int> { 100 };
@@ -70,28 +70,28 @@ namespace Servers
 		public string GuildName = string.Empty;
 		public int GuildIcon;
 
-		public OtherPlayer Other(int id)
+		public SocialPlayer Other(int id)
 		{
-			return Others.Find(delegate(OtherPlayer p) { return p.Id == id; });
+			return Others.Find(delegate(SocialPlayer p) { return p.Id == id; });
 		}
 	}
 
 	public sealed partial class GameServer
 	{
 		// The players the test account may ask to be friends: not itself, not a friend, not blacklisted.
-		FrameWriter FriendCandidates(Predicate<OtherPlayer> match)
+		FrameWriter FriendCandidates(Predicate<SocialPlayer> match)
 		{
-			List<OtherPlayer> found = Account.Others.FindAll(delegate(OtherPlayer p)
+			List<SocialPlayer> found = Account.Others.FindAll(delegate(SocialPlayer p)
 			{
 				return !Account.Friends.Contains(p.Id) && !Account.Blacklist.Contains(p.Id) && match(p);
 			});
 			FrameWriter answer = new FrameWriter(4124).Int(0).Int(found.Count);
-			foreach (OtherPlayer p in found)
+			foreach (SocialPlayer p in found)
 				answer.Int(p.Id).Int(p.Icon).Int(p.Level).Int(p.Vip).Int(0).FixString(p.Name, 32);
 			return answer;
 		}
 
-		FrameWriter FriendData(OtherPlayer p)
+		FrameWriter FriendData(SocialPlayer p)
 		{
 			return new FrameWriter(4002).Int(Account.UserId).Int(p.Id).Int(p.Icon).Int(p.Level).Int(0).Int(p.Online ? 1 : 0)
 				.FixString(p.Name, 32).Int(0).Int(p.Vip).Int(0).Int(0)
@@ -102,14 +102,14 @@ namespace Servers
 		[Answers(4123)]
 		void RecommendFriends(NetworkStream stream, FrameReader frame)
 		{
-			Send(stream, FriendCandidates(delegate(OtherPlayer p) { return true; }));
+			Send(stream, FriendCandidates(delegate(SocialPlayer p) { return true; }));
 		}
 
 		// The friends, the blacklist and the players who ask to be friends, as the login completes.
 		[AtLogin]
 		void FriendsAtLogin(NetworkStream stream)
 		{
-			foreach (OtherPlayer p in Account.Others)
+			foreach (SocialPlayer p in Account.Others)
 			{
 				if (Account.Friends.Contains(p.Id))
 					Send(stream, FriendData(p));
@@ -127,7 +127,7 @@ namespace Servers
 			frame.Int();
 			string text = frame.FixString(32);
 			Say("4131 search '" + text + "'");
-			Send(stream, FriendCandidates(delegate(OtherPlayer p)
+			Send(stream, FriendCandidates(delegate(SocialPlayer p)
 			{
 				return p.Name.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0 || p.Id.ToString() == text;
 			}));
@@ -138,7 +138,7 @@ namespace Servers
 		{
 			frame.Int();
 			int id = frame.Int();
-			OtherPlayer p = Account.Other(id);
+			SocialPlayer p = Account.Other(id);
 			int result = id == Account.UserId ? 1 : Account.Friends.Contains(id) ? 2 : Account.Blacklist.Contains(id) ? 3
 				: p == null || !p.AcceptsFriends ? 5 : Account.Friends.Count >= 100 ? 6 : 0;
 			string name = p != null ? p.Name : string.Empty;
@@ -156,7 +156,7 @@ namespace Servers
 		{
 			frame.Int();
 			int id = frame.Int();
-			OtherPlayer p = Account.Other(id);
+			SocialPlayer p = Account.Other(id);
 			int result = p == null || !p.AsksTester ? 1 : Account.Friends.Contains(id) ? 2 : Account.Blacklist.Contains(id) ? 3
 				: Account.Friends.Count >= 100 ? 6 : 0;
 			Send(stream, new FrameWriter(4108).Int(Account.UserId).Int(result).Int(0).Int(id).FixString(p != null ? p.Name : string.Empty, 32));
@@ -172,7 +172,7 @@ namespace Servers
 		{
 			frame.Int();
 			int id = frame.Int();
-			OtherPlayer p = Account.Other(id);
+			SocialPlayer p = Account.Other(id);
 			bool asked = p != null && p.AsksTester;
 			if (asked)
 				p.AsksTester = false;
@@ -193,7 +193,7 @@ namespace Servers
 		{
 			frame.Int();
 			int id = frame.Int();
-			OtherPlayer p = Account.Other(id);
+			SocialPlayer p = Account.Other(id);
 			bool ok = p != null && !Account.Blacklist.Contains(id);
 			Send(stream, new FrameWriter(4116).Int(Account.UserId).Int(ok ? 0 : 1).Int(id));
 			if (!ok)
@@ -204,7 +204,7 @@ namespace Servers
 			Send(stream, BlackData(p));
 		}
 
-		FrameWriter BlackData(OtherPlayer p)
+		FrameWriter BlackData(SocialPlayer p)
 		{
 			return new FrameWriter(4006).Int(Account.UserId).Int(p.Id).Int(p.Icon).Int(p.Level).Int(p.Online ? 1 : 0).Int(0)
 				.FixString(p.Name, 32).Int(0).Int(p.Vip).Int(0).Int(0);
@@ -238,7 +238,7 @@ namespace Servers
 		{
 			frame.Int();
 			int id = frame.Int();
-			OtherPlayer p = Account.Other(id);
+			SocialPlayer p = Account.Other(id);
 			int result = p == null || !Account.Friends.Contains(id) || !p.Online ? 3 : 0;
 			Say("6121 invite " + id + ": " + result);
 			Send(stream, new FrameWriter(6122).Int(Account.UserId).Int(result));
@@ -261,7 +261,7 @@ namespace Servers
 			int target = frame.Int();
 			int type = frame.Int();
 			string text = frame.String();
-			OtherPlayer p = Account.Other(target);
+			SocialPlayer p = Account.Other(target);
 			int error = Account.ChatMuted ? 1 : type == 1 && Account.GuildId == 0 ? 2 : type == 4 && p == null ? 3 : 0;
 			Say("7705 chat type " + type + " to " + target + ": '" + text + "' -> " + error);
 			Send(stream, new FrameWriter(7706).Int(Account.UserId).Int(error));

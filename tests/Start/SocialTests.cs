@@ -55,6 +55,19 @@ namespace Tests.Start
 			return GameStart.Shown(window).transform;
 		}
 
+		// The top bar's return button, as the player leaves a window for the main menu, after the tips shown are read.
+		static void BackToMenu()
+		{
+			TipSystem.Elem tip = Array.Find(TipSystem.Inst.winList, delegate(TipSystem.Elem e) { return e.type == TipType.DEFAULT; });
+			for (int i = 0; i < 5 && tip.win.gameObject.activeInHierarchy; i++)
+			{
+				GameStart.Press(((TipDefualt)tip.win).btn);
+				Frames(3);
+			}
+			Tap(GameStart.Shown(HudType.Hud_TopBar).transform, "ReturnPanel/BtnReturn");
+			Assert.True(Until(delegate { return GameStart.Shown(HudType.WinMainMenu) != null; }), "not back in the main menu");
+		}
+
 		// The names on the shown rows under the grid.
 		static string Names(Transform grid)
 		{
@@ -77,15 +90,16 @@ namespace Tests.Start
 			Assert.True(Until(delegate { return Names(found) == "Alice;"; }), "search: " + Names(found));
 
 			Tap(found, "FriendAddItem/BtnAdd");
-			Assert.True(Until(delegate { return GameProData.Inst().mFriendManager.CheckIsInFriendList(10002); }), "Alice did not accept");
+			Assert.True(Until(delegate { return GameProData.Inst().mFriendManager.CheckIsInFriendList(10012); }), "Alice did not accept");
 			Tap(win, "Tabs/TabApply");
 			Assert.True(Until(delegate { return Names(found) == "Bob;"; }), "applications: " + Names(found));
 			Tap(found, "FriendApplyItem/BtnAgree");
-			Assert.True(Until(delegate { return GameProData.Inst().mFriendManager.CheckIsInFriendList(10003); }), "Bob's friend data did not come");
+			Assert.True(Until(delegate { return GameProData.Inst().mFriendManager.CheckIsInFriendList(10013); }), "Bob's friend data did not come");
 			Tap(win, "Tabs/TabFriend");
 			Transform friends = win.Find("LoopScrollView/Grid");
 			Assert.True(Until(delegate { return Names(friends).Contains("Alice;") && Names(friends).Contains("Bob;"); }), "friends: " + Names(friends));
-			Assert.Equal(new[] { 100, 10002, 10003 }, GameStart.Game.Account.Friends.ToArray());
+			Assert.Equal(new[] { 100, 10012, 10013 }, GameStart.Game.Account.Friends.ToArray());
+			BackToMenu();
 		}
 
 		// The shown mail row with that title.
@@ -120,6 +134,7 @@ namespace Tests.Start
 				return cards != null && cards.Num == 2 && MailRow(grid, "Supplies") == null;
 			}), "the exp cards are not in the bag");
 			Assert.NotNull(MailRow(grid, "News"));
+			BackToMenu();
 		}
 
 		// The chat lines shown under the grid, "name: message;" each.
@@ -171,6 +186,7 @@ namespace Tests.Start
 			{
 				GameStart.Game.Account.ChatMuted = false;
 			}
+			BackToMenu();
 		}
 
 		[Fact]
