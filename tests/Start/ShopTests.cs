@@ -3,8 +3,11 @@
 // diamonds lists the player's cash coupon, and using it sends the purchase with the coupon off the price. The slot
 // machine's free pull of the day shows the diamonds drawn; a second pull is refused. A recharge from the VIP window
 // asks the SDK to pay: refused, nothing is added; paid (only where the test sets it), the diamonds and VIP data come.
-// The recharge window of the top bar lists the packs; the SDK refuses the payment. A VIP activation is refused below
-// VIP level 1 and bought with diamonds from it on.
+// The recharge window of the top bar lists the packs; the SDK refuses the payment; the first-recharge window leads
+// to it. A VIP activation is refused below
+// VIP level 1 and bought with diamonds from it on. The black market's quiz refuses a wrong answer and keeps the right
+// one, whose reward is claimed once; its offer is bought with diamonds. A turn of the capsule machine spends a token
+// for a prize drawn by the server; without tokens it offers the shop.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -50,6 +53,13 @@ namespace Tests.Start
 			return (UIShopManager)GameStart.Shown(HudType.NewWinShop);
 		}
 
+		// How many of the item the bag holds.
+		static int Held(int item)
+		{
+			CsItemData data = ServerItemData.Inst().GetPropItemData(item);
+			return data != null ? data.Num : 0;
+		}
+
 		// The top bar's return, back to the main menu.
 		static void Return()
 		{
@@ -83,10 +93,10 @@ namespace Tests.Start
 			Assert.Contains("Exp Card", Goods(8001).GoodsName.text);
 			Assert.Equal("100", Goods(8001).curPrice.text);
 			int gold = GameProData.Inst().player.me.gameGold;
+			int cards = Held(8000001);
 
 			Buy(shop, 8001);
-			Assert.True(RunUntil(() => ServerItemData.Inst().GetPropItemData(8000001) != null), "the item is not in the bag");
-			Assert.Equal(1, ServerItemData.Inst().GetPropItemData(8000001).Num);
+			Assert.True(RunUntil(() => Held(8000001) == cards + 1), "the item is not in the bag");
 			Assert.Equal(gold - 100, GameProData.Inst().player.me.gameGold);
 			Assert.Equal(gold - 100, GameStart.Game.Account.Gold);
 			Return();
@@ -98,13 +108,14 @@ namespace Tests.Start
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			UIShopManager shop = OpenShop();
 			int gold = GameStart.Game.Account.Gold;
+			int fragments = Held(6000001);
 
 			Buy(shop, 8004);
 			TipSystem.Elem tip = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DEFAULT);
 			Assert.True(RunUntil(() => tip.win.gameObject.activeInHierarchy), "no tip");
 			Assert.Equal(LanguageManager.GetText(LanguageKey.NEWWINSHOP_TIP_BUYGOODS_4), ((TipDefualt)tip.win).label.text);
 			Assert.Equal(gold, GameStart.Game.Account.Gold);
-			Assert.Null(ServerItemData.Inst().GetPropItemData(6000001));
+			Assert.Equal(fragments, Held(6000001));
 			GameStart.Press(((TipDefualt)tip.win).btn);
 			Return();
 		}
@@ -123,8 +134,8 @@ namespace Tests.Start
 			Assert.Equal("Diamond Coupon", coupon.Find("Name").GetComponent<UILabel>().text);
 			GameStart.Press(coupon.Find("UseBtn").gameObject);
 			Assert.True(RunUntil(() => ServerEquipData.Inst().GetCashCouponList().Count == 0), "the coupon was not used");
+			Assert.True(RunUntil(() => GameProData.Inst().player.me.gameIngot == 15), "not 5 diamonds off");
 			Assert.Equal(15, GameStart.Game.Account.Diamonds);
-			Assert.Equal(15, GameProData.Inst().player.me.gameIngot);
 			Assert.Null(GameStart.Shown(HudType.winCashCoupon));
 			GameStart.Press(shop.UIShopRightPanel.UIDetailsPanel.btnReturn);
 			Return();
@@ -252,6 +263,94 @@ namespace Tests.Start
 			Assert.Equal(diamonds, GameProData.Inst().player.me.gameIngot);
 			GameStart.Press(recharge.CloseBtn);
 			Assert.Null(GameStart.Shown(HudType.winRecharge));
+		}
+
+		[Fact]
+		public void TheBlackMarketsQuizRewardsTheRightAnswerAndItsOfferIsBought()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			GameStart.Press(MenuButton("Root/MiddlePanel/MainMenuLeftPanel/Root/BlackMarketButton"));
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinBlackMarket) != null), "no black market");
+			WinBlackMarket market = (WinBlackMarket)GameStart.Shown(HudType.WinBlackMarket);
+			Transform answers = market.winQuestion.chooseByLabPart.grid.transform;
+			Assert.True(RunUntil(() => answers.childCount == 2), "no answers");
+			Assert.StartsWith("Which weapon holds the most rounds?", market.winQuestion.questionLab.text);
+
+			// The wrong answer is refused; the question stays open.
+			GameStart.Press(answers.GetChild(1).gameObject);
+			GameStart.Press(market.winQuestion.btnFinish);
+			Assert.True(RunUntil(() => GameProData.Inst().questionResult == 3), "the wrong answer was not refused");
+			Assert.True(market.winQuestion.btnFinish.activeSelf);
+			Assert.Equal(0, GameStart.Game.Account.QuizAnswer);
+
+			// The right one is kept, and its reward claimed once.
+			GameStart.Press(answers.GetChild(0).gameObject);
+			GameStart.Press(market.winQuestion.btnFinish);
+			Assert.True(RunUntil(() => market.winQuestion.btnGetReward.activeSelf), "the right answer was not kept");
+			CsItemData had = ServerItemData.Inst().GetPropItemData(8000001);
+			int count = had != null ? had.Num : 0;
+			GameStart.Press(market.winQuestion.btnGetReward);
+			Assert.True(RunUntil(() => ServerItemData.Inst().GetPropItemData(8000001) != null && ServerItemData.Inst().GetPropItemData(8000001).Num == count + 2), "no reward");
+			Assert.True(RunUntil(() => !market.winQuestion.btnGetReward.GetComponent<BoxCollider>().enabled), "the reward can be claimed again");
+
+			// The market's offer, for 1 diamond.
+			GameStart.Game.Account.Diamonds += 1;
+			int diamonds = GameStart.Game.Account.Diamonds;
+			GameStart.Press(market.bmTab.tabMarket.gameObject);
+			Assert.True(RunUntil(() => market.winMarket._dimondItem.buyBtn.GetComponent<UIEventListener>() != null), "no market tab");
+			GameStart.Press(market.winMarket._dimondItem.buyBtn);
+			Assert.True(RunUntil(() => GameProData.Inst().marketServerData.isDiamond == 1), "the offer was not bought");
+			Assert.Equal(diamonds - 1, GameStart.Game.Account.Diamonds);
+			Assert.Equal(count + 3, ServerItemData.Inst().GetPropItemData(8000001).Num);
+			GameStart.Press(market.btnClose);
+			Assert.Null(GameStart.Shown(HudType.WinBlackMarket));
+		}
+
+		[Fact]
+		public void TheFirstRechargeWindowLeadsToTheRechargeWindow()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			MenuButton("Root");
+			// As the mode panel's first-recharge button does (Invoke_FirstRechargeBtn).
+			UIManager.GetInstance().ShowWindow(HudType.WinFirstRecharge);
+			WinFirstRecharge first = (WinFirstRecharge)GameStart.Shown(HudType.WinFirstRecharge);
+			GameStart.Press(first.LinkBtn);
+			Assert.Null(GameStart.Shown(HudType.WinFirstRecharge));
+			winRecharge recharge = (winRecharge)GameStart.Shown(HudType.winRecharge);
+			Assert.NotNull(recharge);
+			GameStart.Press(recharge.CloseBtn);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+		}
+
+		[Fact]
+		public void ACapsuleTurnSpendsATokenForAPrizeUntilTheTokensAreGone()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			GameStart.Press(MenuButton("Root/MiddlePanel/MainMenuLeftPanel/Root/GashaponButton"));
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinGashapon) != null), "no capsule machine");
+			GashaponPanel panel = GameStart.Shown(HudType.WinGashapon).GetComponentInChildren<GashaponPanel>();
+			GameObject start = panel.transform.Find("StartBtn").gameObject;
+			Assert.True(RunUntil(() => start.GetComponent<UIEventListener>() != null), "the machine did not start");
+
+			while (Held(8008002) > 0)
+			{
+				int tokens = Held(8008002);
+				Dictionary<int, int> bag = new Dictionary<int, int>(GameStart.Game.Account.Props);
+				GameStart.Press(start);
+				Assert.True(EngineHost.RunUntil(() => { Thread.Sleep(2); return panel.RewardItem.gameObject.activeSelf && start.GetComponent<UIButton>().isEnabled; }, 15000), "no prize");
+				Assert.Equal(tokens - 1, Held(8008002));
+				int prize = panel.RewardItem.data.id;
+				int had;
+				bag.TryGetValue(prize, out had);
+				Assert.Equal(had + panel.RewardItem.data.num, Held(prize));
+			}
+
+			// No token left: no turn, the dialog offers the shop.
+			GameStart.Press(start);
+			TipSystem.Elem dialog = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DialogBox);
+			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
+			GameStart.Press(((TipSelectionDialog)dialog.win).CloseBtn);
+			Return();
 		}
 	}
 }

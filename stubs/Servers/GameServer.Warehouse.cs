@@ -1,0 +1,190 @@
+// Stand-in for the game's TCP game server, the warehouse part: three more rifles in the bag and the warehouse's
+// screening tabs (7902, menu group 101) sent at the login, and equipping (7303): the item goes into the slot of the
+// role's loadouts (slot id = group * 7 + place; out of any other slot of that group), the loadouts are sent again
+// (7302) and 7304 tells the result (0 done, 3 no such slot, 5 already in that slot, 6 no such item). The drones:
+// blueprints, parts and skill stones in the props (7222 at the login); making drones from a blueprint (7127): the
+// blueprint and its parts go out of the props (7222), the drones come into the bag (7206) and 7128 tells the result
+// (0 made, 1 no such blueprint or not enough of it, 2 not enough parts); merging skill stones (7131): three of a stone
+// make one of the next (7222 for both, then 7132: 0 made, 2 not enough stones).
+using System.Net.Sockets;
+
+namespace Servers
+{
+	public sealed partial class Account
+	{
+		// The drone blueprints and parts have been put into the props (at the first login).
+		public bool UavPropsGiven;
+
+		// The next server id of a drone made.
+		public int NextUavId = 9101;
+	}
+
+	public sealed partial class GameServer
+	{
+		const int WarehouseMenuGroup = 101;
+		// More rifles in the bag: server id, table id (a second M4, an AK and a better AK to compare).
+		static readonly int[][] MoreRifles = { new[] { 9001, 1010101 }, new[] { 9002, 1009001 }, new[] { 9003, 1009002 } };
+		const int GuardBlueprint = 8009001, DroneParts = 8009002, Guard = 7009001;
+		const int StrikeStone = 8009011, StrikeStoneII = 8009012, StonesMerged = 3;
+
+		// The blueprints the server knows: blueprint, parts, parts needed for one drone, the drone made.
+		static readonly int[][] Blueprints = { new[] { GuardBlueprint, DroneParts, 2, Guard } };
+
+		[AtLogin]
+		void WarehouseBag(NetworkStream stream)
+		{
+			foreach (int[] rifle in MoreRifles)
+			{
+				if (Owned(rifle[0]) == 0)
+					Account.Equips.Add(rifle);
+				Send(stream, EquipFrame(rifle[0], rifle[1]));
+			}
+			// The screening tabs: all the weapons, then the rifles (subclass 1) and the melee weapons (subclass 3).
+			string[,] menus = { { "All", "101" }, { "Rifles", "1" }, { "Melee", "3" } };
+			for (int i = 0; i < menus.GetLength(0); i++)
+			{
+				Send(stream, new FrameWriter(7902).Int(Account.UserId).UShort((ushort)menus.GetLength(0)).Int(WarehouseMenuGroup)
+					.Int(i == 0 ? 0 : 2).String("").String(menus[i, 0]).String("").String(menus[i, 1]));
+			}
+		}
+
+		[AtLogin]
+		void UavProps(NetworkStream stream)
+		{
+			if (!Account.UavPropsGiven)
+			{
+				Account.UavPropsGiven = true;
+				Account.Props[GuardBlueprint] = 2;
+				Account.Props[DroneParts] = 3;
+				Account.Props[StrikeStone] = 4;
+			}
+			foreach (int id in new[] { GuardBlueprint, DroneParts, StrikeStone })
+				Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(id).Int(Account.Props[id]));
+		}
+
+		int PropCount(int id)
+		{
+			int count;
+			Account.Props.TryGetValue(id, out count);
+			return count;
+		}
+
+		[Answers(7127)]
+		void UavMake(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int blueprint = frame.Int();
+			int count = frame.Int();
+			int[] recipe = null;
+			foreach (int[] b in Blueprints)
+			{
+				if (b[0] == blueprint)
+					recipe = b;
+			}
+			int error = 0;
+			if (recipe == null || count < 1 || PropCount(blueprint) < count)
+				error = 1;
+			else if (PropCount(recipe[1]) < recipe[2] * count)
+				error = 2;
+			Say(string.Format("7127 make {0} drones from blueprint {1}: {2}", count, blueprint, error));
+			if (error != 0)
+			{
+				Send(stream, new FrameWriter(7128).Int(Account.UserId).Int(error));
+				return;
+			}
+			Account.Props[blueprint] -= count;
+			Account.Props[recipe[1]] -= recipe[2] * count;
+			foreach (int id in new[] { blueprint, recipe[1] })
+				Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(id).Int(Account.Props[id]));
+			FrameWriter made = new FrameWriter(7128).Int(Account.UserId).Int(0).Int(blueprint)
+				.Int(blueprint).Int(count).Int(recipe[1]).Int(recipe[2] * count).Int(0).Int(0)
+				.UShort((ushort)count);
+			for (int i = 0; i < count; i++)
+			{
+				int serverId = Account.NextUavId++;
+				Account.Equips.Add(new[] { serverId, recipe[3] });
+				Send(stream, EquipFrame(serverId, recipe[3]));
+				made.Int(recipe[3]).Int(1).Int(0).Int(0).Int(0);
+			}
+			Send(stream, made);
+		}
+
+		[Answers(7131)]
+		void UavStoneMerge(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int stone = frame.Int();
+			int count = frame.Int();
+			int error = stone != StrikeStone || count < 1 || PropCount(stone) < StonesMerged * count ? 2 : 0;
+			Say(string.Format("7131 merge {0} times stone {1}: {2}", count, stone, error));
+			if (error == 0)
+			{
+				Account.Props[stone] -= StonesMerged * count;
+				Account.Props[StrikeStoneII] = PropCount(StrikeStoneII) + count;
+				foreach (int id in new[] { stone, StrikeStoneII })
+					Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(id).Int(Account.Props[id]));
+			}
+			Send(stream, new FrameWriter(7132).Int(Account.UserId).Int(error).Int(stone).Int(error == 0 ? StonesMerged * count : 0)
+				.Int(StrikeStoneII).Int(error == 0 ? count : 0));
+		}
+
+		FrameWriter EquipFrame(int serverId, int xmlId)
+		{
+			return new FrameWriter(7206).Int(Account.UserId).Int(xmlId)
+				.Int(100).Int(1).Int(0)     // durability, level, experience
+				.Int(0).Int(-1).Int(1)      // finish time, time left (-1 for ever), activated
+				.Int(serverId)
+				.Int(0).Int(0).Int(0)       // item slots
+				.Int(0).Int(0).Int(0)       // skill slots
+				.Int(0).Int(0).Int(0);      // skills open, sort time, sort value
+		}
+
+		// The table id of the thing the role owns with that server id, 0 if none.
+		int Owned(int serverId)
+		{
+			foreach (int[] equip in Account.Equips)
+			{
+				if (equip[0] == serverId)
+					return equip[1];
+			}
+			return 0;
+		}
+
+		FrameWriter LoadoutFrame()
+		{
+			FrameWriter frame = new FrameWriter(7302).Int(Account.UserId);
+			foreach (int[] group in Account.Loadouts)
+				foreach (int serverId in group)
+					frame.Int(serverId);
+			return frame;
+		}
+
+		[Answers(7303)]
+		void Equip(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int slot = frame.Int();
+			int serverId = frame.Int();
+			int error = 0;
+			int[] group = slot >= 0 && slot / 7 < Account.Loadouts.Length ? Account.Loadouts[slot / 7] : null;
+			if (Owned(serverId) == 0)
+				error = 6;
+			else if (group == null || slot % 7 >= group.Length)
+				error = 3;
+			else if (group[slot % 7] == serverId)
+				error = 5;
+			else
+			{
+				for (int i = 0; i < group.Length; i++)
+				{
+					if (group[i] == serverId)
+						group[i] = 0;
+				}
+				group[slot % 7] = serverId;
+				Send(stream, LoadoutFrame());
+			}
+			Send(stream, new FrameWriter(7304).Int(Account.UserId).Int(error).Int(slot).Int(serverId));
+			Say(string.Format("7303 equip {0} into slot {1}: {2}", serverId, slot, error));
+		}
+	}
+}

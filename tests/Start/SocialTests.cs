@@ -1,0 +1,248 @@
+// The social jobs from the main menu, as the player taps them, against the game server stand-in's other players:
+// friends (search, ask, accept); chat (a private line to customer service,
+// answered, a world line, a muted account, the all-chat window opening on a player); mail (read, claim one and all:
+// the gold on the top bar, the item in the bag); guild (created and left on the server, its data refreshing the
+// guild panels through ProxyGuild).
+using System;
+using System.Collections.Generic;
+using Broadcast;
+using System.Threading;
+using CSUI.Core;
+using Start;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Start
+{
+	[Collection("MainMenu")]
+	public class SocialTests
+	{
+		readonly MainMenuFixture m_Game;
+
+		public SocialTests(MainMenuFixture game)
+		{
+			m_Game = game;
+		}
+
+		static bool Until(Func<bool> done)
+		{
+			return EngineHost.RunUntil(delegate
+			{
+				Thread.Sleep(2);
+				return done();
+			}, 3000);
+		}
+
+		static void Frames(int count)
+		{
+			int end = Time.frameCount + count;
+			Until(delegate { return Time.frameCount >= end; });
+		}
+
+		static void Tap(Transform root, string path)
+		{
+			Transform t = root.Find(path);
+			Assert.True(t != null && t.gameObject.activeInHierarchy, path + " is not shown");
+			GameStart.Press(t.gameObject);
+		}
+
+		// The window that the top bar's button opens.
+		static Transform Open(string button, HudType window)
+		{
+			Tap(GameStart.Shown(HudType.Hud_TopBar).transform, "RightTop/" + button);
+			Assert.True(Until(delegate { return GameStart.Shown(window) != null; }), window + " is not shown");
+			Frames(20);
+			return GameStart.Shown(window).transform;
+		}
+
+		// The top bar's return button, as the player leaves a window for the main menu, after the tips shown are read.
+		static void BackToMenu()
+		{
+			TipSystem.Elem tip = Array.Find(TipSystem.Inst.winList, delegate(TipSystem.Elem e) { return e.type == TipType.DEFAULT; });
+			for (int i = 0; i < 5 && tip.win.gameObject.activeInHierarchy; i++)
+			{
+				GameStart.Press(((TipDefualt)tip.win).btn);
+				Frames(3);
+			}
+			Tap(GameStart.Shown(HudType.Hud_TopBar).transform, "ReturnPanel/BtnReturn");
+			Assert.True(Until(delegate { return GameStart.Shown(HudType.WinMainMenu) != null; }), "not back in the main menu");
+		}
+
+		// The names on the shown rows under the grid.
+		static string Names(Transform grid)
+		{
+			string names = "";
+			foreach (Transform row in grid)
+				if (row.gameObject.activeSelf && row.Find("Name") != null)
+					names += row.Find("Name").GetComponent<UILabel>().text + ";";
+			return names;
+		}
+
+		[Fact]
+		public void FriendsAreFoundAskedAndAcceptedFromTheFriendWindow()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Transform win = Open("FriendButton", HudType.winFriend);
+			Transform found = win.Find("OtherScrollView/Grid");
+			Tap(win, "Tabs/TabSearch");
+			win.Find("InputText").GetComponent<UIInput>().value = "ali";
+			Tap(win, "BtnSearch");
+			Assert.True(Until(delegate { return Names(found) == "Alice;"; }), "search: " + Names(found));
+
+			Tap(found, "FriendAddItem/BtnAdd");
+			Assert.True(Until(delegate { return GameProData.Inst().mFriendManager.CheckIsInFriendList(10012); }), "Alice did not accept");
+			Tap(win, "Tabs/TabApply");
+			Assert.True(Until(delegate { return Names(found) == "Bob;"; }), "applications: " + Names(found));
+			Tap(found, "FriendApplyItem/BtnAgree");
+			Assert.True(Until(delegate { return GameProData.Inst().mFriendManager.CheckIsInFriendList(10013); }), "Bob's friend data did not come");
+			Tap(win, "Tabs/TabFriend");
+			Transform friends = win.Find("LoopScrollView/Grid");
+			Assert.True(Until(delegate { return Names(friends).Contains("Alice;") && Names(friends).Contains("Bob;"); }), "friends: " + Names(friends));
+			Assert.Equal(new[] { 100, 10012, 10013 }, GameStart.Game.Account.Friends.ToArray());
+			BackToMenu();
+		}
+
+		// The shown mail row with that title.
+		static Transform MailRow(Transform grid, string title)
+		{
+			foreach (Transform row in grid)
+				if (row.gameObject.activeSelf && row.Find("Title").GetComponent<UILabel>().text == title)
+					return row;
+			return null;
+		}
+
+		[Fact]
+		public void MailIsReadAndItsAttachmentsClaimedIntoTheAccount()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Transform win = Open("MailButton", HudType.winMail);
+			Transform grid = win.Find("System/Scroll/Grid");
+			Assert.True(Until(delegate { return MailRow(grid, "Welcome") != null; }), "no Welcome mail");
+			GameStart.Press(MailRow(grid, "Welcome").gameObject);
+			Assert.Equal("Welcome to the game. Here is some gold.", win.Find("Details/Scroll/Content").GetComponent<UILabel>().text);
+			Assert.Equal("x500", win.Find("Details/Reward/Item0/Count").GetComponent<UILabel>().text);
+
+			int gold = GameStart.Game.Account.Gold;
+			Tap(win, "Details/BtnGet");
+			UILabel shownGold = GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/Gold/Label").GetComponent<UILabel>();
+			Assert.True(Until(delegate { return shownGold.text == (gold + 500).ToString() && MailRow(grid, "Welcome") == null; }), "gold shown: " + shownGold.text);
+
+			Tap(win, "System/BtnGetAll");
+			Assert.True(Until(delegate
+			{
+				CsItemData cards = ServerItemData.Inst().GetPropItemData(8000001);
+				return cards != null && cards.Num == 2 && MailRow(grid, "Supplies") == null;
+			}), "the exp cards are not in the bag");
+			Assert.NotNull(MailRow(grid, "News"));
+			BackToMenu();
+		}
+
+		// The chat lines shown under the grid, "name: message;" each.
+		static string Lines(Transform grid)
+		{
+			string lines = "";
+			foreach (Transform row in grid)
+				if (row.gameObject.activeSelf)
+					lines += row.Find("Name").GetComponent<UILabel>().text + ": " + row.Find("Message").GetComponent<UILabel>().text + ";";
+			return lines;
+		}
+
+		static void Say(Transform chat, string line)
+		{
+			chat.Find("Send/Input").GetComponent<UIInput>().value = line;
+			Tap(chat, "Send/BtnSend");
+		}
+
+		[Fact]
+		public void ChatLinesGoToCustomerServiceAndTheWorldAndNotWhileMuted()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Transform friends = Open("FriendButton", HudType.winFriend);
+			Tap(friends, "Tabs/TabFriend");
+			Frames(5);
+			Tap(friends, "LoopScrollView/Grid/0");
+			Frames(2);
+			Tap(friends, "InteractiveService/BtnChat");
+			Assert.True(Until(delegate { return GameStart.Shown(HudType.WinNewChat) != null; }), "no chat window");
+			Transform chat = GameStart.Shown(HudType.WinNewChat).transform;
+			Transform single = chat.Find("Info/Single/Scroll/Grid");
+			Say(chat, "I need help");
+			Assert.True(Until(delegate { return Lines(single) == "[Tester]: I need help;[Customer Service]: I need help;"; }), "private: " + Lines(single));
+
+			Tap(chat, "Tabs/TabAll");
+			Transform all = chat.Find("Info/Multy/Scroll/Grid");
+			Say(chat, "hello world");
+			Assert.True(Until(delegate { return Lines(all).EndsWith("[Tester]: hello world;"); }), "world: " + Lines(all));
+
+			string shown = Lines(all);
+			GameStart.Game.Account.ChatMuted = true;
+			try
+			{
+				Say(chat, "still here");
+				Assert.True(Until(delegate { return TipSystem.Inst.lastTip != null && TipSystem.Inst.lastTip.type == TipType.DEFAULT && TipSystem.Inst.lastTip.win.gameObject.activeSelf; }), "no tip for the muted line");
+				Assert.Equal(shown, Lines(all));
+			}
+			finally
+			{
+				GameStart.Game.Account.ChatMuted = false;
+			}
+			BackToMenu();
+		}
+
+		[Fact]
+		public void TheAllChatWindowOpensTheChatOnThePlayerItIsGiven()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			// As HudManager loads the all-chat window for GameRunningData.OpenChatWin(DatachatType.ChatMessageType).
+			GameObject hud = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Hud/winAllChat"));
+			hud.GetComponentInChildren<winAllChatManager>().OpenSubWin(DatachatType.ChatMessageType.Per, 100);
+			Assert.True(Until(delegate { return GameStart.Shown(HudType.WinNewChat) != null; }), "no chat window");
+			WinNewChat chat = (WinNewChat)GameStart.Shown(HudType.WinNewChat);
+			Assert.True(chat.transform.Find("Tabs/TabSingle").GetComponent<UIToggle>().value);
+			Assert.Equal(100, chat.chatInfoList.chatSingleManager.TargetId);
+			UnityEngine.Object.Destroy(hud);
+		}
+
+		[Fact]
+		public void AGuildCreatedAndLeftRefreshesTheGuildPanelsThroughTheProxy()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			GuildData info = null;
+			string notice = null;
+			bool? hasGuild = null;
+			List<MsgTeamMemberData> members = null;
+			int added = 0;
+			Broadcast.Callback<GuildData> onInfo = delegate(GuildData g) { info = g; };
+			Broadcast.Callback<string> onNotice = delegate(string n) { notice = n; };
+			Broadcast.Callback<bool> onState = delegate(bool b) { hasGuild = b; };
+			Broadcast.Callback<List<MsgTeamMemberData>> onMembers = delegate(List<MsgTeamMemberData> m) { members = m; };
+			Broadcast.Callback onAdded = delegate { added++; };
+			BroadcastMsg.Instance.AddListener(WinTeamMsg.UpdateMyTeamInfo.ToString(), onInfo);
+			BroadcastMsg.Instance.AddListener(WinTeamMsg.UpdateNoticePanel.ToString(), onNotice);
+			BroadcastMsg.Instance.AddListener(WinTeamMsg.UpdateTeamBtnState.ToString(), onState);
+			BroadcastMsg.Instance.AddListener(WinTeamMsg.UpdateMyTeamMembers.ToString(), onMembers);
+			BroadcastMsg.Instance.AddListener(WinTeamMsg.GuildAddMember.ToString(), onAdded);
+			try
+			{
+				int me = GameProData.Inst().player.me.playerID;
+				new NetSendCreateTeam(new ReqTeamCreateTeam { UserId = me, IconId = ProxyGuild.Instance.DefaultIcon, NickName = "Wolves" });
+				Assert.True(Until(delegate { return info != null && hasGuild == true && added == 1; }), "no refresh for the new guild");
+				Assert.Equal("Wolves", GameStaticData.GetNormalName(info.Name));
+				Assert.Equal(string.Empty, GameStaticData.GetNormalName(notice));
+				Assert.Equal(me, ProxyGuild.Instance.MyTeamMemberDatas[0].UserId);
+
+				new NetSendTeamExit(new ReqTeamExit { UserId = me });
+				Assert.True(Until(delegate { return hasGuild == false && members != null && members.Count == 0; }), "no refresh for leaving");
+				Assert.Equal(0, GameStart.Game.Account.GuildId);
+			}
+			finally
+			{
+				BroadcastMsg.Instance.ReleaseListener(WinTeamMsg.UpdateMyTeamInfo.ToString(), onInfo);
+				BroadcastMsg.Instance.ReleaseListener(WinTeamMsg.UpdateNoticePanel.ToString(), onNotice);
+				BroadcastMsg.Instance.ReleaseListener(WinTeamMsg.UpdateTeamBtnState.ToString(), onState);
+				BroadcastMsg.Instance.ReleaseListener(WinTeamMsg.UpdateMyTeamMembers.ToString(), onMembers);
+				BroadcastMsg.Instance.ReleaseListener(WinTeamMsg.GuildAddMember.ToString(), onAdded);
+			}
+		}
+	}
+}

@@ -1,0 +1,222 @@
+// The warehouse's jobs from the main menu: the bag the game server sent is listed, a weapon is equipped into the
+// loadout (the server puts it in the slot, the list marks it equipped) and equipping it again is refused; a rifle's
+// details compare it with a better one of the bag, row by row; the vest and helmet that the loadout panel offers to
+// buy where none is owned are those of the tables; a drone is made from a blueprint and its parts (the server takes
+// them and adds the drone), and a second one is refused for want of parts; three skill stones are merged into one of
+// the next kind, and the one left is too few to merge again.
+using System;
+using System.Threading;
+using CSUI.Core;
+using Start;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Start
+{
+	[Collection("MainMenu")]
+	public class WarehouseTests
+	{
+		readonly MainMenuFixture m_Game;
+
+		public WarehouseTests(MainMenuFixture game)
+		{
+			m_Game = game;
+		}
+
+		static bool RunUntil(Func<bool> done)
+		{
+			return EngineHost.RunUntil(delegate
+			{
+				Thread.Sleep(2);
+				return done();
+			}, 3000);
+		}
+
+		static UIWarehouseDetailsItem Item(int serverId, HudType window = HudType.NewWinWarehouse)
+		{
+			foreach (UIWarehouseDetailsItem item in GameStart.Shown(window).GetComponentsInChildren<UIWarehouseDetailsItem>())
+			{
+				CSEquipData data = item.basedata as CSEquipData;
+				if (data != null && data.ServerId == serverId)
+					return item;
+			}
+			return null;
+		}
+
+		// Taps the main menu's bar button and waits for its window.
+		static UIBaseWindow Open(string button, HudType window)
+		{
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "no main menu");
+			GameStart.Press(GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/Grid/" + button).gameObject);
+			Assert.True(RunUntil(() => GameStart.Shown(window) != null), window + " is not shown");
+			return GameStart.Shown(window);
+		}
+
+		static bool Equipped(UIWarehouseDetailsItem item)
+		{
+			return item.BtnLabel.text.StartsWith("[0c3163]") && item.equipIndex.gameObject.activeSelf;
+		}
+
+		[Fact]
+		public void TheBagIsListedAndARifleIsEquippedOnce()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			int[] group = GameStart.Game.Account.Loadouts[0];
+			UIBaseWindow warehouse = Open("WarehouseButton", HudType.NewWinWarehouse);
+			Assert.True(RunUntil(() => Item(9001) != null && Item(1) != null), "the bag is not listed");
+			// The loadout panel opens on its first group.
+			WeaponsPanel loadout = warehouse.GetComponentInChildren<WeaponsPanel>();
+			Assert.True(RunUntil(() => loadout.curSelectTab == 0), "no group chosen");
+			UIWarehouseDetailsItem rifle = Item(9001);
+			Assert.Equal("[009cff]M4[-]", rifle.GoodsName.text);
+			Assert.False(Equipped(rifle));
+			Assert.True(Equipped(Item(1)));
+
+			GameStart.Press(rifle.btncolor.gameObject);
+			Assert.True(RunUntil(() => Equipped(rifle)), "the rifle is not marked equipped");
+			Assert.Equal(9001, group[0]);
+			Assert.False(Equipped(Item(1)));
+
+			// Equipping it again into the same slot is refused (5) and the loadout stays.
+			GameStart.Press(rifle.btncolor.gameObject);
+			EngineHost.RunUntil(() => false, 300);
+			Assert.True(Equipped(rifle));
+			Assert.Equal(9001, group[0]);
+
+			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+		}
+
+		[Fact]
+		public void ARiflesDetailsCompareItWithABetterOne()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			UIBaseWindow warehouse = Open("WarehouseButton", HudType.NewWinWarehouse);
+			Assert.True(RunUntil(() => Item(9002) != null), "the bag is not listed");
+			GameStart.Press(Item(9002).gameObject);
+			UIDetailsPanel details = null;
+			Assert.True(RunUntil(() => (details = warehouse.GetComponentInChildren<UIDetailsPanel>()) != null), "no details");
+			Assert.Equal("[009cff]AK[-]", details.TitleLabel.text);
+			Assert.Equal("31", Label(details.transform, "Root/attributePart/Attributes/0/Value"));
+
+			// The compare button takes taps once the attribute part has started.
+			GameObject contrast = details.transform.Find("Root/attributePart/ContrastBtn").gameObject;
+			Assert.True(RunUntil(() => contrast.GetComponent<UIEventListener>() != null), "the compare button takes no taps");
+			GameStart.Press(contrast);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.UIContrastPanel) != null && Item(9003, HudType.UIContrastPanel) != null),
+				"no rifles to compare");
+			Transform compare = GameStart.Shown(HudType.UIContrastPanel).transform;
+			GameStart.Press(Item(9003, HudType.UIContrastPanel).gameObject);
+			Assert.True(RunUntil(() => compare.Find("Attributes/Weapons/Down").gameObject.activeSelf), "nothing compared");
+			Assert.Equal("[d700ff]AK Gold[-]", Label(compare, "Attributes/Weapons/Down/Title"));
+			Assert.Equal("41", Label(compare, "Attributes/Weapons/Down/Attributes/0/Value"));
+			// The AK's damage is lower (arrow down), the AK Gold's higher (arrow up).
+			Assert.Equal("comm_1_arrow_dj_005", compare.Find("Attributes/Weapons/Up/Attributes/0/Arrow").GetComponent<UISprite>().spriteName);
+			Assert.Equal("comm_1_arrow_dj_004", compare.Find("Attributes/Weapons/Down/Attributes/0/Arrow").GetComponent<UISprite>().spriteName);
+
+			GameStart.Press(compare.Find("CloseBtn").gameObject);
+			GameStart.Press(details.btnReturn);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.UIContrastPanel) == null && !details.gameObject.activeSelf), "the details stay");
+			ReturnToMainMenu();
+		}
+
+		[Fact]
+		public void TheVestAndHelmetOfferedAreThoseOfTheTables()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Assert.Equal(4009001, RecommendConfig.VestItemId);
+			Assert.Equal(4009002, RecommendConfig.HelmetItemId);
+		}
+	
+		static string Label(Transform root, string path)
+		{
+			return root.Find(path).GetComponent<UILabel>().text;
+		}
+
+		// The drone window opened from the main menu, its list showing the props of that menu (1 blueprints, 2 skill stones).
+		static Transform OpenDrones(int menu)
+		{
+			Transform uav = Open("UAVButton", HudType.WinUAV).transform;
+			// The drone list is set up a frame after the window opens (its quality tabs then exist).
+			Assert.True(RunUntil(() => uav.Find("Manager/TabPanel/Grid").childCount > 0), "the drone list is not set up");
+			GameStart.Press(uav.Find("Manager/Menus/" + menu).gameObject);
+			return uav;
+		}
+
+		static UIUAVItemSkill Prop(Transform uav, int itemId)
+		{
+			foreach (UIUAVItemSkill item in uav.GetComponentsInChildren<UIUAVItemSkill>())
+				if (item.data != null && item.data.ItemId == itemId)
+					return item;
+			return null;
+		}
+
+		static void ReturnToMainMenu()
+		{
+			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+		}
+
+		[Fact]
+		public void ADroneIsMadeFromABlueprintOnceThenThePartsAreShort()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Servers.Account account = GameStart.Game.Account;
+			Transform uav = OpenDrones(1);
+			Func<UIUAVItemSkill> blueprint = () => Prop(uav, 8009001);
+			Assert.True(RunUntil(() => blueprint() != null), "the blueprints are not listed");
+			GameStart.Press(blueprint().transform.Find("Button").gameObject);
+			Assert.True(RunUntil(() => uav.Find("MakePanel") != null && uav.Find("MakePanel").gameObject.activeSelf), "no make panel");
+			Assert.Equal("3/2", Label(uav, "MakePanel/Materials/1/Count"));
+
+			GameStart.Press(uav.Find("MakePanel/ConfirmBtn").gameObject);
+			Assert.True(RunUntil(() => uav.Find("MakeResult") != null && uav.Find("MakeResult").gameObject.activeSelf), "no drone made");
+			Assert.Equal("Strike", Label(uav, "MakeResult/Grid/Template(Clone)/Skill"));
+			Assert.Equal(1, account.Props[8009001]);
+			Assert.Equal(1, account.Props[8009002]);
+			Assert.Contains(account.Equips, e => e[1] == 7009001);
+			Assert.Equal("x1", Label(blueprint().transform, "Count"));
+
+			// One part is left of the two a drone needs: the panel says so and sends nothing.
+			GameStart.Press(uav.Find("MakeResult/CloseBtn").gameObject);
+			GameStart.Press(blueprint().transform.Find("Button").gameObject);
+			Assert.True(RunUntil(() => Label(uav, "MakePanel/Materials/1/Count") == "1/2"), "the parts are not counted again");
+			Assert.False(uav.Find("MakePanel/ConfirmBtn").GetComponent<UIButton>().isEnabled);
+			GameStart.Press(uav.Find("MakePanel/ConfirmBtn").gameObject);
+			EngineHost.RunUntil(() => false, 300);
+			Assert.Equal(1, account.Props[8009001]);
+			Assert.Equal(1, account.Props[8009002]);
+
+			GameStart.Press(uav.Find("MakePanel/CloseBtn").gameObject);
+			ReturnToMainMenu();
+		}
+
+		[Fact]
+		public void ThreeSkillStonesMergeIntoOneOfTheNextKindOnce()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Servers.Account account = GameStart.Game.Account;
+			Transform uav = OpenDrones(2);
+			Assert.True(RunUntil(() => Prop(uav, 8009011) != null), "the skill stones are not listed");
+			Assert.Equal("x4", Label(Prop(uav, 8009011).transform, "Count"));
+			GameStart.Press(Prop(uav, 8009011).transform.Find("Button").gameObject);
+			Assert.True(RunUntil(() => uav.Find("SynthesisPanel") != null && uav.Find("SynthesisPanel").gameObject.activeSelf), "no merge panel");
+
+			GameStart.Press(uav.Find("SynthesisPanel/ConfirmBtn").gameObject);
+			Assert.True(RunUntil(() => Prop(uav, 8009012) != null), "no stone of the next kind");
+			Assert.Equal("x1", Label(Prop(uav, 8009012).transform, "Count"));
+			Assert.Equal("x1", Label(Prop(uav, 8009011).transform, "Count"));
+			Assert.Equal(1, account.Props[8009011]);
+			Assert.Equal(1, account.Props[8009012]);
+
+			// One stone is left of the three a merge needs: nothing is sent.
+			GameStart.Press(uav.Find("SynthesisPanel/ConfirmBtn").gameObject);
+			EngineHost.RunUntil(() => false, 300);
+			Assert.Equal(1, account.Props[8009011]);
+			Assert.Equal(1, account.Props[8009012]);
+
+			GameStart.Press(uav.Find("SynthesisPanel/CloseBtn").gameObject);
+			ReturnToMainMenu();
+		}
+	}
+}
