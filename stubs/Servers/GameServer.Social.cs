@@ -50,7 +50,6 @@ namespace Servers
 			new Mail { Id = 6002, Sender = "System", Title = "Supplies", Content = "Two exp cards for your start.", Item0Id = 8000001, Item0Count = 2 },
 			new Mail { Id = 6003, Sender = "System", Title = "News", Content = "The new season has begun." },
 		};
-		public readonly Dictionary<int, int> ItemCounts = new Dictionary<int, int>();
 
 		public readonly List<SocialPlayer> Others = new List<SocialPlayer>
 		{
@@ -320,8 +319,8 @@ namespace Servers
 				return;
 			}
 			int had;
-			Account.ItemCounts.TryGetValue(itemId, out had);
-			Account.ItemCounts[itemId] = had + count;
+			Account.Props.TryGetValue(itemId, out had);
+			Account.Props[itemId] = had + count;
 			Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(itemId).Int(had + count));
 		}
 
