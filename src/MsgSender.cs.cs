@@ -67,15 +67,12 @@ public class MsgSender
         // Drains in arrival order, one message per pass, until the queue is empty.
         while (this._allMsgs != null && this._allMsgs.Count > 0)
         {
-            MsgBase msg = this._allMsgs[0];
-
-            if (this._allMsgs != null && this._allMsgs.Count > 0)
+            MsgBase msg;
+            // Taken under the lock AddMsg holds, so a message the network thread adds meanwhile is not lost.
+            lock (this)
             {
+                msg = this._allMsgs[0];
                 this._allMsgs.RemoveAt(0);
-            }
-            else
-            {
-                return;
             }
 
             if (msg == null)
