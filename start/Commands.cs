@@ -147,7 +147,7 @@ namespace Start
 			Say("typed \"" + text + "\" into " + GameStart.PathOf(go));
 		}
 
-		// The login UI, then UIManager's shown windows, then the tips, each with its active objects.
+		// The login UI, then UIManager's shown windows, the old HudManager's, then the tips, each with its active objects.
 		void ShowScreen()
 		{
 			Say("screen: level " + Application.loadedLevelName + ", AppState " + GameStart.State + ", frame " + Time.frameCount);
@@ -162,6 +162,11 @@ namespace Start
 					if (pair.Value != null)
 						Window("window " + pair.Key, pair.Value.gameObject);
 				}
+			}
+			if (HudRoot.Instance != null && HudRoot.Instance.ShowHudRoot != null)
+			{
+				foreach (Transform hud in HudRoot.Instance.ShowHudRoot.transform)
+					Window("hud window " + hud.name, hud.gameObject);
 			}
 			if (TipSystem.Inst != null && TipSystem.Inst.winList != null)
 			{

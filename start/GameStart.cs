@@ -16,7 +16,8 @@ namespace Start
 		// The levels by build index, as the build settings list them.
 		static readonly string[] Levels = { "ApplicationInit", "LoginScence", "LandAndCreateRole", "MainMenu" };
 
-		// What the scenes hold that no code creates: level name, object name, component class.
+		// What the scenes hold that no code creates: level name, object name, component class (made from the view
+		// Resources/Scene/<object name> where the object holds more than its component).
 		static readonly string[][] SceneObjects =
 		{
 			new[] { "ApplicationInit", "__Frame", "DonDesOnLoad" },
@@ -24,6 +25,7 @@ namespace Start
 			new[] { "MainMenu", "__Lobby", "ConnectMenu" },
 			new[] { "MainMenu", "__EventNotify", "EventNotify" },
 			new[] { "MainMenu", "UIMainDriver", "UIMainDriver" },
+			new[] { "MainMenu", "HudRoot", "HudRoot" },
 		};
 
 		static HttpServer s_Http;
@@ -194,7 +196,11 @@ namespace Start
 					Say("  " + o[1] + ": class " + o[2] + " is not in the build yet");
 					continue;
 				}
-				new GameObject(o[1]).AddComponent(type);
+				GameObject view = Resources.Load<GameObject>("Scene/" + o[1]);
+				if (view != null)
+					UnityEngine.Object.Instantiate(view).name = o[1];
+				else
+					new GameObject(o[1]).AddComponent(type);
 			}
 		}
 

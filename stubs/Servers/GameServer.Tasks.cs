@@ -7,6 +7,9 @@
 // checkins rows 201805xx say) and answers 7464 with 0; a second sign-in the same day answers 7464 with 2.
 // Leaderboards: the weekly list of a match type and score (11001) is made from the records of the server's players
 // (the test account's among them), the highest score first (ties by player id), with the asker's rank and score (11002).
+// The login-days prize: open (7278) and the account's login days with today's prize unclaimed (7272, 1) at the login;
+// the claim (7273) puts the day's loadreward item in the bag (7222), marks today claimed (7272, 0) and answers 7274
+// with 0; a second claim the same day answers 7274 with 1.
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -22,6 +25,9 @@ namespace Servers
 		public int SignMonth = 201805, SignToday = 3, SignedDays = 3;
 		// The account's weekly records by match type: kills, deaths, head shots.
 		public readonly Dictionary<int, int[]> WeekRecords = new Dictionary<int, int[]> { { 201, new[] { 7, 5, 2 } } };
+		// The days logged in and whether today's login prize is claimed.
+		public int LoginDays = 2;
+		public bool LoginPrizeClaimed;
 	}
 
 	public sealed partial class GameServer
@@ -187,6 +193,39 @@ namespace Servers
 			}
 			Say("11001 week rank list of match " + matchType + " by score " + scoreType + ": " + players.Count + " players, the asker " + rank);
 			Send(stream, list);
+		}
+
+		// The login-days prizes by day (loadreward rows): item and count; past the last day, the last day's.
+		static readonly int[][] LoginPrizes = { new[] { 8000001, 1 }, new[] { 6000001, 1 } };
+
+		FrameWriter LoginDaysState()
+		{
+			return new FrameWriter(7272).Int(Account.UserId).Int(Account.LoginDays).Int(Account.LoginPrizeClaimed ? 0 : 1);
+		}
+
+		[AtLogin]
+		void LoginDaysPrize(NetworkStream stream)
+		{
+			Send(stream, new FrameWriter(7278).Int(Account.UserId).Int(1).Int(0).Int(0));
+			Send(stream, LoginDaysState());
+		}
+
+		[Answers(7273)]
+		void ClaimLoginDaysPrize(NetworkStream stream, FrameReader frame)
+		{
+			int userId = frame.Int();
+			if (Account.LoginPrizeClaimed)
+			{
+				Say("7273 login-days prize: claimed already today");
+				Send(stream, new FrameWriter(7274).Int(userId).Int(1));
+				return;
+			}
+			int[] prize = LoginPrizes[Math.Min(Account.LoginDays, LoginPrizes.Length) - 1];
+			Account.LoginPrizeClaimed = true;
+			Say("7273 login-days prize of day " + Account.LoginDays + ": item " + prize[0] + " x" + prize[1]);
+			AddProp(stream, userId, prize[0], prize[1]);
+			Send(stream, LoginDaysState());
+			Send(stream, new FrameWriter(7274).Int(userId).Int(0));
 		}
 	}
 }

@@ -3,6 +3,7 @@
 // tab lists the achievements with their progress. The events window shows the monthly sign-in calendar; today is
 // signed in once (its gold is paid), a second tap is not taken. The weekly leaderboard lists the server's players, the
 // highest score first, for the score chosen (the menu's rank button is hidden: the weekly task's link opens it).
+// The login-days prize (the old HudManager's window, under the scene's HudRoot) pays today's prize once.
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -145,6 +146,35 @@ namespace Tests.Start
 			Assert.Equal(new[] { "Bravo 4.0", "Alpha 3.0", "Tester 1.4", "Charlie 1.0" }, Rows(rows, 4));
 			Return(HudType.winTaskPanel);
 			Return();
+		}
+
+		[Fact]
+		public void TodaysLoginPrizeIsClaimedOnce()
+		{
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "the main menu is not shown");
+			GameObject button = GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/MiddlePanel/MainMenuLeftPanel/Root/Daily05Button").gameObject;
+			Assert.True(RunUntil(() => button.activeInHierarchy), "the login-days button is not shown");
+			GameStart.Press(button);
+			Assert.True(RunUntil(() => HudManager.Instance.GetHud(HudType.Win05Landing) != null), "the login-days window is not shown");
+			Transform window = HudManager.Instance.GetHud(HudType.Win05Landing).transform;
+			Assert.True(window.IsChildOf(HudRoot.Instance.ShowHudRoot.transform));
+			Assert.True(RunUntil(() => window.Find("Panel/Grid").childCount == 3), "the prizes are not listed");
+			Assert.Equal("Logged in 2 days", window.Find("Panel/TitleLab").GetComponent<UILabel>().text);
+			Activity05PanelItem today = window.Find("Panel/Grid").GetChild(2).GetComponent<Activity05PanelItem>();
+			Assert.False(today.hookLogo.gameObject.activeSelf);
+
+			int had;
+			GameStart.Game.Account.Props.TryGetValue(6000001, out had);
+			GameStart.Press(today.gameObject);
+			Assert.True(RunUntil(() => today.hookLogo.gameObject.activeSelf), "today's prize is not shown as claimed");
+			Assert.Equal(had + 1, GameStart.Game.Account.Props[6000001]);
+			Assert.Equal(0, ProxyLandingPrize.Instance.IsLanding);
+			GameStart.Press(today.gameObject);
+			EngineHost.RunUntil(() => false, 300);
+			Assert.Equal(had + 1, GameStart.Game.Account.Props[6000001]);
+
+			GameStart.Press(window.Find("Panel/CloseBtn").gameObject);
+			Assert.True(RunUntil(() => HudManager.Instance.GetHud(HudType.Win05Landing) == null), "the login-days window is still shown");
 		}
 	}
 }
