@@ -10,6 +10,7 @@
 // The login-days prize: open (7278) and the account's login days with today's prize unclaimed (7272, 1) at the login;
 // the claim (7273) puts the day's loadreward item in the bag (7222), marks today claimed (7272, 0) and answers 7274
 // with 0; a second claim the same day answers 7274 with 1.
+// The story chapters: the stages the account has cleared, each with its score, stars and times cleared (7602 each).
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -28,6 +29,8 @@ namespace Servers
 		// The days logged in and whether today's login prize is claimed.
 		public int LoginDays = 2;
 		public bool LoginPrizeClaimed;
+		// The story stages cleared by pvedate id: score, stars, times cleared.
+		public readonly Dictionary<int, int[]> PveStages = new Dictionary<int, int[]> { { 1, new[] { 1200, 3, 2 } }, { 2, new[] { 800, 2, 1 } } };
 	}
 
 	public sealed partial class GameServer
@@ -226,6 +229,13 @@ namespace Servers
 			AddProp(stream, userId, prize[0], prize[1]);
 			Send(stream, LoginDaysState());
 			Send(stream, new FrameWriter(7274).Int(userId).Int(0));
+		}
+
+		[AtLogin]
+		void StoryStages(NetworkStream stream)
+		{
+			foreach (KeyValuePair<int, int[]> stage in Account.PveStages)
+				Send(stream, new FrameWriter(7602).Int(Account.UserId).Int(stage.Key).Int(stage.Value[0]).Int(stage.Value[1]).Int(stage.Value[2]));
 		}
 	}
 }

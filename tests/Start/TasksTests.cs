@@ -3,7 +3,8 @@
 // tab lists the achievements with their progress. The events window shows the monthly sign-in calendar; today is
 // signed in once (its gold is paid), a second tap is not taken. The weekly leaderboard lists the server's players, the
 // highest score first, for the score chosen (the menu's rank button is hidden: the weekly task's link opens it).
-// The login-days prize (the old HudManager's window, under the scene's HudRoot) pays today's prize once.
+// The login-days prize (the old HudManager's window, under the scene's HudRoot) pays today's prize once. The story
+// chapters open where the account's cleared stages lead, with their stages and the challenges' rewards.
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -175,6 +176,34 @@ namespace Tests.Start
 
 			GameStart.Press(window.Find("Panel/CloseBtn").gameObject);
 			Assert.True(RunUntil(() => HudManager.Instance.GetHud(HudType.Win05Landing) == null), "the login-days window is still shown");
+		}
+
+		[Fact]
+		public void TheStoryChaptersOpenAsFarAsTheAccountsClearedStagesLead()
+		{
+			// Opened as the mode list's story button does (GameModeManager; the main menu holds no such button).
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "the main menu is not shown");
+			HudManager.Instance.OpenHud(HudType.winPVEPlotTask, HudLoadType.Loader, true, false);
+			Transform window = HudManager.Instance.GetHud(HudType.winPVEPlotTask).transform;
+			Transform chapters = window.Find("Panel/Big/Grid");
+			Assert.True(RunUntil(() => chapters.childCount == 3 && !chapters.Find("51/Lock").gameObject.activeSelf), "the chapters are not listed");
+			Assert.True(chapters.Find("52/Lock").gameObject.activeSelf);
+			Assert.Equal(3, GameProData.Inst().pvePlotManager.GetDataById(1).star);
+
+			GameStart.Press(chapters.Find("51").gameObject);
+			Transform stages = window.Find("Panel/Small/Grid");
+			Assert.True(RunUntil(() => stages.Find("5102") != null && stages.Find("5101/Lock").gameObject.activeSelf == false), "the chapter's stages are not listed");
+			Assert.True(stages.Find("5102/Lock").gameObject.activeSelf);
+			Assert.Equal("Chapter 52: Harbour", window.Find("Panel/Big/TitleLabel").GetComponent<UILabel>().text);
+			Assert.Equal("Win within 5 minutes([feef00]GoldX100[-])", window.Find("Panel/Small/ExTasks/1").GetComponent<UILabel>().text);
+			Assert.Equal("Lose no more than 2 lives([feef00]ExpX50[-])", window.Find("Panel/Small/ExTasks/2").GetComponent<UILabel>().text);
+			Assert.False(window.Find("Panel/Small/ExTasks/3").gameObject.activeSelf);
+
+			GameStart.Press(chapters.Find("52").gameObject);
+			EngineHost.RunUntil(() => false, 100);
+			Assert.Equal(51, GameProData.Inst().pvePlotManager.curBigId);
+			GameStart.Press(window.Find("Panel/CloseBtn").gameObject);
+			Assert.True(RunUntil(() => HudManager.Instance.GetHud(HudType.winPVEPlotTask) == null), "the chapters are still shown");
 		}
 	}
 }
