@@ -7,6 +7,8 @@
 // checkins rows 201805xx say) and answers 7464 with 0; a second sign-in the same day answers 7464 with 2.
 // Leaderboards: the weekly list of a match type and score (11001) is made from the records of the server's players
 // (the test account's among them), the highest score first (ties by player id), with the asker's rank and score (11002).
+// The arena list (11005) of a score is made the same way from the players' records of all match types together (11006,
+// the score named by its code: 1 kills, 2 head shots, 3 kills per death).
 // The login-days prize: open (7278) and the account's login days with today's prize unclaimed (7272, 1) at the login;
 // the claim (7273) puts the day's loadreward item in the bag (7222), marks today claimed (7272, 0) and answers 7274
 // with 0; a second claim the same day answers 7274 with 1.
@@ -195,6 +197,43 @@ namespace Servers
 					.Int(RankScore(p.Records[matchType], scoreType)).Int(p.Country).Int(0);
 			}
 			Say("11001 week rank list of match " + matchType + " by score " + scoreType + ": " + players.Count + " players, the asker " + rank);
+			Send(stream, list);
+		}
+
+		// A player's records of all match types added together: kills, deaths, head shots.
+		static int[] AllRecords(Dictionary<int, int[]> records)
+		{
+			int[] all = new int[3];
+			foreach (int[] r in records.Values)
+			{
+				for (int i = 0; i < all.Length; i++)
+					all[i] += r[i];
+			}
+			return all;
+		}
+
+		[Answers(11005)]
+		void ArenaRankList(NetworkStream stream, FrameReader frame)
+		{
+			int userId = frame.Int();
+			int scoreType = frame.Int();
+			List<RankPlayer> players = new List<RankPlayer>(m_RankPlayers);
+			players.Add(new RankPlayer { Id = Account.UserId, Name = Account.Name, Level = Account.Level, Records = Account.WeekRecords });
+			players.Sort(delegate(RankPlayer a, RankPlayer b)
+			{
+				int byScore = RankScore(AllRecords(b.Records), scoreType).CompareTo(RankScore(AllRecords(a.Records), scoreType));
+				return byScore != 0 ? byScore : a.Id.CompareTo(b.Id);
+			});
+			int rank = players.FindIndex(p => p.Id == userId) + 1;
+			int code = scoreType == 4 ? 2 : scoreType == 2 ? 3 : 1;
+			FrameWriter list = new FrameWriter(11006).Int(userId).Int(code).Int(rank).Int(players.Count)
+				.Int(RankScore(AllRecords(Account.WeekRecords), scoreType)).Short((short)players.Count);
+			foreach (RankPlayer p in players)
+			{
+				list.Int(p.Id).Int(1).Byte((byte)p.Level).Byte(0).Byte(0).Int(0).Int(RankScore(AllRecords(p.Records), scoreType))
+					.FixString(p.Name, 32).Int(p.Country).Int(0);
+			}
+			Say("11005 arena rank list by score " + scoreType + ": " + players.Count + " players, the asker " + rank);
 			Send(stream, list);
 		}
 

@@ -2,7 +2,8 @@
 // a finished one is claimed (its gold is paid, it shows as done), an unfinished one offers no claim; its achievement
 // tab lists the achievements with their progress. The events window shows the monthly sign-in calendar; today is
 // signed in once (its gold is paid), a second tap is not taken. The weekly leaderboard lists the server's players, the
-// highest score first, for the score chosen (the menu's rank button is hidden: the weekly task's link opens it).
+// highest score first, for the score chosen (the menu's rank button is hidden: the weekly task's link opens it); its
+// arena tab lists them by their records of all match types.
 // The login-days prize (the old HudManager's window, under the scene's HudRoot) pays today's prize once. The story
 // chapters open where the account's cleared stages lead, with their stages and the challenges' rewards.
 using System;
@@ -145,6 +146,15 @@ namespace Tests.Start
 			GameStart.Press(window.Find("Scores/1").gameObject);
 			Assert.True(RunUntil(() => rows.GetChild(3).GetComponent<RankMemberItem>().ScoreLbl.text.Contains(".")), "the kills per death are not listed");
 			Assert.Equal(new[] { "Bravo 4.0", "Alpha 3.0", "Tester 1.4", "Charlie 1.0" }, Rows(rows, 4));
+
+			// The arena tab: the records of all match types together, by kills, then by head shots.
+			GameStart.Press(window.Find("RankTabs/1").gameObject);
+			Assert.True(RunUntil(() => rows.GetChild(0).GetComponent<RankMemberItem>().ScoreLbl.text == "42"), "the arena list is not shown");
+			Assert.Equal(new[] { "Alpha 42", "Charlie 15", "Tester 7", "Bravo 4" }, Rows(rows, 4));
+			GameStart.Press(window.Find("Scores/2").gameObject);
+			Assert.True(RunUntil(() => rows.GetChild(0).GetComponent<RankMemberItem>().ScoreLbl.text == "10"), "the head shots are not listed");
+			Assert.Equal(new[] { "Alpha 10", "Bravo 3", "Tester 2", "Charlie 0" }, Rows(rows, 4));
+			GameStart.Press(window.Find("RankTabs/0").gameObject);
 			Return(HudType.winTaskPanel);
 			Return();
 		}

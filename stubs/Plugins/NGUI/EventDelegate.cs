@@ -1,4 +1,5 @@
-// Replaces NGUI: EventDelegate, a callback kept in the lists of buttons, toggles, sliders, popup lists and tweens.
+// Replaces NGUI: EventDelegate, a callback kept in the lists of buttons, toggles, sliders, popup lists and tweens, with
+// the arguments its view gives.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -9,8 +10,17 @@ public class EventDelegate
 {
 	public delegate void Callback();
 
+	// An argument of the method: the object itself, or its field or property of that name.
+	[Serializable]
+	public class Parameter
+	{
+		public UnityEngine.Object obj;
+		public string field;
+	}
+
 	[SerializeField] MonoBehaviour mTarget;
 	[SerializeField] string mMethodName;
+	[SerializeField] Parameter[] mParameters;
 	Callback mCachedCallback;
 
 	public bool oneShot = false;
@@ -44,13 +54,38 @@ public class EventDelegate
 		if (mTarget != null && !string.IsNullOrEmpty(mMethodName))
 		{
 			MethodInfo mi = null;
+			int count = mParameters != null ? mParameters.Length : 0;
 			for (Type t = mTarget.GetType(); t != null && mi == null; t = t.BaseType)
-				mi = t.GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+			{
+				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (m.Name == mMethodName && m.GetParameters().Length == count)
+						mi = m;
+				}
+			}
 			if (mi == null) return false;
-			mi.Invoke(mTarget, null);
+			object[] args = new object[count];
+			for (int i = 0; i < count; i++)
+				args[i] = ParameterValue(mParameters[i], mi.GetParameters()[i].ParameterType);
+			mi.Invoke(mTarget, args);
 			return true;
 		}
 		return false;
+	}
+
+	static object ParameterValue(Parameter p, Type type)
+	{
+		object value = p.obj;
+		if (value != null && !string.IsNullOrEmpty(p.field))
+		{
+			FieldInfo f = value.GetType().GetField(p.field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			value = f != null ? f.GetValue(value) : value.GetType().GetProperty(p.field).GetValue(value, null);
+		}
+		if (value is GameObject && typeof(Component).IsAssignableFrom(type))
+			return ((GameObject)value).GetComponent(type);
+		if (value is Component && type == typeof(GameObject))
+			return ((Component)value).gameObject;
+		return value;
 	}
 
 	public override bool Equals(object obj)
@@ -145,6 +180,7 @@ public class EventDelegate
 			if (d != null && d.Equals(ev)) return;
 		}
 		EventDelegate copy = ev.mCachedCallback != null ? new EventDelegate(ev.mCachedCallback) : new EventDelegate(ev.mTarget, ev.mMethodName);
+		copy.mParameters = ev.mParameters;
 		copy.oneShot = oneShot;
 		list.Add(copy);
 	}
