@@ -5,7 +5,9 @@
 // highest score first, for the score chosen (the menu's rank button is hidden: the weekly task's link opens it); its
 // arena tab lists them by their records of all match types.
 // The login-days prize (the old HudManager's window, under the scene's HudRoot) pays today's prize once. The story
-// chapters open where the account's cleared stages lead, with their stages and the challenges' rewards.
+// chapters open where the account's cleared stages lead, with their stages and the challenges' rewards. The event
+// list the server sends (only when this test asks) pops up its picture over the main menu; its button opens the window
+// it links.
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -214,6 +216,24 @@ namespace Tests.Start
 			Assert.Equal(51, GameProData.Inst().pvePlotManager.curBigId);
 			GameStart.Press(window.Find("Panel/CloseBtn").gameObject);
 			Assert.True(RunUntil(() => HudManager.Instance.GetHud(HudType.winPVEPlotTask) == null), "the chapters are still shown");
+		}
+
+		[Fact]
+		public void AnEventPicturePopsUpOverTheMainMenuAndItsButtonOpensItsWindow()
+		{
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "the main menu is not shown");
+			GameStart.Game.PushEventPictures("http://" + GameStart.Http.Address + "/eventpic.png", "Task week", "winTaskPanel");
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinActivityPicsPop) != null), "the event picture does not pop up");
+			Transform pic = GameStart.Shown(HudType.WinActivityPicsPop).transform.Find("Pic0");
+			Assert.True(RunUntil(() => pic.localScale == Vector3.one), "the picture is not shown");
+			Assert.Equal("Task week", pic.Find("Title").GetComponent<UILabel>().text);
+			Assert.Equal("Take a look", pic.Find("LinkBtn/Label").GetComponent<UILabel>().text);
+			Assert.Equal(Vector3.zero, GameStart.Shown(HudType.WinActivityPicsPop).transform.Find("Pic1").localScale);
+
+			GameStart.Press(pic.Find("LinkBtn").gameObject);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.winTaskPanel) != null), "the linked window is not shown");
+			Assert.Null(GameStart.Shown(HudType.WinActivityPicsPop));
+			Return();
 		}
 	}
 }
