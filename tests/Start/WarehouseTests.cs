@@ -88,6 +88,26 @@ namespace Tests.Start
 		}
 
 		[Fact]
+		public void ARifleIsEquippedIntoTheSecondGroup()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			int[] group = GameStart.Game.Account.Loadouts[1];
+			UIBaseWindow warehouse = Open("WarehouseButton", HudType.NewWinWarehouse);
+			Assert.True(RunUntil(() => Item(9002) != null), "the bag is not listed");
+			WeaponsPanel loadout = warehouse.GetComponentInChildren<WeaponsPanel>();
+			GameStart.Press(loadout.transform.Find("Groups/Group1").gameObject);
+			Assert.True(RunUntil(() => loadout.curSelectTab == 1), "the second group is not chosen");
+
+			// Its first slot is 7 (group * 7 + place), the slot the server fills.
+			GameStart.Press(Item(9002).btncolor.gameObject);
+			Assert.True(RunUntil(() => group[0] == 9002 && Equipped(Item(9002))), "the rifle is not in the second group");
+
+			GameStart.Press(loadout.transform.Find("Groups/Group0").gameObject);
+			Assert.True(RunUntil(() => loadout.curSelectTab == 0), "the first group is not chosen again");
+			ReturnToMainMenu();
+		}
+
+		[Fact]
 		public void ARiflesDetailsCompareItWithABetterOne()
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
