@@ -108,6 +108,22 @@ namespace Tests.Start
 		}
 
 		[Fact]
+		public void TheButtonsOfTheWarehouseAndTheDronesSayWhatTheyDo()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Open("WarehouseButton", HudType.NewWinWarehouse);
+			Assert.True(RunUntil(() => Item(9003) != null), "the bag is not listed");
+			Assert.Equal("[4d2c08]Equip[-]", Item(9003).BtnLabel.text);
+			ReturnToMainMenu();
+
+			Transform uav = OpenDrones(1);
+			Assert.Equal("All", Label(uav, "Manager/TabPanel/Grid/ItemTemplate(Clone)/Label"));
+			Assert.True(RunUntil(() => Prop(uav, 8009001) != null), "the blueprints are not listed");
+			Assert.Equal("Make", Label(Prop(uav, 8009001).transform, "Button/Label"));
+			ReturnToMainMenu();
+		}
+
+		[Fact]
 		public void ARiflesDetailsCompareItWithABetterOne()
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
