@@ -16,11 +16,12 @@ namespace Start
 		// The levels by build index, as the build settings list them.
 		static readonly string[] Levels = { "ApplicationInit", "LoginScence", "LandAndCreateRole", "MainMenu" };
 
-		// What the scenes hold that no code creates: level name, object name, component class.
+		// What the scenes hold that no code creates: level name, object name, component class, then the component's
+		// serialized values that differ from the class's own ("field=value").
 		static readonly string[][] SceneObjects =
 		{
 			new[] { "ApplicationInit", "__Frame", "DonDesOnLoad" },
-			new[] { "LandAndCreateRole", "GuideManager", "GuideManager" },
+			new[] { "LandAndCreateRole", "GuideManager", "GuideManager", "isGuideIng=true" },
 			new[] { "MainMenu", "__Lobby", "ConnectMenu" },
 			new[] { "MainMenu", "__EventNotify", "EventNotify" },
 			new[] { "MainMenu", "UIMainDriver", "UIMainDriver" },
@@ -177,7 +178,13 @@ namespace Start
 					Say("  " + o[1] + ": class " + o[2] + " is not in the build yet");
 					continue;
 				}
-				new GameObject(o[1]).AddComponent(type);
+				Component c = new GameObject(o[1]).AddComponent(type);
+				for (int i = 3; i < o.Length; i++)
+				{
+					string[] v = o[i].Split('=');
+					System.Reflection.FieldInfo f = type.GetField(v[0]);
+					f.SetValue(c, Convert.ChangeType(v[1], f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+				}
 			}
 		}
 

@@ -22,6 +22,13 @@ namespace Servers
 		public ushort Id { get; private set; }
 	}
 
+	// Marks a GameServer method, void M(NetworkStream stream), that sends its part's data of the account at the login,
+	// before 7008 (data complete), as the server sends all of the player's data then.
+	[AttributeUsage(AttributeTargets.Method)]
+	public sealed class AtLoginAttribute : Attribute
+	{
+	}
+
 	// The test account's state that the game server keeps; each part's file adds its own fields (a partial class).
 	public sealed partial class Account
 	{
@@ -35,6 +42,7 @@ namespace Servers
 	public sealed partial class GameServer : TcpServer
 	{
 		readonly Dictionary<ushort, MethodInfo> m_Answers = new Dictionary<ushort, MethodInfo>();
+		readonly List<MethodInfo> m_AtLogin = new List<MethodInfo>();
 		volatile NetworkStream m_Client;
 
 		public readonly Account Account = new Account();
@@ -45,8 +53,12 @@ namespace Servers
 		public GameServer()
 		{
 			foreach (MethodInfo m in GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+			{
 				foreach (AnswersAttribute a in m.GetCustomAttributes(typeof(AnswersAttribute), false))
 					m_Answers[a.Id] = m;
+				if (m.IsDefined(typeof(AtLoginAttribute), false))
+					m_AtLogin.Add(m);
+			}
 		}
 
 		protected override void OnConnect(NetworkStream stream)
@@ -141,6 +153,8 @@ namespace Servers
 				.Int(100)                  // prop slots
 				.Int(100));                // debris slots
 			SendEquipment(stream);
+			foreach (MethodInfo m in m_AtLogin)
+				m.Invoke(this, new object[] { stream });
 			Send(stream, new FrameWriter(7008).Int(0));
 			Say("sent 7002 (ok), 7102, 7004, the equipment and 7008");
 		}

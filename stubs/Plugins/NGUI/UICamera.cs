@@ -109,7 +109,19 @@ public class UICamera : MonoBehaviour
 	static public void Notify(GameObject go, string funcName, object obj)
 	{
 		if (go == null || !go.activeInHierarchy) return;
+		if (funcName == "OnClick" && !GuideAllows(go, funcName, obj)) return;
 		go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
+	}
+
+	/// <summary>
+	/// The game's NGUI lets a tap through only where the game's guide allows it: the delegate
+	/// CheckGuideTypeDelegate.OnCheckGuideType of the game's assembly, where one is set.
+	/// </summary>
+	static bool GuideAllows(GameObject go, string funcName, object obj)
+	{
+		System.Type type = System.Type.GetType("CheckGuideTypeDelegate, Assembly-CSharp");
+		System.Delegate check = type != null ? type.GetField("OnCheckGuideType").GetValue(null) as System.Delegate : null;
+		return check == null || (bool)check.DynamicInvoke(go, funcName, obj);
 	}
 
 	/// <summary>
