@@ -104,4 +104,68 @@ namespace Tests.Start
 			}
 		}
 	}
+
+	// VR play in the main menu: a Bluetooth gamepad linked (the native side's message) switches to Cardboard VR; the
+	// settings button then opens the VR settings, where the gamepad's sticks pick the field of view and raise it, the
+	// headset camera follows and the window opened again shows the value kept; the headset's back button ends VR.
+	[Collection("MainMenu")]
+	public class VRTests
+	{
+		readonly MainMenuFixture m_Game;
+
+		public VRTests(MainMenuFixture game)
+		{
+			m_Game = game;
+		}
+
+		// Holds a stick for two frames (the gamepad is read once a frame), then lets it go.
+		static void Stick(string axis, float value)
+		{
+			Input.SetAxis(axis, value);
+			EngineHost.RunFrames(2);
+			Input.SetAxis(axis, 0);
+			EngineHost.RunFrames(8);
+		}
+
+		[Fact]
+		public void AGamepadSwitchesToCardboardVRWhoseSettingsSetTheHeadsetsFieldOfView()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			GameObject.Find("PhonePlatform").SendMessage("IsLinkBluetoothHand", "1");
+			EngineHost.RunFrames(2);
+			try
+			{
+				Assert.Equal(EVRMode.VRCardboard, VRManager._Mode);
+				Assert.True(Cardboard.SDK.VRModeEnabled);
+				Camera headset = GameObject.Find("_CardboardUI").transform.Find("Head/Camera").GetComponent<Camera>();
+				MainMenuRightTopPanel topBar = MainMenuFixture.Shown(HudType.Hud_TopBar).GetComponentInChildren<MainMenuRightTopPanel>();
+				topBar.Invoke_OpenSettingPanel();
+				EngineHost.RunFrames(10);
+				Assert.NotNull(MainMenuFixture.Shown(HudType.WinSettingVR));
+				Assert.Null(MainMenuFixture.Shown(HudType.WinSetting));
+
+				int fov = VRManager._FOV;
+				Stick("VerticalJoy", -1);
+				Stick("VerticalJoy", -1);
+				Stick("HorizontalR", 1);
+				Assert.InRange(VRManager._FOV, fov + 1, fov + 2);
+				Assert.Equal(VRManager._FOV, headset.fieldOfView);
+
+				UIManager.GetInstance().HideWindow(HudType.WinSettingVR);
+				topBar.Invoke_OpenSettingPanel();
+				UIBaseWindow settings = MainMenuFixture.Shown(HudType.WinSettingVR);
+				Assert.Equal((VRManager._FOV - 80) / 30f, settings.transform.Find("Items/FOV/pro").GetComponent<UISlider>().value, 3);
+			}
+			finally
+			{
+				UIManager.GetInstance().HideWindow(HudType.WinSettingVR);
+				Input.SetKey(KeyCode.Escape, true);
+				EngineHost.RunFrames(1);
+				Input.SetKey(KeyCode.Escape, false);
+				EngineHost.RunFrames(1);
+			}
+			Assert.Equal(EVRMode.Normal, VRManager._Mode);
+			Assert.False(Cardboard.SDK.VRModeEnabled);
+		}
+	}
 }
