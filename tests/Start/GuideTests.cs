@@ -19,12 +19,13 @@ namespace Tests.Start
 
 		// A start of its own, as a new process: the guide's static state (the player's data, the tap check, the step
 		// listeners) begins anew.
-		static void Open(int guideStep)
+		static void Open(int guideStep, int level = 1)
 		{
 			Forget();
 			GameStart.Log = null;
 			GameStart.Open(Path.Combine(Path.GetTempPath(), "GuideTests-" + Guid.NewGuid().ToString("N")));
 			GameStart.Game.Account.ServerValues[GuideStep] = guideStep;
+			GameStart.Game.Account.Level = level;
 		}
 
 		static void Close()
@@ -97,6 +98,42 @@ namespace Tests.Start
 				Assert.True(RunUntil(() => GameStart.Game.Account.ServerValues[GuideStep] >= 1000), "guide not ended: step " + GameStart.Game.Account.ServerValues[GuideStep]);
 				Assert.False(GuideManager.Inst.IsGuideRuning());
 				Assert.True(MainMenuFixture.InMainMenu());
+			}
+			finally
+			{
+				Close();
+			}
+		}
+		// The settings guide: at level 10 the settings button first shows the guide to the settings, which the player
+		// taps through; the settings themselves open from then on.
+		[Fact]
+		public void TheSettingsGuideIsShownWhenTheSettingsFirstOpenAndThenPassed()
+		{
+			try
+			{
+				Open(1000, 10);
+				Assert.True(RunUntil(MainMenuFixture.InMainMenu), "no main menu: " + GameStart.State + " in " + Application.loadedLevelName);
+				MainMenuRightTopPanel topBar = MainMenuFixture.Shown(HudType.Hud_TopBar).GetComponentInChildren<MainMenuRightTopPanel>();
+				topBar.Invoke_OpenSettingPanel();
+				EngineHost.RunFrames(2);
+				Assert.Null(MainMenuFixture.Shown(HudType.WinSetting));
+				UIBaseWindow guide = MainMenuFixture.Shown(HudType.WinGuideSetting);
+				Assert.NotNull(guide);
+				string said = "";
+				for (int taps = 0; taps < 8 && MainMenuFixture.Shown(HudType.WinGuideSetting) != null; taps++)
+				{
+					EngineHost.RunFrames(40);
+					string line = guide.transform.Find("Part1/LabFrame/Info").GetComponent<UILabel>().text;
+					if (!said.EndsWith(line))
+						said += line;
+					GameStart.Press(guide.gameObject);
+				}
+				Assert.Null(MainMenuFixture.Shown(HudType.WinGuideSetting));
+				Assert.Contains("the picture quality", said);
+
+				topBar.Invoke_OpenSettingPanel();
+				EngineHost.RunFrames(2);
+				Assert.NotNull(MainMenuFixture.Shown(HudType.WinSetting));
 			}
 			finally
 			{
