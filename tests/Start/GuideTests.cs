@@ -61,9 +61,9 @@ namespace Tests.Start
 		static string TalkThrough()
 		{
 			string said = "";
-			for (int taps = 0; taps < 8 && MainMenuFixture.Shown(HudType.winGuideTalk) != null; taps++)
+			for (int taps = 0; taps < 8 && GameStart.Shown(HudType.winGuideTalk) != null; taps++)
 			{
-				UIBaseWindow talk = MainMenuFixture.Shown(HudType.winGuideTalk);
+				UIBaseWindow talk = GameStart.Shown(HudType.winGuideTalk);
 				EngineHost.RunFrames(20);
 				string page = talk.transform.Find("Des").GetComponent<UILabel>().text;
 				if (!said.EndsWith(page))
@@ -80,7 +80,7 @@ namespace Tests.Start
 			try
 			{
 				Open(0);
-				Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.winGuideTalk) != null), "no guide talk, " + GameStart.State + " in " + Application.loadedLevelName);
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null), "no guide talk, " + GameStart.State + " in " + Application.loadedLevelName);
 				Assert.NotEqual("MainMenu", Application.loadedLevelName);
 				Assert.Contains("This is your first day.", TalkThrough());
 				Assert.True(RunUntil(() => GameStart.Game.Account.ServerValues[GuideStep] == 7), "step not kept");
@@ -88,16 +88,16 @@ namespace Tests.Start
 				Close();
 
 				Open(reached);
-				Assert.True(RunUntil(() => MainMenuFixture.Shown(HudType.winGuideTalk) != null), "no guide talk after the restart: " + GameStart.State + " in " + Application.loadedLevelName);
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null), "no guide talk after the restart: " + GameStart.State + " in " + Application.loadedLevelName);
 				Assert.Contains("Welcome back", TalkThrough());
-				Assert.True(RunUntil(MainMenuFixture.InMainMenu), "no main menu: " + GameStart.State + " in " + Application.loadedLevelName);
-				Transform setting = MainMenuFixture.Shown(HudType.Hud_TopBar).transform.Find("RightTop/SettingBtn");
+				Assert.True(RunUntil(GameStart.InMainMenu), "no main menu: " + GameStart.State + " in " + Application.loadedLevelName);
+				Transform setting = GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/SettingBtn");
 				EngineHost.RunFrames(20);
 				Assert.Equal(7, GameStart.Game.Account.ServerValues[GuideStep]);
 				GameStart.Press(setting.gameObject);
 				Assert.True(RunUntil(() => GameStart.Game.Account.ServerValues[GuideStep] >= 1000), "guide not ended: step " + GameStart.Game.Account.ServerValues[GuideStep]);
 				Assert.False(GuideManager.Inst.IsGuideRuning());
-				Assert.True(MainMenuFixture.InMainMenu());
+				Assert.True(GameStart.InMainMenu());
 			}
 			finally
 			{
@@ -112,15 +112,15 @@ namespace Tests.Start
 			try
 			{
 				Open(1000, 10);
-				Assert.True(RunUntil(MainMenuFixture.InMainMenu), "no main menu: " + GameStart.State + " in " + Application.loadedLevelName);
-				MainMenuRightTopPanel topBar = MainMenuFixture.Shown(HudType.Hud_TopBar).GetComponentInChildren<MainMenuRightTopPanel>();
+				Assert.True(RunUntil(GameStart.InMainMenu), "no main menu: " + GameStart.State + " in " + Application.loadedLevelName);
+				MainMenuRightTopPanel topBar = GameStart.Shown(HudType.Hud_TopBar).GetComponentInChildren<MainMenuRightTopPanel>();
 				topBar.Invoke_OpenSettingPanel();
 				EngineHost.RunFrames(2);
-				Assert.Null(MainMenuFixture.Shown(HudType.WinSetting));
-				UIBaseWindow guide = MainMenuFixture.Shown(HudType.WinGuideSetting);
+				Assert.Null(GameStart.Shown(HudType.WinSetting));
+				UIBaseWindow guide = GameStart.Shown(HudType.WinGuideSetting);
 				Assert.NotNull(guide);
 				string said = "";
-				for (int taps = 0; taps < 8 && MainMenuFixture.Shown(HudType.WinGuideSetting) != null; taps++)
+				for (int taps = 0; taps < 8 && GameStart.Shown(HudType.WinGuideSetting) != null; taps++)
 				{
 					EngineHost.RunFrames(40);
 					string line = guide.transform.Find("Part1/LabFrame/Info").GetComponent<UILabel>().text;
@@ -128,12 +128,12 @@ namespace Tests.Start
 						said += line;
 					GameStart.Press(guide.gameObject);
 				}
-				Assert.Null(MainMenuFixture.Shown(HudType.WinGuideSetting));
+				Assert.Null(GameStart.Shown(HudType.WinGuideSetting));
 				Assert.Contains("the picture quality", said);
 
 				topBar.Invoke_OpenSettingPanel();
 				EngineHost.RunFrames(2);
-				Assert.NotNull(MainMenuFixture.Shown(HudType.WinSetting));
+				Assert.NotNull(GameStart.Shown(HudType.WinSetting));
 			}
 			finally
 			{
@@ -175,11 +175,11 @@ namespace Tests.Start
 				Assert.Equal(EVRMode.VRCardboard, VRManager._Mode);
 				Assert.True(Cardboard.SDK.VRModeEnabled);
 				Camera headset = GameObject.Find("_CardboardUI").transform.Find("Head/Camera").GetComponent<Camera>();
-				MainMenuRightTopPanel topBar = MainMenuFixture.Shown(HudType.Hud_TopBar).GetComponentInChildren<MainMenuRightTopPanel>();
+				MainMenuRightTopPanel topBar = GameStart.Shown(HudType.Hud_TopBar).GetComponentInChildren<MainMenuRightTopPanel>();
 				topBar.Invoke_OpenSettingPanel();
 				EngineHost.RunFrames(10);
-				Assert.NotNull(MainMenuFixture.Shown(HudType.WinSettingVR));
-				Assert.Null(MainMenuFixture.Shown(HudType.WinSetting));
+				Assert.NotNull(GameStart.Shown(HudType.WinSettingVR));
+				Assert.Null(GameStart.Shown(HudType.WinSetting));
 
 				int fov = VRManager._FOV;
 				Stick("VerticalJoy", -1);
@@ -190,7 +190,7 @@ namespace Tests.Start
 
 				UIManager.GetInstance().HideWindow(HudType.WinSettingVR);
 				topBar.Invoke_OpenSettingPanel();
-				UIBaseWindow settings = MainMenuFixture.Shown(HudType.WinSettingVR);
+				UIBaseWindow settings = GameStart.Shown(HudType.WinSettingVR);
 				Assert.Equal((VRManager._FOV - 80) / 30f, settings.transform.Find("Items/FOV/pro").GetComponent<UISlider>().value, 3);
 			}
 			finally
