@@ -104,8 +104,8 @@ namespace Tests.Start
 				Close();
 			}
 		}
-		// The settings guide: at level 10 the settings button first shows the guide to the settings, which the player
-		// taps through; the settings themselves open from then on.
+		// The settings guide: at level 10 the settings button glows, and its first tap shows the guide to the settings,
+		// which the player taps through; the settings themselves open from then on.
 		[Fact]
 		public void TheSettingsGuideIsShownWhenTheSettingsFirstOpenAndThenPassed()
 		{
@@ -113,9 +113,12 @@ namespace Tests.Start
 			{
 				Open(1000, 10);
 				Assert.True(RunUntil(GameStart.InMainMenu), "no main menu: " + GameStart.State + " in " + Application.loadedLevelName);
-				MainMenuRightTopPanel topBar = GameStart.Shown(HudType.Hud_TopBar).GetComponentInChildren<MainMenuRightTopPanel>();
-				topBar.Invoke_OpenSettingPanel();
+				UIBaseWindow topBar = GameStart.Shown(HudType.Hud_TopBar);
+				GameObject glow = topBar.transform.Find("RightTop/SettingBtn/GuideInfo").gameObject;
+				Assert.True(glow.activeInHierarchy);
+				GameStart.Press(topBar.transform.Find("RightTop/SettingBtn").gameObject);
 				EngineHost.RunFrames(2);
+				Assert.False(glow.activeInHierarchy);
 				Assert.Null(GameStart.Shown(HudType.WinSetting));
 				UIBaseWindow guide = GameStart.Shown(HudType.WinGuideSetting);
 				Assert.NotNull(guide);
@@ -131,7 +134,7 @@ namespace Tests.Start
 				Assert.Null(GameStart.Shown(HudType.WinGuideSetting));
 				Assert.Contains("the picture quality", said);
 
-				topBar.Invoke_OpenSettingPanel();
+				GameStart.Press(topBar.transform.Find("RightTop/SettingBtn").gameObject);
 				EngineHost.RunFrames(2);
 				Assert.NotNull(GameStart.Shown(HudType.WinSetting));
 			}
@@ -175,8 +178,8 @@ namespace Tests.Start
 				Assert.Equal(EVRMode.VRCardboard, VRManager._Mode);
 				Assert.True(Cardboard.SDK.VRModeEnabled);
 				Camera headset = GameObject.Find("_CardboardUI").transform.Find("Head/Camera").GetComponent<Camera>();
-				MainMenuRightTopPanel topBar = GameStart.Shown(HudType.Hud_TopBar).GetComponentInChildren<MainMenuRightTopPanel>();
-				topBar.Invoke_OpenSettingPanel();
+				GameObject settingButton = GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/SettingBtn").gameObject;
+				GameStart.Press(settingButton);
 				EngineHost.RunFrames(10);
 				Assert.NotNull(GameStart.Shown(HudType.WinSettingVR));
 				Assert.Null(GameStart.Shown(HudType.WinSetting));
@@ -189,7 +192,7 @@ namespace Tests.Start
 				Assert.Equal(VRManager._FOV, headset.fieldOfView);
 
 				UIManager.GetInstance().HideWindow(HudType.WinSettingVR);
-				topBar.Invoke_OpenSettingPanel();
+				GameStart.Press(settingButton);
 				UIBaseWindow settings = GameStart.Shown(HudType.WinSettingVR);
 				Assert.Equal((VRManager._FOV - 80) / 30f, settings.transform.Find("Items/FOV/pro").GetComponent<UISlider>().value, 3);
 			}
