@@ -1,7 +1,7 @@
-// The forced first-time tutorial, from starts of their own: a new account (the game server's guide step 0) is led into
-// the guide instead of the main menu; its talk is tapped through, the lobby opens, the button the guide points at is
-// tapped and the guide ends in the main menu, its end kept by the server. The step reached is kept by the server, so a
-// start after the first talk goes on from there.
+// The forced first-time tutorial, from starts of their own: a new account (the game server's guide step 0) is led by the
+// guide into the lobby, where only the guide's talk takes taps; the talk is tapped through, the button the guide points
+// at is tapped and the guide ends in the main menu, its end kept by the server. The step reached is kept by the server,
+// so a start after the first talk goes on from there. Then the settings guide.
 using System;
 using System.IO;
 using System.Threading;
@@ -81,7 +81,10 @@ namespace Tests.Start
 			{
 				Open(0);
 				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null), "no guide talk, " + GameStart.State + " in " + Application.loadedLevelName);
-				Assert.NotEqual("MainMenu", Application.loadedLevelName);
+				Assert.True(GameStart.InMainMenu() && GuideManager.Inst.IsGuideRuning());
+				EngineHost.RunFrames(20);
+				GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/SettingBtn").gameObject);
+				Assert.Null(GameStart.Shown(HudType.WinSetting));
 				Assert.Contains("This is your first day.", TalkThrough());
 				Assert.True(RunUntil(() => GameStart.Game.Account.ServerValues[GuideStep] == 7), "step not kept");
 				int reached = GameStart.Game.Account.ServerValues[GuideStep];
@@ -98,12 +101,40 @@ namespace Tests.Start
 				Assert.True(RunUntil(() => GameStart.Game.Account.ServerValues[GuideStep] >= 1000), "guide not ended: step " + GameStart.Game.Account.ServerValues[GuideStep]);
 				Assert.False(GuideManager.Inst.IsGuideRuning());
 				Assert.True(GameStart.InMainMenu());
+				Assert.NotNull(GameStart.Shown(HudType.WinSetting));
 			}
 			finally
 			{
 				Close();
 			}
 		}
+		// The guide's talk offers a skip: confirmed in the dialog, the guide ends and the lobby takes the player's taps.
+		[Fact]
+		public void TheGuideIsSkippedFromItsTalk()
+		{
+			try
+			{
+				Open(0);
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null), "no guide talk, " + GameStart.State + " in " + Application.loadedLevelName);
+				EngineHost.RunFrames(20);
+				GameStart.Press(GameStart.Shown(HudType.winGuideTalk).transform.Find("btnPassGuide").gameObject);
+				Transform dialog = TipSystem.Inst.transform.Find("DialogBox");
+				Assert.True(RunUntil(() => dialog.gameObject.activeInHierarchy), "no dialog");
+				EngineHost.RunFrames(20);
+				GameStart.Press(dialog.Find("OKButton").gameObject);
+				EngineHost.RunFrames(2);
+				Assert.Null(GameStart.Shown(HudType.winGuideTalk));
+				Assert.False(GuideManager.Inst.IsGuideRuning());
+				GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/SettingBtn").gameObject);
+				EngineHost.RunFrames(2);
+				Assert.NotNull(GameStart.Shown(HudType.WinSetting));
+			}
+			finally
+			{
+				Close();
+			}
+		}
+
 		// The settings guide: at level 10 the settings button glows, and its first tap shows the guide to the settings,
 		// which the player taps through; the settings themselves open from then on.
 		[Fact]
