@@ -136,9 +136,9 @@ namespace Tests.Start
 		}
 
 		// The settings guide: at level 10 the settings button glows, and its first tap shows the guide to the settings,
-		// which the player taps through; the settings themselves open from then on.
+		// which the player taps through; the settings themselves open from then on. The warehouse guide likewise.
 		[Fact]
-		public void TheSettingsGuideIsShownWhenTheSettingsFirstOpenAndThenPassed()
+		public void TheSettingsAndWarehouseGuidesAreShownWhenTheirWindowsFirstOpenAndThenPassed()
 		{
 			try
 			{
@@ -168,6 +168,20 @@ namespace Tests.Start
 				GameStart.Press(topBar.transform.Find("RightTop/SettingBtn").gameObject);
 				EngineHost.RunFrames(2);
 				Assert.NotNull(GameStart.Shown(HudType.WinSetting));
+				UIManager.GetInstance().HideWindow(HudType.WinSetting);
+
+				// The warehouse guide: a talk when the warehouse first opens, tapped through, and not again.
+				GameObject warehouse = GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/Grid/WarehouseButton").gameObject;
+				GameStart.Press(warehouse);
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null), "no warehouse guide");
+				Assert.NotNull(GameStart.Shown(HudType.NewWinWarehouse));
+				Assert.Contains("kept in the warehouse", TalkThrough());
+				Assert.Equal(1, PlayerPrefs.GetInt("Warehouseehouse"));
+				UIManager.GetInstance().HideWindow(HudType.NewWinWarehouse);
+				GameStart.Press(warehouse);
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.NewWinWarehouse) != null), "no warehouse");
+				EngineHost.RunFrames(5);
+				Assert.Null(GameStart.Shown(HudType.winGuideTalk));
 			}
 			finally
 			{
