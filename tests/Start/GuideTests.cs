@@ -1,7 +1,8 @@
 // The forced first-time tutorial, from starts of their own: a new account (the game server's guide step 0) is led by the
 // guide into the lobby, where only the guide's talk takes taps; the talk is tapped through, the button the guide points
 // at is tapped and the guide ends in the main menu, its end kept by the server. The step reached is kept by the server,
-// so a start after the first talk goes on from there. Then the settings guide.
+// so a start after the first talk goes on from there; the talk's skip ends it too. Then the feature guides of the settings
+// and the warehouse, each shown when its window first opens.
 using System;
 using System.IO;
 using System.Threading;
