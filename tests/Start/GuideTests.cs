@@ -1,0 +1,257 @@
+// The forced first-time tutorial, from starts of their own: a new account (the game server's guide step 0) is led by the
+// guide into the lobby, where only the guide's talk takes taps; the talk is tapped through, the button the guide points
+// at is tapped and the guide ends in the main menu, its end kept by the server. The step reached is kept by the server,
+// so a start after the first talk goes on from there; the talk's skip ends it too. Then the feature guides of the settings
+// and the warehouse, each shown when its window first opens.
+using System;
+using System.IO;
+using System.Threading;
+using Broadcast;
+using CSUI.Core;
+using Start;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Start
+{
+	public class GuideTests
+	{
+		const int GuideStep = 7;
+
+		// A start of its own, as a new process: the guide's static state (the player's data, the tap check, the step
+		// listeners) begins anew.
+		static void Open(int guideStep, int level = 1)
+		{
+			Forget();
+			GameStart.Log = null;
+			GameStart.Open(Path.Combine(Path.GetTempPath(), "GuideTests-" + Guid.NewGuid().ToString("N")));
+			GameStart.Game.Account.ServerValues[GuideStep] = guideStep;
+			GameStart.Game.Account.Level = level;
+		}
+
+		static void Close()
+		{
+			Application.Quit();
+			GameStart.Close();
+			Forget();
+		}
+
+		static void Forget()
+		{
+			EngineHost.Reset();
+			GameProData.ReplaceGameProData(null);
+			CheckGuideTypeDelegate.OnCheckGuideType = null;
+			BroadcastMsg.Instance.ReleaseListener(GUIDE_MSG.GUIDE_STEP_START.ToString());
+			BroadcastMsg.Instance.ReleaseListener(GUIDE_MSG.GUIDE_STEP_END.ToString());
+		}
+
+		static bool RunUntil(Func<bool> done)
+		{
+			bool joined = false;
+			return EngineHost.RunUntil(delegate
+			{
+				Thread.Sleep(2);
+				if (!joined)
+					joined = GameStart.TapToJoin();
+				return done();
+			}, 3000);
+		}
+
+		// Taps the guide's talk until it closes (a tap ends the typing, the next one turns the page), as the player does
+		// at a player's pace; the text of each page is kept.
+		static string TalkThrough()
+		{
+			string said = "";
+			for (int taps = 0; taps < 8 && GameStart.Shown(HudType.winGuideTalk) != null; taps++)
+			{
+				UIBaseWindow talk = GameStart.Shown(HudType.winGuideTalk);
+				EngineHost.RunFrames(20);
+				string page = talk.transform.Find("Des").GetComponent<UILabel>().text;
+				if (!said.EndsWith(page))
+					said += page;
+				GameStart.Press(talk.gameObject);
+				EngineHost.RunFrames(20);
+			}
+			return said;
+		}
+
+		[Fact]
+		public void ANewAccountIsLedThroughTheGuideToTheMainMenuAndARestartGoesOnFromTheStepReached()
+		{
+			try
+			{
+				Open(0);
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null), "no guide talk, " + GameStart.State + " in " + Application.loadedLevelName);
+				Assert.True(GameStart.InMainMenu() && GuideManager.Inst.IsGuideRuning());
+				EngineHost.RunFrames(20);
+				GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/SettingBtn").gameObject);
+				Assert.Null(GameStart.Shown(HudType.WinSetting));
+				Assert.Contains("This is your first day.", TalkThrough());
+				Assert.True(RunUntil(() => GameStart.Game.Account.ServerValues[GuideStep] == 7), "step not kept");
+				int reached = GameStart.Game.Account.ServerValues[GuideStep];
+				Close();
+
+				Open(reached);
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null), "no guide talk after the restart: " + GameStart.State + " in " + Application.loadedLevelName);
+				Assert.Contains("Welcome back", TalkThrough());
+				Assert.True(RunUntil(GameStart.InMainMenu), "no main menu: " + GameStart.State + " in " + Application.loadedLevelName);
+				Transform setting = GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/SettingBtn");
+				EngineHost.RunFrames(20);
+				Assert.Equal(7, GameStart.Game.Account.ServerValues[GuideStep]);
+				GameStart.Press(setting.gameObject);
+				Assert.True(RunUntil(() => GameStart.Game.Account.ServerValues[GuideStep] >= 1000), "guide not ended: step " + GameStart.Game.Account.ServerValues[GuideStep]);
+				Assert.False(GuideManager.Inst.IsGuideRuning());
+				Assert.True(GameStart.InMainMenu());
+				Assert.NotNull(GameStart.Shown(HudType.WinSetting));
+			}
+			finally
+			{
+				Close();
+			}
+		}
+		// The guide's talk offers a skip: confirmed in the dialog, the guide ends and the lobby takes the player's taps.
+		[Fact]
+		public void TheGuideIsSkippedFromItsTalk()
+		{
+			try
+			{
+				Open(0);
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null), "no guide talk, " + GameStart.State + " in " + Application.loadedLevelName);
+				EngineHost.RunFrames(20);
+				GameStart.Press(GameStart.Shown(HudType.winGuideTalk).transform.Find("btnPassGuide").gameObject);
+				Transform dialog = TipSystem.Inst.transform.Find("DialogBox");
+				Assert.True(RunUntil(() => dialog.gameObject.activeInHierarchy), "no dialog");
+				EngineHost.RunFrames(20);
+				GameStart.Press(dialog.Find("OKButton").gameObject);
+				EngineHost.RunFrames(2);
+				Assert.Null(GameStart.Shown(HudType.winGuideTalk));
+				Assert.False(GuideManager.Inst.IsGuideRuning());
+				GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/SettingBtn").gameObject);
+				EngineHost.RunFrames(2);
+				Assert.NotNull(GameStart.Shown(HudType.WinSetting));
+			}
+			finally
+			{
+				Close();
+			}
+		}
+
+		// The settings guide: at level 10 the settings button glows, and its first tap shows the guide to the settings,
+		// which the player taps through; the settings themselves open from then on. The warehouse guide likewise.
+		[Fact]
+		public void TheSettingsAndWarehouseGuidesAreShownWhenTheirWindowsFirstOpenAndThenPassed()
+		{
+			try
+			{
+				Open(1000, 10);
+				Assert.True(RunUntil(GameStart.InMainMenu), "no main menu: " + GameStart.State + " in " + Application.loadedLevelName);
+				UIBaseWindow topBar = GameStart.Shown(HudType.Hud_TopBar);
+				GameObject glow = topBar.transform.Find("RightTop/SettingBtn/GuideInfo").gameObject;
+				Assert.True(glow.activeInHierarchy);
+				GameStart.Press(topBar.transform.Find("RightTop/SettingBtn").gameObject);
+				EngineHost.RunFrames(2);
+				Assert.False(glow.activeInHierarchy);
+				Assert.Null(GameStart.Shown(HudType.WinSetting));
+				UIBaseWindow guide = GameStart.Shown(HudType.WinGuideSetting);
+				Assert.NotNull(guide);
+				string said = "";
+				for (int taps = 0; taps < 8 && GameStart.Shown(HudType.WinGuideSetting) != null; taps++)
+				{
+					EngineHost.RunFrames(40);
+					string line = guide.transform.Find("Part1/LabFrame/Info").GetComponent<UILabel>().text;
+					if (!said.EndsWith(line))
+						said += line;
+					GameStart.Press(guide.gameObject);
+				}
+				Assert.Null(GameStart.Shown(HudType.WinGuideSetting));
+				Assert.Contains("the picture quality", said);
+
+				GameStart.Press(topBar.transform.Find("RightTop/SettingBtn").gameObject);
+				EngineHost.RunFrames(2);
+				Assert.NotNull(GameStart.Shown(HudType.WinSetting));
+				UIManager.GetInstance().HideWindow(HudType.WinSetting);
+
+				// The warehouse guide: a talk when the warehouse first opens, tapped through, and not again.
+				GameObject warehouse = GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/Grid/WarehouseButton").gameObject;
+				GameStart.Press(warehouse);
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null), "no warehouse guide");
+				Assert.NotNull(GameStart.Shown(HudType.NewWinWarehouse));
+				Assert.Contains("kept in the warehouse", TalkThrough());
+				Assert.Equal(1, PlayerPrefs.GetInt("Warehouseehouse"));
+				UIManager.GetInstance().HideWindow(HudType.NewWinWarehouse);
+				GameStart.Press(warehouse);
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.NewWinWarehouse) != null), "no warehouse");
+				EngineHost.RunFrames(5);
+				Assert.Null(GameStart.Shown(HudType.winGuideTalk));
+			}
+			finally
+			{
+				Close();
+			}
+		}
+	}
+
+	// VR play in the main menu: a Bluetooth gamepad linked (the native side's message) switches to Cardboard VR; the
+	// settings button then opens the VR settings, where the gamepad's sticks pick the field of view and raise it, the
+	// headset camera follows and the window opened again shows the value kept; the headset's back button ends VR.
+	[Collection("MainMenu")]
+	public class VRTests
+	{
+		readonly MainMenuFixture m_Game;
+
+		public VRTests(MainMenuFixture game)
+		{
+			m_Game = game;
+		}
+
+		// Holds a stick for two frames (the gamepad is read once a frame), then lets it go.
+		static void Stick(string axis, float value)
+		{
+			Input.SetAxis(axis, value);
+			EngineHost.RunFrames(2);
+			Input.SetAxis(axis, 0);
+			EngineHost.RunFrames(8);
+		}
+
+		[Fact]
+		public void AGamepadSwitchesToCardboardVRWhoseSettingsSetTheHeadsetsFieldOfView()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			GameObject.Find("PhonePlatform").SendMessage("IsLinkBluetoothHand", "1");
+			EngineHost.RunFrames(2);
+			try
+			{
+				Assert.Equal(EVRMode.VRCardboard, VRManager._Mode);
+				Assert.True(Cardboard.SDK.VRModeEnabled);
+				Camera headset = GameObject.Find("_CardboardUI").transform.Find("Head/Camera").GetComponent<Camera>();
+				GameObject settingButton = GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/SettingBtn").gameObject;
+				GameStart.Press(settingButton);
+				EngineHost.RunFrames(10);
+				Assert.NotNull(GameStart.Shown(HudType.WinSettingVR));
+				Assert.Null(GameStart.Shown(HudType.WinSetting));
+
+				int fov = VRManager._FOV;
+				Stick("VerticalJoy", -1);
+				Stick("VerticalJoy", -1);
+				Stick("HorizontalR", 1);
+				Assert.InRange(VRManager._FOV, fov + 1, fov + 2);
+				Assert.Equal(VRManager._FOV, headset.fieldOfView);
+
+				UIManager.GetInstance().HideWindow(HudType.WinSettingVR);
+				GameStart.Press(settingButton);
+				UIBaseWindow settings = GameStart.Shown(HudType.WinSettingVR);
+				Assert.Equal((VRManager._FOV - 80) / 30f, settings.transform.Find("Items/FOV/pro").GetComponent<UISlider>().value, 3);
+			}
+			finally
+			{
+				UIManager.GetInstance().HideWindow(HudType.WinSettingVR);
+				Input.SetKey(KeyCode.Escape, true);
+				EngineHost.RunFrames(1);
+				Input.SetKey(KeyCode.Escape, false);
+				EngineHost.RunFrames(1);
+			}
+			Assert.Equal(EVRMode.Normal, VRManager._Mode);
+			Assert.False(Cardboard.SDK.VRModeEnabled);
+		}
+	}
+}
