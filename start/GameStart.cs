@@ -5,6 +5,7 @@ using System;
 using System.IO;
 using AppStart;
 using CS.Net;
+using CSUI.Core;
 using Servers;
 using UnityEngine;
 
@@ -36,6 +37,11 @@ namespace Start
 			get { return s_Http; }
 		}
 
+		public static GameServer Game
+		{
+			get { return s_Game; }
+		}
+
 		// Starts the servers, points the game at them and opens the first scene (its frames are not run yet).
 		public static void Open(string dataPath)
 		{
@@ -54,6 +60,7 @@ namespace Start
 			s_Http.LoginHost = s_Login.Host;
 			s_Http.LoginPort = s_Login.Port;
 			s_Http.Version = VersionParameter.versionCode;
+			s_Http.LastLoginFile = Path.Combine(dataPath, "HttpServer-lastlogin.txt");
 			s_Http.Start();
 			Say(string.Format("servers: http {0}, login server {1}:{2}, game server {3}:{4}", s_Http.Address, s_Login.Host, s_Login.Port, s_Game.Host, s_Game.Port));
 
@@ -74,12 +81,15 @@ namespace Start
 			EngineHost.LevelNames.AddRange(Levels);
 			EngineHost.LoadLevelContent = LoadLevelContent;
 
+			EventDispatcher.GetInstance().MainEventManager.AddEventListener<HudType>("event_open_HudType", SayShown);
+
 			LoadLevelContent(Levels[0]);
 			new GameObject("ApplicationInit").AddComponent<ApplicationInit>();
 		}
 
 		public static void Close()
 		{
+			EventDispatcher.GetInstance().MainEventManager.RemoveEventListener<HudType>("event_open_HudType", SayShown);
 			NativeSdk.Uninstall();
 			EngineHost.LoadLevelContent = null;
 			if (s_Http != null)
@@ -111,11 +121,46 @@ namespace Start
 			return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
 		}
 
-		// Presses a button as the player's tap does (NGUI sends OnClick to it).
+		// The first server of the login UI's server list, where the list is shown.
+		public static GameObject FirstServer()
+		{
+			if (AppStartManager.Inst == null || AppStartManager.Inst.login == null)
+				return null;
+			UIServerList list = AppStartManager.Inst.login.ServerLst;
+			if (list == null || !list.gameObject.activeInHierarchy)
+				return null;
+			foreach (AppServerItem item in list.regioncontainer.GetComponentsInChildren<AppServerItem>())
+				return item.gameObject;
+			return null;
+		}
+
+		// The player's next tap on the login UI on the way in: the first server where the list shows, else Join where it
+		// shows. True once Join is pressed.
+		public static bool TapToJoin()
+		{
+			GameObject server = FirstServer();
+			GameObject join = ShownButton("BtnJoin");
+			if (server != null)
+				Press(server);
+			else if (join != null)
+				Press(join);
+			return server == null && join != null;
+		}
+
+		// Presses a button as the player's tap does: NGUI's UICamera sends it OnPress and OnClick.
 		public static void Press(GameObject button)
 		{
-			Say("pressing " + button.name);
-			button.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			Say("tapping " + PathOf(button));
+			UICamera.Click(button);
+		}
+
+		// The object's hierarchy path, root name first, as GameObject.Find("/" + path) takes it.
+		public static string PathOf(GameObject go)
+		{
+			string path = go.name;
+			for (Transform t = go.transform.parent; t != null; t = t.parent)
+				path = t.name + "/" + path;
+			return path;
 		}
 
 		static void LoadLevelContent(string level)
@@ -133,6 +178,11 @@ namespace Start
 				}
 				new GameObject(o[1]).AddComponent(type);
 			}
+		}
+
+		static void SayShown(HudType window)
+		{
+			Say("window " + window + " shown");
 		}
 
 		static void Say(string line)
