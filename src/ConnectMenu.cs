@@ -701,7 +701,7 @@ public class CustomEventManager : ObjDebug
 
     public static void InitEvent()
     {
-     
+        PhotonNetwork.OnEventCall += OnEventHandler;
     }
     public static void OnClose()
     {

@@ -14,7 +14,7 @@ namespace Start
 	public static class GameStart
 	{
 		// The levels by build index, as the build settings list them.
-		static readonly string[] Levels = { "ApplicationInit", "LoginScence", "LandAndCreateRole", "MainMenu" };
+		static readonly string[] Levels = { "ApplicationInit", "LoginScence", "LandAndCreateRole", "MainMenu", "LoadingScenceProgressScence" };
 
 		// What the scenes hold that no code creates: level name, object name, component class.
 		static readonly string[][] SceneObjects =
@@ -23,6 +23,7 @@ namespace Start
 			new[] { "LandAndCreateRole", "GuideManager", "GuideManager" },
 			new[] { "MainMenu", "__Lobby", "ConnectMenu" },
 			new[] { "MainMenu", "__EventNotify", "EventNotify" },
+			new[] { "MainMenu", "__RoomEventNotify", "RoomEventNotify" },
 			new[] { "MainMenu", "UIMainDriver", "UIMainDriver" },
 		};
 

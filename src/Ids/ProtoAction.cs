@@ -11,7 +11,7 @@ public enum ProtoAction
     CANCEL_START_GAME_ROOM = (int)NetTeam.EI.CancelStartGameSucc,
     START_GAME_ROOM_STATE = 32806,
     CANCEL_START_GAME_ROOM_STATE = (int)NetTeam.EI.CancelStartGame,
-    ENTER_FIGHT = 32808,
+    ENTER_FIGHT = (int)NetTeam.EI.ReturnFightInfo,
     ENTER_RAID_FIGHT = 32809,
     UPDATE_RAID_FIGHT = 32810,
     MATCH_OPERATE_SUCCESS = 7001,
