@@ -2,7 +2,8 @@
 // server's address of the channel set), the rooms it keeps (create 6101 -> 6006, 6102; join by number 6103 -> 6006,
 // 6104 with 3 full or 5 no such room; leave 6105 -> 6010, 6106), and in a room: ready and not ready (6115, 6117 ->
 // 6116/6118 and 6012), swap team (6135 -> 6136, 6018), kick (6107 -> 6108, 6010), chat (6123 -> 6016) and start
-// (6119 -> 6120, then 6022 the fight to enter: the room server's room is the room's number). A few other accounts
+// (6119 -> 6120, then 6022 the fight to enter: the room server's room is the room's number). Quick match (6221 ->
+// 6222, 6202, then the room matched, 6006, and its fight, 6022; 6223 -> 6224 out of the queue). A few other accounts
 // fill the rooms: one joins a room the player creates and gets ready; a full room of theirs waits from the start.
 // The room server's part before the fight (the Photon stand-in's room logic): once the player, in the room of the fight
 // the game server handed out, says its lobby is done (event 26), the room server tells it to load the map (event 28).
@@ -277,10 +278,50 @@ namespace Servers
 			Send(stream, new FrameWriter(6120).Int(Account.UserId).Int(error).Int(notReady != null ? notReady.Id : 0));
 			if (error != 0)
 				return;
+			Fight(stream, room);
+		}
+
+		[Answers(6221)]
+		void Matching(NetworkStream stream, FrameReader frame)
+		{
+			OthersRoom();
+			frame.Int();
+			int mode = (ushort)frame.Short();
+			int map = (ushort)frame.Short();
+			frame.Byte();
+			// 0 queued, 1 already in a room or queue
+			int error = MyRoom() != null || mode == 0 ? 1 : 0;
+			Say(string.Format("6221 quick match: mode {0} map {1}: {2}", mode, map, error));
+			Send(stream, new FrameWriter(6222).Int(Account.UserId).Int(error));
+			if (error != 0)
+				return;
+			Send(stream, new FrameWriter(6202).Int(Account.UserId));
+			// Matched at once with one of the other accounts on the other side.
+			Room room = NewRoom(mode, map, 2);
+			room.Members.Add(new RoomMember { Id = Account.UserId, Name = Account.Name, Host = 1, State = 1, Troops = 1 });
+			room.Members.Add(Member(1, 0));
+			room.Members[1].State = 1;
+			room.Members[1].Troops = 2;
+			Account.RoomId = room.Id;
+			Fight(stream, room);
+		}
+
+		[Answers(6223)]
+		void UnMatching(NetworkStream stream, FrameReader frame)
+		{
+			Room room = MyRoom();
+			Say("6223 out of the queue");
+			Send(stream, new FrameWriter(6224).Int(Account.UserId).Int(room != null && room.State == 2 ? 1 : 0));
+		}
+
+		// The room's fight begins: the room as it is (6006) and the fight to enter (6022).
+		void Fight(NetworkStream stream, Room room)
+		{
 			room.State = 2;
 			s_RoomServerOf = this;
+			Send(stream, RoomInfo(room));
 			Send(stream, new FrameWriter(6022).Int(Account.UserId).Int(room.Id).UShort((ushort)room.Mode).UShort((ushort)room.Map)
-				.Byte((byte)room.Max).Byte(me.Host).Int(room.Id).Int(0));
+				.Byte((byte)room.Max).Byte(Me(room).Host).Int(room.Id).Int(0));
 		}
 
 		FrameWriter RoomInfo(Room room)

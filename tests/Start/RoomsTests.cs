@@ -80,6 +80,7 @@ namespace Tests.Start
 			int room = GameStart.Game.Account.RoomId;
 			Assert.Equal(room.ToString(), At(WaitRoom + "MapInfo/RoomId").GetComponent<UILabel>().text);
 			Assert.Equal("Tester", Members("TeamBlue"));
+			Assert.Equal("Team battle", At(WaitRoom + "MapInfo/Mode").GetComponent<UILabel>().text);
 			Assert.Equal("Cid(ready)", Members("TeamRed"));
 
 			Tap(WaitRoom + "Buttons/BtnChangeTroops");
