@@ -2,6 +2,7 @@
 // windows, and each window of the lobby shows what the game server stand-in answers from the test account's state.
 using System.Threading;
 using CSUI.Core;
+using Servers;
 using Start;
 using UnityEngine;
 using Xunit;
@@ -17,6 +18,8 @@ namespace Tests.Start
 		{
 			m_Game = game;
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			// The main scene's driver goes on after the top bar shows, to the menu and its model.
+			Until(() => UIModelManager.Instance != null);
 		}
 
 		static Transform At(string path)
@@ -44,8 +47,8 @@ namespace Tests.Start
 
 		static UIBaseWindow Opened(HudType window)
 		{
-			Assert.True(Until(() => MainMenuFixture.Shown(window) != null), window + " is not shown");
-			return MainMenuFixture.Shown(window);
+			Assert.True(Until(() => GameStart.Shown(window) != null), window + " is not shown");
+			return GameStart.Shown(window);
 		}
 
 		// The top bar's return button, as the player leaves a window for the menu.
@@ -64,6 +67,190 @@ namespace Tests.Start
 			Tap("UIRoot/UIFixedWindowRoot/UITopBar/RightTop/MailButton");
 			Opened(HudType.winMail);
 			BackToMenu();
+		}
+
+		static string Text(UIBaseWindow window, string path)
+		{
+			return window.transform.Find(path).GetComponent<UILabel>().text;
+		}
+
+		[Fact]
+		public void MyProfileShowsTheRecordsTheServerKeeps()
+		{
+			// A free-for-all record: 12 kills, 3 head shots, 1 knife kill, 0 throw kills, 4 deaths, 3 wins of 5 fights.
+			GameStart.Game.Account.FightRecords.Add(new[] { 2, 12, 3, 1, 0, 4, 3, 5, 300 });
+			try
+			{
+				// The top bar's player card opens the profile as its head button does.
+				At("UIRoot/UIFixedWindowRoot/UITopBar/PlayerInfo").GetComponent<MainMenuPlayerInfoPanel>().Invoke_OpenPlayerInfoPanel();
+				UIBaseWindow profile = Opened(HudType.winPerInfo);
+				Assert.True(Until(() => Text(profile, "PerArchives/Name") == GameStart.Game.Account.Name), "name: " + Text(profile, "PerArchives/Name"));
+				Assert.Equal("LV." + GameStart.Game.Account.Level, Text(profile, "PerArchives/Level"));
+
+				Tap("UIRoot/UINormalWindowRoot/winPerInfo/Tabs/PvpTab");
+				Assert.True(Until(() => Text(profile, "SportArchives/Kills") == "12/4"), "kills/deaths: " + Text(profile, "SportArchives/Kills"));
+				Assert.Equal("3.0", Text(profile, "SportArchives/KD"));
+				Assert.Equal("3/2", Text(profile, "SportArchives/WinFail"));
+				Assert.Equal("60.0%", Text(profile, "SportArchives/WinRate"));
+				Assert.False(profile.transform.Find("PerArchives").gameObject.activeSelf);
+				BackToMenu();
+			}
+			finally
+			{
+				GameStart.Game.Account.FightRecords.Clear();
+			}
+		}
+
+		[Fact]
+		public void AnotherPlayersProfileShowsTheServersRecordsAndAsksThemAsAFriend()
+		{
+			OtherPlayer rival = GameStart.Game.OtherPlayers[0];
+			// As the rank list's operations open it: the window, then the request.
+			UIManager.GetInstance().ShowWindow(HudType.OtherPlayerInfo);
+			new NetSendGetOtherPlayerDataForRankList(rival.Id);
+			UIBaseWindow profile = Opened(HudType.OtherPlayerInfo);
+			Assert.True(Until(() => profile.transform.Find("Root").gameObject.activeSelf), "no data shown");
+			// The name comes in a fixed field of 32 bytes; the zeros that pad it show nothing.
+			Assert.Equal(rival.Name, Text(profile, "Root/Name").TrimEnd('\0'));
+			Assert.Equal(rival.Pvp[1].ToString(), Text(profile, "Root/PVPKillTotal"));
+			Assert.Equal("2.5", Text(profile, "Root/PVPKillRatio"));
+			Assert.Equal(rival.Pvp[3].ToString(), Text(profile, "Root/PVPWinTimes"));
+
+			Tap("UIRoot/UIPopUpWindowRoot/OtherPlayerInfo/Root/JoinBtn");
+			Assert.True(Until(() => GameStart.Shown(HudType.OtherPlayerInfo) == null), "the profile stays open");
+		}
+	
+		static UIBaseWindow OpenMyProfile()
+		{
+			At("UIRoot/UIFixedWindowRoot/UITopBar/PlayerInfo").GetComponent<MainMenuPlayerInfoPanel>().Invoke_OpenPlayerInfoPanel();
+			UIBaseWindow profile = Opened(HudType.winPerInfo);
+			Tap("UIRoot/UINormalWindowRoot/winPerInfo/Tabs/PerTab");
+			Assert.True(Until(() => Text(profile, "PerArchives/Name") != ""), "the profile is not filled");
+			return profile;
+		}
+
+		static void ChooseFlag(int country)
+		{
+			Tap("UIRoot/UINormalWindowRoot/winPerInfo/PerArchives/Country/FlagBtn");
+			UIBaseWindow flags = Opened(HudType.winFlag);
+			Until(() => flags.GetComponentsInChildren<WinCountryFlagItem>().Length > 1);
+			foreach (WinCountryFlagItem item in flags.GetComponentsInChildren<WinCountryFlagItem>())
+			{
+				if (item.gameObject.activeSelf && item.Id == country)
+					GameStart.Press(item.gameObject);
+			}
+			Tap("UIRoot/UIPopUpWindowRoot/winFlag/OkBtn");
+		}
+
+		static Transform Tip(string name)
+		{
+			Transform tip = TipSystem.Inst.transform.Find(name);
+			Assert.True(Until(() => tip.gameObject.activeInHierarchy), "no " + name + " tip");
+			return tip;
+		}
+
+		[Fact]
+		public void TheFirstFlagIsFreeAndAChangeCostsDiamonds()
+		{
+			GameStart.Game.Account.Diamonds = 0;
+			UIBaseWindow profile = OpenMyProfile();
+			UISprite flag = profile.transform.Find("PerArchives/Country/Flag").GetComponent<UISprite>();
+
+			ChooseFlag(2);
+			Assert.True(Until(() => flag.spriteName == "mult_flag_uk"), "flag: " + flag.spriteName);
+			Assert.Equal(2, GameStart.Game.Account.CountryId);
+
+			// A change is asked for at its price, then refused for the diamonds the account lacks.
+			ChooseFlag(1);
+			Transform dialog = Tip("DialogBox");
+			GameStart.Press(dialog.Find("OKButton").gameObject);
+			Assert.True(Until(() => dialog.gameObject.activeInHierarchy), "no tip of the diamonds lacking");
+			GameStart.Press(dialog.Find("CancelButton").gameObject);
+			Assert.Equal(2, GameStart.Game.Account.CountryId);
+			Assert.Equal("mult_flag_uk", flag.spriteName);
+			BackToMenu();
+		}
+	
+		[Fact]
+		public void SettingsAreKeptInThePlayersPrefsAndFriendPrivacyByTheServer()
+		{
+			Tap("UIRoot/UIFixedWindowRoot/UITopBar/RightTop/SettingBtn");
+			UIBaseWindow settings = Opened(HudType.WinSetting);
+			Assert.True(Until(() => settings.transform.Find("Basic/Friends").GetComponent<UIToggle>().value), "friends toggle");
+
+			settings.transform.Find("Basic/Music").GetComponent<UISlider>().value = 0.3f;
+			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Basic/Voice");
+			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Basic/Friends");
+			Assert.True(Until(() => !GameStart.Game.Account.AcceptsFriends), "the server keeps friend requests open");
+			Assert.True(GameStart.Game.Account.AcceptsInvites);
+
+			// What a restart reads back: the preferences file in the data folder.
+			string prefs = System.IO.File.ReadAllText(System.IO.Path.Combine(EngineHost.DataPath, "PlayerPrefs.txt"));
+			Assert.Contains("f\tMusicSlider\t0.3\n", prefs);
+			Assert.Contains("i\tVoicePrefs\t0\n", prefs);
+
+			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Basic/Friends");
+			Assert.True(Until(() => GameStart.Game.Account.AcceptsFriends), "friend requests not opened again");
+			UIManager.GetInstance().HideWindow(HudType.WinSetting);
+		}
+	
+		// Types the code and presses submit; returns the tip the window queued, if any.
+		static string Redeem(string code)
+		{
+			InfoQueue.I.infos.Clear();
+			UIInput input = At("UIRoot/UIPopUpWindowRoot/WinSetting/Exchange/CodeInput").GetComponent<UIInput>();
+			input.value = code;
+			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Exchange/SubmitBtn");
+			Until(() => InfoQueue.I.infos.Count > 0 || input.value == "");
+			return InfoQueue.I.infos.Count > 0 ? InfoQueue.I.infos.Peek() : null;
+		}
+
+		[Fact]
+		public void AGiftCodeTheServerHoldsIsAcceptedOnce()
+		{
+			Tap("UIRoot/UIFixedWindowRoot/UITopBar/RightTop/SettingBtn");
+			UIBaseWindow settings = Opened(HudType.WinSetting);
+			UIInput input = settings.transform.Find("Exchange/CodeInput").GetComponent<UIInput>();
+
+			Assert.Equal(LanguageManager.GetText(LanguageKey.WINSETTING_TIP_EXCHANGE_NUll), Redeem(" "));
+			Assert.Equal(LanguageManager.GetText(LanguageKey.WINSETTING_TIP_EXCHANGE_ERROR_1), Redeem("NOPE"));
+			Assert.Equal("NOPE", input.value);
+
+			Assert.Null(Redeem("WELCOME2026"));
+			Assert.Equal("", input.value);
+			Assert.Contains("WELCOME2026", GameStart.Game.Account.UsedGiftCodes);
+
+			Assert.Equal(LanguageManager.GetText(LanguageKey.WINSETTING_TIP_EXCHANGE_ERROR_2), Redeem("WELCOME2026"));
+			UIManager.GetInstance().HideWindow(HudType.WinSetting);
+		}
+	
+		[Fact]
+		public void EveryActivationCodeIsRefused()
+		{
+			// As the top bar's VR button opens it for a player whose VR is not activated.
+			UIManager.GetInstance().ShowWindow(HudType.winActivationcode);
+			UIBaseWindow window = Opened(HudType.winActivationcode);
+			InfoQueue.I.infos.Clear();
+			window.transform.Find("CodeInput").GetComponent<UIInput>().value = "VR-2026-0001";
+			Tap("UIRoot/UIPopUpWindowRoot/winActivationcode/OkBtn");
+			Assert.True(Until(() => InfoQueue.I.infos.Count > 0), "no answer shown");
+			Assert.Equal(LanguageManager.GetText(LanguageKey.VR_TIP_ACTIVEVRFAIL), InfoQueue.I.infos.Peek());
+			Assert.False(GameProData.Inst().player.me.activeVR);
+			Assert.NotNull(GameStart.Shown(HudType.winActivationcode));
+			Tap("UIRoot/UIPopUpWindowRoot/winActivationcode/CancelBtn");
+			Assert.Null(GameStart.Shown(HudType.winActivationcode));
+		}
+	
+		[Fact]
+		public void TheNoticeWithNcopenShowedTheAnnouncementAtTheStart()
+		{
+			// The HTTP stand-in's notice: title|body|{"ncopen":"1"}; the start pressed the announcement's OK on the way in.
+			string[] notice = GameStart.Http.Notice.Split('|');
+			Assert.Contains("\"ncopen\":\"1\"", notice[2]);
+			Transform announcement = TipSystem.Inst.transform.Find("Announcement/Root");
+			Assert.Equal("[58c7eb]" + notice[0] + "[-]", announcement.Find("Title").GetComponent<UILabel>().text);
+			Assert.Equal("[d0e2e6]" + notice[1] + "[-]", announcement.Find("Scroll View/Content").GetComponent<UILabel>().text);
+			Assert.False(announcement.gameObject.activeSelf);
 		}
 	}
 }
