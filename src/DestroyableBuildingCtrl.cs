@@ -5,6 +5,20 @@ public class DestroyableBuildingCtrl : MonoBehaviour
 {
     public int id;
     public int mHPMax;
-    public int mHPCur;
     public Callback onHPChange;
+    private int _hpCur;
+
+    public int mHPCur
+    {
+        get { return _hpCur; }
+        set
+        {
+            bool changed = _hpCur != value;
+            _hpCur = value;
+            if (changed && onHPChange != null)
+            {
+                onHPChange();
+            }
+        }
+    }
 }

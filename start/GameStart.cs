@@ -15,6 +15,9 @@ namespace Start
 	{
 		// The levels by build index, as the build settings list them.
 		static readonly string[] Levels = { "ApplicationInit", "LoginScence", "LandAndCreateRole", "MainMenu", "LoadingScenceProgressScence" };
+		// The map levels (xmlMap's ScenceName), each with its content (spawn and patrol points, the camera) in
+		// Resources/Levels/<level>.prefab, whose children are the level's root objects.
+		static readonly string[] MapLevels = { "CombatScene", "BattleToMainMenu" };
 
 		// What the scenes hold that no code creates: level name, object name, component class.
 		static readonly string[][] SceneObjects =
@@ -25,6 +28,8 @@ namespace Start
 			new[] { "MainMenu", "__EventNotify", "EventNotify" },
 			new[] { "MainMenu", "__RoomEventNotify", "RoomEventNotify" },
 			new[] { "MainMenu", "UIMainDriver", "UIMainDriver" },
+			new[] { "CombatScene", "__SceneManager", "Combat.CombatManager" },
+			new[] { "BattleToMainMenu", "WinBattleToMainMenu", "WinBattleToMainMenu" },
 		};
 
 		static HttpServer s_Http;
@@ -81,6 +86,7 @@ namespace Start
 
 			EngineHost.LevelNames.Clear();
 			EngineHost.LevelNames.AddRange(Levels);
+			EngineHost.LevelNames.AddRange(MapLevels);
 			EngineHost.LoadLevelContent = LoadLevelContent;
 
 			EventDispatcher.GetInstance().MainEventManager.AddEventListener<HudType>("event_open_HudType", SayShown);
@@ -197,6 +203,16 @@ namespace Start
 				}
 				new GameObject(o[1]).AddComponent(type);
 			}
+			GameObject content = Array.IndexOf(MapLevels, level) >= 0 ? Resources.Load<GameObject>("Levels/" + level) : null;
+			if (content == null)
+				return;
+			GameObject made = (GameObject)UnityEngine.Object.Instantiate(content);
+			foreach (Transform t in made.GetComponentsInChildren<Transform>(true))
+			{
+				if (t.parent == made.transform)
+					t.parent = null;
+			}
+			UnityEngine.Object.Destroy(made);
 		}
 
 		static void SayShown(HudType window)

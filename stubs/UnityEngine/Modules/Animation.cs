@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: Animator and the legacy Animation. Nothing is animated; parameters, states and
-// settings keep the values set on them.
+// settings keep the values set on them; a legacy clip played once plays for its length (at the state's speed).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -162,13 +162,24 @@ namespace UnityEngine
 	{
 		private readonly List<AnimationState> m_States = new List<AnimationState>();
 		private AnimationState m_Playing;
+		private float m_Started;
 
 		public AnimationClip clip { get; set; }
 		public WrapMode wrapMode { get; set; }
 
 		public AnimationState this[string name] { get { return Find(name); } }
 
-		public bool isPlaying { get { return m_Playing != null; } }
+		public bool isPlaying { get { return IsPlaying(m_Playing); } }
+
+		private bool IsPlaying(AnimationState s)
+		{
+			if (s == null || s != m_Playing)
+				return false;
+			WrapMode w = s.wrapMode != WrapMode.Default ? s.wrapMode : s.clip != null && s.clip.wrapMode != WrapMode.Default ? s.clip.wrapMode : wrapMode;
+			if (w == WrapMode.Loop || w == WrapMode.PingPong || w == WrapMode.ClampForever)
+				return true;
+			return (Time.time - m_Started) * Mathf.Abs(s.speed) < s.length;
+		}
 
 		private AnimationState Find(string name)
 		{
@@ -206,6 +217,7 @@ namespace UnityEngine
 			s.enabled = true;
 			s.time = 0f;
 			m_Playing = s;
+			m_Started = Time.time;
 			return true;
 		}
 
@@ -214,7 +226,7 @@ namespace UnityEngine
 		public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation); }
 		public AnimationState CrossFadeQueued(string animation) { Play(animation); return Find(animation); }
 		public AnimationState CrossFadeQueued(string animation, float fadeLength) { return CrossFadeQueued(animation); }
-		public bool IsPlaying(string name) { return m_Playing != null && m_Playing.name == name; }
+		public bool IsPlaying(string name) { return m_Playing != null && m_Playing.name == name && IsPlaying(m_Playing); }
 
 		public void Stop()
 		{
