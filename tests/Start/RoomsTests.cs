@@ -47,7 +47,7 @@ namespace Tests.Start
 		static void OpenCreateRoom()
 		{
 			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pve/PveGobj");
-			Assert.True(Until(() => MainMenuFixture.Shown(HudType.winCreateRoom_v1) != null), "the mode and map window is not shown");
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoom_v1) != null), "the mode and map window is not shown");
 		}
 
 		// The top bar's return button until the main menu is the window shown.
@@ -76,7 +76,7 @@ namespace Tests.Start
 			Tap(CreateRoom + "Maps/Grid/1");
 			Tap(CreateRoom + "Buttons/btnCreatRoom");
 			Tap(CreateRoom + "NoticePanel/Mask/BtnCreate");
-			Assert.True(Until(() => MainMenuFixture.Shown(HudType.winWaitRoom_v1) != null), "the wait room is not shown");
+			Assert.True(Until(() => GameStart.Shown(HudType.winWaitRoom_v1) != null), "the wait room is not shown");
 			int room = GameStart.Game.Account.RoomId;
 			Assert.Equal(room.ToString(), At(WaitRoom + "MapInfo/RoomId").GetComponent<UILabel>().text);
 			Assert.Equal("Tester", Members("TeamBlue"));
@@ -96,7 +96,7 @@ namespace Tests.Start
 			// Back from the fight as the game comes back: out of the room server's room, the main menu loaded again.
 			PhotonNetwork.LeaveRoom();
 			Application.LoadLevel("MainMenu");
-			Assert.True(Until(() => MainMenuFixture.InMainMenu() && UIManager.GetInstance().curShownNormalWindow != null, 8000), "not back in the menu");
+			Assert.True(Until(() => GameStart.InMainMenu() && UIManager.GetInstance().curShownNormalWindow != null, 8000), "not back in the menu");
 			BackToMenu();
 		}
 
@@ -118,8 +118,8 @@ namespace Tests.Start
 			Tap(CreateRoom + "SearchRoomPanel/BtnEnter");
 			Until(() => false, 500);
 			Assert.Null(GameProData.Inst().curSelectRoom);
-			Assert.Null(MainMenuFixture.Shown(HudType.winWaitRoom_v1));
-			Assert.NotNull(MainMenuFixture.Shown(HudType.winCreateRoom_v1));
+			Assert.Null(GameStart.Shown(HudType.winWaitRoom_v1));
+			Assert.NotNull(GameStart.Shown(HudType.winCreateRoom_v1));
 			BackToMenu();
 		}
 	}
