@@ -597,6 +597,7 @@ public class ConnectMenu : Photon.MonoBehaviour {
     public void Invoke_StarAIMap(Aimap map)
     {
         Combat.Game.CombatModeBOT.CurMap =   map;
+        ProxyPlayer.Instance.CurAiMap = map;
         QualifyingRoomData roomData = new QualifyingRoomData()
         {
             roomID = 9999,

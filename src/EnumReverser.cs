@@ -1632,12 +1632,12 @@ public enum SoundType : byte
     FightSound,
     KILLSOUND,
     MediumSound,
-    Music,
     Player,
     RespawnVoice,
     Self,
     SoundUI,
     Voice,
+    Music = BG,
 }
 /// <summary>
 /// 表格资源类型

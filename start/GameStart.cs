@@ -15,8 +15,8 @@ namespace Start
 	{
 		// The levels by build index, as the build settings list them.
 		static readonly string[] Levels = { "ApplicationInit", "LoginScence", "LandAndCreateRole", "MainMenu", "LoadingScenceProgressScence" };
-		// The map levels (xmlMap's ScenceName), each with its content (spawn and patrol points, the camera) in
-		// Resources/Levels/<level>.prefab, whose children are the level's root objects.
+		// The map levels (xmlMap's ScenceName), each with its content (__SceneManager and its camera, spawn and patrol
+		// points) in Resources/Levels/<level>.prefab, whose children are the level's root objects.
 		static readonly string[] MapLevels = { "CombatScene", "BattleToMainMenu" };
 
 		// What the scenes hold that no code creates: level name, object name, component class.
@@ -28,7 +28,6 @@ namespace Start
 			new[] { "MainMenu", "__EventNotify", "EventNotify" },
 			new[] { "MainMenu", "__RoomEventNotify", "RoomEventNotify" },
 			new[] { "MainMenu", "UIMainDriver", "UIMainDriver" },
-			new[] { "CombatScene", "__SceneManager", "Combat.CombatManager" },
 			new[] { "BattleToMainMenu", "WinBattleToMainMenu", "WinBattleToMainMenu" },
 		};
 

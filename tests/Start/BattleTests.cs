@@ -1,0 +1,45 @@
+// The battle jobs from the main menu the shared start reached: a bot map started as the code starts it without a room
+// (ConnectMenu.Invoke_StarAIMap, the single-mission window's call) loads the loading level, then the map's level with
+// its content, where the scene's CombatManager picks the bot mode; back through BattleToMainMenu to the main menu.
+using System;
+using System.Threading;
+using Combat;
+using Combat.Game;
+using Start;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Start
+{
+	[Collection("MainMenu")]
+	public class BattleTests
+	{
+		public BattleTests(MainMenuFixture game)
+		{
+			Assert.True(game.Reached, "the start stopped at " + game.StoppedAt);
+		}
+
+		static bool Until(Func<bool> done, int ms)
+		{
+			return EngineHost.RunUntil(delegate
+			{
+				Thread.Sleep(2);
+				return done();
+			}, ms);
+		}
+
+		[Fact]
+		public void ABotMapLoadsItsLevelWithTheBotModeAndComesBackToTheMenu()
+		{
+			Aimap map = XmlsManager.Inst.aimap.getDataById(2001);
+			GameObject.Find("__Lobby").GetComponent<ConnectMenu>().Invoke_StarAIMap(map);
+			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && CombatManager.Inst != null, 8000), "the map level is not loaded: " + Application.loadedLevelName);
+			Assert.Equal("Bot", PhotonTool.lastRoomData.gameMode);
+			Assert.IsType<CombatModeBOT>(CombatManager.Inst.mode);
+			Assert.Equal(4, GameObject.Find("RoomSpawnPoints").GetComponentsInChildren<BattleSpawnPoint>().Length);
+
+			CombatManager.LeftRoom();
+			Assert.True(Until(() => GameStart.InMainMenu(), 8000), "not back in the menu: " + Application.loadedLevelName);
+		}
+	}
+}
