@@ -1,6 +1,8 @@
 // The battle jobs from the main menu the shared start reached: a bot map started as the code starts it without a room
 // (ConnectMenu.Invoke_StarAIMap, the single-mission window's call) loads the loading level, then the map's level with
-// its content, where the scene's CombatManager picks the bot mode; back through BattleToMainMenu to the main menu.
+// its content, where the scene's CombatManager picks the bot mode; back through BattleToMainMenu to the main menu. The
+// mission's end as the bot mode's GameOver sends it (NetSendSingleMissionComplete): the game server pays the mission's
+// rewards into the bag and the gold in the top bar; an unknown mission pays nothing.
 using System;
 using System.Threading;
 using Combat;
@@ -40,6 +42,23 @@ namespace Tests.Start
 
 			CombatManager.LeftRoom();
 			Assert.True(Until(() => GameStart.InMainMenu(), 8000), "not back in the menu: " + Application.loadedLevelName);
+		}
+
+		[Fact]
+		public void AMissionCompletedPaysItsRewardsIntoTheBagAndTheTopBar()
+		{
+			int gold = GameProData.Inst().player.me.gameGold;
+			CsItemData had = ServerItemData.Inst().GetPropItemData(6000001);
+			int cards = had != null ? had.Num : 0;
+			new NetSendSingleMissionComplete(2999);
+			Until(() => false, 500);
+			Assert.Equal(gold, GameProData.Inst().player.me.gameGold);
+
+			new NetSendSingleMissionComplete(2001);
+			Assert.True(Until(() => GameProData.Inst().player.me.gameGold == gold + 50, 3000), "the mission's gold is not paid");
+			Assert.Equal(cards + 1, ServerItemData.Inst().GetPropItemData(6000001).Num);
+			UILabel shown = GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/RightTop/Gold/Label").GetComponent<UILabel>();
+			Assert.True(Until(() => shown.text == (gold + 50).ToString(), 2000), "the top bar shows " + shown.text);
 		}
 	}
 }

@@ -1,0 +1,57 @@
+// Stand-in for the game's TCP game server, the battle part: the end of a bot mission (7571, sent by the bot mode's
+// GameOver with the mission's id, the aimap row): a mission the server knows pays its rewards (the aimap row's items
+// into the bag, 7222 each, its gold, 7110) and 7572 answers 0; an unknown mission answers 7572 with 1 and pays nothing.
+using System.Collections.Generic;
+using System.Net.Sockets;
+
+namespace Servers
+{
+	public sealed partial class Account
+	{
+		// The bot missions completed, by aimap id: how many times.
+		public readonly Dictionary<int, int> MissionsDone = new Dictionary<int, int>();
+	}
+
+	public sealed partial class GameServer
+	{
+		const int FightIn = 0x3e9;
+		const int MissionDone = 0, MissionUnknown = 1;
+
+		// The missions' rewards (aimap rows 2000-2999: item1/num1 ... item3/num3), item id and count; item 1 is gold.
+		static readonly Dictionary<int, int[][]> s_MissionRewards = new Dictionary<int, int[][]>
+		{
+			{ 2001, new[] { new[] { 8000001, 2 }, new[] { 6000001, 1 }, new[] { GoldItem, 50 } } },
+		};
+
+		[Answers(7571)]
+		void MissionComplete(NetworkStream stream, FrameReader frame)
+		{
+			int userId = frame.Int();
+			int mission = frame.Int();
+			int[][] rewards;
+			if (!s_MissionRewards.TryGetValue(mission, out rewards))
+			{
+				Send(stream, new FrameWriter(7572).Int(userId).Int(MissionUnknown));
+				return;
+			}
+			int done;
+			Account.MissionsDone.TryGetValue(mission, out done);
+			Account.MissionsDone[mission] = done + 1;
+			foreach (int[] r in rewards)
+			{
+				if (r[0] == GoldItem)
+				{
+					Account.Gold += r[1];
+					Send(stream, new FrameWriter(7110).Int(userId).Int(Account.Gold).Int(FightIn));
+					continue;
+				}
+				int had;
+				Account.Props.TryGetValue(r[0], out had);
+				Account.Props[r[0]] = had + r[1];
+				Send(stream, new FrameWriter(7222).Int(userId).Int(r[0]).Int(Account.Props[r[0]]));
+			}
+			Send(stream, new FrameWriter(7572).Int(userId).Int(MissionDone));
+			Say("mission " + mission + " completed: rewards paid (7222, 7110), 7572");
+		}
+	}
+}
