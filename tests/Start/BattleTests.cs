@@ -34,6 +34,7 @@ namespace Tests.Start
 		public void ABotMapLoadsItsLevelWithTheBotModeAndComesBackToTheMenu()
 		{
 			Aimap map = XmlsManager.Inst.aimap.getDataById(2001);
+			Assert.True(GameStart.InMainMenu(), "not in the menu: " + Application.loadedLevelName);
 			GameObject.Find("__Lobby").GetComponent<ConnectMenu>().Invoke_StarAIMap(map);
 			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && CombatManager.Inst != null, 8000), "the map level is not loaded: " + Application.loadedLevelName);
 			Assert.Equal("Bot", PhotonTool.lastRoomData.gameMode);

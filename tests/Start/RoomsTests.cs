@@ -92,6 +92,7 @@ namespace Tests.Start
 			Tap(WaitRoom + "StartPanel/BtnStart");
 			Assert.True(Until(() => Application.loadedLevelName == "LoadingScenceProgressScence", 8000), "the map level is not loading");
 			Assert.Equal(room.ToString(), PhotonNetwork.room.name);
+			Assert.True(Until(() => Application.loadedLevelName == "CombatScene", 8000), "the map level is not loaded");
 
 			// Back from the fight as the game comes back: out of the room server's room, the main menu loaded again.
 			PhotonNetwork.LeaveRoom();

@@ -1,6 +1,10 @@
-// Stand-in for the Unity engine: physics. There is no physics world here: every cast and overlap reports nothing hit;
-// colliders and bodies keep the values set on them; CharacterController.Move moves its transform.
+// Stand-in for the Unity engine: physics. Raycasts, line casts, sphere casts and OverlapSphere test the enabled
+// colliders of active objects in the scene (box, sphere, capsule, character controller; a mesh collider is never hit)
+// on the layers of the mask, as Unity does (a ray starting inside a collider does not hit it; a sphere cast tests the
+// colliders grown by its radius); nothing else is simulated: bodies keep the values set on them, capsule casts hit
+// nothing, CharacterController.Move moves its transform.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -14,40 +18,40 @@ namespace UnityEngine
 
 		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 
-		public static bool Raycast(Vector3 origin, Vector3 direction) { return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { hitInfo = new RaycastHit(); return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = new RaycastHit(); return false; }
-		public static bool Raycast(Ray ray) { return false; }
-		public static bool Raycast(Ray ray, float maxDistance) { return false; }
-		public static bool Raycast(Ray ray, float maxDistance, int layerMask) { return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = new RaycastHit(); return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = new RaycastHit(); return false; }
+		public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit h; return Raycast(origin, direction, out h, Mathf.Infinity, DefaultRaycastLayers); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { RaycastHit h; return Raycast(origin, direction, out h, maxDistance, DefaultRaycastLayers); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { RaycastHit h; return Raycast(origin, direction, out h, maxDistance, layerMask); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { return Raycast(origin, direction, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { return Raycast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { return Cast(origin, direction, 0f, out hitInfo, maxDistance, layerMask); }
+		public static bool Raycast(Ray ray) { return Raycast(ray.origin, ray.direction); }
+		public static bool Raycast(Ray ray, float maxDistance) { return Raycast(ray.origin, ray.direction, maxDistance); }
+		public static bool Raycast(Ray ray, float maxDistance, int layerMask) { return Raycast(ray.origin, ray.direction, maxDistance, layerMask); }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray.origin, ray.direction, out hitInfo); }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance); }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask); }
 
-		public static RaycastHit[] RaycastAll(Ray ray) { return new RaycastHit[0]; }
-		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) { return new RaycastHit[0]; }
-		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask) { return new RaycastHit[0]; }
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction) { return new RaycastHit[0]; }
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance) { return new RaycastHit[0]; }
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { return new RaycastHit[0]; }
+		public static RaycastHit[] RaycastAll(Ray ray) { return RaycastAll(ray.origin, ray.direction, Mathf.Infinity, DefaultRaycastLayers); }
+		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) { return RaycastAll(ray.origin, ray.direction, maxDistance, DefaultRaycastLayers); }
+		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask) { return RaycastAll(ray.origin, ray.direction, maxDistance, layerMask); }
+		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction) { return RaycastAll(origin, direction, Mathf.Infinity, DefaultRaycastLayers); }
+		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance) { return RaycastAll(origin, direction, maxDistance, DefaultRaycastLayers); }
+		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { return Hits(origin, direction, 0f, maxDistance, layerMask).ToArray(); }
 
-		public static bool Linecast(Vector3 start, Vector3 end) { return false; }
-		public static bool Linecast(Vector3 start, Vector3 end, int layerMask) { return false; }
-		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
-		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask) { hitInfo = new RaycastHit(); return false; }
+		public static bool Linecast(Vector3 start, Vector3 end) { RaycastHit h; return Linecast(start, end, out h, DefaultRaycastLayers); }
+		public static bool Linecast(Vector3 start, Vector3 end, int layerMask) { RaycastHit h; return Linecast(start, end, out h, layerMask); }
+		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo) { return Linecast(start, end, out hitInfo, DefaultRaycastLayers); }
+		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask) { return Raycast(start, end - start, out hitInfo, (end - start).magnitude, layerMask); }
 
-		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
-		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { hitInfo = new RaycastHit(); return false; }
-		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = new RaycastHit(); return false; }
-		public static bool SphereCast(Ray ray, float radius) { return false; }
-		public static bool SphereCast(Ray ray, float radius, float maxDistance) { return false; }
-		public static bool SphereCast(Ray ray, float radius, float maxDistance, int layerMask) { return false; }
-		public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
-		public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance) { hitInfo = new RaycastHit(); return false; }
-		public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = new RaycastHit(); return false; }
+		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo) { return SphereCast(origin, radius, direction, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
+		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { return SphereCast(origin, radius, direction, out hitInfo, maxDistance, DefaultRaycastLayers); }
+		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { return Cast(origin, direction, radius, out hitInfo, maxDistance, layerMask); }
+		public static bool SphereCast(Ray ray, float radius) { RaycastHit h; return SphereCast(ray.origin, radius, ray.direction, out h); }
+		public static bool SphereCast(Ray ray, float radius, float maxDistance) { RaycastHit h; return SphereCast(ray.origin, radius, ray.direction, out h, maxDistance); }
+		public static bool SphereCast(Ray ray, float radius, float maxDistance, int layerMask) { RaycastHit h; return SphereCast(ray.origin, radius, ray.direction, out h, maxDistance, layerMask); }
+		public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo) { return SphereCast(ray.origin, radius, ray.direction, out hitInfo); }
+		public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance) { return SphereCast(ray.origin, radius, ray.direction, out hitInfo, maxDistance); }
+		public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance, int layerMask) { return SphereCast(ray.origin, radius, ray.direction, out hitInfo, maxDistance, layerMask); }
 
 		public static bool CapsuleCast(Vector3 point1, Vector3 point2, float radius, Vector3 direction) { return false; }
 		public static bool CapsuleCast(Vector3 point1, Vector3 point2, float radius, Vector3 direction, float maxDistance) { return false; }
@@ -56,8 +60,121 @@ namespace UnityEngine
 		public static bool CapsuleCast(Vector3 point1, Vector3 point2, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { hitInfo = new RaycastHit(); return false; }
 		public static bool CapsuleCast(Vector3 point1, Vector3 point2, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = new RaycastHit(); return false; }
 
-		public static Collider[] OverlapSphere(Vector3 position, float radius) { return new Collider[0]; }
-		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask) { return new Collider[0]; }
+		public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, AllLayers); }
+
+		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
+		{
+			List<Collider> found = new List<Collider>();
+			foreach (Collider c in Queried(layerMask))
+			{
+				if (c.Distance(position) <= radius)
+					found.Add(c);
+			}
+			return found.ToArray();
+		}
+
+		// The enabled colliders of active objects on the mask's layers.
+		static List<Collider> Queried(int layerMask)
+		{
+			List<Collider> found = new List<Collider>();
+			foreach (Collider c in Object.FindObjectsOfType<Collider>())
+			{
+				if (c.enabled && c.gameObject.activeInHierarchy && ((1 << c.gameObject.layer) & layerMask) != 0)
+					found.Add(c);
+			}
+			return found;
+		}
+
+		static List<RaycastHit> Hits(Vector3 origin, Vector3 direction, float radius, float maxDistance, int layerMask)
+		{
+			List<RaycastHit> hits = new List<RaycastHit>();
+			if (direction.sqrMagnitude <= 0f)
+				return hits;
+			Vector3 dir = direction.normalized;
+			foreach (Collider c in Queried(layerMask))
+			{
+				RaycastHit hit;
+				if (c.Cast(origin, dir, radius, maxDistance, out hit))
+					hits.Add(hit);
+			}
+			hits.Sort((a, b) => a.distance.CompareTo(b.distance));
+			return hits;
+		}
+
+		static bool Cast(Vector3 origin, Vector3 direction, float radius, out RaycastHit hitInfo, float maxDistance, int layerMask)
+		{
+			List<RaycastHit> hits = Hits(origin, direction, radius, maxDistance, layerMask);
+			hitInfo = hits.Count > 0 ? hits[0] : new RaycastHit();
+			return hits.Count > 0;
+		}
+
+		// The nearest entry of the ray into the sphere (c, r) at or after t = 0; false when it starts inside or misses.
+		internal static bool RaySphere(Vector3 o, Vector3 d, Vector3 c, float r, out float t)
+		{
+			Vector3 m = o - c;
+			float b = Vector3.Dot(m, d), k = Vector3.Dot(m, m) - r * r;
+			t = 0f;
+			if (k <= 0f)
+				return false;
+			float disc = b * b - k;
+			if (b > 0f || disc < 0f)
+				return false;
+			t = -b - Mathf.Sqrt(disc);
+			return true;
+		}
+
+		// The nearest entry of the ray into the capsule of segment (p, q) and radius r.
+		internal static bool RayCapsule(Vector3 o, Vector3 d, Vector3 p, Vector3 q, float r, out float t, out Vector3 normal)
+		{
+			t = 0f;
+			normal = Vector3.zero;
+			Vector3 axis = q - p;
+			float len = axis.magnitude;
+			if (SegmentDistance(o, p, q) <= r)
+				return false;
+			bool found = false;
+			float best = float.MaxValue;
+			if (len > 0f)
+			{
+				Vector3 u = axis / len;
+				Vector3 mo = (o - p) - u * Vector3.Dot(o - p, u);
+				Vector3 md = d - u * Vector3.Dot(d, u);
+				float a = Vector3.Dot(md, md), b = Vector3.Dot(mo, md), k = Vector3.Dot(mo, mo) - r * r;
+				float disc = b * b - a * k;
+				if (a > 0f && disc >= 0f)
+				{
+					float ct = (-b - Mathf.Sqrt(disc)) / a;
+					float along = Vector3.Dot(o + d * ct - p, u);
+					if (ct >= 0f && along >= 0f && along <= len)
+					{
+						best = ct;
+						Vector3 at = o + d * ct;
+						normal = (at - (p + u * along)).normalized;
+						found = true;
+					}
+				}
+			}
+			foreach (Vector3 end in new[] { p, q })
+			{
+				float st;
+				if (RaySphere(o, d, end, r, out st) && st < best)
+				{
+					best = st;
+					normal = (o + d * st - end).normalized;
+					found = true;
+				}
+			}
+			t = best;
+			return found;
+		}
+
+		internal static float SegmentDistance(Vector3 x, Vector3 p, Vector3 q)
+		{
+			Vector3 axis = q - p;
+			float l2 = axis.sqrMagnitude;
+			float s = l2 > 0f ? Mathf.Clamp01(Vector3.Dot(x - p, axis) / l2) : 0f;
+			return (x - (p + axis * s)).magnitude;
+		}
 
 
 		public static void IgnoreLayerCollision(int layer1, int layer2) { IgnoreLayerCollision(layer1, layer2, true); }
@@ -107,7 +224,55 @@ namespace UnityEngine
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = new RaycastHit();
+			return enabled && ray.direction.sqrMagnitude > 0f && Cast(ray.origin, ray.direction.normalized, 0f, maxDistance, out hitInfo);
+		}
+
+		// The ray (d a unit vector) against this collider grown by radius: its first entry within maxDistance.
+		internal bool Cast(Vector3 o, Vector3 d, float radius, float maxDistance, out RaycastHit hit)
+		{
+			hit = new RaycastHit();
+			float t;
+			Vector3 normal;
+			if (!Enter(o, d, radius, out t, out normal) || t > maxDistance)
+				return false;
+			hit.distance = t;
+			hit.point = o + d * t - normal * radius;
+			hit.normal = normal;
+			hit.collider = this;
+			return true;
+		}
+
+		internal virtual bool Enter(Vector3 o, Vector3 d, float radius, out float t, out Vector3 normal)
+		{
+			t = 0f;
+			normal = Vector3.zero;
 			return false;
+		}
+
+		// The distance from a point to this collider's surface (0 inside).
+		internal virtual float Distance(Vector3 point)
+		{
+			return float.MaxValue;
+		}
+
+		internal float Scale(int a, int b)
+		{
+			Vector3 s = transform.lossyScale;
+			float[] v = { Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z) };
+			return Math.Max(v[a], v[b]);
+		}
+
+		// A capsule's two end centres and radius in the world, along the local axis (0 x, 1 y, 2 z).
+		internal void Capsule(Vector3 center, float radius, float height, int axis, out Vector3 p, out Vector3 q, out float r)
+		{
+			r = radius * Scale((axis + 1) % 3, (axis + 2) % 3);
+			Vector3 ls = transform.lossyScale;
+			float axisScale = Math.Abs(axis == 0 ? ls.x : axis == 1 ? ls.y : ls.z);
+			float half = Math.Max(0f, height * axisScale * 0.5f - r);
+			Vector3 dir = transform.TransformDirection(axis == 0 ? Vector3.right : axis == 1 ? Vector3.up : Vector3.forward);
+			Vector3 c = transform.TransformPoint(center);
+			p = c - dir * half;
+			q = c + dir * half;
 		}
 	}
 
@@ -133,6 +298,66 @@ namespace UnityEngine
 				return new Bounds(transform.TransformPoint(center), new Vector3(Math.Abs(sz.x), Math.Abs(sz.y), Math.Abs(sz.z)));
 			}
 		}
+
+		// The slab test in the box's own space, its half size grown by the radius (in world units).
+		internal override bool Enter(Vector3 o, Vector3 d, float radius, out float t, out Vector3 normal)
+		{
+			t = 0f;
+			normal = Vector3.zero;
+			Vector3 lo = transform.InverseTransformPoint(o);
+			Vector3 ld = transform.InverseTransformPoint(o + d) - lo;
+			Vector3 ls = transform.lossyScale;
+			float[] oo = { lo.x - center.x, lo.y - center.y, lo.z - center.z };
+			float[] dd = { ld.x, ld.y, ld.z };
+			float[] half = { size.x * 0.5f + Div(radius, ls.x), size.y * 0.5f + Div(radius, ls.y), size.z * 0.5f + Div(radius, ls.z) };
+			float enter = float.MinValue, exit = float.MaxValue;
+			int face = -1;
+			float sign = 0f;
+			for (int i = 0; i < 3; i++)
+			{
+				if (Math.Abs(dd[i]) < 1e-9f)
+				{
+					if (oo[i] < -half[i] || oo[i] > half[i])
+						return false;
+					continue;
+				}
+				float t1 = (-half[i] - oo[i]) / dd[i], t2 = (half[i] - oo[i]) / dd[i];
+				float s1 = -1f;
+				if (t1 > t2)
+				{
+					float x = t1;
+					t1 = t2;
+					t2 = x;
+					s1 = 1f;
+				}
+				if (t1 > enter)
+				{
+					enter = t1;
+					face = i;
+					sign = s1;
+				}
+				exit = Math.Min(exit, t2);
+			}
+			if (face < 0 || enter > exit || enter < 0f)
+				return false;
+			t = enter;
+			Vector3 n = face == 0 ? Vector3.right : face == 1 ? Vector3.up : Vector3.forward;
+			normal = transform.TransformDirection(n * sign).normalized;
+			return true;
+		}
+
+		internal override float Distance(Vector3 point)
+		{
+			Vector3 l = transform.InverseTransformPoint(point) - center;
+			Vector3 h = size * 0.5f;
+			Vector3 c = new Vector3(Mathf.Clamp(l.x, -h.x, h.x), Mathf.Clamp(l.y, -h.y, h.y), Mathf.Clamp(l.z, -h.z, h.z));
+			return (transform.TransformPoint(c + center) - point).magnitude;
+		}
+
+		static float Div(float a, float b)
+		{
+			return Math.Abs(b) > 0f ? a / Math.Abs(b) : 0f;
+		}
 	}
 
 	public class SphereCollider : Collider
@@ -141,6 +366,21 @@ namespace UnityEngine
 
 		public Vector3 center { get; set; }
 		public float radius { get { return m_Radius; } set { m_Radius = value; } }
+
+		internal override bool Enter(Vector3 o, Vector3 d, float grow, out float t, out Vector3 normal)
+		{
+			Vector3 c = transform.TransformPoint(center);
+			normal = Vector3.zero;
+			if (!Physics.RaySphere(o, d, c, radius * Math.Max(Scale(0, 1), Scale(1, 2)) + grow, out t))
+				return false;
+			normal = (o + d * t - c).normalized;
+			return true;
+		}
+
+		internal override float Distance(Vector3 point)
+		{
+			return Math.Max(0f, (point - transform.TransformPoint(center)).magnitude - radius * Math.Max(Scale(0, 1), Scale(1, 2)));
+		}
 	}
 
 	public class CapsuleCollider : Collider
@@ -153,6 +393,22 @@ namespace UnityEngine
 		public float radius { get { return m_Radius; } set { m_Radius = value; } }
 		public float height { get { return m_Height; } set { m_Height = value; } }
 		public int direction { get { return m_Direction; } set { m_Direction = value; } }
+
+		internal override bool Enter(Vector3 o, Vector3 d, float grow, out float t, out Vector3 normal)
+		{
+			Vector3 p, q;
+			float r;
+			Capsule(center, radius, height, direction, out p, out q, out r);
+			return Physics.RayCapsule(o, d, p, q, r + grow, out t, out normal);
+		}
+
+		internal override float Distance(Vector3 point)
+		{
+			Vector3 p, q;
+			float r;
+			Capsule(center, radius, height, direction, out p, out q, out r);
+			return Math.Max(0f, Physics.SegmentDistance(point, p, q) - r);
+		}
 	}
 
 	public class MeshCollider : Collider
@@ -241,6 +497,22 @@ namespace UnityEngine
 			velocity = dt > 0f ? motion / dt : Vector3.zero;
 			collisionFlags = CollisionFlags.None;
 			return collisionFlags;
+		}
+
+		internal override bool Enter(Vector3 o, Vector3 d, float grow, out float t, out Vector3 normal)
+		{
+			Vector3 p, q;
+			float r;
+			Capsule(center, radius, height, 1, out p, out q, out r);
+			return Physics.RayCapsule(o, d, p, q, r + grow, out t, out normal);
+		}
+
+		internal override float Distance(Vector3 point)
+		{
+			Vector3 p, q;
+			float r;
+			Capsule(center, radius, height, 1, out p, out q, out r);
+			return Math.Max(0f, Physics.SegmentDistance(point, p, q) - r);
 		}
 
 		public bool SimpleMove(Vector3 speed)
