@@ -1,12 +1,13 @@
 // The battle jobs from the main menu the shared start reached: a bot map started as the code starts it without a room
 // (ConnectMenu.Invoke_StarAIMap, the single-mission window's call) loads the loading level, then the map's level with
-// its content, where the scene's CombatManager picks the bot mode; back through BattleToMainMenu to the main menu. The
+// its content, where the scene's CombatManager picks the bot mode and shows the fight HUD; back through BattleToMainMenu to the main menu. The
 // mission's end as the bot mode's GameOver sends it (NetSendSingleMissionComplete): the game server pays the mission's
 // rewards into the bag and the gold in the top bar; an unknown mission pays nothing.
 using System;
 using System.Threading;
 using Combat;
 using Combat.Game;
+using CSUI.Core;
 using Start;
 using UnityEngine;
 using Xunit;
@@ -40,6 +41,7 @@ namespace Tests.Start
 			Assert.Equal("Bot", PhotonTool.lastRoomData.gameMode);
 			Assert.IsType<CombatModeBOT>(CombatManager.Inst.mode);
 			Assert.Equal(4, GameObject.Find("RoomSpawnPoints").GetComponentsInChildren<BattleSpawnPoint>().Length);
+			Assert.True(Until(() => GameStart.Shown(HudType.winFightUIManage) != null, 3000), "the fight HUD is not shown");
 
 			CombatManager.LeftRoom();
 			Assert.True(Until(() => GameStart.InMainMenu(), 8000), "not back in the menu: " + Application.loadedLevelName);
