@@ -4,5 +4,5 @@ public enum EquipperformanceType
 {
     Primary,
     Append,
-    Normal
+    Normal = Primary
 }

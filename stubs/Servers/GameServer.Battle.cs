@@ -20,7 +20,7 @@ namespace Servers
 		// The missions' rewards (aimap rows 2000-2999: item1/num1 ... item3/num3), item id and count; item 1 is gold.
 		static readonly Dictionary<int, int[][]> s_MissionRewards = new Dictionary<int, int[][]>
 		{
-			{ 2001, new[] { new[] { 8000001, 2 }, new[] { 6000001, 1 }, new[] { GoldItem, 50 } } },
+			{ 2001, new[] { new[] { 2001, 2 }, new[] { GoldItem, 50 } } },
 		};
 
 		[Answers(7571)]

@@ -51,15 +51,15 @@ namespace Tests.Start
 		public void AMissionCompletedPaysItsRewardsIntoTheBagAndTheTopBar()
 		{
 			int gold = GameProData.Inst().player.me.gameGold;
-			CsItemData had = ServerItemData.Inst().GetPropItemData(6000001);
-			int cards = had != null ? had.Num : 0;
+			CsItemData had = ServerItemData.Inst().GetPropItemData(2001);
+			int medals = had != null ? had.Num : 0;
 			new NetSendSingleMissionComplete(2999);
 			Until(() => false, 500);
 			Assert.Equal(gold, GameProData.Inst().player.me.gameGold);
 
 			new NetSendSingleMissionComplete(2001);
 			Assert.True(Until(() => GameProData.Inst().player.me.gameGold == gold + 50, 3000), "the mission's gold is not paid");
-			Assert.Equal(cards + 1, ServerItemData.Inst().GetPropItemData(6000001).Num);
+			Assert.Equal(medals + 2, ServerItemData.Inst().GetPropItemData(2001).Num);
 			UILabel shown = GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/RightTop/Gold/Label").GetComponent<UILabel>();
 			Assert.True(Until(() => shown.text == (gold + 50).ToString(), 2000), "the top bar shows " + shown.text);
 		}

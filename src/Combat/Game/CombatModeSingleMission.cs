@@ -27,6 +27,7 @@ namespace Combat.Game
             CombatManager.Inst.audiolst.Play(SoundType.BG, CombatModeBOT.CurMap.music, false);
             // The game stays paused until WaitTimerFinish clears this after the 3-second wait.
             Pause = true;
+            this.BuffManager.Init();
             InitFirstPlayerData();
             InitModelEvent();
             CombatTool.firstAddition.Clear();
