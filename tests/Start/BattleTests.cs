@@ -1,0 +1,67 @@
+// The battle jobs from the main menu the shared start reached: a bot map started as the code starts it without a room
+// (ConnectMenu.Invoke_StarAIMap, the single-mission window's call) loads the loading level, then the map's level with
+// its content, where the scene's CombatManager picks the bot mode and shows the fight HUD; back through BattleToMainMenu to the main menu. The
+// mission's end as the bot mode's GameOver sends it (NetSendSingleMissionComplete): the game server pays the mission's
+// rewards into the bag and the gold in the top bar; an unknown mission pays nothing.
+using System;
+using System.Threading;
+using Combat;
+using Combat.Game;
+using CSUI.Core;
+using Start;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Start
+{
+	[Collection("MainMenu")]
+	public class BattleTests
+	{
+		public BattleTests(MainMenuFixture game)
+		{
+			Assert.True(game.Reached, "the start stopped at " + game.StoppedAt);
+		}
+
+		static bool Until(Func<bool> done, int ms)
+		{
+			return EngineHost.RunUntil(delegate
+			{
+				Thread.Sleep(2);
+				return done();
+			}, ms);
+		}
+
+		[Fact]
+		public void ABotMapLoadsItsLevelWithTheBotModeAndComesBackToTheMenu()
+		{
+			Aimap map = XmlsManager.Inst.aimap.getDataById(2001);
+			Assert.True(GameStart.InMainMenu(), "not in the menu: " + Application.loadedLevelName);
+			GameObject.Find("__Lobby").GetComponent<ConnectMenu>().Invoke_StarAIMap(map);
+			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && CombatManager.Inst != null, 8000), "the map level is not loaded: " + Application.loadedLevelName);
+			Assert.Equal("Bot", PhotonTool.lastRoomData.gameMode);
+			Assert.IsType<CombatModeBOT>(CombatManager.Inst.mode);
+			Assert.Equal(4, GameObject.Find("RoomSpawnPoints").GetComponentsInChildren<BattleSpawnPoint>().Length);
+			Assert.True(Until(() => GameStart.Shown(HudType.winFightUIManage) != null, 3000), "the fight HUD is not shown");
+
+			CombatManager.LeftRoom();
+			Assert.True(Until(() => GameStart.InMainMenu(), 8000), "not back in the menu: " + Application.loadedLevelName);
+		}
+
+		[Fact]
+		public void AMissionCompletedPaysItsRewardsIntoTheBagAndTheTopBar()
+		{
+			int gold = GameProData.Inst().player.me.gameGold;
+			CsItemData had = ServerItemData.Inst().GetPropItemData(2001);
+			int medals = had != null ? had.Num : 0;
+			new NetSendSingleMissionComplete(2999);
+			Until(() => false, 500);
+			Assert.Equal(gold, GameProData.Inst().player.me.gameGold);
+
+			new NetSendSingleMissionComplete(2001);
+			Assert.True(Until(() => GameProData.Inst().player.me.gameGold == gold + 50, 3000), "the mission's gold is not paid");
+			Assert.Equal(medals + 2, ServerItemData.Inst().GetPropItemData(2001).Num);
+			UILabel shown = GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/RightTop/Gold/Label").GetComponent<UILabel>();
+			Assert.True(Until(() => shown.text == (gold + 50).ToString(), 2000), "the top bar shows " + shown.text);
+		}
+	}
+}
