@@ -89,10 +89,8 @@ namespace Tests.Start
 			GameStart.Game.Account.FightRecords.Add(new[] { 2, 12, 3, 1, 0, 4, 3, 5, 300 });
 			try
 			{
-				// The top bar's player card opens the profile as its head button does.
-				At("UIRoot/UIFixedWindowRoot/UITopBar/PlayerInfo").GetComponent<MainMenuPlayerInfoPanel>().Invoke_OpenPlayerInfoPanel();
-				UIBaseWindow profile = Opened(HudType.winPerInfo);
-				Assert.True(Until(() => Text(profile, "PerArchives/Name") == GameStart.Game.Account.Name), "name: " + Text(profile, "PerArchives/Name"));
+				UIBaseWindow profile = OpenMyProfile();
+				Assert.Equal(GameStart.Game.Account.Name, Text(profile, "PerArchives/Name"));
 				Assert.Equal("LV." + GameStart.Game.Account.Level, Text(profile, "PerArchives/Level"));
 
 				Tap("UIRoot/UINormalWindowRoot/winPerInfo/Tabs/PvpTab");
@@ -127,10 +125,10 @@ namespace Tests.Start
 			Tap("UIRoot/UIPopUpWindowRoot/OtherPlayerInfo/Root/JoinBtn");
 			Assert.True(Until(() => GameStart.Shown(HudType.OtherPlayerInfo) == null), "the profile stays open");
 		}
-	
+
 		static UIBaseWindow OpenMyProfile()
 		{
-			At("UIRoot/UIFixedWindowRoot/UITopBar/PlayerInfo").GetComponent<MainMenuPlayerInfoPanel>().Invoke_OpenPlayerInfoPanel();
+			Tap("UIRoot/UIFixedWindowRoot/UITopBar/PlayerInfo/Head");
 			UIBaseWindow profile = Opened(HudType.winPerInfo);
 			Tap("UIRoot/UINormalWindowRoot/winPerInfo/Tabs/PerTab");
 			Assert.True(Until(() => Text(profile, "PerArchives/Name") != ""), "the profile is not filled");
@@ -300,7 +298,7 @@ namespace Tests.Start
 			Tap("UIRoot/UIPopUpWindowRoot/WinHeadPortrait/btnClose");
 			BackToMenu();
 		}
-	
+
 		// Switches the language as the language window's OK does; the game logs out, downloads the language's package
 		// on the way in again and is back in the main menu with it.
 		static void SwitchLanguage(Language language)
