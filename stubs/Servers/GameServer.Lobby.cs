@@ -3,7 +3,9 @@
 // diamonds left, 7110 or 7108; refused when the price is not there), the country flag (7877 -> 7878: the first choice is free, each later
 // change costs diamonds), the gift codes (7451 -> 7452: a code the server holds gives its items once, any other is
 // refused), the activation code (7843 -> 7844: refused, since the check it stands in for stays in force) and the
-// settings the server keeps: friend privacy (4101 -> 4102) and the shooting and sensitivity settings (7857).
+// settings the server keeps: friend privacy (4101 -> 4102) and the shooting and sensitivity settings (7857); at the login,
+// the qualifying season (5300) and the account's qualifying score (5308) that the profile's records show.
+using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
 
@@ -18,6 +20,8 @@ namespace Servers
 		public bool AcceptsFriends = true;
 		public bool AcceptsMessages = true;
 		public bool AcceptsInvites = true;
+		// The qualifying season's score of each of its four stages.
+		public int[] StageScores = new int[4];
 		// Shoot button mode, then the sniper, X and Y sensitivities.
 		public int ShootMode;
 		public float[] Sensitivity = new float[3];
@@ -60,6 +64,30 @@ namespace Servers
 			{ "WELCOME2026", new[] { 8000001, 2 } },
 			{ "FRAGMENTS", new[] { 6000001, 5 } },
 		};
+
+		// The season (its number, the stage, open from 9:00 to 12:00 and from 14:00 to 22:00), then the account's score.
+		[AtLogin]
+		void QualifyingSeason(NetworkStream stream)
+		{
+			Send(stream, new FrameWriter(5300).Int(1).Int(3).Int(1).Int(1).Int(0).Int(9).Int(0).Int(12).Int(0).Int(14).Int(0).Int(22).Int(0)
+				.String("Season 1"));
+			int kills = 0, heads = 0, deaths = 0, wins = 0, escapes = 0, fights = 0;
+			foreach (int[] r in Account.QualifyingRecords)
+			{
+				kills += r[1];
+				heads += r[2];
+				deaths += r[3];
+				wins += r[4];
+				escapes += r[5];
+				fights += r[6];
+			}
+			FrameWriter score = new FrameWriter(5308).Int(1);
+			foreach (int stage in Account.StageScores)
+				score.Int(stage);
+			for (int i = 0; i < 3; i++)
+				score.Int(0);
+			Send(stream, score.Int(fights).Int(kills).Int(heads).Int(deaths).Int(wins).Int(escapes).Int(kills / Math.Max(deaths, 1)));
+		}
 
 		[Answers(7667)]
 		void OtherPlayerInfo(NetworkStream stream, FrameReader frame)

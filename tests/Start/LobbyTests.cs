@@ -85,13 +85,16 @@ namespace Tests.Start
 		[Fact]
 		public void MyProfileShowsTheRecordsTheServerKeeps()
 		{
-			// A free-for-all record: 12 kills, 3 head shots, 1 knife kill, 0 throw kills, 4 deaths, 3 wins of 5 fights.
-			GameStart.Game.Account.FightRecords.Add(new[] { 2, 12, 3, 1, 0, 4, 3, 5, 300 });
+			Account account = GameStart.Game.Account;
+			// A free-for-all record: 12 kills, 3 head shots, 1 knife kill, 0 throw kills, 4 deaths, 3 wins of 5 fights;
+			// a qualifying one: 9 kills, 2 head shots, 3 deaths, 4 wins, no escape, 6 fights.
+			account.FightRecords.Add(new[] { 2, 12, 3, 1, 0, 4, 3, 5, 300 });
+			account.QualifyingRecords.Add(new[] { 1, 9, 2, 3, 4, 0, 6, 120 });
 			try
 			{
 				UIBaseWindow profile = OpenMyProfile();
-				Assert.Equal(GameStart.Game.Account.Name, Text(profile, "PerArchives/Name"));
-				Assert.Equal("LV." + GameStart.Game.Account.Level, Text(profile, "PerArchives/Level"));
+				Assert.Equal(account.Name, Text(profile, "PerArchives/Name"));
+				Assert.Equal("LV." + account.Level, Text(profile, "PerArchives/Level"));
 
 				Tap("UIRoot/UINormalWindowRoot/winPerInfo/Tabs/PvpTab");
 				Assert.True(Until(() => Text(profile, "SportArchives/Kills") == "12/4"), "kills/deaths: " + Text(profile, "SportArchives/Kills"));
@@ -99,11 +102,19 @@ namespace Tests.Start
 				Assert.Equal("3/2", Text(profile, "SportArchives/WinFail"));
 				Assert.Equal("60.0%", Text(profile, "SportArchives/WinRate"));
 				Assert.False(profile.transform.Find("PerArchives").gameObject.activeSelf);
+
+				Tap("UIRoot/UINormalWindowRoot/winPerInfo/Tabs/QualifyingTab");
+				Assert.True(Until(() => Text(profile, "QualifyingArchives/Records/Total") == "6"), "fights: " + Text(profile, "QualifyingArchives/Records/Total"));
+				Assert.Equal("4", Text(profile, "QualifyingArchives/Records/Wins"));
+				Assert.Equal("9", Text(profile, "QualifyingArchives/Records/Kills"));
+				Assert.Equal("66.7%", Text(profile, "QualifyingArchives/Records/WinRate"));
+				Assert.Equal("3.0", Text(profile, "QualifyingArchives/Records/KD"));
 				BackToMenu();
 			}
 			finally
 			{
-				GameStart.Game.Account.FightRecords.Clear();
+				account.FightRecords.Clear();
+				account.QualifyingRecords.Clear();
 			}
 		}
 
