@@ -20,6 +20,10 @@ namespace Tests.Start
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			// The main scene's driver goes on after the top bar shows, to the menu and its model.
 			Until(() => UIModelManager.Instance != null);
+			// Back to the menu, as the player leaves a window that an earlier test left open.
+			UIBaseWindow open = UIManager.GetInstance().curShownNormalWindow;
+			if (open != null && open.GetID != HudType.WinMainMenu)
+				BackToMenu();
 		}
 
 		static Transform At(string path)
