@@ -1,5 +1,5 @@
 // Stand-in for the game's TCP game server, the lobby's part: another player's profile (7667 -> 7668) from the players
-// the server knows besides the test account, buying a portrait (7207 -> 7208, the portrait 7206 and the gold or
+// the server knows besides the test account (those of the social part with no records yet), buying a portrait (7207 -> 7208, the portrait 7206 and the gold or
 // diamonds left, 7110 or 7108; refused when the price is not there), the country flag (7877 -> 7878: the first choice is free, each later
 // change costs diamonds), the gift codes (7451 -> 7452: a code the server holds gives its items once, any other is
 // refused), the activation code (7843 -> 7844: refused, since the check it stands in for stays in force) and the
@@ -33,6 +33,8 @@ namespace Servers
 		public int Id;
 		public string Name;
 		public int Level;
+		public int Vip;
+		public bool Online = true;
 		public int CountryId;
 		// PVP: head shots, kills, deaths, wins, fights, escapes; qualifying: rank, head shots, kills, deaths, wins, fights.
 		public int[] Pvp = new int[6];
@@ -95,12 +97,15 @@ namespace Servers
 			int me = frame.Int();
 			int id = frame.Int();
 			OtherPlayer p = OtherPlayers.Find(o => o.Id == id);
+			SocialPlayer s = p == null ? Account.Other(id) : null;
+			if (s != null)
+				p = new OtherPlayer { Id = s.Id, Name = s.Name, Level = s.Level, Vip = s.Vip, Online = s.Online };
 			if (p == null)
 			{
 				Say("7667 player " + id + ": unknown");
 				return;
 			}
-			FrameWriter w = new FrameWriter(7668).Int(me).Int(p.Id).Int(p.Level).Int(0).Int(1).FixString(p.Name, 32);
+			FrameWriter w = new FrameWriter(7668).Int(me).Int(p.Id).Int(p.Level).Int(p.Vip).Int(p.Online ? 1 : 0).FixString(p.Name, 32);
 			for (int i = 0; i < 14; i++)
 				w.Int(0);                  // weapons, bodies, UAV and its level, guild, sex, avatar
 			foreach (int v in p.Rank)

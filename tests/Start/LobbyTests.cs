@@ -139,6 +139,15 @@ namespace Tests.Start
 
 			Tap("UIRoot/UIPopUpWindowRoot/OtherPlayerInfo/Root/JoinBtn");
 			Assert.True(Until(() => GameStart.Shown(HudType.OtherPlayerInfo) == null), "the profile stays open");
+
+			// A player of the friend lists, who has fought no fight yet.
+			SocialPlayer friend = GameStart.Game.Account.Others[1];
+			UIManager.GetInstance().ShowWindow(HudType.OtherPlayerInfo);
+			new NetSendGetOtherPlayerDataForRankList(friend.Id);
+			profile = Opened(HudType.OtherPlayerInfo);
+			Assert.True(Until(() => Text(profile, "Root/Name").TrimEnd('\0') == friend.Name), "name: " + Text(profile, "Root/Name"));
+			Assert.Equal("0", Text(profile, "Root/PVPKillTotal"));
+			Tap("UIRoot/UIPopUpWindowRoot/OtherPlayerInfo/Root/CloseBtn");
 		}
 
 		static UIBaseWindow OpenMyProfile()
