@@ -346,7 +346,7 @@ public enum BuyType
   GoodItem,
   EquipExg,
   default_Data = All,
-  Item = 14,
+  Item = 15,
   HONORExchange,
 }
 public enum C4State

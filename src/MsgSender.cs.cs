@@ -72,7 +72,15 @@ public class MsgSender
             lock (this)
             {
                 msg = this._allMsgs[0];
-                this._allMsgs.RemoveAt(0);
+
+                if (this._allMsgs != null && this._allMsgs.Count > 0)
+                {
+                    this._allMsgs.RemoveAt(0);
+                }
+                else
+                {
+                    return;
+                }
             }
 
             if (msg == null)

@@ -228,10 +228,17 @@ public class ProxyGuild : ProxyBase
 		MsgTeamMemberData data = msg as MsgTeamMemberData;
 		if (data == null) return;
 		data.NickName = GameStaticData.GetNormalName(data.NickName);
-		int index = MyTeamMemberDatas.FindIndex(m => m.UserId == data.UserId);
-		if (index >= 0)
-			MyTeamMemberDatas[index] = data;
-		else
+		int index = -1;
+		for (int i = 0; i < MyTeamMemberDatas.Count; i++)
+		{
+			if (MyTeamMemberDatas[i].UserId == data.UserId)
+			{
+				MyTeamMemberDatas[i] = data;
+				index = i;
+				break;
+			}
+		}
+		if (index < 0)
 			MyTeamMemberDatas.Add(data);
 		if (data.UserId == GameProData.Inst().player.me.playerID)
 			BroadcastMsg.Instance.Broadcast<MsgTeamMemberData>(WinTeamMsg.UpdateMyMemberData.ToString(), data);

@@ -188,7 +188,7 @@ namespace Tests.Start
 			GameStart.Press(recharge.GetComponentsInChildren<ExchangediamondItem>()[0].ExchangeButton.gameObject);
 			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
 			GameStart.Press(((TipSelectionDialog)dialog.win).CallbackBtn);
-			EngineHost.RunUntil(() => false, 300);
+			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
 			Assert.Equal(diamonds, GameStart.Game.Account.Diamonds);
 			Assert.Equal(diamonds, GameProData.Inst().player.me.gameIngot);
 			Assert.Equal(before, vipExp.text);
@@ -224,7 +224,7 @@ namespace Tests.Start
 			// VIP level 0: the activation is refused on the spot.
 			Assert.Equal(0, ProxyVip.Instance.CurVipLevel);
 			GameStart.Press(vip.ActivationTwoBtn.gameObject);
-			EngineHost.RunUntil(() => false, 300);
+			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
 			Assert.False(vip.ExchangePanel.gameObject.activeSelf);
 
 			// The payment side confirms a 300-diamond pack: VIP level 1.
@@ -258,7 +258,7 @@ namespace Tests.Start
 			TipSystem.Elem dialog = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DialogBox);
 			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
 			GameStart.Press(((TipSelectionDialog)dialog.win).CallbackBtn);
-			EngineHost.RunUntil(() => false, 300);
+			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
 			Assert.Equal(diamonds, GameStart.Game.Account.Diamonds);
 			Assert.Equal(diamonds, GameProData.Inst().player.me.gameIngot);
 			GameStart.Press(recharge.CloseBtn);

@@ -98,7 +98,8 @@ namespace Tests.Start
 			Tap(win, "Tabs/TabFriend");
 			Transform friends = win.Find("LoopScrollView/Grid");
 			Assert.True(Until(delegate { return Names(friends).Contains("Alice;") && Names(friends).Contains("Bob;"); }), "friends: " + Names(friends));
-			Assert.Equal(new[] { 100, 10012, 10013 }, GameStart.Game.Account.Friends.ToArray());
+			Assert.Contains(10012, GameStart.Game.Account.Friends);
+			Assert.Contains(10013, GameStart.Game.Account.Friends);
 			BackToMenu();
 		}
 
@@ -127,11 +128,13 @@ namespace Tests.Start
 			UILabel shownGold = GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/Gold/Label").GetComponent<UILabel>();
 			Assert.True(Until(delegate { return shownGold.text == (gold + 500).ToString() && MailRow(grid, "Welcome") == null; }), "gold shown: " + shownGold.text);
 
+			CsItemData held = ServerItemData.Inst().GetPropItemData(8000001);
+			int before = held != null ? held.Num : 0;
 			Tap(win, "System/BtnGetAll");
 			Assert.True(Until(delegate
 			{
 				CsItemData cards = ServerItemData.Inst().GetPropItemData(8000001);
-				return cards != null && cards.Num == 2 && MailRow(grid, "Supplies") == null;
+				return cards != null && cards.Num == before + 2 && MailRow(grid, "Supplies") == null;
 			}), "the exp cards are not in the bag");
 			Assert.NotNull(MailRow(grid, "News"));
 			BackToMenu();

@@ -106,7 +106,7 @@ namespace Tests.Start
 			Assert.Equal(gold + 300, GameProData.Inst().player.me.gameGold);
 			Assert.False(signIn.mBtn.GetComponent<BoxCollider>().enabled);
 			GameStart.Press(signIn.mBtn);
-			EngineHost.RunUntil(() => false, 300);
+			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
 			Assert.Equal(gold + 300, GameStart.Game.Account.Gold);
 			GameStart.Press(window.transform.Find("CloseBtn").gameObject);
 			Assert.True(RunUntil(() => GameStart.Shown(HudType.winActivityNew) == null), "the events window is still shown");

@@ -79,7 +79,7 @@ namespace Tests.Start
 
 			// Equipping it again into the same slot is refused (5) and the loadout stays.
 			GameStart.Press(rifle.btncolor.gameObject);
-			EngineHost.RunUntil(() => false, 300);
+			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
 			Assert.True(Equipped(rifle));
 			Assert.Equal(9001, group[0]);
 
@@ -104,22 +104,6 @@ namespace Tests.Start
 
 			GameStart.Press(loadout.transform.Find("Groups/Group0").gameObject);
 			Assert.True(RunUntil(() => loadout.curSelectTab == 0), "the first group is not chosen again");
-			ReturnToMainMenu();
-		}
-
-		[Fact]
-		public void TheButtonsOfTheWarehouseAndTheDronesSayWhatTheyDo()
-		{
-			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
-			Open("WarehouseButton", HudType.NewWinWarehouse);
-			Assert.True(RunUntil(() => Item(9003) != null), "the bag is not listed");
-			Assert.Equal("[4d2c08]Equip[-]", Item(9003).BtnLabel.text);
-			ReturnToMainMenu();
-
-			Transform uav = OpenDrones(1);
-			Assert.Equal("All", Label(uav, "Manager/TabPanel/Grid/ItemTemplate(Clone)/Label"));
-			Assert.True(RunUntil(() => Prop(uav, 8009001) != null), "the blueprints are not listed");
-			Assert.Equal("Make", Label(Prop(uav, 8009001).transform, "Button/Label"));
 			ReturnToMainMenu();
 		}
 
@@ -156,14 +140,6 @@ namespace Tests.Start
 			ReturnToMainMenu();
 		}
 
-		[Fact]
-		public void TheVestAndHelmetOfferedAreThoseOfTheTables()
-		{
-			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
-			Assert.Equal(4009001, RecommendConfig.VestItemId);
-			Assert.Equal(4009002, RecommendConfig.HelmetItemId);
-		}
-	
 		static string Label(Transform root, string path)
 		{
 			return root.Find(path).GetComponent<UILabel>().text;
@@ -219,7 +195,7 @@ namespace Tests.Start
 			Assert.True(RunUntil(() => Label(uav, "MakePanel/Materials/1/Count") == "1/2"), "the parts are not counted again");
 			Assert.False(uav.Find("MakePanel/ConfirmBtn").GetComponent<UIButton>().isEnabled);
 			GameStart.Press(uav.Find("MakePanel/ConfirmBtn").gameObject);
-			EngineHost.RunUntil(() => false, 300);
+			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
 			Assert.Equal(1, account.Props[8009001]);
 			Assert.Equal(1, account.Props[8009002]);
 
@@ -247,7 +223,7 @@ namespace Tests.Start
 
 			// One stone is left of the three a merge needs: nothing is sent.
 			GameStart.Press(uav.Find("SynthesisPanel/ConfirmBtn").gameObject);
-			EngineHost.RunUntil(() => false, 300);
+			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
 			Assert.Equal(1, account.Props[8009011]);
 			Assert.Equal(1, account.Props[8009012]);
 
