@@ -1,10 +1,12 @@
-// Stand-in for the game's TCP game server, the rooms part: the Photon channels (15001 -> 15002 and 7024, the room
-// server's address of the channel set), the rooms it keeps (create 6101 -> 6006, 6102; join by number 6103 -> 6006,
+// Stand-in for the game's TCP game server, the rooms part: the room server's address (7024 at the login), the Photon
+// channels (15001 -> 15002), the rooms it keeps (create 6101 -> 6006, 6102; join by number 6103 -> 6006,
 // 6104 with 3 full or 5 no such room; leave 6105 -> 6010, 6106), and in a room: ready and not ready (6115, 6117 ->
 // 6116/6118 and 6012), swap team (6135 -> 6136, 6018), kick (6107 -> 6108, 6010), chat (6123 -> 6016) and start
 // (6119 -> 6120, then 6022 the fight to enter: the room server's room is the room's number). Quick match (6221 ->
 // 6222, 6202, then the room matched, 6006, and its fight, 6022; 6223 -> 6224 out of the queue). A few other accounts
-// fill the rooms: one joins a room the player creates and gets ready; a full room of theirs waits from the start.
+// fill the rooms: one joins a room the player creates and gets ready; two of them fight in a full room from the start.
+// The referee (the test account is one: 7856 and 7852 at the login): find a player or a room in a fight (6143 -> 6144,
+// 6145 -> 6146: 0 found, then the room with the referee in it, 6006, and its fight, 6022; 1 none) and ban an account (7887).
 // The room server's part before the fight (the Photon stand-in's room logic): once the player, in the room of the fight
 // the game server handed out, says its lobby is done (event 26), the room server tells it to load the map (event 28).
 using System.Collections.Generic;
@@ -16,6 +18,9 @@ namespace Servers
 	{
 		// The number of the room the player is in, 0 if none.
 		public int RoomId;
+		// The account is a referee; the accounts it banned.
+		public bool Referee = true;
+		public readonly List<int> Banned = new List<int>();
 	}
 
 	public sealed partial class GameServer
@@ -24,7 +29,7 @@ namespace Servers
 		{
 			public int Id;
 			public string Name;
-			public byte Host, State, Troops;
+			public byte Host, State, Troops, Judge;
 		}
 
 		sealed class Room
@@ -46,10 +51,12 @@ namespace Servers
 
 		readonly Dictionary<int, Room> m_Rooms = new Dictionary<int, Room>();
 		readonly bool m_FightsKnown = KnowFights();
+		// The room whose fight the player was handed last.
+		Room m_FightRoom;
 		int m_NextRoomId = 1001;
 		int m_PhotonChannel;
 
-		// The other accounts' room, made before the player's first room: two of them in a room for two (it is full).
+		// The other accounts' room, made before the player's first room: two of them fight in a room for two (it is full).
 		void OthersRoom()
 		{
 			if (m_Rooms.Count > 0)
@@ -57,6 +64,7 @@ namespace Servers
 			Room full = NewRoom(4001, 1, 2);
 			full.Members.Add(Member(0, 1));
 			full.Members.Add(Member(1, 0));
+			full.State = 2;
 		}
 
 		static bool KnowFights()
@@ -70,7 +78,7 @@ namespace Servers
 		static void RoomServerEvent(byte code, object content, int sender)
 		{
 			GameServer server = s_RoomServerOf;
-			Room room = server == null ? null : server.MyRoom();
+			Room room = server == null ? null : server.m_FightRoom;
 			if (code != LobbyDone || room == null || room.State != 2 || PhotonNetwork.room == null || PhotonNetwork.room.name != room.Id.ToString())
 				return;
 			server.Say("room server: room " + room.Id + " goes to map " + room.Map);
@@ -115,8 +123,14 @@ namespace Servers
 			for (int channel = 10; channel < 14; channel++)
 				list.FixString("127.0.0.1", 32).UShort(5055).Int(channel);
 			Send(stream, list);
-			Send(stream, new FrameWriter(7024).UShort(5055).String("127.0.0.1"));
 			Say("15001 photon channel " + m_PhotonChannel);
+		}
+
+		// The room server's address, as the login hands it out.
+		[AtLogin]
+		void PhotonAtLogin(NetworkStream stream)
+		{
+			Send(stream, new FrameWriter(7024).UShort(5055).String("127.0.0.1"));
 		}
 
 		[Answers(6101)]
@@ -159,7 +173,7 @@ namespace Servers
 			int error = 0;
 			if (!m_Rooms.TryGetValue(id, out room))
 				error = 5;
-			else if (room.Members.Count >= room.Max)
+			else if (room.Members.FindAll(m => m.Judge == 0).Count >= room.Max)
 				error = 3;
 			else if (room.Password != password)
 				error = 2;
@@ -278,7 +292,7 @@ namespace Servers
 			Send(stream, new FrameWriter(6120).Int(Account.UserId).Int(error).Int(notReady != null ? notReady.Id : 0));
 			if (error != 0)
 				return;
-			Fight(stream, room);
+			Fight(stream, room, me.Host);
 		}
 
 		[Answers(6221)]
@@ -303,7 +317,7 @@ namespace Servers
 			room.Members[1].State = 1;
 			room.Members[1].Troops = 2;
 			Account.RoomId = room.Id;
-			Fight(stream, room);
+			Fight(stream, room, 1);
 		}
 
 		[Answers(6223)]
@@ -315,13 +329,73 @@ namespace Servers
 		}
 
 		// The room's fight begins: the room as it is (6006) and the fight to enter (6022).
-		void Fight(NetworkStream stream, Room room)
+		void Fight(NetworkStream stream, Room room, byte host)
 		{
 			room.State = 2;
 			s_RoomServerOf = this;
+			m_FightRoom = room;
 			Send(stream, RoomInfo(room));
 			Send(stream, new FrameWriter(6022).Int(Account.UserId).Int(room.Id).UShort((ushort)room.Mode).UShort((ushort)room.Map)
-				.Byte((byte)room.Max).Byte(Me(room).Host).Int(room.Id).Int(0));
+				.Byte((byte)room.Max).Byte(host).Int(room.Id).Int(0));
+		}
+
+		[AtLogin]
+		void RefereeAtLogin(NetworkStream stream)
+		{
+			int referee = Account.Referee ? 1 : 0;
+			Send(stream, new FrameWriter(7856).Int(Account.UserId).Int(referee));
+			Send(stream, new FrameWriter(7852).Int(Account.UserId).Int(referee));
+		}
+
+		[Answers(6143)]
+		void RefereeFindPlayer(NetworkStream stream, FrameReader frame)
+		{
+			OthersRoom();
+			frame.Int();
+			int id = frame.Int();
+			Room room = null;
+			foreach (Room r in m_Rooms.Values)
+			{
+				if (r.State == 2 && r.Members.Exists(m => m.Id == id))
+					room = r;
+			}
+			Referee(stream, 6144, room, id, "player " + id);
+		}
+
+		[Answers(6145)]
+		void RefereeFindRoom(NetworkStream stream, FrameReader frame)
+		{
+			OthersRoom();
+			frame.Int();
+			int id = frame.Int();
+			Room room;
+			if (!m_Rooms.TryGetValue(id, out room) || room.State != 2 || room.Members.Count == 0)
+				room = null;
+			Referee(stream, 6146, room, room != null ? room.Members[0].Id : 0, "room " + id);
+		}
+
+		// 0 found (then the fight to watch), 1 nobody or no fight there; a referee only.
+		void Referee(NetworkStream stream, ushort answer, Room room, int target, string what)
+		{
+			int result = !Account.Referee || room == null ? 1 : 0;
+			Say("referee finds " + what + ": " + result);
+			Send(stream, new FrameWriter(answer).Int(Account.UserId).Int(result).Int(result == 0 ? target : 0));
+			if (result != 0)
+				return;
+			// The referee watches from the room, listed as its referee.
+			room.Members.Add(new RoomMember { Id = Account.UserId, Name = Account.Name, Judge = 1 });
+			Account.RoomId = room.Id;
+			Fight(stream, room, 0);
+		}
+
+		[Answers(7887)]
+		void RefereeBan(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int id = frame.Int();
+			if (Account.Referee && id != Account.UserId && !Account.Banned.Contains(id))
+				Account.Banned.Add(id);
+			Say("referee bans " + id + ": " + Account.Banned.Contains(id));
 		}
 
 		FrameWriter RoomInfo(Room room)
@@ -351,7 +425,7 @@ namespace Servers
 		static FrameWriter User(FrameWriter frame, RoomMember m)
 		{
 			return frame.Int(m.Id).FixString(m.Name, 32).Byte(0).Int(1).Byte(1).Byte(0).Byte(m.Host).Int(0).Int(0)
-				.Byte(m.State).Byte(m.Troops).Int(0).Int(0).Int(0).Int(0).Byte(0).Byte(0);
+				.Byte(m.State).Byte(m.Troops).Int(0).Int(0).Int(0).Int(0).Byte(0).Byte(m.Judge);
 		}
 	}
 }

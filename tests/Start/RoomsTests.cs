@@ -1,6 +1,8 @@
 // The rooms jobs from the main menu the shared start reached: the battle entry opens the mode and map window, a room
 // created there opens the wait room with the game server's other account in it, and the start of the fight joins the
-// room server's room and loads the map level; a room searched by number that is full, or by no number, is not joined.
+// room server's room and loads the map level; a room searched by number that is full, or by no number, is not joined;
+// the referee, from the main menu's referee button, finds nobody by a number no one has, and watches the fight of a
+// player found.
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -90,14 +92,54 @@ namespace Tests.Start
 			Assert.True(Until(() => Members("TeamBlue") == "Tester"), "the swap back is not shown: " + Members("TeamBlue"));
 
 			Tap(WaitRoom + "StartPanel/BtnStart");
-			Assert.True(Until(() => Application.loadedLevelName == "LoadingScenceProgressScence", 8000), "the map level is not loading");
+			Assert.True(Until(MapLoading, 8000), "the map level is not loading");
 			Assert.Equal(room.ToString(), PhotonNetwork.room.name);
 
-			// Back from the fight as the game comes back: out of the room server's room, the main menu loaded again.
+			BackFromTheFight();
+		}
+
+		// The loading level shows and asks for the map level, the room server's messages held meanwhile.
+		static bool MapLoading()
+		{
+			return Application.loadedLevelName == "LoadingScenceProgressScence" && PhotonNetwork.networkingPeer.loadingLevelAndPausedNetwork;
+		}
+
+		// Back from the fight: the map's loading over, out of the room as the game leaves one
+		// (WaitRoomManager.MainMenuReturn), the main menu loaded again.
+		static void BackFromTheFight()
+		{
+			LoadingScenceProgressManager.FinishLoadingScence();
+			PhotonNetwork.networkingPeer.loadingLevelAndPausedNetwork = false;
+			PhotonNetwork.isMessageQueueRunning = true;
 			PhotonNetwork.LeaveRoom();
+			new NetSendLeaveRoom();
+			Assert.True(Until(() => GameProData.Inst().curSelectRoom == null), "still in the room");
 			Application.LoadLevel("MainMenu");
 			Assert.True(Until(() => GameStart.InMainMenu() && UIManager.GetInstance().curShownNormalWindow != null, 8000), "not back in the menu");
+			Until(() => false, 500);
 			BackToMenu();
+		}
+
+		[Fact]
+		public void TheRefereeFindsNobodyByANumberNoOneHasAndWatchesThePlayerFound()
+		{
+			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/JudgeBtn");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinJudgeSearch) != null), "the referee's window is not shown");
+			const string Judge = "UIRoot/UIPopUpWindowRoot/WinJudgeSearch/";
+			At(Judge + "PlayerId").GetComponent<UIInput>().value = "424242";
+			Tap(Judge + "BtnPlayer");
+			Until(() => false, 300);
+			Assert.NotEqual(Combat.Enum.Judge.Judge, Combat.Data.JudgePlayer.Inst.mode);
+
+			// Ann (20001) fights in the other accounts' room, 1001.
+			At(Judge + "PlayerId").GetComponent<UIInput>().value = "20001";
+			Tap(Judge + "BtnPlayer");
+			Assert.True(Until(MapLoading, 8000), "the map level is not loading");
+			Assert.Equal(Combat.Enum.Judge.Judge, Combat.Data.JudgePlayer.Inst.mode);
+			Assert.Equal(20001, Combat.Data.JudgePlayer.Inst.defTarPlayerId);
+			Assert.Equal("1001", PhotonNetwork.room.name);
+			Combat.Data.JudgePlayer.Inst.mode = Combat.Enum.Judge.None;
+			BackFromTheFight();
 		}
 
 		[Fact]
