@@ -4,7 +4,8 @@
 // 6116/6118 and 6012), swap team (6135 -> 6136, 6018), kick (6107 -> 6108, 6010), chat (6123 -> 6016) and start
 // (6119 -> 6120, then 6022 the fight to enter: the room server's room is the room's number). Quick match (6221 ->
 // 6222, 6202, then the room matched, 6006, and its fight, 6022; 6223 -> 6224 out of the queue). A few other accounts
-// fill the rooms: one joins a room the player creates and gets ready; two of them fight in a full room from the start.
+// fill the rooms: one joins a room the player creates and gets ready; two of them fight in a full room from the start,
+// and one waits in a room of its own, which it starts once the players who joined it are ready.
 // The referee (the test account is one: 7856 and 7852 at the login): find a player or a room in a fight (6143 -> 6144,
 // 6145 -> 6146: 0 found, then the room with the referee in it, 6006, and its fight, 6022; 1 none) and ban an account (7887).
 // The room server's part before the fight (the Photon stand-in's room logic): once the player, in the room of the fight
@@ -41,7 +42,7 @@ namespace Servers
 		}
 
 		// The other accounts: id and name.
-		static readonly object[][] Others = { new object[] { 20001, "Ann" }, new object[] { 20002, "Bob" }, new object[] { 20003, "Cid" } };
+		static readonly object[][] Others = { new object[] { 20001, "Ann" }, new object[] { 20002, "Bob" }, new object[] { 20003, "Cid" }, new object[] { 20004, "Dan" } };
 
 		const byte LobbyDone = 26, LoadMap = 28;
 
@@ -56,7 +57,8 @@ namespace Servers
 		int m_NextRoomId = 1001;
 		int m_PhotonChannel;
 
-		// The other accounts' room, made before the player's first room: two of them fight in a room for two (it is full).
+		// The other accounts' rooms, made before the player's first room: two of them fight in a room for two (it is full),
+		// one waits in a room for ten.
 		void OthersRoom()
 		{
 			if (m_Rooms.Count > 0)
@@ -65,6 +67,9 @@ namespace Servers
 			full.Members.Add(Member(0, 1));
 			full.Members.Add(Member(1, 0));
 			full.State = 2;
+			Room waiting = NewRoom(4001, 2, 10);
+			waiting.Members.Add(Member(3, 1));
+			waiting.Members[0].Troops = 2;
 		}
 
 		static bool KnowFights()
@@ -228,6 +233,10 @@ namespace Servers
 				return;
 			me.State = state;
 			Send(stream, new FrameWriter(6012).Int(Account.UserId).Int(me.Id).Byte(0).Byte(me.Host).Byte(me.State));
+			// Another account's room: its host starts the fight once everyone else is ready.
+			RoomMember host = room.Members.Find(m => m.Host == 1);
+			if (host != null && host.Id != Account.UserId && !room.Members.Exists(m => m.Host == 0 && m.Judge == 0 && m.State == 0))
+				Fight(stream, room, 0);
 		}
 
 		[Answers(6135)]

@@ -1,6 +1,7 @@
 // The rooms jobs from the main menu the shared start reached: the battle entry opens the mode and map window, a room
 // created there opens the wait room with the game server's other account in it, and the start of the fight joins the
-// room server's room and loads the map level; a room searched by number that is full, or by no number, is not joined;
+// room server's room and loads the map level; a room searched by number that is full, or by no number, is not joined,
+// and one that waits is, its host starting the fight when the player is ready;
 // the referee, from the main menu's referee button, finds nobody by a number no one has, and watches the fight of a
 // player found.
 using System;
@@ -143,7 +144,7 @@ namespace Tests.Start
 		}
 
 		[Fact]
-		public void AFullRoomOrNoNumberIsNotJoined()
+		public void AFullRoomOrNoNumberIsNotJoinedAWaitingOneIsAndStartsWhenThePlayerIsReady()
 		{
 			OpenCreateRoom();
 			Tap(CreateRoom + "Buttons/btnCreatRoom");
@@ -162,7 +163,19 @@ namespace Tests.Start
 			Assert.Null(GameProData.Inst().curSelectRoom);
 			Assert.Null(GameStart.Shown(HudType.winWaitRoom_v1));
 			Assert.NotNull(GameStart.Shown(HudType.winCreateRoom_v1));
-			BackToMenu();
+
+			// Dan waits in room 1002; the number typed before is still there.
+			Tap(CreateRoom + "Buttons/btnCreatRoom");
+			Tap(CreateRoom + "NoticePanel/Mask/BtnSearch");
+			foreach (string key in new[] { "clear", "1", "0", "0", "2" })
+				Tap(CreateRoom + "SearchRoomPanel/Keys/" + key);
+			Tap(CreateRoom + "SearchRoomPanel/BtnEnter");
+			Assert.True(Until(() => GameStart.Shown(HudType.winWaitRoom_v1) != null), "the wait room is not shown");
+			Assert.True(Until(() => Members("TeamRed") == "Dan" && Members("TeamBlue") == "Tester"), "the room's members: " + Members("TeamRed") + " / " + Members("TeamBlue"));
+			Tap(WaitRoom + "StartPanel/BtnReady");
+			Assert.True(Until(MapLoading, 8000), "the map level is not loading");
+			Assert.Equal("1002", PhotonNetwork.room.name);
+			BackFromTheFight();
 		}
 	}
 }
