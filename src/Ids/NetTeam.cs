@@ -23,6 +23,6 @@ public class NetTeam
         EnterMatchingChang = 20212,
         ReturnFightInfo = 20213,
         InviteList = 20214,
-        EnterMatchingOK = 20215,
+        EnterMatchingOK = 7008,
     }
 }

@@ -2,7 +2,9 @@
 // channels (15001 -> 15002), the rooms it keeps (create 6101 -> 6006, 6102; join by number 6103 -> 6006,
 // 6104 with 3 full or 5 no such room; leave 6105 -> 6010, 6106), and in a room: ready and not ready (6115, 6117 ->
 // 6116/6118 and 6012), swap team (6135 -> 6136, 6018), kick (6107 -> 6108, 6010), chat (6123 -> 6016) and start
-// (6119 -> 6120, then 6022 the fight to enter: the room server's room is the room's number). Quick match (6221 ->
+// (6119 -> 6120, then 6022 the fight to enter: the room server's room is the room's number); a room set to play as a
+// team against another (6139 -> 6140, 6018) starts by queueing (6119 -> 6120, 6018), which no other team answers yet,
+// and leaves the queue on cancel (6129 -> 6130, 6018). Quick match (6221 ->
 // 6222, 6202, then the room matched, 6006, and its fight, 6022; 6223 -> 6224 out of the queue). A few other accounts
 // fill the rooms: one joins a room the player creates and gets ready; two of them fight in a full room from the start,
 // and one waits in a room of its own, which it starts once the players who joined it are ready.
@@ -37,7 +39,7 @@ namespace Servers
 		{
 			public int Id, Mode, Map, Max;
 			public string Password = "";
-			public byte Balance = 1, State;
+			public byte Balance = 1, State, Matching;
 			public readonly List<RoomMember> Members = new List<RoomMember>();
 		}
 
@@ -301,7 +303,46 @@ namespace Servers
 			Send(stream, new FrameWriter(6120).Int(Account.UserId).Int(error).Int(notReady != null ? notReady.Id : 0));
 			if (error != 0)
 				return;
+			if (room.Matching == 1)
+			{
+				// Queued for a team to fight; none of the other accounts' is free.
+				room.State = 2;
+				Send(stream, RoomChange(room));
+				return;
+			}
 			Fight(stream, room, me.Host);
+		}
+
+		[Answers(6139)]
+		void TeamAgainstTeam(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			byte matching = frame.Byte();
+			Room room = MyRoom();
+			RoomMember me = room != null ? Me(room) : null;
+			// 0 done, 1 not the host or the room is queued
+			int error = me == null || me.Host != 1 || room.State != 0 ? 1 : 0;
+			Say("6139 team against team " + matching + ": " + error);
+			Send(stream, new FrameWriter(6140).Int(Account.UserId).Int(error));
+			if (error != 0)
+				return;
+			room.Matching = matching;
+			Send(stream, RoomChange(room));
+		}
+
+		[Answers(6129)]
+		void CancelStart(NetworkStream stream, FrameReader frame)
+		{
+			Room room = MyRoom();
+			RoomMember me = room != null ? Me(room) : null;
+			// 0 out of the queue, 1 not queued, 2 not the host, 3 not in a room
+			int error = me == null ? 3 : me.Host != 1 ? 2 : room.Matching != 1 || room.State != 2 ? 1 : 0;
+			Say("6129 cancel the start: " + error);
+			Send(stream, new FrameWriter(6130).Int(Account.UserId).Int(error));
+			if (error != 0)
+				return;
+			room.State = 0;
+			Send(stream, RoomChange(room));
 		}
 
 		[Answers(6221)]
@@ -411,7 +452,7 @@ namespace Servers
 		{
 			FrameWriter info = new FrameWriter(6006).Int(0).Int(m_PhotonChannel).Int(room.Id).UShort((ushort)room.Mode)
 				.UShort((ushort)room.Map).Byte((byte)room.Members.Count).Byte((byte)room.Max).Byte((byte)(room.Password.Length > 0 ? 1 : 0))
-				.Byte(room.State).Byte(room.Balance).Byte(0).Int(0).Int(0).UShort((ushort)room.Members.Count);
+				.Byte(room.State).Byte(room.Balance).Byte(room.Matching).Int(0).Int(0).UShort((ushort)room.Members.Count);
 			foreach (RoomMember m in room.Members)
 				User(info, m);
 			return info;
@@ -421,7 +462,7 @@ namespace Servers
 		{
 			return new FrameWriter(6018).Int(0).Int(room.Id).UShort((ushort)room.Mode).UShort((ushort)room.Map)
 				.Byte((byte)room.Members.Count).Byte((byte)room.Max).Byte((byte)(room.Password.Length > 0 ? 1 : 0))
-				.Byte(room.State).Byte(room.Balance).Byte(0).Int(0).Int(0);
+				.Byte(room.State).Byte(room.Balance).Byte(room.Matching).Int(0).Int(0);
 		}
 
 		FrameWriter AddUser(RoomMember m)

@@ -1,5 +1,6 @@
 // The rooms jobs from the main menu the shared start reached: the battle entry opens the mode and map window, a room
-// created there opens the wait room with the game server's other account in it, and the start of the fight joins the
+// created there opens the wait room with the game server's other account in it, where a start as a team against
+// another team is queued and cancelled, the side is swapped, and the start of the fight joins the
 // room server's room and loads the map level; a room searched by number that is full, or by no number, is not joined,
 // and one that waits is, its host starting the fight when the player is ready;
 // the referee, from the main menu's referee button, finds nobody by a number no one has, and watches the fight of a
@@ -85,6 +86,16 @@ namespace Tests.Start
 			Assert.Equal("Tester", Members("TeamBlue"));
 			Assert.Equal("Team battle", At(WaitRoom + "MapInfo/Mode").GetComponent<UILabel>().text);
 			Assert.Equal("Cid(ready)", Members("TeamRed"));
+
+			// As a team against another team: the start queues the room, which no team answers, and a second tap cancels.
+			Tap(WaitRoom + "HomeownersClickPart/PartByTeamModel/btnTeamModel - FRIENDLY");
+			Assert.True(Until(() => GameProData.Inst().curSelectRoom.isMatching == 1), "not set to play as a team");
+			Tap(WaitRoom + "StartPanel/BtnStart");
+			Assert.True(Until(() => GameProData.Inst().IsMatching && GameProData.Inst().curSelectRoom.roomState == 2), "not queued");
+			Tap(WaitRoom + "StartPanel/BtnStart");
+			Assert.True(Until(() => !GameProData.Inst().IsMatching && GameProData.Inst().curSelectRoom.roomState == 0), "still queued");
+			Tap(WaitRoom + "HomeownersClickPart/PartByTeamModel/btnTeamModel - CO-OP");
+			Assert.True(Until(() => GameProData.Inst().curSelectRoom.isMatching == 0), "not set back to fight in the room");
 
 			Tap(WaitRoom + "Buttons/BtnChangeTroops");
 			Assert.True(Until(() => Members("TeamRed") == "Tester Cid(ready)"), "the swap of team is not shown: " + Members("TeamRed"));
