@@ -10,8 +10,10 @@
 // and one waits in a room of its own, which it starts once the players who joined it are ready.
 // The referee (the test account is one: 7856 and 7852 at the login): find a player or a room in a fight (6143 -> 6144,
 // 6145 -> 6146: 0 found, then the room with the referee in it, 6006, and its fight, 6022; 1 none) and ban an account (7887).
+// The eSports league's next match (14067 -> 14068): matches begin on the hour.
 // The room server's part before the fight (the Photon stand-in's room logic): once the player, in the room of the fight
 // the game server handed out, says its lobby is done (event 26), the room server tells it to load the map (event 28).
+using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
 
@@ -387,6 +389,15 @@ namespace Servers
 			Send(stream, RoomInfo(room));
 			Send(stream, new FrameWriter(6022).Int(Account.UserId).Int(room.Id).UShort((ushort)room.Mode).UShort((ushort)room.Map)
 				.Byte((byte)room.Max).Byte(host).Int(room.Id).Int(0));
+		}
+
+		[Answers(14067)]
+		void ESportsNextMatch(NetworkStream stream, FrameReader frame)
+		{
+			TimeSpan sinceEpoch = DateTime.UtcNow - new DateTime(1970, 1, 1);
+			int hour = (int)sinceEpoch.TotalHours + 1;
+			int left = (int)Math.Ceiling(TimeSpan.FromHours(hour).TotalSeconds - sinceEpoch.TotalSeconds);
+			Send(stream, new FrameWriter(14068).Int(0).Int(0).Int(0).Int(hour).Int(left));
 		}
 
 		[AtLogin]
