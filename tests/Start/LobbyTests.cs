@@ -48,6 +48,8 @@ namespace Tests.Start
 		static UIBaseWindow Opened(HudType window)
 		{
 			Assert.True(Until(() => GameStart.Shown(window) != null), window + " is not shown");
+			// A new window's Start comes with the next frame.
+			EngineHost.RunFrames(2);
 			return GameStart.Shown(window);
 		}
 
@@ -59,13 +61,19 @@ namespace Tests.Start
 		}
 
 		[Fact]
-		public void TheTopBarButtonsOpenTheirWindows()
+		public void TheTopBarAndMenuBarButtonsOpenTheirWindows()
 		{
 			Tap("UIRoot/UIFixedWindowRoot/UITopBar/RightTop/SettingBtn");
 			Opened(HudType.WinSetting);
 			UIManager.GetInstance().HideWindow(HudType.WinSetting);
+			Tap("UIRoot/UIFixedWindowRoot/UITopBar/PlayerInfo/Head");
+			Opened(HudType.winPerInfo);
+			BackToMenu();
 			Tap("UIRoot/UIFixedWindowRoot/UITopBar/RightTop/MailButton");
 			Opened(HudType.winMail);
+			BackToMenu();
+			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/BarPanel/Grid/ShopButton");
+			Opened(HudType.NewWinShop);
 			BackToMenu();
 		}
 
@@ -170,7 +178,7 @@ namespace Tests.Start
 			Assert.Equal("mult_flag_uk", flag.spriteName);
 			BackToMenu();
 		}
-	
+
 		[Fact]
 		public void SettingsAreKeptInThePlayersPrefsAndFriendPrivacyByTheServer()
 		{
@@ -193,7 +201,7 @@ namespace Tests.Start
 			Assert.True(Until(() => GameStart.Game.Account.AcceptsFriends), "friend requests not opened again");
 			UIManager.GetInstance().HideWindow(HudType.WinSetting);
 		}
-	
+
 		// Types the code and presses submit; returns the tip the window queued, if any.
 		static string Redeem(string code)
 		{
@@ -221,9 +229,13 @@ namespace Tests.Start
 			Assert.Contains("WELCOME2026", GameStart.Game.Account.UsedGiftCodes);
 
 			Assert.Equal(LanguageManager.GetText(LanguageKey.WINSETTING_TIP_EXCHANGE_ERROR_2), Redeem("WELCOME2026"));
+			// The tips are the texts of the game's language, loaded at the start, one for each refusal.
+			Assert.Equal(Language.enUS, LanguageCache.CurLanguage);
+			Assert.NotEqual("", LanguageManager.GetText(LanguageKey.WINSETTING_TIP_EXCHANGE_NUll));
+			Assert.NotEqual(LanguageManager.GetText(LanguageKey.WINSETTING_TIP_EXCHANGE_ERROR_1), LanguageManager.GetText(LanguageKey.WINSETTING_TIP_EXCHANGE_ERROR_2));
 			UIManager.GetInstance().HideWindow(HudType.WinSetting);
 		}
-	
+
 		[Fact]
 		public void EveryActivationCodeIsRefused()
 		{
@@ -240,7 +252,7 @@ namespace Tests.Start
 			Tap("UIRoot/UIPopUpWindowRoot/winActivationcode/CancelBtn");
 			Assert.Null(GameStart.Shown(HudType.winActivationcode));
 		}
-	
+
 		[Fact]
 		public void TheNoticeWithNcopenShowedTheAnnouncementAtTheStart()
 		{
@@ -251,6 +263,82 @@ namespace Tests.Start
 			Assert.Equal("[58c7eb]" + notice[0] + "[-]", announcement.Find("Title").GetComponent<UILabel>().text);
 			Assert.Equal("[d0e2e6]" + notice[1] + "[-]", announcement.Find("Scroll View/Content").GetComponent<UILabel>().text);
 			Assert.False(announcement.gameObject.activeSelf);
+		}
+
+		// Picks the portrait's cell, presses buy and confirms the price in the dialog tip.
+		static void BuyPortrait(UIBaseWindow window, int id)
+		{
+			foreach (PortraitItem item in window.GetComponentsInChildren<PortraitItem>())
+			{
+				if (item.Data != null && item.Data.id == id)
+					GameStart.Press(item.gameObject);
+			}
+			Tap("UIRoot/UIPopUpWindowRoot/WinHeadPortrait/btnBuy");
+			GameStart.Press(Tip("DialogBox").Find("OKButton").gameObject);
+		}
+
+		[Fact]
+		public void APortraitIsBoughtWithGoldAndRefusedWhenTheGoldLacks()
+		{
+			Account account = GameStart.Game.Account;
+			int gold = account.Gold;
+			UIBaseWindow profile = OpenMyProfile();
+			Tap("UIRoot/UINormalWindowRoot/winPerInfo/PerArchives/Head");
+			UIBaseWindow portraits = Opened(HudType.WinHeadPortrait);
+
+			InfoQueue.I.infos.Clear();
+			BuyPortrait(portraits, 7001);
+			Assert.True(Until(() => InfoQueue.I.infos.Count > 0), "no refusal told");
+			Assert.Equal(LanguageManager.GetText(LanguageKey.WINLUCK_TEXT_GOLD), InfoQueue.I.infos.Peek());
+			Assert.Equal(gold, account.Gold);
+
+			BuyPortrait(portraits, 7002);
+			Assert.True(Until(() => ServerEquipData.Inst().GetCurClickEquipDataByBaseId(7002) != null), "the portrait did not come");
+			Assert.Equal(gold - 300, account.Gold);
+			Assert.True(Until(() => Text(GameStart.Shown(HudType.Hud_TopBar), "RightTop/Gold/Label") == account.Gold.ToString()), "gold shown");
+			Assert.Null(ServerEquipData.Inst().GetCurClickEquipDataByBaseId(7001));
+			Tap("UIRoot/UIPopUpWindowRoot/WinHeadPortrait/btnClose");
+			BackToMenu();
+		}
+	
+		// Switches the language as the language window's OK does; the game logs out, downloads the language's package
+		// on the way in again and is back in the main menu with it.
+		static void SwitchLanguage(Language language)
+		{
+			LanguageCache.I.SwitchLanguageToType(language);
+			Assert.True(EngineHost.RunUntil(() => !GameStart.InMainMenu(), 3000), "still in the main menu");
+			bool joined = false;
+			Assert.True(EngineHost.RunUntil(delegate
+			{
+				Thread.Sleep(2);
+				if (!joined)
+					joined = GameStart.TapToJoin();
+				return GameStart.InMainMenu();
+			}, 20000), "not back in the main menu: " + GameStart.State + " in " + Application.loadedLevelName);
+			Until(() => UIModelManager.Instance != null);
+		}
+
+		[Fact]
+		public void ASwitchOfLanguageLoadsItsPackageAndTheWindowsTextsChange()
+		{
+			string english = LanguageManager.GetText(LanguageKey.WINFRIEND_OTHER_FRIEND);
+			SwitchLanguage(Language.zhCN);
+			try
+			{
+				Assert.Equal(Language.zhCN, LanguageCache.CurLanguage);
+				string chinese = LanguageManager.GetText(LanguageKey.WINFRIEND_OTHER_FRIEND);
+				Assert.NotEqual(english, chinese);
+				UIManager.GetInstance().ShowWindow(HudType.OtherPlayerInfo);
+				new NetSendGetOtherPlayerDataForRankList(GameStart.Game.OtherPlayers[0].Id);
+				UIBaseWindow profile = Opened(HudType.OtherPlayerInfo);
+				Assert.True(Until(() => Text(profile, "Root/PlayerID") == string.Format(chinese, GameStart.Game.OtherPlayers[0].Id)), "id: " + Text(profile, "Root/PlayerID"));
+				UIManager.GetInstance().HideWindow(HudType.OtherPlayerInfo);
+			}
+			finally
+			{
+				SwitchLanguage(Language.enUS);
+			}
+			Assert.Equal(english, LanguageManager.GetText(LanguageKey.WINFRIEND_OTHER_FRIEND));
 		}
 	}
 }
