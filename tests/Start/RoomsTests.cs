@@ -1,10 +1,9 @@
 // The rooms jobs from the main menu the shared start reached: the battle entry opens the mode and map window, a room
-// created there opens the wait room with the game server's other account in it, where a start as a team against
-// another team is queued and cancelled, the side is swapped, and the start of the fight joins the
-// room server's room and loads the map level; a room searched by number that is full, or by no number, is not joined,
-// and one that waits is, its host starting the fight when the player is ready;
-// the referee, from the main menu's referee button, finds nobody by a number no one has, and watches the fight of a
-// player found.
+// created there opens the wait room with the game server's other account in it, where a friend is invited, a start as
+// a team against another team is queued and cancelled, the side is swapped, and the start of the fight joins the room
+// server's room and loads the map level; a room searched by number that is full, or by no number, is not joined, and
+// one that waits is, its host starting the fight when the player is ready; the referee, from the main menu's referee
+// button, finds nobody by a number no one has, and watches the fight of a player found.
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -86,6 +85,13 @@ namespace Tests.Start
 			Assert.Equal("Tester", Members("TeamBlue"));
 			Assert.Equal("Team battle", At(WaitRoom + "MapInfo/Mode").GetComponent<UILabel>().text);
 			Assert.Equal("Cid(ready)", Members("TeamRed"));
+
+			// The online friend the server holds is offered and invited; the panel closes with the invitation sent.
+			Tap(WaitRoom + "Buttons/BtnInvite");
+			Assert.Equal("Customer Service", At(WaitRoom + "InvitePanel/Grid").GetComponentInChildren<CallFriendItem>().friendName.text);
+			Tap(WaitRoom + "InvitePanel/Grid/FriendItem(Clone)");
+			Tap(WaitRoom + "InvitePanel/OkButton");
+			Assert.False(At(WaitRoom + "Buttons").parent.Find("InvitePanel").gameObject.activeSelf);
 
 			// As a team against another team: the start queues the room, which no team answers, and a second tap cancels.
 			Tap(WaitRoom + "HomeownersClickPart/PartByTeamModel/btnTeamModel - FRIENDLY");
