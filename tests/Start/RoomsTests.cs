@@ -1,9 +1,10 @@
 // The rooms jobs from the main menu the shared start reached: the battle entry opens the mode and map window, a room
-// created there opens the wait room with the game server's other account in it, where a friend is invited, a start as
-// a team against another team is queued and cancelled, the side is swapped, and the start of the fight joins the room
-// server's room and loads the map level; a room searched by number that is full, or by no number, is not joined, and
-// one that waits is, its host starting the fight when the player is ready; the referee, from the main menu's referee
-// button, finds nobody by a number no one has, and watches the fight of a player found.
+// created there opens the wait room with the game server's other account in it, where a friend is invited, a line is
+// said in the room's chat, a start as a team against another team is queued and cancelled, the side is swapped, and
+// the start of the fight joins the room server's room and loads the map level; a room searched by number that is full,
+// or by no number, is not joined, and one that waits is, its host starting the fight when the player is ready; the
+// referee, from the main menu's referee button, finds nobody by a number no one has, and watches the fight of a player
+// found.
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -92,6 +93,17 @@ namespace Tests.Start
 			Tap(WaitRoom + "InvitePanel/Grid/FriendItem(Clone)");
 			Tap(WaitRoom + "InvitePanel/OkButton");
 			Assert.False(At(WaitRoom + "Buttons").parent.Find("InvitePanel").gameObject.activeSelf);
+
+			// The room's chat, from the chat button's panel: a line said in the room comes back to it.
+			Tap(WaitRoom + "Chat/HoverChat(Clone)/ChatBtn");
+			Tap(WaitRoom + "Chat/HoverChat(Clone)/ChatPanel");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinNewChat) != null), "the chat is not shown");
+			const string Chat = "UIRoot/UIPopUpWindowRoot/WinNewChat/";
+			Assert.True(At(Chat + "Tabs/TabRoom").GetComponent<UIToggle>().value);
+			At(Chat + "Send/Input").GetComponent<UIInput>().value = "ready?";
+			Tap(Chat + "Send/BtnSend");
+			Assert.True(Until(() => Array.Exists(At(Chat + "Info").GetComponentsInChildren<UILabel>(), l => l.text == "ready?")), "the line is not in the room's chat");
+			Tap(Chat + "BtnClose");
 
 			// As a team against another team: the start queues the room, which no team answers, and a second tap cancels.
 			Tap(WaitRoom + "HomeownersClickPart/PartByTeamModel/btnTeamModel - FRIENDLY");
