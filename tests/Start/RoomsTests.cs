@@ -1,10 +1,10 @@
 // The rooms jobs from the main menu the shared start reached: the battle entry opens the mode and map window, a room
 // created there opens the wait room with the game server's other account in it, where a friend is invited, a line is
 // said in the room's chat, a start as a team against another team is queued and cancelled, the side is swapped, and
-// the start of the fight joins the room server's room and loads the map level; a room searched by number that is full,
-// or by no number, is not joined, and one that waits is, its host starting the fight when the player is ready; the
-// referee, from the main menu's referee button, finds nobody by a number no one has, and watches the fight of a player
-// found.
+// the start of the fight joins the room server's room and loads the map level; a quick match does so with the side
+// matched; a room searched by number that is full, or by no number, is not joined, and one that waits is, its host
+// starting the fight when the player is ready; the referee, from the main menu's referee button, finds nobody by a
+// number no one has, and watches the fight of a player found.
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -148,6 +148,18 @@ namespace Tests.Start
 			Assert.True(Until(() => GameStart.InMainMenu() && UIManager.GetInstance().curShownNormalWindow != null, 8000), "not back in the menu");
 			Until(() => false, 500);
 			BackToMenu();
+		}
+
+		[Fact]
+		public void AQuickMatchShowsBothSidesAndLoadsTheMap()
+		{
+			OpenCreateRoom();
+			Tap(CreateRoom + "Buttons/btnFastJoin");
+			Assert.True(Until(MapLoading, 8000), "the map level is not loading");
+			MatchVsTeamPanel[] sides = GameStart.Shown(HudType.WinMatch).GetComponentsInChildren<MatchVsTeamPanel>();
+			Assert.Equal(new[] { GameStart.Game.Account.Name, "Bob" }, Array.ConvertAll(sides, p => p.GetComponentInChildren<PlayerItemByRoom>().Data.name.TrimEnd('\0')));
+			Assert.Equal(GameStart.Game.Account.RoomId.ToString(), PhotonNetwork.room.name);
+			BackFromTheFight();
 		}
 
 		[Fact]
