@@ -85,6 +85,7 @@ namespace Tests.Start
 			Assert.Equal(room.ToString(), At(WaitRoom + "MapInfo/RoomId").GetComponent<UILabel>().text);
 			Assert.Equal("Tester", Members("TeamBlue"));
 			Assert.Equal("Team battle", At(WaitRoom + "MapInfo/Mode").GetComponent<UILabel>().text);
+			Assert.Equal("Start", At(WaitRoom + "StartPanel/BtnStart/Label").GetComponent<UILabel>().text);
 			Assert.Equal("Cid(ready)", Members("TeamRed"));
 
 			// The online friend the server holds is offered and invited; the panel closes with the invitation sent.
@@ -172,6 +173,7 @@ namespace Tests.Start
 			Tap(Judge + "BtnPlayer");
 			Until(() => false, 300);
 			Assert.NotEqual(Combat.Enum.Judge.Judge, Combat.Data.JudgePlayer.Inst.mode);
+			Assert.Contains("No player with that number is in a fight", InfoQueue.I.infos);
 
 			// Ann (20001) fights in the other accounts' room, 1001.
 			At(Judge + "PlayerId").GetComponent<UIInput>().value = "20001";
@@ -191,7 +193,7 @@ namespace Tests.Start
 			Tap(CreateRoom + "Buttons/btnCreatRoom");
 			Tap(CreateRoom + "NoticePanel/Mask/BtnSearch");
 			Tap(CreateRoom + "SearchRoomPanel/BtnEnter");
-			Assert.Contains(LanguageManager.GetText(LanguageKey.WINCREATEROOM_INPUT_ROOM_ID), InfoQueue.I.infos);
+			Assert.Contains("Enter a room number", InfoQueue.I.infos);
 
 			// The other accounts' room, 1001, has its two places taken.
 			Tap(CreateRoom + "Buttons/btnCreatRoom");
@@ -201,6 +203,7 @@ namespace Tests.Start
 			Assert.Equal("1001", string.Concat(Array.ConvertAll(At(CreateRoom + "SearchRoomPanel/Digits").GetComponentsInChildren<UILabel>(), l => l.text)));
 			Tap(CreateRoom + "SearchRoomPanel/BtnEnter");
 			Until(() => false, 500);
+			Assert.Contains("This room is full", InfoQueue.I.infos);
 			Assert.Null(GameProData.Inst().curSelectRoom);
 			Assert.Null(GameStart.Shown(HudType.winWaitRoom_v1));
 			Assert.NotNull(GameStart.Shown(HudType.winCreateRoom_v1));
