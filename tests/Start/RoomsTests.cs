@@ -93,7 +93,7 @@ namespace Tests.Start
 			Assert.Equal("Customer Service", At(WaitRoom + "InvitePanel/Grid").GetComponentInChildren<CallFriendItem>().friendName.text);
 			Tap(WaitRoom + "InvitePanel/Grid/FriendItem(Clone)");
 			Tap(WaitRoom + "InvitePanel/OkButton");
-			Assert.False(At(WaitRoom + "Buttons").parent.Find("InvitePanel").gameObject.activeSelf);
+			Assert.False(GameStart.Shown(HudType.winWaitRoom_v1).transform.Find("Root/InvitePanel").gameObject.activeSelf);
 
 			// The room's chat, from the chat button's panel: a line said in the room comes back to it.
 			Tap(WaitRoom + "Chat/HoverChat(Clone)/ChatBtn");
