@@ -46,7 +46,10 @@ namespace Servers
 		}
 
 		// The other accounts: id and name.
-		static readonly object[][] Others = { new object[] { 20001, "Ann" }, new object[] { 20002, "Bob" }, new object[] { 20003, "Cid" }, new object[] { 20004, "Dan" } };
+		static readonly object[][] Others =
+		{
+			new object[] { 20001, "Ann" }, new object[] { 20002, "Bob" }, new object[] { 20003, "Cid" }, new object[] { 20004, "Dan" },
+		};
 
 		const byte LobbyDone = 26, LoadMap = 28;
 
@@ -88,7 +91,8 @@ namespace Servers
 		{
 			GameServer server = s_RoomServerOf;
 			Room room = server == null ? null : server.m_FightRoom;
-			if (code != LobbyDone || room == null || room.State != 2 || PhotonNetwork.room == null || PhotonNetwork.room.name != room.Id.ToString())
+			if (code != LobbyDone || room == null || room.State != 2 || PhotonNetwork.room == null
+				|| PhotonNetwork.room.name != room.Id.ToString())
 				return;
 			server.Say("room server: room " + room.Id + " goes to map " + room.Map);
 			LocalRoomServer.SendEvent(LoadMap, null, 0);
@@ -103,7 +107,7 @@ namespace Servers
 
 		static RoomMember Member(int other, byte host)
 		{
-			return new RoomMember { Id = (int)Others[other][0], Name = (string)Others[other][1], Host = host, State = 0, Troops = (byte)(2 - other % 2) };
+			return new RoomMember { Id = (int)Others[other][0], Name = (string)Others[other][1], Host = host, Troops = (byte)(2 - other % 2) };
 		}
 
 		RoomMember Me(Room room)
