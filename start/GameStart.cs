@@ -15,6 +15,9 @@ namespace Start
 	{
 		// The levels by build index, as the build settings list them.
 		static readonly string[] Levels = { "ApplicationInit", "LoginScence", "LandAndCreateRole", "MainMenu", "LoadingScenceProgressScence" };
+		// The map levels (xmlMap's ScenceName), each with its content (__SceneManager and its camera, spawn and patrol
+		// points) in Resources/Levels/<level>.prefab, whose children are the level's root objects.
+		static readonly string[] MapLevels = { "CombatScene", "BattleToMainMenu" };
 
 		// What the scenes hold that no code creates: level name, object name, component class, then the component's
 		// serialized values that differ from the class's own ("field=value").
@@ -26,6 +29,7 @@ namespace Start
 			new[] { "MainMenu", "__EventNotify", "EventNotify" },
 			new[] { "MainMenu", "__RoomEventNotify", "RoomEventNotify" },
 			new[] { "MainMenu", "UIMainDriver", "UIMainDriver" },
+			new[] { "BattleToMainMenu", "WinBattleToMainMenu", "WinBattleToMainMenu" },
 		};
 
 		static HttpServer s_Http;
@@ -82,6 +86,7 @@ namespace Start
 
 			EngineHost.LevelNames.Clear();
 			EngineHost.LevelNames.AddRange(Levels);
+			EngineHost.LevelNames.AddRange(MapLevels);
 			EngineHost.LoadLevelContent = LoadLevelContent;
 
 			EventDispatcher.GetInstance().MainEventManager.AddEventListener<HudType>("event_open_HudType", SayShown);
@@ -204,6 +209,16 @@ namespace Start
 					f.SetValue(c, Convert.ChangeType(v[1], f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
 				}
 			}
+			GameObject content = Array.IndexOf(MapLevels, level) >= 0 ? Resources.Load<GameObject>("Levels/" + level) : null;
+			if (content == null)
+				return;
+			GameObject made = (GameObject)UnityEngine.Object.Instantiate(content);
+			foreach (Transform t in made.GetComponentsInChildren<Transform>(true))
+			{
+				if (t.parent == made.transform)
+					t.parent = null;
+			}
+			UnityEngine.Object.Destroy(made);
 		}
 
 		static void SayShown(HudType window)

@@ -125,6 +125,7 @@ namespace Tests.Start
 			Tap(WaitRoom + "StartPanel/BtnStart");
 			Assert.True(Until(MapLoading, 8000), "the map level is not loading");
 			Assert.Equal(room.ToString(), PhotonNetwork.room.name);
+			Assert.True(Until(() => Application.loadedLevelName == "CombatScene", 8000), "the map level is not loaded");
 
 			BackFromTheFight();
 		}
