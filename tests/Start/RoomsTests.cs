@@ -123,31 +123,27 @@ namespace Tests.Start
 			Assert.True(Until(() => Members("TeamBlue") == "Tester"), "the swap back is not shown: " + Members("TeamBlue"));
 
 			Tap(WaitRoom + "StartPanel/BtnStart");
-			Assert.True(Until(MapLoading, 8000), "the map level is not loading");
+			Assert.True(Until(MapLoaded, 8000), "the map level is not loaded: " + Application.loadedLevelName);
 			Assert.Equal(room.ToString(), PhotonNetwork.room.name);
-			Assert.True(Until(() => Application.loadedLevelName == "CombatScene", 8000), "the map level is not loaded");
 
 			BackFromTheFight();
 		}
 
-		// The loading level shows and asks for the map level, the room server's messages held meanwhile.
-		static bool MapLoading()
+		// The match begins: the map's level (the maps' ScenceName) loaded with its CombatManager.
+		static bool MapLoaded()
 		{
-			return Application.loadedLevelName == "LoadingScenceProgressScence" && PhotonNetwork.networkingPeer.loadingLevelAndPausedNetwork;
+			return Application.loadedLevelName == "CombatScene" && Combat.CombatManager.Inst != null;
 		}
 
-		// Back from the fight: the map's loading over, out of the room as the game leaves one
-		// (WaitRoomManager.MainMenuReturn), the main menu loaded again.
+		// Back from the fight as the game leaves it (out of the room server's room, CombatManager.LeftRoom: back through
+		// BattleToMainMenu), then out of the room as the wait room leaves one (WaitRoomManager.MainMenuReturn), to the menu.
 		static void BackFromTheFight()
 		{
-			LoadingScenceProgressManager.FinishLoadingScence();
-			PhotonNetwork.networkingPeer.loadingLevelAndPausedNetwork = false;
-			PhotonNetwork.isMessageQueueRunning = true;
 			PhotonNetwork.LeaveRoom();
+			Combat.CombatManager.LeftRoom();
+			Assert.True(Until(() => GameStart.InMainMenu() && UIManager.GetInstance().curShownNormalWindow != null, 8000), "not back in the menu");
 			new NetSendLeaveRoom();
 			Assert.True(Until(() => GameProData.Inst().curSelectRoom == null), "still in the room");
-			Application.LoadLevel("MainMenu");
-			Assert.True(Until(() => GameStart.InMainMenu() && UIManager.GetInstance().curShownNormalWindow != null, 8000), "not back in the menu");
 			Until(() => false, 500);
 			BackToMenu();
 		}
@@ -157,7 +153,7 @@ namespace Tests.Start
 		{
 			OpenCreateRoom();
 			Tap(CreateRoom + "Buttons/btnFastJoin");
-			Assert.True(Until(MapLoading, 8000), "the map level is not loading");
+			Assert.True(Until(MapLoaded, 8000), "the map level is not loaded: " + Application.loadedLevelName);
 			MatchVsTeamPanel[] sides = GameStart.Shown(HudType.WinMatch).GetComponentsInChildren<MatchVsTeamPanel>();
 			Assert.Equal(new[] { GameStart.Game.Account.Name, "Bob" }, Array.ConvertAll(sides, p => p.GetComponentInChildren<PlayerItemByRoom>().Data.name.TrimEnd('\0')));
 			Assert.Equal(GameStart.Game.Account.RoomId.ToString(), PhotonNetwork.room.name);
@@ -179,7 +175,7 @@ namespace Tests.Start
 			// Ann (20001) fights in the other accounts' room, 1001.
 			At(Judge + "PlayerId").GetComponent<UIInput>().value = "20001";
 			Tap(Judge + "BtnPlayer");
-			Assert.True(Until(MapLoading, 8000), "the map level is not loading");
+			Assert.True(Until(MapLoaded, 8000), "the map level is not loaded: " + Application.loadedLevelName);
 			Assert.Equal(Combat.Enum.Judge.Judge, Combat.Data.JudgePlayer.Inst.mode);
 			Assert.Equal(20001, Combat.Data.JudgePlayer.Inst.defTarPlayerId);
 			Assert.Equal("1001", PhotonNetwork.room.name);
@@ -218,7 +214,7 @@ namespace Tests.Start
 			Assert.True(Until(() => GameStart.Shown(HudType.winWaitRoom_v1) != null), "the wait room is not shown");
 			Assert.True(Until(() => Members("TeamRed") == "Dan" && Members("TeamBlue") == "Tester"), "the room's members: " + Members("TeamRed") + " / " + Members("TeamBlue"));
 			Tap(WaitRoom + "StartPanel/BtnReady");
-			Assert.True(Until(MapLoading, 8000), "the map level is not loading");
+			Assert.True(Until(MapLoaded, 8000), "the map level is not loaded: " + Application.loadedLevelName);
 			Assert.Equal("1002", PhotonNetwork.room.name);
 			BackFromTheFight();
 		}
