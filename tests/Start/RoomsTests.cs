@@ -1,6 +1,10 @@
 // The rooms jobs from the main menu the shared start reached: the battle entry opens the mode and map window, a room
-// created there opens the wait room with the game server's other account in it, and the start of the fight joins the
-// room server's room and loads the map level; a room searched by number that is full, or by no number, is not joined.
+// created there opens the wait room with the game server's other account in it, where a friend is invited, a line is
+// said in the room's chat, a start as a team against another team is queued and cancelled, the side is swapped, and
+// the start of the fight joins the room server's room and loads the map level; a quick match does so with the side
+// matched; a room searched by number that is full, or by no number, is not joined, and one that waits is, its host
+// starting the fight when the player is ready; the referee, from the main menu's referee button, finds nobody by a
+// number no one has, and watches the fight of a player found.
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -81,7 +85,36 @@ namespace Tests.Start
 			Assert.Equal(room.ToString(), At(WaitRoom + "MapInfo/RoomId").GetComponent<UILabel>().text);
 			Assert.Equal("Tester", Members("TeamBlue"));
 			Assert.Equal("Team battle", At(WaitRoom + "MapInfo/Mode").GetComponent<UILabel>().text);
+			Assert.Equal("Start", At(WaitRoom + "StartPanel/BtnStart/Label").GetComponent<UILabel>().text);
 			Assert.Equal("Cid(ready)", Members("TeamRed"));
+
+			// The online friend the server holds is offered and invited; the panel closes with the invitation sent.
+			Tap(WaitRoom + "Buttons/BtnInvite");
+			Assert.Equal("Customer Service", At(WaitRoom + "InvitePanel/Grid").GetComponentInChildren<CallFriendItem>().friendName.text);
+			Tap(WaitRoom + "InvitePanel/Grid/FriendItem(Clone)");
+			Tap(WaitRoom + "InvitePanel/OkButton");
+			Assert.False(GameStart.Shown(HudType.winWaitRoom_v1).transform.Find("Root/InvitePanel").gameObject.activeSelf);
+
+			// The room's chat, from the chat button's panel: a line said in the room comes back to it.
+			Tap(WaitRoom + "Chat/HoverChat(Clone)/ChatBtn");
+			Tap(WaitRoom + "Chat/HoverChat(Clone)/ChatPanel");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinNewChat) != null), "the chat is not shown");
+			const string Chat = "UIRoot/UIPopUpWindowRoot/WinNewChat/";
+			Assert.True(At(Chat + "Tabs/TabRoom").GetComponent<UIToggle>().value);
+			At(Chat + "Send/Input").GetComponent<UIInput>().value = "ready?";
+			Tap(Chat + "Send/BtnSend");
+			Assert.True(Until(() => Array.Exists(At(Chat + "Info").GetComponentsInChildren<UILabel>(), l => l.text == "ready?")), "the line is not in the room's chat");
+			Tap(Chat + "BtnClose");
+
+			// As a team against another team: the start queues the room, which no team answers, and a second tap cancels.
+			Tap(WaitRoom + "HomeownersClickPart/PartByTeamModel/btnTeamModel - FRIENDLY");
+			Assert.True(Until(() => GameProData.Inst().curSelectRoom.isMatching == 1), "not set to play as a team");
+			Tap(WaitRoom + "StartPanel/BtnStart");
+			Assert.True(Until(() => GameProData.Inst().IsMatching && GameProData.Inst().curSelectRoom.roomState == 2), "not queued");
+			Tap(WaitRoom + "StartPanel/BtnStart");
+			Assert.True(Until(() => !GameProData.Inst().IsMatching && GameProData.Inst().curSelectRoom.roomState == 0), "still queued");
+			Tap(WaitRoom + "HomeownersClickPart/PartByTeamModel/btnTeamModel - CO-OP");
+			Assert.True(Until(() => GameProData.Inst().curSelectRoom.isMatching == 0), "not set back to fight in the room");
 
 			Tap(WaitRoom + "Buttons/BtnChangeTroops");
 			Assert.True(Until(() => Members("TeamRed") == "Tester Cid(ready)"), "the swap of team is not shown: " + Members("TeamRed"));
@@ -90,25 +123,74 @@ namespace Tests.Start
 			Assert.True(Until(() => Members("TeamBlue") == "Tester"), "the swap back is not shown: " + Members("TeamBlue"));
 
 			Tap(WaitRoom + "StartPanel/BtnStart");
-			Assert.True(Until(() => Application.loadedLevelName == "LoadingScenceProgressScence", 8000), "the map level is not loading");
+			Assert.True(Until(MapLoaded, 8000), "the map level is not loaded: " + Application.loadedLevelName);
 			Assert.Equal(room.ToString(), PhotonNetwork.room.name);
-			Assert.True(Until(() => Application.loadedLevelName == "CombatScene", 8000), "the map level is not loaded");
 
-			// Back from the fight as the game comes back: out of the room server's room, the main menu loaded again.
+			BackFromTheFight();
+		}
+
+		// The match begins: the map's level (the maps' ScenceName) loaded with its CombatManager.
+		static bool MapLoaded()
+		{
+			return Application.loadedLevelName == "CombatScene" && Combat.CombatManager.Inst != null;
+		}
+
+		// Back from the fight as the game leaves it (out of the room server's room, CombatManager.LeftRoom: back through
+		// BattleToMainMenu), then out of the room as the wait room leaves one (WaitRoomManager.MainMenuReturn), to the menu.
+		static void BackFromTheFight()
+		{
 			PhotonNetwork.LeaveRoom();
-			Application.LoadLevel("MainMenu");
+			Combat.CombatManager.LeftRoom();
 			Assert.True(Until(() => GameStart.InMainMenu() && UIManager.GetInstance().curShownNormalWindow != null, 8000), "not back in the menu");
+			new NetSendLeaveRoom();
+			Assert.True(Until(() => GameProData.Inst().curSelectRoom == null), "still in the room");
+			Until(() => false, 500);
 			BackToMenu();
 		}
 
 		[Fact]
-		public void AFullRoomOrNoNumberIsNotJoined()
+		public void AQuickMatchShowsBothSidesAndLoadsTheMap()
+		{
+			OpenCreateRoom();
+			Tap(CreateRoom + "Buttons/btnFastJoin");
+			Assert.True(Until(MapLoaded, 8000), "the map level is not loaded: " + Application.loadedLevelName);
+			MatchVsTeamPanel[] sides = GameStart.Shown(HudType.WinMatch).GetComponentsInChildren<MatchVsTeamPanel>();
+			Assert.Equal(new[] { GameStart.Game.Account.Name, "Bob" }, Array.ConvertAll(sides, p => p.GetComponentInChildren<PlayerItemByRoom>().Data.name.TrimEnd('\0')));
+			Assert.Equal(GameStart.Game.Account.RoomId.ToString(), PhotonNetwork.room.name);
+			BackFromTheFight();
+		}
+
+		[Fact]
+		public void TheRefereeFindsNobodyByANumberNoOneHasAndWatchesThePlayerFound()
+		{
+			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/JudgeBtn");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinJudgeSearch) != null), "the referee's window is not shown");
+			const string Judge = "UIRoot/UIPopUpWindowRoot/WinJudgeSearch/";
+			At(Judge + "PlayerId").GetComponent<UIInput>().value = "424242";
+			Tap(Judge + "BtnPlayer");
+			Until(() => false, 300);
+			Assert.NotEqual(Combat.Enum.Judge.Judge, Combat.Data.JudgePlayer.Inst.mode);
+			Assert.Contains("No player with that number is in a fight", InfoQueue.I.infos);
+
+			// Ann (20001) fights in the other accounts' room, 1001.
+			At(Judge + "PlayerId").GetComponent<UIInput>().value = "20001";
+			Tap(Judge + "BtnPlayer");
+			Assert.True(Until(MapLoaded, 8000), "the map level is not loaded: " + Application.loadedLevelName);
+			Assert.Equal(Combat.Enum.Judge.Judge, Combat.Data.JudgePlayer.Inst.mode);
+			Assert.Equal(20001, Combat.Data.JudgePlayer.Inst.defTarPlayerId);
+			Assert.Equal("1001", PhotonNetwork.room.name);
+			Combat.Data.JudgePlayer.Inst.mode = Combat.Enum.Judge.None;
+			BackFromTheFight();
+		}
+
+		[Fact]
+		public void AFullRoomOrNoNumberIsNotJoinedAWaitingOneIsAndStartsWhenThePlayerIsReady()
 		{
 			OpenCreateRoom();
 			Tap(CreateRoom + "Buttons/btnCreatRoom");
 			Tap(CreateRoom + "NoticePanel/Mask/BtnSearch");
 			Tap(CreateRoom + "SearchRoomPanel/BtnEnter");
-			Assert.Contains(LanguageManager.GetText(LanguageKey.WINCREATEROOM_INPUT_ROOM_ID), InfoQueue.I.infos);
+			Assert.Contains("Enter a room number", InfoQueue.I.infos);
 
 			// The other accounts' room, 1001, has its two places taken.
 			Tap(CreateRoom + "Buttons/btnCreatRoom");
@@ -118,10 +200,23 @@ namespace Tests.Start
 			Assert.Equal("1001", string.Concat(Array.ConvertAll(At(CreateRoom + "SearchRoomPanel/Digits").GetComponentsInChildren<UILabel>(), l => l.text)));
 			Tap(CreateRoom + "SearchRoomPanel/BtnEnter");
 			Until(() => false, 500);
+			Assert.Contains("This room is full", InfoQueue.I.infos);
 			Assert.Null(GameProData.Inst().curSelectRoom);
 			Assert.Null(GameStart.Shown(HudType.winWaitRoom_v1));
 			Assert.NotNull(GameStart.Shown(HudType.winCreateRoom_v1));
-			BackToMenu();
+
+			// Dan waits in room 1002; the number typed before is still there.
+			Tap(CreateRoom + "Buttons/btnCreatRoom");
+			Tap(CreateRoom + "NoticePanel/Mask/BtnSearch");
+			foreach (string key in new[] { "clear", "1", "0", "0", "2" })
+				Tap(CreateRoom + "SearchRoomPanel/Keys/" + key);
+			Tap(CreateRoom + "SearchRoomPanel/BtnEnter");
+			Assert.True(Until(() => GameStart.Shown(HudType.winWaitRoom_v1) != null), "the wait room is not shown");
+			Assert.True(Until(() => Members("TeamRed") == "Dan" && Members("TeamBlue") == "Tester"), "the room's members: " + Members("TeamRed") + " / " + Members("TeamBlue"));
+			Tap(WaitRoom + "StartPanel/BtnReady");
+			Assert.True(Until(MapLoaded, 8000), "the map level is not loaded: " + Application.loadedLevelName);
+			Assert.Equal("1002", PhotonNetwork.room.name);
+			BackFromTheFight();
 		}
 	}
 }
