@@ -1,9 +1,10 @@
 // The forced first-time tutorial, from starts of their own: a new account (the game server's guide step 0) is led by the
-// guide into the lobby, where only the guide's talk takes taps; the talk is tapped through, the button the guide points
-// at is tapped and the guide ends in the main menu, its end kept by the server. The step reached is kept by the server,
-// so a start after the first talk goes on from there; the talk's skip ends it too. Then the feature guides of the settings
-// and the warehouse, each shown when its window first opens.
+// guide into the guide scene, whose fight HUD the guide hides; its talk is tapped through, the scene's steps run and the
+// guide ends back in the main menu, its end kept by the server. The step reached is kept by the server, so a start after
+// the talk goes on from there in the lobby, where only the guide's talk takes taps; the talk's skip ends it too. Then the
+// feature guides of the settings and the warehouse, each shown when its window first opens.
 using System;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Threading;
 using Broadcast;
@@ -76,32 +77,41 @@ namespace Tests.Start
 		}
 
 		[Fact]
-		public void ANewAccountIsLedThroughTheGuideToTheMainMenuAndARestartGoesOnFromTheStepReached()
+		public void ANewAccountIsLedThroughTheGuideSceneToTheMainMenuAndARestartGoesOnFromTheStepReached()
 		{
 			try
 			{
 				Open(0);
+				ConcurrentQueue<string> saved = new ConcurrentQueue<string>();
+				GameStart.Game.Log = saved.Enqueue;
 				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null), "no guide talk, " + GameStart.State + " in " + Application.loadedLevelName);
-				Assert.True(GameStart.InMainMenu() && GuideManager.Inst.IsGuideRuning());
-				EngineHost.RunFrames(20);
-				GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/SettingBtn").gameObject);
-				Assert.Null(GameStart.Shown(HudType.WinSetting));
+				Assert.Equal("GuideScene", Application.loadedLevelName);
+				Assert.NotNull(GuideManager.Inst.GuideScenceManager);
+				Assert.True(GuideManager.Inst.IsGuideRuning());
+				UIBaseWindow fight = UIManager.GetInstance().GetGameWindow(HudType.winFightUIManage);
+				Assert.NotNull(fight);
+				Assert.False(PhotonTool.pvp.uibase.btnSetting.activeSelf);
 				Assert.Contains("This is your first day.", TalkThrough());
-				Assert.True(RunUntil(() => GameStart.Game.Account.ServerValues[GuideStep] == 7), "step not kept");
-				int reached = GameStart.Game.Account.ServerValues[GuideStep];
+				Assert.True(RunUntil(GameStart.InMainMenu), "no main menu: " + GameStart.State + " in " + Application.loadedLevelName);
+				Assert.True(RunUntil(() => GameStart.Game.Account.ServerValues[GuideStep] >= 1000), "guide not ended: step " + GameStart.Game.Account.ServerValues[GuideStep]);
+				Assert.False(GuideManager.Inst.IsGuideRuning());
+				Assert.Contains("[GameServer] 7641 server value 7 = 7", saved);
 				Close();
 
-				Open(reached);
+				Open(7);
 				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null), "no guide talk after the restart: " + GameStart.State + " in " + Application.loadedLevelName);
-				Assert.Contains("Welcome back", TalkThrough());
-				Assert.True(RunUntil(GameStart.InMainMenu), "no main menu: " + GameStart.State + " in " + Application.loadedLevelName);
-				Transform setting = GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/SettingBtn");
+				Assert.True(GameStart.InMainMenu());
 				EngineHost.RunFrames(20);
-				Assert.Equal(7, GameStart.Game.Account.ServerValues[GuideStep]);
+				Transform setting = GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/SettingBtn");
 				GameStart.Press(setting.gameObject);
+				Assert.Null(GameStart.Shown(HudType.WinSetting));
+				Assert.Contains("Welcome back", TalkThrough());
 				Assert.True(RunUntil(() => GameStart.Game.Account.ServerValues[GuideStep] >= 1000), "guide not ended: step " + GameStart.Game.Account.ServerValues[GuideStep]);
 				Assert.False(GuideManager.Inst.IsGuideRuning());
 				Assert.True(GameStart.InMainMenu());
+				EngineHost.RunFrames(20);
+				GameStart.Press(setting.gameObject);
+				EngineHost.RunFrames(2);
 				Assert.NotNull(GameStart.Shown(HudType.WinSetting));
 			}
 			finally
@@ -109,7 +119,8 @@ namespace Tests.Start
 				Close();
 			}
 		}
-		// The guide's talk offers a skip: confirmed in the dialog, the guide ends and the lobby takes the player's taps.
+		// The guide's talk in the guide scene offers a skip: confirmed in the dialog, the guide ends and the game goes back to the
+		// lobby, which takes the player's taps.
 		[Fact]
 		public void TheGuideIsSkippedFromItsTalk()
 		{
@@ -123,9 +134,10 @@ namespace Tests.Start
 				Assert.True(RunUntil(() => dialog.gameObject.activeInHierarchy), "no dialog");
 				EngineHost.RunFrames(20);
 				GameStart.Press(dialog.Find("OKButton").gameObject);
-				EngineHost.RunFrames(2);
+				Assert.True(RunUntil(GameStart.InMainMenu), "no main menu: " + GameStart.State + " in " + Application.loadedLevelName);
 				Assert.Null(GameStart.Shown(HudType.winGuideTalk));
 				Assert.False(GuideManager.Inst.IsGuideRuning());
+				EngineHost.RunFrames(20);
 				GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/SettingBtn").gameObject);
 				EngineHost.RunFrames(2);
 				Assert.NotNull(GameStart.Shown(HudType.WinSetting));
