@@ -244,5 +244,25 @@ namespace Tests.Start
 				BroadcastMsg.Instance.ReleaseListener(WinTeamMsg.GuildAddMember.ToString(), onAdded);
 			}
 		}
+
+		[Fact]
+		public void AGuildIsCreatedFromTheGuildWindowAndShowsItsMember()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			GameStart.Press(GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/Grid/GuildButton").gameObject);
+			Assert.True(Until(delegate { return GameStart.Shown(HudType.WinGuild) != null; }), "no guild window");
+			Frames(5);
+			Transform win = GameStart.Shown(HudType.WinGuild).transform;
+			Tap(win, "Switches/1");
+			win.Find("Panels/Create/root/InputName").GetComponent<UIInput>().value = "Wolves";
+			Tap(win, "Panels/Create/root/BtnSure");
+			Transform member = win.Find("Panels/MyTeam/root/Members/Scroll/Grid/0/Name");
+			Assert.True(Until(delegate { return member != null && member.gameObject.activeInHierarchy && member.GetComponent<UILabel>().text == GameStart.Game.Account.Name; }), "no member shown");
+			Assert.Equal("Wolves", GameStaticData.GetNormalName(win.Find("Panels/MyTeam/root/Info/Name").GetComponent<UILabel>().text));
+
+			new NetSendTeamExit(new ReqTeamExit { UserId = GameProData.Inst().player.me.playerID });
+			Assert.True(Until(delegate { return !win.Find("Panels/MyTeam/root").gameObject.activeSelf; }), "the guild window did not leave the guild");
+			BackToMenu();
+		}
 	}
 }
