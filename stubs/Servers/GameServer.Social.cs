@@ -8,7 +8,8 @@
 // answered by that friend, who says it back. Mail: the account's mails come at login (7324); read 7319 -> 7320,
 // claim one 7325 -> 7326 or all 7329 -> 7330, the gold of an attachment then comes as 7110 and an item's new count in
 // the bag as 7222. Guild: create 3101 -> 3102 with the guild's data 3004 and its member 3044 (also at login), leave
-// 3303 -> 3304 and 3006.
+// 3303 -> 3304 and 3006. Loudspeaker: a line 7693 takes a loudspeaker from the bag (7222) and 7697 takes diamonds
+// (7108); each is answered 7694/7698 and the line goes out to every player as 7696/7700.
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -44,13 +45,17 @@ namespace Servers
 
 	public sealed partial class Account
 	{
+		// The loudspeaker item (AllChatStatic.HornItemId) and a diamond line's price (AllChatStatic.HornChatCostDiamond).
+		public const int LoudspeakerId = 8010101;
+		public const int LoudspeakerDiamonds = 10;
+
 		public readonly List<Mail> Mails = new List<Mail>
 		{
 			new Mail { Id = 6001, Sender = "System", Title = "Welcome", Content = "Welcome to the game. Here is some gold.", Item0Id = 1, Item0Count = 500 },
-			new Mail { Id = 6002, Sender = "System", Title = "Supplies", Content = "Two exp cards for your start.", Item0Id = 8000001, Item0Count = 2 },
+			new Mail { Id = 6002, Sender = "System", Title = "Supplies", Content = "Two medals for your start.", Item0Id = 6001, Item0Count = 2 },
 			new Mail { Id = 6003, Sender = "System", Title = "News", Content = "The new season has begun." },
+			new Mail { Id = 6004, Sender = "System", Title = "Loudspeakers", Content = "Be heard by every player.", Item0Id = LoudspeakerId, Item0Count = 2 },
 		};
-		public readonly Dictionary<int, int> ItemCounts = new Dictionary<int, int>();
 
 		public readonly List<SocialPlayer> Others = new List<SocialPlayer>
 		{
@@ -320,8 +325,8 @@ namespace Servers
 				return;
 			}
 			int had;
-			Account.ItemCounts.TryGetValue(itemId, out had);
-			Account.ItemCounts[itemId] = had + count;
+			Account.Props.TryGetValue(itemId, out had);
+			Account.Props[itemId] = had + count;
 			Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(itemId).Int(had + count));
 		}
 
@@ -403,6 +408,56 @@ namespace Servers
 			Send(stream, new FrameWriter(3006).Int(Account.UserId).Int(Account.GuildId));
 			Account.GuildId = 0;
 			Account.GuildName = string.Empty;
+		}
+
+		// The account reaches the level, as the server tells the client when it levels up (7492); a test's call.
+		public void LevelUp(int level)
+		{
+			int change = level - Account.Level;
+			Account.Level = level;
+			Push(new FrameWriter(7492).Int(Account.UserId).Int(0).Int(level).Int(0).Int(change));
+		}
+
+		FrameWriter LoudspeakerLine(ushort id, string text)
+		{
+			int length = System.Text.Encoding.UTF8.GetByteCount(text);
+			return new FrameWriter(id).Int(Account.UserId).Int(Account.Level).Int(0).Int(0).FixString(Account.Name, 32)
+				.UShort((ushort)length).FixString(text, length);
+		}
+
+		[Answers(7693)]
+		void Loudspeaker(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			string text = frame.String();
+			int count;
+			Account.Props.TryGetValue(Account.LoudspeakerId, out count);
+			Say("7693 loudspeaker '" + text + "', " + count + " in the bag");
+			if (count <= 0)
+			{
+				Send(stream, new FrameWriter(7694).Int(Account.UserId).Int(1));
+				return;
+			}
+			Account.Props[Account.LoudspeakerId] = count - 1;
+			Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(Account.LoudspeakerId).Int(count - 1));
+			Send(stream, new FrameWriter(7694).Int(Account.UserId).Int(0));
+			Send(stream, LoudspeakerLine(7696, text));
+		}
+
+		[Answers(7697)]
+		void LoudspeakerForDiamonds(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			string text = frame.String();
+			if (Account.Diamonds < Account.LoudspeakerDiamonds)
+			{
+				Send(stream, new FrameWriter(7698).Int(Account.UserId).Int(1));
+				return;
+			}
+			Account.Diamonds -= Account.LoudspeakerDiamonds;
+			Send(stream, new FrameWriter(7108).Int(Account.UserId).Int(Account.Diamonds).Int(0));
+			Send(stream, new FrameWriter(7698).Int(Account.UserId).Int(0));
+			Send(stream, LoudspeakerLine(7700, text));
 		}
 	}
 }

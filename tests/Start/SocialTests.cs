@@ -2,7 +2,8 @@
 // friends (search, ask, accept); chat (a private line to customer service,
 // answered, a world line, a muted account, the all-chat window opening on a player); mail (read, claim one and all:
 // the gold on the top bar, the item in the bag); guild (created and left on the server, its data refreshing the
-// guild panels through ProxyGuild).
+// guild panels through ProxyGuild; the guild window creating one); loudspeaker (not below level 10; a line that
+// takes a loudspeaker from the bag and runs on the top bar's marquee).
 using System;
 using System.Collections.Generic;
 using Broadcast;
@@ -130,9 +131,9 @@ namespace Tests.Start
 			Tap(win, "System/BtnGetAll");
 			Assert.True(Until(delegate
 			{
-				CsItemData cards = ServerItemData.Inst().GetPropItemData(8000001);
-				return cards != null && cards.Num == 2 && MailRow(grid, "Supplies") == null;
-			}), "the exp cards are not in the bag");
+				CsItemData medals = ServerItemData.Inst().GetPropItemData(6001);
+				return medals != null && medals.Num == 2 && MailRow(grid, "Supplies") == null;
+			}), "the medals are not in the bag");
 			Assert.NotNull(MailRow(grid, "News"));
 			BackToMenu();
 		}
@@ -263,6 +264,63 @@ namespace Tests.Start
 			new NetSendTeamExit(new ReqTeamExit { UserId = GameProData.Inst().player.me.playerID });
 			Assert.True(Until(delegate { return !win.Find("Panels/MyTeam/root").gameObject.activeSelf; }), "the guild window did not leave the guild");
 			BackToMenu();
+		}
+
+		// The chat window on customer service, as the friend window's chat button opens it.
+		static Transform OpenChat()
+		{
+			Transform friends = Open("FriendButton", HudType.winFriend);
+			Tap(friends, "Tabs/TabFriend");
+			Frames(5);
+			Tap(friends, "LoopScrollView/Grid/0");
+			Frames(2);
+			Tap(friends, "InteractiveService/BtnChat");
+			Assert.True(Until(delegate { return GameStart.Shown(HudType.WinNewChat) != null; }), "no chat window");
+			return GameStart.Shown(HudType.WinNewChat).transform;
+		}
+
+		[Fact]
+		public void ALoudspeakerLineRunsOnTheMarqueeFromLevelTen()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Transform chat = OpenChat();
+			Transform horn = chat.Find("Horn");
+			Tap(horn, "HornButton");
+			Frames(3);
+			Assert.Null(horn.Find("HornInput(Clone)"));
+
+			int level = GameStart.Game.Account.Level;
+			GameStart.Game.LevelUp(10);
+			try
+			{
+				Assert.True(Until(delegate { return GameProData.Inst().player.me.level == 10; }), "no level 10");
+				new NetGetMailReward(6004);
+				Assert.True(Until(delegate
+				{
+					CsItemData horns = ServerItemData.Inst().GetPropItemData(AllChatStatic.HornItemId);
+					return horns != null && horns.Num == 2;
+				}), "no loudspeakers in the bag");
+				Tap(horn, "HornButton");
+				Frames(3);
+				Transform input = horn.Find("HornInput(Clone)");
+				Assert.Equal("x2", input.Find("HornNumLabel").GetComponent<UILabel>().text);
+				input.Find("Input").GetComponent<UIInput>().value = "Hello everyone";
+				Tap(input, "SendButton");
+				Transform marquee = GameStart.Shown(HudType.Hud_TopBar).transform.Find("Marquee/Panel/Scroll/Grid");
+				Assert.True(Until(delegate
+				{
+					foreach (Transform item in marquee)
+						if (item.GetComponent<UILabel>() == null && item.Find("Label").GetComponent<UILabel>().text.EndsWith(":Hello everyone"))
+							return true;
+					return false;
+				}), "the line is not on the marquee: " + ServerItemData.Inst().GetPropItemData(AllChatStatic.HornItemId).Num + " " + MarqueeManager.Instance.MarqueeList.Count + " " + marquee.childCount + " " + MarqueeManager.Instance.Panel.GetViewSize());
+				Assert.Equal(1, ServerItemData.Inst().GetPropItemData(AllChatStatic.HornItemId).Num);
+			}
+			finally
+			{
+				GameStart.Game.LevelUp(level);
+				BackToMenu();
+			}
 		}
 	}
 }
