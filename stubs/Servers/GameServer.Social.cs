@@ -8,7 +8,8 @@
 // answered by that friend, who says it back. Mail: the account's mails come at login (7324); read 7319 -> 7320,
 // claim one 7325 -> 7326 or all 7329 -> 7330, the gold of an attachment then comes as 7110 and an item's new count in
 // the bag as 7222. Guild: create 3101 -> 3102 with the guild's data 3004 and its member 3044 (also at login), leave
-// 3303 -> 3304 and 3006. Loudspeaker: a line 7693 takes a loudspeaker from the bag (7222) and 7697 takes diamonds
+// 3303 -> 3304 and 3006; the statement 3121 -> 3122, the icon 3123 -> 3124 and the name 3129 -> 3130, each followed by
+// the guild's data 3004. Loudspeaker: a line 7693 takes a loudspeaker from the bag (7222) and 7697 takes diamonds
 // (7108); each is answered 7694/7698 and the line goes out to every player as 7696/7700.
 using System;
 using System.Collections.Generic;
@@ -74,6 +75,7 @@ namespace Servers
 		public int GuildId;
 		public string GuildName = string.Empty;
 		public int GuildIcon;
+		public string GuildStatement = string.Empty;
 
 		public SocialPlayer Other(int id)
 		{
@@ -364,9 +366,7 @@ namespace Servers
 
 		void SendGuild(NetworkStream stream)
 		{
-			Send(stream, new FrameWriter(3004).Int(Account.UserId).Int(Account.GuildId).Int(Account.GuildIcon).Int(1).Int(0).Int(100)
-				.Int(1).Int(30).FixString(Account.GuildName, 32).FixString(Account.Name, 32).Int(0).Int(0).Int(0)
-				.FixString(string.Empty, 64).Int(100));
+			SendGuildData(stream);
 			Send(stream, new FrameWriter(3044).Int(Account.UserId).Int((int)TeamCaptainJob).Int(0).Int(0).Int(1).Int(Account.Level).Int(0)
 				.Int(1).Int((int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds).FixString(Account.Name, 32).Int(0).Int(0).Int(0));
 		}
@@ -408,6 +408,55 @@ namespace Servers
 			Send(stream, new FrameWriter(3006).Int(Account.UserId).Int(Account.GuildId));
 			Account.GuildId = 0;
 			Account.GuildName = string.Empty;
+			Account.GuildStatement = string.Empty;
+		}
+
+		// Sends the guild's data again after a setting changed it, as the server does.
+		void SendGuildData(NetworkStream stream)
+		{
+			Send(stream, new FrameWriter(3004).Int(Account.UserId).Int(Account.GuildId).Int(Account.GuildIcon).Int(1).Int(0).Int(100)
+				.Int(1).Int(30).FixString(Account.GuildName, 32).FixString(Account.Name, 32).Int(0).Int(0).Int(0)
+				.FixString(Account.GuildStatement, 64).Int(100));
+		}
+
+		[Answers(3121)]
+		void GuildStatement(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			string statement = frame.FixString(64);
+			int state = Account.GuildId == 0 ? 1 : 0;
+			Say("3121 guild statement '" + statement + "': " + state);
+			Send(stream, new FrameWriter(3122).Int(Account.UserId).Int(state).FixString(statement, 64));
+			if (state != 0)
+				return;
+			Account.GuildStatement = statement;
+			SendGuildData(stream);
+		}
+
+		[Answers(3123)]
+		void GuildIcon(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int icon = frame.Int();
+			int state = Account.GuildId == 0 ? 1 : 0;
+			Send(stream, new FrameWriter(3124).Int(Account.UserId).Int(state).Int(icon));
+			if (state != 0)
+				return;
+			Account.GuildIcon = icon;
+			SendGuildData(stream);
+		}
+
+		[Answers(3129)]
+		void GuildRename(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			string name = frame.String();
+			int state = Account.GuildId == 0 ? 1 : name.Length == 0 ? 2 : 0;
+			Send(stream, new FrameWriter(3130).Int(Account.UserId).Int(state));
+			if (state != 0)
+				return;
+			Account.GuildName = name;
+			SendGuildData(stream);
 		}
 
 		// The account reaches the level, as the server tells the client when it levels up (7492); a test's call.

@@ -2,7 +2,7 @@
 // friends (search, ask, accept); chat (a private line to customer service,
 // answered, a world line, a muted account, the all-chat window opening on a player); mail (read, claim one and all:
 // the gold on the top bar, the item in the bag); guild (created and left on the server, its data refreshing the
-// guild panels through ProxyGuild; the guild window creating one); loudspeaker (not below level 10; a line that
+// guild panels through ProxyGuild; the guild window creating one, its statement set, leaving it); loudspeaker (not below level 10; a line that
 // takes a loudspeaker from the bag and runs on the top bar's marquee).
 using System;
 using System.Collections.Generic;
@@ -40,9 +40,26 @@ namespace Tests.Start
 			Until(delegate { return Time.frameCount >= end; });
 		}
 
+		// The shown object at the path; of children that share a name, the active one.
+		static Transform Shown(Transform root, string path)
+		{
+			Transform t = root;
+			foreach (string name in path.Split('/'))
+			{
+				Transform next = null;
+				foreach (Transform child in t)
+					if (child.name == name && (next == null || child.gameObject.activeSelf))
+						next = child;
+				if (next == null)
+					return null;
+				t = next;
+			}
+			return t;
+		}
+
 		static void Tap(Transform root, string path)
 		{
-			Transform t = root.Find(path);
+			Transform t = Shown(root, path);
 			Assert.True(t != null && t.gameObject.activeInHierarchy, path + " is not shown");
 			GameStart.Press(t.gameObject);
 		}
@@ -247,7 +264,7 @@ namespace Tests.Start
 		}
 
 		[Fact]
-		public void AGuildIsCreatedFromTheGuildWindowAndShowsItsMember()
+		public void AGuildIsCreatedSetAndLeftFromTheGuildWindow()
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			GameStart.Press(GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/Grid/GuildButton").gameObject);
@@ -261,8 +278,20 @@ namespace Tests.Start
 			Assert.True(Until(delegate { return member != null && member.gameObject.activeInHierarchy && member.GetComponent<UILabel>().text == GameStart.Game.Account.Name; }), "no member shown");
 			Assert.Equal("Wolves", GameStaticData.GetNormalName(win.Find("Panels/MyTeam/root/Info/Name").GetComponent<UILabel>().text));
 
-			new NetSendTeamExit(new ReqTeamExit { UserId = GameProData.Inst().player.me.playerID });
-			Assert.True(Until(delegate { return !win.Find("Panels/MyTeam/root").gameObject.activeSelf; }), "the guild window did not leave the guild");
+			Tap(win, "Switches/1");
+			Transform manage = win.Find("Panels/Manage/root");
+			manage.Find("Setting/StateMent").GetComponent<UIInput>().value = "We play at night";
+			Tap(manage, "Setting/BtnSave");
+			Assert.True(Until(delegate { return GameStaticData.GetNormalName(ProxyGuild.Instance.MyTeamNotice) == "We play at night"; }), "the statement was not saved");
+			Tap(win, "Switches/0");
+			Assert.Equal("We play at night", GameStaticData.GetNormalName(win.Find("Panels/MyTeam/root/Notice/Label").GetComponent<UILabel>().text));
+
+			Tap(win, "Switches/1");
+			Tap(manage, "BtnExit");
+			TipSystem.Elem dialog = Array.Find(TipSystem.Inst.winList, delegate(TipSystem.Elem e) { return e.type == TipType.DialogBox; });
+			Assert.True(Until(delegate { return dialog.win.gameObject.activeInHierarchy; }), "no question before leaving");
+			GameStart.Press(dialog.win.transform.Find("OKButton").gameObject);
+			Assert.True(Until(delegate { return !win.Find("Panels/MyTeam/root").gameObject.activeSelf && ProxyGuild.Instance.MyGuildData.GuildId == 0; }), "the guild window did not leave the guild");
 			BackToMenu();
 		}
 
