@@ -1,9 +1,9 @@
 // The social jobs from the main menu, as the player taps them, against the game server stand-in's other players:
-// friends (search, ask, accept); chat (a private line to customer service,
-// answered, a world line, a muted account, the all-chat window opening on a player); mail (read, claim one and all:
-// the gold on the top bar, the item in the bag); guild (created and left on the server, its data refreshing the
-// guild panels through ProxyGuild; the guild window creating one, its statement set, leaving it); loudspeaker (not below level 10; a line that
-// takes a loudspeaker from the bag and runs on the top bar's marquee).
+// friends (search, a search for no name, ask, accept); chat (a private line to customer service, answered, a world
+// line, an empty line, a muted account, the all-chat window opening on a player); mail (read, claim one and all: the
+// gold on the top bar, the item in the bag); guild (created and left on the server, its data refreshing the guild
+// panels through ProxyGuild; the guild window creating one, its statement set, leaving it); loudspeaker (not below
+// level 10; a line that takes a loudspeaker from the bag and runs on the top bar's marquee).
 using System;
 using System.Collections.Generic;
 using Broadcast;
@@ -106,6 +106,10 @@ namespace Tests.Start
 			win.Find("InputText").GetComponent<UIInput>().value = "ali";
 			Tap(win, "BtnSearch");
 			Assert.True(Until(delegate { return Names(found) == "Alice;"; }), "search: " + Names(found));
+			win.Find("InputText").GetComponent<UIInput>().value = "";
+			Tap(win, "BtnSearch");
+			Frames(20);
+			Assert.Equal("Alice;", Names(found));
 
 			Tap(found, "FriendAddItem/BtnAdd");
 			Assert.True(Until(delegate { return GameProData.Inst().mFriendManager.CheckIsInFriendList(10012); }), "Alice did not accept");
@@ -193,6 +197,9 @@ namespace Tests.Start
 			Assert.True(Until(delegate { return Lines(all).EndsWith("[Tester]: hello world;"); }), "world: " + Lines(all));
 
 			string shown = Lines(all);
+			Say(chat, "");
+			Frames(20);
+			Assert.Equal(shown, Lines(all));
 			GameStart.Game.Account.ChatMuted = true;
 			try
 			{
