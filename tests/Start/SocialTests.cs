@@ -1,5 +1,5 @@
 // The social jobs from the main menu, as the player taps them, against the game server stand-in's other players:
-// friends (search, a search for no name, ask, accept); chat (a private line to customer service, answered, a world
+// friends (search, a search for no name, ask, accept, follow); chat (a private line to customer service, answered, a world
 // line, an empty line, a muted account, the all-chat window opening on a player); mail (read, claim one and all: the
 // gold on the top bar, the item in the bag); guild (created and left on the server, its data refreshing the guild
 // panels through ProxyGuild; the guild window creating one, its statement set, leaving it); loudspeaker (not below
@@ -121,6 +121,12 @@ namespace Tests.Start
 			Transform friends = win.Find("LoopScrollView/Grid");
 			Assert.True(Until(delegate { return Names(friends).Contains("Alice;") && Names(friends).Contains("Bob;"); }), "friends: " + Names(friends));
 			Assert.Equal(new[] { 100, 10012, 10013 }, GameStart.Game.Account.Friends.ToArray());
+
+			foreach (Transform row in friends)
+				if (row.gameObject.activeSelf && row.Find("Name").GetComponent<UILabel>().text == "Bob")
+					Tap(row, "Follow");
+			Assert.True(Until(delegate { return GameProData.Inst().mFriendManager.mFriendList[10013].isfollow == 1; }), "Bob is not followed");
+			Assert.Contains(10013, GameStart.Game.Account.Followed);
 			BackToMenu();
 		}
 
