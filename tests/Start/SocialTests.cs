@@ -1,9 +1,9 @@
 // The social jobs from the main menu, as the player taps them, against the game server stand-in's other players:
-// friends (search, a search for no name, ask, accept, follow); chat (a private line to customer service, answered, a world
-// line, an empty line, a muted account, the all-chat window opening on a player); mail (read, claim one and all: the
-// gold on the top bar, the item in the bag); guild (created and left on the server, its data refreshing the guild
-// panels through ProxyGuild; the guild window creating one, its statement set, leaving it); loudspeaker (not below
-// level 10; a line that takes a loudspeaker from the bag and runs on the top bar's marquee).
+// friends (search, a search for no name, ask, accept, follow); chat (a private line to customer service, answered,
+// a world line, an empty line, a muted account, the all-chat window opening on a player); mail (read, claim one and
+// all: the gold on the top bar, the item in the bag); guild (created and left on the server, its data refreshing the
+// guild panels through ProxyGuild; the guild window creating one, its statement set, leaving it); loudspeaker (not
+// below level 10; a line that takes a loudspeaker from the bag and runs on the top bar's marquee).
 using System;
 using System.Collections.Generic;
 using Broadcast;
