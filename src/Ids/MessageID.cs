@@ -7,8 +7,8 @@ public enum MessageID
     ReqTeamAppointMember = 3305,
     ReqTeamCreateTeam = 3101,
     ReqTeamDeleteTeam = 3103,
-    ReqHonorShopBuy = 21004,
-    ReqHonorShopRefresh = 21005,
+    ReqHonorShopBuy = 5401,
+    ReqHonorShopRefresh = 5403,
     ReqTeamAgreeMemberJoin = 3203,
     ReqTeamDeleteMember = 3301,
     ReqTeamExit = 3303,
@@ -31,7 +31,7 @@ public enum MessageID
 public enum MessageId
 {
     GET_BLACKMARKET_RMB_DATA = ReceiveNotifyType.Market,
-    GET_BLACKMARKET_DIMOND_DATA = 23601,
+    GET_BLACKMARKET_DIMOND_DATA = ReceiveNotify.NetEvent.Event_BuyDiamond,
     UPDATE_BLACKMARKET_DATA = 24,
     GET_HAPPY_COMPETITION_DATA = 23603,
     GET_HAPPY_COMPETITION_DATA_REWARD = 22,

@@ -1,7 +1,8 @@
 // The tasks' jobs from the main menu: the task window lists the daily tasks with the progress the game server sent;
 // a finished one is claimed (its gold is paid, it shows as done), an unfinished one offers no claim; its achievement
 // tab lists the achievements with their progress. The events window shows the monthly sign-in calendar; today is
-// signed in once (its gold is paid), a second tap is not taken.
+// signed in once (its gold is paid), a second tap is not taken. The weekly leaderboard lists the server's players, the
+// highest score first, for the score chosen (the menu's rank button is hidden: the weekly task's link opens it).
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -41,10 +42,11 @@ namespace Tests.Start
 			return GameStart.Shown(window);
 		}
 
-		static void Return()
+		// The top bar's return, back to the window before (the main menu unless said).
+		static void Return(HudType back = HudType.WinMainMenu)
 		{
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+			Assert.True(RunUntil(() => GameStart.Shown(back) != null), "not back in " + back);
 		}
 
 		static TaskItem Row(UIBaseWindow window, int taskId, string panel = "Daily")
@@ -108,6 +110,41 @@ namespace Tests.Start
 			Assert.Equal(gold + 300, GameStart.Game.Account.Gold);
 			GameStart.Press(window.transform.Find("CloseBtn").gameObject);
 			Assert.True(RunUntil(() => GameStart.Shown(HudType.winActivityNew) == null), "the events window is still shown");
+		}
+
+		// The rows of the leaderboard shown, name and score each, once the first count rows are filled.
+		static string[] Rows(Transform rows, int count)
+		{
+			Assert.True(RunUntil(() => rows.childCount >= count && rows.GetChild(count - 1).gameObject.activeSelf
+				&& rows.GetChild(count - 1).GetComponent<RankMemberItem>().ScoreLbl.text != ""), "no rows");
+			string[] names = new string[count];
+			for (int i = 0; i < count; i++)
+			{
+				RankMemberItem row = rows.GetChild(i).GetComponent<RankMemberItem>();
+				names[i] = row.PlayerNameLbl.text.TrimEnd('\0') + " " + row.ScoreLbl.text;
+			}
+			return names;
+		}
+
+		[Fact]
+		public void TheWeeklyLeaderboardListsTheServersPlayersByTheScoreChosen()
+		{
+			UIBaseWindow tasks = Open("TaskButton", HudType.winTaskPanel);
+			GameStart.Press(tasks.transform.Find("Tabs/GrowTab").gameObject);
+			Assert.True(RunUntil(() => Row(tasks, 5006, "Grow") != null), "the weekly task is not listed");
+			GameStart.Press(Row(tasks, 5006, "Grow").GoToFinishBtn);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.winRankList) != null), "the leaderboard is not shown");
+			Transform window = GameStart.Shown(HudType.winRankList).transform;
+			Transform rows = window.Find("Members/ScrollTwo/Grid");
+			Assert.Equal(new[] { "Alpha 30", "Charlie 15", "Tester 7", "Bravo 4" }, Rows(rows, 4));
+			RankMemberItem self = window.Find("Members/SelfTwo").GetComponent<RankMemberItem>();
+			Assert.Equal("comm_1_icon_3rd_phb", self.PlayerRankSprite.spriteName);
+
+			GameStart.Press(window.Find("Scores/1").gameObject);
+			Assert.True(RunUntil(() => rows.GetChild(3).GetComponent<RankMemberItem>().ScoreLbl.text.Contains(".")), "the kills per death are not listed");
+			Assert.Equal(new[] { "Bravo 4.0", "Alpha 3.0", "Tester 1.4", "Charlie 1.0" }, Rows(rows, 4));
+			Return(HudType.winTaskPanel);
+			Return();
 		}
 	}
 }
