@@ -2,8 +2,9 @@
 // friends (search, a search for no name, ask, accept, follow); chat (a private line to customer service, answered,
 // a world line, an empty line, a muted account, the all-chat window opening on a player); mail (read, claim one and
 // all: the gold on the top bar, the item in the bag); guild (created and left on the server, its data refreshing the
-// guild panels through ProxyGuild; the guild window creating one, its statement set, leaving it); loudspeaker (not
-// below level 10; a line that takes a loudspeaker from the bag and runs on the top bar's marquee).
+// guild panels through ProxyGuild; the guild window creating one, its help (table guildhelp), its statement set,
+// leaving it); loudspeaker (not below level 10; a line that takes a loudspeaker from the bag and runs on the top
+// bar's marquee).
 using System;
 using System.Collections.Generic;
 using Broadcast;
@@ -290,6 +291,15 @@ namespace Tests.Start
 			Transform member = win.Find("Panels/MyTeam/root/Members/Scroll/Grid/0/Name");
 			Assert.True(Until(delegate { return member != null && member.gameObject.activeInHierarchy && member.GetComponent<UILabel>().text == GameStart.Game.Account.Name; }), "no member shown");
 			Assert.Equal("Wolves", GameStaticData.GetNormalName(win.Find("Panels/MyTeam/root/Info/Name").GetComponent<UILabel>().text));
+
+			Tap(win, "Panels/MyTeam/root/Info/BtnQuestion");
+			Assert.True(Until(delegate { return GameStart.Shown(HudType.WinGuildExplain) != null; }), "no guild help");
+			Transform help = GameStart.Shown(HudType.WinGuildExplain).transform;
+			Frames(3);
+			Assert.Equal("Create a team", help.Find("HelpTitle").GetComponent<UILabel>().text);
+			Tap(help, "Scroll/Grid/1");
+			Assert.Equal("Teams level up with experience.", help.Find("HelpValue").GetComponent<UILabel>().text);
+			Tap(help, "BtnClose");
 
 			Tap(win, "Switches/1");
 			Transform manage = win.Find("Panels/Manage/root");
