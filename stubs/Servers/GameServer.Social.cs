@@ -9,7 +9,8 @@
 // claim one 7325 -> 7326 or all 7329 -> 7330, the gold of an attachment then comes as 7110 and an item's new count in
 // the bag as 7222. Guild: create 3101 -> 3102 with the guild's data 3004 and its member 3044 (also at login), leave
 // 3303 -> 3304 and 3006; the statement 3121 -> 3122, the icon 3123 -> 3124 and the name 3129 -> 3130, each followed by
-// the guild's data 3004. Loudspeaker: a line 7693 takes a loudspeaker from the bag (7222) and 7697 takes diamonds
+// the guild's data 3004; a player asks to join a new guild (3022), accepted 3203 -> 3204, 3024 and the member 3044 or
+// refused 3205 -> 3206 and 3024; a member appointed 3305 -> 3306 and 3044. Loudspeaker: a line 7693 takes a loudspeaker from the bag (7222) and 7697 takes diamonds
 // (7108); each is answered 7694/7698 and the line goes out to every player as 7696/7700.
 using System;
 using System.Collections.Generic;
@@ -76,6 +77,9 @@ namespace Servers
 		public string GuildName = string.Empty;
 		public int GuildIcon;
 		public string GuildStatement = string.Empty;
+		// The other members of the account's guild and their jobs (TeamJobType numbers), and who asks to join it.
+		public readonly Dictionary<int, int> GuildMembers = new Dictionary<int, int>();
+		public readonly List<int> GuildJoinRequests = new List<int>();
 
 		public SocialPlayer Other(int id)
 		{
@@ -367,8 +371,26 @@ namespace Servers
 		void SendGuild(NetworkStream stream)
 		{
 			SendGuildData(stream);
-			Send(stream, new FrameWriter(3044).Int(Account.UserId).Int((int)TeamCaptainJob).Int(0).Int(0).Int(1).Int(Account.Level).Int(0)
-				.Int(1).Int((int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds).FixString(Account.Name, 32).Int(0).Int(0).Int(0));
+			Send(stream, GuildMember(Account.UserId, TeamCaptainJob, Account.Name, 1, Account.Level));
+			foreach (KeyValuePair<int, int> m in Account.GuildMembers)
+			{
+				SocialPlayer p = Account.Other(m.Key);
+				Send(stream, GuildMember(p.Id, m.Value, p.Name, p.Icon, p.Level));
+			}
+			foreach (int id in Account.GuildJoinRequests)
+				Send(stream, JoinRequest(Account.Other(id)));
+		}
+
+		FrameWriter GuildMember(int id, int job, string name, int icon, int level)
+		{
+			return new FrameWriter(3044).Int(id).Int(job).Int(0).Int(0).Int(icon).Int(level).Int(0).Int(1)
+				.Int((int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds).FixString(name, 32).Int(0).Int(0).Int(0);
+		}
+
+		FrameWriter JoinRequest(SocialPlayer p)
+		{
+			return new FrameWriter(3022).Int(p.Id).Int(p.Icon).Int(p.Level).Int(p.Vip)
+				.Int((int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds).Int(p.Online ? 1 : 0).FixString(p.Name, 32);
 		}
 
 		// The job of a guild's captain, as TeamJobType numbers it.
@@ -395,6 +417,10 @@ namespace Servers
 			Account.GuildId = 6001;
 			Account.GuildName = name;
 			Account.GuildIcon = icon;
+			// A player who accepts friends asks to join the new guild, as the server relays it.
+			SocialPlayer asker = Account.Others.Find(delegate(SocialPlayer p) { return p.AcceptsFriends && p.Id >= 10000; });
+			if (asker != null)
+				Account.GuildJoinRequests.Add(asker.Id);
 			SendGuild(stream);
 		}
 
@@ -409,6 +435,51 @@ namespace Servers
 			Account.GuildId = 0;
 			Account.GuildName = string.Empty;
 			Account.GuildStatement = string.Empty;
+			Account.GuildMembers.Clear();
+			Account.GuildJoinRequests.Clear();
+		}
+
+		[Answers(3203)]
+		void AgreeGuildJoin(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int id = frame.Int();
+			bool asked = Account.GuildJoinRequests.Remove(id);
+			SocialPlayer p = Account.Other(id);
+			Send(stream, new FrameWriter(3204).Int(Account.UserId).Int(asked ? 0 : 1).Int(id).Int(Account.GuildId)
+				.FixString(p != null ? p.Name : string.Empty, 32).Int(p != null ? p.Level : 0).Int(p != null ? p.Vip : 0).Int(30));
+			if (!asked)
+				return;
+			Account.GuildMembers[id] = 0;
+			Send(stream, new FrameWriter(3024).Int(id));
+			Send(stream, GuildMember(id, 0, p.Name, p.Icon, p.Level));
+		}
+
+		[Answers(3205)]
+		void RejectGuildJoin(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int id = frame.Int();
+			bool asked = Account.GuildJoinRequests.Remove(id);
+			Send(stream, new FrameWriter(3206).Int(Account.UserId).Int(asked ? 0 : 1).Int(Account.GuildId).Int(id));
+			if (asked)
+				Send(stream, new FrameWriter(3024).Int(id));
+		}
+
+		[Answers(3305)]
+		void AppointGuildMember(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int id = frame.Int();
+			int job = frame.Int();
+			bool member = Account.GuildMembers.ContainsKey(id);
+			Say("3305 appoint " + id + " as " + job + ": " + member);
+			Send(stream, new FrameWriter(3306).Int(Account.UserId).Int(member ? 0 : 1).Int(id).Int(job));
+			if (!member)
+				return;
+			Account.GuildMembers[id] = job;
+			SocialPlayer p = Account.Other(id);
+			Send(stream, GuildMember(id, job, p.Name, p.Icon, p.Level));
 		}
 
 		// Sends the guild's data again after a setting changed it, as the server does.

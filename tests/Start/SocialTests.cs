@@ -2,9 +2,9 @@
 // friends (search, a search for no name, ask, accept, follow); chat (a private line to customer service, answered,
 // a world line, an empty line, a muted account, the all-chat window opening on a player); mail (read, claim one and
 // all: the gold on the top bar, the item in the bag); guild (created and left on the server, its data refreshing the
-// guild panels through ProxyGuild; the guild window creating one, its help (table guildhelp), its statement set,
-// leaving it); loudspeaker (not below level 10; a line that takes a loudspeaker from the bag and runs on the top
-// bar's marquee).
+// guild panels through ProxyGuild; the guild window creating one, its help (table guildhelp), a player's request
+// to join accepted, the member appointed, its statement set, leaving it); loudspeaker (not below level 10; a line
+// that takes a loudspeaker from the bag and runs on the top bar's marquee).
 using System;
 using System.Collections.Generic;
 using Broadcast;
@@ -278,7 +278,7 @@ namespace Tests.Start
 		}
 
 		[Fact]
-		public void AGuildIsCreatedSetAndLeftFromTheGuildWindow()
+		public void AGuildIsCreatedJoinedAppointedSetAndLeftFromTheGuildWindow()
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			GameStart.Press(GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/Grid/GuildButton").gameObject);
@@ -303,6 +303,26 @@ namespace Tests.Start
 
 			Tap(win, "Switches/1");
 			Transform manage = win.Find("Panels/Manage/root");
+			Tap(manage, "CheckJoin");
+			Transform asking = manage.Find("CheckJoinPanel/Scroll/Grid/ItemPfb(Clone)");
+			Assert.True(Until(delegate { return asking != null && asking.gameObject.activeInHierarchy; }) && asking.Find("Name").GetComponent<UILabel>().text == "Alice", "nobody asks to join");
+			Frames(3);
+			Tap(asking, "OKBtn");
+			Assert.True(Until(delegate { return ProxyGuild.Instance.GetGuildMemberData(10012) != null; }), "Alice did not join");
+			Tap(win, "Switches/0");
+			Transform members = win.Find("Panels/MyTeam/root/Members");
+			Assert.True(Until(delegate { return Shown(members, "Scroll/Grid/1/Name") != null; }), "Alice is not listed");
+			Assert.Equal("Alice", Shown(members, "Scroll/Grid/1/Name").GetComponent<UILabel>().text);
+			Frames(3);
+			Tap(members, "Scroll/Grid/1/BtnOperate");
+			Frames(3);
+			Tap(members, "Operate/Grid/Item3");
+			Frames(3);
+			Tap(win, "AppointJob/Vice");
+			Tap(win, "AppointJob/BtnEdit");
+			Assert.True(Until(delegate { return ProxyGuild.Instance.GetGuildMemberData(10012).JobId == (int)TeamJobType.Vice_Captain; }), "Alice was not appointed");
+
+			Tap(win, "Switches/1");
 			manage.Find("Setting/StateMent").GetComponent<UIInput>().value = "We play at night";
 			Tap(manage, "Setting/BtnSave");
 			Assert.True(Until(delegate { return GameStaticData.GetNormalName(ProxyGuild.Instance.MyTeamNotice) == "We play at night"; }), "the statement was not saved");
