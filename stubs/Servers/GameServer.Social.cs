@@ -6,7 +6,8 @@
 // blacklist 4006), one who takes no friends. Chat: a line 7705 is answered 7706 (0, or 1 while the account is muted,
 // 2 for a guild line outside a guild) and comes back to the channel as 7708; a private line to an online friend is
 // answered by that friend, who says it back. Mail: the account's mails come at login (7324); read 7319 -> 7320,
-// claim one 7325 -> 7326 or all 7329 -> 7330, the gold of an attachment then comes as 7110 and an item's new count in
+// claim one 7325 -> 7326 or all 7329 -> 7330; a customer-service mail 7331 -> 7332 and the mail with customer
+// service's answer 7338 (also at login), read 7333 -> 7334; the gold of an attachment then comes as 7110 and an item's new count in
 // the bag as 7222. Guild: create 3101 -> 3102 with the guild's data 3004 and its member 3044 (also at login), leave
 // 3303 -> 3304 and 3006; the statement 3121 -> 3122, the icon 3123 -> 3124 and the name 3129 -> 3130, each followed by
 // the guild's data 3004; a player asks to join a new guild (3022), accepted 3203 -> 3204, 3024 and the member 3044 or
@@ -50,6 +51,10 @@ namespace Servers
 		// The loudspeaker item (AllChatStatic.HornItemId) and a diamond line's price (AllChatStatic.HornChatCostDiamond).
 		public const int LoudspeakerId = 8010101;
 		public const int LoudspeakerDiamonds = 10;
+
+		// The customer-service mails the account wrote: type, title, text; customer service answers each.
+		public readonly List<string[]> ServiceMails = new List<string[]>();
+		public readonly List<int> ServiceMailsRead = new List<int>();
 
 		public readonly List<Mail> Mails = new List<Mail>
 		{
@@ -578,6 +583,51 @@ namespace Servers
 			Send(stream, new FrameWriter(7108).Int(Account.UserId).Int(Account.Diamonds).Int(0));
 			Send(stream, new FrameWriter(7698).Int(Account.UserId).Int(0));
 			Send(stream, LoudspeakerLine(7700, text));
+		}
+
+		FrameWriter ServiceMail(int index)
+		{
+			string[] m = Account.ServiceMails[index];
+			int id = 6101 + index;
+			int time = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
+			SocialPlayer service = Account.Other(100);
+			return new FrameWriter(7338).Int(Account.UserId).Int(id).Int(Account.ServiceMailsRead.Contains(id) ? 1 : 0).Int(int.Parse(m[0]))
+				.FixString(m[1], 128).FixString(Account.Name, 32).FixString(m[2], 256).Int(time).Int(service.Id).FixString(service.Name, 32)
+				.FixString("Thank you, we are looking into \"" + m[1] + "\".", 256).Int(time);
+		}
+
+		[AtLogin]
+		void ServiceMailsAtLogin(NetworkStream stream)
+		{
+			for (int i = 0; i < Account.ServiceMails.Count; i++)
+				Send(stream, ServiceMail(i));
+		}
+
+		[Answers(7331)]
+		void WriteServiceMail(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int type = frame.Int();
+			string title = frame.FixString(128);
+			string text = frame.FixString(256);
+			int error = Account.ServiceMails.Count >= 5 ? 1 : 0;
+			Say("7331 customer-service mail '" + title + "': " + error);
+			Send(stream, new FrameWriter(7332).Int(Account.UserId).Int(error));
+			if (error != 0)
+				return;
+			Account.ServiceMails.Add(new[] { type.ToString(), title, text });
+			Send(stream, ServiceMail(Account.ServiceMails.Count - 1));
+		}
+
+		[Answers(7333)]
+		void ReadServiceMail(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int id = frame.Int();
+			bool known = id > 6100 && id <= 6100 + Account.ServiceMails.Count;
+			if (known && !Account.ServiceMailsRead.Contains(id))
+				Account.ServiceMailsRead.Add(id);
+			Send(stream, new FrameWriter(7334).Int(Account.UserId).Int(id).Int(known ? 0 : 1));
 		}
 	}
 }

@@ -1,10 +1,11 @@
 // The social jobs from the main menu, as the player taps them, against the game server stand-in's other players:
 // friends (search, a search for no name, ask, accept, follow); chat (a private line to customer service, answered,
 // a world line, an empty line, a muted account, the all-chat window opening on a player); mail (read, claim one and
-// all: the gold on the top bar, the item in the bag); guild (created and left on the server, its data refreshing the
-// guild panels through ProxyGuild; the guild window creating one, its help (table guildhelp), a player's request
-// to join accepted, the member appointed, its statement set, leaving it); loudspeaker (not below level 10; a line
-// that takes a loudspeaker from the bag and runs on the top bar's marquee).
+// all: the gold on the top bar, the item in the bag; a customer-service mail without a title, then one answered);
+// guild (created and left on the server, its data refreshing the guild panels through ProxyGuild; the guild window
+// creating one, its help (table guildhelp), a player's request to join accepted, the member appointed, its
+// statement set, leaving it); loudspeaker (not below level 10; a line that takes a loudspeaker from the bag and runs
+// on the top bar's marquee).
 using System;
 using System.Collections.Generic;
 using Broadcast;
@@ -393,6 +394,34 @@ namespace Tests.Start
 				GameStart.Game.LevelUp(level);
 				BackToMenu();
 			}
+		}
+
+		[Fact]
+		public void ACustomerServiceMailIsWrittenAndAnswered()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Transform win = Open("MailButton", HudType.winMail);
+			Tap(win, "Tabs/TabService");
+			Frames(3);
+			Transform service = win.Find("Service");
+			int written = GameStart.Game.Account.ServiceMails.Count;
+			service.Find("Desc").GetComponent<UIInput>().value = "My rifle is gone from the bag";
+			Tap(service, "BtnCommit");
+			Frames(10);
+			Assert.Equal(written, GameStart.Game.Account.ServiceMails.Count);
+
+			service.Find("Title").GetComponent<UIInput>().value = "Lost item";
+			service.Find("Desc").GetComponent<UIInput>().value = "My rifle is gone from the bag";
+			Tap(service, "BtnCommit");
+			Transform reply = null;
+			Assert.True(Until(delegate
+			{
+				reply = Shown(service, "Scroll/Table/ItemPfb(Clone)/Content/Reply/Desc");
+				return reply != null && reply.gameObject.activeInHierarchy;
+			}), "no answer");
+			Assert.Equal("Thank you, we are looking into \"Lost item\".", reply.GetComponent<UILabel>().text.Trim());
+			Tap(win, "Tabs/TabSystem");
+			BackToMenu();
 		}
 	}
 }
