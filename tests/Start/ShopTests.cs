@@ -7,7 +7,8 @@
 // to it. A VIP activation is refused below
 // VIP level 1 and bought with diamonds from it on. The black market's quiz refuses a wrong answer and keeps the right
 // one, whose reward is claimed once; its offer is bought with diamonds. A turn of the capsule machine spends a token
-// for a prize drawn by the server; without tokens it offers the shop.
+// for a prize drawn by the server; without tokens it offers the shop. The top bar's gold opens the coin exchange: an
+// offer is refused with too few diamonds (the dialog offers a recharge) and gives its gold and item for them.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -351,6 +352,44 @@ namespace Tests.Start
 			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
 			GameStart.Press(((TipSelectionDialog)dialog.win).CloseBtn);
 			Return();
+		}
+
+		[Fact]
+		public void TheTopBarsGoldExchangeGivesGoldAndAnItemForDiamondsAndRefusesWithTooFew()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			MenuButton("Root");
+			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/Gold").gameObject);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinESExchange) != null), "no exchange window");
+			WinESExchange exchange = (WinESExchange)GameStart.Shown(HudType.WinESExchange);
+			ESExchangeItem offer = Array.Find(exchange.GetComponentsInChildren<ESExchangeItem>(), e => e.GetData().id == 8501);
+			Assert.Equal("10", offer.diamondlbl.text);
+			TipSystem.Elem dialog = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DialogBox);
+			UILabel text = ((TipSelectionDialog)dialog.win).label;
+
+			// 5 diamonds: the server refuses, the dialog offers a recharge, nothing changes.
+			GameStart.Game.Account.Diamonds = 5;
+			int gold = GameStart.Game.Account.Gold;
+			int cards = Held(8000001);
+			GameStart.Press(offer.btnBuy);
+			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
+			Assert.Contains("10 diamonds", text.text);
+			GameStart.Press(((TipSelectionDialog)dialog.win).CallbackBtn);
+			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy && text.text == LanguageManager.GetText(LanguageKey.WINGUILD_CREATE_LESS_DIA)), "no recharge offer");
+			GameStart.Press(((TipSelectionDialog)dialog.win).CloseBtn);
+			Assert.Equal(gold, GameStart.Game.Account.Gold);
+
+			// 15 diamonds: 10 go, 1000 gold and an Exp Card come.
+			GameStart.Game.Account.Diamonds = 15;
+			GameStart.Press(offer.btnBuy);
+			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
+			GameStart.Press(((TipSelectionDialog)dialog.win).CallbackBtn);
+			Assert.True(RunUntil(() => Held(8000001) == cards + 1), "the item is not in the bag");
+			Assert.Equal(5, GameProData.Inst().player.me.gameIngot);
+			Assert.Equal(gold + 1000, GameProData.Inst().player.me.gameGold);
+			Assert.Equal((gold + 1000).ToString(), GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/Gold/Label").GetComponent<UILabel>().text);
+			GameStart.Press(exchange.btnClose);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinESExchange) == null), "the exchange window is still open");
 		}
 	}
 }
