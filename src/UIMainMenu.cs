@@ -29,9 +29,7 @@ public class UIMainMenu : UIBaseWindow
     public override void ShowWindow()
     {
         gameObject.SetActive(true);
-        // The month-card button is hidden every time the menu opens, even though Start wires a
-        // click handler for it.
-        SelmelinBtn.SetActive(false);
+        SelmelinBtn.SetActive(GameStaticData.IsShowWinSELMELIN);
 
         //Channel the game to judge key
         GameObject judgeBtn = GTool.GetGameObjectInChildByPathSimple(this.gameObject, "Root/MiddlePanel/FightModeSelect/JudgeBtn");

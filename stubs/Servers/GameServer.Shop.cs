@@ -178,6 +178,8 @@ namespace Servers
 		// The payment of a pack, confirmed by the payment side: its diamonds are added and pushed with the VIP data.
 		public void Recharge(int payId)
 		{
+			if (BuyCard(payId))
+				return;
 			int diamonds = PackDiamonds[payId];
 			Account.Diamonds += diamonds;
 			Account.VipExp += diamonds;

@@ -1,11 +1,21 @@
 // Stand-in for the game's TCP game server, more of the shop part: the coin exchange (7415, the diamondchange rows of the
 // diamonds): the diamonds go down (7108), the gold up (7110), the item into the bag (7222), and 7416 tells the result
-// (0 exchanged, 1 no such offer, 4 not enough diamonds) with what was given.
+// (0 exchanged, 1 no such offer, 4 not enough diamonds) with what was given. The month cards: the switch that shows
+// their button (7918, switch 26) and the cards held (7038: seconds left of the month and half-year cards, the lifetime
+// card) at the login; a card's payment, confirmed by the payment side (only on a test's call), adds its time (7038).
+using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
 
 namespace Servers
 {
+	public sealed partial class Account
+	{
+		// When the month and half-year cards end; the lifetime card is held.
+		public DateTime MonthCardUntil, HalfYearCardUntil;
+		public bool LifetimeCard;
+	}
+
 	public sealed partial class GameServer
 	{
 		// The exchange offers (diamondchange 8501, 8502): diamonds, gold, item, count.
@@ -34,6 +44,45 @@ namespace Servers
 			Send(stream, new FrameWriter(7110).Int(userId).Int(Account.Gold).Int(ShopOut));
 			AddProp(stream, userId, offer[2], offer[3]);
 			Send(stream, new FrameWriter(7416).Int(userId).Int(0).Int(offerId).Int(GoldItem).Int(offer[1]).Int(offer[2]).Int(offer[3]));
+		}
+
+		const int MonthCardSwitch = 26;
+		// The cards' pay ids and days (pay 1001-1003).
+		static readonly Dictionary<int, int> CardDays = new Dictionary<int, int> { { 1001, 30 }, { 1002, 180 }, { 1003, 0 } };
+
+		static int SecondsLeft(DateTime until)
+		{
+			return (int)Math.Ceiling(Math.Max(0, (until - DateTime.UtcNow).TotalSeconds));
+		}
+
+		FrameWriter Cards()
+		{
+			return new FrameWriter(7038).Int(Account.UserId).Int(SecondsLeft(Account.MonthCardUntil)).Int(SecondsLeft(Account.HalfYearCardUntil))
+				.Int(Account.LifetimeCard ? 1 : 0);
+		}
+
+		[AtLogin]
+		void MonthCards(NetworkStream stream)
+		{
+			Send(stream, new FrameWriter(7918).Int(Account.UserId).Int(MonthCardSwitch).Int(1));
+			Send(stream, Cards());
+		}
+
+		// A card's payment: its days are added from now or from its end; false for a pay id that is no card.
+		bool BuyCard(int payId)
+		{
+			int days;
+			if (!CardDays.TryGetValue(payId, out days))
+				return false;
+			if (payId == 1003)
+				Account.LifetimeCard = true;
+			else if (payId == 1001)
+				Account.MonthCardUntil = (Account.MonthCardUntil > DateTime.UtcNow ? Account.MonthCardUntil : DateTime.UtcNow).AddDays(days);
+			else
+				Account.HalfYearCardUntil = (Account.HalfYearCardUntil > DateTime.UtcNow ? Account.HalfYearCardUntil : DateTime.UtcNow).AddDays(days);
+			Say("card " + payId + " paid");
+			Push(Cards());
+			return true;
 		}
 	}
 }

@@ -8,7 +8,9 @@
 // VIP level 1 and bought with diamonds from it on. The black market's quiz refuses a wrong answer and keeps the right
 // one, whose reward is claimed once; its offer is bought with diamonds. A turn of the capsule machine spends a token
 // for a prize drawn by the server; without tokens it offers the shop. The top bar's gold opens the coin exchange: an
-// offer is refused with too few diamonds (the dialog offers a recharge) and gives its gold and item for them.
+// offer gives its gold and item for diamonds and is refused with too few (the dialog offers a recharge). The main menu's
+// month card button (shown by the server's switch) lists the cards with their prices; a card bought through the recharge
+// window (paid on the test's call) shows its time left.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -251,7 +253,7 @@ namespace Tests.Start
 			Assert.True(RunUntil(() => GameStart.Shown(HudType.winRecharge) != null), "no recharge window");
 			winRecharge recharge = (winRecharge)GameStart.Shown(HudType.winRecharge);
 			RechargeItem[] packs = recharge.GetComponentsInChildren<RechargeItem>();
-			Assert.Equal(new[] { "x60", "x300" }, Array.ConvertAll(packs, p => p.DiamondLabel.text));
+			Assert.Equal(new[] { "x60", "x300" }, Array.ConvertAll(Array.FindAll(packs, p => p.DiamondLabel.gameObject.activeSelf), p => p.DiamondLabel.text));
 			Assert.True(RunUntil(() => packs[1].ExchangeButton.GetComponent<UIEventListener>() != null), "the packs did not start");
 			int diamonds = GameStart.Game.Account.Diamonds;
 
@@ -367,10 +369,22 @@ namespace Tests.Start
 			TipSystem.Elem dialog = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DialogBox);
 			UILabel text = ((TipSelectionDialog)dialog.win).label;
 
-			// 5 diamonds: the server refuses, the dialog offers a recharge, nothing changes.
-			GameStart.Game.Account.Diamonds = 5;
+			// 15 diamonds: 10 go, 1000 gold and an Exp Card come.
+			GameStart.Game.Account.Diamonds = 15;
 			int gold = GameStart.Game.Account.Gold;
 			int cards = Held(8000001);
+			GameStart.Press(offer.btnBuy);
+			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
+			GameStart.Press(((TipSelectionDialog)dialog.win).CallbackBtn);
+			Assert.True(RunUntil(() => Held(8000001) == cards + 1), "the item is not in the bag");
+			Assert.Equal(5, GameProData.Inst().player.me.gameIngot);
+			Assert.Equal(gold + 1000, GameProData.Inst().player.me.gameGold);
+			UILabel goldLabel = GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/Gold/Label").GetComponent<UILabel>();
+			Assert.True(RunUntil(() => goldLabel.text == (gold + 1000).ToString()), "the top bar shows " + goldLabel.text + " gold");
+
+			// 5 diamonds: the server refuses, the dialog offers a recharge, nothing changes.
+			GameStart.Game.Account.Diamonds = 5;
+			gold = GameStart.Game.Account.Gold;
 			GameStart.Press(offer.btnBuy);
 			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
 			Assert.Contains("10 diamonds", text.text);
@@ -378,18 +392,50 @@ namespace Tests.Start
 			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy && text.text == LanguageManager.GetText(LanguageKey.WINGUILD_CREATE_LESS_DIA)), "no recharge offer");
 			GameStart.Press(((TipSelectionDialog)dialog.win).CloseBtn);
 			Assert.Equal(gold, GameStart.Game.Account.Gold);
-
-			// 15 diamonds: 10 go, 1000 gold and an Exp Card come.
-			GameStart.Game.Account.Diamonds = 15;
-			GameStart.Press(offer.btnBuy);
-			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
-			GameStart.Press(((TipSelectionDialog)dialog.win).CallbackBtn);
-			Assert.True(RunUntil(() => Held(8000001) == cards + 1), "the item is not in the bag");
-			Assert.Equal(5, GameProData.Inst().player.me.gameIngot);
-			Assert.Equal(gold + 1000, GameProData.Inst().player.me.gameGold);
-			Assert.Equal((gold + 1000).ToString(), GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/Gold/Label").GetComponent<UILabel>().text);
 			GameStart.Press(exchange.btnClose);
 			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinESExchange) == null), "the exchange window is still open");
+		}
+
+		[Fact]
+		public void TheMonthCardButtonOpensTheCardsWhichARechargeBuys()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			GameObject button = MenuButton("Root/RightPanel/SelmelinBtn");
+			Assert.True(button.activeInHierarchy, "no month card button");
+			GameStart.Press(button);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinSELMELIN) != null), "no month cards");
+			WinSELMELIN cards = (WinSELMELIN)GameStart.Shown(HudType.WinSELMELIN);
+			Assert.True(RunUntil(() => cards.Month.price_lbl.text.Length > 0), "no price");
+			Assert.Equal(string.Empty, cards.Month.left_time_lbl.text);
+			Assert.False(cards.Month.RewardButton.activeSelf);
+
+			// The buy button leads to the recharge window, which lists the card; paid (on this test's call), its time shows.
+			GameStart.Press(cards.Month.BuyButton);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.winRecharge) != null), "no recharge window");
+			winRecharge recharge = (winRecharge)GameStart.Shown(HudType.winRecharge);
+			RechargeItem card = Array.Find(recharge.GetComponentsInChildren<RechargeItem>(), p => p.ExChangeDiamondData.id == 1001);
+			Assert.Equal(cards.Month.price_lbl.text, card.PriceLabel.text);
+			Assert.True(RunUntil(() => card.ExchangeButton.GetComponent<UIEventListener>() != null), "the packs did not start");
+			TipSystem.Elem dialog = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DialogBox);
+			NativeSdk.Pays = GameStart.Game.Recharge;
+			try
+			{
+				GameStart.Press(card.ExchangeButton.gameObject);
+				Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
+				GameStart.Press(((TipSelectionDialog)dialog.win).CallbackBtn);
+				Assert.True(RunUntil(() => GameProData.Inst().player.me.MonthCardTime > 29 * 86400), "no month card");
+			}
+			finally
+			{
+				NativeSdk.Pays = null;
+			}
+			GameStart.Press(recharge.CloseBtn);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinSELMELIN) != null), "not back to the month cards");
+			cards.OnRefreshData();
+			Assert.Equal("30 days left", cards.Month.left_time_lbl.text);
+			Assert.True(cards.Month.RewardButton.activeSelf);
+			GameStart.Press(cards.CloseButton);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
 		}
 	}
 }
