@@ -14,16 +14,22 @@ namespace Start
 	public static class GameStart
 	{
 		// The levels by build index, as the build settings list them.
-		static readonly string[] Levels = { "ApplicationInit", "LoginScence", "LandAndCreateRole", "MainMenu" };
+		static readonly string[] Levels = { "ApplicationInit", "LoginScence", "LandAndCreateRole", "MainMenu", "LoadingScenceProgressScence" };
+		// The map levels (xmlMap's ScenceName), each with its content (__SceneManager and its camera, spawn and patrol
+		// points) in Resources/Levels/<level>.prefab, whose children are the level's root objects.
+		static readonly string[] MapLevels = { "CombatScene", "BattleToMainMenu" };
 
-		// What the scenes hold that no code creates: level name, object name, component class.
+		// What the scenes hold that no code creates: level name, object name, component class, then the component's
+		// serialized values that differ from the class's own ("field=value").
 		static readonly string[][] SceneObjects =
 		{
 			new[] { "ApplicationInit", "__Frame", "DonDesOnLoad" },
-			new[] { "LandAndCreateRole", "GuideManager", "GuideManager" },
+			new[] { "LandAndCreateRole", "GuideManager", "GuideManager", "isGuideIng=true" },
 			new[] { "MainMenu", "__Lobby", "ConnectMenu" },
 			new[] { "MainMenu", "__EventNotify", "EventNotify" },
+			new[] { "MainMenu", "__RoomEventNotify", "RoomEventNotify" },
 			new[] { "MainMenu", "UIMainDriver", "UIMainDriver" },
+			new[] { "BattleToMainMenu", "WinBattleToMainMenu", "WinBattleToMainMenu" },
 		};
 
 		static HttpServer s_Http;
@@ -80,6 +86,7 @@ namespace Start
 
 			EngineHost.LevelNames.Clear();
 			EngineHost.LevelNames.AddRange(Levels);
+			EngineHost.LevelNames.AddRange(MapLevels);
 			EngineHost.LoadLevelContent = LoadLevelContent;
 
 			EventDispatcher.GetInstance().MainEventManager.AddEventListener<HudType>("event_open_HudType", SayShown);
@@ -194,8 +201,24 @@ namespace Start
 					Say("  " + o[1] + ": class " + o[2] + " is not in the build yet");
 					continue;
 				}
-				new GameObject(o[1]).AddComponent(type);
+				Component c = new GameObject(o[1]).AddComponent(type);
+				for (int i = 3; i < o.Length; i++)
+				{
+					string[] v = o[i].Split('=');
+					System.Reflection.FieldInfo f = type.GetField(v[0]);
+					f.SetValue(c, Convert.ChangeType(v[1], f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+				}
 			}
+			GameObject content = Array.IndexOf(MapLevels, level) >= 0 ? Resources.Load<GameObject>("Levels/" + level) : null;
+			if (content == null)
+				return;
+			GameObject made = (GameObject)UnityEngine.Object.Instantiate(content);
+			foreach (Transform t in made.GetComponentsInChildren<Transform>(true))
+			{
+				if (t.parent == made.transform)
+					t.parent = null;
+			}
+			UnityEngine.Object.Destroy(made);
 		}
 
 		static void SayShown(HudType window)

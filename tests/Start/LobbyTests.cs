@@ -20,6 +20,10 @@ namespace Tests.Start
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			// The main scene's driver goes on after the top bar shows, to the menu and its model.
 			Until(() => UIModelManager.Instance != null);
+			// Back to the menu, as the player leaves a window that an earlier test left open.
+			UIBaseWindow open = UIManager.GetInstance().curShownNormalWindow;
+			if (open != null && open.GetID != HudType.WinMainMenu)
+				BackToMenu();
 		}
 
 		static Transform At(string path)
@@ -85,15 +89,16 @@ namespace Tests.Start
 		[Fact]
 		public void MyProfileShowsTheRecordsTheServerKeeps()
 		{
-			// A free-for-all record: 12 kills, 3 head shots, 1 knife kill, 0 throw kills, 4 deaths, 3 wins of 5 fights.
-			GameStart.Game.Account.FightRecords.Add(new[] { 2, 12, 3, 1, 0, 4, 3, 5, 300 });
+			Account account = GameStart.Game.Account;
+			// A free-for-all record: 12 kills, 3 head shots, 1 knife kill, 0 throw kills, 4 deaths, 3 wins of 5 fights;
+			// a qualifying one: 9 kills, 2 head shots, 3 deaths, 4 wins, no escape, 6 fights.
+			account.FightRecords.Add(new[] { 2, 12, 3, 1, 0, 4, 3, 5, 300 });
+			account.QualifyingRecords.Add(new[] { 1, 9, 2, 3, 4, 0, 6, 120 });
 			try
 			{
-				// The top bar's player card opens the profile as its head button does.
-				At("UIRoot/UIFixedWindowRoot/UITopBar/PlayerInfo").GetComponent<MainMenuPlayerInfoPanel>().Invoke_OpenPlayerInfoPanel();
-				UIBaseWindow profile = Opened(HudType.winPerInfo);
-				Assert.True(Until(() => Text(profile, "PerArchives/Name") == GameStart.Game.Account.Name), "name: " + Text(profile, "PerArchives/Name"));
-				Assert.Equal("LV." + GameStart.Game.Account.Level, Text(profile, "PerArchives/Level"));
+				UIBaseWindow profile = OpenMyProfile();
+				Assert.Equal(account.Name, Text(profile, "PerArchives/Name"));
+				Assert.Equal("LV." + account.Level, Text(profile, "PerArchives/Level"));
 
 				Tap("UIRoot/UINormalWindowRoot/winPerInfo/Tabs/PvpTab");
 				Assert.True(Until(() => Text(profile, "SportArchives/Kills") == "12/4"), "kills/deaths: " + Text(profile, "SportArchives/Kills"));
@@ -101,11 +106,19 @@ namespace Tests.Start
 				Assert.Equal("3/2", Text(profile, "SportArchives/WinFail"));
 				Assert.Equal("60.0%", Text(profile, "SportArchives/WinRate"));
 				Assert.False(profile.transform.Find("PerArchives").gameObject.activeSelf);
+
+				Tap("UIRoot/UINormalWindowRoot/winPerInfo/Tabs/QualifyingTab");
+				Assert.True(Until(() => Text(profile, "QualifyingArchives/Records/Total") == "6"), "fights: " + Text(profile, "QualifyingArchives/Records/Total"));
+				Assert.Equal("4", Text(profile, "QualifyingArchives/Records/Wins"));
+				Assert.Equal("9", Text(profile, "QualifyingArchives/Records/Kills"));
+				Assert.Equal("66.7%", Text(profile, "QualifyingArchives/Records/WinRate"));
+				Assert.Equal("3.0", Text(profile, "QualifyingArchives/Records/KD"));
 				BackToMenu();
 			}
 			finally
 			{
-				GameStart.Game.Account.FightRecords.Clear();
+				account.FightRecords.Clear();
+				account.QualifyingRecords.Clear();
 			}
 		}
 
@@ -126,11 +139,20 @@ namespace Tests.Start
 
 			Tap("UIRoot/UIPopUpWindowRoot/OtherPlayerInfo/Root/JoinBtn");
 			Assert.True(Until(() => GameStart.Shown(HudType.OtherPlayerInfo) == null), "the profile stays open");
+
+			// A player of the friend lists, who has fought no fight yet.
+			SocialPlayer friend = GameStart.Game.Account.Others[1];
+			UIManager.GetInstance().ShowWindow(HudType.OtherPlayerInfo);
+			new NetSendGetOtherPlayerDataForRankList(friend.Id);
+			profile = Opened(HudType.OtherPlayerInfo);
+			Assert.True(Until(() => Text(profile, "Root/Name").TrimEnd('\0') == friend.Name), "name: " + Text(profile, "Root/Name"));
+			Assert.Equal("0", Text(profile, "Root/PVPKillTotal"));
+			Tap("UIRoot/UIPopUpWindowRoot/OtherPlayerInfo/Root/CloseBtn");
 		}
-	
+
 		static UIBaseWindow OpenMyProfile()
 		{
-			At("UIRoot/UIFixedWindowRoot/UITopBar/PlayerInfo").GetComponent<MainMenuPlayerInfoPanel>().Invoke_OpenPlayerInfoPanel();
+			Tap("UIRoot/UIFixedWindowRoot/UITopBar/PlayerInfo/Head");
 			UIBaseWindow profile = Opened(HudType.winPerInfo);
 			Tap("UIRoot/UINormalWindowRoot/winPerInfo/Tabs/PerTab");
 			Assert.True(Until(() => Text(profile, "PerArchives/Name") != ""), "the profile is not filled");
@@ -300,7 +322,7 @@ namespace Tests.Start
 			Tap("UIRoot/UIPopUpWindowRoot/WinHeadPortrait/btnClose");
 			BackToMenu();
 		}
-	
+
 		// Switches the language as the language window's OK does; the game logs out, downloads the language's package
 		// on the way in again and is back in the main menu with it.
 		static void SwitchLanguage(Language language)

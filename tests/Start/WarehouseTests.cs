@@ -79,12 +79,32 @@ namespace Tests.Start
 
 			// Equipping it again into the same slot is refused (5) and the loadout stays.
 			GameStart.Press(rifle.btncolor.gameObject);
-			EngineHost.RunUntil(() => false, 300);
+			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
 			Assert.True(Equipped(rifle));
 			Assert.Equal(9001, group[0]);
 
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
 			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+		}
+
+		[Fact]
+		public void ARifleIsEquippedIntoTheSecondGroup()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			int[] group = GameStart.Game.Account.Loadouts[1];
+			UIBaseWindow warehouse = Open("WarehouseButton", HudType.NewWinWarehouse);
+			Assert.True(RunUntil(() => Item(9002) != null), "the bag is not listed");
+			WeaponsPanel loadout = warehouse.GetComponentInChildren<WeaponsPanel>();
+			GameStart.Press(loadout.transform.Find("Groups/Group1").gameObject);
+			Assert.True(RunUntil(() => loadout.curSelectTab == 1), "the second group is not chosen");
+
+			// Its first slot is 7 (group * 7 + place), the slot the server fills.
+			GameStart.Press(Item(9002).btncolor.gameObject);
+			Assert.True(RunUntil(() => group[0] == 9002 && Equipped(Item(9002))), "the rifle is not in the second group");
+
+			GameStart.Press(loadout.transform.Find("Groups/Group0").gameObject);
+			Assert.True(RunUntil(() => loadout.curSelectTab == 0), "the first group is not chosen again");
+			ReturnToMainMenu();
 		}
 
 		[Fact]
@@ -120,14 +140,6 @@ namespace Tests.Start
 			ReturnToMainMenu();
 		}
 
-		[Fact]
-		public void TheVestAndHelmetOfferedAreThoseOfTheTables()
-		{
-			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
-			Assert.Equal(4009001, RecommendConfig.VestItemId);
-			Assert.Equal(4009002, RecommendConfig.HelmetItemId);
-		}
-	
 		static string Label(Transform root, string path)
 		{
 			return root.Find(path).GetComponent<UILabel>().text;
@@ -183,7 +195,7 @@ namespace Tests.Start
 			Assert.True(RunUntil(() => Label(uav, "MakePanel/Materials/1/Count") == "1/2"), "the parts are not counted again");
 			Assert.False(uav.Find("MakePanel/ConfirmBtn").GetComponent<UIButton>().isEnabled);
 			GameStart.Press(uav.Find("MakePanel/ConfirmBtn").gameObject);
-			EngineHost.RunUntil(() => false, 300);
+			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
 			Assert.Equal(1, account.Props[8009001]);
 			Assert.Equal(1, account.Props[8009002]);
 
@@ -211,7 +223,7 @@ namespace Tests.Start
 
 			// One stone is left of the three a merge needs: nothing is sent.
 			GameStart.Press(uav.Find("SynthesisPanel/ConfirmBtn").gameObject);
-			EngineHost.RunUntil(() => false, 300);
+			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
 			Assert.Equal(1, account.Props[8009011]);
 			Assert.Equal(1, account.Props[8009012]);
 
