@@ -3,6 +3,9 @@
 // (0 exchanged, 1 no such offer, 4 not enough diamonds) with what was given. The month cards: the switch that shows
 // their button (7918, switch 26) and the cards held (7038: seconds left of the month and half-year cards, the lifetime
 // card) at the login; a card's payment, confirmed by the payment side (only on a test's call), adds its time (7038).
+// The armory draw (luck draw): its catalog (7894) and the 12 prizes of its pool with the price of a draw (7896) at the
+// login; a draw (7897) takes the gold (7110) and gives a prize drawn with a random number (7110, 7108 or 7222; 7898:
+// 0 and the prize, 3 when the gold is short).
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -83,6 +86,51 @@ namespace Servers
 			Say("card " + payId + " paid");
 			Push(Cards());
 			return true;
+		}
+
+		// The armory draw's pool (type 1): a draw costs gold; the prizes, item and count, 12 different items.
+		const int ArmoryType = 1, ArmoryPrice = 200, DiamondItem = 2;
+		static readonly int[][] ArmoryPrizes =
+		{
+			new[] { 8000001, 1 }, new[] { 6000001, 3 }, new[] { GoldItem, 500 }, new[] { DiamondItem, 20 }, new[] { 8009001, 1 }, new[] { 8009002, 5 },
+			new[] { 8008002, 1 }, new[] { 8009011, 1 }, new[] { 8009012, 1 }, new[] { 2001, 2 }, new[] { 8008001, 1 }, new[] { 8501, 1 },
+		};
+
+		[AtLogin]
+		void ArmoryDraw(NetworkStream stream)
+		{
+			Send(stream, new FrameWriter(7894).Int(Account.UserId).UShort(1).Int(ArmoryType).Int(0).FixString("Armory", 32));
+			FrameWriter pool = new FrameWriter(7896).Int(Account.UserId).Int(ArmoryType).Int(GoldItem).Int(ArmoryPrice);
+			foreach (int[] prize in ArmoryPrizes)
+				pool.Int(prize[0]).Int(prize[1]).Int(0);
+			Send(stream, pool);
+		}
+
+		[Answers(7897)]
+		void ArmoryDrawn(NetworkStream stream, FrameReader frame)
+		{
+			int userId = frame.Int();
+			int type = frame.Int();
+			if (type != ArmoryType || Account.Gold < ArmoryPrice)
+			{
+				Say("7897 armory draw: gold short");
+				Send(stream, new FrameWriter(7898).Int(userId).Int(3).Int(0).Int(0));
+				return;
+			}
+			int[] prize = ArmoryPrizes[m_Random.Next(ArmoryPrizes.Length)];
+			Say("7897 armory draw: " + prize[1] + " of " + prize[0]);
+			Account.Gold -= ArmoryPrice;
+			if (prize[0] == GoldItem)
+				Account.Gold += prize[1];
+			Send(stream, new FrameWriter(7110).Int(userId).Int(Account.Gold).Int(ShopOut));
+			if (prize[0] == DiamondItem)
+			{
+				Account.Diamonds += prize[1];
+				Send(stream, new FrameWriter(7108).Int(userId).Int(Account.Diamonds).Int(ShopOut));
+			}
+			else if (prize[0] != GoldItem)
+				AddProp(stream, userId, prize[0], prize[1]);
+			Send(stream, new FrameWriter(7898).Int(userId).Int(0).Int(prize[0]).Int(prize[1]));
 		}
 	}
 }

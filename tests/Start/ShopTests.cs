@@ -10,7 +10,8 @@
 // for a prize drawn by the server; without tokens it offers the shop. The top bar's gold opens the coin exchange: an
 // offer gives its gold and item for diamonds and is refused with too few (the dialog offers a recharge). The main menu's
 // month card button (shown by the server's switch) lists the cards with their prices; a card bought through the recharge
-// window (paid on the test's call) shows its time left.
+// window (paid on the test's call) shows its time left. The luck draw's armory pool spins to one of its prizes for gold
+// and is refused without the gold.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -436,6 +437,54 @@ namespace Tests.Start
 			Assert.True(cards.Month.RewardButton.activeSelf);
 			GameStart.Press(cards.CloseButton);
 			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+		}
+
+		[Fact]
+		public void TheArmoryDrawSpinsToAPrizeOfItsPoolForGoldAndRefusesWithoutTheGold()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			GameStart.Press(MenuButton("Root/BarPanel/Grid/LuckyRangeButton"));
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinLuckRangePanel) != null), "no luck draw");
+			LuckSuperArmsPanel armory = GameStart.Shown(HudType.WinLuckRangePanel).GetComponentInChildren<LuckSuperArmsPanel>(true);
+			Assert.True(RunUntil(() => armory.ranageItemList.Count == 12 && armory.ranageItemList[11].data != null), "no prizes");
+			Assert.Equal("200", armory.buyTypcPirce.text);
+			Dictionary<int, int> pool = new Dictionary<int, int>();
+			foreach (RanageItem slot in armory.ranageItemList)
+				pool.Add(slot.data.id, slot.data.num);
+
+			// 100 gold: refused, the dialog says so, nothing changes.
+			int gold = GameStart.Game.Account.Gold;
+			GameStart.Game.Account.Gold = 100;
+			GameStart.Press(armory.transform.Find("BuyBtn").gameObject);
+			TipSystem.Elem dialog = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DialogBox);
+			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
+			Assert.True(armory.isClick);
+			GameStart.Press(((TipSelectionDialog)dialog.win).CloseBtn);
+			Assert.Equal(100, GameStart.Game.Account.Gold);
+
+			// A draw: 200 gold go, the spin stops, one prize of the pool comes.
+			GameStart.Game.Account.Gold = gold + 200;
+			Dictionary<int, int> bag = new Dictionary<int, int>(GameStart.Game.Account.Props);
+			int diamonds = GameStart.Game.Account.Diamonds;
+			GameStart.Press(armory.transform.Find("BuyBtn").gameObject);
+			Assert.False(armory.isClick);
+			Assert.True(EngineHost.RunUntil(() => { Thread.Sleep(2); return armory.isClick; }, 20000), "the spin did not stop");
+			List<int> won = new List<int>();
+			foreach (KeyValuePair<int, int> prize in pool)
+			{
+				int had, has;
+				bag.TryGetValue(prize.Key, out had);
+				GameStart.Game.Account.Props.TryGetValue(prize.Key, out has);
+				if (prize.Key == 1 ? GameStart.Game.Account.Gold == gold + prize.Value : prize.Key == 2 ? GameStart.Game.Account.Diamonds == diamonds + prize.Value : has == had + prize.Value)
+					won.Add(prize.Key);
+			}
+			Assert.Single(won);
+			Assert.Equal(GameStart.Game.Account.Gold, GameProData.Inst().player.me.gameGold);
+			if (won[0] > 2)
+				Assert.Equal(GameStart.Game.Account.Props[won[0]], Held(won[0]));
+			Return();
+			// The luck draw set the shared details mode on its first show; the shop (cached) sets it only on its own.
+			WarehouseUtility.conType = ContrastPanelType.SHOPTYPE;
 		}
 	}
 }
