@@ -20,7 +20,8 @@ namespace Start
 		static readonly string[] MapLevels = { "CombatScene", "BattleToMainMenu" };
 
 		// What the scenes hold that no code creates: level name, object name, component class, then the component's
-		// serialized values that differ from the class's own ("field=value").
+		// serialized values that differ from the class's own ("field=value"); made from the view
+		// Resources/Scene/<object name> where the object holds more than its component.
 		static readonly string[][] SceneObjects =
 		{
 			new[] { "ApplicationInit", "__Frame", "DonDesOnLoad" },
@@ -29,6 +30,7 @@ namespace Start
 			new[] { "MainMenu", "__EventNotify", "EventNotify" },
 			new[] { "MainMenu", "__RoomEventNotify", "RoomEventNotify" },
 			new[] { "MainMenu", "UIMainDriver", "UIMainDriver" },
+			new[] { "MainMenu", "HudRoot", "HudRoot" },
 			new[] { "BattleToMainMenu", "WinBattleToMainMenu", "WinBattleToMainMenu" },
 		};
 
@@ -199,6 +201,12 @@ namespace Start
 				if (type == null)
 				{
 					Say("  " + o[1] + ": class " + o[2] + " is not in the build yet");
+					continue;
+				}
+				GameObject view = Resources.Load<GameObject>("Scene/" + o[1]);
+				if (view != null)
+				{
+					UnityEngine.Object.Instantiate(view).name = o[1];
 					continue;
 				}
 				Component c = new GameObject(o[1]).AddComponent(type);

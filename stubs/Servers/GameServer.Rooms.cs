@@ -1,12 +1,19 @@
-// Stand-in for the game's TCP game server, the rooms part: the Photon channels (15001 -> 15002 and 7024, the room
-// server's address of the channel set), the rooms it keeps (create 6101 -> 6006, 6102; join by number 6103 -> 6006,
+// Stand-in for the game's TCP game server, the rooms part: the room server's address (7024 at the login), the Photon
+// channels (15001 -> 15002), the rooms it keeps (create 6101 -> 6006, 6102; join by number 6103 -> 6006,
 // 6104 with 3 full or 5 no such room; leave 6105 -> 6010, 6106), and in a room: ready and not ready (6115, 6117 ->
 // 6116/6118 and 6012), swap team (6135 -> 6136, 6018), kick (6107 -> 6108, 6010), chat (6123 -> 6016) and start
-// (6119 -> 6120, then 6022 the fight to enter: the room server's room is the room's number). Quick match (6221 ->
+// (6119 -> 6120, then 6022 the fight to enter: the room server's room is the room's number); a room set to play as a
+// team against another (6139 -> 6140, 6018) starts by queueing (6119 -> 6120, 6018), which no other team answers yet,
+// and leaves the queue on cancel (6129 -> 6130, 6018). Quick match (6221 ->
 // 6222, 6202, then the room matched, 6006, and its fight, 6022; 6223 -> 6224 out of the queue). A few other accounts
-// fill the rooms: one joins a room the player creates and gets ready; a full room of theirs waits from the start.
+// fill the rooms: one joins a room the player creates and gets ready; two of them fight in a full room from the start,
+// and one waits in a room of its own, which it starts once the players who joined it are ready.
+// The referee (the test account is one: 7856 and 7852 at the login): find a player or a room in a fight (6143 -> 6144,
+// 6145 -> 6146: 0 found, then the room with the referee in it, 6006, and its fight, 6022; 1 none) and ban an account (7887).
+// The eSports league's next match (14067 -> 14068): matches begin on the hour.
 // The room server's part before the fight (the Photon stand-in's room logic): once the player, in the room of the fight
 // the game server handed out, says its lobby is done (event 26), the room server tells it to load the map (event 28).
+using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
 
@@ -16,6 +23,9 @@ namespace Servers
 	{
 		// The number of the room the player is in, 0 if none.
 		public int RoomId;
+		// The account is a referee; the accounts it banned.
+		public bool Referee = true;
+		public readonly List<int> Banned = new List<int>();
 	}
 
 	public sealed partial class GameServer
@@ -24,19 +34,22 @@ namespace Servers
 		{
 			public int Id;
 			public string Name;
-			public byte Host, State, Troops;
+			public byte Host, State, Troops, Judge;
 		}
 
 		sealed class Room
 		{
 			public int Id, Mode, Map, Max;
 			public string Password = "";
-			public byte Balance = 1, State;
+			public byte Balance = 1, State, Matching;
 			public readonly List<RoomMember> Members = new List<RoomMember>();
 		}
 
 		// The other accounts: id and name.
-		static readonly object[][] Others = { new object[] { 20001, "Ann" }, new object[] { 20002, "Bob" }, new object[] { 20003, "Cid" } };
+		static readonly object[][] Others =
+		{
+			new object[] { 20001, "Ann" }, new object[] { 20002, "Bob" }, new object[] { 20003, "Cid" }, new object[] { 20004, "Dan" },
+		};
 
 		const byte LobbyDone = 26, LoadMap = 28;
 
@@ -46,10 +59,13 @@ namespace Servers
 
 		readonly Dictionary<int, Room> m_Rooms = new Dictionary<int, Room>();
 		readonly bool m_FightsKnown = KnowFights();
+		// The room whose fight the player was handed last.
+		Room m_FightRoom;
 		int m_NextRoomId = 1001;
 		int m_PhotonChannel;
 
-		// The other accounts' room, made before the player's first room: two of them in a room for two (it is full).
+		// The other accounts' rooms, made before the player's first room: two of them fight in a room for two (it is full),
+		// one waits in a room for ten.
 		void OthersRoom()
 		{
 			if (m_Rooms.Count > 0)
@@ -57,6 +73,10 @@ namespace Servers
 			Room full = NewRoom(4001, 1, 2);
 			full.Members.Add(Member(0, 1));
 			full.Members.Add(Member(1, 0));
+			full.State = 2;
+			Room waiting = NewRoom(4001, 2, 10);
+			waiting.Members.Add(Member(3, 1));
+			waiting.Members[0].Troops = 2;
 		}
 
 		static bool KnowFights()
@@ -70,8 +90,9 @@ namespace Servers
 		static void RoomServerEvent(byte code, object content, int sender)
 		{
 			GameServer server = s_RoomServerOf;
-			Room room = server == null ? null : server.MyRoom();
-			if (code != LobbyDone || room == null || room.State != 2 || PhotonNetwork.room == null || PhotonNetwork.room.name != room.Id.ToString())
+			Room room = server == null ? null : server.m_FightRoom;
+			if (code != LobbyDone || room == null || room.State != 2 || PhotonNetwork.room == null
+				|| PhotonNetwork.room.name != room.Id.ToString())
 				return;
 			server.Say("room server: room " + room.Id + " goes to map " + room.Map);
 			LocalRoomServer.SendEvent(LoadMap, null, 0);
@@ -86,7 +107,7 @@ namespace Servers
 
 		static RoomMember Member(int other, byte host)
 		{
-			return new RoomMember { Id = (int)Others[other][0], Name = (string)Others[other][1], Host = host, State = 0, Troops = (byte)(2 - other % 2) };
+			return new RoomMember { Id = (int)Others[other][0], Name = (string)Others[other][1], Host = host, Troops = (byte)(2 - other % 2) };
 		}
 
 		RoomMember Me(Room room)
@@ -115,8 +136,14 @@ namespace Servers
 			for (int channel = 10; channel < 14; channel++)
 				list.FixString("127.0.0.1", 32).UShort(5055).Int(channel);
 			Send(stream, list);
-			Send(stream, new FrameWriter(7024).UShort(5055).String("127.0.0.1"));
 			Say("15001 photon channel " + m_PhotonChannel);
+		}
+
+		// The room server's address, as the login hands it out.
+		[AtLogin]
+		void PhotonAtLogin(NetworkStream stream)
+		{
+			Send(stream, new FrameWriter(7024).UShort(5055).String("127.0.0.1"));
 		}
 
 		[Answers(6101)]
@@ -159,7 +186,7 @@ namespace Servers
 			int error = 0;
 			if (!m_Rooms.TryGetValue(id, out room))
 				error = 5;
-			else if (room.Members.Count >= room.Max)
+			else if (room.Members.FindAll(m => m.Judge == 0).Count >= room.Max)
 				error = 3;
 			else if (room.Password != password)
 				error = 2;
@@ -214,6 +241,10 @@ namespace Servers
 				return;
 			me.State = state;
 			Send(stream, new FrameWriter(6012).Int(Account.UserId).Int(me.Id).Byte(0).Byte(me.Host).Byte(me.State));
+			// Another account's room: its host starts the fight once everyone else is ready.
+			RoomMember host = room.Members.Find(m => m.Host == 1);
+			if (host != null && host.Id != Account.UserId && !room.Members.Exists(m => m.Host == 0 && m.Judge == 0 && m.State == 0))
+				Fight(stream, room, 0);
 		}
 
 		[Answers(6135)]
@@ -278,7 +309,46 @@ namespace Servers
 			Send(stream, new FrameWriter(6120).Int(Account.UserId).Int(error).Int(notReady != null ? notReady.Id : 0));
 			if (error != 0)
 				return;
-			Fight(stream, room);
+			if (room.Matching == 1)
+			{
+				// Queued for a team to fight; none of the other accounts' is free.
+				room.State = 2;
+				Send(stream, RoomChange(room));
+				return;
+			}
+			Fight(stream, room, me.Host);
+		}
+
+		[Answers(6139)]
+		void TeamAgainstTeam(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			byte matching = frame.Byte();
+			Room room = MyRoom();
+			RoomMember me = room != null ? Me(room) : null;
+			// 0 done, 1 not the host or the room is queued
+			int error = me == null || me.Host != 1 || room.State != 0 ? 1 : 0;
+			Say("6139 team against team " + matching + ": " + error);
+			Send(stream, new FrameWriter(6140).Int(Account.UserId).Int(error));
+			if (error != 0)
+				return;
+			room.Matching = matching;
+			Send(stream, RoomChange(room));
+		}
+
+		[Answers(6129)]
+		void CancelStart(NetworkStream stream, FrameReader frame)
+		{
+			Room room = MyRoom();
+			RoomMember me = room != null ? Me(room) : null;
+			// 0 out of the queue, 1 not queued, 2 not the host, 3 not in a room
+			int error = me == null ? 3 : me.Host != 1 ? 2 : room.Matching != 1 || room.State != 2 ? 1 : 0;
+			Say("6129 cancel the start: " + error);
+			Send(stream, new FrameWriter(6130).Int(Account.UserId).Int(error));
+			if (error != 0)
+				return;
+			room.State = 0;
+			Send(stream, RoomChange(room));
 		}
 
 		[Answers(6221)]
@@ -303,7 +373,7 @@ namespace Servers
 			room.Members[1].State = 1;
 			room.Members[1].Troops = 2;
 			Account.RoomId = room.Id;
-			Fight(stream, room);
+			Fight(stream, room, 1);
 		}
 
 		[Answers(6223)]
@@ -315,20 +385,89 @@ namespace Servers
 		}
 
 		// The room's fight begins: the room as it is (6006) and the fight to enter (6022).
-		void Fight(NetworkStream stream, Room room)
+		void Fight(NetworkStream stream, Room room, byte host)
 		{
 			room.State = 2;
 			s_RoomServerOf = this;
+			m_FightRoom = room;
 			Send(stream, RoomInfo(room));
 			Send(stream, new FrameWriter(6022).Int(Account.UserId).Int(room.Id).UShort((ushort)room.Mode).UShort((ushort)room.Map)
-				.Byte((byte)room.Max).Byte(Me(room).Host).Int(room.Id).Int(0));
+				.Byte((byte)room.Max).Byte(host).Int(room.Id).Int(0));
+		}
+
+		[Answers(14067)]
+		void ESportsNextMatch(NetworkStream stream, FrameReader frame)
+		{
+			TimeSpan sinceEpoch = DateTime.UtcNow - new DateTime(1970, 1, 1);
+			int hour = (int)sinceEpoch.TotalHours + 1;
+			int left = (int)Math.Ceiling(TimeSpan.FromHours(hour).TotalSeconds - sinceEpoch.TotalSeconds);
+			Send(stream, new FrameWriter(14068).Int(0).Int(0).Int(0).Int(hour).Int(left));
+		}
+
+		[AtLogin]
+		void RefereeAtLogin(NetworkStream stream)
+		{
+			int referee = Account.Referee ? 1 : 0;
+			Send(stream, new FrameWriter(7856).Int(Account.UserId).Int(referee));
+			Send(stream, new FrameWriter(7852).Int(Account.UserId).Int(referee));
+		}
+
+		[Answers(6143)]
+		void RefereeFindPlayer(NetworkStream stream, FrameReader frame)
+		{
+			OthersRoom();
+			frame.Int();
+			int id = frame.Int();
+			Room room = null;
+			foreach (Room r in m_Rooms.Values)
+			{
+				if (r.State == 2 && r.Members.Exists(m => m.Id == id))
+					room = r;
+			}
+			Referee(stream, 6144, room, id, "player " + id);
+		}
+
+		[Answers(6145)]
+		void RefereeFindRoom(NetworkStream stream, FrameReader frame)
+		{
+			OthersRoom();
+			frame.Int();
+			int id = frame.Int();
+			Room room;
+			if (!m_Rooms.TryGetValue(id, out room) || room.State != 2 || room.Members.Count == 0)
+				room = null;
+			Referee(stream, 6146, room, room != null ? room.Members[0].Id : 0, "room " + id);
+		}
+
+		// 0 found (then the fight to watch), 1 nobody or no fight there; a referee only.
+		void Referee(NetworkStream stream, ushort answer, Room room, int target, string what)
+		{
+			int result = !Account.Referee || room == null ? 1 : 0;
+			Say("referee finds " + what + ": " + result);
+			Send(stream, new FrameWriter(answer).Int(Account.UserId).Int(result).Int(result == 0 ? target : 0));
+			if (result != 0)
+				return;
+			// The referee watches from the room, listed as its referee.
+			room.Members.Add(new RoomMember { Id = Account.UserId, Name = Account.Name, Judge = 1 });
+			Account.RoomId = room.Id;
+			Fight(stream, room, 0);
+		}
+
+		[Answers(7887)]
+		void RefereeBan(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int id = frame.Int();
+			if (Account.Referee && id != Account.UserId && !Account.Banned.Contains(id))
+				Account.Banned.Add(id);
+			Say("referee bans " + id + ": " + Account.Banned.Contains(id));
 		}
 
 		FrameWriter RoomInfo(Room room)
 		{
 			FrameWriter info = new FrameWriter(6006).Int(0).Int(m_PhotonChannel).Int(room.Id).UShort((ushort)room.Mode)
 				.UShort((ushort)room.Map).Byte((byte)room.Members.Count).Byte((byte)room.Max).Byte((byte)(room.Password.Length > 0 ? 1 : 0))
-				.Byte(room.State).Byte(room.Balance).Byte(0).Int(0).Int(0).UShort((ushort)room.Members.Count);
+				.Byte(room.State).Byte(room.Balance).Byte(room.Matching).Int(0).Int(0).UShort((ushort)room.Members.Count);
 			foreach (RoomMember m in room.Members)
 				User(info, m);
 			return info;
@@ -338,7 +477,7 @@ namespace Servers
 		{
 			return new FrameWriter(6018).Int(0).Int(room.Id).UShort((ushort)room.Mode).UShort((ushort)room.Map)
 				.Byte((byte)room.Members.Count).Byte((byte)room.Max).Byte((byte)(room.Password.Length > 0 ? 1 : 0))
-				.Byte(room.State).Byte(room.Balance).Byte(0).Int(0).Int(0);
+				.Byte(room.State).Byte(room.Balance).Byte(room.Matching).Int(0).Int(0);
 		}
 
 		FrameWriter AddUser(RoomMember m)
@@ -351,7 +490,7 @@ namespace Servers
 		static FrameWriter User(FrameWriter frame, RoomMember m)
 		{
 			return frame.Int(m.Id).FixString(m.Name, 32).Byte(0).Int(1).Byte(1).Byte(0).Byte(m.Host).Int(0).Int(0)
-				.Byte(m.State).Byte(m.Troops).Int(0).Int(0).Int(0).Int(0).Byte(0).Byte(0);
+				.Byte(m.State).Byte(m.Troops).Int(0).Int(0).Int(0).Int(0).Byte(0).Byte(m.Judge);
 		}
 	}
 }
