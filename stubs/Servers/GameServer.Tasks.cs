@@ -7,6 +7,14 @@
 // checkins rows 201805xx say) and answers 7464 with 0; a second sign-in the same day answers 7464 with 2.
 // Leaderboards: the weekly list of a match type and score (11001) is made from the records of the server's players
 // (the test account's among them), the highest score first (ties by player id), with the asker's rank and score (11002).
+// The arena list (11005) of a score is made the same way from the players' records of all match types together (11006,
+// the score named by its code: 1 kills, 2 head shots, 3 kills per death).
+// The login-days prize: open (7278) and the account's login days with today's prize unclaimed (7272, 1) at the login;
+// the claim (7273) puts the day's loadreward item in the bag (7222), marks today claimed (7272, 0) and answers 7274
+// with 0; a second claim the same day answers 7274 with 1.
+// The personalised event list (7750) is sent only when asked (PushEventPictures): a picture pop-up with its picture's
+// address and the window its button links to.
+// The story chapters: the stages the account has cleared, each with its score, stars and times cleared (7602 each).
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -22,6 +30,11 @@ namespace Servers
 		public int SignMonth = 201805, SignToday = 3, SignedDays = 3;
 		// The account's weekly records by match type: kills, deaths, head shots.
 		public readonly Dictionary<int, int[]> WeekRecords = new Dictionary<int, int[]> { { 201, new[] { 7, 5, 2 } } };
+		// The days logged in and whether today's login prize is claimed.
+		public int LoginDays = 2;
+		public bool LoginPrizeClaimed;
+		// The story stages cleared by pvedate id: score, stars, times cleared.
+		public readonly Dictionary<int, int[]> PveStages = new Dictionary<int, int[]> { { 1, new[] { 1200, 3, 2 } }, { 2, new[] { 800, 2, 1 } } };
 	}
 
 	public sealed partial class GameServer
@@ -187,6 +200,99 @@ namespace Servers
 			}
 			Say("11001 week rank list of match " + matchType + " by score " + scoreType + ": " + players.Count + " players, the asker " + rank);
 			Send(stream, list);
+		}
+
+		// A player's records of all match types added together: kills, deaths, head shots.
+		static int[] AllRecords(Dictionary<int, int[]> records)
+		{
+			int[] all = new int[3];
+			foreach (int[] r in records.Values)
+			{
+				for (int i = 0; i < all.Length; i++)
+					all[i] += r[i];
+			}
+			return all;
+		}
+
+		[Answers(11005)]
+		void ArenaRankList(NetworkStream stream, FrameReader frame)
+		{
+			int userId = frame.Int();
+			int scoreType = frame.Int();
+			List<RankPlayer> players = new List<RankPlayer>(m_RankPlayers);
+			players.Add(new RankPlayer { Id = Account.UserId, Name = Account.Name, Level = Account.Level, Records = Account.WeekRecords });
+			players.Sort(delegate(RankPlayer a, RankPlayer b)
+			{
+				int byScore = RankScore(AllRecords(b.Records), scoreType).CompareTo(RankScore(AllRecords(a.Records), scoreType));
+				return byScore != 0 ? byScore : a.Id.CompareTo(b.Id);
+			});
+			int rank = players.FindIndex(p => p.Id == userId) + 1;
+			int code = scoreType == 4 ? 2 : scoreType == 2 ? 3 : 1;
+			FrameWriter list = new FrameWriter(11006).Int(userId).Int(code).Int(rank).Int(players.Count)
+				.Int(RankScore(AllRecords(Account.WeekRecords), scoreType)).Short((short)players.Count);
+			foreach (RankPlayer p in players)
+			{
+				list.Int(p.Id).Int(1).Byte((byte)p.Level).Byte(0).Byte(0).Int(0).Int(RankScore(AllRecords(p.Records), scoreType))
+					.FixString(p.Name, 32).Int(p.Country).Int(0);
+			}
+			Say("11005 arena rank list by score " + scoreType + ": " + players.Count + " players, the asker " + rank);
+			Send(stream, list);
+		}
+
+		// The login-days prizes by day (loadreward rows): item and count; past the last day, the last day's.
+		static readonly int[][] LoginPrizes = { new[] { 8000001, 1 }, new[] { 6000001, 1 } };
+
+		FrameWriter LoginDaysState()
+		{
+			return new FrameWriter(7272).Int(Account.UserId).Int(Account.LoginDays).Int(Account.LoginPrizeClaimed ? 0 : 1);
+		}
+
+		[AtLogin]
+		void LoginDaysPrize(NetworkStream stream)
+		{
+			Send(stream, new FrameWriter(7278).Int(Account.UserId).Int(1).Int(0).Int(0));
+			Send(stream, LoginDaysState());
+		}
+
+		[Answers(7273)]
+		void ClaimLoginDaysPrize(NetworkStream stream, FrameReader frame)
+		{
+			int userId = frame.Int();
+			if (Account.LoginPrizeClaimed)
+			{
+				Say("7273 login-days prize: claimed already today");
+				Send(stream, new FrameWriter(7274).Int(userId).Int(1));
+				return;
+			}
+			int[] prize = LoginPrizes[Math.Min(Account.LoginDays, LoginPrizes.Length) - 1];
+			Account.LoginPrizeClaimed = true;
+			Say("7273 login-days prize of day " + Account.LoginDays + ": item " + prize[0] + " x" + prize[1]);
+			AddProp(stream, userId, prize[0], prize[1]);
+			Send(stream, LoginDaysState());
+			Send(stream, new FrameWriter(7274).Int(userId).Int(0));
+		}
+
+		[AtLogin]
+		void StoryStages(NetworkStream stream)
+		{
+			foreach (KeyValuePair<int, int[]> stage in Account.PveStages)
+				Send(stream, new FrameWriter(7602).Int(Account.UserId).Int(stage.Key).Int(stage.Value[0]).Int(stage.Value[1]).Int(stage.Value[2]));
+		}
+
+		static void ShowString(FrameWriter w, string s)
+		{
+			int length = System.Text.Encoding.UTF8.GetByteCount(s);
+			w.UShort((ushort)length).FixString(s, length);
+		}
+
+		// Sends the personalised event list: one picture pop-up (type 4) titled and linked as given.
+		public void PushEventPictures(string pictureAddress, string title, string link)
+		{
+			FrameWriter w = new FrameWriter(7750).UShort(1).Int(5001).Int(4);
+			foreach (string s in new[] { "", "", "Event", title, pictureAddress, "", link, "" })
+				ShowString(w, s);
+			Push(w.Int(1).Int(0).Int(0).Int(0).Int(0));
+			Say("pushed the event list (7750): a picture pop-up linking " + link);
 		}
 	}
 }

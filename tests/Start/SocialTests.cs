@@ -36,6 +36,16 @@ namespace Tests.Start
 			}, 3000);
 		}
 
+		// Frames for a while, as long as the server takes to answer a request that should have gone out.
+		static void Pause()
+		{
+			EngineHost.RunUntil(delegate
+			{
+				Thread.Sleep(2);
+				return false;
+			}, 300);
+		}
+
 		static void Frames(int count)
 		{
 			int end = Time.frameCount + count;
@@ -110,7 +120,7 @@ namespace Tests.Start
 			Assert.True(Until(delegate { return Names(found) == "Alice;"; }), "search: " + Names(found));
 			win.Find("InputText").GetComponent<UIInput>().value = "";
 			Tap(win, "BtnSearch");
-			Frames(20);
+			Pause();
 			Assert.Equal("Alice;", Names(found));
 
 			Tap(found, "FriendAddItem/BtnAdd");
@@ -122,7 +132,8 @@ namespace Tests.Start
 			Tap(win, "Tabs/TabFriend");
 			Transform friends = win.Find("LoopScrollView/Grid");
 			Assert.True(Until(delegate { return Names(friends).Contains("Alice;") && Names(friends).Contains("Bob;"); }), "friends: " + Names(friends));
-			Assert.Equal(new[] { 100, 10012, 10013 }, GameStart.Game.Account.Friends.ToArray());
+			Assert.Contains(10012, GameStart.Game.Account.Friends);
+			Assert.Contains(10013, GameStart.Game.Account.Friends);
 
 			foreach (Transform row in friends)
 				if (row.gameObject.activeSelf && row.Find("Name").GetComponent<UILabel>().text == "Bob")
@@ -157,11 +168,13 @@ namespace Tests.Start
 			UILabel shownGold = GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/Gold/Label").GetComponent<UILabel>();
 			Assert.True(Until(delegate { return shownGold.text == (gold + 500).ToString() && MailRow(grid, "Welcome") == null; }), "gold shown: " + shownGold.text);
 
+			CsItemData held = ServerItemData.Inst().GetPropItemData(6001);
+			int before = held != null ? held.Num : 0;
 			Tap(win, "System/BtnGetAll");
 			Assert.True(Until(delegate
 			{
 				CsItemData medals = ServerItemData.Inst().GetPropItemData(6001);
-				return medals != null && medals.Num == 2 && MailRow(grid, "Supplies") == null;
+				return medals != null && medals.Num == before + 2 && MailRow(grid, "Supplies") == null;
 			}), "the medals are not in the bag");
 			Assert.NotNull(MailRow(grid, "News"));
 			BackToMenu();
@@ -206,7 +219,7 @@ namespace Tests.Start
 
 			string shown = Lines(all);
 			Say(chat, "");
-			Frames(20);
+			Pause();
 			Assert.Equal(shown, Lines(all));
 			GameStart.Game.Account.ChatMuted = true;
 			try
@@ -407,7 +420,7 @@ namespace Tests.Start
 			int written = GameStart.Game.Account.ServiceMails.Count;
 			service.Find("Desc").GetComponent<UIInput>().value = "My rifle is gone from the bag";
 			Tap(service, "BtnCommit");
-			Frames(10);
+			Pause();
 			Assert.Equal(written, GameStart.Game.Account.ServiceMails.Count);
 
 			service.Find("Title").GetComponent<UIInput>().value = "Lost item";

@@ -2,7 +2,12 @@
 // a finished one is claimed (its gold is paid, it shows as done), an unfinished one offers no claim; its achievement
 // tab lists the achievements with their progress. The events window shows the monthly sign-in calendar; today is
 // signed in once (its gold is paid), a second tap is not taken. The weekly leaderboard lists the server's players, the
-// highest score first, for the score chosen (the menu's rank button is hidden: the weekly task's link opens it).
+// highest score first, for the score chosen (the menu's rank button is hidden: the weekly task's link opens it); its
+// arena tab lists them by their records of all match types.
+// The login-days prize (the old HudManager's window, under the scene's HudRoot) pays today's prize once. The story
+// chapters open where the account's cleared stages lead, with their stages and the challenges' rewards. The event
+// list the server sends (only when this test asks) pops up its picture over the main menu; its button opens the window
+// it links.
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -106,7 +111,7 @@ namespace Tests.Start
 			Assert.Equal(gold + 300, GameProData.Inst().player.me.gameGold);
 			Assert.False(signIn.mBtn.GetComponent<BoxCollider>().enabled);
 			GameStart.Press(signIn.mBtn);
-			EngineHost.RunUntil(() => false, 300);
+			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
 			Assert.Equal(gold + 300, GameStart.Game.Account.Gold);
 			GameStart.Press(window.transform.Find("CloseBtn").gameObject);
 			Assert.True(RunUntil(() => GameStart.Shown(HudType.winActivityNew) == null), "the events window is still shown");
@@ -143,7 +148,90 @@ namespace Tests.Start
 			GameStart.Press(window.Find("Scores/1").gameObject);
 			Assert.True(RunUntil(() => rows.GetChild(3).GetComponent<RankMemberItem>().ScoreLbl.text.Contains(".")), "the kills per death are not listed");
 			Assert.Equal(new[] { "Bravo 4.0", "Alpha 3.0", "Tester 1.4", "Charlie 1.0" }, Rows(rows, 4));
+
+			// The arena tab: the records of all match types together, by kills, then by head shots.
+			GameStart.Press(window.Find("RankTabs/1").gameObject);
+			Assert.True(RunUntil(() => rows.GetChild(0).GetComponent<RankMemberItem>().ScoreLbl.text == "42"), "the arena list is not shown");
+			Assert.Equal(new[] { "Alpha 42", "Charlie 15", "Tester 7", "Bravo 4" }, Rows(rows, 4));
+			GameStart.Press(window.Find("Scores/2").gameObject);
+			Assert.True(RunUntil(() => rows.GetChild(0).GetComponent<RankMemberItem>().ScoreLbl.text == "10"), "the head shots are not listed");
+			Assert.Equal(new[] { "Alpha 10", "Bravo 3", "Tester 2", "Charlie 0" }, Rows(rows, 4));
+			GameStart.Press(window.Find("RankTabs/0").gameObject);
 			Return(HudType.winTaskPanel);
+			Return();
+		}
+
+		[Fact]
+		public void TodaysLoginPrizeIsClaimedOnce()
+		{
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "the main menu is not shown");
+			GameObject button = GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/MiddlePanel/MainMenuLeftPanel/Root/Daily05Button").gameObject;
+			Assert.True(RunUntil(() => button.activeInHierarchy), "the login-days button is not shown");
+			GameStart.Press(button);
+			Assert.True(RunUntil(() => HudManager.Instance.GetHud(HudType.Win05Landing) != null), "the login-days window is not shown");
+			Transform window = HudManager.Instance.GetHud(HudType.Win05Landing).transform;
+			Assert.True(window.IsChildOf(HudRoot.Instance.ShowHudRoot.transform));
+			Assert.True(RunUntil(() => window.Find("Panel/Grid").childCount == 3), "the prizes are not listed");
+			Assert.Contains("2", window.Find("Panel/TitleLab").GetComponent<UILabel>().text);
+			Activity05PanelItem today = window.Find("Panel/Grid").GetChild(2).GetComponent<Activity05PanelItem>();
+			Assert.False(today.hookLogo.gameObject.activeSelf);
+
+			int had;
+			GameStart.Game.Account.Props.TryGetValue(6000001, out had);
+			GameStart.Press(today.gameObject);
+			Assert.True(RunUntil(() => today.hookLogo.gameObject.activeSelf), "today's prize is not shown as claimed");
+			Assert.Equal(had + 1, GameStart.Game.Account.Props[6000001]);
+			Assert.Equal(0, ProxyLandingPrize.Instance.IsLanding);
+			GameStart.Press(today.gameObject);
+			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
+			Assert.Equal(had + 1, GameStart.Game.Account.Props[6000001]);
+
+			GameStart.Press(window.Find("Panel/CloseBtn").gameObject);
+			Assert.True(RunUntil(() => HudManager.Instance.GetHud(HudType.Win05Landing) == null), "the login-days window is still shown");
+		}
+
+		[Fact]
+		public void TheStoryChaptersOpenAsFarAsTheAccountsClearedStagesLead()
+		{
+			// Opened as the mode list's story button does (GameModeManager; the main menu holds no such button).
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "the main menu is not shown");
+			HudManager.Instance.OpenHud(HudType.winPVEPlotTask, HudLoadType.Loader, true, false);
+			Transform window = HudManager.Instance.GetHud(HudType.winPVEPlotTask).transform;
+			Transform chapters = window.Find("Panel/Big/Grid");
+			Assert.True(RunUntil(() => chapters.childCount == 3 && !chapters.Find("51/Lock").gameObject.activeSelf), "the chapters are not listed");
+			Assert.True(chapters.Find("52/Lock").gameObject.activeSelf);
+			Assert.Equal(3, GameProData.Inst().pvePlotManager.GetDataById(1).star);
+
+			GameStart.Press(chapters.Find("51").gameObject);
+			Transform stages = window.Find("Panel/Small/Grid");
+			Assert.True(RunUntil(() => stages.Find("5102") != null && stages.Find("5101/Lock").gameObject.activeSelf == false), "the chapter's stages are not listed");
+			Assert.True(stages.Find("5102/Lock").gameObject.activeSelf);
+			Assert.Contains("Harbour", window.Find("Panel/Big/TitleLabel").GetComponent<UILabel>().text);
+			Assert.Equal("Win within 5 minutes([feef00]GoldX100[-])", window.Find("Panel/Small/ExTasks/1").GetComponent<UILabel>().text);
+			Assert.Equal("Lose no more than 2 lives([feef00]ExpX50[-])", window.Find("Panel/Small/ExTasks/2").GetComponent<UILabel>().text);
+			Assert.False(window.Find("Panel/Small/ExTasks/3").gameObject.activeSelf);
+
+			GameStart.Press(chapters.Find("52").gameObject);
+			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 100);
+			Assert.Equal(51, GameProData.Inst().pvePlotManager.curBigId);
+			GameStart.Press(window.Find("Panel/CloseBtn").gameObject);
+			Assert.True(RunUntil(() => HudManager.Instance.GetHud(HudType.winPVEPlotTask) == null), "the chapters are still shown");
+		}
+
+		[Fact]
+		public void AnEventPicturePopsUpOverTheMainMenuAndItsButtonOpensItsWindow()
+		{
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "the main menu is not shown");
+			GameStart.Game.PushEventPictures("http://" + GameStart.Http.Address + "/eventpic.png", "Task week", "winTaskPanel");
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinActivityPicsPop) != null), "the event picture does not pop up");
+			Transform pic = GameStart.Shown(HudType.WinActivityPicsPop).transform.Find("Pic0");
+			Assert.True(RunUntil(() => pic.localScale == Vector3.one), "the picture is not shown");
+			Assert.Equal("Task week", pic.Find("Title").GetComponent<UILabel>().text);
+			Assert.Equal(Vector3.zero, GameStart.Shown(HudType.WinActivityPicsPop).transform.Find("Pic1").localScale);
+
+			GameStart.Press(pic.Find("LinkBtn").gameObject);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.winTaskPanel) != null), "the linked window is not shown");
+			Assert.Null(GameStart.Shown(HudType.WinActivityPicsPop));
 			Return();
 		}
 	}
