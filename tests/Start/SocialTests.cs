@@ -239,14 +239,13 @@ namespace Tests.Start
 		public void TheAllChatWindowOpensTheChatOnThePlayerItIsGiven()
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
-			// As HudManager loads the all-chat window for GameRunningData.OpenChatWin(DatachatType.ChatMessageType).
-			GameObject hud = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Hud/winAllChat"));
-			hud.GetComponentInChildren<winAllChatManager>().OpenSubWin(DatachatType.ChatMessageType.Per, 100);
+			winAllChatManager.vPlayerId = 100;
+			GameRunningData.Instance.OpenChatWin(DatachatType.ChatMessageType.Per);
 			Assert.True(Until(delegate { return GameStart.Shown(HudType.WinNewChat) != null; }), "no chat window");
 			WinNewChat chat = (WinNewChat)GameStart.Shown(HudType.WinNewChat);
 			Assert.True(chat.transform.Find("Tabs/TabSingle").GetComponent<UIToggle>().value);
 			Assert.Equal(100, chat.chatInfoList.chatSingleManager.TargetId);
-			UnityEngine.Object.Destroy(hud);
+			HudManager.Instance.CloseHud(HudType.winAllChat);
 		}
 
 		[Fact]
