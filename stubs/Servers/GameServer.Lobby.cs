@@ -1,5 +1,5 @@
-// Stand-in for the game's TCP game server, the lobby's part: another player's profile (7667 -> 7668) from the players
-// the server knows besides the test account (those of the social part with no records yet), buying a portrait (7207 -> 7208, the portrait 7206 and the gold or
+// Stand-in for the game's TCP game server, the lobby's part: another player's profile (7667 -> 7668) from the other
+// accounts (OtherAccount.cs; those with no fights yet show no records), buying a portrait (7207 -> 7208, the portrait 7206 and the gold or
 // diamonds left, 7110 or 7108; refused when the price is not there), the country flag (7877 -> 7878: the first choice is free, each later
 // change costs diamonds), the gift codes (7451 -> 7452: a code the server holds gives its items once, any other is
 // refused), the activation code (7843 -> 7844: refused, since the check it stands in for stays in force) and the
@@ -27,29 +27,10 @@ namespace Servers
 		public float[] Sensitivity = new float[3];
 	}
 
-	// Another player the game server knows, with the records its profile shows.
-	public sealed class OtherPlayer
-	{
-		public int Id;
-		public string Name;
-		public int Level;
-		public int Vip;
-		public bool Online = true;
-		public int CountryId;
-		// PVP: head shots, kills, deaths, wins, fights, escapes; qualifying: rank, head shots, kills, deaths, wins, fights.
-		public int[] Pvp = new int[6];
-		public int[] Rank = new int[6];
-	}
-
 	public sealed partial class GameServer
 	{
 		// Diamonds a change of the country flag costs after the first choice.
 		public const int CountryChangePrice = 50;
-
-		public readonly List<OtherPlayer> OtherPlayers = new List<OtherPlayer>
-		{
-			new OtherPlayer { Id = 10002, Name = "Rival", Level = 7, CountryId = 2, Pvp = new[] { 9, 40, 16, 11, 20, 1 }, Rank = new[] { 3, 2, 8, 4, 3, 6 } },
-		};
 
 		// The portraits on sale: id -> currency (1 gold, 2 diamonds), price.
 		public readonly Dictionary<int, int[]> Portraits = new Dictionary<int, int[]>
@@ -96,10 +77,7 @@ namespace Servers
 		{
 			int me = frame.Int();
 			int id = frame.Int();
-			OtherPlayer p = OtherPlayers.Find(o => o.Id == id);
-			SocialPlayer s = p == null ? Account.Other(id) : null;
-			if (s != null)
-				p = new OtherPlayer { Id = s.Id, Name = s.Name, Level = s.Level, Vip = s.Vip, Online = s.Online };
+			OtherAccount p = Account.Other(id);
 			if (p == null)
 			{
 				Say("7667 player " + id + ": unknown");
@@ -136,12 +114,7 @@ namespace Servers
 			foreach (int[] e in Account.Equips)
 				serverId = System.Math.Max(serverId, e[0] + 1);
 			Account.Equips.Add(new[] { serverId, id });
-			// player, table id, durability, level, exp, finish time, time left (-1: for good), activated, server id, three
-			// item and three skill slots, skills open, sort time, sort value
-			FrameWriter portrait = new FrameWriter(7206).Int(me).Int(id).Int(100).Int(1).Int(0).Int(0).Int(-1).Int(1).Int(serverId);
-			for (int i = 0; i < 9; i++)
-				portrait.Int(0);
-			Send(stream, portrait);
+			Send(stream, EquipFrame(serverId, id));
 			if (price[0] == 1)
 			{
 				Account.Gold -= price[1];

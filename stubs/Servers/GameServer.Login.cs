@@ -29,14 +29,7 @@ namespace Servers
 		void SendEquipment(NetworkStream stream)
 		{
 			foreach (int[] equip in Account.Equips)
-			{
-				// player, table id, durability, level, exp, finish time, time left, activated, server id, three item and
-				// three skill slots, skills open, sort time, sort value
-				FrameWriter frame = new FrameWriter(7206).Int(Account.UserId).Int(equip[1]).Int(100).Int(1).Int(0).Int(0).Int(0).Int(1).Int(equip[0]);
-				for (int i = 0; i < 9; i++)
-					frame.Int(0);
-				Send(stream, frame);
-			}
+				Send(stream, EquipFrame(equip[0], equip[1]));
 			FrameWriter loadouts = new FrameWriter(7302).Int(Account.UserId);
 			foreach (int[] group in Account.Loadouts)
 				foreach (int serverId in group)

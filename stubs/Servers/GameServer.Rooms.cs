@@ -45,11 +45,8 @@ namespace Servers
 			public readonly List<RoomMember> Members = new List<RoomMember>();
 		}
 
-		// The other accounts: id and name.
-		static readonly object[][] Others =
-		{
-			new object[] { 20001, "Ann" }, new object[] { 20002, "Bob" }, new object[] { 20003, "Cid" }, new object[] { 20004, "Dan" },
-		};
+		// The other accounts that meet the player in rooms.
+		static readonly int[] Others = { 20001, 20002, 20003, 20004 };
 
 		const byte LobbyDone = 26, LoadMap = 28;
 
@@ -105,9 +102,9 @@ namespace Servers
 			return room;
 		}
 
-		static RoomMember Member(int other, byte host)
+		RoomMember Member(int other, byte host)
 		{
-			return new RoomMember { Id = (int)Others[other][0], Name = (string)Others[other][1], Host = host, Troops = (byte)(2 - other % 2) };
+			return new RoomMember { Id = Others[other], Name = Account.Other(Others[other]).Name, Host = host, Troops = (byte)(2 - other % 2) };
 		}
 
 		RoomMember Me(Room room)

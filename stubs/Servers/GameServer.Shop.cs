@@ -96,9 +96,7 @@ namespace Servers
 				Send(stream, new FrameWriter(7904).Int(Account.UserId).Int(g.Page).Int(g.ShopId).String(g.Choices));
 			foreach (KeyValuePair<int, int> c in Account.Coupons)
 			{
-				Send(stream, new FrameWriter(7206).Int(Account.UserId).Int(c.Value)
-					.Int(3600).Int(1).Int(0).Int(0).Int(86400).Int(1).Int(c.Key) // in effect for an hour; server id
-					.Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0));
+				Send(stream, EquipFrame(c.Key, c.Value, 3600, 86400)); // in effect for an hour
 			}
 			Say("sent the goods on sale (7806, 7904) and the coupons held (7206)");
 		}

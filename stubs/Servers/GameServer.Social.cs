@@ -19,19 +19,6 @@ using System.Net.Sockets;
 
 namespace Servers
 {
-	// Another player on the server, as the test account meets them in its friend lists and chat.
-	public sealed class SocialPlayer
-	{
-		public int Id;
-		public string Name;
-		public int Icon = 1;
-		public int Level;
-		public int Vip;
-		public bool Online = true;
-		public bool AcceptsFriends = true;
-		public bool AsksTester;
-	}
-
 	// A mail the server holds for the account; an attachment is an item id (1 is gold) and a count.
 	public sealed class Mail
 	{
@@ -64,13 +51,6 @@ namespace Servers
 			new Mail { Id = 6004, Sender = "System", Title = "Loudspeakers", Content = "Be heard by every player.", Item0Id = LoudspeakerId, Item0Count = 2 },
 		};
 
-		public readonly List<SocialPlayer> Others = new List<SocialPlayer>
-		{
-			new SocialPlayer { Id = 100, Name = "Customer Service", Level = 1, AcceptsFriends = false },
-			new SocialPlayer { Id = 10012, Name = "Alice", Level = 12, Vip = 1 },
-			new SocialPlayer { Id = 10013, Name = "Bob", Level = 8, AsksTester = true },
-			new SocialPlayer { Id = 10014, Name = "Carol", Level = 20, Online = false, AcceptsFriends = false },
-		};
 		// The customer-service player (ids 100 to 200) is every account's friend.
 		public readonly List<int> Friends = new List<int> { 100 };
 		public readonly List<int> Blacklist = new List<int>();
@@ -85,29 +65,24 @@ namespace Servers
 		// The other members of the account's guild and their jobs (TeamJobType numbers), and who asks to join it.
 		public readonly Dictionary<int, int> GuildMembers = new Dictionary<int, int>();
 		public readonly List<int> GuildJoinRequests = new List<int>();
-
-		public SocialPlayer Other(int id)
-		{
-			return Others.Find(delegate(SocialPlayer p) { return p.Id == id; });
-		}
 	}
 
 	public sealed partial class GameServer
 	{
 		// The players the test account may ask to be friends: not itself, not a friend, not blacklisted.
-		FrameWriter FriendCandidates(Predicate<SocialPlayer> match)
+		FrameWriter FriendCandidates(Predicate<OtherAccount> match)
 		{
-			List<SocialPlayer> found = Account.Others.FindAll(delegate(SocialPlayer p)
+			List<OtherAccount> found = Account.Others.FindAll(delegate(OtherAccount p)
 			{
 				return !Account.Friends.Contains(p.Id) && !Account.Blacklist.Contains(p.Id) && match(p);
 			});
 			FrameWriter answer = new FrameWriter(4124).Int(0).Int(found.Count);
-			foreach (SocialPlayer p in found)
+			foreach (OtherAccount p in found)
 				answer.Int(p.Id).Int(p.Icon).Int(p.Level).Int(p.Vip).Int(0).FixString(p.Name, 32);
 			return answer;
 		}
 
-		FrameWriter FriendData(SocialPlayer p)
+		FrameWriter FriendData(OtherAccount p)
 		{
 			return new FrameWriter(4002).Int(Account.UserId).Int(p.Id).Int(p.Icon).Int(p.Level).Int(0).Int(p.Online ? 1 : 0)
 				.FixString(p.Name, 32).Int(0).Int(p.Vip).Int(0).Int(0)
@@ -118,14 +93,14 @@ namespace Servers
 		[Answers(4123)]
 		void RecommendFriends(NetworkStream stream, FrameReader frame)
 		{
-			Send(stream, FriendCandidates(delegate(SocialPlayer p) { return true; }));
+			Send(stream, FriendCandidates(delegate(OtherAccount p) { return true; }));
 		}
 
 		// The friends, the blacklist and the players who ask to be friends, as the login completes.
 		[AtLogin]
 		void FriendsAtLogin(NetworkStream stream)
 		{
-			foreach (SocialPlayer p in Account.Others)
+			foreach (OtherAccount p in Account.Others)
 			{
 				if (Account.Friends.Contains(p.Id))
 					Send(stream, FriendData(p));
@@ -143,7 +118,7 @@ namespace Servers
 			frame.Int();
 			string text = frame.FixString(32);
 			Say("4131 search '" + text + "'");
-			Send(stream, FriendCandidates(delegate(SocialPlayer p)
+			Send(stream, FriendCandidates(delegate(OtherAccount p)
 			{
 				return p.Name.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0 || p.Id.ToString() == text;
 			}));
@@ -154,7 +129,7 @@ namespace Servers
 		{
 			frame.Int();
 			int id = frame.Int();
-			SocialPlayer p = Account.Other(id);
+			OtherAccount p = Account.Other(id);
 			int result = id == Account.UserId ? 1 : Account.Friends.Contains(id) ? 2 : Account.Blacklist.Contains(id) ? 3
 				: p == null || !p.AcceptsFriends ? 5 : Account.Friends.Count >= 100 ? 6 : 0;
 			string name = p != null ? p.Name : string.Empty;
@@ -172,7 +147,7 @@ namespace Servers
 		{
 			frame.Int();
 			int id = frame.Int();
-			SocialPlayer p = Account.Other(id);
+			OtherAccount p = Account.Other(id);
 			int result = p == null || !p.AsksTester ? 1 : Account.Friends.Contains(id) ? 2 : Account.Blacklist.Contains(id) ? 3
 				: Account.Friends.Count >= 100 ? 6 : 0;
 			Send(stream, new FrameWriter(4108).Int(Account.UserId).Int(result).Int(0).Int(id).FixString(p != null ? p.Name : string.Empty, 32));
@@ -188,7 +163,7 @@ namespace Servers
 		{
 			frame.Int();
 			int id = frame.Int();
-			SocialPlayer p = Account.Other(id);
+			OtherAccount p = Account.Other(id);
 			bool asked = p != null && p.AsksTester;
 			if (asked)
 				p.AsksTester = false;
@@ -209,7 +184,7 @@ namespace Servers
 		{
 			frame.Int();
 			int id = frame.Int();
-			SocialPlayer p = Account.Other(id);
+			OtherAccount p = Account.Other(id);
 			bool ok = p != null && !Account.Blacklist.Contains(id);
 			Send(stream, new FrameWriter(4116).Int(Account.UserId).Int(ok ? 0 : 1).Int(id));
 			if (!ok)
@@ -220,7 +195,7 @@ namespace Servers
 			Send(stream, BlackData(p));
 		}
 
-		FrameWriter BlackData(SocialPlayer p)
+		FrameWriter BlackData(OtherAccount p)
 		{
 			return new FrameWriter(4006).Int(Account.UserId).Int(p.Id).Int(p.Icon).Int(p.Level).Int(p.Online ? 1 : 0).Int(0)
 				.FixString(p.Name, 32).Int(0).Int(p.Vip).Int(0).Int(0);
@@ -254,7 +229,7 @@ namespace Servers
 		{
 			frame.Int();
 			int id = frame.Int();
-			SocialPlayer p = Account.Other(id);
+			OtherAccount p = Account.Other(id);
 			int result = p == null || !Account.Friends.Contains(id) || !p.Online ? 3 : 0;
 			Say("6121 invite " + id + ": " + result);
 			Send(stream, new FrameWriter(6122).Int(Account.UserId).Int(result));
@@ -277,7 +252,7 @@ namespace Servers
 			int target = frame.Int();
 			int type = frame.Int();
 			string text = frame.String();
-			SocialPlayer p = Account.Other(target);
+			OtherAccount p = Account.Other(target);
 			int error = Account.ChatMuted ? 1 : type == 1 && Account.GuildId == 0 ? 2 : type == 4 && p == null ? 3 : 0;
 			Say("7705 chat type " + type + " to " + target + ": '" + text + "' -> " + error);
 			Send(stream, new FrameWriter(7706).Int(Account.UserId).Int(error));
@@ -379,7 +354,7 @@ namespace Servers
 			Send(stream, GuildMember(Account.UserId, TeamCaptainJob, Account.Name, 1, Account.Level));
 			foreach (KeyValuePair<int, int> m in Account.GuildMembers)
 			{
-				SocialPlayer p = Account.Other(m.Key);
+				OtherAccount p = Account.Other(m.Key);
 				Send(stream, GuildMember(p.Id, m.Value, p.Name, p.Icon, p.Level));
 			}
 			foreach (int id in Account.GuildJoinRequests)
@@ -392,7 +367,7 @@ namespace Servers
 				.Int((int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds).FixString(name, 32).Int(0).Int(0).Int(0);
 		}
 
-		FrameWriter JoinRequest(SocialPlayer p)
+		FrameWriter JoinRequest(OtherAccount p)
 		{
 			return new FrameWriter(3022).Int(p.Id).Int(p.Icon).Int(p.Level).Int(p.Vip)
 				.Int((int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds).Int(p.Online ? 1 : 0).FixString(p.Name, 32);
@@ -423,7 +398,7 @@ namespace Servers
 			Account.GuildName = name;
 			Account.GuildIcon = icon;
 			// A player who accepts friends asks to join the new guild, as the server relays it.
-			SocialPlayer asker = Account.Others.Find(delegate(SocialPlayer p) { return p.AcceptsFriends && p.Id >= 10000; });
+			OtherAccount asker = Account.Others.Find(delegate(OtherAccount p) { return p.AcceptsFriends && p.Id >= 10000; });
 			if (asker != null)
 				Account.GuildJoinRequests.Add(asker.Id);
 			SendGuild(stream);
@@ -450,7 +425,7 @@ namespace Servers
 			frame.Int();
 			int id = frame.Int();
 			bool asked = Account.GuildJoinRequests.Remove(id);
-			SocialPlayer p = Account.Other(id);
+			OtherAccount p = Account.Other(id);
 			Send(stream, new FrameWriter(3204).Int(Account.UserId).Int(asked ? 0 : 1).Int(id).Int(Account.GuildId)
 				.FixString(p != null ? p.Name : string.Empty, 32).Int(p != null ? p.Level : 0).Int(p != null ? p.Vip : 0).Int(30));
 			if (!asked)
@@ -483,7 +458,7 @@ namespace Servers
 			if (!member)
 				return;
 			Account.GuildMembers[id] = job;
-			SocialPlayer p = Account.Other(id);
+			OtherAccount p = Account.Other(id);
 			Send(stream, GuildMember(id, job, p.Name, p.Icon, p.Level));
 		}
 
@@ -590,7 +565,7 @@ namespace Servers
 			string[] m = Account.ServiceMails[index];
 			int id = 6101 + index;
 			int time = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
-			SocialPlayer service = Account.Other(100);
+			OtherAccount service = Account.Other(100);
 			return new FrameWriter(7338).Int(Account.UserId).Int(id).Int(Account.ServiceMailsRead.Contains(id) ? 1 : 0).Int(int.Parse(m[0]))
 				.FixString(m[1], 128).FixString(Account.Name, 32).FixString(m[2], 256).Int(time).Int(service.Id).FixString(service.Name, 32)
 				.FixString("Thank you, we are looking into \"" + m[1] + "\".", 256).Int(time);

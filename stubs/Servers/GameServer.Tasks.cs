@@ -152,21 +152,6 @@ namespace Servers
 			Send(stream, new FrameWriter(7464).Int(userId).Int(0).Int(0));
 		}
 
-		sealed class RankPlayer
-		{
-			public int Id, Level, Country;
-			public string Name;
-			public Dictionary<int, int[]> Records;
-		}
-
-		// The server's other players and their weekly records by match type: kills, deaths, head shots.
-		readonly RankPlayer[] m_RankPlayers =
-		{
-			new RankPlayer { Id = 10002, Name = "Alpha", Level = 12, Country = 1, Records = new Dictionary<int, int[]> { { 201, new[] { 30, 10, 9 } }, { 601, new[] { 12, 4, 1 } } } },
-			new RankPlayer { Id = 10003, Name = "Bravo", Level = 8, Country = 2, Records = new Dictionary<int, int[]> { { 201, new[] { 4, 1, 3 } } } },
-			new RankPlayer { Id = 10004, Name = "Charlie", Level = 5, Country = 1, Records = new Dictionary<int, int[]> { { 201, new[] { 15, 15, 0 } } } },
-		};
-
 		// The score of a record: kills (3), kills per death in hundredths (2) or head shots (4).
 		static int RankScore(int[] record, int scoreType)
 		{
@@ -181,10 +166,10 @@ namespace Servers
 			int userId = frame.Int();
 			int matchType = frame.Int();
 			int scoreType = frame.Int();
-			List<RankPlayer> players = new List<RankPlayer>(m_RankPlayers);
-			players.Add(new RankPlayer { Id = Account.UserId, Name = Account.Name, Level = Account.Level, Records = Account.WeekRecords });
+			List<OtherAccount> players = new List<OtherAccount>(Account.Others);
+			players.Add(new OtherAccount { Id = Account.UserId, Name = Account.Name, Level = Account.Level, Records = Account.WeekRecords });
 			players.RemoveAll(p => !p.Records.ContainsKey(matchType));
-			players.Sort(delegate(RankPlayer a, RankPlayer b)
+			players.Sort(delegate(OtherAccount a, OtherAccount b)
 			{
 				int byScore = RankScore(b.Records[matchType], scoreType).CompareTo(RankScore(a.Records[matchType], scoreType));
 				return byScore != 0 ? byScore : a.Id.CompareTo(b.Id);
@@ -193,10 +178,10 @@ namespace Servers
 			int score = rank > 0 ? RankScore(players[rank - 1].Records[matchType], scoreType) : 0;
 			FrameWriter list = new FrameWriter(11002).Int(userId).Int(matchType).Int(scoreType).Int(rank).Int(players.Count).Int(score)
 				.Short((short)players.Count);
-			foreach (RankPlayer p in players)
+			foreach (OtherAccount p in players)
 			{
 				list.Int(p.Id).FixString(p.Name, 32).Int(1).Byte((byte)p.Level).Byte(1).Byte(0).Byte(0)
-					.Int(RankScore(p.Records[matchType], scoreType)).Int(p.Country).Int(0);
+					.Int(RankScore(p.Records[matchType], scoreType)).Int(p.CountryId).Int(0);
 			}
 			Say("11001 week rank list of match " + matchType + " by score " + scoreType + ": " + players.Count + " players, the asker " + rank);
 			Send(stream, list);
@@ -219,9 +204,9 @@ namespace Servers
 		{
 			int userId = frame.Int();
 			int scoreType = frame.Int();
-			List<RankPlayer> players = new List<RankPlayer>(m_RankPlayers);
-			players.Add(new RankPlayer { Id = Account.UserId, Name = Account.Name, Level = Account.Level, Records = Account.WeekRecords });
-			players.Sort(delegate(RankPlayer a, RankPlayer b)
+			List<OtherAccount> players = Account.Others.FindAll(p => p.Records.Count > 0);
+			players.Add(new OtherAccount { Id = Account.UserId, Name = Account.Name, Level = Account.Level, Records = Account.WeekRecords });
+			players.Sort(delegate(OtherAccount a, OtherAccount b)
 			{
 				int byScore = RankScore(AllRecords(b.Records), scoreType).CompareTo(RankScore(AllRecords(a.Records), scoreType));
 				return byScore != 0 ? byScore : a.Id.CompareTo(b.Id);
@@ -230,10 +215,10 @@ namespace Servers
 			int code = scoreType == 4 ? 2 : scoreType == 2 ? 3 : 1;
 			FrameWriter list = new FrameWriter(11006).Int(userId).Int(code).Int(rank).Int(players.Count)
 				.Int(RankScore(AllRecords(Account.WeekRecords), scoreType)).Short((short)players.Count);
-			foreach (RankPlayer p in players)
+			foreach (OtherAccount p in players)
 			{
 				list.Int(p.Id).Int(1).Byte((byte)p.Level).Byte(0).Byte(0).Int(0).Int(RankScore(AllRecords(p.Records), scoreType))
-					.FixString(p.Name, 32).Int(p.Country).Int(0);
+					.FixString(p.Name, 32).Int(p.CountryId).Int(0);
 			}
 			Say("11005 arena rank list by score " + scoreType + ": " + players.Count + " players, the asker " + rank);
 			Send(stream, list);

@@ -128,11 +128,11 @@ namespace Servers
 				.Int(StrikeStoneII).Int(error == 0 ? count : 0));
 		}
 
-		FrameWriter EquipFrame(int serverId, int xmlId)
+		FrameWriter EquipFrame(int serverId, int xmlId, int durability = 100, int timeLeft = -1)
 		{
 			return new FrameWriter(7206).Int(Account.UserId).Int(xmlId)
-				.Int(100).Int(1).Int(0)     // durability, level, experience
-				.Int(0).Int(-1).Int(1)      // finish time, time left (-1 for ever), activated
+				.Int(durability).Int(1).Int(0) // durability, level, experience
+				.Int(0).Int(timeLeft).Int(1)   // finish time, time left (-1 for ever, 0 run out), activated
 				.Int(serverId)
 				.Int(0).Int(0).Int(0)       // item slots
 				.Int(0).Int(0).Int(0)       // skill slots

@@ -125,7 +125,7 @@ namespace Tests.Start
 		[Fact]
 		public void AnotherPlayersProfileShowsTheServersRecordsAndAsksThemAsAFriend()
 		{
-			OtherPlayer rival = GameStart.Game.OtherPlayers[0];
+			OtherAccount rival = GameStart.Game.Account.Other(10002);
 			// As the rank list's operations open it: the window, then the request.
 			UIManager.GetInstance().ShowWindow(HudType.OtherPlayerInfo);
 			new NetSendGetOtherPlayerDataForRankList(rival.Id);
@@ -141,7 +141,7 @@ namespace Tests.Start
 			Assert.True(Until(() => GameStart.Shown(HudType.OtherPlayerInfo) == null), "the profile stays open");
 
 			// A player of the friend lists, who has fought no fight yet.
-			SocialPlayer friend = GameStart.Game.Account.Others[1];
+			OtherAccount friend = GameStart.Game.Account.Others[1];
 			UIManager.GetInstance().ShowWindow(HudType.OtherPlayerInfo);
 			new NetSendGetOtherPlayerDataForRankList(friend.Id);
 			profile = Opened(HudType.OtherPlayerInfo);
@@ -351,9 +351,9 @@ namespace Tests.Start
 				string chinese = LanguageManager.GetText(LanguageKey.WINFRIEND_OTHER_FRIEND);
 				Assert.NotEqual(english, chinese);
 				UIManager.GetInstance().ShowWindow(HudType.OtherPlayerInfo);
-				new NetSendGetOtherPlayerDataForRankList(GameStart.Game.OtherPlayers[0].Id);
+				new NetSendGetOtherPlayerDataForRankList(GameStart.Game.Account.Other(10002).Id);
 				UIBaseWindow profile = Opened(HudType.OtherPlayerInfo);
-				Assert.True(Until(() => Text(profile, "Root/PlayerID") == string.Format(chinese, GameStart.Game.OtherPlayers[0].Id)), "id: " + Text(profile, "Root/PlayerID"));
+				Assert.True(Until(() => Text(profile, "Root/PlayerID") == string.Format(chinese, GameStart.Game.Account.Other(10002).Id)), "id: " + Text(profile, "Root/PlayerID"));
 				UIManager.GetInstance().HideWindow(HudType.OtherPlayerInfo);
 			}
 			finally

@@ -155,7 +155,7 @@ namespace Tests.Start
 			Tap(CreateRoom + "Buttons/btnFastJoin");
 			Assert.True(Until(MapLoaded, 8000), "the map level is not loaded: " + Application.loadedLevelName);
 			MatchVsTeamPanel[] sides = GameStart.Shown(HudType.WinMatch).GetComponentsInChildren<MatchVsTeamPanel>();
-			Assert.Equal(new[] { GameStart.Game.Account.Name, "Bob" }, Array.ConvertAll(sides, p => p.GetComponentInChildren<PlayerItemByRoom>().Data.name.TrimEnd('\0')));
+			Assert.Equal(new[] { GameStart.Game.Account.Name, "Ben" }, Array.ConvertAll(sides, p => p.GetComponentInChildren<PlayerItemByRoom>().Data.name.TrimEnd('\0')));
 			Assert.Equal(GameStart.Game.Account.RoomId.ToString(), PhotonNetwork.room.name);
 			BackFromTheFight();
 		}
