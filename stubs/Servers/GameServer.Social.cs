@@ -6,28 +6,19 @@
 // blacklist 4006), one who takes no friends. Chat: a line 7705 is answered 7706 (0, or 1 while the account is muted,
 // 2 for a guild line outside a guild) and comes back to the channel as 7708; a private line to an online friend is
 // answered by that friend, who says it back. Mail: the account's mails come at login (7324); read 7319 -> 7320,
-// claim one 7325 -> 7326 or all 7329 -> 7330, the gold of an attachment then comes as 7110 and an item's new count in
+// claim one 7325 -> 7326 or all 7329 -> 7330; a customer-service mail 7331 -> 7332 and the mail with customer
+// service's answer 7338 (also at login), read 7333 -> 7334; the gold of an attachment then comes as 7110 and an item's new count in
 // the bag as 7222. Guild: create 3101 -> 3102 with the guild's data 3004 and its member 3044 (also at login), leave
-// 3303 -> 3304 and 3006.
+// 3303 -> 3304 and 3006; the statement 3121 -> 3122, the icon 3123 -> 3124 and the name 3129 -> 3130, each followed by
+// the guild's data 3004; a player asks to join a new guild (3022), accepted 3203 -> 3204, 3024 and the member 3044 or
+// refused 3205 -> 3206 and 3024; a member appointed 3305 -> 3306 and 3044. Loudspeaker: a line 7693 takes a loudspeaker from the bag (7222) and 7697 takes diamonds
+// (7108); each is answered 7694/7698 and the line goes out to every player as 7696/7700.
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
 
 namespace Servers
 {
-	// Another player on the server, as the test account meets them in its friend lists and chat.
-	public sealed class SocialPlayer
-	{
-		public int Id;
-		public string Name;
-		public int Icon = 1;
-		public int Level;
-		public int Vip;
-		public bool Online = true;
-		public bool AcceptsFriends = true;
-		public bool AsksTester;
-	}
-
 	// A mail the server holds for the account; an attachment is an item id (1 is gold) and a count.
 	public sealed class Mail
 	{
@@ -44,20 +35,22 @@ namespace Servers
 
 	public sealed partial class Account
 	{
+		// The loudspeaker item (AllChatStatic.HornItemId) and a diamond line's price (AllChatStatic.HornChatCostDiamond).
+		public const int LoudspeakerId = 8010101;
+		public const int LoudspeakerDiamonds = 10;
+
+		// The customer-service mails the account wrote: type, title, text; customer service answers each.
+		public readonly List<string[]> ServiceMails = new List<string[]>();
+		public readonly List<int> ServiceMailsRead = new List<int>();
+
 		public readonly List<Mail> Mails = new List<Mail>
 		{
 			new Mail { Id = 6001, Sender = "System", Title = "Welcome", Content = "Welcome to the game. Here is some gold.", Item0Id = 1, Item0Count = 500 },
-			new Mail { Id = 6002, Sender = "System", Title = "Supplies", Content = "Two exp cards for your start.", Item0Id = 8000001, Item0Count = 2 },
+			new Mail { Id = 6002, Sender = "System", Title = "Supplies", Content = "Two medals for your start.", Item0Id = 6001, Item0Count = 2 },
 			new Mail { Id = 6003, Sender = "System", Title = "News", Content = "The new season has begun." },
+			new Mail { Id = 6004, Sender = "System", Title = "Loudspeakers", Content = "Be heard by every player.", Item0Id = LoudspeakerId, Item0Count = 2 },
 		};
 
-		public readonly List<SocialPlayer> Others = new List<SocialPlayer>
-		{
-			new SocialPlayer { Id = 100, Name = "Customer Service", Level = 1, AcceptsFriends = false },
-			new SocialPlayer { Id = 10012, Name = "Alice", Level = 12, Vip = 1 },
-			new SocialPlayer { Id = 10013, Name = "Bob", Level = 8, AsksTester = true },
-			new SocialPlayer { Id = 10014, Name = "Carol", Level = 20, Online = false, AcceptsFriends = false },
-		};
 		// The customer-service player (ids 100 to 200) is every account's friend.
 		public readonly List<int> Friends = new List<int> { 100 };
 		public readonly List<int> Blacklist = new List<int>();
@@ -68,29 +61,28 @@ namespace Servers
 		public int GuildId;
 		public string GuildName = string.Empty;
 		public int GuildIcon;
-
-		public SocialPlayer Other(int id)
-		{
-			return Others.Find(delegate(SocialPlayer p) { return p.Id == id; });
-		}
+		public string GuildStatement = string.Empty;
+		// The other members of the account's guild and their jobs (TeamJobType numbers), and who asks to join it.
+		public readonly Dictionary<int, int> GuildMembers = new Dictionary<int, int>();
+		public readonly List<int> GuildJoinRequests = new List<int>();
 	}
 
 	public sealed partial class GameServer
 	{
 		// The players the test account may ask to be friends: not itself, not a friend, not blacklisted.
-		FrameWriter FriendCandidates(Predicate<SocialPlayer> match)
+		FrameWriter FriendCandidates(Predicate<OtherAccount> match)
 		{
-			List<SocialPlayer> found = Account.Others.FindAll(delegate(SocialPlayer p)
+			List<OtherAccount> found = Account.Others.FindAll(delegate(OtherAccount p)
 			{
 				return !Account.Friends.Contains(p.Id) && !Account.Blacklist.Contains(p.Id) && match(p);
 			});
 			FrameWriter answer = new FrameWriter(4124).Int(0).Int(found.Count);
-			foreach (SocialPlayer p in found)
+			foreach (OtherAccount p in found)
 				answer.Int(p.Id).Int(p.Icon).Int(p.Level).Int(p.Vip).Int(0).FixString(p.Name, 32);
 			return answer;
 		}
 
-		FrameWriter FriendData(SocialPlayer p)
+		FrameWriter FriendData(OtherAccount p)
 		{
 			return new FrameWriter(4002).Int(Account.UserId).Int(p.Id).Int(p.Icon).Int(p.Level).Int(0).Int(p.Online ? 1 : 0)
 				.FixString(p.Name, 32).Int(0).Int(p.Vip).Int(0).Int(0)
@@ -101,14 +93,14 @@ namespace Servers
 		[Answers(4123)]
 		void RecommendFriends(NetworkStream stream, FrameReader frame)
 		{
-			Send(stream, FriendCandidates(delegate(SocialPlayer p) { return true; }));
+			Send(stream, FriendCandidates(delegate(OtherAccount p) { return true; }));
 		}
 
 		// The friends, the blacklist and the players who ask to be friends, as the login completes.
 		[AtLogin]
 		void FriendsAtLogin(NetworkStream stream)
 		{
-			foreach (SocialPlayer p in Account.Others)
+			foreach (OtherAccount p in Account.Others)
 			{
 				if (Account.Friends.Contains(p.Id))
 					Send(stream, FriendData(p));
@@ -126,7 +118,7 @@ namespace Servers
 			frame.Int();
 			string text = frame.FixString(32);
 			Say("4131 search '" + text + "'");
-			Send(stream, FriendCandidates(delegate(SocialPlayer p)
+			Send(stream, FriendCandidates(delegate(OtherAccount p)
 			{
 				return p.Name.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0 || p.Id.ToString() == text;
 			}));
@@ -137,7 +129,7 @@ namespace Servers
 		{
 			frame.Int();
 			int id = frame.Int();
-			SocialPlayer p = Account.Other(id);
+			OtherAccount p = Account.Other(id);
 			int result = id == Account.UserId ? 1 : Account.Friends.Contains(id) ? 2 : Account.Blacklist.Contains(id) ? 3
 				: p == null || !p.AcceptsFriends ? 5 : Account.Friends.Count >= 100 ? 6 : 0;
 			string name = p != null ? p.Name : string.Empty;
@@ -155,7 +147,7 @@ namespace Servers
 		{
 			frame.Int();
 			int id = frame.Int();
-			SocialPlayer p = Account.Other(id);
+			OtherAccount p = Account.Other(id);
 			int result = p == null || !p.AsksTester ? 1 : Account.Friends.Contains(id) ? 2 : Account.Blacklist.Contains(id) ? 3
 				: Account.Friends.Count >= 100 ? 6 : 0;
 			Send(stream, new FrameWriter(4108).Int(Account.UserId).Int(result).Int(0).Int(id).FixString(p != null ? p.Name : string.Empty, 32));
@@ -171,7 +163,7 @@ namespace Servers
 		{
 			frame.Int();
 			int id = frame.Int();
-			SocialPlayer p = Account.Other(id);
+			OtherAccount p = Account.Other(id);
 			bool asked = p != null && p.AsksTester;
 			if (asked)
 				p.AsksTester = false;
@@ -192,7 +184,7 @@ namespace Servers
 		{
 			frame.Int();
 			int id = frame.Int();
-			SocialPlayer p = Account.Other(id);
+			OtherAccount p = Account.Other(id);
 			bool ok = p != null && !Account.Blacklist.Contains(id);
 			Send(stream, new FrameWriter(4116).Int(Account.UserId).Int(ok ? 0 : 1).Int(id));
 			if (!ok)
@@ -203,7 +195,7 @@ namespace Servers
 			Send(stream, BlackData(p));
 		}
 
-		FrameWriter BlackData(SocialPlayer p)
+		FrameWriter BlackData(OtherAccount p)
 		{
 			return new FrameWriter(4006).Int(Account.UserId).Int(p.Id).Int(p.Icon).Int(p.Level).Int(p.Online ? 1 : 0).Int(0)
 				.FixString(p.Name, 32).Int(0).Int(p.Vip).Int(0).Int(0);
@@ -237,7 +229,7 @@ namespace Servers
 		{
 			frame.Int();
 			int id = frame.Int();
-			SocialPlayer p = Account.Other(id);
+			OtherAccount p = Account.Other(id);
 			int result = p == null || !Account.Friends.Contains(id) || !p.Online ? 3 : 0;
 			Say("6121 invite " + id + ": " + result);
 			Send(stream, new FrameWriter(6122).Int(Account.UserId).Int(result));
@@ -260,7 +252,7 @@ namespace Servers
 			int target = frame.Int();
 			int type = frame.Int();
 			string text = frame.String();
-			SocialPlayer p = Account.Other(target);
+			OtherAccount p = Account.Other(target);
 			int error = Account.ChatMuted ? 1 : type == 1 && Account.GuildId == 0 ? 2 : type == 4 && p == null ? 3 : 0;
 			Say("7705 chat type " + type + " to " + target + ": '" + text + "' -> " + error);
 			Send(stream, new FrameWriter(7706).Int(Account.UserId).Int(error));
@@ -358,11 +350,27 @@ namespace Servers
 
 		void SendGuild(NetworkStream stream)
 		{
-			Send(stream, new FrameWriter(3004).Int(Account.UserId).Int(Account.GuildId).Int(Account.GuildIcon).Int(1).Int(0).Int(100)
-				.Int(1).Int(30).FixString(Account.GuildName, 32).FixString(Account.Name, 32).Int(0).Int(0).Int(0)
-				.FixString(string.Empty, 64).Int(100));
-			Send(stream, new FrameWriter(3044).Int(Account.UserId).Int((int)TeamCaptainJob).Int(0).Int(0).Int(1).Int(Account.Level).Int(0)
-				.Int(1).Int((int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds).FixString(Account.Name, 32).Int(0).Int(0).Int(0));
+			SendGuildData(stream);
+			Send(stream, GuildMember(Account.UserId, TeamCaptainJob, Account.Name, 1, Account.Level));
+			foreach (KeyValuePair<int, int> m in Account.GuildMembers)
+			{
+				OtherAccount p = Account.Other(m.Key);
+				Send(stream, GuildMember(p.Id, m.Value, p.Name, p.Icon, p.Level));
+			}
+			foreach (int id in Account.GuildJoinRequests)
+				Send(stream, JoinRequest(Account.Other(id)));
+		}
+
+		FrameWriter GuildMember(int id, int job, string name, int icon, int level)
+		{
+			return new FrameWriter(3044).Int(id).Int(job).Int(0).Int(0).Int(icon).Int(level).Int(0).Int(1)
+				.Int((int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds).FixString(name, 32).Int(0).Int(0).Int(0);
+		}
+
+		FrameWriter JoinRequest(OtherAccount p)
+		{
+			return new FrameWriter(3022).Int(p.Id).Int(p.Icon).Int(p.Level).Int(p.Vip)
+				.Int((int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds).Int(p.Online ? 1 : 0).FixString(p.Name, 32);
 		}
 
 		// The job of a guild's captain, as TeamJobType numbers it.
@@ -389,6 +397,10 @@ namespace Servers
 			Account.GuildId = 6001;
 			Account.GuildName = name;
 			Account.GuildIcon = icon;
+			// A player who accepts friends asks to join the new guild, as the server relays it.
+			OtherAccount asker = Account.Others.Find(delegate(OtherAccount p) { return p.AcceptsFriends && p.Id >= 10000; });
+			if (asker != null)
+				Account.GuildJoinRequests.Add(asker.Id);
 			SendGuild(stream);
 		}
 
@@ -402,6 +414,195 @@ namespace Servers
 			Send(stream, new FrameWriter(3006).Int(Account.UserId).Int(Account.GuildId));
 			Account.GuildId = 0;
 			Account.GuildName = string.Empty;
+			Account.GuildStatement = string.Empty;
+			Account.GuildMembers.Clear();
+			Account.GuildJoinRequests.Clear();
+		}
+
+		[Answers(3203)]
+		void AgreeGuildJoin(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int id = frame.Int();
+			bool asked = Account.GuildJoinRequests.Remove(id);
+			OtherAccount p = Account.Other(id);
+			Send(stream, new FrameWriter(3204).Int(Account.UserId).Int(asked ? 0 : 1).Int(id).Int(Account.GuildId)
+				.FixString(p != null ? p.Name : string.Empty, 32).Int(p != null ? p.Level : 0).Int(p != null ? p.Vip : 0).Int(30));
+			if (!asked)
+				return;
+			Account.GuildMembers[id] = 0;
+			Send(stream, new FrameWriter(3024).Int(id));
+			Send(stream, GuildMember(id, 0, p.Name, p.Icon, p.Level));
+		}
+
+		[Answers(3205)]
+		void RejectGuildJoin(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int id = frame.Int();
+			bool asked = Account.GuildJoinRequests.Remove(id);
+			Send(stream, new FrameWriter(3206).Int(Account.UserId).Int(asked ? 0 : 1).Int(Account.GuildId).Int(id));
+			if (asked)
+				Send(stream, new FrameWriter(3024).Int(id));
+		}
+
+		[Answers(3305)]
+		void AppointGuildMember(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int id = frame.Int();
+			int job = frame.Int();
+			bool member = Account.GuildMembers.ContainsKey(id);
+			Say("3305 appoint " + id + " as " + job + ": " + member);
+			Send(stream, new FrameWriter(3306).Int(Account.UserId).Int(member ? 0 : 1).Int(id).Int(job));
+			if (!member)
+				return;
+			Account.GuildMembers[id] = job;
+			OtherAccount p = Account.Other(id);
+			Send(stream, GuildMember(id, job, p.Name, p.Icon, p.Level));
+		}
+
+		// Sends the guild's data again after a setting changed it, as the server does.
+		void SendGuildData(NetworkStream stream)
+		{
+			Send(stream, new FrameWriter(3004).Int(Account.UserId).Int(Account.GuildId).Int(Account.GuildIcon).Int(1).Int(0).Int(100)
+				.Int(1).Int(30).FixString(Account.GuildName, 32).FixString(Account.Name, 32).Int(0).Int(0).Int(0)
+				.FixString(Account.GuildStatement, 64).Int(100));
+		}
+
+		[Answers(3121)]
+		void GuildStatement(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			string statement = frame.FixString(64);
+			int state = Account.GuildId == 0 ? 1 : 0;
+			Say("3121 guild statement '" + statement + "': " + state);
+			Send(stream, new FrameWriter(3122).Int(Account.UserId).Int(state).FixString(statement, 64));
+			if (state != 0)
+				return;
+			Account.GuildStatement = statement;
+			SendGuildData(stream);
+		}
+
+		[Answers(3123)]
+		void GuildIcon(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int icon = frame.Int();
+			int state = Account.GuildId == 0 ? 1 : 0;
+			Send(stream, new FrameWriter(3124).Int(Account.UserId).Int(state).Int(icon));
+			if (state != 0)
+				return;
+			Account.GuildIcon = icon;
+			SendGuildData(stream);
+		}
+
+		[Answers(3129)]
+		void GuildRename(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			string name = frame.String();
+			int state = Account.GuildId == 0 ? 1 : name.Length == 0 ? 2 : 0;
+			Send(stream, new FrameWriter(3130).Int(Account.UserId).Int(state));
+			if (state != 0)
+				return;
+			Account.GuildName = name;
+			SendGuildData(stream);
+		}
+
+		// The account reaches the level, as the server tells the client when it levels up (7492); a test's call.
+		public void LevelUp(int level)
+		{
+			int change = level - Account.Level;
+			Account.Level = level;
+			Push(new FrameWriter(7492).Int(Account.UserId).Int(0).Int(level).Int(0).Int(change));
+		}
+
+		FrameWriter LoudspeakerLine(ushort id, string text)
+		{
+			int length = System.Text.Encoding.UTF8.GetByteCount(text);
+			return new FrameWriter(id).Int(Account.UserId).Int(Account.Level).Int(0).Int(0).FixString(Account.Name, 32)
+				.UShort((ushort)length).FixString(text, length);
+		}
+
+		[Answers(7693)]
+		void Loudspeaker(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			string text = frame.String();
+			int count;
+			Account.Props.TryGetValue(Account.LoudspeakerId, out count);
+			Say("7693 loudspeaker '" + text + "', " + count + " in the bag");
+			if (count <= 0)
+			{
+				Send(stream, new FrameWriter(7694).Int(Account.UserId).Int(1));
+				return;
+			}
+			Account.Props[Account.LoudspeakerId] = count - 1;
+			Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(Account.LoudspeakerId).Int(count - 1));
+			Send(stream, new FrameWriter(7694).Int(Account.UserId).Int(0));
+			Send(stream, LoudspeakerLine(7696, text));
+		}
+
+		[Answers(7697)]
+		void LoudspeakerForDiamonds(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			string text = frame.String();
+			if (Account.Diamonds < Account.LoudspeakerDiamonds)
+			{
+				Send(stream, new FrameWriter(7698).Int(Account.UserId).Int(1));
+				return;
+			}
+			Account.Diamonds -= Account.LoudspeakerDiamonds;
+			Send(stream, new FrameWriter(7108).Int(Account.UserId).Int(Account.Diamonds).Int(0));
+			Send(stream, new FrameWriter(7698).Int(Account.UserId).Int(0));
+			Send(stream, LoudspeakerLine(7700, text));
+		}
+
+		FrameWriter ServiceMail(int index)
+		{
+			string[] m = Account.ServiceMails[index];
+			int id = 6101 + index;
+			int time = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
+			OtherAccount service = Account.Other(100);
+			return new FrameWriter(7338).Int(Account.UserId).Int(id).Int(Account.ServiceMailsRead.Contains(id) ? 1 : 0).Int(int.Parse(m[0]))
+				.FixString(m[1], 128).FixString(Account.Name, 32).FixString(m[2], 256).Int(time).Int(service.Id).FixString(service.Name, 32)
+				.FixString("Thank you, we are looking into \"" + m[1] + "\".", 256).Int(time);
+		}
+
+		[AtLogin]
+		void ServiceMailsAtLogin(NetworkStream stream)
+		{
+			for (int i = 0; i < Account.ServiceMails.Count; i++)
+				Send(stream, ServiceMail(i));
+		}
+
+		[Answers(7331)]
+		void WriteServiceMail(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int type = frame.Int();
+			string title = frame.FixString(128);
+			string text = frame.FixString(256);
+			int error = Account.ServiceMails.Count >= 5 ? 1 : 0;
+			Say("7331 customer-service mail '" + title + "': " + error);
+			Send(stream, new FrameWriter(7332).Int(Account.UserId).Int(error));
+			if (error != 0)
+				return;
+			Account.ServiceMails.Add(new[] { type.ToString(), title, text });
+			Send(stream, ServiceMail(Account.ServiceMails.Count - 1));
+		}
+
+		[Answers(7333)]
+		void ReadServiceMail(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int id = frame.Int();
+			bool known = id > 6100 && id <= 6100 + Account.ServiceMails.Count;
+			if (known && !Account.ServiceMailsRead.Contains(id))
+				Account.ServiceMailsRead.Add(id);
+			Send(stream, new FrameWriter(7334).Int(Account.UserId).Int(id).Int(known ? 0 : 1));
 		}
 	}
 }

@@ -7,7 +7,11 @@
 // to it. A VIP activation is refused below
 // VIP level 1 and bought with diamonds from it on. The black market's quiz refuses a wrong answer and keeps the right
 // one, whose reward is claimed once; its offer is bought with diamonds. A turn of the capsule machine spends a token
-// for a prize drawn by the server; without tokens it offers the shop.
+// for a prize drawn by the server; without tokens it offers the shop. The top bar's gold opens the coin exchange: an
+// offer gives its gold and item for diamonds and is refused with too few (the dialog offers a recharge). The main menu's
+// month card button (shown by the server's switch) lists the cards with their prices; a card bought through the recharge
+// window (paid on the test's call) shows its time left. The luck draw's armory pool spins to one of its prizes for gold
+// and is refused without the gold.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -250,7 +254,7 @@ namespace Tests.Start
 			Assert.True(RunUntil(() => GameStart.Shown(HudType.winRecharge) != null), "no recharge window");
 			winRecharge recharge = (winRecharge)GameStart.Shown(HudType.winRecharge);
 			RechargeItem[] packs = recharge.GetComponentsInChildren<RechargeItem>();
-			Assert.Equal(new[] { "x60", "x300" }, Array.ConvertAll(packs, p => p.DiamondLabel.text));
+			Assert.Equal(new[] { "x60", "x300" }, Array.ConvertAll(Array.FindAll(packs, p => p.DiamondLabel.gameObject.activeSelf), p => p.DiamondLabel.text));
 			Assert.True(RunUntil(() => packs[1].ExchangeButton.GetComponent<UIEventListener>() != null), "the packs did not start");
 			int diamonds = GameStart.Game.Account.Diamonds;
 
@@ -351,6 +355,136 @@ namespace Tests.Start
 			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
 			GameStart.Press(((TipSelectionDialog)dialog.win).CloseBtn);
 			Return();
+		}
+
+		[Fact]
+		public void TheTopBarsGoldExchangeGivesGoldAndAnItemForDiamondsAndRefusesWithTooFew()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			MenuButton("Root");
+			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/Gold").gameObject);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinESExchange) != null), "no exchange window");
+			WinESExchange exchange = (WinESExchange)GameStart.Shown(HudType.WinESExchange);
+			ESExchangeItem offer = Array.Find(exchange.GetComponentsInChildren<ESExchangeItem>(), e => e.GetData().id == 8501);
+			Assert.Equal("10", offer.diamondlbl.text);
+			TipSystem.Elem dialog = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DialogBox);
+			UILabel text = ((TipSelectionDialog)dialog.win).label;
+
+			// 15 diamonds: 10 go, 1000 gold and an Exp Card come.
+			GameStart.Game.Account.Diamonds = 15;
+			int gold = GameStart.Game.Account.Gold;
+			int cards = Held(8000001);
+			GameStart.Press(offer.btnBuy);
+			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
+			GameStart.Press(((TipSelectionDialog)dialog.win).CallbackBtn);
+			Assert.True(RunUntil(() => Held(8000001) == cards + 1), "the item is not in the bag");
+			Assert.Equal(5, GameProData.Inst().player.me.gameIngot);
+			Assert.Equal(gold + 1000, GameProData.Inst().player.me.gameGold);
+			UILabel goldLabel = GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/Gold/Label").GetComponent<UILabel>();
+			Assert.True(RunUntil(() => goldLabel.text == (gold + 1000).ToString()), "the top bar shows " + goldLabel.text + " gold");
+
+			// 5 diamonds: the server refuses, the dialog offers a recharge, nothing changes.
+			GameStart.Game.Account.Diamonds = 5;
+			gold = GameStart.Game.Account.Gold;
+			GameStart.Press(offer.btnBuy);
+			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
+			Assert.Contains("10 diamonds", text.text);
+			GameStart.Press(((TipSelectionDialog)dialog.win).CallbackBtn);
+			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy && text.text == LanguageManager.GetText(LanguageKey.WINGUILD_CREATE_LESS_DIA)), "no recharge offer");
+			GameStart.Press(((TipSelectionDialog)dialog.win).CloseBtn);
+			Assert.Equal(gold, GameStart.Game.Account.Gold);
+			GameStart.Press(exchange.btnClose);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinESExchange) == null), "the exchange window is still open");
+		}
+
+		[Fact]
+		public void TheMonthCardButtonOpensTheCardsWhichARechargeBuys()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			GameObject button = MenuButton("Root/RightPanel/SelmelinBtn");
+			Assert.True(button.activeInHierarchy, "no month card button");
+			GameStart.Press(button);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinSELMELIN) != null), "no month cards");
+			WinSELMELIN cards = (WinSELMELIN)GameStart.Shown(HudType.WinSELMELIN);
+			Assert.True(RunUntil(() => cards.Month.price_lbl.text.Length > 0), "no price");
+			Assert.Equal(string.Empty, cards.Month.left_time_lbl.text);
+			Assert.False(cards.Month.RewardButton.activeSelf);
+
+			// The buy button leads to the recharge window, which lists the card; paid (on this test's call), its time shows.
+			GameStart.Press(cards.Month.BuyButton);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.winRecharge) != null), "no recharge window");
+			winRecharge recharge = (winRecharge)GameStart.Shown(HudType.winRecharge);
+			RechargeItem card = Array.Find(recharge.GetComponentsInChildren<RechargeItem>(), p => p.ExChangeDiamondData.id == 1001);
+			Assert.Equal(cards.Month.price_lbl.text, card.PriceLabel.text);
+			Assert.True(RunUntil(() => card.ExchangeButton.GetComponent<UIEventListener>() != null), "the packs did not start");
+			TipSystem.Elem dialog = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DialogBox);
+			NativeSdk.Pays = GameStart.Game.Recharge;
+			try
+			{
+				GameStart.Press(card.ExchangeButton.gameObject);
+				Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
+				GameStart.Press(((TipSelectionDialog)dialog.win).CallbackBtn);
+				Assert.True(RunUntil(() => GameProData.Inst().player.me.MonthCardTime > 29 * 86400), "no month card");
+			}
+			finally
+			{
+				NativeSdk.Pays = null;
+			}
+			GameStart.Press(recharge.CloseBtn);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinSELMELIN) != null), "not back to the month cards");
+			cards.OnRefreshData();
+			Assert.Equal("30 days left", cards.Month.left_time_lbl.text);
+			Assert.True(cards.Month.RewardButton.activeSelf);
+			GameStart.Press(cards.CloseButton);
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+		}
+
+		[Fact]
+		public void TheArmoryDrawSpinsToAPrizeOfItsPoolForGoldAndRefusesWithoutTheGold()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			GameStart.Press(MenuButton("Root/BarPanel/Grid/LuckyRangeButton"));
+			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinLuckRangePanel) != null), "no luck draw");
+			LuckSuperArmsPanel armory = GameStart.Shown(HudType.WinLuckRangePanel).GetComponentInChildren<LuckSuperArmsPanel>(true);
+			Assert.True(RunUntil(() => armory.ranageItemList.Count == 12 && armory.ranageItemList[11].data != null), "no prizes");
+			Assert.Equal("200", armory.buyTypcPirce.text);
+			Dictionary<int, int> pool = new Dictionary<int, int>();
+			foreach (RanageItem slot in armory.ranageItemList)
+				pool.Add(slot.data.id, slot.data.num);
+
+			// 100 gold: refused, the dialog says so, nothing changes.
+			int gold = GameStart.Game.Account.Gold;
+			GameStart.Game.Account.Gold = 100;
+			GameStart.Press(armory.transform.Find("BuyBtn").gameObject);
+			TipSystem.Elem dialog = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DialogBox);
+			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
+			Assert.True(armory.isClick);
+			GameStart.Press(((TipSelectionDialog)dialog.win).CloseBtn);
+			Assert.Equal(100, GameStart.Game.Account.Gold);
+
+			// A draw: 200 gold go, the spin stops, one prize of the pool comes.
+			GameStart.Game.Account.Gold = gold + 200;
+			Dictionary<int, int> bag = new Dictionary<int, int>(GameStart.Game.Account.Props);
+			int diamonds = GameStart.Game.Account.Diamonds;
+			GameStart.Press(armory.transform.Find("BuyBtn").gameObject);
+			Assert.False(armory.isClick);
+			Assert.True(EngineHost.RunUntil(() => { Thread.Sleep(2); return armory.isClick; }, 20000), "the spin did not stop");
+			List<int> won = new List<int>();
+			foreach (KeyValuePair<int, int> prize in pool)
+			{
+				int had, has;
+				bag.TryGetValue(prize.Key, out had);
+				GameStart.Game.Account.Props.TryGetValue(prize.Key, out has);
+				if (prize.Key == 1 ? GameStart.Game.Account.Gold == gold + prize.Value : prize.Key == 2 ? GameStart.Game.Account.Diamonds == diamonds + prize.Value : has == had + prize.Value)
+					won.Add(prize.Key);
+			}
+			Assert.Single(won);
+			Assert.Equal(GameStart.Game.Account.Gold, GameProData.Inst().player.me.gameGold);
+			if (won[0] > 2)
+				Assert.Equal(GameStart.Game.Account.Props[won[0]], Held(won[0]));
+			Return();
+			// The luck draw set the shared details mode on its first show; the shop (cached) sets it only on its own.
+			WarehouseUtility.conType = ContrastPanelType.SHOPTYPE;
 		}
 	}
 }

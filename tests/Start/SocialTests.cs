@@ -1,8 +1,11 @@
 // The social jobs from the main menu, as the player taps them, against the game server stand-in's other players:
-// friends (search, ask, accept); chat (a private line to customer service,
-// answered, a world line, a muted account, the all-chat window opening on a player); mail (read, claim one and all:
-// the gold on the top bar, the item in the bag); guild (created and left on the server, its data refreshing the
-// guild panels through ProxyGuild).
+// friends (search, a search for no name, ask, accept, follow); chat (a private line to customer service, answered,
+// a world line, an empty line, a muted account, the all-chat window opening on a player); mail (read, claim one and
+// all: the gold on the top bar, the item in the bag; a customer-service mail without a title, then one answered);
+// guild (created and left on the server, its data refreshing the guild panels through ProxyGuild; the guild window
+// creating one, its help (table guildhelp), a player's request to join accepted, the member appointed, its
+// statement set, leaving it); loudspeaker (not below level 10; a line that takes a loudspeaker from the bag and runs
+// on the top bar's marquee).
 using System;
 using System.Collections.Generic;
 using Broadcast;
@@ -33,15 +36,42 @@ namespace Tests.Start
 			}, 3000);
 		}
 
+		// Frames for a while, as long as the server takes to answer a request that should have gone out.
+		static void Pause()
+		{
+			EngineHost.RunUntil(delegate
+			{
+				Thread.Sleep(2);
+				return false;
+			}, 300);
+		}
+
 		static void Frames(int count)
 		{
 			int end = Time.frameCount + count;
 			Until(delegate { return Time.frameCount >= end; });
 		}
 
+		// The shown object at the path; of children that share a name, the active one.
+		static Transform Shown(Transform root, string path)
+		{
+			Transform t = root;
+			foreach (string name in path.Split('/'))
+			{
+				Transform next = null;
+				foreach (Transform child in t)
+					if (child.name == name && (next == null || child.gameObject.activeSelf))
+						next = child;
+				if (next == null)
+					return null;
+				t = next;
+			}
+			return t;
+		}
+
 		static void Tap(Transform root, string path)
 		{
-			Transform t = root.Find(path);
+			Transform t = Shown(root, path);
 			Assert.True(t != null && t.gameObject.activeInHierarchy, path + " is not shown");
 			GameStart.Press(t.gameObject);
 		}
@@ -88,6 +118,10 @@ namespace Tests.Start
 			win.Find("InputText").GetComponent<UIInput>().value = "ali";
 			Tap(win, "BtnSearch");
 			Assert.True(Until(delegate { return Names(found) == "Alice;"; }), "search: " + Names(found));
+			win.Find("InputText").GetComponent<UIInput>().value = "";
+			Tap(win, "BtnSearch");
+			Pause();
+			Assert.Equal("Alice;", Names(found));
 
 			Tap(found, "FriendAddItem/BtnAdd");
 			Assert.True(Until(delegate { return GameProData.Inst().mFriendManager.CheckIsInFriendList(10012); }), "Alice did not accept");
@@ -100,6 +134,12 @@ namespace Tests.Start
 			Assert.True(Until(delegate { return Names(friends).Contains("Alice;") && Names(friends).Contains("Bob;"); }), "friends: " + Names(friends));
 			Assert.Contains(10012, GameStart.Game.Account.Friends);
 			Assert.Contains(10013, GameStart.Game.Account.Friends);
+
+			foreach (Transform row in friends)
+				if (row.gameObject.activeSelf && row.Find("Name").GetComponent<UILabel>().text == "Bob")
+					Tap(row, "Follow");
+			Assert.True(Until(delegate { return GameProData.Inst().mFriendManager.mFriendList[10013].isfollow == 1; }), "Bob is not followed");
+			Assert.Contains(10013, GameStart.Game.Account.Followed);
 			BackToMenu();
 		}
 
@@ -128,14 +168,14 @@ namespace Tests.Start
 			UILabel shownGold = GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/Gold/Label").GetComponent<UILabel>();
 			Assert.True(Until(delegate { return shownGold.text == (gold + 500).ToString() && MailRow(grid, "Welcome") == null; }), "gold shown: " + shownGold.text);
 
-			CsItemData held = ServerItemData.Inst().GetPropItemData(8000001);
+			CsItemData held = ServerItemData.Inst().GetPropItemData(6001);
 			int before = held != null ? held.Num : 0;
 			Tap(win, "System/BtnGetAll");
 			Assert.True(Until(delegate
 			{
-				CsItemData cards = ServerItemData.Inst().GetPropItemData(8000001);
-				return cards != null && cards.Num == before + 2 && MailRow(grid, "Supplies") == null;
-			}), "the exp cards are not in the bag");
+				CsItemData medals = ServerItemData.Inst().GetPropItemData(6001);
+				return medals != null && medals.Num == before + 2 && MailRow(grid, "Supplies") == null;
+			}), "the medals are not in the bag");
 			Assert.NotNull(MailRow(grid, "News"));
 			BackToMenu();
 		}
@@ -178,6 +218,9 @@ namespace Tests.Start
 			Assert.True(Until(delegate { return Lines(all).EndsWith("[Tester]: hello world;"); }), "world: " + Lines(all));
 
 			string shown = Lines(all);
+			Say(chat, "");
+			Pause();
+			Assert.Equal(shown, Lines(all));
 			GameStart.Game.Account.ChatMuted = true;
 			try
 			{
@@ -196,14 +239,13 @@ namespace Tests.Start
 		public void TheAllChatWindowOpensTheChatOnThePlayerItIsGiven()
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
-			// As HudManager loads the all-chat window for GameRunningData.OpenChatWin(DatachatType.ChatMessageType).
-			GameObject hud = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Hud/winAllChat"));
-			hud.GetComponentInChildren<winAllChatManager>().OpenSubWin(DatachatType.ChatMessageType.Per, 100);
+			winAllChatManager.vPlayerId = 100;
+			GameRunningData.Instance.OpenChatWin(DatachatType.ChatMessageType.Per);
 			Assert.True(Until(delegate { return GameStart.Shown(HudType.WinNewChat) != null; }), "no chat window");
 			WinNewChat chat = (WinNewChat)GameStart.Shown(HudType.WinNewChat);
 			Assert.True(chat.transform.Find("Tabs/TabSingle").GetComponent<UIToggle>().value);
 			Assert.Equal(100, chat.chatInfoList.chatSingleManager.TargetId);
-			UnityEngine.Object.Destroy(hud);
+			HudManager.Instance.CloseHud(HudType.winAllChat);
 		}
 
 		[Fact]
@@ -246,6 +288,152 @@ namespace Tests.Start
 				BroadcastMsg.Instance.ReleaseListener(WinTeamMsg.UpdateMyTeamMembers.ToString(), onMembers);
 				BroadcastMsg.Instance.ReleaseListener(WinTeamMsg.GuildAddMember.ToString(), onAdded);
 			}
+		}
+
+		[Fact]
+		public void AGuildIsCreatedJoinedAppointedSetAndLeftFromTheGuildWindow()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			GameStart.Press(GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/Grid/GuildButton").gameObject);
+			Assert.True(Until(delegate { return GameStart.Shown(HudType.WinGuild) != null; }), "no guild window");
+			Frames(5);
+			Transform win = GameStart.Shown(HudType.WinGuild).transform;
+			Tap(win, "Switches/1");
+			win.Find("Panels/Create/root/InputName").GetComponent<UIInput>().value = "Wolves";
+			Tap(win, "Panels/Create/root/BtnSure");
+			Transform member = win.Find("Panels/MyTeam/root/Members/Scroll/Grid/0/Name");
+			Assert.True(Until(delegate { return member != null && member.gameObject.activeInHierarchy && member.GetComponent<UILabel>().text == GameStart.Game.Account.Name; }), "no member shown");
+			Assert.Equal("Wolves", GameStaticData.GetNormalName(win.Find("Panels/MyTeam/root/Info/Name").GetComponent<UILabel>().text));
+
+			Tap(win, "Panels/MyTeam/root/Info/BtnQuestion");
+			Assert.True(Until(delegate { return GameStart.Shown(HudType.WinGuildExplain) != null; }), "no guild help");
+			Transform help = GameStart.Shown(HudType.WinGuildExplain).transform;
+			Frames(3);
+			Assert.Equal("Create a team", help.Find("HelpTitle").GetComponent<UILabel>().text);
+			Tap(help, "Scroll/Grid/1");
+			Assert.Equal("Teams level up with experience.", help.Find("HelpValue").GetComponent<UILabel>().text);
+			Tap(help, "BtnClose");
+
+			Tap(win, "Switches/1");
+			Transform manage = win.Find("Panels/Manage/root");
+			Tap(manage, "CheckJoin");
+			Transform asking = manage.Find("CheckJoinPanel/Scroll/Grid/ItemPfb(Clone)");
+			Assert.True(Until(delegate { return asking != null && asking.gameObject.activeInHierarchy; }) && asking.Find("Name").GetComponent<UILabel>().text == "Alice", "nobody asks to join");
+			Frames(3);
+			Tap(asking, "OKBtn");
+			Assert.True(Until(delegate { return ProxyGuild.Instance.GetGuildMemberData(10012) != null; }), "Alice did not join");
+			Tap(win, "Switches/0");
+			Transform members = win.Find("Panels/MyTeam/root/Members");
+			Assert.True(Until(delegate { return Shown(members, "Scroll/Grid/1/Name") != null; }), "Alice is not listed");
+			Assert.Equal("Alice", Shown(members, "Scroll/Grid/1/Name").GetComponent<UILabel>().text);
+			Frames(3);
+			Tap(members, "Scroll/Grid/1/BtnOperate");
+			Frames(3);
+			Tap(members, "Operate/Grid/Item3");
+			Frames(3);
+			Tap(win, "AppointJob/Vice");
+			Tap(win, "AppointJob/BtnEdit");
+			Assert.True(Until(delegate { return ProxyGuild.Instance.GetGuildMemberData(10012).JobId == (int)TeamJobType.Vice_Captain; }), "Alice was not appointed");
+
+			Tap(win, "Switches/1");
+			manage.Find("Setting/StateMent").GetComponent<UIInput>().value = "We play at night";
+			Tap(manage, "Setting/BtnSave");
+			Assert.True(Until(delegate { return GameStaticData.GetNormalName(ProxyGuild.Instance.MyTeamNotice) == "We play at night"; }), "the statement was not saved");
+			Tap(win, "Switches/0");
+			Assert.Equal("We play at night", GameStaticData.GetNormalName(win.Find("Panels/MyTeam/root/Notice/Label").GetComponent<UILabel>().text));
+
+			Tap(win, "Switches/1");
+			Tap(manage, "BtnExit");
+			TipSystem.Elem dialog = Array.Find(TipSystem.Inst.winList, delegate(TipSystem.Elem e) { return e.type == TipType.DialogBox; });
+			Assert.True(Until(delegate { return dialog.win.gameObject.activeInHierarchy; }), "no question before leaving");
+			GameStart.Press(dialog.win.transform.Find("OKButton").gameObject);
+			Assert.True(Until(delegate { return !win.Find("Panels/MyTeam/root").gameObject.activeSelf && ProxyGuild.Instance.MyGuildData.GuildId == 0; }), "the guild window did not leave the guild");
+			BackToMenu();
+		}
+
+		// The chat window on customer service, as the friend window's chat button opens it.
+		static Transform OpenChat()
+		{
+			Transform friends = Open("FriendButton", HudType.winFriend);
+			Tap(friends, "Tabs/TabFriend");
+			Frames(5);
+			Tap(friends, "LoopScrollView/Grid/0");
+			Frames(2);
+			Tap(friends, "InteractiveService/BtnChat");
+			Assert.True(Until(delegate { return GameStart.Shown(HudType.WinNewChat) != null; }), "no chat window");
+			return GameStart.Shown(HudType.WinNewChat).transform;
+		}
+
+		[Fact]
+		public void ALoudspeakerLineRunsOnTheMarqueeFromLevelTen()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Transform chat = OpenChat();
+			Transform horn = chat.Find("Horn");
+			Tap(horn, "HornButton");
+			Frames(3);
+			Assert.Null(horn.Find("HornInput(Clone)"));
+
+			int level = GameStart.Game.Account.Level;
+			GameStart.Game.LevelUp(10);
+			try
+			{
+				Assert.True(Until(delegate { return GameProData.Inst().player.me.level == 10; }), "no level 10");
+				new NetGetMailReward(6004);
+				Assert.True(Until(delegate
+				{
+					CsItemData horns = ServerItemData.Inst().GetPropItemData(AllChatStatic.HornItemId);
+					return horns != null && horns.Num == 2;
+				}), "no loudspeakers in the bag");
+				Tap(horn, "HornButton");
+				Frames(3);
+				Transform input = horn.Find("HornInput(Clone)");
+				Assert.Equal("x2", input.Find("HornNumLabel").GetComponent<UILabel>().text);
+				input.Find("Input").GetComponent<UIInput>().value = "Hello everyone";
+				Tap(input, "SendButton");
+				Transform marquee = GameStart.Shown(HudType.Hud_TopBar).transform.Find("Marquee/Panel/Scroll/Grid");
+				Assert.True(Until(delegate
+				{
+					foreach (Transform item in marquee)
+						if (item.GetComponent<UILabel>() == null && item.Find("Label").GetComponent<UILabel>().text.EndsWith(":Hello everyone"))
+							return true;
+					return false;
+				}), "the line is not on the marquee: " + ServerItemData.Inst().GetPropItemData(AllChatStatic.HornItemId).Num + " " + MarqueeManager.Instance.MarqueeList.Count + " " + marquee.childCount + " " + MarqueeManager.Instance.Panel.GetViewSize());
+				Assert.Equal(1, ServerItemData.Inst().GetPropItemData(AllChatStatic.HornItemId).Num);
+			}
+			finally
+			{
+				GameStart.Game.LevelUp(level);
+				BackToMenu();
+			}
+		}
+
+		[Fact]
+		public void ACustomerServiceMailIsWrittenAndAnswered()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Transform win = Open("MailButton", HudType.winMail);
+			Tap(win, "Tabs/TabService");
+			Frames(3);
+			Transform service = win.Find("Service");
+			int written = GameStart.Game.Account.ServiceMails.Count;
+			service.Find("Desc").GetComponent<UIInput>().value = "My rifle is gone from the bag";
+			Tap(service, "BtnCommit");
+			Pause();
+			Assert.Equal(written, GameStart.Game.Account.ServiceMails.Count);
+
+			service.Find("Title").GetComponent<UIInput>().value = "Lost item";
+			service.Find("Desc").GetComponent<UIInput>().value = "My rifle is gone from the bag";
+			Tap(service, "BtnCommit");
+			Transform reply = null;
+			Assert.True(Until(delegate
+			{
+				reply = Shown(service, "Scroll/Table/ItemPfb(Clone)/Content/Reply/Desc");
+				return reply != null && reply.gameObject.activeInHierarchy;
+			}), "no answer");
+			Assert.Equal("Thank you, we are looking into \"Lost item\".", reply.GetComponent<UILabel>().text.Trim());
+			Tap(win, "Tabs/TabSystem");
+			BackToMenu();
 		}
 	}
 }
