@@ -3,7 +3,7 @@
 // said in the room's chat, a start as a team against another team is queued and cancelled, the side is swapped, and
 // the start of the fight joins the room server's room and loads the map level; a quick match does so with the side
 // matched; a room searched by number that is full, or by no number, is not joined, and one that waits is, its host
-// starting the fight when the player is ready; the referee, from the main menu's referee button, finds nobody by a
+// starting the fight when the player is ready; the top bar's return leaves a wait room; the referee, from the main menu's referee button, finds nobody by a
 // number no one has, and watches the fight of a player found.
 using System;
 using System.Threading;
@@ -145,6 +145,23 @@ namespace Tests.Start
 			new NetSendLeaveRoom();
 			Assert.True(Until(() => GameProData.Inst().curSelectRoom == null), "still in the room");
 			Until(() => false, 500);
+			BackToMenu();
+		}
+
+		// The top bar's return destroys the wait room, whose end leaves the room (WinWaitRoom.BeforeDestroyWindow), back to
+		// the mode and map window it was opened from.
+		[Fact]
+		public void TheTopBarsReturnLeavesTheWaitRoomForTheMenu()
+		{
+			OpenCreateRoom();
+			Tap(CreateRoom + "Buttons/btnCreatRoom");
+			Tap(CreateRoom + "NoticePanel/Mask/BtnCreate");
+			Assert.True(Until(() => GameStart.Shown(HudType.winWaitRoom_v1) != null), "the wait room is not shown");
+			Assert.NotEqual(0, GameStart.Game.Account.RoomId);
+			Tap("UIRoot/UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn");
+			Assert.True(Until(() => GameStart.Game.Account.RoomId == 0 && GameProData.Inst().curSelectRoom == null), "still in the room");
+			Assert.Equal(HudType.winCreateRoom_v1, UIManager.GetInstance().curShownNormalWindow.GetID);
+			Assert.Null(UIManager.GetInstance().GetGameWindow(HudType.winWaitRoom_v1));
 			BackToMenu();
 		}
 

@@ -7,7 +7,7 @@ namespace CSUI.Core
     /// <summary>
     /// Opens the windows by HudType. A window's view is loaded once from Resources
     /// (UIResourceDefine.UIPrefabPath + windowPrefabPath[id]) under the root of its window type and
-    /// kept; hiding only deactivates it. A normal window whose show mode is HideOther or NeedBack
+    /// kept; hiding only deactivates it, Return destroys it. A normal window whose show mode is HideOther or NeedBack
     /// hides the windows shown before it (not the fixed or locked ones) and records them in the back
     /// sequence; Return, or hiding it, shows them again. A popup stays over what is shown.
     /// </summary>
@@ -270,8 +270,8 @@ namespace CSUI.Core
         }
 
         /// <summary>
-        /// Goes back from the current normal window: to its preWindowID when it has one, else to the
-        /// windows it hid. Returns false when there is nothing to go back from.
+        /// Goes back from the current normal window, which is destroyed: to its preWindowID when it has
+        /// one, else to the windows it hid. Returns false when there is nothing to go back from.
         /// </summary>
         public bool ReturnWindow()
         {
@@ -299,6 +299,7 @@ namespace CSUI.Core
             {
                 HideWindow(id);
             }
+            DestroyWindow(id);
             return true;
         }
 
