@@ -22,7 +22,7 @@ public class NetTeam
         DelPlayerSucees = 20211,
         EnterMatchingChang = 20212,
         ReturnFightInfo = 20213,
-        InviteList = 20214,
+        InviteList = 7010,
         EnterMatchingOK = 7008,
     }
 }

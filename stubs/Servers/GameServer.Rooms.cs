@@ -1,6 +1,6 @@
 // Stand-in for the game's TCP game server, the rooms part: the room server's address (7024 at the login), the Photon
 // channels (15001 -> 15002), the rooms it keeps (create 6101 -> 6006, 6102; join by number 6103 -> 6006,
-// 6104 with 3 full or 5 no such room; leave 6105 -> 6010, 6106), and in a room: ready and not ready (6115, 6117 ->
+// 6104 with 3 full or 5 no such room; leave 6105 -> 6010, 6106; a friend's invitation to its room, 6014, at a test's call), and in a room: ready and not ready (6115, 6117 ->
 // 6116/6118 and 6012), swap team (6135 -> 6136, 6018), kick (6107 -> 6108, 6010), chat (6123 -> 6016) and start
 // (6119 -> 6120, then 6022 the fight to enter: the room server's room is the room's number); a room set to play as a
 // team against another (6139 -> 6140, 6018) starts by queueing (6119 -> 6120, 6018), which no other team answers yet,
@@ -175,13 +175,27 @@ namespace Servers
 			Send(stream, RoomChange(room));
 		}
 
+		// A test's own call: the account's first online friend waits in a room of its own and invites the player to it (6014).
+		public void InviteFromFriend()
+		{
+			OthersRoom();
+			SocialPlayer friend = Account.Others.Find(p => p.Online && Account.Friends.Contains(p.Id));
+			Room room = NewRoom(4001, 1, 10);
+			room.Members.Add(new RoomMember { Id = friend.Id, Name = friend.Name, Host = 1, Troops = 2 });
+			Say("6014 " + friend.Name + " invites to room " + room.Id);
+			Push(new FrameWriter(6014).Int(Account.UserId).Int(room.Id).UShort((ushort)room.Mode).UShort((ushort)room.Map).Int(friend.Id)
+				.FixString(friend.Name, 32).Int(friend.Icon).Byte((byte)friend.Level).Byte((byte)friend.Vip).Byte(0).Int(0)
+				.Int(m_PhotonChannel).FixString(room.Password, 9));
+		}
+
 		[Answers(6103)]
 		void JoinRoom(NetworkStream stream, FrameReader frame)
 		{
 			OthersRoom();
 			frame.Int();
 			int id = frame.Int();
-			string password = frame.String();
+			// The password as the server reads a fixed field: up to its first zero.
+			string password = frame.String().TrimEnd('\0');
 			Room room;
 			int error = 0;
 			if (!m_Rooms.TryGetValue(id, out room))

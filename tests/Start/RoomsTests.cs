@@ -3,7 +3,8 @@
 // said in the room's chat, a start as a team against another team is queued and cancelled, the side is swapped, and
 // the start of the fight joins the room server's room and loads the map level; a quick match does so with the side
 // matched; a room searched by number that is full, or by no number, is not joined, and one that waits is, its host
-// starting the fight when the player is ready; the top bar's return leaves a wait room; the referee, from the main menu's referee button, finds nobody by a
+// starting the fight when the player is ready; the top bar's return leaves a wait room; a friend's invitation accepted
+// joins its room; the referee, from the main menu's referee button, finds nobody by a
 // number no one has, and watches the fight of a player found.
 using System;
 using System.Threading;
@@ -162,6 +163,26 @@ namespace Tests.Start
 			Assert.True(Until(() => GameStart.Game.Account.RoomId == 0 && GameProData.Inst().curSelectRoom == null), "still in the room");
 			Assert.Equal(HudType.winCreateRoom_v1, UIManager.GetInstance().curShownNormalWindow.GetID);
 			Assert.Null(UIManager.GetInstance().GetGameWindow(HudType.winWaitRoom_v1));
+			BackToMenu();
+		}
+
+		// A friend's invitation to its room lights the top bar's invite button, whose list accepts it into the friend's room.
+		[Fact]
+		public void AFriendsInvitationAcceptedJoinsItsRoom()
+		{
+			GameStart.Game.InviteFromFriend();
+			const string Button = "UIRoot/UIFixedWindowRoot/UITopBar/RightTop/InviteFriendBtn";
+			Assert.True(Until(() => GameObject.Find("/UIRoot").transform.Find(Button.Substring(7)).gameObject.activeInHierarchy), "no invitation shown");
+			Tap(Button);
+			Assert.True(Until(() => GameStart.Shown(HudType.WinFriendInviteBattle) != null), "the invitations are not shown");
+			const string Item = "UIRoot/UIPopUpWindowRoot/WinFriendInviteBattle/ScrollView/Grid/Item(Clone)/";
+			Assert.Equal("Customer Service", At(Item + "Name").GetComponent<UILabel>().text.TrimEnd('\0'));
+			Tap(Item + "BtnAccept");
+			Assert.True(Until(() => GameStart.Shown(HudType.winWaitRoom_v1) != null), "the wait room is not shown");
+			Assert.Null(GameStart.Shown(HudType.WinFriendInviteBattle));
+			Assert.True(Until(() => Members("TeamRed") == "Customer Service" && Members("TeamBlue") == "Tester"), "the room's members: " + Members("TeamRed") + " / " + Members("TeamBlue"));
+			Tap("UIRoot/UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn");
+			Assert.True(Until(() => GameProData.Inst().curSelectRoom == null), "still in the room");
 			BackToMenu();
 		}
 
