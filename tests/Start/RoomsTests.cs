@@ -3,9 +3,9 @@
 // said in the room's chat, a start as a team against another team is queued and cancelled, the side is swapped, and
 // the start of the fight joins the room server's room and loads the map level; a quick match does so with the side
 // matched; a room searched by number that is full, or by no number, is not joined, and one that waits is, its host
-// starting the fight when the player is ready; the top bar's return leaves a wait room; a friend's invitation accepted
-// joins its room; the referee, from the main menu's referee button, finds nobody by a
-// number no one has, and watches the fight of a player found.
+// starting the fight when the player is ready; the top bar's return leaves a wait room; a friend's invitation
+// accepted joins its room; the co-op entry lists the raids the server holds; the referee, from the main menu's referee
+// button, finds nobody by a number no one has, and watches the fight of a player found.
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -183,6 +183,22 @@ namespace Tests.Start
 			Assert.True(Until(() => Members("TeamRed") == "Customer Service" && Members("TeamBlue") == "Tester"), "the room's members: " + Members("TeamRed") + " / " + Members("TeamBlue"));
 			Tap("UIRoot/UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn");
 			Assert.True(Until(() => GameProData.Inst().curSelectRoom == null), "still in the room");
+			BackToMenu();
+		}
+
+		// The co-op entry opens the raids' window: the chapters the server holds listed, the first level's details shown.
+		[Fact]
+		public void TheCoOpWindowListsTheRaidsAndShowsTheFirstLevel()
+		{
+			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj");
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
+			const string Raid = "UIRoot/UINormalWindowRoot/winCreateRoomRaid/";
+			UILabel title = GameStart.Shown(HudType.winCreateRoomRaid).transform.Find("windowOther/topRightTitle/Title").GetComponent<UILabel>();
+			Assert.True(Until(() => title.text == "Outpost-Harbour"), "no level shown: " + title.text);
+			Transform chapter = At(Raid + "RaidList").GetComponentInChildren<WinRaidCell>().transform;
+			Assert.Equal("Outpost", chapter.GetComponent<WinRaidCell>().cellName.text);
+			Assert.Equal(new[] { "Harbour", "Depot" }, Array.ConvertAll(chapter.Find("AniRoot").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text));
+			Assert.Contains("3/3", At(Raid + "Challenge/Times").GetComponent<UILabel>().text);
 			BackToMenu();
 		}
 
