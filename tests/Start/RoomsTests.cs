@@ -3,8 +3,9 @@
 // said in the room's chat, a start as a team against another team is queued and cancelled, the side is swapped, and
 // the start of the fight joins the room server's room and loads the map level; a quick match does so with the side
 // matched; a room searched by number that is full, or by no number, is not joined, and one that waits is, its host
-// starting the fight when the player is ready; the referee, from the main menu's referee button, finds nobody by a
-// number no one has, and watches the fight of a player found.
+// starting the fight when the player is ready; the top bar's return leaves a wait room; a friend's invitation
+// accepted joins its room; the co-op entry lists the raids the server holds; the referee, from the main menu's referee
+// button, finds nobody by a number no one has, and watches the fight of a player found.
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -145,6 +146,59 @@ namespace Tests.Start
 			new NetSendLeaveRoom();
 			Assert.True(Until(() => GameProData.Inst().curSelectRoom == null), "still in the room");
 			Until(() => false, 500);
+			BackToMenu();
+		}
+
+		// The top bar's return destroys the wait room, whose end leaves the room (WinWaitRoom.BeforeDestroyWindow), back to
+		// the mode and map window it was opened from.
+		[Fact]
+		public void TheTopBarsReturnLeavesTheWaitRoomForTheMenu()
+		{
+			OpenCreateRoom();
+			Tap(CreateRoom + "Buttons/btnCreatRoom");
+			Tap(CreateRoom + "NoticePanel/Mask/BtnCreate");
+			Assert.True(Until(() => GameStart.Shown(HudType.winWaitRoom_v1) != null), "the wait room is not shown");
+			Assert.NotEqual(0, GameStart.Game.Account.RoomId);
+			Tap("UIRoot/UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn");
+			Assert.True(Until(() => GameStart.Game.Account.RoomId == 0 && GameProData.Inst().curSelectRoom == null), "still in the room");
+			Assert.Equal(HudType.winCreateRoom_v1, UIManager.GetInstance().curShownNormalWindow.GetID);
+			Assert.Null(UIManager.GetInstance().GetGameWindow(HudType.winWaitRoom_v1));
+			BackToMenu();
+		}
+
+		// A friend's invitation to its room lights the top bar's invite button, whose list accepts it into the friend's room.
+		[Fact]
+		public void AFriendsInvitationAcceptedJoinsItsRoom()
+		{
+			GameStart.Game.InviteFromFriend();
+			const string Button = "UIRoot/UIFixedWindowRoot/UITopBar/RightTop/InviteFriendBtn";
+			Assert.True(Until(() => GameObject.Find("/UIRoot").transform.Find(Button.Substring(7)).gameObject.activeInHierarchy), "no invitation shown");
+			Tap(Button);
+			Assert.True(Until(() => GameStart.Shown(HudType.WinFriendInviteBattle) != null), "the invitations are not shown");
+			const string Item = "UIRoot/UIPopUpWindowRoot/WinFriendInviteBattle/ScrollView/Grid/Item(Clone)/";
+			Assert.Equal("Customer Service", At(Item + "Name").GetComponent<UILabel>().text.TrimEnd('\0'));
+			Tap(Item + "BtnAccept");
+			Assert.True(Until(() => GameStart.Shown(HudType.winWaitRoom_v1) != null), "the wait room is not shown");
+			Assert.Null(GameStart.Shown(HudType.WinFriendInviteBattle));
+			Assert.True(Until(() => Members("TeamRed") == "Customer Service" && Members("TeamBlue") == "Tester"), "the room's members: " + Members("TeamRed") + " / " + Members("TeamBlue"));
+			Tap("UIRoot/UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn");
+			Assert.True(Until(() => GameProData.Inst().curSelectRoom == null), "still in the room");
+			BackToMenu();
+		}
+
+		// The co-op entry opens the raids' window: the chapters the server holds listed, the first level's details shown.
+		[Fact]
+		public void TheCoOpWindowListsTheRaidsAndShowsTheFirstLevel()
+		{
+			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj");
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
+			const string Raid = "UIRoot/UINormalWindowRoot/winCreateRoomRaid/";
+			UILabel title = GameStart.Shown(HudType.winCreateRoomRaid).transform.Find("windowOther/topRightTitle/Title").GetComponent<UILabel>();
+			Assert.True(Until(() => title.text == "Outpost-Harbour"), "no level shown: " + title.text);
+			Transform chapter = At(Raid + "RaidList").GetComponentInChildren<WinRaidCell>().transform;
+			Assert.Equal("Outpost", chapter.GetComponent<WinRaidCell>().cellName.text);
+			Assert.Equal(new[] { "Harbour", "Depot" }, Array.ConvertAll(chapter.Find("AniRoot").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text));
+			Assert.Contains("3/3", At(Raid + "Challenge/Times").GetComponent<UILabel>().text);
 			BackToMenu();
 		}
 
