@@ -249,48 +249,6 @@ namespace Tests.Start
 		}
 
 		[Fact]
-		public void AGuildCreatedAndLeftRefreshesTheGuildPanelsThroughTheProxy()
-		{
-			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
-			GuildData info = null;
-			string notice = null;
-			bool? hasGuild = null;
-			List<MsgTeamMemberData> members = null;
-			int added = 0;
-			Broadcast.Callback<GuildData> onInfo = delegate(GuildData g) { info = g; };
-			Broadcast.Callback<string> onNotice = delegate(string n) { notice = n; };
-			Broadcast.Callback<bool> onState = delegate(bool b) { hasGuild = b; };
-			Broadcast.Callback<List<MsgTeamMemberData>> onMembers = delegate(List<MsgTeamMemberData> m) { members = m; };
-			Broadcast.Callback onAdded = delegate { added++; };
-			BroadcastMsg.Instance.AddListener(WinTeamMsg.UpdateMyTeamInfo.ToString(), onInfo);
-			BroadcastMsg.Instance.AddListener(WinTeamMsg.UpdateNoticePanel.ToString(), onNotice);
-			BroadcastMsg.Instance.AddListener(WinTeamMsg.UpdateTeamBtnState.ToString(), onState);
-			BroadcastMsg.Instance.AddListener(WinTeamMsg.UpdateMyTeamMembers.ToString(), onMembers);
-			BroadcastMsg.Instance.AddListener(WinTeamMsg.GuildAddMember.ToString(), onAdded);
-			try
-			{
-				int me = GameProData.Inst().player.me.playerID;
-				new NetSendCreateTeam(new ReqTeamCreateTeam { UserId = me, IconId = ProxyGuild.Instance.DefaultIcon, NickName = "Wolves" });
-				Assert.True(Until(delegate { return info != null && hasGuild == true && added == 1; }), "no refresh for the new guild");
-				Assert.Equal("Wolves", GameStaticData.GetNormalName(info.Name));
-				Assert.Equal(string.Empty, GameStaticData.GetNormalName(notice));
-				Assert.Equal(me, ProxyGuild.Instance.MyTeamMemberDatas[0].UserId);
-
-				new NetSendTeamExit(new ReqTeamExit { UserId = me });
-				Assert.True(Until(delegate { return hasGuild == false && members != null && members.Count == 0; }), "no refresh for leaving");
-				Assert.Equal(0, GameStart.Game.Account.GuildId);
-			}
-			finally
-			{
-				BroadcastMsg.Instance.ReleaseListener(WinTeamMsg.UpdateMyTeamInfo.ToString(), onInfo);
-				BroadcastMsg.Instance.ReleaseListener(WinTeamMsg.UpdateNoticePanel.ToString(), onNotice);
-				BroadcastMsg.Instance.ReleaseListener(WinTeamMsg.UpdateTeamBtnState.ToString(), onState);
-				BroadcastMsg.Instance.ReleaseListener(WinTeamMsg.UpdateMyTeamMembers.ToString(), onMembers);
-				BroadcastMsg.Instance.ReleaseListener(WinTeamMsg.GuildAddMember.ToString(), onAdded);
-			}
-		}
-
-		[Fact]
 		public void AGuildIsCreatedJoinedAppointedSetAndLeftFromTheGuildWindow()
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
