@@ -5,7 +5,11 @@
 // blueprints, parts and skill stones in the props (7222 at the login); making drones from a blueprint (7127): the
 // blueprint and its parts go out of the props (7222), the drones come into the bag (7206) and 7128 tells the result
 // (0 made, 1 no such blueprint or not enough of it, 2 not enough parts); merging skill stones (7131): three of a stone
-// make one of the next (7222 for both, then 7132: 0 made, 2 not enough stones).
+// make one of the next (7222 for both, then 7132: 0 made, 2 not enough stones). Strengthening a drone (7121): the
+// experience items fed go out of the props (7222), their experience raises the drone's level up to its advance level
+// (7206 with its level and experience), then 7122 tells the result and the levels gained (0 done, 1 at its advance
+// level already, 5 nothing fed or not enough of an item).
+using System.Collections.Generic;
 using System.Net.Sockets;
 
 namespace Servers
@@ -17,6 +21,9 @@ namespace Servers
 
 		// The next server id of a drone made.
 		public int NextUavId = 9101;
+
+		// The drones' level and experience by server id (level 1, no experience where none is kept).
+		public readonly Dictionary<int, int[]> UavLevels = new Dictionary<int, int[]>();
 	}
 
 	public sealed partial class GameServer
@@ -29,6 +36,12 @@ namespace Servers
 
 		// The blueprints the server knows: blueprint, parts, parts needed for one drone, the drone made.
 		static readonly int[][] Blueprints = { new[] { GuardBlueprint, DroneParts, 2, Guard } };
+
+		// A drone below its advance level, given at the first login, and the experience items (50 each).
+		const int Scout = 7009002, ScoutServerId = 9100, ExpChip = 8009021, ExpChipExp = 50;
+		// The experience each level needs to reach the next (uavlevel), and the drones' advance levels (uavui).
+		static readonly int[] LevelExp = { 100, 300 };
+		static readonly Dictionary<int, int> AdvanceLevels = new Dictionary<int, int> { { Guard, 1 }, { Scout, 3 } };
 
 		[AtLogin]
 		void WarehouseBag(NetworkStream stream)
@@ -57,9 +70,65 @@ namespace Servers
 				Account.Props[GuardBlueprint] = 2;
 				Account.Props[DroneParts] = 3;
 				Account.Props[StrikeStone] = 4;
+				Account.Props[ExpChip] = 5;
+				Account.Equips.Add(new[] { ScoutServerId, Scout });
 			}
-			foreach (int id in new[] { GuardBlueprint, DroneParts, StrikeStone })
+			foreach (int id in new[] { GuardBlueprint, DroneParts, StrikeStone, ExpChip })
 				Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(id).Int(Account.Props[id]));
+			Send(stream, EquipFrame(ScoutServerId, Scout));
+		}
+
+		[Answers(7121)]
+		void UavStrengthen(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int serverId = frame.Int();
+			for (int i = 0; i < 6; i++)
+				frame.Int();
+			var fed = new Dictionary<int, int>();
+			int exp = 0, error = 0;
+			for (int i = 0; i < 6; i++)
+			{
+				int id = frame.Int(), count = frame.Int();
+				if (id <= 0 || count <= 0)
+					continue;
+				if (id != ExpChip || PropCount(id) < count)
+					error = 5;
+				fed[id] = count;
+				exp += count * ExpChipExp;
+			}
+			int xmlId = Owned(serverId), advance;
+			int[] level = UavLevel(serverId);
+			if (!AdvanceLevels.TryGetValue(xmlId, out advance) || level[0] >= advance)
+				error = 1;
+			else if (exp == 0)
+				error = 5;
+			int gained = 0;
+			if (error == 0)
+			{
+				foreach (KeyValuePair<int, int> item in fed)
+				{
+					Account.Props[item.Key] -= item.Value;
+					Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(item.Key).Int(Account.Props[item.Key]));
+				}
+				level[1] += exp;
+				while (level[0] < advance && level[0] <= LevelExp.Length && level[1] >= LevelExp[level[0] - 1])
+				{
+					level[1] -= LevelExp[level[0] - 1];
+					level[0]++;
+					gained++;
+				}
+				Account.UavLevels[serverId] = level;
+				Send(stream, EquipFrame(serverId, xmlId));
+			}
+			Say(string.Format("7121 strengthen drone {0} with {1} experience: {2}, level {3}", serverId, exp, error, level[0]));
+			Send(stream, new FrameWriter(7122).Int(Account.UserId).Int(error).Int(gained));
+		}
+
+		int[] UavLevel(int serverId)
+		{
+			int[] level;
+			return Account.UavLevels.TryGetValue(serverId, out level) ? level : new[] { 1, 0 };
 		}
 
 		int PropCount(int id)
@@ -130,8 +199,9 @@ namespace Servers
 
 		FrameWriter EquipFrame(int serverId, int xmlId)
 		{
+			int[] level = UavLevel(serverId);
 			return new FrameWriter(7206).Int(Account.UserId).Int(xmlId)
-				.Int(100).Int(1).Int(0)     // durability, level, experience
+				.Int(100).Int(level[0]).Int(level[1])     // durability, level, experience
 				.Int(0).Int(-1).Int(1)      // finish time, time left (-1 for ever), activated
 				.Int(serverId)
 				.Int(0).Int(0).Int(0)       // item slots
