@@ -3,7 +3,8 @@
 // details compare it with a better one of the bag, row by row; the vest and helmet that the loadout panel offers to
 // buy where none is owned are those of the tables; a drone is made from a blueprint and its parts (the server takes
 // them and adds the drone), and a second one is refused for want of parts; three skill stones are merged into one of
-// the next kind, and the one left is too few to merge again.
+// the next kind, and the one left is too few to merge again; a drone fed the experience items goes up a level as the
+// server answers, and with nothing to feed it is refused.
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -228,6 +229,44 @@ namespace Tests.Start
 			Assert.Equal(1, account.Props[8009012]);
 
 			GameStart.Press(uav.Find("SynthesisPanel/CloseBtn").gameObject);
+			ReturnToMainMenu();
+		}
+
+		[Fact]
+		public void ADroneFedExperienceGoesUpALevelThenNothingIsLeftToFeed()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Servers.Account account = GameStart.Game.Account;
+			int chips = account.Props[8009021];
+			Transform uav = OpenDrones(0);
+			UIUAVItem scout = null;
+			Assert.True(RunUntil(() => (scout = Array.Find(uav.GetComponentsInChildren<UIUAVItem>(), i => i.data.ServerId == 9100)) != null),
+				"the drone is not listed");
+			GameStart.Press(scout.transform.Find("UavBtn").gameObject);
+			Assert.True(RunUntil(() => uav.Find("Operation/Strengthen") != null && uav.Find("Operation/Strengthen").gameObject.activeSelf),
+				"no strengthen panel");
+			Transform strengthen = uav.Find("Operation/Strengthen");
+			Assert.Equal("LV [ffffff]1/3", Label(strengthen, "Level"));
+
+			// The chips fill a slot; the server takes them and the drone's 250 experience make level 2.
+			GameStart.Press(strengthen.Find("FastAddBtn").gameObject);
+			Assert.True(RunUntil(() => strengthen.GetComponentInChildren<UIUAVData>().Count == chips), "the chips are not fed");
+			GameStart.Press(strengthen.Find("ConfirmBtn").gameObject);
+			Assert.True(RunUntil(() => uav.Find("Result") != null && uav.Find("Result").gameObject.activeSelf), "no level up");
+			Assert.Equal("LV.2", Label(uav, "Result/Strengthen/NextLevel"));
+			Assert.Equal(0, account.Props[8009021]);
+			GameStart.Press(uav.Find("Result/CloseBtn").gameObject);
+			Assert.True(RunUntil(() => Label(strengthen, "Level") == "LV [ffffff]2/3" && Label(uav, "Info/Level") == "LV.2"),
+				"the level is not shown");
+
+			// Nothing is left to feed: the server refuses and the drone stays.
+			int[] level = (int[])account.UavLevels[9100].Clone();
+			GameStart.Press(strengthen.Find("ConfirmBtn").gameObject);
+			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
+			Assert.Equal(level, account.UavLevels[9100]);
+
+			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
+			Assert.True(RunUntil(() => uav.Find("Manager").gameObject.activeSelf), "the drone list is not back");
 			ReturnToMainMenu();
 		}
 	}
