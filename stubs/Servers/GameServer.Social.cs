@@ -6,9 +6,13 @@
 // blacklist 4006), one who takes no friends. Chat: a line 7705 is answered 7706 (0, or 1 while the account is muted,
 // 2 for a guild line outside a guild) and comes back to the channel as 7708; a private line to an online friend is
 // answered by that friend, who says it back. Mail: the account's mails come at login (7324); read 7319 -> 7320,
-// claim one 7325 -> 7326 or all 7329 -> 7330, the gold of an attachment then comes as 7110 and an item's new count in
+// claim one 7325 -> 7326 or all 7329 -> 7330; a customer-service mail 7331 -> 7332 and the mail with customer
+// service's answer 7338 (also at login), read 7333 -> 7334; the gold of an attachment then comes as 7110 and an item's new count in
 // the bag as 7222. Guild: create 3101 -> 3102 with the guild's data 3004 and its member 3044 (also at login), leave
-// 3303 -> 3304 and 3006.
+// 3303 -> 3304 and 3006; the statement 3121 -> 3122, the icon 3123 -> 3124 and the name 3129 -> 3130, each followed by
+// the guild's data 3004; a player asks to join a new guild (3022), accepted 3203 -> 3204, 3024 and the member 3044 or
+// refused 3205 -> 3206 and 3024; a member appointed 3305 -> 3306 and 3044. Loudspeaker: a line 7693 takes a loudspeaker from the bag (7222) and 7697 takes diamonds
+// (7108); each is answered 7694/7698 and the line goes out to every player as 7696/7700.
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -44,11 +48,20 @@ namespace Servers
 
 	public sealed partial class Account
 	{
+		// The loudspeaker item (AllChatStatic.HornItemId) and a diamond line's price (AllChatStatic.HornChatCostDiamond).
+		public const int LoudspeakerId = 8010101;
+		public const int LoudspeakerDiamonds = 10;
+
+		// The customer-service mails the account wrote: type, title, text; customer service answers each.
+		public readonly List<string[]> ServiceMails = new List<string[]>();
+		public readonly List<int> ServiceMailsRead = new List<int>();
+
 		public readonly List<Mail> Mails = new List<Mail>
 		{
 			new Mail { Id = 6001, Sender = "System", Title = "Welcome", Content = "Welcome to the game. Here is some gold.", Item0Id = 1, Item0Count = 500 },
-			new Mail { Id = 6002, Sender = "System", Title = "Supplies", Content = "Two exp cards for your start.", Item0Id = 8000001, Item0Count = 2 },
+			new Mail { Id = 6002, Sender = "System", Title = "Supplies", Content = "Two medals for your start.", Item0Id = 6001, Item0Count = 2 },
 			new Mail { Id = 6003, Sender = "System", Title = "News", Content = "The new season has begun." },
+			new Mail { Id = 6004, Sender = "System", Title = "Loudspeakers", Content = "Be heard by every player.", Item0Id = LoudspeakerId, Item0Count = 2 },
 		};
 
 		public readonly List<SocialPlayer> Others = new List<SocialPlayer>
@@ -68,6 +81,10 @@ namespace Servers
 		public int GuildId;
 		public string GuildName = string.Empty;
 		public int GuildIcon;
+		public string GuildStatement = string.Empty;
+		// The other members of the account's guild and their jobs (TeamJobType numbers), and who asks to join it.
+		public readonly Dictionary<int, int> GuildMembers = new Dictionary<int, int>();
+		public readonly List<int> GuildJoinRequests = new List<int>();
 
 		public SocialPlayer Other(int id)
 		{
@@ -358,11 +375,27 @@ namespace Servers
 
 		void SendGuild(NetworkStream stream)
 		{
-			Send(stream, new FrameWriter(3004).Int(Account.UserId).Int(Account.GuildId).Int(Account.GuildIcon).Int(1).Int(0).Int(100)
-				.Int(1).Int(30).FixString(Account.GuildName, 32).FixString(Account.Name, 32).Int(0).Int(0).Int(0)
-				.FixString(string.Empty, 64).Int(100));
-			Send(stream, new FrameWriter(3044).Int(Account.UserId).Int((int)TeamCaptainJob).Int(0).Int(0).Int(1).Int(Account.Level).Int(0)
-				.Int(1).Int((int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds).FixString(Account.Name, 32).Int(0).Int(0).Int(0));
+			SendGuildData(stream);
+			Send(stream, GuildMember(Account.UserId, TeamCaptainJob, Account.Name, 1, Account.Level));
+			foreach (KeyValuePair<int, int> m in Account.GuildMembers)
+			{
+				SocialPlayer p = Account.Other(m.Key);
+				Send(stream, GuildMember(p.Id, m.Value, p.Name, p.Icon, p.Level));
+			}
+			foreach (int id in Account.GuildJoinRequests)
+				Send(stream, JoinRequest(Account.Other(id)));
+		}
+
+		FrameWriter GuildMember(int id, int job, string name, int icon, int level)
+		{
+			return new FrameWriter(3044).Int(id).Int(job).Int(0).Int(0).Int(icon).Int(level).Int(0).Int(1)
+				.Int((int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds).FixString(name, 32).Int(0).Int(0).Int(0);
+		}
+
+		FrameWriter JoinRequest(SocialPlayer p)
+		{
+			return new FrameWriter(3022).Int(p.Id).Int(p.Icon).Int(p.Level).Int(p.Vip)
+				.Int((int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds).Int(p.Online ? 1 : 0).FixString(p.Name, 32);
 		}
 
 		// The job of a guild's captain, as TeamJobType numbers it.
@@ -389,6 +422,10 @@ namespace Servers
 			Account.GuildId = 6001;
 			Account.GuildName = name;
 			Account.GuildIcon = icon;
+			// A player who accepts friends asks to join the new guild, as the server relays it.
+			SocialPlayer asker = Account.Others.Find(delegate(SocialPlayer p) { return p.AcceptsFriends && p.Id >= 10000; });
+			if (asker != null)
+				Account.GuildJoinRequests.Add(asker.Id);
 			SendGuild(stream);
 		}
 
@@ -402,6 +439,195 @@ namespace Servers
 			Send(stream, new FrameWriter(3006).Int(Account.UserId).Int(Account.GuildId));
 			Account.GuildId = 0;
 			Account.GuildName = string.Empty;
+			Account.GuildStatement = string.Empty;
+			Account.GuildMembers.Clear();
+			Account.GuildJoinRequests.Clear();
+		}
+
+		[Answers(3203)]
+		void AgreeGuildJoin(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int id = frame.Int();
+			bool asked = Account.GuildJoinRequests.Remove(id);
+			SocialPlayer p = Account.Other(id);
+			Send(stream, new FrameWriter(3204).Int(Account.UserId).Int(asked ? 0 : 1).Int(id).Int(Account.GuildId)
+				.FixString(p != null ? p.Name : string.Empty, 32).Int(p != null ? p.Level : 0).Int(p != null ? p.Vip : 0).Int(30));
+			if (!asked)
+				return;
+			Account.GuildMembers[id] = 0;
+			Send(stream, new FrameWriter(3024).Int(id));
+			Send(stream, GuildMember(id, 0, p.Name, p.Icon, p.Level));
+		}
+
+		[Answers(3205)]
+		void RejectGuildJoin(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int id = frame.Int();
+			bool asked = Account.GuildJoinRequests.Remove(id);
+			Send(stream, new FrameWriter(3206).Int(Account.UserId).Int(asked ? 0 : 1).Int(Account.GuildId).Int(id));
+			if (asked)
+				Send(stream, new FrameWriter(3024).Int(id));
+		}
+
+		[Answers(3305)]
+		void AppointGuildMember(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int id = frame.Int();
+			int job = frame.Int();
+			bool member = Account.GuildMembers.ContainsKey(id);
+			Say("3305 appoint " + id + " as " + job + ": " + member);
+			Send(stream, new FrameWriter(3306).Int(Account.UserId).Int(member ? 0 : 1).Int(id).Int(job));
+			if (!member)
+				return;
+			Account.GuildMembers[id] = job;
+			SocialPlayer p = Account.Other(id);
+			Send(stream, GuildMember(id, job, p.Name, p.Icon, p.Level));
+		}
+
+		// Sends the guild's data again after a setting changed it, as the server does.
+		void SendGuildData(NetworkStream stream)
+		{
+			Send(stream, new FrameWriter(3004).Int(Account.UserId).Int(Account.GuildId).Int(Account.GuildIcon).Int(1).Int(0).Int(100)
+				.Int(1).Int(30).FixString(Account.GuildName, 32).FixString(Account.Name, 32).Int(0).Int(0).Int(0)
+				.FixString(Account.GuildStatement, 64).Int(100));
+		}
+
+		[Answers(3121)]
+		void GuildStatement(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			string statement = frame.FixString(64);
+			int state = Account.GuildId == 0 ? 1 : 0;
+			Say("3121 guild statement '" + statement + "': " + state);
+			Send(stream, new FrameWriter(3122).Int(Account.UserId).Int(state).FixString(statement, 64));
+			if (state != 0)
+				return;
+			Account.GuildStatement = statement;
+			SendGuildData(stream);
+		}
+
+		[Answers(3123)]
+		void GuildIcon(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int icon = frame.Int();
+			int state = Account.GuildId == 0 ? 1 : 0;
+			Send(stream, new FrameWriter(3124).Int(Account.UserId).Int(state).Int(icon));
+			if (state != 0)
+				return;
+			Account.GuildIcon = icon;
+			SendGuildData(stream);
+		}
+
+		[Answers(3129)]
+		void GuildRename(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			string name = frame.String();
+			int state = Account.GuildId == 0 ? 1 : name.Length == 0 ? 2 : 0;
+			Send(stream, new FrameWriter(3130).Int(Account.UserId).Int(state));
+			if (state != 0)
+				return;
+			Account.GuildName = name;
+			SendGuildData(stream);
+		}
+
+		// The account reaches the level, as the server tells the client when it levels up (7492); a test's call.
+		public void LevelUp(int level)
+		{
+			int change = level - Account.Level;
+			Account.Level = level;
+			Push(new FrameWriter(7492).Int(Account.UserId).Int(0).Int(level).Int(0).Int(change));
+		}
+
+		FrameWriter LoudspeakerLine(ushort id, string text)
+		{
+			int length = System.Text.Encoding.UTF8.GetByteCount(text);
+			return new FrameWriter(id).Int(Account.UserId).Int(Account.Level).Int(0).Int(0).FixString(Account.Name, 32)
+				.UShort((ushort)length).FixString(text, length);
+		}
+
+		[Answers(7693)]
+		void Loudspeaker(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			string text = frame.String();
+			int count;
+			Account.Props.TryGetValue(Account.LoudspeakerId, out count);
+			Say("7693 loudspeaker '" + text + "', " + count + " in the bag");
+			if (count <= 0)
+			{
+				Send(stream, new FrameWriter(7694).Int(Account.UserId).Int(1));
+				return;
+			}
+			Account.Props[Account.LoudspeakerId] = count - 1;
+			Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(Account.LoudspeakerId).Int(count - 1));
+			Send(stream, new FrameWriter(7694).Int(Account.UserId).Int(0));
+			Send(stream, LoudspeakerLine(7696, text));
+		}
+
+		[Answers(7697)]
+		void LoudspeakerForDiamonds(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			string text = frame.String();
+			if (Account.Diamonds < Account.LoudspeakerDiamonds)
+			{
+				Send(stream, new FrameWriter(7698).Int(Account.UserId).Int(1));
+				return;
+			}
+			Account.Diamonds -= Account.LoudspeakerDiamonds;
+			Send(stream, new FrameWriter(7108).Int(Account.UserId).Int(Account.Diamonds).Int(0));
+			Send(stream, new FrameWriter(7698).Int(Account.UserId).Int(0));
+			Send(stream, LoudspeakerLine(7700, text));
+		}
+
+		FrameWriter ServiceMail(int index)
+		{
+			string[] m = Account.ServiceMails[index];
+			int id = 6101 + index;
+			int time = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
+			SocialPlayer service = Account.Other(100);
+			return new FrameWriter(7338).Int(Account.UserId).Int(id).Int(Account.ServiceMailsRead.Contains(id) ? 1 : 0).Int(int.Parse(m[0]))
+				.FixString(m[1], 128).FixString(Account.Name, 32).FixString(m[2], 256).Int(time).Int(service.Id).FixString(service.Name, 32)
+				.FixString("Thank you, we are looking into \"" + m[1] + "\".", 256).Int(time);
+		}
+
+		[AtLogin]
+		void ServiceMailsAtLogin(NetworkStream stream)
+		{
+			for (int i = 0; i < Account.ServiceMails.Count; i++)
+				Send(stream, ServiceMail(i));
+		}
+
+		[Answers(7331)]
+		void WriteServiceMail(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int type = frame.Int();
+			string title = frame.FixString(128);
+			string text = frame.FixString(256);
+			int error = Account.ServiceMails.Count >= 5 ? 1 : 0;
+			Say("7331 customer-service mail '" + title + "': " + error);
+			Send(stream, new FrameWriter(7332).Int(Account.UserId).Int(error));
+			if (error != 0)
+				return;
+			Account.ServiceMails.Add(new[] { type.ToString(), title, text });
+			Send(stream, ServiceMail(Account.ServiceMails.Count - 1));
+		}
+
+		[Answers(7333)]
+		void ReadServiceMail(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int id = frame.Int();
+			bool known = id > 6100 && id <= 6100 + Account.ServiceMails.Count;
+			if (known && !Account.ServiceMailsRead.Contains(id))
+				Account.ServiceMailsRead.Add(id);
+			Send(stream, new FrameWriter(7334).Int(Account.UserId).Int(id).Int(known ? 0 : 1));
 		}
 	}
 }
