@@ -8,7 +8,10 @@
 // make one of the next (7222 for both, then 7132: 0 made, 2 not enough stones). Strengthening a drone (7121): the
 // experience items fed go out of the props (7222), their experience raises the drone's level up to its advance level
 // (7206 with its level and experience), then 7122 tells the result and the levels gained (0 done, 1 at its advance
-// level already, 5 nothing fed or not enough of an item).
+// level already, 5 nothing fed or not enough of an item). Advancing a drone (7123): at its advance level, the drones
+// of the kind it needs go out of the bag (7126), the gold out of the account (7110), and the drone becomes the next
+// kind (7206); 7124 tells the result (0 done, 1 no advance or below its level, 2 not the drones needed, 3 gold short).
+using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
 
@@ -41,7 +44,13 @@ namespace Servers
 		const int Scout = 7009002, ScoutServerId = 9100, ExpChip = 8009021, ExpChipExp = 50;
 		// The experience each level needs to reach the next (uavlevel), and the drones' advance levels (uavui).
 		static readonly int[] LevelExp = { 100, 300 };
-		static readonly Dictionary<int, int> AdvanceLevels = new Dictionary<int, int> { { Guard, 1 }, { Scout, 3 } };
+		static readonly Dictionary<int, int> AdvanceLevels = new Dictionary<int, int>
+			{ { Guard, 1 }, { Scout, 3 }, { Hawk, 1 } };
+		// Three drones at their advance level, given at the first login, and the advances the server knows (uavevolution):
+		// the drone, the drones of a kind it takes and how many, the gold, the drone it becomes.
+		const int Hawk = 7009003, HawkII = 7009004;
+		static readonly int[] Hawks = { 9097, 9098, 9099 };
+		static readonly int[][] Advances = { new[] { Hawk, Hawk, 1, 100, HawkII } };
 
 		[AtLogin]
 		void WarehouseBag(NetworkStream stream)
@@ -72,6 +81,13 @@ namespace Servers
 				Account.Props[StrikeStone] = 4;
 				Account.Props[ExpChip] = 5;
 				Account.Equips.Add(new[] { ScoutServerId, Scout });
+				foreach (int serverId in Hawks)
+					Account.Equips.Add(new[] { serverId, Hawk });
+			}
+			foreach (int serverId in Hawks)
+			{
+				if (Owned(serverId) != 0)
+					Send(stream, EquipFrame(serverId, Owned(serverId)));
 			}
 			foreach (int id in new[] { GuardBlueprint, DroneParts, StrikeStone, ExpChip })
 				Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(id).Int(Account.Props[id]));
@@ -123,6 +139,44 @@ namespace Servers
 			}
 			Say(string.Format("7121 strengthen drone {0} with {1} experience: {2}, level {3}", serverId, exp, error, level[0]));
 			Send(stream, new FrameWriter(7122).Int(Account.UserId).Int(error).Int(gained));
+		}
+
+		[Answers(7123)]
+		void UavAdvance(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int serverId = frame.Int();
+			var fed = new List<int>();
+			for (int i = 0; i < 6; i++)
+			{
+				int id = frame.Int();
+				if (id > 0)
+					fed.Add(id);
+			}
+			for (int i = 0; i < 12; i++)
+				frame.Int();
+			int xmlId = Owned(serverId), advance, error = 0;
+			int[] recipe = Array.Find(Advances, a => a[0] == xmlId);
+			if (recipe == null || !AdvanceLevels.TryGetValue(xmlId, out advance) || UavLevel(serverId)[0] < advance)
+				error = 1;
+			else if (fed.Count != recipe[2] || fed.Contains(serverId) || fed.Exists(id => Owned(id) != recipe[1]))
+				error = 2;
+			else if (Account.Gold < recipe[3])
+				error = 3;
+			Say(string.Format("7123 advance drone {0} feeding {1} drones: {2}", serverId, fed.Count, error));
+			if (error == 0)
+			{
+				foreach (int id in fed)
+				{
+					Account.Equips.RemoveAll(e => e[0] == id);
+					Send(stream, new FrameWriter(7126).Int(Account.UserId).Int(id));
+				}
+				Account.Gold -= recipe[3];
+				Send(stream, new FrameWriter(7110).Int(Account.UserId).Int(Account.Gold).Int(0));
+				Account.Equips.Find(e => e[0] == serverId)[1] = recipe[4];
+				Send(stream, EquipFrame(serverId, recipe[4]));
+			}
+			Send(stream, new FrameWriter(7124).Int(Account.UserId).Int(error));
 		}
 
 		int[] UavLevel(int serverId)

@@ -4,7 +4,8 @@
 // buy where none is owned are those of the tables; a drone is made from a blueprint and its parts (the server takes
 // them and adds the drone), and a second one is refused for want of parts; three skill stones are merged into one of
 // the next kind, and the one left is too few to merge again; a drone fed the experience items goes up a level as the
-// server answers, and with nothing to feed it is refused.
+// server answers, and with nothing to feed it is refused; a drone at its advance level takes another of its kind and
+// gold and becomes the next kind, and the one left, with none of its kind to take, sends nothing.
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -264,6 +265,52 @@ namespace Tests.Start
 			GameStart.Press(strengthen.Find("ConfirmBtn").gameObject);
 			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
 			Assert.Equal(level, account.UavLevels[9100]);
+
+			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
+			Assert.True(RunUntil(() => uav.Find("Manager").gameObject.activeSelf), "the drone list is not back");
+			ReturnToMainMenu();
+		}
+
+		[Fact]
+		public void ADroneAdvancesTakingAnotherOfItsKindThenNoneIsLeft()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Servers.Account account = GameStart.Game.Account;
+			int gold = account.Gold;
+			Transform uav = OpenDrones(0);
+			Func<UIUAVItem[]> hawks = () => Array.FindAll(uav.GetComponentsInChildren<UIUAVItem>(), i => i.data.vXmlId == 7009003);
+			Assert.True(RunUntil(() => hawks().Length == 3), "the drones are not listed");
+			int hawk = hawks()[0].data.ServerId;
+			GameStart.Press(hawks()[0].transform.Find("UavBtn").gameObject);
+			Assert.True(RunUntil(() => uav.Find("Operation/Strengthen") != null && uav.Find("Operation/Strengthen").gameObject.activeSelf),
+				"no operation panel");
+			GameStart.Press(uav.Find("Operation/Tabs/1").gameObject);
+			Transform advanced = uav.Find("Operation/Advanced");
+			Assert.True(RunUntil(() => advanced.gameObject.activeSelf), "no advance panel");
+			Assert.Equal("100", Label(advanced, "Gold"));
+
+			GameStart.Press(advanced.Find("FastAddBtn").gameObject);
+			GameStart.Press(advanced.Find("ConfirmBtn").gameObject);
+			Assert.True(RunUntil(() => uav.Find("Result") != null && uav.Find("Result").gameObject.activeSelf), "not advanced");
+			Assert.Equal(7009004, account.Equips.Find(e => e[0] == hawk)[1]);
+			Assert.Equal(2, account.Equips.FindAll(e => e[1] == 7009003 || e[1] == 7009004).Count);
+			Assert.Equal(gold - 100, account.Gold);
+			GameStart.Press(uav.Find("Result/CloseBtn").gameObject);
+			Assert.True(RunUntil(() => Label(uav, "Info/Name") == "[ffffff]Hawk II" && advanced.Find("Final").gameObject.activeSelf),
+				"the next kind is not shown");
+
+			// The Hawk left has no other Hawk to take: its slot is short and nothing is sent.
+			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
+			Assert.True(RunUntil(() => uav.Find("Manager").gameObject.activeSelf && hawks().Length == 1), "the drone list is not back");
+			GameStart.Press(hawks()[0].transform.Find("UavBtn").gameObject);
+			Assert.True(RunUntil(() => uav.Find("Operation/Strengthen").gameObject.activeSelf), "no operation panel");
+			GameStart.Press(uav.Find("Operation/Tabs/1").gameObject);
+			Assert.True(RunUntil(() => advanced.gameObject.activeSelf && Label(advanced, "Materials/UAVData(Clone)/Obj/Data/Count") == "[FF0000]0/1"),
+				"the missing drone is not shown");
+			GameStart.Press(advanced.Find("ConfirmBtn").gameObject);
+			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
+			Assert.Single(account.Equips.FindAll(e => e[1] == 7009003));
+			Assert.Equal(gold - 100, account.Gold);
 
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
 			Assert.True(RunUntil(() => uav.Find("Manager").gameObject.activeSelf), "the drone list is not back");
