@@ -305,8 +305,8 @@ namespace Tests.Start
 			GameStart.Press(hawks()[0].transform.Find("UavBtn").gameObject);
 			Assert.True(RunUntil(() => uav.Find("Operation/Strengthen").gameObject.activeSelf), "no operation panel");
 			GameStart.Press(uav.Find("Operation/Tabs/1").gameObject);
-			Assert.True(RunUntil(() => advanced.gameObject.activeSelf && Label(advanced, "Materials/UAVData(Clone)/Obj/Data/Count") == "[FF0000]0/1"),
-				"the missing drone is not shown");
+			Assert.True(RunUntil(() => advanced.gameObject.activeSelf
+				&& Label(advanced, "Materials/UAVData(Clone)/Obj/Data/Count") == "[FF0000]0/1"), "the missing drone is not shown");
 			GameStart.Press(advanced.Find("ConfirmBtn").gameObject);
 			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
 			Assert.Single(account.Equips.FindAll(e => e[1] == 7009003));
