@@ -5,7 +5,14 @@
 // blueprints, parts and skill stones in the props (7222 at the login); making drones from a blueprint (7127): the
 // blueprint and its parts go out of the props (7222), the drones come into the bag (7206) and 7128 tells the result
 // (0 made, 1 no such blueprint or not enough of it, 2 not enough parts); merging skill stones (7131): three of a stone
-// make one of the next (7222 for both, then 7132: 0 made, 2 not enough stones).
+// make one of the next (7222 for both, then 7132: 0 made, 2 not enough stones). Strengthening a drone (7121): the
+// experience items fed go out of the props (7222), their experience raises the drone's level up to its advance level
+// (7206 with its level and experience), then 7122 tells the result and the levels gained (0 done, 1 at its advance
+// level already, 5 nothing fed or not enough of an item). Advancing a drone (7123): at its advance level, the drones
+// of the kind it needs go out of the bag (7126), the gold out of the account (7110), and the drone becomes the next
+// kind (7206); 7124 tells the result (0 done, 1 no advance or below its level, 2 not the drones needed, 3 gold short).
+using System;
+using System.Collections.Generic;
 using System.Net.Sockets;
 
 namespace Servers
@@ -17,6 +24,9 @@ namespace Servers
 
 		// The next server id of a drone made.
 		public int NextUavId = 9101;
+
+		// The drones' level and experience by server id (level 1, no experience where none is kept).
+		public readonly Dictionary<int, int[]> UavLevels = new Dictionary<int, int[]>();
 	}
 
 	public sealed partial class GameServer
@@ -29,6 +39,18 @@ namespace Servers
 
 		// The blueprints the server knows: blueprint, parts, parts needed for one drone, the drone made.
 		static readonly int[][] Blueprints = { new[] { GuardBlueprint, DroneParts, 2, Guard } };
+
+		// A drone below its advance level, given at the first login, and the experience items (50 each).
+		const int Scout = 7009002, ScoutServerId = 9100, ExpChip = 8009021, ExpChipExp = 50;
+		// The experience each level needs to reach the next (uavlevel), and the drones' advance levels (uavui).
+		static readonly int[] LevelExp = { 100, 300 };
+		static readonly Dictionary<int, int> AdvanceLevels = new Dictionary<int, int>
+			{ { Guard, 1 }, { Scout, 3 }, { Hawk, 1 } };
+		// Three drones at their advance level, given at the first login, and the advances the server knows (uavevolution):
+		// the drone, the drones of a kind it takes and how many, the gold, the drone it becomes.
+		const int Hawk = 7009003, HawkII = 7009004;
+		static readonly int[] Hawks = { 9097, 9098, 9099 };
+		static readonly int[][] Advances = { new[] { Hawk, Hawk, 1, 100, HawkII } };
 
 		[AtLogin]
 		void WarehouseBag(NetworkStream stream)
@@ -57,9 +79,110 @@ namespace Servers
 				Account.Props[GuardBlueprint] = 2;
 				Account.Props[DroneParts] = 3;
 				Account.Props[StrikeStone] = 4;
+				Account.Props[ExpChip] = 5;
+				Account.Equips.Add(new[] { ScoutServerId, Scout });
+				foreach (int serverId in Hawks)
+					Account.Equips.Add(new[] { serverId, Hawk });
 			}
-			foreach (int id in new[] { GuardBlueprint, DroneParts, StrikeStone })
+			foreach (int serverId in Hawks)
+			{
+				if (Owned(serverId) != 0)
+					Send(stream, EquipFrame(serverId, Owned(serverId)));
+			}
+			foreach (int id in new[] { GuardBlueprint, DroneParts, StrikeStone, ExpChip })
 				Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(id).Int(Account.Props[id]));
+			Send(stream, EquipFrame(ScoutServerId, Scout));
+		}
+
+		[Answers(7121)]
+		void UavStrengthen(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int serverId = frame.Int();
+			for (int i = 0; i < 6; i++)
+				frame.Int();
+			var fed = new Dictionary<int, int>();
+			int exp = 0, error = 0;
+			for (int i = 0; i < 6; i++)
+			{
+				int id = frame.Int(), count = frame.Int();
+				if (id <= 0 || count <= 0)
+					continue;
+				if (id != ExpChip || PropCount(id) < count)
+					error = 5;
+				fed[id] = count;
+				exp += count * ExpChipExp;
+			}
+			int xmlId = Owned(serverId), advance;
+			int[] level = UavLevel(serverId);
+			if (!AdvanceLevels.TryGetValue(xmlId, out advance) || level[0] >= advance)
+				error = 1;
+			else if (exp == 0)
+				error = 5;
+			int gained = 0;
+			if (error == 0)
+			{
+				foreach (KeyValuePair<int, int> item in fed)
+				{
+					Account.Props[item.Key] -= item.Value;
+					Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(item.Key).Int(Account.Props[item.Key]));
+				}
+				level[1] += exp;
+				while (level[0] < advance && level[0] <= LevelExp.Length && level[1] >= LevelExp[level[0] - 1])
+				{
+					level[1] -= LevelExp[level[0] - 1];
+					level[0]++;
+					gained++;
+				}
+				Account.UavLevels[serverId] = level;
+				Send(stream, EquipFrame(serverId, xmlId));
+			}
+			Say(string.Format("7121 strengthen drone {0} with {1} experience: {2}, level {3}", serverId, exp, error, level[0]));
+			Send(stream, new FrameWriter(7122).Int(Account.UserId).Int(error).Int(gained));
+		}
+
+		[Answers(7123)]
+		void UavAdvance(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int serverId = frame.Int();
+			var fed = new List<int>();
+			for (int i = 0; i < 6; i++)
+			{
+				int id = frame.Int();
+				if (id > 0)
+					fed.Add(id);
+			}
+			for (int i = 0; i < 12; i++)
+				frame.Int();
+			int xmlId = Owned(serverId), advance, error = 0;
+			int[] recipe = Array.Find(Advances, a => a[0] == xmlId);
+			if (recipe == null || !AdvanceLevels.TryGetValue(xmlId, out advance) || UavLevel(serverId)[0] < advance)
+				error = 1;
+			else if (fed.Count != recipe[2] || fed.Contains(serverId) || fed.Exists(id => Owned(id) != recipe[1]))
+				error = 2;
+			else if (Account.Gold < recipe[3])
+				error = 3;
+			Say(string.Format("7123 advance drone {0} feeding {1} drones: {2}", serverId, fed.Count, error));
+			if (error == 0)
+			{
+				foreach (int id in fed)
+				{
+					Account.Equips.RemoveAll(e => e[0] == id);
+					Send(stream, new FrameWriter(7126).Int(Account.UserId).Int(id));
+				}
+				Account.Gold -= recipe[3];
+				Send(stream, new FrameWriter(7110).Int(Account.UserId).Int(Account.Gold).Int(0));
+				Account.Equips.Find(e => e[0] == serverId)[1] = recipe[4];
+				Send(stream, EquipFrame(serverId, recipe[4]));
+			}
+			Send(stream, new FrameWriter(7124).Int(Account.UserId).Int(error));
+		}
+
+		int[] UavLevel(int serverId)
+		{
+			int[] level;
+			return Account.UavLevels.TryGetValue(serverId, out level) ? level : new[] { 1, 0 };
 		}
 
 		int PropCount(int id)
@@ -130,8 +253,9 @@ namespace Servers
 
 		FrameWriter EquipFrame(int serverId, int xmlId, int durability = 100, int timeLeft = -1)
 		{
+			int[] level = UavLevel(serverId);
 			return new FrameWriter(7206).Int(Account.UserId).Int(xmlId)
-				.Int(durability).Int(1).Int(0) // durability, level, experience
+				.Int(durability).Int(level[0]).Int(level[1]) // durability, level, experience
 				.Int(0).Int(timeLeft).Int(1)   // finish time, time left (-1 for ever, 0 run out), activated
 				.Int(serverId)
 				.Int(0).Int(0).Int(0)       // item slots
