@@ -1,11 +1,14 @@
 // The battle jobs from the main menu the shared start reached: a bot map started as the code starts it without a room
 // (ConnectMenu.Invoke_StarAIMap, the single-mission window's call) loads the loading level, then the map's level with
-// its content, where the scene's CombatManager picks the bot mode and shows the fight HUD; back through BattleToMainMenu to the main menu. The
+// its content, where the scene's CombatManager picks the bot mode, the player's own fighter is first-person with the
+// loadout picked for the mode (as the lobby's windows pick it) in hand, and the fight HUD shows; back through BattleToMainMenu to the main menu. The
 // mission's end as the bot mode's GameOver sends it (NetSendSingleMissionComplete): the game server pays the mission's
 // rewards into the bag and the gold in the top bar; an unknown mission pays nothing.
 using System;
 using System.Threading;
 using Combat;
+using Combat.Controller;
+using Combat.Controller.Behaviour;
 using Combat.Game;
 using CSUI.Core;
 using Start;
@@ -36,12 +39,15 @@ namespace Tests.Start
 		{
 			Aimap map = XmlsManager.Inst.aimap.getDataById(2001);
 			Assert.True(GameStart.InMainMenu(), "not in the menu: " + Application.loadedLevelName);
+			GameProData.Inst().equipList.BattleSelectWeaponByMode(XmlsManager.Inst.modes.getDataById(map.modes.ToString()).weapons);
 			GameObject.Find("__Lobby").GetComponent<ConnectMenu>().Invoke_StarAIMap(map);
 			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && CombatManager.Inst != null, 8000), "the map level is not loaded: " + Application.loadedLevelName);
 			Assert.Equal("Bot", PhotonTool.lastRoomData.gameMode);
 			Assert.IsType<CombatModeBOT>(CombatManager.Inst.mode);
 			Assert.Equal(4, GameObject.Find("RoomSpawnPoints").GetComponentsInChildren<BattleSpawnPoint>().Length);
 			Assert.True(Until(() => GameStart.Shown(HudType.winFightUIManage) != null, 3000), "the fight HUD is not shown");
+			Assert.IsType<CombatBehaviourFirst>(((FightController)CombatTool.first).current);
+			Assert.NotNull(CombatTool.firstCache.curWeaponItem);
 
 			CombatManager.LeftRoom();
 			Assert.True(Until(() => GameStart.InMainMenu(), 8000), "not back in the menu: " + Application.loadedLevelName);

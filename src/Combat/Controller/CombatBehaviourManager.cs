@@ -87,7 +87,7 @@ namespace Combat.Controller
 
         public override void ChangeCtrlMode(CtrlMode mode)
         {
-            if (viewType == ViewerType.First)
+            if (viewType != ViewerType.Third)
             {
                 base.ChangeCtrlMode(mode);
                 // Only when leaving First for Third, read before _ctrlMode is updated by the base
@@ -124,7 +124,7 @@ namespace Combat.Controller
             }
             else
             {
-                // When not spectating in first person, the mode is forced to Third for
+                // While spectated in third person, the mode is forced to Third for
                 // presentation, whatever mode was requested.
                 _ctrlMode = CtrlMode.Third;
 
