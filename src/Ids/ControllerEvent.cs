@@ -3,7 +3,7 @@
 /// </summary>
 public class ControllerEvent
 {
-    public const int GetGunCore = 21200;
+    public const int GetGunCore = 24;
     public const int RPCInitWpon = 21201;
     public const int AddSkill = 7;
     public const int AddSkinSkill = 8;

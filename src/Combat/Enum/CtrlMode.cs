@@ -11,6 +11,6 @@ namespace Combat.Enum
         FRAME,
         Close,
         Normal,
-        RPCController,
+        RPCController = None,
     }
 }

@@ -2,7 +2,7 @@
 // colliders of active objects in the scene (box, sphere, capsule, character controller; a mesh collider is never hit)
 // on the layers of the mask, as Unity does (a ray starting inside a collider does not hit it; a sphere cast tests the
 // colliders grown by its radius); nothing else is simulated: bodies keep the values set on them, capsule casts hit
-// nothing, CharacterController.Move moves its transform.
+// nothing, CharacterController.Move moves its transform and stops a move down on the floor.
 using System;
 using System.Collections.Generic;
 
@@ -484,18 +484,25 @@ namespace UnityEngine
 		public float height { get { return m_Height; } set { m_Height = value; } }
 		public float stepOffset { get { return m_StepOffset; } set { m_StepOffset = value; } }
 
-		// Nothing to collide with: the controller is never grounded, and its velocity is the last move over its time.
+		// A move down stops on the first enabled collider under the capsule (the floor): then the controller is grounded;
+		// nothing else blocks it. Its velocity is the last move over its time.
 		public bool isGrounded { get { return (collisionFlags & CollisionFlags.Below) != 0; } }
 		public CollisionFlags collisionFlags { get; private set; }
 		public Vector3 velocity { get; private set; }
 
 		public CollisionFlags Move(Vector3 motion)
 		{
+			collisionFlags = CollisionFlags.None;
+			RaycastHit floor;
+			if (transform != null && motion.y < 0f && Physics.Raycast(transform.position + center - new Vector3(0f, height / 2f - radius, 0f), Vector3.down, out floor, radius - motion.y))
+			{
+				motion.y = floor.point.y - (transform.position.y + center.y - height / 2f);
+				collisionFlags = CollisionFlags.Below;
+			}
 			if (transform != null)
 				transform.position = transform.position + motion;
 			float dt = Time.deltaTime;
 			velocity = dt > 0f ? motion / dt : Vector3.zero;
-			collisionFlags = CollisionFlags.None;
 			return collisionFlags;
 		}
 
