@@ -1,19 +1,19 @@
 namespace Combat
 {
     /// <summary>
-    /// Keys the submachine-gun logics broadcast on a controller's notify and on EventNotify; no
-    /// listener in src/ pins their values.
+    /// Keys the submachine-gun logics broadcast on a controller's notify and on EventNotify; the
+    /// animation ones are the controller's CTRL_ANIM_ events the first-person animator machine hears.
     /// </summary>
     public class CustomActionConst
     {
         public const ushort GetCombatSkin = 41401;
         public const ushort BattleResetFov = 41402;
         public const ushort CleanBattleMessage = 41403;
-        public const ushort TakeIn = 41404;
-        public const ushort Reload = 41405;
-        public const ushort Show = 41406;
+        public const ushort TakeIn = 119;
+        public const ushort Reload = 120;
+        public const ushort Show = 118;
         public const ushort PaoJvUpdate = 41407;
-        public const ushort FireStart = 41408;
+        public const ushort FireStart = 115;
         public const ushort ActiveGunSight = 41409;
         public const ushort GunFireHit = 41410;
         public const ushort GunFireHitResult = 41411;

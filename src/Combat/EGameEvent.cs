@@ -5,18 +5,18 @@ namespace Combat
     /// </summary>
     public enum EGameEvent
     {
-        RoleActionFire = 36200,
-        RoleActionReload = 36201,
-        RoleActionShow = 36202,
-        RoleActionHide = 36203,
-        RoleActionFire2 = 36204,
-        SelectWponForm = 36205,
+        RoleActionFire = 115,
+        RoleActionReload = 120,
+        RoleActionShow = 118,
+        RoleActionHide = 119,
+        RoleActionFire2 = 116,
+        SelectWponForm = 121,
         PlayAnimation = 36206,
         PlayRoleSoundNotLoop = 36207,
         ReloadFirst = 36208,
         ReloadSecond = 36209,
-        AnimationCenter = 36210,
-        AnimationEnen = 36211,
+        AnimationCenter = 132,
+        AnimationEnen = 133,
         AnimationChange = 36212,
         SwitchPulloutState = 36213,
     }

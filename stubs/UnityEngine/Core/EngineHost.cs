@@ -134,6 +134,7 @@ namespace UnityEngine
 					if (mb.m_Started && Live(mb))
 						Call(mb, ScriptMethods.Get(mb.GetType()).Update);
 				}
+				Animator.Tick();
 				RunInvokes();
 				ResumeCoroutines(CoroutineWait.Frame);
 				foreach (MonoBehaviour mb in s_Behaviours.ToArray())

@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine: Animator and the legacy Animation. Nothing is animated; parameters, states and
-// settings keep the values set on them; a legacy clip played once plays for its length (at the state's speed).
+// Stand-in for the Unity engine: Animator and the legacy Animation. Nothing is animated; parameters and settings keep
+// the values set on them; a legacy clip played once plays for its length (at the state's speed); an Animator's state
+// plays the controller's clip of its name for the clip's length and sends the clip's events to the object's scripts.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -32,13 +33,24 @@ namespace UnityEngine
 
 	public class RuntimeAnimatorController : Object
 	{
+		internal AnimationClip[] m_Clips;
+	}
+
+	// A clip's event: at its time the function of the object's scripts is called with the int.
+	internal sealed class AnimationEvent
+	{
+		internal string functionName;
+		internal int intParameter;
+		internal float time;
 	}
 
 	public class AnimationClip : Object
 	{
 		private float m_FrameRate = 30f;
+		private float m_Length;
+		internal AnimationEvent[] m_Events;
 
-		public float length { get; set; }
+		public float length { get { return m_Length; } set { m_Length = value; } }
 		public WrapMode wrapMode { get; set; }
 	}
 
@@ -62,6 +74,9 @@ namespace UnityEngine
 		private readonly HashSet<int> m_Triggers = new HashSet<int>();
 		private readonly Dictionary<int, int> m_LayerState = new Dictionary<int, int>();
 		private readonly Dictionary<int, float> m_LayerWeights = new Dictionary<int, float>();
+		private readonly Dictionary<int, AnimationClip> m_LayerClip = new Dictionary<int, AnimationClip>();
+		private readonly Dictionary<int, float> m_LayerTime = new Dictionary<int, float>();
+		private static readonly List<Animator> s_Playing = new List<Animator>();
 		private float m_Speed = 1f;
 
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
@@ -112,7 +127,60 @@ namespace UnityEngine
 		public void Play(string stateName, int layer, float normalizedTime) { Play(StringToHash(stateName), layer); }
 		public void Play(int stateNameHash) { Play(stateNameHash, -1); }
 		public void Play(int stateNameHash, int layer, float normalizedTime) { Play(stateNameHash, layer); }
-		public void Play(int stateNameHash, int layer) { m_LayerState[Math.Max(layer, 0)] = stateNameHash; }
+		public void Play(int stateNameHash, int layer)
+		{
+			int l = Math.Max(layer, 0);
+			m_LayerState[l] = stateNameHash;
+			m_LayerTime[l] = 0f;
+			m_LayerClip[l] = null;
+			RuntimeAnimatorController c = runtimeAnimatorController;
+			if (c != null && c.m_Clips != null)
+			{
+				foreach (AnimationClip clip in c.m_Clips)
+				{
+					if (StringToHash(clip.name) == stateNameHash)
+						m_LayerClip[l] = clip;
+				}
+			}
+			if (m_LayerClip[l] != null && !s_Playing.Contains(this))
+				s_Playing.Add(this);
+		}
+
+		// Run by the engine after the scripts' Update: each layer's clip moves on by the frame's time at the animator's
+		// speed, sending the events it passes; at its length the state ends (it holds its last frame).
+		internal static void Tick()
+		{
+			foreach (Animator a in s_Playing.ToArray())
+			{
+				if (a.m_Destroyed)
+					s_Playing.Remove(a);
+				else if (a.enabled && a.gameObject.activeInHierarchy)
+					a.Advance(Time.deltaTime * a.m_Speed);
+			}
+		}
+
+		private void Advance(float dt)
+		{
+			foreach (int l in new List<int>(m_LayerClip.Keys))
+			{
+				AnimationClip clip = m_LayerClip[l];
+				if (clip == null)
+					continue;
+				int state = m_LayerState[l];
+				float from = m_LayerTime[l];
+				float to = Math.Min(from + dt, clip.length);
+				m_LayerTime[l] = to;
+				if (to >= clip.length)
+					m_LayerClip[l] = null;
+				foreach (AnimationEvent e in clip.m_Events ?? new AnimationEvent[0])
+				{
+					if (m_LayerState[l] != state || m_LayerTime[l] != to)
+						break;
+					if ((e.time > from || from == 0f) && e.time <= to)
+						gameObject.SendMessage(e.functionName, e.intParameter, SendMessageOptions.DontRequireReceiver);
+				}
+			}
+		}
 
 		public void CrossFade(string stateName, float transitionDuration) { Play(stateName, -1); }
 		public void CrossFade(string stateName, float transitionDuration, int layer) { Play(stateName, layer); }
@@ -136,7 +204,7 @@ namespace UnityEngine
 
 		public void SetLayerWeight(int layerIndex, float weight) { m_LayerWeights[layerIndex] = weight; }
 
-		public void Rebind() { m_LayerState.Clear(); }
+		public void Rebind() { m_LayerState.Clear(); m_LayerClip.Clear(); }
 		public void StopPlayback() { }
 		public void Update(float deltaTime) { }
 	}
