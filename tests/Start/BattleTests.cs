@@ -16,6 +16,7 @@ using CSUI.Core;
 using Start;
 using UnityEngine;
 using Xunit;
+using static Tests.Start.MainMenuFixture;
 
 namespace Tests.Start
 {
@@ -25,15 +26,6 @@ namespace Tests.Start
 		public BattleTests(MainMenuFixture game)
 		{
 			Assert.True(game.Reached, "the start stopped at " + game.StoppedAt);
-		}
-
-		static bool Until(Func<bool> done, int ms)
-		{
-			return EngineHost.RunUntil(delegate
-			{
-				Thread.Sleep(2);
-				return done();
-			}, ms);
 		}
 
 		[Fact]

@@ -6,6 +6,7 @@ using Servers;
 using Start;
 using UnityEngine;
 using Xunit;
+using static Tests.Start.MainMenuFixture;
 
 namespace Tests.Start
 {
@@ -38,15 +39,6 @@ namespace Tests.Start
 		static void Tap(string path)
 		{
 			GameStart.Press(At(path).gameObject);
-		}
-
-		static bool Until(System.Func<bool> done)
-		{
-			return EngineHost.RunUntil(delegate
-			{
-				Thread.Sleep(2);
-				return done();
-			}, 3000);
 		}
 
 		static UIBaseWindow Opened(HudType window)

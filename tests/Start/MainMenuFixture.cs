@@ -37,6 +37,16 @@ namespace Tests.Start
 		// Where the start flow stood when the fixture stopped running frames.
 		public string StoppedAt { get; private set; }
 
+		// Runs frames, giving the servers' threads time between them, until done or the frames run out.
+		public static bool Until(Func<bool> done, int frames = 3000)
+		{
+			return EngineHost.RunUntil(delegate
+			{
+				Thread.Sleep(2);
+				return done();
+			}, frames);
+		}
+
 		public void Dispose()
 		{
 			Application.Quit();

@@ -12,6 +12,7 @@ using CSUI.Core;
 using Start;
 using UnityEngine;
 using Xunit;
+using static Tests.Start.MainMenuFixture;
 
 namespace Tests.Start
 {
@@ -38,15 +39,6 @@ namespace Tests.Start
 		{
 			GameStart.Press(At(path).gameObject);
 			Until(() => false, 100);
-		}
-
-		static bool Until(Func<bool> done, int ms = 3000)
-		{
-			return EngineHost.RunUntil(delegate
-			{
-				Thread.Sleep(2);
-				return done();
-			}, ms);
 		}
 
 		static void OpenCreateRoom()

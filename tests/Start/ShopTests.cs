@@ -20,6 +20,7 @@ using Servers;
 using Start;
 using UnityEngine;
 using Xunit;
+using static Tests.Start.MainMenuFixture;
 
 namespace Tests.Start
 {
@@ -33,19 +34,10 @@ namespace Tests.Start
 			m_Game = game;
 		}
 
-		static bool RunUntil(Func<bool> done)
-		{
-			return EngineHost.RunUntil(delegate
-			{
-				Thread.Sleep(2);
-				return done();
-			}, 3000);
-		}
-
 		// The main menu's button at the path.
 		static GameObject MenuButton(string path)
 		{
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "no main menu");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinMainMenu) != null), "no main menu");
 			return GameStart.Shown(HudType.WinMainMenu).transform.Find(path).gameObject;
 		}
 
@@ -53,7 +45,7 @@ namespace Tests.Start
 		static UIShopManager OpenShop()
 		{
 			GameStart.Press(MenuButton("Root/BarPanel/Grid/ShopButton"));
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.NewWinShop) != null && Goods(8001) != null), "no goods in the shop");
+			Assert.True(Until(() => GameStart.Shown(HudType.NewWinShop) != null && Goods(8001) != null), "no goods in the shop");
 			return (UIShopManager)GameStart.Shown(HudType.NewWinShop);
 		}
 
@@ -68,7 +60,7 @@ namespace Tests.Start
 		static void Return()
 		{
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
 		}
 
 		static UIShopDetailsItem Goods(int shopId)
@@ -100,7 +92,7 @@ namespace Tests.Start
 			int cards = Held(8000001);
 
 			Buy(shop, 8001);
-			Assert.True(RunUntil(() => Held(8000001) == cards + 1), "the item is not in the bag");
+			Assert.True(Until(() => Held(8000001) == cards + 1), "the item is not in the bag");
 			Assert.Equal(gold - 100, GameProData.Inst().player.me.gameGold);
 			Assert.Equal(gold - 100, GameStart.Game.Account.Gold);
 			Return();
@@ -116,7 +108,7 @@ namespace Tests.Start
 
 			Buy(shop, 8004);
 			TipSystem.Elem tip = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DEFAULT);
-			Assert.True(RunUntil(() => tip.win.gameObject.activeInHierarchy), "no tip");
+			Assert.True(Until(() => tip.win.gameObject.activeInHierarchy), "no tip");
 			Assert.Equal(LanguageManager.GetText(LanguageKey.NEWWINSHOP_TIP_BUYGOODS_4), ((TipDefualt)tip.win).label.text);
 			Assert.Equal(gold, GameStart.Game.Account.Gold);
 			Assert.Equal(fragments, Held(6000001));
@@ -132,13 +124,13 @@ namespace Tests.Start
 			UIShopManager shop = OpenShop();
 
 			Buy(shop, 8001, 1);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.winCashCoupon) != null), "no coupon window");
+			Assert.True(Until(() => GameStart.Shown(HudType.winCashCoupon) != null), "no coupon window");
 			UIBaseWindow coupons = GameStart.Shown(HudType.winCashCoupon);
 			Transform coupon = coupons.transform.Find("Grid").GetChild(0);
 			Assert.Equal("Diamond Coupon", coupon.Find("Name").GetComponent<UILabel>().text);
 			GameStart.Press(coupon.Find("UseBtn").gameObject);
-			Assert.True(RunUntil(() => ServerEquipData.Inst().GetCashCouponList().Count == 0), "the coupon was not used");
-			Assert.True(RunUntil(() => GameProData.Inst().player.me.gameIngot == 15), "not 5 diamonds off");
+			Assert.True(Until(() => ServerEquipData.Inst().GetCashCouponList().Count == 0), "the coupon was not used");
+			Assert.True(Until(() => GameProData.Inst().player.me.gameIngot == 15), "not 5 diamonds off");
 			Assert.Equal(15, GameStart.Game.Account.Diamonds);
 			Assert.Null(GameStart.Shown(HudType.winCashCoupon));
 			GameStart.Press(shop.UIShopRightPanel.UIDetailsPanel.btnReturn);
@@ -151,10 +143,10 @@ namespace Tests.Start
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			int diamonds = GameStart.Game.Account.Diamonds;
 			GameStart.Press(MenuButton("Root/RightPanel/SlotMachineBtn"));
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinSlotMachine) != null), "no slot machine");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinSlotMachine) != null), "no slot machine");
 			WinSlotMachine slot = (WinSlotMachine)GameStart.Shown(HudType.WinSlotMachine);
 
-			Assert.True(RunUntil(() => slot.descLbl.text.Length > 0), "the slot machine did not start");
+			Assert.True(Until(() => slot.descLbl.text.Length > 0), "the slot machine did not start");
 			GameStart.Press(slot.SlotButton);
 			TipSystem.Elem tip = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DEFAULT);
 			Assert.True(EngineHost.RunUntil(() => { Thread.Sleep(2); return tip.win.gameObject.activeInHierarchy; }, 12000), "no result");
@@ -178,11 +170,11 @@ namespace Tests.Start
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			MenuButton("Root");
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("PlayerInfo/VipIcon").gameObject);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.winVip) != null), "no VIP window");
+			Assert.True(Until(() => GameStart.Shown(HudType.winVip) != null), "no VIP window");
 			GameStart.Press(((WinVipPanel)GameStart.Shown(HudType.winVip)).ExchangeBtn.gameObject);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.ExchangeDPanel) != null), "no recharge window");
+			Assert.True(Until(() => GameStart.Shown(HudType.ExchangeDPanel) != null), "no recharge window");
 			ExchangediamondPanel recharge = (ExchangediamondPanel)GameStart.Shown(HudType.ExchangeDPanel);
-			Assert.True(RunUntil(() => recharge.GetComponentsInChildren<ExchangediamondItem>()[0].ExchangeButton.GetComponent<UIEventListener>() != null), "no packs");
+			Assert.True(Until(() => recharge.GetComponentsInChildren<ExchangediamondItem>()[0].ExchangeButton.GetComponent<UIEventListener>() != null), "no packs");
 			UILabel vipExp = recharge.VipDataPanel.valueLab;
 			string before = vipExp.text;
 			int diamonds = GameStart.Game.Account.Diamonds;
@@ -190,7 +182,7 @@ namespace Tests.Start
 
 			// Refused: the SDK stand-in's answer, nothing added.
 			GameStart.Press(recharge.GetComponentsInChildren<ExchangediamondItem>()[0].ExchangeButton.gameObject);
-			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
+			Assert.True(Until(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
 			GameStart.Press(((TipSelectionDialog)dialog.win).CallbackBtn);
 			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
 			Assert.Equal(diamonds, GameStart.Game.Account.Diamonds);
@@ -202,10 +194,10 @@ namespace Tests.Start
 			try
 			{
 				GameStart.Press(recharge.GetComponentsInChildren<ExchangediamondItem>()[0].ExchangeButton.gameObject);
-				Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
+				Assert.True(Until(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
 				GameStart.Press(((TipSelectionDialog)dialog.win).CallbackBtn);
-				Assert.True(RunUntil(() => GameProData.Inst().player.me.gameIngot == diamonds + 60), "no diamonds");
-				Assert.True(RunUntil(() => vipExp.text != before), "no VIP experience");
+				Assert.True(Until(() => GameProData.Inst().player.me.gameIngot == diamonds + 60), "no diamonds");
+				Assert.True(Until(() => vipExp.text != before), "no VIP experience");
 				Assert.Contains(GameStart.Game.Account.VipExp.ToString(), vipExp.text);
 			}
 			finally
@@ -213,7 +205,7 @@ namespace Tests.Start
 				NativeSdk.Pays = null;
 			}
 			GameStart.Press(recharge.CloseBtn.gameObject);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
 		}
 
 		[Fact]
@@ -222,7 +214,7 @@ namespace Tests.Start
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			MenuButton("Root");
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("PlayerInfo/VipIcon").gameObject);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.winVip) != null), "no VIP window");
+			Assert.True(Until(() => GameStart.Shown(HudType.winVip) != null), "no VIP window");
 			WinVipPanel vip = (WinVipPanel)GameStart.Shown(HudType.winVip);
 
 			// VIP level 0: the activation is refused on the spot.
@@ -234,15 +226,15 @@ namespace Tests.Start
 			// The payment side confirms a 300-diamond pack: VIP level 1.
 			GameStart.Game.Recharge(2);
 			int diamonds = GameStart.Game.Account.Diamonds;
-			Assert.True(RunUntil(() => ProxyVip.Instance.CurVipLevel == 1 && GameProData.Inst().player.me.gameIngot == diamonds), "no VIP level 1");
+			Assert.True(Until(() => ProxyVip.Instance.CurVipLevel == 1 && GameProData.Inst().player.me.gameIngot == diamonds), "no VIP level 1");
 			GameStart.Press(vip.ActivationTwoBtn.gameObject);
 			Assert.True(vip.ExchangePanel.gameObject.activeSelf, "no activation to confirm");
 			GameStart.Press(vip.ExchangePanel.ActicationRoot.transform.Find("OkBtn").gameObject);
-			Assert.True(RunUntil(() => GameProData.Inst().player.me.gameIngot == diamonds - 1), "no diamonds paid");
-			Assert.True(RunUntil(() => vip.DataPanel.ActivationRoot.activeSelf), "not activated");
+			Assert.True(Until(() => GameProData.Inst().player.me.gameIngot == diamonds - 1), "no diamonds paid");
+			Assert.True(Until(() => vip.DataPanel.ActivationRoot.activeSelf), "not activated");
 			Assert.Equal(diamonds - 1, GameStart.Game.Account.Diamonds);
 			GameStart.Press(vip.CloseBtn.gameObject);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.winVip) == null), "the VIP window stays");
+			Assert.True(Until(() => GameStart.Shown(HudType.winVip) == null), "the VIP window stays");
 		}
 
 		[Fact]
@@ -251,16 +243,16 @@ namespace Tests.Start
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			MenuButton("Root");
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/Diamond/AddBtn").gameObject);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.winRecharge) != null), "no recharge window");
+			Assert.True(Until(() => GameStart.Shown(HudType.winRecharge) != null), "no recharge window");
 			winRecharge recharge = (winRecharge)GameStart.Shown(HudType.winRecharge);
 			RechargeItem[] packs = recharge.GetComponentsInChildren<RechargeItem>();
 			Assert.Equal(new[] { "x60", "x300" }, Array.ConvertAll(Array.FindAll(packs, p => p.DiamondLabel.gameObject.activeSelf), p => p.DiamondLabel.text));
-			Assert.True(RunUntil(() => packs[1].ExchangeButton.GetComponent<UIEventListener>() != null), "the packs did not start");
+			Assert.True(Until(() => packs[1].ExchangeButton.GetComponent<UIEventListener>() != null), "the packs did not start");
 			int diamonds = GameStart.Game.Account.Diamonds;
 
 			GameStart.Press(packs[1].ExchangeButton.gameObject);
 			TipSystem.Elem dialog = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DialogBox);
-			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
+			Assert.True(Until(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
 			GameStart.Press(((TipSelectionDialog)dialog.win).CallbackBtn);
 			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
 			Assert.Equal(diamonds, GameStart.Game.Account.Diamonds);
@@ -274,36 +266,36 @@ namespace Tests.Start
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			GameStart.Press(MenuButton("Root/MiddlePanel/MainMenuLeftPanel/Root/BlackMarketButton"));
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinBlackMarket) != null), "no black market");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinBlackMarket) != null), "no black market");
 			WinBlackMarket market = (WinBlackMarket)GameStart.Shown(HudType.WinBlackMarket);
 			Transform answers = market.winQuestion.chooseByLabPart.grid.transform;
-			Assert.True(RunUntil(() => answers.childCount == 2), "no answers");
+			Assert.True(Until(() => answers.childCount == 2), "no answers");
 			Assert.StartsWith("Which weapon holds the most rounds?", market.winQuestion.questionLab.text);
 
 			// The wrong answer is refused; the question stays open.
 			GameStart.Press(answers.GetChild(1).gameObject);
 			GameStart.Press(market.winQuestion.btnFinish);
-			Assert.True(RunUntil(() => GameProData.Inst().questionResult == 3), "the wrong answer was not refused");
+			Assert.True(Until(() => GameProData.Inst().questionResult == 3), "the wrong answer was not refused");
 			Assert.True(market.winQuestion.btnFinish.activeSelf);
 			Assert.Equal(0, GameStart.Game.Account.QuizAnswer);
 
 			// The right one is kept, and its reward claimed once.
 			GameStart.Press(answers.GetChild(0).gameObject);
 			GameStart.Press(market.winQuestion.btnFinish);
-			Assert.True(RunUntil(() => market.winQuestion.btnGetReward.activeSelf), "the right answer was not kept");
+			Assert.True(Until(() => market.winQuestion.btnGetReward.activeSelf), "the right answer was not kept");
 			CsItemData had = ServerItemData.Inst().GetPropItemData(8000001);
 			int count = had != null ? had.Num : 0;
 			GameStart.Press(market.winQuestion.btnGetReward);
-			Assert.True(RunUntil(() => ServerItemData.Inst().GetPropItemData(8000001) != null && ServerItemData.Inst().GetPropItemData(8000001).Num == count + 2), "no reward");
-			Assert.True(RunUntil(() => !market.winQuestion.btnGetReward.GetComponent<BoxCollider>().enabled), "the reward can be claimed again");
+			Assert.True(Until(() => ServerItemData.Inst().GetPropItemData(8000001) != null && ServerItemData.Inst().GetPropItemData(8000001).Num == count + 2), "no reward");
+			Assert.True(Until(() => !market.winQuestion.btnGetReward.GetComponent<BoxCollider>().enabled), "the reward can be claimed again");
 
 			// The market's offer, for 1 diamond.
 			GameStart.Game.Account.Diamonds += 1;
 			int diamonds = GameStart.Game.Account.Diamonds;
 			GameStart.Press(market.bmTab.tabMarket.gameObject);
-			Assert.True(RunUntil(() => market.winMarket._dimondItem.buyBtn.GetComponent<UIEventListener>() != null), "no market tab");
+			Assert.True(Until(() => market.winMarket._dimondItem.buyBtn.GetComponent<UIEventListener>() != null), "no market tab");
 			GameStart.Press(market.winMarket._dimondItem.buyBtn);
-			Assert.True(RunUntil(() => GameProData.Inst().marketServerData.isDiamond == 1), "the offer was not bought");
+			Assert.True(Until(() => GameProData.Inst().marketServerData.isDiamond == 1), "the offer was not bought");
 			Assert.Equal(diamonds - 1, GameStart.Game.Account.Diamonds);
 			Assert.Equal(count + 3, ServerItemData.Inst().GetPropItemData(8000001).Num);
 			GameStart.Press(market.btnClose);
@@ -323,7 +315,7 @@ namespace Tests.Start
 			winRecharge recharge = (winRecharge)GameStart.Shown(HudType.winRecharge);
 			Assert.NotNull(recharge);
 			GameStart.Press(recharge.CloseBtn);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
 		}
 
 		[Fact]
@@ -331,10 +323,10 @@ namespace Tests.Start
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			GameStart.Press(MenuButton("Root/MiddlePanel/MainMenuLeftPanel/Root/GashaponButton"));
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinGashapon) != null), "no capsule machine");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinGashapon) != null), "no capsule machine");
 			GashaponPanel panel = GameStart.Shown(HudType.WinGashapon).GetComponentInChildren<GashaponPanel>();
 			GameObject start = panel.transform.Find("StartBtn").gameObject;
-			Assert.True(RunUntil(() => start.GetComponent<UIEventListener>() != null), "the machine did not start");
+			Assert.True(Until(() => start.GetComponent<UIEventListener>() != null), "the machine did not start");
 
 			while (Held(8008002) > 0)
 			{
@@ -352,7 +344,7 @@ namespace Tests.Start
 			// No token left: no turn, the dialog offers the shop.
 			GameStart.Press(start);
 			TipSystem.Elem dialog = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DialogBox);
-			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
+			Assert.True(Until(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
 			GameStart.Press(((TipSelectionDialog)dialog.win).CloseBtn);
 			Return();
 		}
@@ -363,7 +355,7 @@ namespace Tests.Start
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			MenuButton("Root");
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/Gold").gameObject);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinESExchange) != null), "no exchange window");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinESExchange) != null), "no exchange window");
 			WinESExchange exchange = (WinESExchange)GameStart.Shown(HudType.WinESExchange);
 			ESExchangeItem offer = Array.Find(exchange.GetComponentsInChildren<ESExchangeItem>(), e => e.GetData().id == 8501);
 			Assert.Equal("10", offer.diamondlbl.text);
@@ -375,26 +367,26 @@ namespace Tests.Start
 			int gold = GameStart.Game.Account.Gold;
 			int cards = Held(8000001);
 			GameStart.Press(offer.btnBuy);
-			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
+			Assert.True(Until(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
 			GameStart.Press(((TipSelectionDialog)dialog.win).CallbackBtn);
-			Assert.True(RunUntil(() => Held(8000001) == cards + 1), "the item is not in the bag");
+			Assert.True(Until(() => Held(8000001) == cards + 1), "the item is not in the bag");
 			Assert.Equal(5, GameProData.Inst().player.me.gameIngot);
 			Assert.Equal(gold + 1000, GameProData.Inst().player.me.gameGold);
 			UILabel goldLabel = GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/Gold/Label").GetComponent<UILabel>();
-			Assert.True(RunUntil(() => goldLabel.text == (gold + 1000).ToString()), "the top bar shows " + goldLabel.text + " gold");
+			Assert.True(Until(() => goldLabel.text == (gold + 1000).ToString()), "the top bar shows " + goldLabel.text + " gold");
 
 			// 5 diamonds: the server refuses, the dialog offers a recharge, nothing changes.
 			GameStart.Game.Account.Diamonds = 5;
 			gold = GameStart.Game.Account.Gold;
 			GameStart.Press(offer.btnBuy);
-			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
+			Assert.True(Until(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
 			Assert.Contains("10 diamonds", text.text);
 			GameStart.Press(((TipSelectionDialog)dialog.win).CallbackBtn);
-			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy && text.text == LanguageManager.GetText(LanguageKey.WINGUILD_CREATE_LESS_DIA)), "no recharge offer");
+			Assert.True(Until(() => dialog.win.gameObject.activeInHierarchy && text.text == LanguageManager.GetText(LanguageKey.WINGUILD_CREATE_LESS_DIA)), "no recharge offer");
 			GameStart.Press(((TipSelectionDialog)dialog.win).CloseBtn);
 			Assert.Equal(gold, GameStart.Game.Account.Gold);
 			GameStart.Press(exchange.btnClose);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinESExchange) == null), "the exchange window is still open");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinESExchange) == null), "the exchange window is still open");
 		}
 
 		[Fact]
@@ -404,39 +396,39 @@ namespace Tests.Start
 			GameObject button = MenuButton("Root/RightPanel/SelmelinBtn");
 			Assert.True(button.activeInHierarchy, "no month card button");
 			GameStart.Press(button);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinSELMELIN) != null), "no month cards");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinSELMELIN) != null), "no month cards");
 			WinSELMELIN cards = (WinSELMELIN)GameStart.Shown(HudType.WinSELMELIN);
-			Assert.True(RunUntil(() => cards.Month.price_lbl.text.Length > 0), "no price");
+			Assert.True(Until(() => cards.Month.price_lbl.text.Length > 0), "no price");
 			Assert.Equal(string.Empty, cards.Month.left_time_lbl.text);
 			Assert.False(cards.Month.RewardButton.activeSelf);
 
 			// The buy button leads to the recharge window, which lists the card; paid (on this test's call), its time shows.
 			GameStart.Press(cards.Month.BuyButton);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.winRecharge) != null), "no recharge window");
+			Assert.True(Until(() => GameStart.Shown(HudType.winRecharge) != null), "no recharge window");
 			winRecharge recharge = (winRecharge)GameStart.Shown(HudType.winRecharge);
 			RechargeItem card = Array.Find(recharge.GetComponentsInChildren<RechargeItem>(), p => p.ExChangeDiamondData.id == 1001);
 			Assert.Equal(cards.Month.price_lbl.text, card.PriceLabel.text);
-			Assert.True(RunUntil(() => card.ExchangeButton.GetComponent<UIEventListener>() != null), "the packs did not start");
+			Assert.True(Until(() => card.ExchangeButton.GetComponent<UIEventListener>() != null), "the packs did not start");
 			TipSystem.Elem dialog = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DialogBox);
 			NativeSdk.Pays = GameStart.Game.Recharge;
 			try
 			{
 				GameStart.Press(card.ExchangeButton.gameObject);
-				Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
+				Assert.True(Until(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
 				GameStart.Press(((TipSelectionDialog)dialog.win).CallbackBtn);
-				Assert.True(RunUntil(() => GameProData.Inst().player.me.MonthCardTime > 29 * 86400), "no month card");
+				Assert.True(Until(() => GameProData.Inst().player.me.MonthCardTime > 29 * 86400), "no month card");
 			}
 			finally
 			{
 				NativeSdk.Pays = null;
 			}
 			GameStart.Press(recharge.CloseBtn);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinSELMELIN) != null), "not back to the month cards");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinSELMELIN) != null), "not back to the month cards");
 			cards.OnRefreshData();
 			Assert.Equal("30 days left", cards.Month.left_time_lbl.text);
 			Assert.True(cards.Month.RewardButton.activeSelf);
 			GameStart.Press(cards.CloseButton);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
 		}
 
 		[Fact]
@@ -444,9 +436,9 @@ namespace Tests.Start
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			GameStart.Press(MenuButton("Root/BarPanel/Grid/LuckyRangeButton"));
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinLuckRangePanel) != null), "no luck draw");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinLuckRangePanel) != null), "no luck draw");
 			LuckSuperArmsPanel armory = GameStart.Shown(HudType.WinLuckRangePanel).GetComponentInChildren<LuckSuperArmsPanel>(true);
-			Assert.True(RunUntil(() => armory.ranageItemList.Count == 12 && armory.ranageItemList[11].data != null), "no prizes");
+			Assert.True(Until(() => armory.ranageItemList.Count == 12 && armory.ranageItemList[11].data != null), "no prizes");
 			Assert.Equal("200", armory.buyTypcPirce.text);
 			Dictionary<int, int> pool = new Dictionary<int, int>();
 			foreach (RanageItem slot in armory.ranageItemList)
@@ -457,7 +449,7 @@ namespace Tests.Start
 			GameStart.Game.Account.Gold = 100;
 			GameStart.Press(armory.transform.Find("BuyBtn").gameObject);
 			TipSystem.Elem dialog = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DialogBox);
-			Assert.True(RunUntil(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
+			Assert.True(Until(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
 			Assert.True(armory.isClick);
 			GameStart.Press(((TipSelectionDialog)dialog.win).CloseBtn);
 			Assert.Equal(100, GameStart.Game.Account.Gold);

@@ -14,6 +14,7 @@ using CSUI.Core;
 using Start;
 using UnityEngine;
 using Xunit;
+using static Tests.Start.MainMenuFixture;
 
 namespace Tests.Start
 {
@@ -25,15 +26,6 @@ namespace Tests.Start
 		public SocialTests(MainMenuFixture game)
 		{
 			m_Game = game;
-		}
-
-		static bool Until(Func<bool> done)
-		{
-			return EngineHost.RunUntil(delegate
-			{
-				Thread.Sleep(2);
-				return done();
-			}, 3000);
 		}
 
 		// Frames for a while, as long as the server takes to answer a request that should have gone out.

@@ -14,6 +14,7 @@ using CSUI.Core;
 using Start;
 using UnityEngine;
 using Xunit;
+using static Tests.Start.MainMenuFixture;
 
 namespace Tests.Start
 {
@@ -28,22 +29,13 @@ namespace Tests.Start
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 		}
 
-		static bool RunUntil(Func<bool> done)
-		{
-			return EngineHost.RunUntil(delegate
-			{
-				Thread.Sleep(2);
-				return done();
-			}, 3000);
-		}
-
 		// The main menu's left panel button, as the player taps it.
 		static UIBaseWindow Open(string button, HudType window)
 		{
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "the main menu is not shown");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinMainMenu) != null), "the main menu is not shown");
 			UIBaseWindow menu = GameStart.Shown(HudType.WinMainMenu);
 			GameStart.Press(menu.transform.Find("Root/MiddlePanel/MainMenuLeftPanel/Root/" + button).gameObject);
-			Assert.True(RunUntil(() => GameStart.Shown(window) != null), window + " is not shown");
+			Assert.True(Until(() => GameStart.Shown(window) != null), window + " is not shown");
 			return GameStart.Shown(window);
 		}
 
@@ -51,7 +43,7 @@ namespace Tests.Start
 		static void Return(HudType back = HudType.WinMainMenu)
 		{
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
-			Assert.True(RunUntil(() => GameStart.Shown(back) != null), "not back in " + back);
+			Assert.True(Until(() => GameStart.Shown(back) != null), "not back in " + back);
 		}
 
 		static TaskItem Row(UIBaseWindow window, int taskId, string panel = "Daily")
@@ -66,7 +58,7 @@ namespace Tests.Start
 		public void AFinishedDailyTaskIsClaimedAndAnUnfinishedOneIsNot()
 		{
 			UIBaseWindow window = Open("TaskButton", HudType.winTaskPanel);
-			Assert.True(RunUntil(() => Row(window, 5001) != null && Row(window, 5002) != null), "the daily tasks are not listed");
+			Assert.True(Until(() => Row(window, 5001) != null && Row(window, 5002) != null), "the daily tasks are not listed");
 			TaskItem unfinished = Row(window, 5002);
 			Assert.Equal("Kill 20 enemies", unfinished.TitleLbl.text);
 			Assert.Contains("7[-][ffffff]/20", unfinished.ScheduleLbl.text);
@@ -75,7 +67,7 @@ namespace Tests.Start
 
 			int gold = GameProData.Inst().player.me.gameGold;
 			GameStart.Press(Row(window, 5001).PickBtn);
-			Assert.True(RunUntil(() => Row(window, 5001).CompleteBtn.activeSelf), "the claimed task is not shown as done");
+			Assert.True(Until(() => Row(window, 5001).CompleteBtn.activeSelf), "the claimed task is not shown as done");
 			Assert.False(Row(window, 5001).PickBtn.activeSelf);
 			Assert.Equal(gold + 100, GameProData.Inst().player.me.gameGold);
 			Assert.Equal(gold + 100, GameStart.Game.Account.Gold);
@@ -87,7 +79,7 @@ namespace Tests.Start
 		{
 			UIBaseWindow window = Open("TaskButton", HudType.winTaskPanel);
 			GameStart.Press(window.transform.Find("Tabs/AchieveTab").gameObject);
-			Assert.True(RunUntil(() => Row(window, 5005, "Achieve") != null), "the achievements are not listed");
+			Assert.True(Until(() => Row(window, 5005, "Achieve") != null), "the achievements are not listed");
 			Assert.False(window.transform.Find("Daily").gameObject.activeSelf);
 			Assert.Contains("7[-][ffffff]/100", Row(window, 5005, "Achieve").ScheduleLbl.text);
 			Assert.True(Row(window, 5004, "Achieve").PickBtn.activeSelf);
@@ -99,7 +91,7 @@ namespace Tests.Start
 		{
 			UIBaseWindow window = Open("ActivityButton", HudType.winActivityNew);
 			Activity30Panel signIn = window.GetComponentInChildren<Activity30Panel>();
-			Assert.True(signIn != null && RunUntil(() => signIn.DailyGrid.transform.childCount == 5), "the sign-in calendar is not shown");
+			Assert.True(signIn != null && Until(() => signIn.DailyGrid.transform.childCount == 5), "the sign-in calendar is not shown");
 			ActivityDailyDataInfo today = signIn.DailyGrid.transform.Find("2").GetComponent<ActivityDailyDataInfo>();
 			Assert.True(signIn.DailyGrid.transform.Find("1").GetComponent<ActivityDailyDataInfo>().hook.gameObject.activeSelf);
 			Assert.False(today.hook.gameObject.activeSelf);
@@ -107,20 +99,20 @@ namespace Tests.Start
 
 			int gold = GameProData.Inst().player.me.gameGold;
 			GameStart.Press(signIn.mBtn);
-			Assert.True(RunUntil(() => today.hook.gameObject.activeSelf), "today is not shown as signed");
+			Assert.True(Until(() => today.hook.gameObject.activeSelf), "today is not shown as signed");
 			Assert.Equal(gold + 300, GameProData.Inst().player.me.gameGold);
 			Assert.False(signIn.mBtn.GetComponent<BoxCollider>().enabled);
 			GameStart.Press(signIn.mBtn);
 			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
 			Assert.Equal(gold + 300, GameStart.Game.Account.Gold);
 			GameStart.Press(window.transform.Find("CloseBtn").gameObject);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.winActivityNew) == null), "the events window is still shown");
+			Assert.True(Until(() => GameStart.Shown(HudType.winActivityNew) == null), "the events window is still shown");
 		}
 
 		// The rows of the leaderboard shown, name and score each, once the first count rows are filled.
 		static string[] Rows(Transform rows, int count)
 		{
-			Assert.True(RunUntil(() => rows.childCount >= count && rows.GetChild(count - 1).gameObject.activeSelf
+			Assert.True(Until(() => rows.childCount >= count && rows.GetChild(count - 1).gameObject.activeSelf
 				&& rows.GetChild(count - 1).GetComponent<RankMemberItem>().ScoreLbl.text != ""), "no rows");
 			string[] names = new string[count];
 			for (int i = 0; i < count; i++)
@@ -136,9 +128,9 @@ namespace Tests.Start
 		{
 			UIBaseWindow tasks = Open("TaskButton", HudType.winTaskPanel);
 			GameStart.Press(tasks.transform.Find("Tabs/GrowTab").gameObject);
-			Assert.True(RunUntil(() => Row(tasks, 5006, "Grow") != null), "the weekly task is not listed");
+			Assert.True(Until(() => Row(tasks, 5006, "Grow") != null), "the weekly task is not listed");
 			GameStart.Press(Row(tasks, 5006, "Grow").GoToFinishBtn);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.winRankList) != null), "the leaderboard is not shown");
+			Assert.True(Until(() => GameStart.Shown(HudType.winRankList) != null), "the leaderboard is not shown");
 			Transform window = GameStart.Shown(HudType.winRankList).transform;
 			Transform rows = window.Find("Members/ScrollTwo/Grid");
 			Assert.Equal(new[] { "Alpha 30", "Charlie 15", "Tester 7", "Bravo 4" }, Rows(rows, 4));
@@ -146,15 +138,15 @@ namespace Tests.Start
 			Assert.Equal("comm_1_icon_3rd_phb", self.PlayerRankSprite.spriteName);
 
 			GameStart.Press(window.Find("Scores/1").gameObject);
-			Assert.True(RunUntil(() => rows.GetChild(3).GetComponent<RankMemberItem>().ScoreLbl.text.Contains(".")), "the kills per death are not listed");
+			Assert.True(Until(() => rows.GetChild(3).GetComponent<RankMemberItem>().ScoreLbl.text.Contains(".")), "the kills per death are not listed");
 			Assert.Equal(new[] { "Bravo 4.0", "Alpha 3.0", "Tester 1.4", "Charlie 1.0" }, Rows(rows, 4));
 
 			// The arena tab: the records of all match types together, by kills, then by head shots.
 			GameStart.Press(window.Find("RankTabs/1").gameObject);
-			Assert.True(RunUntil(() => rows.GetChild(0).GetComponent<RankMemberItem>().ScoreLbl.text == "42"), "the arena list is not shown");
+			Assert.True(Until(() => rows.GetChild(0).GetComponent<RankMemberItem>().ScoreLbl.text == "42"), "the arena list is not shown");
 			Assert.Equal(new[] { "Alpha 42", "Charlie 15", "Tester 7", "Bravo 4" }, Rows(rows, 4));
 			GameStart.Press(window.Find("Scores/2").gameObject);
-			Assert.True(RunUntil(() => rows.GetChild(0).GetComponent<RankMemberItem>().ScoreLbl.text == "10"), "the head shots are not listed");
+			Assert.True(Until(() => rows.GetChild(0).GetComponent<RankMemberItem>().ScoreLbl.text == "10"), "the head shots are not listed");
 			Assert.Equal(new[] { "Alpha 10", "Bravo 3", "Tester 2", "Charlie 0" }, Rows(rows, 4));
 			GameStart.Press(window.Find("RankTabs/0").gameObject);
 			Return(HudType.winTaskPanel);
@@ -164,14 +156,14 @@ namespace Tests.Start
 		[Fact]
 		public void TodaysLoginPrizeIsClaimedOnce()
 		{
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "the main menu is not shown");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinMainMenu) != null), "the main menu is not shown");
 			GameObject button = GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/MiddlePanel/MainMenuLeftPanel/Root/Daily05Button").gameObject;
-			Assert.True(RunUntil(() => button.activeInHierarchy), "the login-days button is not shown");
+			Assert.True(Until(() => button.activeInHierarchy), "the login-days button is not shown");
 			GameStart.Press(button);
-			Assert.True(RunUntil(() => HudManager.Instance.GetHud(HudType.Win05Landing) != null), "the login-days window is not shown");
+			Assert.True(Until(() => HudManager.Instance.GetHud(HudType.Win05Landing) != null), "the login-days window is not shown");
 			Transform window = HudManager.Instance.GetHud(HudType.Win05Landing).transform;
 			Assert.True(window.IsChildOf(HudRoot.Instance.ShowHudRoot.transform));
-			Assert.True(RunUntil(() => window.Find("Panel/Grid").childCount == 3), "the prizes are not listed");
+			Assert.True(Until(() => window.Find("Panel/Grid").childCount == 3), "the prizes are not listed");
 			Assert.Contains("2", window.Find("Panel/TitleLab").GetComponent<UILabel>().text);
 			Activity05PanelItem today = window.Find("Panel/Grid").GetChild(2).GetComponent<Activity05PanelItem>();
 			Assert.False(today.hookLogo.gameObject.activeSelf);
@@ -179,7 +171,7 @@ namespace Tests.Start
 			int had;
 			GameStart.Game.Account.Props.TryGetValue(6000001, out had);
 			GameStart.Press(today.gameObject);
-			Assert.True(RunUntil(() => today.hookLogo.gameObject.activeSelf), "today's prize is not shown as claimed");
+			Assert.True(Until(() => today.hookLogo.gameObject.activeSelf), "today's prize is not shown as claimed");
 			Assert.Equal(had + 1, GameStart.Game.Account.Props[6000001]);
 			Assert.Equal(0, ProxyLandingPrize.Instance.IsLanding);
 			GameStart.Press(today.gameObject);
@@ -187,24 +179,24 @@ namespace Tests.Start
 			Assert.Equal(had + 1, GameStart.Game.Account.Props[6000001]);
 
 			GameStart.Press(window.Find("Panel/CloseBtn").gameObject);
-			Assert.True(RunUntil(() => HudManager.Instance.GetHud(HudType.Win05Landing) == null), "the login-days window is still shown");
+			Assert.True(Until(() => HudManager.Instance.GetHud(HudType.Win05Landing) == null), "the login-days window is still shown");
 		}
 
 		[Fact]
 		public void TheStoryChaptersOpenAsFarAsTheAccountsClearedStagesLead()
 		{
 			// Opened as the mode list's story button does (GameModeManager; the main menu holds no such button).
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "the main menu is not shown");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinMainMenu) != null), "the main menu is not shown");
 			HudManager.Instance.OpenHud(HudType.winPVEPlotTask, HudLoadType.Loader, true, false);
 			Transform window = HudManager.Instance.GetHud(HudType.winPVEPlotTask).transform;
 			Transform chapters = window.Find("Panel/Big/Grid");
-			Assert.True(RunUntil(() => chapters.childCount == 3 && !chapters.Find("51/Lock").gameObject.activeSelf), "the chapters are not listed");
+			Assert.True(Until(() => chapters.childCount == 3 && !chapters.Find("51/Lock").gameObject.activeSelf), "the chapters are not listed");
 			Assert.True(chapters.Find("52/Lock").gameObject.activeSelf);
 			Assert.Equal(3, GameProData.Inst().pvePlotManager.GetDataById(1).star);
 
 			GameStart.Press(chapters.Find("51").gameObject);
 			Transform stages = window.Find("Panel/Small/Grid");
-			Assert.True(RunUntil(() => stages.Find("5102") != null && stages.Find("5101/Lock").gameObject.activeSelf == false), "the chapter's stages are not listed");
+			Assert.True(Until(() => stages.Find("5102") != null && stages.Find("5101/Lock").gameObject.activeSelf == false), "the chapter's stages are not listed");
 			Assert.True(stages.Find("5102/Lock").gameObject.activeSelf);
 			Assert.Contains("Harbour", window.Find("Panel/Big/TitleLabel").GetComponent<UILabel>().text);
 			Assert.Equal("Win within 5 minutes([feef00]GoldX100[-])", window.Find("Panel/Small/ExTasks/1").GetComponent<UILabel>().text);
@@ -215,22 +207,22 @@ namespace Tests.Start
 			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 100);
 			Assert.Equal(51, GameProData.Inst().pvePlotManager.curBigId);
 			GameStart.Press(window.Find("Panel/CloseBtn").gameObject);
-			Assert.True(RunUntil(() => HudManager.Instance.GetHud(HudType.winPVEPlotTask) == null), "the chapters are still shown");
+			Assert.True(Until(() => HudManager.Instance.GetHud(HudType.winPVEPlotTask) == null), "the chapters are still shown");
 		}
 
 		[Fact]
 		public void AnEventPicturePopsUpOverTheMainMenuAndItsButtonOpensItsWindow()
 		{
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "the main menu is not shown");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinMainMenu) != null), "the main menu is not shown");
 			GameStart.Game.PushEventPictures("http://" + GameStart.Http.Address + "/eventpic.png", "Task week", "winTaskPanel");
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinActivityPicsPop) != null), "the event picture does not pop up");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinActivityPicsPop) != null), "the event picture does not pop up");
 			Transform pic = GameStart.Shown(HudType.WinActivityPicsPop).transform.Find("Pic0");
-			Assert.True(RunUntil(() => pic.localScale == Vector3.one), "the picture is not shown");
+			Assert.True(Until(() => pic.localScale == Vector3.one), "the picture is not shown");
 			Assert.Equal("Task week", pic.Find("Title").GetComponent<UILabel>().text);
 			Assert.Equal(Vector3.zero, GameStart.Shown(HudType.WinActivityPicsPop).transform.Find("Pic1").localScale);
 
 			GameStart.Press(pic.Find("LinkBtn").gameObject);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.winTaskPanel) != null), "the linked window is not shown");
+			Assert.True(Until(() => GameStart.Shown(HudType.winTaskPanel) != null), "the linked window is not shown");
 			Assert.Null(GameStart.Shown(HudType.WinActivityPicsPop));
 			Return();
 		}

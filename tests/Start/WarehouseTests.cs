@@ -12,6 +12,7 @@ using CSUI.Core;
 using Start;
 using UnityEngine;
 using Xunit;
+using static Tests.Start.MainMenuFixture;
 
 namespace Tests.Start
 {
@@ -23,15 +24,6 @@ namespace Tests.Start
 		public WarehouseTests(MainMenuFixture game)
 		{
 			m_Game = game;
-		}
-
-		static bool RunUntil(Func<bool> done)
-		{
-			return EngineHost.RunUntil(delegate
-			{
-				Thread.Sleep(2);
-				return done();
-			}, 3000);
 		}
 
 		static UIWarehouseDetailsItem Item(int serverId, HudType window = HudType.NewWinWarehouse)
@@ -48,9 +40,9 @@ namespace Tests.Start
 		// Taps the main menu's bar button and waits for its window.
 		static UIBaseWindow Open(string button, HudType window)
 		{
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "no main menu");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinMainMenu) != null), "no main menu");
 			GameStart.Press(GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/Grid/" + button).gameObject);
-			Assert.True(RunUntil(() => GameStart.Shown(window) != null), window + " is not shown");
+			Assert.True(Until(() => GameStart.Shown(window) != null), window + " is not shown");
 			return GameStart.Shown(window);
 		}
 
@@ -65,17 +57,17 @@ namespace Tests.Start
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			int[] group = GameStart.Game.Account.Loadouts[0];
 			UIBaseWindow warehouse = Open("WarehouseButton", HudType.NewWinWarehouse);
-			Assert.True(RunUntil(() => Item(9001) != null && Item(1) != null), "the bag is not listed");
+			Assert.True(Until(() => Item(9001) != null && Item(1) != null), "the bag is not listed");
 			// The loadout panel opens on its first group.
 			WeaponsPanel loadout = warehouse.GetComponentInChildren<WeaponsPanel>();
-			Assert.True(RunUntil(() => loadout.curSelectTab == 0), "no group chosen");
+			Assert.True(Until(() => loadout.curSelectTab == 0), "no group chosen");
 			UIWarehouseDetailsItem rifle = Item(9001);
 			Assert.Equal("[009cff]M4[-]", rifle.GoodsName.text);
 			Assert.False(Equipped(rifle));
 			Assert.True(Equipped(Item(1)));
 
 			GameStart.Press(rifle.btncolor.gameObject);
-			Assert.True(RunUntil(() => Equipped(rifle)), "the rifle is not marked equipped");
+			Assert.True(Until(() => Equipped(rifle)), "the rifle is not marked equipped");
 			Assert.Equal(9001, group[0]);
 			Assert.False(Equipped(Item(1)));
 
@@ -86,7 +78,7 @@ namespace Tests.Start
 			Assert.Equal(9001, group[0]);
 
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
 		}
 
 		[Fact]
@@ -95,17 +87,17 @@ namespace Tests.Start
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			int[] group = GameStart.Game.Account.Loadouts[1];
 			UIBaseWindow warehouse = Open("WarehouseButton", HudType.NewWinWarehouse);
-			Assert.True(RunUntil(() => Item(9002) != null), "the bag is not listed");
+			Assert.True(Until(() => Item(9002) != null), "the bag is not listed");
 			WeaponsPanel loadout = warehouse.GetComponentInChildren<WeaponsPanel>();
 			GameStart.Press(loadout.transform.Find("Groups/Group1").gameObject);
-			Assert.True(RunUntil(() => loadout.curSelectTab == 1), "the second group is not chosen");
+			Assert.True(Until(() => loadout.curSelectTab == 1), "the second group is not chosen");
 
 			// Its first slot is 7 (group * 7 + place), the slot the server fills.
 			GameStart.Press(Item(9002).btncolor.gameObject);
-			Assert.True(RunUntil(() => group[0] == 9002 && Equipped(Item(9002))), "the rifle is not in the second group");
+			Assert.True(Until(() => group[0] == 9002 && Equipped(Item(9002))), "the rifle is not in the second group");
 
 			GameStart.Press(loadout.transform.Find("Groups/Group0").gameObject);
-			Assert.True(RunUntil(() => loadout.curSelectTab == 0), "the first group is not chosen again");
+			Assert.True(Until(() => loadout.curSelectTab == 0), "the first group is not chosen again");
 			ReturnToMainMenu();
 		}
 
@@ -114,22 +106,22 @@ namespace Tests.Start
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			UIBaseWindow warehouse = Open("WarehouseButton", HudType.NewWinWarehouse);
-			Assert.True(RunUntil(() => Item(9002) != null), "the bag is not listed");
+			Assert.True(Until(() => Item(9002) != null), "the bag is not listed");
 			GameStart.Press(Item(9002).gameObject);
 			UIDetailsPanel details = null;
-			Assert.True(RunUntil(() => (details = warehouse.GetComponentInChildren<UIDetailsPanel>()) != null), "no details");
+			Assert.True(Until(() => (details = warehouse.GetComponentInChildren<UIDetailsPanel>()) != null), "no details");
 			Assert.Equal("[009cff]AK[-]", details.TitleLabel.text);
 			Assert.Equal("31", Label(details.transform, "Root/attributePart/Attributes/0/Value"));
 
 			// The compare button takes taps once the attribute part has started.
 			GameObject contrast = details.transform.Find("Root/attributePart/ContrastBtn").gameObject;
-			Assert.True(RunUntil(() => contrast.GetComponent<UIEventListener>() != null), "the compare button takes no taps");
+			Assert.True(Until(() => contrast.GetComponent<UIEventListener>() != null), "the compare button takes no taps");
 			GameStart.Press(contrast);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.UIContrastPanel) != null && Item(9003, HudType.UIContrastPanel) != null),
+			Assert.True(Until(() => GameStart.Shown(HudType.UIContrastPanel) != null && Item(9003, HudType.UIContrastPanel) != null),
 				"no rifles to compare");
 			Transform compare = GameStart.Shown(HudType.UIContrastPanel).transform;
 			GameStart.Press(Item(9003, HudType.UIContrastPanel).gameObject);
-			Assert.True(RunUntil(() => compare.Find("Attributes/Weapons/Down").gameObject.activeSelf), "nothing compared");
+			Assert.True(Until(() => compare.Find("Attributes/Weapons/Down").gameObject.activeSelf), "nothing compared");
 			Assert.Equal("[d700ff]AK Gold[-]", Label(compare, "Attributes/Weapons/Down/Title"));
 			Assert.Equal("41", Label(compare, "Attributes/Weapons/Down/Attributes/0/Value"));
 			// The AK's damage is lower (arrow down), the AK Gold's higher (arrow up).
@@ -138,7 +130,7 @@ namespace Tests.Start
 
 			GameStart.Press(compare.Find("CloseBtn").gameObject);
 			GameStart.Press(details.btnReturn);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.UIContrastPanel) == null && !details.gameObject.activeSelf), "the details stay");
+			Assert.True(Until(() => GameStart.Shown(HudType.UIContrastPanel) == null && !details.gameObject.activeSelf), "the details stay");
 			ReturnToMainMenu();
 		}
 
@@ -152,7 +144,7 @@ namespace Tests.Start
 		{
 			Transform uav = Open("UAVButton", HudType.WinUAV).transform;
 			// The drone list is set up a frame after the window opens (its quality tabs then exist).
-			Assert.True(RunUntil(() => uav.Find("Manager/TabPanel/Grid").childCount > 0), "the drone list is not set up");
+			Assert.True(Until(() => uav.Find("Manager/TabPanel/Grid").childCount > 0), "the drone list is not set up");
 			GameStart.Press(uav.Find("Manager/Menus/" + menu).gameObject);
 			return uav;
 		}
@@ -168,7 +160,7 @@ namespace Tests.Start
 		static void ReturnToMainMenu()
 		{
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
-			Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
 		}
 
 		[Fact]
@@ -178,13 +170,13 @@ namespace Tests.Start
 			Servers.Account account = GameStart.Game.Account;
 			Transform uav = OpenDrones(1);
 			Func<UIUAVItemSkill> blueprint = () => Prop(uav, 8009001);
-			Assert.True(RunUntil(() => blueprint() != null), "the blueprints are not listed");
+			Assert.True(Until(() => blueprint() != null), "the blueprints are not listed");
 			GameStart.Press(blueprint().transform.Find("Button").gameObject);
-			Assert.True(RunUntil(() => uav.Find("MakePanel") != null && uav.Find("MakePanel").gameObject.activeSelf), "no make panel");
+			Assert.True(Until(() => uav.Find("MakePanel") != null && uav.Find("MakePanel").gameObject.activeSelf), "no make panel");
 			Assert.Equal("3/2", Label(uav, "MakePanel/Materials/1/Count"));
 
 			GameStart.Press(uav.Find("MakePanel/ConfirmBtn").gameObject);
-			Assert.True(RunUntil(() => uav.Find("MakeResult") != null && uav.Find("MakeResult").gameObject.activeSelf), "no drone made");
+			Assert.True(Until(() => uav.Find("MakeResult") != null && uav.Find("MakeResult").gameObject.activeSelf), "no drone made");
 			Assert.Equal("Strike", Label(uav, "MakeResult/Grid/Template(Clone)/Skill"));
 			Assert.Equal(1, account.Props[8009001]);
 			Assert.Equal(1, account.Props[8009002]);
@@ -194,7 +186,7 @@ namespace Tests.Start
 			// One part is left of the two a drone needs: the panel says so and sends nothing.
 			GameStart.Press(uav.Find("MakeResult/CloseBtn").gameObject);
 			GameStart.Press(blueprint().transform.Find("Button").gameObject);
-			Assert.True(RunUntil(() => Label(uav, "MakePanel/Materials/1/Count") == "1/2"), "the parts are not counted again");
+			Assert.True(Until(() => Label(uav, "MakePanel/Materials/1/Count") == "1/2"), "the parts are not counted again");
 			Assert.False(uav.Find("MakePanel/ConfirmBtn").GetComponent<UIButton>().isEnabled);
 			GameStart.Press(uav.Find("MakePanel/ConfirmBtn").gameObject);
 			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
@@ -211,13 +203,13 @@ namespace Tests.Start
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			Servers.Account account = GameStart.Game.Account;
 			Transform uav = OpenDrones(2);
-			Assert.True(RunUntil(() => Prop(uav, 8009011) != null), "the skill stones are not listed");
+			Assert.True(Until(() => Prop(uav, 8009011) != null), "the skill stones are not listed");
 			Assert.Equal("x4", Label(Prop(uav, 8009011).transform, "Count"));
 			GameStart.Press(Prop(uav, 8009011).transform.Find("Button").gameObject);
-			Assert.True(RunUntil(() => uav.Find("SynthesisPanel") != null && uav.Find("SynthesisPanel").gameObject.activeSelf), "no merge panel");
+			Assert.True(Until(() => uav.Find("SynthesisPanel") != null && uav.Find("SynthesisPanel").gameObject.activeSelf), "no merge panel");
 
 			GameStart.Press(uav.Find("SynthesisPanel/ConfirmBtn").gameObject);
-			Assert.True(RunUntil(() => Prop(uav, 8009012) != null), "no stone of the next kind");
+			Assert.True(Until(() => Prop(uav, 8009012) != null), "no stone of the next kind");
 			Assert.Equal("x1", Label(Prop(uav, 8009012).transform, "Count"));
 			Assert.Equal("x1", Label(Prop(uav, 8009011).transform, "Count"));
 			Assert.Equal(1, account.Props[8009011]);
@@ -241,23 +233,23 @@ namespace Tests.Start
 			int chips = account.Props[8009021];
 			Transform uav = OpenDrones(0);
 			UIUAVItem scout = null;
-			Assert.True(RunUntil(() => (scout = Array.Find(uav.GetComponentsInChildren<UIUAVItem>(), i => i.data.ServerId == 9100)) != null),
+			Assert.True(Until(() => (scout = Array.Find(uav.GetComponentsInChildren<UIUAVItem>(), i => i.data.ServerId == 9100)) != null),
 				"the drone is not listed");
 			GameStart.Press(scout.transform.Find("UavBtn").gameObject);
-			Assert.True(RunUntil(() => uav.Find("Operation/Strengthen") != null && uav.Find("Operation/Strengthen").gameObject.activeSelf),
+			Assert.True(Until(() => uav.Find("Operation/Strengthen") != null && uav.Find("Operation/Strengthen").gameObject.activeSelf),
 				"no strengthen panel");
 			Transform strengthen = uav.Find("Operation/Strengthen");
 			Assert.Equal("LV [ffffff]1/3", Label(strengthen, "Level"));
 
 			// The chips fill a slot; the server takes them and the drone's 250 experience make level 2.
 			GameStart.Press(strengthen.Find("FastAddBtn").gameObject);
-			Assert.True(RunUntil(() => strengthen.GetComponentInChildren<UIUAVData>().Count == chips), "the chips are not fed");
+			Assert.True(Until(() => strengthen.GetComponentInChildren<UIUAVData>().Count == chips), "the chips are not fed");
 			GameStart.Press(strengthen.Find("ConfirmBtn").gameObject);
-			Assert.True(RunUntil(() => uav.Find("Result") != null && uav.Find("Result").gameObject.activeSelf), "no level up");
+			Assert.True(Until(() => uav.Find("Result") != null && uav.Find("Result").gameObject.activeSelf), "no level up");
 			Assert.Equal("LV.2", Label(uav, "Result/Strengthen/NextLevel"));
 			Assert.Equal(0, account.Props[8009021]);
 			GameStart.Press(uav.Find("Result/CloseBtn").gameObject);
-			Assert.True(RunUntil(() => Label(strengthen, "Level") == "LV [ffffff]2/3" && Label(uav, "Info/Level") == "LV.2"),
+			Assert.True(Until(() => Label(strengthen, "Level") == "LV [ffffff]2/3" && Label(uav, "Info/Level") == "LV.2"),
 				"the level is not shown");
 
 			// Nothing is left to feed: the server refuses and the drone stays.
@@ -267,7 +259,7 @@ namespace Tests.Start
 			Assert.Equal(level, account.UavLevels[9100]);
 
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
-			Assert.True(RunUntil(() => uav.Find("Manager").gameObject.activeSelf), "the drone list is not back");
+			Assert.True(Until(() => uav.Find("Manager").gameObject.activeSelf), "the drone list is not back");
 			ReturnToMainMenu();
 		}
 
@@ -279,33 +271,33 @@ namespace Tests.Start
 			int gold = account.Gold;
 			Transform uav = OpenDrones(0);
 			Func<UIUAVItem[]> hawks = () => Array.FindAll(uav.GetComponentsInChildren<UIUAVItem>(), i => i.data.vXmlId == 7009003);
-			Assert.True(RunUntil(() => hawks().Length == 3), "the drones are not listed");
+			Assert.True(Until(() => hawks().Length == 3), "the drones are not listed");
 			int hawk = hawks()[0].data.ServerId;
 			GameStart.Press(hawks()[0].transform.Find("UavBtn").gameObject);
-			Assert.True(RunUntil(() => uav.Find("Operation/Strengthen") != null && uav.Find("Operation/Strengthen").gameObject.activeSelf),
+			Assert.True(Until(() => uav.Find("Operation/Strengthen") != null && uav.Find("Operation/Strengthen").gameObject.activeSelf),
 				"no operation panel");
 			GameStart.Press(uav.Find("Operation/Tabs/1").gameObject);
 			Transform advanced = uav.Find("Operation/Advanced");
-			Assert.True(RunUntil(() => advanced.gameObject.activeSelf), "no advance panel");
+			Assert.True(Until(() => advanced.gameObject.activeSelf), "no advance panel");
 			Assert.Equal("100", Label(advanced, "Gold"));
 
 			GameStart.Press(advanced.Find("FastAddBtn").gameObject);
 			GameStart.Press(advanced.Find("ConfirmBtn").gameObject);
-			Assert.True(RunUntil(() => uav.Find("Result") != null && uav.Find("Result").gameObject.activeSelf), "not advanced");
+			Assert.True(Until(() => uav.Find("Result") != null && uav.Find("Result").gameObject.activeSelf), "not advanced");
 			Assert.Equal(7009004, account.Equips.Find(e => e[0] == hawk)[1]);
 			Assert.Equal(2, account.Equips.FindAll(e => e[1] == 7009003 || e[1] == 7009004).Count);
 			Assert.Equal(gold - 100, account.Gold);
 			GameStart.Press(uav.Find("Result/CloseBtn").gameObject);
-			Assert.True(RunUntil(() => Label(uav, "Info/Name") == "[ffffff]Hawk II" && advanced.Find("Final").gameObject.activeSelf),
+			Assert.True(Until(() => Label(uav, "Info/Name") == "[ffffff]Hawk II" && advanced.Find("Final").gameObject.activeSelf),
 				"the next kind is not shown");
 
 			// The Hawk left has no other Hawk to take: its slot is short and nothing is sent.
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
-			Assert.True(RunUntil(() => uav.Find("Manager").gameObject.activeSelf && hawks().Length == 1), "the drone list is not back");
+			Assert.True(Until(() => uav.Find("Manager").gameObject.activeSelf && hawks().Length == 1), "the drone list is not back");
 			GameStart.Press(hawks()[0].transform.Find("UavBtn").gameObject);
-			Assert.True(RunUntil(() => uav.Find("Operation/Strengthen").gameObject.activeSelf), "no operation panel");
+			Assert.True(Until(() => uav.Find("Operation/Strengthen").gameObject.activeSelf), "no operation panel");
 			GameStart.Press(uav.Find("Operation/Tabs/1").gameObject);
-			Assert.True(RunUntil(() => advanced.gameObject.activeSelf
+			Assert.True(Until(() => advanced.gameObject.activeSelf
 				&& Label(advanced, "Materials/UAVData(Clone)/Obj/Data/Count") == "[FF0000]0/1"), "the missing drone is not shown");
 			GameStart.Press(advanced.Find("ConfirmBtn").gameObject);
 			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
@@ -313,7 +305,7 @@ namespace Tests.Start
 			Assert.Equal(gold - 100, account.Gold);
 
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
-			Assert.True(RunUntil(() => uav.Find("Manager").gameObject.activeSelf), "the drone list is not back");
+			Assert.True(Until(() => uav.Find("Manager").gameObject.activeSelf), "the drone list is not back");
 			ReturnToMainMenu();
 		}
 	}
