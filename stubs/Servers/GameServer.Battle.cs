@@ -45,10 +45,7 @@ namespace Servers
 					Send(stream, new FrameWriter(7110).Int(userId).Int(Account.Gold).Int(FightIn));
 					continue;
 				}
-				int had;
-				Account.Props.TryGetValue(r[0], out had);
-				Account.Props[r[0]] = had + r[1];
-				Send(stream, new FrameWriter(7222).Int(userId).Int(r[0]).Int(Account.Props[r[0]]));
+				AddProp(stream, userId, r[0], r[1]);
 			}
 			Send(stream, new FrameWriter(7572).Int(userId).Int(MissionDone));
 			Say("mission " + mission + " completed: rewards paid (7222, 7110), 7572");

@@ -310,10 +310,7 @@ namespace Servers
 				Send(stream, new FrameWriter(7110).Int(Account.UserId).Int(Account.Gold).Int(0));
 				return;
 			}
-			int had;
-			Account.Props.TryGetValue(itemId, out had);
-			Account.Props[itemId] = had + count;
-			Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(itemId).Int(had + count));
+			AddProp(stream, Account.UserId, itemId, count);
 		}
 
 		// Takes a mail with an attachment out of the box and gives what it holds; false when there is none to claim.
