@@ -1,7 +1,8 @@
 // The battle jobs from the main menu the shared start reached: a bot map started as the code starts it without a room
 // (ConnectMenu.Invoke_StarAIMap, the single-mission window's call) loads the loading level, then the map's level with
 // its content, where the scene's CombatManager picks the bot mode, the player's own fighter is first-person with the
-// loadout picked for the mode (as the lobby's windows pick it) in hand, standing on the ground, and the fight HUD shows,
+// loadout picked for the mode (as the lobby's windows pick it) in hand, standing on the ground, its rifle's first-person
+// view loaded, and the fight HUD shows,
 // with the map's bots (BOTManager.Model) on the other team, armed and with their bodies to hit; back through
 // BattleToMainMenu to the main menu. The
 // mission's end as the bot mode's GameOver sends it (NetSendSingleMissionComplete): the game server pays the mission's
@@ -44,6 +45,7 @@ namespace Tests.Start
 			Assert.NotNull(CombatTool.firstCache.curWeaponItem);
 			FightController player = (FightController)CombatTool.first;
 			Assert.True(Until(() => player.GetComponent<CharacterController>().isGrounded, 2000), "the player does not stand on the ground: " + player.transform.position);
+			Assert.True(Until(() => player.skinMgr.GetCurWeapon() != null, 2000), "the rifle's first-person view is not loaded");
 			Assert.True(Until(() => BOTManager.Instance != null && BOTManager.Instance.TeamBList != null && BOTManager.Instance.TeamBList.Count == map.player - 1, 2000), "the map's bot is not made");
 			BOTBase bot = BOTManager.Instance.TeamBList[0];
 			Assert.Equal(1010101, bot.WponCtrl.WeaponId);

@@ -20,7 +20,7 @@ namespace Tests.Start
 		const int GuideStep = 7;
 
 		// A start of its own, as a new process: the guide's static state (the player's data, the tap check, the step
-		// listeners) begins anew.
+		// listeners) and the asset cache (its loader's behaviour lives on the start's __DonDestroy) begin anew.
 		static void Open(int guideStep, int level = 1)
 		{
 			Forget();
@@ -41,6 +41,7 @@ namespace Tests.Start
 		{
 			EngineHost.Reset();
 			GameProData.ReplaceGameProData(null);
+			typeof(AssetCache).GetField("mInst", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 			CheckGuideTypeDelegate.OnCheckGuideType = null;
 			BroadcastMsg.Instance.ReleaseListener(GUIDE_MSG.GUIDE_STEP_START.ToString());
 			BroadcastMsg.Instance.ReleaseListener(GUIDE_MSG.GUIDE_STEP_END.ToString());
