@@ -10,7 +10,7 @@ public enum AppNotify
     TouchBabenFirst = 33204,
     GetRedPacket = 33205,
     RefreshBtnPosition = 33206,
-    Touch_Screen = 33207,
+    Touch_Screen = 27100,
     StartThrowGranade = 33208,
     PreviousGun = 33209,
     FightHideBeBanPanel = 33210,

@@ -3,8 +3,8 @@
 /// </summary>
 public class EventDefineing
 {
-    public const int OpenResultWindowFromServer = 26100;
-    public const int SelfReborn = 26101;
+    public const int OpenResultWindowFromServer = 69;
+    public const int SelfReborn = 63;
     public const int SelfDie = 26102;
     public const int ChangeToObserver = 26103;
     public const int RefreshShootCrosshair = 26104;
