@@ -324,7 +324,7 @@ namespace Combat
             for (int i = 0; i < bsps.Length; i++)
             {
                // Every point that is not marked TeamA goes to team B.
-               if ((FightTeam)bsps[i].targetTeam == FightTeam.TeamA)
+               if (bsps[i].targetTeam == BattleSpawnPoint.Team.A)
                 {
                     points.teama.Add(new Combat.Other.PlayerPoint.Point(bsps[i].transform));
                 }

@@ -6,7 +6,7 @@ namespace Combat
     /// </summary>
     public class CustomActionConst
     {
-        public const ushort GetCombatSkin = 41401;
+        public const ushort GetCombatSkin = 24;
         public const ushort BattleResetFov = 41402;
         public const ushort CleanBattleMessage = 41403;
         public const ushort TakeIn = 119;
@@ -15,8 +15,8 @@ namespace Combat
         public const ushort PaoJvUpdate = 41407;
         public const ushort FireStart = 115;
         public const ushort ActiveGunSight = 41409;
-        public const ushort GunFireHit = 41410;
-        public const ushort GunFireHitResult = 41411;
+        public const ushort GunFireHit = 200;
+        public const ushort GunFireHitResult = 202;
         public const ushort GunFire = 41412;
     }
 }

@@ -8,7 +8,7 @@ public class BattleNormalConst
     public const int AddHPID = 20002;
     public const string CtrlerPlayerTag = "Player";
     public const string OtherPlayerTag = "OtherPlayer";
-    public const int Coefficient = 10000;
+    public const int Coefficient = 1000;
     public const int C4BurstID = 20006;
     public const string SupplyPointName = "SupplyPoint";
     public const int TimeInstallBomb = 3;

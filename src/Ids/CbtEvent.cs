@@ -3,5 +3,5 @@
 /// </summary>
 public enum CbtEvent
 {
-    ON_DAMAGE = 28500,
+    ON_DAMAGE = 200,
 }

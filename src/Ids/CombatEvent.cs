@@ -3,6 +3,6 @@
 /// </summary>
 public enum CombatEvent
 {
-    SKIN_PERSON_THIRD = 26500,
+    SKIN_PERSON_THIRD = 21,
     REFRESH_WPON = 26501,
 }

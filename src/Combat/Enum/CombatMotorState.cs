@@ -18,6 +18,6 @@ namespace Combat.Enum
         /// </summary>
         None = 5,
         Stand,
-        Idle,
+        Idle = None,
     }
 }

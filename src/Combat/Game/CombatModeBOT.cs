@@ -75,7 +75,7 @@ namespace Combat.Game
                 _bot.FightData.icon = GameProData.Inst().player.me.icon;
                 EventNotify.Broadcastmsg((ushort)GameCombatEventDefine.HUD_PLAYER_ENTER_COMPLETE);
 
-                // Damage the player deals is forwarded as ON_BOT_DID_DAMAGE.
+                // Damage the player deals is forwarded to the bots as ModeDamageCallBack.
                 CombatTool.first.notify.add<RaycastHit, Combat.Data.CombatForm.CombatFormUnit>((ushort)CbtEvent.ON_DAMAGE,DoDamageByPlayer);
 
                 CombatManager.Inst.other.hpMgr.Add(ctl);
@@ -90,7 +90,7 @@ namespace Combat.Game
 
         void DoDamageByPlayer(RaycastHit hit, Combat.Data.CombatForm.CombatFormUnit unit)
         {
-            ModeNotify.Broadcastmsg(ModeEvent.ON_BOT_DID_DAMAGE, hit, unit);
+            ModeNotify.Broadcastmsg(ModeEvent.ModeDamageCallBack, hit, unit);
         }
 
         public override void Init()
