@@ -403,6 +403,8 @@ public class ConnectMenu : Photon.MonoBehaviour {
     private void StartOfflineMap(QualifyingRoomData roomdata)
     {
         GameProData.Inst().fightMapName = roomdata.mapName;
+        GameProData.Inst().enterFifhtByRoomData = new RoomData();
+        GameProData.Inst().enterFifhtByRoomData.gameModeId = (ushort)roomdata.modeID;
         // The room ID is the player ID plus 200000000, so player 12345 gets room 200012345 and
         // distinct players get distinct IDs.
         PhotonTool.JoinOrCreateRoom(roomdata, GameProData.Inst().player.me.playerID + 200000000);

@@ -1635,7 +1635,7 @@ public enum SoundType : byte
     Player,
     RespawnVoice,
     Self,
-    SoundUI,
+    SoundUI = UI,
     Voice,
     Music = BG,
 }

@@ -2,16 +2,20 @@
 // (ConnectMenu.Invoke_StarAIMap, the single-mission window's call) loads the loading level, then the map's level with
 // its content, where the scene's CombatManager picks the bot mode, the player's own fighter is first-person with the
 // loadout picked for the mode (as the lobby's windows pick it) in hand, standing on the ground, its rifle's first-person
-// view loaded, and the fight HUD shows,
-// with the map's bots (BOTManager.Model) on the other team, armed and with their bodies to hit; back through
-// BattleToMainMenu to the main menu. The
-// mission's end as the bot mode's GameOver sends it (NetSendSingleMissionComplete): the game server pays the mission's
-// rewards into the bag and the gold in the top bar; an unknown mission pays nothing.
+// view loaded, and the fight HUD shows, with the map's bots (BOTManager.Model) on the other team, armed and with their
+// bodies to hit; back through BattleToMainMenu to the main menu. A match fought: the player turned to the bot (the
+// look's touch angles, as a drag sets them) holds the HUD's fire button; the rifle's shots lower the bot's HP, the kill
+// counts and ends the round by the map's clearance (one kill), the result window lists the player's 1/0 and its return
+// leads back to the menu with the mission's rewards in the bag and the top bar; on a map of two kills the bot killed
+// once comes back with its HP whole while the round goes on. The mission's end as the bot mode's GameOver sends it
+// (NetSendSingleMissionComplete): the game server pays the mission's rewards into the bag and the gold in the top bar;
+// an unknown mission pays nothing.
 using System;
 using System.Threading;
 using Combat;
 using Combat.Controller;
 using Combat.Controller.Behaviour;
+using Combat.Enum;
 using Combat.Game;
 using CSUI.Core;
 using Start;
@@ -70,6 +74,68 @@ namespace Tests.Start
 			Assert.Equal(medals + 2, ServerItemData.Inst().GetPropItemData(2001).Num);
 			UILabel shown = GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/RightTop/Gold/Label").GetComponent<UILabel>();
 			Assert.True(Until(() => shown.text == (gold + 50).ToString(), 2000), "the top bar shows " + shown.text);
+		}
+
+		[Fact]
+		public void ABotMatchIsFoughtToItsResultAndItsRewardsReachTheBag()
+		{
+			int gold = GameProData.Inst().player.me.gameGold;
+			CsItemData had = ServerItemData.Inst().GetPropItemData(2001);
+			int medals = had != null ? had.Num : 0;
+			BOTBase bot = StartBotMapAndFireAtTheBot(2001);
+			Assert.True(Until(() => bot.FightData.curHp < 1000, 200), "a hit does not lower the bot's HP");
+			Assert.True(Until(() => PhotonTool.roundState == RoundState.TotalEnded, 600), "the kill does not end the round: HP " + bot.FightData.curHp);
+			HoldFire(false);
+			Assert.Equal(1, BOTManager.Instance.MainRoleData.killNum);
+			UIFightBatlleReport report = null;
+			Assert.True(Until(() => (report = UIFightBatlleReport.Inst) != null && report.transform.localPosition == Vector3.zero, 300), "the result is not shown");
+			Assert.Equal("[89ccfb]1/0[-]", report.transform.Find("List/Grid/1/Left/Result").GetComponent<UILabel>().text);
+
+			UICamera.Click(report.transform.Find("ReturnGameButton").gameObject);
+			Assert.True(Until(() => GameStart.InMainMenu(), 8000), "not back in the menu: " + Application.loadedLevelName);
+			Assert.Equal(gold + 50, GameProData.Inst().player.me.gameGold);
+			Assert.Equal(medals + 2, ServerItemData.Inst().GetPropItemData(2001).Num);
+			UILabel shown = GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/RightTop/Gold/Label").GetComponent<UILabel>();
+			Assert.Equal((gold + 50).ToString(), shown.text);
+		}
+
+		[Fact]
+		public void ABotKilledOnAMapOfTwoKillsComesBackWhileTheRoundGoesOn()
+		{
+			BOTBase bot = StartBotMapAndFireAtTheBot(2002);
+			Assert.True(Until(() => bot.FightData.curHp == 0, 600), "the bot is not killed: HP " + bot.FightData.curHp);
+			HoldFire(false);
+			Assert.Equal(1, BOTManager.Instance.MainRoleData.killNum);
+			Assert.True(Until(() => bot.FightData.curHp == 1000, 600), "the bot does not come back");
+			Assert.Equal(RoundState.Playing, PhotonTool.roundState);
+
+			CombatManager.LeftRoom();
+			Assert.True(Until(() => GameStart.InMainMenu(), 8000), "not back in the menu: " + Application.loadedLevelName);
+		}
+
+		// Starts the bot map as the first test does, waits for the round to be played, turns the player to the bot's head
+		// and holds the HUD's fire button.
+		static BOTBase StartBotMapAndFireAtTheBot(int id)
+		{
+			Aimap map = XmlsManager.Inst.aimap.getDataById(id);
+			GameProData.Inst().equipList.BattleSelectWeaponByMode(XmlsManager.Inst.modes.getDataById(map.modes.ToString()).weapons);
+			GameObject.Find("__Lobby").GetComponent<ConnectMenu>().Invoke_StarAIMap(map);
+			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && PhotonTool.roundState == RoundState.Playing && BOTManager.Instance != null
+				&& BOTManager.Instance.TeamBList.Count == 1 && GameStart.Shown(HudType.winFightUIManage) != null, 8000), "the round is not played");
+			FightController player = (FightController)CombatTool.first;
+			Assert.True(Until(() => player.skinMgr.GetCurWeapon() != null, 2000), "the rifle is not in hand");
+			BOTBase bot = BOTManager.Instance.TeamBList[0];
+			Vector3 to = bot.transform.position - player.transform.position;
+			player.recoil.rotate.touchEuler = new Vector3(0f, Mathf.Atan2(to.x, to.z) * Mathf.Rad2Deg, 0f);
+			Until(() => false, 5);
+			HoldFire(true);
+			return bot;
+		}
+
+		static void HoldFire(bool press)
+		{
+			Transform fire = GameStart.Shown(HudType.winFightUIManage).transform.Find("CtrlRoot/UIFightController(Clone)/Part-Controller/BtnShoot");
+			UICamera.Notify(fire.gameObject, "OnPress", press);
 		}
 	}
 }
