@@ -253,14 +253,16 @@ namespace Servers
 
 		FrameWriter EquipFrame(int serverId, int xmlId, int durability = 100, int timeLeft = -1)
 		{
-			int[] level = UavLevel(serverId);
+			int[] level = UavLevel(serverId), slots;
+			if (!Account.UavSlots.TryGetValue(serverId, out slots))
+				slots = new int[7];
 			return new FrameWriter(7206).Int(Account.UserId).Int(xmlId)
 				.Int(durability).Int(level[0]).Int(level[1]) // durability, level, experience
 				.Int(0).Int(timeLeft).Int(1)   // finish time, time left (-1 for ever, 0 run out), activated
 				.Int(serverId)
-				.Int(0).Int(0).Int(0)       // item slots
-				.Int(0).Int(0).Int(0)       // skill slots
-				.Int(0).Int(0).Int(0);      // skills open, sort time, sort value
+				.Int(slots[0]).Int(slots[1]).Int(slots[2])  // item slots (a drone's attributes)
+				.Int(slots[3]).Int(slots[4]).Int(slots[5])  // skill slots
+				.Int(slots[6]).Int(0).Int(0);      // skills open, sort time, sort value
 		}
 
 		// The table id of the thing the role owns with that server id, 0 if none.

@@ -5,7 +5,8 @@
 // them and adds the drone), and a second one is refused for want of parts; three skill stones are merged into one of
 // the next kind, and the one left is too few to merge again; a drone fed the experience items goes up a level as the
 // server answers, and with nothing to feed it is refused; a drone at its advance level takes another of its kind and
-// gold and becomes the next kind, and the one left, with none of its kind to take, sends nothing.
+// gold and becomes the next kind, and the one left, with none of its kind to take, sends nothing; a drone's attribute
+// is rolled for diamonds and the new one replaces it, then with no diamonds left the roll is refused.
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -303,6 +304,50 @@ namespace Tests.Start
 			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
 			Assert.Single(account.Equips.FindAll(e => e[1] == 7009003));
 			Assert.Equal(gold - 100, account.Gold);
+
+			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
+			Assert.True(Until(() => uav.Find("Manager").gameObject.activeSelf), "the drone list is not back");
+			ReturnToMainMenu();
+		}
+
+		[Fact]
+		public void ADronesAttributeIsRolledForDiamondsAndReplacedThenTheDiamondsAreShort()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Servers.Account account = GameStart.Game.Account;
+			// The account holds the price of one roll for the Scout (its quality 2 squared, times 10).
+			account.Diamonds = 40;
+			GameStart.Game.Push(new Servers.FrameWriter(7108).Int(account.UserId).Int(40).Int(0));
+			Assert.True(Until(() => GameProData.Inst().player.me.gameIngot == 40), "the diamonds are not told");
+			Transform uav = OpenDrones(0);
+			UIUAVItem scout = null;
+			Assert.True(Until(() => (scout = Array.Find(uav.GetComponentsInChildren<UIUAVItem>(), i => i.data.ServerId == 9100)) != null),
+				"the drone is not listed");
+			GameStart.Press(scout.transform.Find("UavBtn").gameObject);
+			Assert.True(Until(() => uav.Find("Operation/Strengthen") != null && uav.Find("Operation/Strengthen").gameObject.activeSelf),
+				"no operation panel");
+			GameStart.Press(uav.Find("Operation/Tabs/2").gameObject);
+			Transform slot = uav.Find("Operation/Special/Group/0");
+			Assert.True(Until(() => slot.gameObject.activeInHierarchy), "no remodel panel");
+			Assert.Equal("[0cff00]Damage +5%", Label(slot, "OldAttr"));
+			// The Scout's class unlocks the first attribute only.
+			Assert.False(uav.Find("Operation/Special/Group/1/Active").gameObject.activeSelf);
+
+			GameStart.Press(slot.Find("Active/Buttons/RefreshBtn").gameObject);
+			Assert.True(Until(() => Label(slot, "Active/NewAttr") == "[0cff00]Reload -5%"), "nothing rolled");
+			Assert.Equal(0, account.Diamonds);
+			GameStart.Press(slot.Find("Active/Buttons/ReplaceBtn").gameObject);
+			Assert.True(Until(() => Label(slot, "OldAttr") == "[0cff00]Reload -5%"), "the attribute is not replaced");
+			Assert.Equal(2, account.UavSlots[9100][0]);
+
+			// No diamonds are left: the roll is refused before anything is sent.
+			Assert.True(Until(() => GameProData.Inst().player.me.gameIngot == 0), "the diamonds paid are not told");
+			GameStart.Press(slot.Find("Active/Buttons/RefreshBtn").gameObject);
+			Transform dialog = TipSystem.Inst.transform.Find("DialogBox");
+			Assert.True(Until(() => dialog.gameObject.activeInHierarchy), "no tip of the diamonds lacking");
+			GameStart.Press(dialog.Find("CancelButton").gameObject);
+			Assert.Null(account.UavRolled);
+			Assert.Equal("", Label(slot, "Active/NewAttr"));
 
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
 			Assert.True(Until(() => uav.Find("Manager").gameObject.activeSelf), "the drone list is not back");
