@@ -6,7 +6,8 @@
 // the next kind, and the one left is too few to merge again; a drone fed the experience items goes up a level as the
 // server answers, and with nothing to feed it is refused; a drone at its advance level takes another of its kind and
 // gold and becomes the next kind, and the one left, with none of its kind to take, sends nothing; a drone's attribute
-// is rolled for diamonds and the new one replaces it, then with no diamonds left the roll is refused.
+// is rolled for diamonds and the new one replaces it, then with no diamonds left the roll is refused; a
+// skill stone is set into a drone's open skill slot and taken off again, and a locked slot is refused for diamonds.
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -348,6 +349,50 @@ namespace Tests.Start
 			GameStart.Press(dialog.Find("CancelButton").gameObject);
 			Assert.Null(account.UavRolled);
 			Assert.Equal("", Label(slot, "Active/NewAttr"));
+
+			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
+			Assert.True(Until(() => uav.Find("Manager").gameObject.activeSelf), "the drone list is not back");
+			ReturnToMainMenu();
+		}
+
+		[Fact]
+		public void AShieldStoneIsSetIntoADronesSkillSlotAndTakenOffAndALockedSlotIsNotBoughtWithoutDiamonds()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Servers.Account account = GameStart.Game.Account;
+			account.Diamonds = 0;
+			Transform uav = OpenDrones(0);
+			UIUAVItem scout = null;
+			Assert.True(Until(() => (scout = Array.Find(uav.GetComponentsInChildren<UIUAVItem>(), i => i.data.ServerId == 9100)) != null),
+				"the drone is not listed");
+			GameStart.Press(scout.transform.Find("UavBtn").gameObject);
+			Transform skill = uav.Find("Info/Skills/0");
+			Assert.True(Until(() => uav.Find("Operation") != null && uav.Find("Operation").gameObject.activeSelf), "no drone chosen");
+			// The drone's model view shows beside its slots.
+			Assert.True(Until(() => uav.Find("Info/Model").childCount > 0), "no drone model");
+			GameStart.Press(skill.gameObject);
+			Assert.True(Until(() => Prop(uav, 8009013) != null), "the skill stones are not offered");
+			GameStart.Press(Prop(uav, 8009013).gameObject);
+			Assert.True(Until(() => skill.Find("UnloadBtn").gameObject.activeSelf), "the stone is not in the slot");
+			Assert.Equal("icon_uav_stone3", skill.Find("Icon").GetComponent<UISprite>().spriteName);
+			Assert.Equal(8009013, account.UavSlots[9100][3]);
+			Assert.Equal(0, account.Props[8009013]);
+
+			// The second slot is locked: its price is asked, and the server refuses it for want of diamonds.
+			GameStart.Press(uav.Find("Info/Skills/1").gameObject);
+			Transform dialog = TipSystem.Inst.transform.Find("DialogBox");
+			Assert.True(Until(() => dialog.gameObject.activeInHierarchy), "the price is not asked");
+			Assert.Equal("Unlock this skill slot for 50 diamonds?", Label(dialog, "Label"));
+			GameStart.Press(dialog.Find("OKButton").gameObject);
+			Assert.True(Until(() => dialog.gameObject.activeInHierarchy && Label(dialog, "Label") == "Not enough diamonds. Recharge?"),
+				"no tip of the diamonds lacking");
+			GameStart.Press(dialog.Find("CancelButton").gameObject);
+			Assert.Equal(0, account.UavSlots[9100][6]);
+
+			GameStart.Press(skill.Find("UnloadBtn").gameObject);
+			Assert.True(Until(() => !skill.Find("UnloadBtn").gameObject.activeSelf), "the stone stays in the slot");
+			Assert.Equal(0, account.UavSlots[9100][3]);
+			Assert.Equal(1, account.Props[8009013]);
 
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
 			Assert.True(Until(() => uav.Find("Manager").gameObject.activeSelf), "the drone list is not back");
