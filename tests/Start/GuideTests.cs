@@ -39,7 +39,7 @@ namespace Tests.Start
 
 		static void Forget()
 		{
-			EngineHost.Reset();
+			MainMenuFixture.NewProcess();
 			GameProData.ReplaceGameProData(null);
 			CheckGuideTypeDelegate.OnCheckGuideType = null;
 			BroadcastMsg.Instance.ReleaseListener(GUIDE_MSG.GUIDE_STEP_START.ToString());

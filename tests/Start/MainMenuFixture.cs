@@ -4,6 +4,7 @@
 // start). Test classes of the collection "MainMenu" share it and leave it in the menu.
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using Start;
 using UnityEngine;
@@ -17,7 +18,7 @@ namespace Tests.Start
 	{
 		public MainMenuFixture()
 		{
-			EngineHost.Reset();
+			NewProcess();
 			GameStart.Log = null;
 			GameStart.Open(Path.Combine(Path.GetTempPath(), "MainMenuFixture-" + Guid.NewGuid().ToString("N")));
 			bool joined = false;
@@ -45,6 +46,26 @@ namespace Tests.Start
 				Thread.Sleep(2);
 				return done();
 			}, frames);
+		}
+
+		// The engine's objects destroyed and the game's static fields of the types that have no static initializer
+		// (the singletons made on first use, flags) back at their defaults, as a new process holds them, so a start
+		// after another in this process does not use the first's (a loader bound to a destroyed object starts no
+		// coroutine).
+		public static void NewProcess()
+		{
+			EngineHost.Reset();
+			const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+			foreach (Type type in typeof(GameProData).Assembly.GetTypes())
+			{
+				if (type.ContainsGenericParameters || type.TypeInitializer != null)
+					continue;
+				foreach (FieldInfo field in type.GetFields(statics))
+				{
+					if (!field.IsLiteral)
+						field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+				}
+			}
 		}
 
 		public void Dispose()
