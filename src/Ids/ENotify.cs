@@ -11,5 +11,5 @@ public class ENotify
     public const int CanHitEffect = 21405;
     public const int ChangeFireTrigger = 21406;
     public const int ChangeReloadTrigger = 21407;
-    public const int SkinMgrDamage = 21408;
+    public const int SkinMgrDamage = 1504;
 }

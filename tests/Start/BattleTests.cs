@@ -7,9 +7,9 @@
 // look's touch angles, as a drag sets them) holds the HUD's fire button; the rifle's shots lower the bot's HP, the kill
 // counts and ends the round by the map's clearance (one kill), the result window lists the player's 1/0 and its return
 // leads back to the menu with the mission's rewards in the bag and the top bar; on a map of two kills the bot killed
-// once comes back with its HP whole while the round goes on. The mission's end as the bot mode's GameOver sends it
-// (NetSendSingleMissionComplete): the game server pays the mission's rewards into the bag and the gold in the top bar;
-// an unknown mission pays nothing.
+// once comes back with its HP whole while the round goes on, and its shots hurt the player. The mission's end as the
+// bot mode's GameOver sends it (NetSendSingleMissionComplete): the game server pays the mission's rewards into the bag
+// and the gold in the top bar; an unknown mission pays nothing.
 using System;
 using System.Threading;
 using Combat;
@@ -100,7 +100,7 @@ namespace Tests.Start
 		}
 
 		[Fact]
-		public void ABotKilledOnAMapOfTwoKillsComesBackWhileTheRoundGoesOn()
+		public void ABotKilledOnAMapOfTwoKillsComesBackWhileTheRoundGoesOnAndShootsThePlayer()
 		{
 			BOTBase bot = StartBotMapAndFireAtTheBot(2002);
 			Assert.True(Until(() => bot.FightData.curHp == 0, 600), "the bot is not killed: HP " + bot.FightData.curHp);
@@ -108,6 +108,9 @@ namespace Tests.Start
 			Assert.Equal(1, BOTManager.Instance.MainRoleData.killNum);
 			Assert.True(Until(() => bot.FightData.curHp == 1000, 600), "the bot does not come back");
 			Assert.Equal(RoundState.Playing, PhotonTool.roundState);
+			Fighting.FightPlayerData me = Fighting.FightPlayerDataManager.Inst.GetPlayer(-1);
+			int hp = me.curHp;
+			Assert.True(Until(() => me.curHp < hp, 1500), "the bot's shots do not hurt the player");
 
 			CombatManager.LeftRoom();
 			Assert.True(Until(() => GameStart.InMainMenu(), 8000), "not back in the menu: " + Application.loadedLevelName);
