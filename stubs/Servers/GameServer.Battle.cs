@@ -1,6 +1,8 @@
 // Stand-in for the game's TCP game server, the battle part: the end of a bot mission (7571, sent by the bot mode's
 // GameOver with the mission's id, the aimap row): a mission the server knows pays its rewards (the aimap row's items
 // into the bag, 7222 each, its gold, 7110) and 7572 answers 0; an unknown mission answers 7572 with 1 and pays nothing.
+// The kills the bot mode reports during a mission (7573: the mission and the weapon) are counted by mission; the client
+// waits for no answer.
 using System.Collections.Generic;
 using System.Net.Sockets;
 
@@ -10,6 +12,8 @@ namespace Servers
 	{
 		// The bot missions completed, by aimap id: how many times.
 		public readonly Dictionary<int, int> MissionsDone = new Dictionary<int, int>();
+		// The bots killed in the bot missions, by aimap id, as the kills were reported.
+		public readonly Dictionary<int, int> MissionKills = new Dictionary<int, int>();
 	}
 
 	public sealed partial class GameServer
@@ -49,6 +53,16 @@ namespace Servers
 			}
 			Send(stream, new FrameWriter(7572).Int(userId).Int(MissionDone));
 			Say("mission " + mission + " completed: rewards paid (7222, 7110), 7572");
+		}
+
+		[Answers(7573)]
+		void MissionKill(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int mission = frame.Int();
+			int kills;
+			Account.MissionKills.TryGetValue(mission, out kills);
+			Account.MissionKills[mission] = kills + 1;
 		}
 	}
 }

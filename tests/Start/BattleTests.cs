@@ -1,15 +1,15 @@
 // The battle jobs from the main menu the shared start reached: a bot map started as the code starts it without a room
 // (ConnectMenu.Invoke_StarAIMap, the single-mission window's call) loads the loading level, then the map's level with
 // its content, where the scene's CombatManager picks the bot mode, the player's own fighter is first-person with the
-// loadout picked for the mode (as the lobby's windows pick it) in hand, standing on the ground, its rifle's first-person
-// view loaded, and the fight HUD shows, with the map's bots (BOTManager.Model) on the other team, armed and with their
-// bodies to hit; back through BattleToMainMenu to the main menu. A match fought: the player turned to the bot (the
-// look's touch angles, as a drag sets them) holds the HUD's fire button; the rifle's shots lower the bot's HP, the kill
-// counts and ends the round by the map's clearance (one kill), the result window lists the player's 1/0 and its return
-// leads back to the menu with the mission's rewards in the bag and the top bar; on a map of two kills the bot killed
-// once comes back with its HP whole while the round goes on, and its shots hurt the player. The mission's end as the
-// bot mode's GameOver sends it (NetSendSingleMissionComplete): the game server pays the mission's rewards into the bag
-// and the gold in the top bar; an unknown mission pays nothing.
+// loadout picked for the mode (as the lobby's windows pick it) in hand, standing on the ground, its rifle's
+// first-person view loaded, and the fight HUD shows, with the map's bots (BOTManager.Model) on the other team, armed and with
+// their bodies to hit; back through BattleToMainMenu to the main menu. A match fought: the player turned to the bot
+// (the look's touch angles, as a drag sets them) holds the HUD's fire button; the rifle's shots lower the bot's HP, the
+// kill counts (reported to the game server) and ends the round by the map's clearance (one kill), the result window
+// lists the player's 1/0 and its return leads back to the menu with the mission's rewards in the bag and the top bar;
+// on a map of two kills the bot killed once comes back with its HP whole while the round goes on, and its shots hurt
+// the player. The mission's end as the bot mode's GameOver sends it (NetSendSingleMissionComplete): the game server
+// pays the mission's rewards into the bag and the gold in the top bar; an unknown mission pays nothing.
 using System;
 using System.Threading;
 using Combat;
@@ -82,11 +82,14 @@ namespace Tests.Start
 			int gold = GameProData.Inst().player.me.gameGold;
 			CsItemData had = ServerItemData.Inst().GetPropItemData(2001);
 			int medals = had != null ? had.Num : 0;
+			int kills;
+			GameStart.Game.Account.MissionKills.TryGetValue(2001, out kills);
 			BOTBase bot = StartBotMapAndFireAtTheBot(2001);
 			Assert.True(Until(() => bot.FightData.curHp < 1000, 200), "a hit does not lower the bot's HP");
 			Assert.True(Until(() => PhotonTool.roundState == RoundState.TotalEnded, 600), "the kill does not end the round: HP " + bot.FightData.curHp);
 			HoldFire(false);
 			Assert.Equal(1, BOTManager.Instance.MainRoleData.killNum);
+			Assert.True(Until(() => GameStart.Game.Account.MissionKills[2001] == kills + 1, 300), "the kill is not reported to the game server");
 			UIFightBatlleReport report = null;
 			Assert.True(Until(() => (report = UIFightBatlleReport.Inst) != null && report.transform.localPosition == Vector3.zero, 300), "the result is not shown");
 			Assert.Equal("[89ccfb]1/0[-]", report.transform.Find("List/Grid/1/Left/Result").GetComponent<UILabel>().text);
