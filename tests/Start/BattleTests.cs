@@ -2,14 +2,14 @@
 // (ConnectMenu.Invoke_StarAIMap, the single-mission window's call) loads the loading level, then the map's level with
 // its content, where the scene's CombatManager picks the bot mode, the player's own fighter is first-person with the
 // loadout picked for the mode (as the lobby's windows pick it) in hand, standing on the ground, its rifle's
-// first-person view loaded, and the fight HUD shows, with the map's bots (BOTManager.Model) on the other team, armed and with
-// their bodies to hit; back through BattleToMainMenu to the main menu. A match fought: the player turned to the bot
-// (the look's touch angles, as a drag sets them) holds the HUD's fire button; the rifle's shots lower the bot's HP, the
-// kill counts (reported to the game server) and ends the round by the map's clearance (one kill), the result window
-// lists the player's 1/0 and its return leads back to the menu with the mission's rewards in the bag and the top bar;
-// on a map of two kills the bot killed once comes back with its HP whole while the round goes on, and its shots hurt
-// the player. The mission's end as the bot mode's GameOver sends it (NetSendSingleMissionComplete): the game server
-// pays the mission's rewards into the bag and the gold in the top bar; an unknown mission pays nothing.
+// first-person view loaded, and the fight HUD shows, with the map's bots (BOTManager.Model) on the other team, armed
+// and with their bodies to hit; back through BattleToMainMenu to the main menu. A match fought: the player turned to
+// the bot (the look's touch angles, as a drag sets them) holds the HUD's fire button; the rifle's shots lower the bot's
+// HP, the kill counts (reported to the game server) and ends the round by the map's clearance (one kill), the result
+// window lists the player's 1/0 and its return leads back to the menu with the mission's rewards in the bag and the top
+// bar; on a map of two kills the bot killed once comes back with its HP whole while the round goes on, and its shots
+// hurt the player. The mission's end as the bot mode's GameOver sends it (NetSendSingleMissionComplete): the game
+// server pays the mission's rewards into the bag and the gold in the top bar; an unknown mission pays nothing.
 using System;
 using System.Threading;
 using Combat;
