@@ -3,7 +3,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Fight screen of the old fight model: keeps the HUD state the gameplay code sets through
-/// FightUIInvokForOutside, and opens the fight windows by name.
+/// FightUIInvokForOutside and passes it on to the parts under it that show it, hands the button
+/// taps to BattleUiEvtCatcher, and opens the fight windows by name.
 /// </summary>
 public class GameFightUiManager : MonoBehaviour
 {
@@ -170,18 +171,18 @@ public class GameFightUiManager : MonoBehaviour
 
     public void ClickJumpBtn()
     {
-        FightEventManager.Instance.DispatchEvent("ClickJump");
+        SendMessage("ClickJump", SendMessageOptions.DontRequireReceiver);
     }
 
     public void ClickDunBtn()
     {
         SwapCrouch(!isCrouch);
-        FightEventManager.Instance.DispatchEvent("ClickSquatDown");
+        SendMessage("ClickSquatDown", SendMessageOptions.DontRequireReceiver);
     }
 
     public void ClickBulletBtn()
     {
-        FightEventManager.Instance.DispatchEvent("ClickFillBullet");
+        SendMessage("ClickFillBullet", SendMessageOptions.DontRequireReceiver);
     }
 
     public void ClickOpenFieldBtn()
@@ -245,11 +246,21 @@ public class GameFightUiManager : MonoBehaviour
         w.curBullet = curBulletNumber;
         w.leftBullet = leftBulletNumber;
         w.type = vType;
+        UiWeaponsManager weapons = GetComponentInChildren<UiWeaponsManager>();
+        if (weapons != null)
+        {
+            weapons.AddOrRefresh(new UiWeaponsData { index = vIndex, imageUrl = url, curBulletNumber = curBulletNumber, leftBulletNumber = leftBulletNumber }, vType);
+        }
     }
 
     public void SetUiWeaponsCurWeapons(int vIndex)
     {
         curWeaponIndex = vIndex;
+        UiWeaponsManager weapons = GetComponentInChildren<UiWeaponsManager>();
+        if (weapons != null)
+        {
+            weapons.SetCurIndex(vIndex);
+        }
     }
 
     public void DeletedWeaponsDataByIndex(int vIndex)
@@ -282,6 +293,7 @@ public class GameFightUiManager : MonoBehaviour
         {
             SetUiWeaponsCurWeapons(vIndex);
         }
+        SendMessage("ClickRealChangeByType", vIndex, SendMessageOptions.DontRequireReceiver);
     }
 
     public void OpenPickGunView(string vGunName, string photonID)
@@ -299,23 +311,27 @@ public class GameFightUiManager : MonoBehaviour
         {
             showProps[vIndex] = vIsShow;
         }
+        PVEFightUIManager pve = GetComponentInChildren<PVEFightUIManager>();
+        if (pve != null)
+        {
+            pve.SetisShowProps(vIsShow, vIndex);
+        }
     }
 
     public void SetPvePropShow(PvePropUseDataType vType, PvePropUseData vData)
     {
         pveProps[vType] = vData;
+        PVEFightUIManager pve = GetComponentInChildren<PVEFightUIManager>();
+        if (pve != null)
+        {
+            pve.SetPvePropShow(vType, vData);
+        }
     }
 
     public void UsePvePropById(int vId)
     {
-        foreach (PvePropUseData data in pveProps.Values)
-        {
-            if (data != null && data.id == vId && data.num > 0)
-            {
-                data.num--;
-                return;
-            }
-        }
+        SendMessage("ClickUsePveProp", vId, SendMessageOptions.DontRequireReceiver);
+        FightEventManager.Instance.DispatchEvent("84", vId);
     }
 
     #endregion
@@ -350,11 +366,21 @@ public class GameFightUiManager : MonoBehaviour
     public void ShowPrompt(GameFightUiEmnu.PromptType vType)
     {
         promptType = vType;
+        GameFightUiPromptTextManager prompt = GetComponentInChildren<GameFightUiPromptTextManager>();
+        if (prompt != null)
+        {
+            prompt.SetPromptText(vType);
+        }
     }
 
     public void SetCrosshairValue(CrosshairValueType vType, object vData)
     {
         crosshairValues[vType] = vData;
+        AllCrosshairManager crosshair = GetComponentInChildren<AllCrosshairManager>();
+        if (crosshair != null)
+        {
+            crosshair.SetCrosshairShow(vType, vData);
+        }
     }
 
     public void ShowHitOtherUIEffect()

@@ -193,7 +193,10 @@ public class UIFightModeBase : VRMonoBehaviour
     public virtual void OnSelfReborn()
     {
         if (uictrl != null)
+        {
+            uictrl.SetActive(true);
             uictrl.OnSelfReborn();
+        }
     }
 
     public virtual void OnSelfDie()

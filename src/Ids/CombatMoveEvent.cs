@@ -3,7 +3,7 @@
 /// </summary>
 public enum CombatMoveEvent
 {
-    Jump = 26900,
-    Walking = 26901,
-    Crouch = 26902,
+    Jump = ECombatFunc.Jump,
+    Walking = ECombatFunc.Silent,
+    Crouch = ECombatFunc.Crouch,
 }

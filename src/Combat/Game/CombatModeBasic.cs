@@ -301,6 +301,7 @@ namespace Combat.Game
                 {
                     ctrl.current.SelectWpon(cache.curWponSID, EquipformType.Form1);
                 }
+                EventNotify.Broadcastmsg(EventDefineing.SelfReborn);
             }
 
             EventNotify.Broadcastmsg(UIMsg.PLAY_SPAWN_CURSOR_EFFECT);

@@ -485,7 +485,8 @@ namespace UnityEngine
 		public float stepOffset { get { return m_StepOffset; } set { m_StepOffset = value; } }
 
 		// A move down stops on the first enabled collider under the capsule (the floor): then the controller is grounded;
-		// nothing else blocks it. Its velocity is the last move over its time.
+		// nothing else blocks it, and the object's scripts hear OnControllerColliderHit of the floor. Its velocity is the
+		// last move over its time.
 		public bool isGrounded { get { return (collisionFlags & CollisionFlags.Below) != 0; } }
 		public CollisionFlags collisionFlags { get; private set; }
 		public Vector3 velocity { get; private set; }
@@ -493,7 +494,8 @@ namespace UnityEngine
 		public CollisionFlags Move(Vector3 motion)
 		{
 			collisionFlags = CollisionFlags.None;
-			RaycastHit floor;
+			RaycastHit floor = default(RaycastHit);
+			Vector3 direction = motion.normalized;
 			if (transform != null && motion.y < 0f && Physics.Raycast(transform.position + center - new Vector3(0f, height / 2f - radius, 0f), Vector3.down, out floor, radius - motion.y))
 			{
 				motion.y = floor.point.y - (transform.position.y + center.y - height / 2f);
@@ -501,6 +503,8 @@ namespace UnityEngine
 			}
 			if (transform != null)
 				transform.position = transform.position + motion;
+			if (collisionFlags == CollisionFlags.Below)
+				gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit { controller = this, collider = floor.collider, point = floor.point, normal = floor.normal, moveDirection = direction }, SendMessageOptions.DontRequireReceiver);
 			float dt = Time.deltaTime;
 			velocity = dt > 0f ? motion / dt : Vector3.zero;
 			return collisionFlags;
