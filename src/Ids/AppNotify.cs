@@ -9,7 +9,7 @@ public enum AppNotify
     RefreshBulletAddition = 33203,
     TouchBabenFirst = 33204,
     GetRedPacket = 33205,
-    RefreshBtnPosition = 33206,
+    RefreshBtnPosition = (int)NotifyID.UPDATE_CUSTOMUI,
     Touch_Screen = 33207,
     StartThrowGranade = 33208,
     PreviousGun = (int)UIToBattleFieldEvent.PreWpon,

@@ -9,6 +9,6 @@ public class EventDefineing
     public const int ChangeToObserver = 26103;
     public const int RefreshShootCrosshair = 26104;
     public const int EnableMojingBtn = 26105;
-    public const int CustomUIEditing = 26106;
+    public const int CustomUIEditing = EventID.FightUICustomStatus;
     public const int StartPing = 26107;
 }

@@ -96,7 +96,7 @@ public class EventID
     public const int FightDisplaySkadaForJudge = 35590;
     public const int AddBuff = 39;
     public const int PlayerDie = 35592;
-    public const int FightUICustomStatus = 35593;
+    public const int FightUICustomStatus = (int)UIFightEvent.MSG_Customediting;
 }
 /// <summary>
 /// Ids and constants read through EventId.*.

@@ -73,5 +73,65 @@ namespace Tests.Start
 			GameStart.Press(controls.Find("ChangeGun/BtnGunRight").gameObject);
 			Assert.True(Until(() => weapons.curWponSID != held, 200), "the next-weapon button does not switch the weapon");
 		}
+
+		// The player's drag of a control: one finger down on it, moved by delta.
+		static void Drag(GameObject go, Vector2 delta)
+		{
+			UICamera.MouseOrTouch touch = UICamera.GetTouch(-1);
+			touch.pressed = go;
+			UICamera.currentTouch = touch;
+			UIEventListener.Get(go).onDrag(go, delta);
+			touch.pressed = null;
+			UICamera.currentTouch = null;
+		}
+
+		// The HUD's settings button, as the player taps it: the settings window over the fight.
+		static UIBaseWindow OpenSettings(Transform hud)
+		{
+			GameStart.Press(hud.Find("UIFightBase(Clone)/BtnSetting").gameObject);
+			UIBaseWindow setting = GameStart.Shown(HudType.WinSetting);
+			Assert.NotNull(setting);
+			Until(() => false, 2);
+			return setting;
+		}
+
+		[Fact]
+		public void TheHudLayoutEditedFromTheFightSettingsIsKept()
+		{
+			Transform hud = m_Map.Hud();
+			UIBaseWindow setting = OpenSettings(hud);
+			GameStart.Press(setting.transform.Find("Operation/CustomBtn").gameObject);
+			Assert.Null(GameStart.Shown(HudType.WinSetting));
+			Transform editor = GameObject.Find("winCustomUI").transform.Find("Root/winCustomUI/CustomPVPRoot");
+			GameObject shoot = editor.Find("BtnShoot").gameObject;
+			Vector3 from = shoot.transform.localPosition;
+			Drag(shoot, new Vector2(-60, 40));
+			Vector3 moved = shoot.transform.localPosition;
+			Assert.NotEqual(from, moved);
+			GameStart.Press(editor.Find("Btns").GetChild(0).gameObject);
+			Assert.True(Until(() => GameObject.Find("winCustomUI") == null, 10), "the editor stays open after the save");
+			Transform button = hud.Find("CtrlRoot/UIFightController(Clone)/Part-Controller/BtnShoot");
+			Assert.True(Vector3.Distance(moved, button.localPosition) < 1f, "the HUD's fire button is at " + button.localPosition + ", not " + moved);
+
+			setting = GameStart.Shown(HudType.WinSetting);
+			Assert.NotNull(setting);
+			Until(() => false, 2);
+			GameStart.Press(setting.transform.Find("CloseBtn").gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.WinSetting) == null, 10), "the settings do not close");
+			UIFight.UIDefault.ResetLoad(GameProData.Inst().player.me.playerID.ToString());
+			Vector3 kept = UIFight.UIDefault.GetLocalPosition("BtnShoot", Vector3.zero);
+			Assert.True(Vector3.Distance(moved, kept) < 1f, "the layout file keeps " + kept + ", not " + moved);
+		}
+
+		[Fact]
+		public void TheHudsSettingsLeaveTheMatchEarlyForTheMainMenu()
+		{
+			Transform hud = m_Map.Hud();
+			UIBaseWindow setting = OpenSettings(hud);
+			GameStart.Press(setting.transform.Find("Operation/ExitGameBtn").gameObject);
+			Assert.Equal(RoundState.Logout, PhotonTool.roundState);
+			Assert.True(Until(() => GameStart.InMainMenu(), 8000), "not back in the menu: " + Application.loadedLevelName);
+			Assert.Null(GameStart.Shown(HudType.WinSetting));
+		}
 	}
 }
