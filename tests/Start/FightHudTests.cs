@@ -53,7 +53,8 @@ namespace Tests.Start
 		[Fact]
 		public void TheHudsButtonsCrouchJumpAndSwitchTheLocalPlayersWeapon()
 		{
-			Transform controls = m_Map.Hud().Find("CtrlRoot/UIFightController(Clone)");
+			Transform hud = m_Map.Hud();
+			Transform controls = hud.Find("CtrlRoot/UIFightController(Clone)");
 			Assert.True(controls.gameObject.activeInHierarchy, "the controls are not shown at the spawn");
 			FightController player = (FightController)CombatTool.first;
 			Assert.True(Until(() => player.motor.grounded, 1000), "the player is not on the ground");
@@ -67,6 +68,10 @@ namespace Tests.Start
 			float ground = player.transform.position.y, top = ground;
 			Until(() => { top = Math.Max(top, player.transform.position.y); return false; }, 30);
 			Assert.True(top > ground + 0.05f, "the jump does not lift the player: " + top);
+
+			// A bot match offers no tactics and no chat bar.
+			Assert.False(hud.Find("UIFightBase(Clone)/Part-Tactic/BtnTacticOpen").gameObject.activeSelf);
+			Assert.False(hud.Find("UIFightBase(Clone)/Part-Chat").gameObject.activeSelf);
 
 			PlayerWponCache weapons = CombatTool.firstCache;
 			int held = weapons.curWponSID;
