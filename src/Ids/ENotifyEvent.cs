@@ -21,7 +21,7 @@ public enum ENotifyEvent
     ControlFace = 28215,
     DieCameraAnim = 28216,
     ResetFaceAndPrivacyView = 28217,
-    SetFirstPerspective = 28218,
+    SetFirstPerspective = (int)UIFightEvent.REFRESH_ObserverPerspectiveBy,
     DieAnim = 28219,
     GetThird = 28220,
     TimeNotice = 28221,

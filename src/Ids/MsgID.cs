@@ -3,7 +3,7 @@
 /// </summary>
 public enum MsgID
 {
-    ReceivePlayerLeftMirrorRoom = 20100,
+    ReceivePlayerLeftMirrorRoom = 6106,
     ReceiveLeftMirrorTeamRoom = 20101,
     ReceiveLeftCrosssvrRoom = 20102,
     ReceivePlayerKickData = 7830,

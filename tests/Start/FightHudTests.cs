@@ -123,6 +123,7 @@ namespace Tests.Start
 			Until(() => false, 2);
 			GameStart.Press(setting.transform.Find("CloseBtn").gameObject);
 			Assert.True(Until(() => GameStart.Shown(HudType.WinSetting) == null, 10), "the settings do not close");
+			Assert.Equal(0f, hud.Find("CtrlRoot").localPosition.x);
 			UIFight.UIDefault.ResetLoad(GameProData.Inst().player.me.playerID.ToString());
 			Vector3 kept = UIFight.UIDefault.GetLocalPosition("BtnShoot", Vector3.zero);
 			Assert.True(Vector3.Distance(moved, kept) < 1f, "the layout file keeps " + kept + ", not " + moved);

@@ -22,7 +22,7 @@ namespace Combat.Enum
         /// </summary>
         Default,
         LocalFirst,
-        GAMEPLAYERPREFERENCE,
+        GAMEPLAYERPREFERENCE = None,
     }
 
     public enum RebornState : byte
