@@ -14,7 +14,7 @@ public enum ENotifyEvent
     RefreshPlayerRank = 28208,
     OpenOrCloseMoveCamera = 28209,
     LockCamera = 28210,
-    ShowResult = 28211,
+    ShowResult = EventDefineing.OpenResultWindowFromServer,
     RefreshRemainSacke = 28212,
     OwnerDie = 28213,
     OnLimitFire = 28214,

@@ -40,6 +40,12 @@ public class NetworkingPeer
 
 	public bool loadingLevelAndPausedNetwork;
 
+	/// <summary>The room server's record of the room the client is in; null outside one.</summary>
+	internal LocalRoomServer.RoomRecord Record
+	{
+		get { return CurrentRoom != null ? roomRecord : null; }
+	}
+
 	internal bool IsDisconnected
 	{
 		get { return State == ClientState.PeerCreated || State == ClientState.Disconnected; }
@@ -212,6 +218,7 @@ public class NetworkingPeer
 				SendMonoMessage("OnCreatedRoom");
 			}
 			SendMonoMessage("OnJoinedRoom");
+			LocalRoomServer.SendCache(record, null);
 		});
 		return true;
 	}
@@ -246,21 +253,26 @@ public class NetworkingPeer
 	/// </summary>
 	internal int MasterClientId
 	{
-		get
+		get { return CurrentRoom != null ? LocalRoomServer.MasterOf(roomRecord) : -1; }
+	}
+
+	internal void PlayerJoined(PhotonPlayer player)
+	{
+		Enqueue(delegate { SendMonoMessage("OnPhotonPlayerConnected", player); });
+	}
+
+	/// <summary>Another player left: its objects go (PUN's autoCleanUpPlayerObjects), then the callbacks.</summary>
+	internal void PlayerLeft(PhotonPlayer player, PhotonPlayer newMaster)
+	{
+		Enqueue(delegate
 		{
-			int id = -1;
-			if (CurrentRoom != null)
+			DestroyPlayerObjects(player.ID);
+			SendMonoMessage("OnPhotonPlayerDisconnected", player);
+			if (newMaster != null)
 			{
-				foreach (PhotonPlayer p in roomRecord.Players)
-				{
-					if (id < 0 || p.ID < id)
-					{
-						id = p.ID;
-					}
-				}
+				SendMonoMessage("OnMasterClientSwitched", newMaster);
 			}
-			return id;
-		}
+		});
 	}
 
 	/// <summary>
@@ -289,9 +301,11 @@ public class NetworkingPeer
 	internal bool OpRaiseEvent(byte eventCode, object eventContent, bool sendReliable, RaiseEventOptions options)
 	{
 		int sender = mLocalActor.ID;
+		LocalRoomServer.RoomRecord room = roomRecord;
+		object content = LocalRoomServer.Copy(eventContent);
 		Enqueue(delegate
 		{
-			LocalRoomServer.RaiseEvent(eventCode, eventContent, sender);
+			LocalRoomServer.RaiseEvent(room, eventCode, content, sender);
 		});
 		return true;
 	}
@@ -315,21 +329,146 @@ public class NetworkingPeer
 			Debug.LogError("Failed to Instantiate prefab: " + prefabName + ". Verify the Prefab is in a Resources folder (and not in a subfolder)");
 			return null;
 		}
+		int[] ids = new int[Math.Max(1, prefab.GetComponentsInChildren<PhotonView>(true).Length)];
+		for (int i = 0; i < ids.Length; i++)
+		{
+			lastUsedViewSubId++;
+			ids[i] = mLocalActor.ID * PhotonNetwork.MAX_VIEW_IDS + lastUsedViewSubId;
+		}
+		if (roomRecord != null && CurrentRoom != null)
+		{
+			LocalRoomServer.Instantiate(roomRecord, prefabName, position, rotation, mLocalActor, ids);
+		}
+		return Instantiate(prefab, position, rotation, ids);
+	}
+
+	internal void ReceiveInstantiation(string prefabName, Vector3 position, Quaternion rotation, int[] viewIds)
+	{
+		Enqueue(delegate
+		{
+			GameObject prefab = Resources.Load(prefabName, typeof(GameObject)) as GameObject;
+			if (prefab == null)
+			{
+				Debug.LogError("PhotonNetwork error: Could not Instantiate the prefab [" + prefabName + "]. Please verify you have this gameobject in a Resources folder.");
+				return;
+			}
+			Instantiate(prefab, position, rotation, viewIds);
+		});
+	}
+
+	/// <summary>
+	/// As PUN does: the prefab's views get the ids before the copy is made, so that the copy's Awake sees its owner.
+	/// </summary>
+	private GameObject Instantiate(GameObject prefab, Vector3 position, Quaternion rotation, int[] ids)
+	{
+		PhotonView[] prefabViews = prefab.GetComponentsInChildren<PhotonView>(true);
+		for (int i = 0; i < prefabViews.Length; i++)
+		{
+			prefabViews[i].viewID = ids[i];
+		}
 		GameObject go = (GameObject)UnityEngine.Object.Instantiate(prefab, position, rotation);
+		for (int i = 0; i < prefabViews.Length; i++)
+		{
+			prefabViews[i].viewID = 0;
+		}
 		PhotonView[] views = go.GetComponentsInChildren<PhotonView>(true);
 		if (views.Length == 0)
 		{
 			views = new PhotonView[] { go.AddComponent<PhotonView>() };
 		}
-		int ownerId = mLocalActor.ID;
 		for (int i = 0; i < views.Length; i++)
 		{
-			lastUsedViewSubId++;
-			views[i].viewID = ownerId * PhotonNetwork.MAX_VIEW_IDS + lastUsedViewSubId;
-			views[i].instantiationId = views[0].viewID;
+			views[i].viewID = ids[i];
+			views[i].instantiationId = ids[0];
 		}
-		instantiatedObjects[views[0].viewID] = go;
+		instantiatedObjects[ids[0]] = go;
 		return go;
+	}
+
+	internal static PhotonView Find(int viewId)
+	{
+		foreach (PhotonView view in UnityEngine.Object.FindObjectsOfType<PhotonView>())
+		{
+			if (view.viewID == viewId)
+			{
+				return view;
+			}
+		}
+		return null;
+	}
+
+	/// <summary>An RPC from another player through the room: run with the next dispatch on the view of that id.</summary>
+	internal void ReceiveRpc(int viewId, string methodName, object[] parameters, PhotonPlayer sender)
+	{
+		Enqueue(delegate
+		{
+			PhotonView view = Find(viewId);
+			if (view == null)
+			{
+				Debug.LogWarning("Received RPC \"" + methodName + "\" for viewID " + viewId + " but this PhotonView does not exist!");
+				return;
+			}
+			ExecuteRpc(view, methodName, parameters, new PhotonMessageInfo(sender, PhotonNetwork.ServerTimestamp, view));
+		});
+	}
+
+	/// <summary>
+	/// The views of this client that observe components: each of those writes its stream (OnPhotonSerializeView),
+	/// which goes to the other players' clients.
+	/// </summary>
+	internal void SerializeViews()
+	{
+		LocalRoomServer.RoomRecord room = Record;
+		if (room == null || room.Peers.Count == 0)
+		{
+			return;
+		}
+		foreach (GameObject go in instantiatedObjects.Values)
+		{
+			PhotonView[] views = go != null ? go.GetComponentsInChildren<PhotonView>() : new PhotonView[0];
+			for (int v = 0; v < views.Length; v++)
+			{
+				if (!views[v].isMine || views[v].ObservedComponents.Count == 0)
+				{
+					continue;
+				}
+				PhotonStream stream = new PhotonStream(true, null);
+				Serialize(views[v], stream, mLocalActor);
+				for (int i = 0; i < room.Peers.Count; i++)
+				{
+					room.Peers[i].Receive("Stream", views[v].viewID, stream.ToArray(), mLocalActor.ID);
+				}
+			}
+		}
+	}
+
+	/// <summary>Another player's stream of one of its views: read by that view's observed components here.</summary>
+	internal void ReceiveStream(int viewId, object[] values, PhotonPlayer sender)
+	{
+		Enqueue(delegate
+		{
+			PhotonView view = Find(viewId);
+			if (view != null)
+			{
+				Serialize(view, new PhotonStream(false, values), sender);
+			}
+		});
+	}
+
+	private static void Serialize(PhotonView view, PhotonStream stream, PhotonPlayer sender)
+	{
+		PhotonMessageInfo info = new PhotonMessageInfo(sender, PhotonNetwork.ServerTimestamp, view);
+		foreach (Component observed in view.ObservedComponents)
+		{
+			MonoBehaviour mb = observed as MonoBehaviour;
+			if (mb != null)
+			{
+				foreach (MethodInfo method in GetMethods(mb.GetType(), "OnPhotonSerializeView"))
+				{
+					Invoke(mb, method, new object[] { stream, info });
+				}
+			}
+		}
 	}
 
 	internal void RemoveInstantiatedGO(GameObject go)
@@ -371,9 +510,9 @@ public class NetworkingPeer
 	}
 
 	/// <summary>
-	/// Calls an RPC on the players the target names. Only the local player is in the room: targets that
-	/// include it run the method here (at once, or with the next dispatch when they go via the server);
-	/// the others reach nobody.
+	/// Calls an RPC on the players the target names: "All" and "AllBuffered" run it here at once, the master client's
+	/// here too when this client is the master; the room sends it to the others, and back to this client with the next
+	/// dispatch where it goes via the server.
 	/// </summary>
 	internal void RPC(PhotonView view, string methodName, PhotonEnumValue target, object[] parameters)
 	{
@@ -383,20 +522,13 @@ public class NetworkingPeer
 			return;
 		}
 		string name = target.Name;
-		bool local = name == "All" || name == "AllBuffered" || name == "AllViaServer" || name == "AllBufferedViaServer"
-			|| (name == "MasterClient" && MasterClientId == mLocalActor.ID);
-		if (!local)
+		if (name == "All" || name == "AllBuffered" || (name == "MasterClient" && MasterClientId == mLocalActor.ID))
 		{
-			return;
+			ExecuteRpc(view, methodName, parameters, new PhotonMessageInfo(mLocalActor, PhotonNetwork.ServerTimestamp, view));
 		}
-		PhotonMessageInfo info = new PhotonMessageInfo(mLocalActor, PhotonNetwork.ServerTimestamp, view);
-		if (name.EndsWith("ViaServer"))
+		if (name != "MasterClient" || MasterClientId != mLocalActor.ID)
 		{
-			Enqueue(delegate { ExecuteRpc(view, methodName, parameters, info); });
-		}
-		else
-		{
-			ExecuteRpc(view, methodName, parameters, info);
+			LocalRoomServer.Rpc(roomRecord, view.viewID, methodName, target, parameters, mLocalActor);
 		}
 	}
 
@@ -489,7 +621,8 @@ public class NetworkingPeer
 	}
 
 	/// <summary>
-	/// Runs the messages that had arrived before this call; those they cause come with the next one.
+	/// Runs the messages that had arrived before this call; those they cause come with the next one. A callback that
+	/// throws stops only its own message (PUN dispatches one message a call).
 	/// </summary>
 	internal void DispatchIncomingCommands()
 	{
@@ -508,7 +641,14 @@ public class NetworkingPeer
 				incoming = now;
 				return;
 			}
-			now[i]();
+			try
+			{
+				now[i]();
+			}
+			catch (Exception e)
+			{
+				Debug.LogException(e);
+			}
 		}
 	}
 

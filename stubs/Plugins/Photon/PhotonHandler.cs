@@ -15,11 +15,19 @@ public class PhotonHandler : MonoBehaviour
 		DontDestroyOnLoad(gameObject);
 	}
 
+	private float nextSerialize;
+
 	protected void Update()
 	{
 		if (PhotonNetwork.isMessageQueueRunning)
 		{
 			PhotonNetwork.networkingPeer.DispatchIncomingCommands();
+			// PUN's sendRateOnSerialize: ten times a second.
+			if (Time.time >= nextSerialize)
+			{
+				nextSerialize = Time.time + 0.1f;
+				PhotonNetwork.networkingPeer.SerializeViews();
+			}
 		}
 	}
 }

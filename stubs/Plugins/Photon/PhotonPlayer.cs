@@ -77,6 +77,7 @@ public class PhotonPlayer
 				}
 			}
 		}
+		LocalRoomServer.PlayerPropertiesSet(this, propertiesToSet);
 	}
 
 	internal static PhotonPlayer Find(int ID)

@@ -1,9 +1,14 @@
 // Replaces Photon PUN: PhotonView, the network identity of a GameObject (view id, owner) through which RPCs are called.
+using System.Collections.Generic;
 using UnityEngine;
 
 public class PhotonView : Photon.MonoBehaviour
 {
+	[SerializeField]
 	private int viewIdField;
+
+	/// <summary>The components whose OnPhotonSerializeView writes and reads this view's stream.</summary>
+	public List<Component> ObservedComponents = new List<Component>();
 
 	/// <summary>The actor number of the player who owns this view.</summary>
 	public int ownerId;

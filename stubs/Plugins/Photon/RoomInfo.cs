@@ -76,5 +76,6 @@ public class Room : RoomInfo
 		}
 		LocalRoomServer.SetRoomProperties(name, propertiesToSet);
 		CacheProperties(propertiesToSet);
+		PhotonNetwork.networkingPeer.Enqueue(delegate { NetworkingPeer.SendMonoMessage("OnPhotonCustomRoomPropertiesChanged", propertiesToSet); });
 	}
 }

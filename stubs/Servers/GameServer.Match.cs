@@ -1,0 +1,189 @@
+// Stand-in for the game's Photon room server, its part in a room's fight (the room's own logic, which answers the
+// players' events; the game server's room handed out the fight): a player entering the fight (event 103: side, name,
+// level, VR, icon, referee, ..., flag) is listed, and the list (23, fifteen values a player) goes to it with its own
+// record last, the new record to the others; ready (121) answers the round's state (27) and, once both sides have a
+// player, the round starts for all (1, its seconds). The players' RPCs pass through the room: a reborn (Sync_Reborn)
+// sets the player's hp, a hit (Sync_DoDamage, the damage the shooter's client reckoned) goes on with the hp left to the
+// target and the shooter's number. The killer's client reports its kill (21, its score): the kill counts for its side,
+// and the side that reaches the mode's kills ends the round (2: the winner and both sides' kills) and the fight (4: each
+// player's kills, deaths and score), and the game server pays the player (2026, the gold 7110) and closes the room.
+using System;
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+
+namespace Servers
+{
+	public sealed partial class GameServer
+	{
+		sealed class Fighter
+		{
+			public int Actor, UserId, Hp, Kills, Deaths, Score, Icon, Flag, Judge;
+			public byte Team;
+			public string Name;
+			public bool Ready;
+		}
+
+		sealed class Match
+		{
+			public string Room;
+			public int Mode;
+			public byte State;
+			public readonly int[] SideKills = new int[3];
+			public readonly List<Fighter> Fighters = new List<Fighter>();
+
+			public Fighter Get(int actor)
+			{
+				return Fighters.Find(f => f.Actor == actor);
+			}
+		}
+
+		const byte EnterBattle = 103, ReadyToFight = 121, KillReport = 21;
+		const byte PlayerList = 23, RoundState = 27, RoundStarts = 1, RoundEnds = 2, FightEnds = 4;
+		const byte WaitForPlayer = 0, Playing = 2, TotalEnded = 4;
+
+		// The modes the room server plays, as the modes table has them: kills a side needs, the round's seconds, the
+		// players' hp, the gold of a fight and of a kill.
+		static readonly Dictionary<int, int[]> s_MatchRules = new Dictionary<int, int[]>
+		{
+			{ 4001, new[] { 1, 300, 100, 10, 1 } },
+		};
+
+		static Match s_Match;
+		static bool s_MatchListens;
+		readonly bool m_MatchKnown = KnowMatch();
+
+		static bool KnowMatch()
+		{
+			if (!s_MatchListens)
+			{
+				LocalRoomServer.EventReceived += MatchEvent;
+				LocalRoomServer.RpcReceived += MatchRpc;
+			}
+			s_MatchListens = true;
+			return true;
+		}
+
+		// The fight of the client's room, as the game server handed it out.
+		static Match CurrentMatch()
+		{
+			GameServer server = s_RoomServerOf;
+			Room room = server == null ? null : server.m_FightRoom;
+			if (room == null || PhotonNetwork.room == null || PhotonNetwork.room.name != room.Id.ToString() || !s_MatchRules.ContainsKey(room.Mode))
+				return null;
+			if (s_Match == null || s_Match.Room != PhotonNetwork.room.name)
+				s_Match = new Match { Room = PhotonNetwork.room.name, Mode = room.Mode };
+			return s_Match;
+		}
+
+		static void MatchEvent(byte code, object content, int sender)
+		{
+			Match match = CurrentMatch();
+			object[] data = content as object[];
+			if (match == null)
+				return;
+			int[] rules = s_MatchRules[match.Mode];
+			Fighter fighter = match.Get(sender);
+			if (code == EnterBattle && data != null && fighter == null)
+			{
+				PhotonPlayer player = Array.Find(PhotonNetwork.playerList, p => p.ID == sender);
+				int userId;
+				fighter = new Fighter { Actor = sender, Team = Convert.ToByte(data[0]), Name = (string)data[1], Icon = (int)data[5],
+					Judge = Convert.ToInt32(data[6]), Flag = (int)data[8], Hp = rules[2] };
+				fighter.UserId = player != null && int.TryParse(player.UserId, out userId) ? userId : 0;
+				match.Fighters.Add(fighter);
+				List<object> all = new List<object>();
+				foreach (Fighter f in match.Fighters)
+				{
+					if (f != fighter)
+						all.AddRange(Record(f));
+				}
+				all.AddRange(Record(fighter));
+				s_RoomServerOf.Say("room server: " + fighter.Name + " enters the fight on side " + fighter.Team);
+				LocalRoomServer.SendEvent(sender, PlayerList, all.ToArray(), 0);
+				foreach (Fighter f in match.Fighters)
+				{
+					if (f != fighter)
+						LocalRoomServer.SendEvent(f.Actor, PlayerList, Record(fighter), 0);
+				}
+			}
+			else if (code == ReadyToFight && fighter != null)
+			{
+				fighter.Ready = true;
+				LocalRoomServer.SendEvent(sender, RoundState, new object[] { sender, fighter.Judge != 0, match.State, rules[1],
+					match.SideKills[1], match.SideKills[2], 0 }, 0);
+				if (match.State == WaitForPlayer && match.Fighters.Exists(f => f.Ready && f.Team == 1) && match.Fighters.Exists(f => f.Ready && f.Team == 2))
+				{
+					match.State = Playing;
+					s_RoomServerOf.Say("room server: the round starts in room " + match.Room);
+					LocalRoomServer.SendEvent(RoundStarts, new object[] { rules[1] }, 0);
+				}
+			}
+			else if (code == KillReport && fighter != null && data != null && match.State == Playing)
+			{
+				fighter.Kills++;
+				fighter.Score = (int)data[0];
+				if (++match.SideKills[fighter.Team] >= rules[0])
+					EndMatch(match, fighter.Team, rules);
+			}
+		}
+
+		// The fifteen values of a player in the list: number, side, name, user id, kills, deaths, score, hp, rank, VR,
+		// icon, head shots, referee, flag, GM.
+		static object[] Record(Fighter f)
+		{
+			return new object[] { f.Actor, (int)f.Team, f.Name, f.UserId, f.Kills, f.Deaths, f.Score, f.Hp, 0, (byte)0, f.Icon, 0, f.Judge, f.Flag, (byte)0 };
+		}
+
+		static void MatchRpc(int viewId, string method, object[] parameters, int sender)
+		{
+			Match match = CurrentMatch();
+			object[] data = parameters;
+			// A view id is its owner's number times 1000 and a number of that owner.
+			Fighter owner = match == null || data.Length < 7 ? null : match.Get(viewId / 1000);
+			if (owner == null)
+				return;
+			if (method == "Sync_Reborn")
+				owner.Hp = (int)data[4];
+			else if (method == "Sync_DoDamage")
+			{
+				int damage = match.State == Playing && owner.Hp > 0 ? (int)data[0] : 0;
+				owner.Hp = Math.Max(0, owner.Hp - damage);
+				if (damage > 0 && owner.Hp == 0)
+					owner.Deaths++;
+				data[0] = owner.Hp;
+				data[6] = sender;
+			}
+		}
+
+		static void EndMatch(Match match, byte winner, int[] rules)
+		{
+			match.State = TotalEnded;
+			int a = Math.Min(match.SideKills[1], 255), b = Math.Min(match.SideKills[2], 255);
+			LocalRoomServer.SendEvent(RoundEnds, new object[] { winner << 16 | a << 8 | b }, 0);
+			List<object> results = new List<object>();
+			foreach (Fighter f in match.Fighters)
+			{
+				results.Add(new Hashtable { { "Kills", f.Kills }, { "Deaths", f.Deaths }, { "Score", f.Score }, { "TeamName", f.Team },
+					{ "uName", f.Name }, { "playerID", f.UserId }, { "icon", f.Icon }, { "CountryFlagId", f.Flag } });
+			}
+			LocalRoomServer.SendEvent(FightEnds, results.ToArray(), 0);
+			s_RoomServerOf.Say("room server: side " + winner + " wins room " + match.Room + " " + a + ":" + b);
+			s_RoomServerOf.PayFight(match, winner, rules);
+		}
+
+		// The game server pays the test account's fight: the mode's gold and a kill's gold for each of its kills (2026, 7110);
+		// the fight's room is over.
+		void PayFight(Match match, byte winner, int[] rules)
+		{
+			Fighter me = match.Fighters.Find(f => f.UserId == Account.UserId);
+			if (me == null)
+				return;
+			m_Rooms.Remove(m_FightRoom.Id);
+			Account.RoomId = 0;
+			int gold = rules[3] + rules[4] * me.Kills;
+			Account.Gold += gold;
+			Push(new FrameWriter(2026).Int(me.Team == winner ? 1 : 0).Int(gold).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).UShort(0));
+			Push(new FrameWriter(7110).Int(Account.UserId).Int(Account.Gold).Int(FightIn));
+		}
+	}
+}
