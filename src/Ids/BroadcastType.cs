@@ -6,7 +6,7 @@ public enum BroadcastType
     AnimData = 22,
     Recoil = 4,
     Player = 2,
-    Skin = 27603,
+    Skin = PhotonMessageID.GetSkinData,
     Monobehaviour = 27604,
     InfSpeedup = 27605,
     PhotonStream = 27606,

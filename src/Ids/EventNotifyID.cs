@@ -26,5 +26,5 @@ public class EventNotifyID
     public const int GetCombatReticle = 25;
     public const int CombatReloadUp = 21321;
     public const int CheckPlayerDuckDontMinusAmmo = 21322;
-    public const int CombatJudgeTargetViewer = 21323;
+    public const int CombatJudgeTargetViewer = 43;
 }

@@ -1,7 +1,7 @@
 /// <summary>
-/// Judge modes compared with JudgePlayer.mode; the normal mode is the plain judge (not the test one).
+/// Judge modes compared with JudgePlayer.mode; the normal mode is a player's, no referee.
 /// </summary>
 public class JudgeMode
 {
-    public const Combat.Enum.Judge Normal = Combat.Enum.Judge.Judge;
+    public const Combat.Enum.Judge Normal = Combat.Enum.Judge.None;
 }

@@ -25,6 +25,8 @@ namespace Servers
 
 		sealed class Match
 		{
+			// The client's room it is played in: a new one is a new fight.
+			public global::Room Client;
 			public string Room;
 			public int Mode;
 			public byte State;
@@ -70,8 +72,8 @@ namespace Servers
 			Room room = server == null ? null : server.m_FightRoom;
 			if (room == null || PhotonNetwork.room == null || PhotonNetwork.room.name != room.Id.ToString() || !s_MatchRules.ContainsKey(room.Mode))
 				return null;
-			if (s_Match == null || s_Match.Room != PhotonNetwork.room.name)
-				s_Match = new Match { Room = PhotonNetwork.room.name, Mode = room.Mode };
+			if (s_Match == null || s_Match.Client != PhotonNetwork.room)
+				s_Match = new Match { Client = PhotonNetwork.room, Room = PhotonNetwork.room.name, Mode = room.Mode };
 			return s_Match;
 		}
 

@@ -62,14 +62,8 @@ namespace Tests.Start
 			FightPlayerData mine = FightPlayerDataManager.Inst.GetPlayer(me.ID);
 			int gold = GameProData.Inst().player.me.gameGold;
 
-			RoomPeer cid = RoomPeer.Join(PhotonNetwork.room.name, "Cid", "20003");
+			RoomPeer cid = Fighter("Cid", "20003", FightTeam.TeamB, 1);
 			Assert.Contains(cid.Received, r => (string)r[0] == "Instantiate" && (string)r[1] == "FPSNet");
-			cid.RaiseEvent(103, new object[] { (byte)FightTeam.TeamB, "Cid", 0, 1, (byte)0, 0, (byte)0, 0, 0, (byte)0 });
-			cid.RaiseEvent(121, null);
-			Transform spawn = GameObject.Find("RoomSpawnPoints").GetComponentsInChildren<BattleSpawnPoint>()[1].transform;
-			int view = cid.Instantiate("FPSNet", spawn.position, spawn.rotation);
-			object[] reborn = { spawn.position, spawn.eulerAngles, me.skin.curID, FightTeam.TeamB, 100, 100, 0, new int[3], -1, -1, -1, -1, RebornState.PLAYER_REBORN };
-			cid.RPC(view, "Sync_Reborn", PhotonTargets.ReplaceCacheOther, reborn);
 			Assert.True(Until(() => PhotonTool.roundState == RoundState.Playing && BasicController.Get(cid.ID) != null && !mine.god, 3000), "no round against the other player: " + PhotonTool.roundState);
 			Assert.Equal(CtrlMode.Third, ((FightController)BasicController.Get(cid.ID)).ctrlMode);
 			Assert.Equal("Cid", FightPlayerDataManager.Inst.GetPlayer(cid.ID).playerName);
@@ -94,6 +88,54 @@ namespace Tests.Start
 			Assert.Equal(HudType.WinMainMenu, UIManager.GetInstance().curShownNormalWindow.GetID);
 			Assert.Equal(0, GameStart.Game.Account.RoomId);
 			cid.Leave();
+		}
+
+		// The referee finds Ann (20001) in the other accounts' fight and watches it: Ann and Bob's clients join the room
+		// server's room and fight; the referee's panel lists them by side and watches the player found, in the third
+		// person, its body shown.
+		[Fact]
+		public void TheRefereeWatchesThePlayerFoundInTheFight()
+		{
+			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/JudgeBtn");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinJudgeSearch) != null), "the referee's window is not shown");
+			const string Judge = "UIRoot/UIPopUpWindowRoot/WinJudgeSearch/";
+			At(Judge + "PlayerId").GetComponent<UIInput>().value = "20001";
+			Tap(Judge + "BtnPlayer");
+			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && CombatManager.Inst != null && PhotonTool.pvp != null && PhotonTool.pvp.judge != null, 8000), "the map level is not loaded: " + Application.loadedLevelName);
+			RoomPeer ann = Fighter("Ann", "20001", FightTeam.TeamB, 1);
+			RoomPeer bob = Fighter("Bob", "20002", FightTeam.TeamA, 2);
+			Assert.True(Until(() => CombatViewerManager.Instance.targert != null, 500), "the referee watches nobody");
+			Assert.Equal(ann.ID, CombatViewerManager.Instance.targert.ID);
+			Assert.Equal(ViewerType.Third, CombatViewerManager.Instance.ViewType);
+			Assert.NotNull(((FightController)CombatViewerManager.Instance.targert).skinMgr.GetCurPerson());
+			Assert.Contains("Ann", PhotonTool.pvp.judge.itemCenter.txtName.text);
+			Assert.Contains("Bob", PhotonTool.pvp.judge.gridLeft.GetComponentInChildren<UIJudgeItem>().txtName.text);
+
+			PhotonNetwork.LeaveRoom();
+			CombatManager.LeftRoom();
+			Assert.True(Until(() => GameStart.InMainMenu() && UIManager.GetInstance().curShownNormalWindow != null, 8000), "not back in the menu");
+			Combat.Data.JudgePlayer.Inst.mode = Combat.Enum.Judge.None;
+			new NetSendLeaveRoom();
+			Assert.True(Until(() => GameStart.Game.Account.RoomId == 0), "still in the room");
+			ann.Leave();
+			bob.Leave();
+		}
+
+		const int Rifle = 1010101, Skin = 5010101;
+
+		// Another player's client in the fight's room: it joins, enters on its side, gets ready and is born at a spawn point.
+		static RoomPeer Fighter(string name, string userId, FightTeam team, int point)
+		{
+			RoomPeer peer = RoomPeer.Join(PhotonNetwork.room.name, name, userId);
+			peer.RaiseEvent(103, new object[] { (byte)team, name, 0, 1, (byte)0, 0, (byte)0, 0, 0, (byte)0 });
+			peer.RaiseEvent(121, null);
+			Transform spawn = GameObject.Find("RoomSpawnPoints").GetComponentsInChildren<BattleSpawnPoint>()[point].transform;
+			int view = peer.Instantiate("FPSNet", spawn.position, spawn.rotation);
+			object[] reborn = { spawn.position, spawn.eulerAngles, Skin, (byte)team, 100, 100, 0, new int[3], -1, -1, -1, -1, (byte)RebornState.PLAYER_REBORN };
+			peer.RPC(view, "Sync_Reborn", PhotonTargets.ReplaceCacheOther, reborn);
+			object[] weapon = { Rifle, Skin, (int)EquipformType.Form1, (byte)team, 0, new int[3], (int)EInfType.HumanNormal, (byte)0 };
+			peer.RPC(view, "Sync_SelectWpon", PhotonTargets.ReplaceCacheOther, weapon);
+			return peer;
 		}
 
 		// A hit as the shooter's client sends it (CombatTool.Rpc_DoDamage): damage, the target's armour, head shot, form,
