@@ -92,7 +92,7 @@ namespace Tests.Start
 
 		// The referee finds Ann (20001) in the other accounts' fight and watches it: Ann and Bob's clients join the room
 		// server's room and fight; the referee's panel lists them by side and watches the player found, in the third
-		// person, its body shown.
+		// person, its body shown, then through its eyes (the panel's view button).
 		[Fact]
 		public void TheRefereeWatchesThePlayerFoundInTheFight()
 		{
@@ -108,6 +108,10 @@ namespace Tests.Start
 			Assert.Equal(ann.ID, CombatViewerManager.Instance.targert.ID);
 			Assert.Equal(ViewerType.Third, CombatViewerManager.Instance.ViewType);
 			Assert.NotNull(((FightController)CombatViewerManager.Instance.targert).skinMgr.GetCurPerson());
+
+			GameStart.Press(PhotonTool.pvp.judge.btnChangeView.gameObject);
+			Assert.True(Until(() => CombatViewerManager.Instance.ViewType == ViewerType.First, 100), "not through the player's eyes");
+			Assert.Equal(CtrlMode.First, ((FightController)CombatViewerManager.Instance.targert).ctrlMode);
 			Assert.Contains("Ann", PhotonTool.pvp.judge.itemCenter.txtName.text);
 			Assert.Contains("Bob", PhotonTool.pvp.judge.gridLeft.GetComponentInChildren<UIJudgeItem>().txtName.text);
 

@@ -87,7 +87,7 @@ namespace Combat.Controller
 
         public override void ChangeCtrlMode(CtrlMode mode)
         {
-            if (viewType != ViewerType.Third)
+            if (viewType != ViewerType.First)
             {
                 base.ChangeCtrlMode(mode);
                 // Only when leaving First for Third, read before _ctrlMode is updated by the base
@@ -124,8 +124,8 @@ namespace Combat.Controller
             }
             else
             {
-                // While spectated in third person, the mode is forced to Third for
-                // presentation, whatever mode was requested.
+                // While spectated in first person, the behaviour stays Third (the watched
+                // player is driven by its sync), whatever mode was requested.
                 _ctrlMode = CtrlMode.Third;
 
                 // 由于mode切换成功了，所以这里保持第三人称模组的表现
