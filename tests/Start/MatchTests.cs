@@ -92,7 +92,7 @@ namespace Tests.Start
 
 		// The referee finds Ann (20001) in the other accounts' fight and watches it: Ann and Bob's clients join the room
 		// server's room and fight; the referee's panel lists them by side and watches the player found, in the third
-		// person, its body shown, then through its eyes (the panel's view button).
+		// person, its body shown, then through its eyes (the panel's view button); Bob's client leaves and its player goes.
 		[Fact]
 		public void TheRefereeWatchesThePlayerFoundInTheFight()
 		{
@@ -112,6 +112,11 @@ namespace Tests.Start
 			GameStart.Press(PhotonTool.pvp.judge.btnChangeView.gameObject);
 			Assert.True(Until(() => CombatViewerManager.Instance.ViewType == ViewerType.First, 100), "not through the player's eyes");
 			Assert.Equal(CtrlMode.First, ((FightController)CombatViewerManager.Instance.targert).ctrlMode);
+
+			// Bob's client leaves the room: its player goes with it.
+			int bobs = bob.ID;
+			bob.Leave();
+			Assert.True(Until(() => BasicController.Get(bobs) == null && PhotonNetwork.playerList.Length == 2, 100), "Bob's player stays");
 			Assert.Contains("Ann", PhotonTool.pvp.judge.itemCenter.txtName.text);
 			Assert.Contains("Bob", PhotonTool.pvp.judge.gridLeft.GetComponentInChildren<UIJudgeItem>().txtName.text);
 
@@ -122,7 +127,6 @@ namespace Tests.Start
 			new NetSendLeaveRoom();
 			Assert.True(Until(() => GameStart.Game.Account.RoomId == 0), "still in the room");
 			ann.Leave();
-			bob.Leave();
 		}
 
 		const int Rifle = 1010101, Skin = 5010101;
