@@ -92,7 +92,8 @@ namespace Tests.Start
 
 		// The referee finds Ann (20001) in the other accounts' fight and watches it: Ann and Bob's clients join the room
 		// server's room and fight; the referee's panel lists them by side and watches the player found, in the third
-		// person, its body shown, then through its eyes (the panel's view button); Bob's client leaves and its player goes.
+		// person, its body shown, then through its eyes (the panel's view button); Bob's client leaves and its player
+		// goes.
 		[Fact]
 		public void TheRefereeWatchesThePlayerFoundInTheFight()
 		{
