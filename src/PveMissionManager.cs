@@ -137,8 +137,8 @@ public class PveMissionManager : MonoBehaviour
                 }
             } 
             State = MissionState.MSOver;
-            // A win is sent as Continue and a loss as Quit.
-            Broadcast.BroadcastMsg.Instance.Broadcast<GameResult>(BOTMsg.BotResult.ToString(), isWin ? GameResult.Continue : GameResult.Quit); 
+            // A win is sent as team A's win and a loss as Quit.
+            Broadcast.BroadcastMsg.Instance.Broadcast<GameResult>(BOTMsg.BotResult.ToString(), isWin ? GameResult.TeamA_Win : GameResult.Quit); 
         });
     }
 
@@ -147,8 +147,8 @@ public class PveMissionManager : MonoBehaviour
     /// </summary> 
     protected virtual void RoundResult(GameResult result)
     {
-        // Any result other than TeamA_Win counts as a Team B win, including the Continue and Quit
-        // sent by AccountResult.
+        // Any result other than TeamA_Win counts as a Team B win, including the Quit sent by
+        // AccountResult for a loss.
         if (result == GameResult.TeamA_Win)
         { 
             PhotonTool.round.winTeam = FightTeam.TeamA;

@@ -1,8 +1,8 @@
 /// <summary>
-/// Ids and constants read through CombatEvent.*.
+/// Ids and constants read through CombatEvent.*; SKIN_PERSON_THIRD is the controllers' third-person skin getter (IdCtrl.GetSkin).
 /// </summary>
 public enum CombatEvent
 {
-    SKIN_PERSON_THIRD = 26500,
+    SKIN_PERSON_THIRD = 21,
     REFRESH_WPON = 26501,
 }

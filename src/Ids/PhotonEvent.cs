@@ -1,7 +1,7 @@
 /// <summary>
-/// Ids and constants read through PhotonEvent.*.
+/// Ids and constants read through PhotonEvent.*; ENDROUND is the room's game-over event (PhotonNetR.GameOver).
 /// </summary>
 public class PhotonEvent
 {
-    public const int ENDROUND = 0;
+    public const int ENDROUND = 4;
 }

@@ -150,7 +150,6 @@ namespace Combat.Game
         UseSpell,
         RoundEnd,
         BUY_REBORN,
-        PVE_DOCOMBAT,
         GodTimeFinish,
         ShowRaidEndUI,
         OnReceiveDamageEvent,
@@ -209,6 +208,7 @@ namespace Combat.Game
         PLAYER_SELECT_WPON_COMPLETE = OnPlayerSelectWponComplete,
         G_PlayerFirstReborn = OnPlayerFirstReborn,
         GamePlayerFirstReborn = OnPlayerFirstReborn,
+        PVE_DOCOMBAT = DoWarp,
     }
 
     /// <summary>
