@@ -3,6 +3,6 @@
 /// </summary>
 public class EMessageID
 {
-    public const int PlayerEnterFight_EnterFight = 25600;
-    public const int PlayerEnterFight_TeamInfo = 25601;
+    public const int PlayerEnterFight_EnterFight = 61;
+    public const int PlayerEnterFight_TeamInfo = 60;
 }

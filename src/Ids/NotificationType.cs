@@ -3,5 +3,5 @@
 /// </summary>
 public enum NotificationType
 {
-    MultiMatch = 34800,
+    MultiMatch = 60,
 }

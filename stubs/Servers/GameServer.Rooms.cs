@@ -11,8 +11,6 @@
 // The referee (the test account is one: 7856 and 7852 at the login): find a player or a room in a fight (6143 -> 6144,
 // 6145 -> 6146: 0 found, then the room with the referee in it, 6006, and its fight, 6022; 1 none) and ban an account (7887).
 // The eSports league's next match (14067 -> 14068): matches begin on the hour.
-// Co-op raids: the chapters and their levels (16001 -> 16002), a level's details with the fights left (16003 -> 16004),
-// its best drops (7577 -> 7578).
 // The room server's part before the fight (the Photon stand-in's room logic): once the player, in the room of the fight
 // the game server handed out, says its lobby is done (event 26), the room server tells it to load the map (event 28).
 using System;
@@ -25,8 +23,6 @@ namespace Servers
 	{
 		// The number of the room the player is in, 0 if none.
 		public int RoomId;
-		// The co-op raids' chapters: the fights left today of each.
-		public readonly Dictionary<int, int> RaidFightsLeft = new Dictionary<int, int>();
 		// The account is a referee; the accounts it banned.
 		public bool Referee = true;
 		public readonly List<int> Banned = new List<int>();
@@ -215,64 +211,6 @@ namespace Servers
 				Send(stream, RoomInfo(room));
 			}
 			Send(stream, new FrameWriter(6104).Int(Account.UserId).Int(error).Int(room != null ? room.Mode : 0));
-		}
-
-		// The co-op raids the server holds: chapter id, its group (mark), name, level name, and its levels (id, difficulty,
-		// unlocked), one of each of the three difficulties.
-		static readonly object[][] RaidChapters =
-		{
-			new object[] { 4001, 1, "Outpost", "Harbour", new[] { 4101, 1, 1, 4102, 2, 0, 4103, 3, 0 } },
-			new object[] { 4002, 1, "Outpost", "Depot", new[] { 4201, 1, 1, 4202, 2, 0, 4203, 3, 0 } },
-		};
-		const int RaidFightsADay = 3;
-
-		[Answers(16001)]
-		void RaidList(NetworkStream stream, FrameReader frame)
-		{
-			FrameWriter list = new FrameWriter(16002).Short(0).String(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")).Int(RaidChapters.Length);
-			foreach (object[] c in RaidChapters)
-			{
-				int[] levels = (int[])c[4];
-				list.Int((int)c[0]).Int((int)c[1]).Int(levels[0]).Int(0).Int(1).Int(1).String("").String("")
-					.String("mult_mode").String((string)c[3]).String((string)c[2]).String("").Int(levels.Length / 3);
-				for (int i = 0; i < levels.Length; i += 3)
-					list.Int(levels[i]).Int(levels[i + 1]).Int(levels[i + 2]).String("");
-			}
-			Send(stream, list);
-		}
-
-		// A level's details (16003 -> 16004): its chapter, difficulty, the fighting power it asks, and the fights left.
-		[Answers(16003)]
-		void RaidLevel(NetworkStream stream, FrameReader frame)
-		{
-			frame.Int();
-			int id = frame.Int();
-			object[] chapter = Array.Find(RaidChapters, c => Array.IndexOf((int[])c[4], id) >= 0 && Array.IndexOf((int[])c[4], id) % 3 == 0);
-			if (chapter == null)
-				return;
-			int[] levels = (int[])chapter[4];
-			int hard = levels[Array.IndexOf(levels, id) + 1];
-			int chapterId = (int)chapter[0];
-			int left;
-			if (!Account.RaidFightsLeft.TryGetValue(chapterId, out left))
-				left = Account.RaidFightsLeft[chapterId] = RaidFightsADay;
-			FrameWriter level = new FrameWriter(16004).Int(0).UShort(0).Int(id).Int(id).Int(chapterId).Int(hard).Int(0).Int(100 * hard)
-				.Int(200 * hard).Int(1).Int(4).Int(2001).Int(hard);
-			for (int i = 0; i < 12; i++)
-				level.Int(0);
-			level.Int(1).Int(0).Int(1000 * hard).Int(1).String("").String((string)chapter[3]).String("").String("").String("").String("")
-				.String("").String("").Int(left).Int(RaidFightsADay).Int(10);
-			for (int i = 0; i < 6; i++)
-				level.Int(0);
-			Send(stream, level);
-		}
-
-		// The best drops of a level (7577 -> 7578): none yet.
-		[Answers(7577)]
-		void RaidBestDrops(NetworkStream stream, FrameReader frame)
-		{
-			frame.Int();
-			Send(stream, new FrameWriter(7578).Int(Account.UserId).Int(frame.Int()).Short(0));
 		}
 
 		[Answers(6105)]

@@ -4,7 +4,8 @@
 // the start of the fight joins the room server's room and loads the map level; a quick match does so with the side
 // matched; a room searched by number that is full, or by no number, is not joined, and one that waits is, its host
 // starting the fight when the player is ready; the top bar's return leaves a wait room; a friend's invitation
-// accepted joins its room; the co-op entry lists the raids the server holds; the referee, from the main menu's referee
+// accepted joins its room; the co-op entry lists the raids the server holds, and a raid team made there starts once
+// the member not ready is kicked, loading the raid's map; the referee, from the main menu's referee
 // button, finds nobody by a number no one has, and watches the fight of a player found.
 using System;
 using System.Threading;
@@ -192,6 +193,75 @@ namespace Tests.Start
 			Assert.Equal(new[] { "Harbour", "Depot" }, Array.ConvertAll(chapter.Find("AniRoot").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text));
 			Assert.Contains("3/3", At(Raid + "Challenge/Times").GetComponent<UILabel>().text);
 			BackToMenu();
+		}
+
+		const string RaidTeam = "UIRoot/UINormalWindowRoot/WinRaidTeam/";
+
+		// The co-op window with the team chapter chosen (its header's cell), and a team created for its level.
+		static void CreateRaidTeam()
+		{
+			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj");
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
+			const string Raid = "UIRoot/UINormalWindowRoot/winCreateRoomRaid/";
+			Assert.True(Until(() => Array.Exists(At(Raid + "RaidList").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text == "Team")), "no team chapter");
+			GameStart.Press(Array.Find(At(Raid + "RaidList").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text == "Team").gameObject);
+			Assert.True(Until(() => At(Raid + "windowOther/topRightTitle/Title").GetComponent<UILabel>().text == "Team-Bridge"
+				&& GameStart.Shown(HudType.winCreateRoomRaid).transform.Find("Buttons/BtnTeamJoin").gameObject.activeInHierarchy), "the team level is not shown");
+			Tap(Raid + "Buttons/BtnTeamJoin");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinRaidTeam) != null), "the raid team is not shown");
+		}
+
+		static string RaidMembers()
+		{
+			string names = "";
+			foreach (RaidInviteFriendItem item in At(RaidTeam + "Team/ScrollView/Grid").GetComponentsInChildren<RaidInviteFriendItem>())
+			{
+				if (item.mPlayerId != 0)
+					names += item.PlayerName.text.TrimEnd('\0') + (item.HasReadyFlag.gameObject.activeSelf ? "(ready) " : " ");
+			}
+			return names.Trim();
+		}
+
+		// A raid team: the account looking for a team joins it, not ready, so the start is refused; kicked, the team of
+		// one starts: matched (WinMatchPve), it joins the room server's room and loads the raid's map. Back from the fight
+		// the team is shown again, and the top bar's return leaves it.
+		[Fact]
+		public void ARaidTeamKicksTheMemberNotReadyAndItsStartLoadsTheMap()
+		{
+			CreateRaidTeam();
+			Assert.True(Until(() => RaidMembers() == "Tester(ready) Ann"), "the team: " + RaidMembers());
+			Assert.Equal(GameStart.Game.Account.UserId.ToString(), At(RaidTeam + "Team/TeamId").GetComponent<UILabel>().text);
+			Tap(RaidTeam + "Buttons/BtnStart");
+			Assert.Contains("Not every member is ready", InfoQueue.I.infos);
+
+			// Ann's place pressed, the kick button shows where the finger lifts.
+			RaidInviteFriendItem ann = Array.Find(At(RaidTeam + "Team/ScrollView/Grid").GetComponentsInChildren<RaidInviteFriendItem>(), i => i.PlayerName.text.TrimEnd('\0') == "Ann");
+			GameStart.Press(ann.gameObject);
+			Input.SetMouseButton(0, true);
+			Input.SetMouseButton(0, false);
+			Assert.True(Until(() => GameStart.Shown(HudType.WinRaidTeam).transform.Find("Team/BtnKick").gameObject.activeSelf, 5), "no kick button");
+			Tap(RaidTeam + "Team/BtnKick");
+			Assert.True(Until(() => RaidMembers() == "Tester(ready)"), "the team: " + RaidMembers());
+
+			int fights = GameStart.Game.Account.RaidFightsLeft[4003];
+			Tap(RaidTeam + "Buttons/BtnStart");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinMatchPve) != null), "the match is not shown");
+			Assert.True(Until(() => Array.Exists(GameStart.Shown(HudType.WinMatchPve).GetComponentsInChildren<MatchPvePlayerItem>(), p => p.PlayerNameLbl.text.TrimEnd('\0') == "Tester")), "the team matched is not shown");
+			Assert.True(Until(() => Application.loadedLevelName == MapOf(GameProData.Inst().enterFifhtByRoomData), 8000), "the map level is not loaded: " + Application.loadedLevelName);
+			Assert.Equal(GameProData.Inst().enterFifhtByRoomData.id.ToString(), PhotonNetwork.room.name);
+			Assert.Equal(fights - 1, GameStart.Game.Account.RaidFightsLeft[4003]);
+
+			PhotonNetwork.LeaveRoom();
+			Combat.CombatManager.LeftRoom();
+			Assert.True(Until(() => Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.WinRaidTeam) != null, 8000), "the team is not shown again");
+			Tap("UIRoot/UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn");
+			Assert.True(Until(() => GameStart.Game.Account.RaidTeam.Count == 0), "still in the team");
+			BackToMenu();
+		}
+
+		static string MapOf(RoomData room)
+		{
+			return room == null ? null : XmlsManager.Inst.xmlMap.getDataById(room.mapId.ToString()).ScenceName;
 		}
 
 		[Fact]

@@ -1,0 +1,248 @@
+// Stand-in for the game's TCP game server, the co-op raids part: the chapters and their levels (16001 -> 16002; a team
+// chapter is open from an hour ago to an hour from now), a level's details with the fights left (16003 -> 16004), its
+// best drops (7577 -> 7578). A raid team: created (16121 -> 16122, then the team, 16102), another account looking for
+// a team joins it at once, not ready; the player ready (16141 -> 16102), letting others in or not (16139 -> 16102),
+// kicking one (16135 -> 16102), leaving (16125 -> 16126: the team is gone). The team's start (16129 -> 16130, 9 when
+// no fight is left) takes one of the chapter's fights; the match found a moment later, the fight's room (16106) and the
+// fight to enter (16108: the room server's room is its number, the map the raid's). The room server's part: once the
+// player, in that room, says its lobby is done (event 26), it tells it to load the map (event 28).
+using System;
+using System.Collections.Generic;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace Servers
+{
+	public sealed partial class Account
+	{
+		// The co-op raids' chapters: the fights left today of each.
+		public readonly Dictionary<int, int> RaidFightsLeft = new Dictionary<int, int>();
+		// The raid team the player leads (its members, the player first; none when empty), its level, who is ready,
+		// whether others may join, and the fighting power the player's loadout gives.
+		public readonly List<int> RaidTeam = new List<int>();
+		public readonly List<int> RaidReady = new List<int>();
+		public int RaidTeamLevel;
+		public int RaidOthersEnter = 1;
+		public int RaidFighting;
+	}
+
+	public sealed partial class GameServer
+	{
+		// The co-op raids the server holds: chapter id, its group (mark), name, level name, its levels (id, difficulty,
+		// unlocked) and its kind (1 alone, 2 as a team).
+		static readonly object[][] RaidChapters =
+		{
+			new object[] { 4001, 1, "Outpost", "Harbour", new[] { 4101, 1, 1, 4102, 2, 0, 4103, 3, 0 }, 1 },
+			new object[] { 4002, 1, "Outpost", "Depot", new[] { 4201, 1, 1, 4202, 2, 0, 4203, 3, 0 }, 1 },
+			new object[] { 4003, 2, "Team", "Bridge", new[] { 4301, 1, 1 }, 2 },
+		};
+		const int RaidFightsADay = 3;
+		// The raids' map (xmlMap) and mode; the account that looks for a team.
+		const int RaidMap = 5001;
+		const string RaidMode = "Mpe";
+		const int RaidTeamSeeker = 20001;
+		const byte RaidLobbyDone = 26, RaidLoadMap = 28;
+
+		static GameServer s_RaidServer;
+		static bool s_RaidRoomServerListens;
+		int m_RaidFightRoom;
+		int m_NextRaidRoom = 5001;
+
+		static object[] RaidChapterOf(int level)
+		{
+			return Array.Find(RaidChapters, c => Array.IndexOf((int[])c[4], level) >= 0 && Array.IndexOf((int[])c[4], level) % 3 == 0);
+		}
+
+		[Answers(16001)]
+		void RaidList(NetworkStream stream, FrameReader frame)
+		{
+			DateTime now = DateTime.Now;
+			FrameWriter list = new FrameWriter(16002).Short(0).String(now.ToString("yyyy-MM-dd HH:mm:ss")).Int(RaidChapters.Length);
+			foreach (object[] c in RaidChapters)
+			{
+				int[] levels = (int[])c[4];
+				bool team = (int)c[5] == 2;
+				list.Int((int)c[0]).Int((int)c[1]).Int(levels[0]).Int(0).Int(1).Int((int)c[5])
+					.String(team ? now.AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss") : "").String(team ? now.AddHours(1).ToString("yyyy-MM-dd HH:mm:ss") : "")
+					.String("mult_mode").String((string)c[3]).String((string)c[2]).String("").Int(levels.Length / 3);
+				for (int i = 0; i < levels.Length; i += 3)
+					list.Int(levels[i]).Int(levels[i + 1]).Int(levels[i + 2]).String("");
+			}
+			Send(stream, list);
+		}
+
+		// A level's details (16003 -> 16004): its chapter, difficulty, the fighting power it asks (a team's levels none), and
+		// the fights left.
+		[Answers(16003)]
+		void RaidLevel(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int id = frame.Int();
+			object[] chapter = RaidChapterOf(id);
+			if (chapter == null)
+				return;
+			int[] levels = (int[])chapter[4];
+			int hard = levels[Array.IndexOf(levels, id) + 1];
+			int chapterId = (int)chapter[0];
+			FrameWriter level = new FrameWriter(16004).Int(0).UShort(0).Int(id).Int(id).Int(chapterId).Int(hard).Int(0).Int(100 * hard)
+				.Int(200 * hard).Int(1).Int(4).Int(2001).Int(hard);
+			for (int i = 0; i < 12; i++)
+				level.Int(0);
+			level.Int((int)chapter[5]).Int(0).Int((int)chapter[5] == 2 ? 0 : 1000 * hard).Int(1).String("").String((string)chapter[3]).String("").String("").String("").String("")
+				.String("").String("").Int(RaidFightsLeft(chapterId)).Int(RaidFightsADay).Int(10);
+			for (int i = 0; i < 6; i++)
+				level.Int(0);
+			Send(stream, level);
+		}
+
+		int RaidFightsLeft(int chapterId)
+		{
+			int left;
+			if (!Account.RaidFightsLeft.TryGetValue(chapterId, out left))
+				left = Account.RaidFightsLeft[chapterId] = RaidFightsADay;
+			return left;
+		}
+
+		// The best drops of a level (7577 -> 7578): none yet.
+		[Answers(7577)]
+		void RaidBestDrops(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			Send(stream, new FrameWriter(7578).Int(Account.UserId).Int(frame.Int()).Short(0));
+		}
+
+		[Answers(16121)]
+		void CreateRaidTeam(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int level = frame.Int();
+			Account.RaidFighting = frame.Int();
+			object[] chapter = RaidChapterOf(level);
+			int result = chapter == null || (int)chapter[5] != 2 ? 1 : RaidFightsLeft((int)chapter[0]) == 0 ? 3 : 0;
+			Say("16121 raid team for level " + level + ", fighting " + Account.RaidFighting + ": " + result);
+			Send(stream, new FrameWriter(16122).Int(0).Int(result).Int(level));
+			if (result != 0)
+				return;
+			Account.RaidTeam.Clear();
+			Account.RaidReady.Clear();
+			Account.RaidTeamLevel = level;
+			Account.RaidTeam.Add(Account.UserId);
+			Account.RaidTeam.Add(RaidTeamSeeker);
+			Send(stream, RaidTeamInfo());
+		}
+
+		// The team (16102): the leader's id as the team's, its level, and each member with its fighting power, unlocked,
+		// ready.
+		FrameWriter RaidTeamInfo()
+		{
+			FrameWriter team = new FrameWriter(16102).Int(Account.UserId).Int(Account.UserId).Int(0).Int(Account.RaidTeamLevel)
+				.Int(Account.RaidOthersEnter).UShort((ushort)Account.RaidTeam.Count);
+			for (int i = 0; i < Account.RaidTeam.Count; i++)
+			{
+				int id = Account.RaidTeam[i];
+				OtherAccount other = Account.Other(id);
+				team.Int(id).FixString(other == null ? Account.Name : other.Name, 32).Byte((byte)(i + 1)).Int(0)
+					.Byte((byte)(other == null ? Account.Level : other.Level)).Byte((byte)(other == null ? 0 : other.Vip)).Byte((byte)(i == 0 ? 1 : 0))
+					.Int(1).Int(0).Byte(1).Byte(1).Int(other == null ? 0 : other.CountryId).Int(0).Int(0)
+					.Int(other == null ? Account.RaidFighting : 0).Int(1).Int(Account.RaidReady.Contains(id) ? 1 : 0);
+			}
+			return team;
+		}
+
+		[Answers(16141)]
+		void RaidReady(NetworkStream stream, FrameReader frame)
+		{
+			int id = frame.Int();
+			if (!Account.RaidTeam.Contains(id))
+				return;
+			if (!Account.RaidReady.Contains(id))
+				Account.RaidReady.Add(id);
+			Send(stream, RaidTeamInfo());
+		}
+
+		[Answers(16139)]
+		void RaidOthersEnter(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			Account.RaidOthersEnter = frame.Int();
+			if (Account.RaidTeam.Count > 0)
+				Send(stream, RaidTeamInfo());
+		}
+
+		// The leader kicks a member: the team without it.
+		[Answers(16135)]
+		void RaidKick(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int id = frame.Int();
+			Say("16135 kick " + id);
+			if (id == Account.UserId || !Account.RaidTeam.Remove(id))
+				return;
+			Account.RaidReady.Remove(id);
+			Send(stream, RaidTeamInfo());
+		}
+
+		[Answers(16125)]
+		void RaidLeave(NetworkStream stream, FrameReader frame)
+		{
+			Say("16125 leave the raid team of level " + frame.Int());
+			int error = Account.RaidTeam.Count > 0 ? 0 : 1;
+			Account.RaidTeam.Clear();
+			Account.RaidReady.Clear();
+			Send(stream, new FrameWriter(16126).Int(Account.UserId).Int(error));
+		}
+
+		// The team's start: one of the chapter's fights taken; the match is found a moment later.
+		[Answers(16129)]
+		void RaidTeamStart(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int level = frame.Int();
+			object[] chapter = RaidChapterOf(level);
+			int error = chapter == null || Account.RaidTeam.Count == 0 || Account.RaidTeam.Exists(id => !Account.RaidReady.Contains(id)) ? 1
+				: RaidFightsLeft((int)chapter[0]) == 0 ? 9 : 0;
+			Say("16129 raid team start, level " + level + ": " + error);
+			Send(stream, new FrameWriter(16130).Int(Account.UserId).Int(error));
+			if (error != 0)
+				return;
+			Account.RaidFightsLeft[(int)chapter[0]]--;
+			int room = m_NextRaidRoom++;
+			FrameWriter roomInfo = new FrameWriter(16106).Int(Account.UserId).Int(room).UShort((ushort)Account.RaidTeam.Count);
+			foreach (int id in Account.RaidTeam)
+			{
+				OtherAccount other = Account.Other(id);
+				roomInfo.Int(id).FixString(other == null ? Account.Name : other.Name, 32).Byte(1).Int(0).Byte((byte)(other == null ? Account.Level : other.Level))
+					.Byte(0).Byte((byte)(id == Account.UserId ? 1 : 0)).Int(1).Int(0).Byte(1).Byte(1).Int(0).Int(0).Int(0);
+			}
+			FrameWriter fight = new FrameWriter(16108).Int(Account.UserId).Int(level).Int(room).Int(RaidMap).FixString(RaidMode, 8).Int(0);
+			KnowRaidFights();
+			Thread match = new Thread(delegate()
+			{
+				Thread.Sleep(1000);
+				m_RaidFightRoom = room;
+				s_RaidServer = this;
+				Say("raid team matched: room " + room);
+				Push(roomInfo);
+				Push(fight);
+			});
+			match.IsBackground = true;
+			match.Start();
+		}
+
+		static void KnowRaidFights()
+		{
+			if (!s_RaidRoomServerListens)
+				LocalRoomServer.EventReceived += RaidRoomServerEvent;
+			s_RaidRoomServerListens = true;
+		}
+
+		static void RaidRoomServerEvent(byte code, object content, int sender)
+		{
+			GameServer server = s_RaidServer;
+			if (code != RaidLobbyDone || server == null || PhotonNetwork.room == null || PhotonNetwork.room.name != server.m_RaidFightRoom.ToString())
+				return;
+			server.Say("room server: raid room " + server.m_RaidFightRoom + " goes to map " + RaidMap);
+			LocalRoomServer.SendEvent(RaidLoadMap, null, 0);
+		}
+	}
+}
