@@ -259,6 +259,47 @@ namespace Tests.Start
 			BackToMenu();
 		}
 
+		// The co-op window's loadout before the fight (FightBefore, with the warehouse's weapons panel in its view): the
+		// bag's weapons listed, one equipped into the loadout as the server answers, once more refused; saving goes back
+		// to the raids.
+		[Fact]
+		public void TheLoadoutBeforeARaidEquipsAWeapon()
+		{
+			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj");
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
+			const string Raid = "UIRoot/UINormalWindowRoot/winCreateRoomRaid/";
+			Assert.True(Until(() => At(Raid + "windowOther/topRightTitle/Title").GetComponent<UILabel>().text == "Outpost-Harbour"), "no level shown");
+			Tap(Raid + "Buttons/BtnFightBefore");
+			Assert.True(Until(() => GameStart.Shown(HudType.FightBefore) != null), "the loadout is not shown");
+			const string Before = "UIRoot/UINormalWindowRoot/fightBefore/";
+			Assert.NotNull(At(Before + "WeaponsPanel").GetComponent<WeaponsPanel>());
+			Func<string, ContrastItem> item = id => At(Before + "Container/Equips/Grid/" + id).GetComponent<ContrastItem>();
+			// A rifle not in the loadout (the other tests may have equipped some), into the slot the panel picks.
+			string rifle = Array.Find(new[] { "9001", "9002", "9003" }, id => !item(id).ReadyEquip.gameObject.activeSelf);
+			int[][] before = Array.ConvertAll(GameStart.Game.Account.Loadouts, g => (int[])g.Clone());
+			Tap(Before + "Container/Equips/Grid/" + rifle + "/BtnEquip");
+			Assert.True(Until(() => item(rifle).ReadyEquip.gameObject.activeSelf), "the rifle is not equipped");
+			int group = 0;
+			while (Array.IndexOf(GameStart.Game.Account.Loadouts[group], int.Parse(rifle)) < 0 || Array.IndexOf(before[group], int.Parse(rifle)) >= 0)
+				group++;
+			int slot = Array.IndexOf(GameStart.Game.Account.Loadouts[group], int.Parse(rifle));
+			int replaced = before[group][slot];
+			// Once more into the slot it holds: refused.
+			InfoQueue.I.infos.Clear();
+			Tap(Before + "Container/Equips/Grid/" + rifle + "/BtnEquip");
+			Assert.True(Until(() => InfoQueue.I.infos.Contains("That is in this slot already")), "not refused");
+
+			// The weapon it replaced back in its place, as the other tests have it; saving returns to the raids.
+			if (replaced != 0)
+			{
+				Tap(Before + "Container/Equips/Grid/" + replaced + "/BtnEquip");
+				Assert.True(Until(() => GameStart.Game.Account.Loadouts[group][slot] == replaced), "the weapon replaced is not back");
+			}
+			Tap(Before + "Container/BtnSave");
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "not back at the raids");
+			BackToMenu();
+		}
+
 		static string MapOf(RoomData room)
 		{
 			return room == null ? null : XmlsManager.Inst.xmlMap.getDataById(room.mapId.ToString()).ScenceName;

@@ -19,6 +19,10 @@
 //       <Field name="onClick"><Item><Field name="mTarget" ref="."/></Item></Field>  (arrays and List<T> of classes: each Item's fields)
 //     </Component>
 //     <GameObject name="Child"> ... </GameObject>
+//     <Prefab path="Hud/Other" name="Child2" active="false"/>          (an instance of another prefab as a child: a
+//                                                                   copy of its tree, its references resolved within
+//                                                                   it; path as Resources.Load takes it; name and
+//                                                                   active optional)
 //   </GameObject>
 //
 // Values: strings as written; numbers and bools in invariant culture; enums by member name ("A, B" for flags);
@@ -28,6 +32,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Reflection;
 using System.Xml;
 
@@ -101,10 +106,32 @@ namespace UnityEngine
 					continue;
 				if (child.Name == "GameObject")
 					Build(child, t, refs, file);
+				else if (child.Name == "Prefab")
+					Nest(child, t, file);
 				else if (child.Name == "Component")
 					AddComponent(go, child, configured, refs, file);
 			}
 			return go;
+		}
+
+		static void Nest(XmlElement e, Transform parent, string file)
+		{
+			string path = e.GetAttribute("path").Replace('\\', '/').Trim('/');
+			string nested = Path.Combine(Resources.RootPath, path.Replace('/', Path.DirectorySeparatorChar)) + ".prefab";
+			if (!File.Exists(nested))
+			{
+				Debug.LogWarning("Prefab " + file + ": no prefab at '" + path + "'");
+				return;
+			}
+			GameObject go = Load(nested, Path.GetFileName(path));
+			if (go == null)
+				return;
+			if (e.HasAttribute("name"))
+				go.name = e.GetAttribute("name");
+			if (e.HasAttribute("active"))
+				go.m_ActiveSelf = bool.Parse(e.GetAttribute("active"));
+			go.transform.m_Parent = parent;
+			parent.m_Children.Add(go.transform);
 		}
 
 		static void AddComponent(GameObject go, XmlElement e, HashSet<Component> configured, List<PendingRef> refs, string file)
