@@ -4,7 +4,8 @@
 // a team joins it at once, not ready; the player ready (16141 -> 16102), letting others in or not (16139 -> 16102),
 // kicking one (16135 -> 16102), leaving (16125 -> 16126: the team is gone). The team's start (16129 -> 16130, 9 when
 // no fight is left) takes one of the chapter's fights; the match found a moment later, the fight's room (16106) and the
-// fight to enter (16108: the room server's room is its number, the map the raid's). The room server's part: once the
+// fight to enter (16108: the room server's room is its number, the map the raid's). A start alone (16131 -> 16132, 8
+// when the player's fighting power is below the level's, 9 when no fight is left) is matched the same way. The room server's part: once the
 // player, in that room, says its lobby is done (event 26), it tells it to load the map (event 28).
 using System;
 using System.Collections.Generic;
@@ -71,8 +72,7 @@ namespace Servers
 			Send(stream, list);
 		}
 
-		// A level's details (16003 -> 16004): its chapter, difficulty, the fighting power it asks (a team's levels none), and
-		// the fights left.
+		// A level's details (16003 -> 16004): its chapter, difficulty, the fighting power it asks, and the fights left.
 		[Answers(16003)]
 		void RaidLevel(NetworkStream stream, FrameReader frame)
 		{
@@ -88,11 +88,19 @@ namespace Servers
 				.Int(200 * hard).Int(1).Int(4).Int(2001).Int(hard);
 			for (int i = 0; i < 12; i++)
 				level.Int(0);
-			level.Int((int)chapter[5]).Int(0).Int((int)chapter[5] == 2 ? 0 : 1000 * hard).Int(1).String("").String((string)chapter[3]).String("").String("").String("").String("")
+			level.Int((int)chapter[5]).Int(0).Int(RaidFightingNeeded(id)).Int(1).String("").String((string)chapter[3]).String("").String("").String("").String("")
 				.String("").String("").Int(RaidFightsLeft(chapterId)).Int(RaidFightsADay).Int(10);
 			for (int i = 0; i < 6; i++)
 				level.Int(0);
 			Send(stream, level);
+		}
+
+		// The fighting power a level asks: a team's levels none, the others 1000 for each step of difficulty past the first.
+		static int RaidFightingNeeded(int level)
+		{
+			object[] chapter = RaidChapterOf(level);
+			int[] levels = (int[])chapter[4];
+			return (int)chapter[5] == 2 ? 0 : 1000 * (levels[Array.IndexOf(levels, level) + 1] - 1);
 		}
 
 		int RaidFightsLeft(int chapterId)
@@ -206,9 +214,33 @@ namespace Servers
 			if (error != 0)
 				return;
 			Account.RaidFightsLeft[(int)chapter[0]]--;
+			RaidMatch(level, Account.RaidTeam);
+		}
+
+		// Alone (16131 -> 16132: 8 when the player's fighting power is below the level's, 9 when no fight is left): one of
+		// the chapter's fights taken, matched as the team is.
+		[Answers(16131)]
+		void RaidStart(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int level = frame.Int();
+			int fighting = frame.Int();
+			object[] chapter = RaidChapterOf(level);
+			int result = chapter == null ? 1 : fighting < RaidFightingNeeded(level) ? 8 : RaidFightsLeft((int)chapter[0]) == 0 ? 9 : 0;
+			Say("16131 raid start, level " + level + ", fighting " + fighting + ": " + result);
+			Send(stream, new FrameWriter(16132).Int(0).Int(result).Int(level));
+			if (result != 0)
+				return;
+			Account.RaidFightsLeft[(int)chapter[0]]--;
+			RaidMatch(level, new List<int> { Account.UserId });
+		}
+
+		// The match found a moment later: the fight's room with its members (16106) and the fight to enter (16108).
+		void RaidMatch(int level, List<int> members)
+		{
 			int room = m_NextRaidRoom++;
-			FrameWriter roomInfo = new FrameWriter(16106).Int(Account.UserId).Int(room).UShort((ushort)Account.RaidTeam.Count);
-			foreach (int id in Account.RaidTeam)
+			FrameWriter roomInfo = new FrameWriter(16106).Int(Account.UserId).Int(room).UShort((ushort)members.Count);
+			foreach (int id in members)
 			{
 				OtherAccount other = Account.Other(id);
 				roomInfo.Int(id).FixString(other == null ? Account.Name : other.Name, 32).Byte(1).Int(0).Byte((byte)(other == null ? Account.Level : other.Level))
@@ -221,7 +253,7 @@ namespace Servers
 				Thread.Sleep(1000);
 				m_RaidFightRoom = room;
 				s_RaidServer = this;
-				Say("raid team matched: room " + room);
+				Say("raid matched: room " + room);
 				Push(roomInfo);
 				Push(fight);
 			});

@@ -300,6 +300,27 @@ namespace Tests.Start
 			BackToMenu();
 		}
 
+		// A raid alone, from the co-op window's start: matched (WinMatchPve), it loads the raid's map; back from the fight,
+		// the raids are shown again.
+		[Fact]
+		public void ARaidAloneStartsAndLoadsTheMap()
+		{
+			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj");
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
+			const string Raid = "UIRoot/UINormalWindowRoot/winCreateRoomRaid/";
+			Assert.True(Until(() => At(Raid + "windowOther/topRightTitle/Title").GetComponent<UILabel>().text == "Outpost-Harbour"), "no level shown");
+			int fights = GameStart.Game.Account.RaidFightsLeft[4001];
+			Tap(Raid + "Buttons/BtnFastJoin");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinMatchPve) != null), "the match is not shown");
+			Assert.True(Until(() => Application.loadedLevelName == MapOf(GameProData.Inst().enterFifhtByRoomData), 8000), "the map level is not loaded: " + Application.loadedLevelName);
+			Assert.Equal(GameProData.Inst().enterFifhtByRoomData.id.ToString(), PhotonNetwork.room.name);
+			Assert.Equal(fights - 1, GameStart.Game.Account.RaidFightsLeft[4001]);
+			PhotonNetwork.LeaveRoom();
+			Combat.CombatManager.LeftRoom();
+			Assert.True(Until(() => Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.winCreateRoomRaid) != null, 8000), "the raids are not shown again");
+			BackToMenu();
+		}
+
 		static string MapOf(RoomData room)
 		{
 			return room == null ? null : XmlsManager.Inst.xmlMap.getDataById(room.mapId.ToString()).ScenceName;
