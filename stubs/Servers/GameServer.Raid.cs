@@ -2,11 +2,13 @@
 // chapter is open from an hour ago to an hour from now), a level's details with the fights left (16003 -> 16004), its
 // best drops (7577 -> 7578). A raid team: created (16121 -> 16122, then the team, 16102), another account looking for
 // a team joins it at once, not ready; the player ready (16141 -> 16102), letting others in or not (16139 -> 16102),
-// kicking one (16135 -> 16102), leaving (16125 -> 16126: the team is gone). The team's start (16129 -> 16130, 9 when
-// no fight is left) takes one of the chapter's fights; the match found a moment later, the fight's room (16106) and the
-// fight to enter (16108: the room server's room is its number, the map the raid's). A start alone (16131 -> 16132, 8
-// when the player's fighting power is below the level's, 9 when no fight is left) is matched the same way. The room server's part: once the
-// player, in that room, says its lobby is done (event 26), it tells it to load the map (event 28).
+// kicking one (16135 -> 16102), leaving (16125 -> 16126: the team is gone). At a test's call, a friend leading a team
+// invites the player (16104), who joins it (16123 -> 16124, 16102), and kicks the player (16110). The team's start
+// (16129 -> 16130, 9 when no fight is left) takes one of the chapter's fights; the match found a moment later, the
+// fight's room (16106) and the fight to enter (16108: the room server's room is its number, the map the raid's). A
+// start alone (16131 -> 16132, 8 when the player's fighting power is below the level's, 9 when no fight is left) is
+// matched the same way. The room server's part: once the player, in that room, says its lobby is done (event 26), it
+// tells it to load the map (event 28).
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -139,11 +141,11 @@ namespace Servers
 			Send(stream, RaidTeamInfo());
 		}
 
-		// The team (16102): the leader's id as the team's, its level, and each member with its fighting power, unlocked,
-		// ready.
+		// The team (16102): the leader's id (the first member's) as the team's, its level, and each member with its fighting
+		// power, unlocked, ready.
 		FrameWriter RaidTeamInfo()
 		{
-			FrameWriter team = new FrameWriter(16102).Int(Account.UserId).Int(Account.UserId).Int(0).Int(Account.RaidTeamLevel)
+			FrameWriter team = new FrameWriter(16102).Int(Account.UserId).Int(Account.RaidTeam[0]).Int(0).Int(Account.RaidTeamLevel)
 				.Int(Account.RaidOthersEnter).UShort((ushort)Account.RaidTeam.Count);
 			for (int i = 0; i < Account.RaidTeam.Count; i++)
 			{
@@ -177,6 +179,46 @@ namespace Servers
 				Send(stream, RaidTeamInfo());
 		}
 
+		// A friend leading a team of the team chapter invites the player (16104), at a test's call.
+		public void InviteToRaidTeam()
+		{
+			OtherAccount friend = Account.Others.Find(p => p.Online && Account.Friends.Contains(p.Id));
+			int level = ((int[])RaidChapters[2][4])[0];
+			Account.RaidTeam.Clear();
+			Account.RaidReady.Clear();
+			Account.RaidTeam.Add(friend.Id);
+			Account.RaidReady.Add(friend.Id);
+			Account.RaidTeamLevel = level;
+			Say("16104 " + friend.Name + " invites to a raid team");
+			Push(new FrameWriter(16104).Int(Account.UserId).Int(friend.Id).Int(level).Int(friend.Id).FixString(friend.Name, 32).Byte(1)
+				.Int(friend.Icon).Byte((byte)friend.Level).Byte((byte)friend.Vip).Byte(1).Int(1).Int(0).Byte(1).Byte(1).Int(friend.CountryId)
+				.Int(0).Int(0).String((string)RaidChapters[2][3]));
+		}
+
+		// Joining a team (16123 -> 16124: 1 no such team), then the team (16102).
+		[Answers(16123)]
+		void RaidEnterTeam(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int team = frame.Int();
+			Account.RaidFighting = frame.Int();
+			int error = Account.RaidTeam.Count == 0 || Account.RaidTeam[0] != team || Account.RaidTeam.Contains(Account.UserId) ? 1 : 0;
+			Send(stream, new FrameWriter(16124).Int((int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds).Int(error));
+			if (error != 0)
+				return;
+			Account.RaidTeam.Add(Account.UserId);
+			Send(stream, RaidTeamInfo());
+		}
+
+		// The leader, another account, kicks the player (16110), at a test's call.
+		public void KickFromRaidTeam()
+		{
+			if (!Account.RaidTeam.Remove(Account.UserId))
+				return;
+			Account.RaidReady.Remove(Account.UserId);
+			Push(new FrameWriter(16110).Int(0).Int(1));
+		}
+
 		// The leader kicks a member: the team without it.
 		[Answers(16135)]
 		void RaidKick(NetworkStream stream, FrameReader frame)
@@ -184,7 +226,7 @@ namespace Servers
 			frame.Int();
 			int id = frame.Int();
 			Say("16135 kick " + id);
-			if (id == Account.UserId || !Account.RaidTeam.Remove(id))
+			if (Account.RaidTeam.Count == 0 || Account.RaidTeam[0] != Account.UserId || id == Account.UserId || !Account.RaidTeam.Remove(id))
 				return;
 			Account.RaidReady.Remove(id);
 			Send(stream, RaidTeamInfo());

@@ -4,9 +4,10 @@
 // the start of the fight joins the room server's room and loads the map level; a quick match does so with the side
 // matched; a room searched by number that is full, or by no number, is not joined, and one that waits is, its host
 // starting the fight when the player is ready; the top bar's return leaves a wait room; a friend's invitation
-// accepted joins its room; the co-op entry lists the raids the server holds, and a raid team made there starts once
-// the member not ready is kicked, loading the raid's map; the referee, from the main menu's referee
-// button, finds nobody by a number no one has, and watches the fight of a player found.
+// accepted joins its room; the co-op entry lists the raids the server holds, a raid team made there starts once the
+// member not ready is kicked, loading the raid's map, as a raid alone does, a friend's raid team is joined from its
+// invitation until the leader kicks, and the loadout before a raid equips a weapon; the referee, from the main menu's
+// referee button, finds nobody by a number no one has, and watches the fight of a player found.
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -297,6 +298,32 @@ namespace Tests.Start
 			}
 			Tap(Before + "Container/BtnSave");
 			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "not back at the raids");
+			BackToMenu();
+		}
+
+		// A friend's invitation to its raid team, from the top bar's invite button, joins it: the team shows its level and
+		// both; the start is the leader's only. Kicked by the leader, the player is told and the team window closes.
+		[Fact]
+		public void AFriendsRaidTeamIsJoinedFromItsInvitationUntilTheLeaderKicks()
+		{
+			GameStart.Game.InviteToRaidTeam();
+			const string Button = "UIRoot/UIFixedWindowRoot/UITopBar/RightTop/InviteFriendBtn";
+			Assert.True(Until(() => GameObject.Find("/UIRoot").transform.Find(Button.Substring(7)).gameObject.activeInHierarchy), "no invitation shown");
+			Tap(Button);
+			Assert.True(Until(() => GameStart.Shown(HudType.WinFriendInviteBattle) != null), "the invitations are not shown");
+			const string Item = "UIRoot/UIPopUpWindowRoot/WinFriendInviteBattle/ScrollView/Grid/Item(Clone)/";
+			Assert.Equal("Customer Service", At(Item + "Name").GetComponent<UILabel>().text.TrimEnd('\0'));
+			Tap(Item + "BtnAccept");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinRaidTeam) != null), "the raid team is not shown");
+			Assert.True(Until(() => RaidMembers() == "Customer Service(ready) Tester(ready)"), "the team: " + RaidMembers());
+			Assert.True(Until(() => At(RaidTeam + "Title/Level").GetComponent<UILabel>().text == "Bridge"), "the team's level is not shown");
+			InfoQueue.I.infos.Clear();
+			Tap(RaidTeam + "Buttons/BtnStart");
+			Assert.Contains("Only the leader can do that", InfoQueue.I.infos);
+
+			GameStart.Game.KickFromRaidTeam();
+			Assert.True(Until(() => GameStart.Shown(HudType.WinRaidTeam) == null), "still in the team window");
+			Assert.Contains("You were removed from the team", InfoQueue.I.infos);
 			BackToMenu();
 		}
 
