@@ -205,7 +205,8 @@ namespace Tests.Start
 
 	// VR play in the main menu: a Bluetooth gamepad linked (the native side's message) switches to Cardboard VR; the
 	// settings button then opens the VR settings, where the gamepad's sticks pick the field of view and raise it, the
-	// headset camera follows and the window opened again shows the value kept; the headset's back button ends VR.
+	// headset camera follows, the gamepad's A closes them keeping the values, and the window opened again shows the value
+	// kept; the headset's back button ends VR.
 	[Collection("MainMenu")]
 	public class VRTests
 	{
@@ -249,7 +250,14 @@ namespace Tests.Start
 				Assert.InRange(VRManager._FOV, fov + 1, fov + 2);
 				Assert.Equal(VRManager._FOV, headset.fieldOfView);
 
-				UIManager.GetInstance().HideWindow(HudType.WinSettingVR);
+				// The gamepad's A closes the settings and keeps them: what a restart reads back.
+				Input.SetButton("BtnA", true);
+				EngineHost.RunFrames(1);
+				Input.SetButton("BtnA", false);
+				EngineHost.RunFrames(1);
+				Assert.Null(GameStart.Shown(HudType.WinSettingVR));
+				string prefs = File.ReadAllText(Path.Combine(EngineHost.DataPath, "PlayerPrefs.txt"));
+				Assert.Contains("i\tfov\t" + VRManager._FOV + "\n", prefs);
 				GameStart.Press(settingButton);
 				UIBaseWindow settings = GameStart.Shown(HudType.WinSettingVR);
 				Assert.Equal((VRManager._FOV - 80) / 30f, settings.transform.Find("Items/FOV/pro").GetComponent<UISlider>().value, 3);
