@@ -378,7 +378,8 @@ public class GuidePartManager
             switch (_partGuideData.behaviourType)
             {
                 case GuideBehaviourType.GuideTalk:
-                    UIManager.GetInstance().ShowWindow(HudType.winGuideTalk);
+                    // The talk reads its step when its view wakes, so each talk step shows it anew.
+                    UIManager.GetInstance().ShowWindow(HudType.winGuideTalk, new ShowWindowData { forceResetWindow = true });
                     return;
                 case GuideBehaviourType.OpenOtherBtnIsShow:
                     BroadcastMsg.Instance.Broadcast(_partGuideData.des, true);

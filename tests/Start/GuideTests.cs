@@ -201,6 +201,34 @@ namespace Tests.Start
 				Close();
 			}
 		}
+		// The drone guide, for an account that has not seen it (the server's value 9 below 2): when the drone window first
+		// opens, talks the player taps through and a mask that makes the first drone glow, its end kept by the server.
+		[Fact]
+		public void TheDroneGuideIsShownWhenTheDroneWindowFirstOpensAndItsEndKeptByTheServer()
+		{
+			try
+			{
+				Open(1000, 12);
+				GameStart.Game.Account.ServerValues[9] = 0;
+				Assert.True(RunUntil(GameStart.InMainMenu), "no main menu: " + GameStart.State + " in " + Application.loadedLevelName);
+				GameStart.Press(GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/Grid/UAVButton").gameObject);
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null), "no drone guide");
+				Assert.NotNull(GameStart.Shown(HudType.WinUAV));
+				string said = TalkThrough();
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.WinGuideUAVMask) != null), "no drone mask");
+				Assert.True(RunUntil(() => WinUAV.Inst.effectFrameList[0].activeInHierarchy), "the first drone does not glow");
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null), "the drone guide stops after: " + said);
+				said += TalkThrough();
+				Assert.Contains("drone bay", said);
+				Assert.Contains("ready for battle", said);
+				Assert.True(RunUntil(() => GameStart.Game.Account.ServerValues[9] == 2), "the drone guide's end is not kept");
+				Assert.False(WinUAV.Inst.effectFrameList[0].activeInHierarchy);
+			}
+			finally
+			{
+				Close();
+			}
+		}
 	}
 
 	// VR play in the main menu: a Bluetooth gamepad linked (the native side's message) switches to Cardboard VR; the
