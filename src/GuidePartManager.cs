@@ -269,6 +269,11 @@ public class GuidePartManager
 
     public void OnRaidGuide()
     {
+        OnSetStepList(RaidGuideStepID);
+
+        int stepID = UpdateStep();
+        _curGuidePartKey = GuidePartKey[10];
+        RunStep(stepID);
     }
 
     public void OnAdvancedGuideStar()

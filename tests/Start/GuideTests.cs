@@ -229,6 +229,36 @@ namespace Tests.Start
 				Close();
 			}
 		}
+		// The co-op raid guide: when the raids' window first shows a level, a talk and then a mask whose marks the player
+		// taps ahead; once passed, it is kept passed on this device.
+		[Fact]
+		public void TheRaidGuideIsShownWhenTheCoOpWindowFirstOpensAndPassedByTaps()
+		{
+			try
+			{
+				Open(1000);
+				// The co-op entry opens once the mode panel has started and the role's weapons have come.
+				Assert.True(RunUntil(() => GameStart.InMainMenu() && GameProData.Inst().equipList.CheckCondition(new int[1], false) != null), "no weapons in the main menu");
+				EngineHost.RunFrames(60);
+				GameStart.Press(GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj").gameObject);
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null), "no raid guide");
+				Assert.NotNull(GameStart.Shown(HudType.winCreateRoomRaid));
+				Assert.Contains("co-op raid", TalkThrough());
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.WinGuideRaidMask) != null), "no raid mask");
+				UIBaseWindow mask = GameStart.Shown(HudType.WinGuideRaidMask);
+				for (int taps = 0; taps < 2; taps++)
+				{
+					EngineHost.RunFrames(20);
+					GameStart.Press(mask.gameObject);
+				}
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.WinGuideRaidMask) == null), "the raid mask stays");
+				Assert.Equal(1, PlayerPrefs.GetInt("GuideRaid"));
+			}
+			finally
+			{
+				Close();
+			}
+		}
 	}
 
 	// VR play in the main menu: a Bluetooth gamepad linked (the native side's message) switches to Cardboard VR; the
