@@ -31,6 +31,7 @@ namespace Start
 			new[] { "MainMenu", "__RoomEventNotify", "RoomEventNotify" },
 			new[] { "MainMenu", "UIMainDriver", "UIMainDriver" },
 			new[] { "MainMenu", "HudRoot", "HudRoot" },
+			new[] { "MainMenu", "_VRUIMainMenu", "VRUIMainMenu" },
 			new[] { "BattleToMainMenu", "WinBattleToMainMenu", "WinBattleToMainMenu" },
 		};
 

@@ -2,12 +2,14 @@
 // guide into the guide scene, whose fight HUD the guide hides; its talk is tapped through, the scene's steps run and the
 // guide ends back in the main menu, its end kept by the server. The step reached is kept by the server, so a start after
 // the talk goes on from there in the lobby, where only the guide's talk takes taps; the talk's skip ends it too. Then the
-// feature guides of the settings and the warehouse, each shown when its window first opens.
+// feature guides of the settings, the warehouse, the drones and the co-op raids, each shown when its window first opens.
 using System;
 using System.Collections.Concurrent;
 using System.IO;
 using System.Threading;
 using Broadcast;
+using Combat;
+using Combat.Controller;
 using CSUI.Core;
 using Start;
 using UnityEngine;
@@ -243,8 +245,15 @@ namespace Tests.Start
 				GameStart.Press(GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj").gameObject);
 				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null), "no raid guide");
 				Assert.NotNull(GameStart.Shown(HudType.winCreateRoomRaid));
-				Assert.Contains("co-op raid", TalkThrough());
-				Assert.True(RunUntil(() => GameStart.Shown(HudType.WinGuideRaidMask) != null), "no raid mask");
+				// The guide starts again as each level's details come (the window asks for them more than once).
+				string said = "";
+				for (int talks = 0; talks < 4 && GameStart.Shown(HudType.WinGuideRaidMask) == null; talks++)
+				{
+					said += TalkThrough();
+					RunUntil(() => GameStart.Shown(HudType.WinGuideRaidMask) != null || GameStart.Shown(HudType.winGuideTalk) != null);
+				}
+				Assert.Contains("co-op raid", said);
+				Assert.NotNull(GameStart.Shown(HudType.WinGuideRaidMask));
 				UIBaseWindow mask = GameStart.Shown(HudType.WinGuideRaidMask);
 				for (int taps = 0; taps < 2; taps++)
 				{
@@ -264,7 +273,7 @@ namespace Tests.Start
 	// VR play in the main menu: a Bluetooth gamepad linked (the native side's message) switches to Cardboard VR; the
 	// settings button then opens the VR settings, where the gamepad's sticks pick the field of view and raise it, the
 	// headset camera follows, the gamepad's A closes them keeping the values, and the window opened again shows the value
-	// kept; the headset's back button ends VR.
+	// kept; the headset's back button ends VR. A bot map started in VR.
 	[Collection("MainMenu")]
 	public class VRTests
 	{
@@ -282,6 +291,44 @@ namespace Tests.Start
 			EngineHost.RunFrames(2);
 			Input.SetAxis(axis, 0);
 			EngineHost.RunFrames(8);
+		}
+
+		// A bot map started in Cardboard VR, as the battle starts one: the player's fighter is the Cardboard one, aiming by
+		// the headset's reticle, its camera at the headset's field of view, the fight HUD drawn for the headset; back in the
+		// main menu the lobby is in VR again until the headset's back button ends it.
+		[Fact]
+		public void ABotMapStartedInVRIsPlayedThroughTheHeadset()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			GameObject.Find("PhonePlatform").SendMessage("IsLinkBluetoothHand", "1");
+			EngineHost.RunFrames(2);
+			try
+			{
+				Aimap map = XmlsManager.Inst.aimap.getDataById(2001);
+				GameProData.Inst().equipList.BattleSelectWeaponByMode(XmlsManager.Inst.modes.getDataById(map.modes.ToString()).weapons);
+				GameObject.Find("__Lobby").GetComponent<ConnectMenu>().Invoke_StarAIMap(map);
+				Assert.True(MainMenuFixture.Until(() => Application.loadedLevelName == "CombatScene" && GameStart.Shown(HudType.winFightUIManage) != null, 8000), "the fight HUD is not shown: " + Application.loadedLevelName);
+				Assert.Equal(EVRMode.VRCardboard, VRManager._Mode);
+				FightController player = (FightController)CombatTool.first;
+				Assert.NotNull(player.GetComponentInChildren<CardboardHead>());
+				Assert.NotNull(player.vrAutoAim);
+				Assert.Equal(VRManager._FOV, player.look.scenecamera.fieldOfView);
+				Assert.NotNull(GameObject.Find("_VRUICardboard"));
+				Assert.True(Cardboard.SDK.VRModeEnabled);
+
+				CombatManager.LeftRoom();
+				Assert.True(MainMenuFixture.Until(GameStart.InMainMenu, 8000), "not back in the menu: " + Application.loadedLevelName);
+				EngineHost.RunFrames(2);
+				Assert.NotNull(GameObject.Find("_CardboardUI"));
+			}
+			finally
+			{
+				Input.SetKey(KeyCode.Escape, true);
+				EngineHost.RunFrames(1);
+				Input.SetKey(KeyCode.Escape, false);
+				EngineHost.RunFrames(1);
+			}
+			Assert.Equal(EVRMode.Normal, VRManager._Mode);
 		}
 
 		[Fact]
