@@ -24,11 +24,11 @@ public class TalkBehaviour : GuideBehaviourBase
                 PhotonTool.pvp.uimode.uictrl.baseGroup.isShoot = false;
             }
             GuideManager.Inst.lastOpenWin = HudType.winGuideTalk;
-            CSUI.Core.UIManager.GetInstance().ShowWindow(HudType.winGuideTalk);
+            CSUI.Core.UIManager.GetInstance().ShowWindow(HudType.winGuideTalk, new CSUI.Core.ShowWindowData { forceResetWindow = true });
         }
         else
         {
-            CSUI.Core.UIManager.GetInstance().ShowWindow(HudType.winGuideTalk);
+            CSUI.Core.UIManager.GetInstance().ShowWindow(HudType.winGuideTalk, new CSUI.Core.ShowWindowData { forceResetWindow = true });
         }
     }
 }

@@ -1,6 +1,7 @@
 // The forced first-time tutorial, from starts of their own: a new account (the game server's guide step 0) is led by the
-// guide into the guide scene, whose fight HUD the guide hides; its talk is tapped through, the scene's steps run and the
-// guide ends back in the main menu, its end kept by the server. The step reached is kept by the server, so a start after
+// guide into the guide scene, whose fight HUD the guide hides; its talks are tapped through, the scene's steps make the
+// player's fighter with the guide's rifle, held still until the fire step frees it, and the guide ends back in the main
+// menu, its end kept by the server. The step reached is kept by the server, so a start after
 // the talk goes on from there in the lobby, where only the guide's talk takes taps; the talk's skip ends it too. Then the
 // feature guides of the settings, the warehouse, the drones and the co-op raids, each shown when its window first opens.
 using System;
@@ -62,10 +63,10 @@ namespace Tests.Start
 
 		// Taps the guide's talk until it closes (a tap ends the typing, the next one turns the page), as the player does
 		// at a player's pace; the text of each page is kept.
-		static string TalkThrough()
+		static string TalkThrough(Func<bool> until = null)
 		{
 			string said = "";
-			for (int taps = 0; taps < 8 && GameStart.Shown(HudType.winGuideTalk) != null; taps++)
+			for (int taps = 0; taps < 8 && GameStart.Shown(HudType.winGuideTalk) != null && (until == null || !until()); taps++)
 			{
 				UIBaseWindow talk = GameStart.Shown(HudType.winGuideTalk);
 				EngineHost.RunFrames(20);
@@ -93,8 +94,17 @@ namespace Tests.Start
 				UIBaseWindow fight = UIManager.GetInstance().GetGameWindow(HudType.winFightUIManage);
 				Assert.NotNull(fight);
 				Assert.False(PhotonTool.pvp.uibase.btnSetting.activeSelf);
-				Assert.Contains("This is your first day.", TalkThrough());
+				// The guide's steps give the player the guide's rifle and make its fighter, held still until the fire step.
+				string said = TalkThrough(() => CombatTool.first != null);
+				FightController player = (FightController)CombatTool.first;
+				Assert.NotNull(player);
+				Assert.Equal(1010101, CombatTool.firstCache.curWponSID);
+				Assert.True(player.logicMgr.pause && player.moveMgr.pause);
+				said += TalkThrough();
+				Assert.Contains("Welcome, recruit.", said);
+				Assert.Contains("This is your first day.", said);
 				Assert.True(RunUntil(GameStart.InMainMenu), "no main menu: " + GameStart.State + " in " + Application.loadedLevelName);
+				Assert.False(player.logicMgr.pause);
 				Assert.True(RunUntil(() => GameStart.Game.Account.ServerValues[GuideStep] >= 1000), "guide not ended: step " + GameStart.Game.Account.ServerValues[GuideStep]);
 				Assert.False(GuideManager.Inst.IsGuideRuning());
 				Assert.Contains("[GameServer] 7641 server value 7 = 7", saved);
@@ -107,7 +117,7 @@ namespace Tests.Start
 				Transform setting = GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/SettingBtn");
 				GameStart.Press(setting.gameObject);
 				Assert.Null(GameStart.Shown(HudType.WinSetting));
-				Assert.Contains("Welcome back", TalkThrough());
+				Assert.Contains("Welcome, recruit.", TalkThrough());
 				Assert.True(RunUntil(() => GameStart.Game.Account.ServerValues[GuideStep] >= 1000), "guide not ended: step " + GameStart.Game.Account.ServerValues[GuideStep]);
 				Assert.False(GuideManager.Inst.IsGuideRuning());
 				Assert.True(GameStart.InMainMenu());
