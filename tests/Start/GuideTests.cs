@@ -1,5 +1,5 @@
-// The forced first-time tutorial, from starts of their own: a new account (the game server's guide step 0) is led by the
-// guide into the guide scene, whose fight HUD the guide hides; its talks are tapped through, the scene's steps make the
+// The forced first-time tutorial, from starts of their own: a new account (the game server's guide step 0) is shown the
+// lobby's hints, then led by the guide into the guide scene, whose fight HUD the guide hides; its talks are tapped through, the scene's steps make the
 // player's fighter with the guide's rifle, held still until the fire step frees it, and the guide ends back in the main
 // menu, its end kept by the server. The step reached is kept by the server, so a start after
 // the talk goes on from there in the lobby, where only the guide's talk takes taps; the talk's skip ends it too. Then the
@@ -79,6 +79,13 @@ namespace Tests.Start
 			return said;
 		}
 
+		// The guide's mark (GuideClientManager's icon) shown on the button.
+		static bool Marked(Transform button)
+		{
+			Transform mark = button.Find("HorizontalTopGuideInfo");
+			return mark != null && mark.gameObject.activeInHierarchy;
+		}
+
 		[Fact]
 		public void ANewAccountIsLedThroughTheGuideSceneToTheMainMenuAndARestartGoesOnFromTheStepReached()
 		{
@@ -87,6 +94,19 @@ namespace Tests.Start
 				Open(0);
 				ConcurrentQueue<string> saved = new ConcurrentQueue<string>();
 				GameStart.Game.Log = saved.Enqueue;
+				// First the lobby's hints: the plot talk marks the top bar's mail, then its friends, as the player taps on.
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalkByPlot) != null), "no lobby hints, " + GameStart.State + " in " + Application.loadedLevelName);
+				UIBaseWindow plot = GameStart.Shown(HudType.winGuideTalkByPlot);
+				Func<string, Transform> button = name => GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/" + name);
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.Hud_TopBar) != null && Marked(button("MailButton"))), "the mail is not marked");
+				Assert.Contains("mail", plot.transform.Find("Des").GetComponent<UILabel>().text);
+				EngineHost.RunFrames(35);
+				GameStart.Press(plot.gameObject);
+				Assert.True(Marked(button("FriendButton")));
+				Assert.Contains("friends", plot.transform.Find("Des").GetComponent<UILabel>().text);
+				EngineHost.RunFrames(35);
+				GameStart.Press(plot.gameObject);
+				Assert.Null(GameStart.Shown(HudType.winGuideTalkByPlot));
 				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null), "no guide talk, " + GameStart.State + " in " + Application.loadedLevelName);
 				Assert.Equal("GuideScene", Application.loadedLevelName);
 				Assert.NotNull(GuideManager.Inst.GuideScenceManager);
