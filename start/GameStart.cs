@@ -17,7 +17,7 @@ namespace Start
 		static readonly string[] Levels = { "ApplicationInit", "LoginScence", "LandAndCreateRole", "MainMenu", "LoadingScenceProgressScence" };
 		// The map levels (xmlMap's ScenceName), each with its content (__SceneManager and its camera, spawn and patrol
 		// points) in Resources/Levels/<level>.prefab, whose children are the level's root objects.
-		static readonly string[] MapLevels = { "CombatScene", "GuideScene", "BattleToMainMenu" };
+		static readonly string[] MapLevels = { "CombatScene", "GuideScene", "BattleToMainMenu", "AdvancedGuideScene" };
 
 		// What the scenes hold that no code creates: level name, object name, component class, then the component's
 		// serialized values that differ from the class's own ("field=value"); made from the view

@@ -298,6 +298,32 @@ namespace Tests.Start
 				Close();
 			}
 		}
+		// The advanced guide, offered by the mode and map window: its offline room loads the advanced guide's level, whose
+		// combat runs the guide mode with its fight HUD, and its talk shows; the player leaves back to the main menu.
+		[Fact]
+		public void TheAdvancedGuideEntersItsSceneFromTheModeWindow()
+		{
+			try
+			{
+				Open(1000);
+				Assert.True(RunUntil(() => GameStart.InMainMenu() && GameProData.Inst().equipList.CheckCondition(new int[1], false) != null), "no weapons in the main menu");
+				EngineHost.RunFrames(60);
+				GameStart.Press(GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pve/PveGobj").gameObject);
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.winCreateRoom_v1) != null), "no mode and map window");
+				GameStart.Press(GameStart.Shown(HudType.winCreateRoom_v1).transform.Find("Buttons/btnAdvancedGuide").gameObject);
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null), "no advanced guide talk in " + Application.loadedLevelName);
+				Assert.Equal("AdvancedGuideScene", Application.loadedLevelName);
+				Assert.IsType<Combat.Game.CombatModeGuide>(GuideCombatManager.Inst.mode);
+				Assert.NotNull(GameStart.Shown(HudType.winFightUIManage));
+				Assert.Contains("advanced training", TalkThrough());
+				GuideCombatManager.LeftRoom();
+				Assert.True(RunUntil(GameStart.InMainMenu), "not back in the main menu: " + Application.loadedLevelName);
+			}
+			finally
+			{
+				Close();
+			}
+		}
 	}
 
 	// VR play in the main menu: a Bluetooth gamepad linked (the native side's message) switches to Cardboard VR; the
