@@ -269,6 +269,11 @@ public class GuidePartManager
 
     public void OnRaidGuide()
     {
+        OnSetStepList(RaidGuideStepID);
+
+        int stepID = UpdateStep();
+        _curGuidePartKey = GuidePartKey[10];
+        RunStep(stepID);
     }
 
     public void OnAdvancedGuideStar()
@@ -378,7 +383,8 @@ public class GuidePartManager
             switch (_partGuideData.behaviourType)
             {
                 case GuideBehaviourType.GuideTalk:
-                    UIManager.GetInstance().ShowWindow(HudType.winGuideTalk);
+                    // The talk reads its step when its view wakes, so each talk step shows it anew.
+                    UIManager.GetInstance().ShowWindow(HudType.winGuideTalk, new ShowWindowData { forceResetWindow = true });
                     return;
                 case GuideBehaviourType.OpenOtherBtnIsShow:
                     BroadcastMsg.Instance.Broadcast(_partGuideData.des, true);

@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids and constants read through CombatEvent.*.
+/// Ids and constants read through CombatEvent.*; SKIN_PERSON_THIRD is the controllers' third-person skin getter (IdCtrl.GetSkin).
 /// </summary>
 public enum CombatEvent
 {

@@ -1,0 +1,157 @@
+// A team deathmatch from a room, against another player's client: the wait room's start loads the map level, where the
+// room's mode (Ath) picks CombatModeAth and the player enters the room server's fight and is born. The room's other
+// account (Cid, the other side) joins the room server's room as a client does: it enters the fight, gets ready, and its
+// player is made here from its instantiation and reborn RPC, the room server starting the round. Its hit lowers the
+// player's hp, its second hit kills, which counts for its side by the mode's rules; its kill report ends the fight (the
+// mode's kills reached): the player has lost, the fight's gold is paid; the result's leave goes back through
+// BattleToMainMenu to the main menu.
+using System;
+using Combat;
+using Combat.Controller;
+using Combat.Enum;
+using Combat.Game;
+using CSUI.Core;
+using FightPlayerData = Fighting.FightPlayerData;
+using FightPlayerDataManager = Fighting.FightPlayerDataManager;
+using Start;
+using UnityEngine;
+using Xunit;
+using static Tests.Start.MainMenuFixture;
+
+namespace Tests.Start
+{
+	[Collection("MainMenu")]
+	public class MatchTests
+	{
+		const string CreateRoom = "UIRoot/UINormalWindowRoot/winCreateRoom_v1/";
+		const string WaitRoom = "UIRoot/UINormalWindowRoot/winWaitRoom_v1/Root/";
+
+		public MatchTests(MainMenuFixture game)
+		{
+			Assert.True(game.Reached, "the start stopped at " + game.StoppedAt);
+		}
+
+		static Transform At(string path)
+		{
+			int slash = path.IndexOf('/');
+			Transform t = GameObject.Find("/" + path.Substring(0, slash)).transform.Find(path.Substring(slash + 1));
+			Assert.True(t != null && t.gameObject.activeInHierarchy, "no shown object at " + path);
+			return t;
+		}
+
+		static void Tap(string path)
+		{
+			GameStart.Press(At(path).gameObject);
+			Until(() => false, 100);
+		}
+
+		[Fact]
+		public void ATeamDeathmatchAgainstAnotherPlayerIsWonByTheKillsItNeeds()
+		{
+			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pve/PveGobj");
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoom_v1) != null), "the mode and map window is not shown");
+			Tap(CreateRoom + "Maps/Grid/1");
+			Tap(CreateRoom + "Buttons/btnCreatRoom");
+			Tap(CreateRoom + "NoticePanel/Mask/BtnCreate");
+			Assert.True(Until(() => GameStart.Shown(HudType.winWaitRoom_v1) != null), "the wait room is not shown");
+			Tap(WaitRoom + "StartPanel/BtnStart");
+			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && CombatManager.Inst != null, 8000), "the map level is not loaded: " + Application.loadedLevelName);
+			Assert.IsType<CombatModeAth>(CombatManager.Inst.mode);
+			Assert.True(Until(() => CombatTool.first != null, 3000), "the player is not born");
+			FightController me = (FightController)CombatTool.first;
+			FightPlayerData mine = FightPlayerDataManager.Inst.GetPlayer(me.ID);
+			int gold = GameProData.Inst().player.me.gameGold;
+
+			RoomPeer cid = Fighter("Cid", "20003", FightTeam.TeamB, 1);
+			Assert.Contains(cid.Received, r => (string)r[0] == "Instantiate" && (string)r[1] == "FPSNet");
+			Assert.True(Until(() => PhotonTool.roundState == RoundState.Playing && BasicController.Get(cid.ID) != null && !mine.god, 3000), "no round against the other player: " + PhotonTool.roundState);
+			Assert.Equal(CtrlMode.Third, ((FightController)BasicController.Get(cid.ID)).ctrlMode);
+			Assert.Equal("Cid", FightPlayerDataManager.Inst.GetPlayer(cid.ID).playerName);
+
+			int hp = mine.curHp;
+			cid.RPC(me.view.viewID, "Sync_DoDamage", PhotonTargets.AllViaServer, Hit(me.ID, 30));
+			Assert.True(Until(() => mine.curHp == hp - 30, 200), "the hit is not taken: " + mine.curHp);
+			cid.RPC(me.view.viewID, "Sync_DoDamage", PhotonTargets.AllViaServer, Hit(me.ID, 1000));
+			Assert.True(Until(() => mine.isDead, 200), "the player is not killed: " + mine.curHp);
+			Assert.Equal(1, FightPlayerDataManager.Inst.GetPlayer(cid.ID).killNum);
+			Assert.Equal(1, mine.deaths);
+			Assert.Equal(new[] { 0, 1 }, new[] { PhotonTool.round.aTeamNum, PhotonTool.round.bTeamNum });
+
+			cid.RaiseEvent(21, new object[] { FightPlayerDataManager.Inst.GetPlayer(cid.ID).score });
+			Assert.True(Until(() => GameRunningData.Instance.fightState == FightState.Finish && GameProData.Inst().player.me.gameGold == gold + 10, 1000), "the fight does not end with its gold: " + PhotonTool.roundState);
+			Assert.Equal(RoundState.TotalEnded, PhotonTool.roundState);
+			Assert.Equal(FightTeam.TeamB, PhotonTool.round.winTeam);
+			Assert.False(GameStaticData.PVPIsWin);
+
+			GameRunningData.Instance.exitGame(true);
+			Assert.True(Until(() => GameStart.InMainMenu() && UIManager.GetInstance().curShownNormalWindow != null, 8000), "not back in the menu");
+			Assert.Equal(HudType.WinMainMenu, UIManager.GetInstance().curShownNormalWindow.GetID);
+			Assert.Equal(0, GameStart.Game.Account.RoomId);
+			cid.Leave();
+		}
+
+		// The referee finds Ann (20001) in the other accounts' fight and watches it: Ann and Bob's clients join the room
+		// server's room and fight; the referee's panel lists them by side and watches the player found, in the third
+		// person, its body shown, then through its eyes (the panel's view button); Bob's client leaves and its player
+		// goes.
+		[Fact]
+		public void TheRefereeWatchesThePlayerFoundInTheFight()
+		{
+			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/JudgeBtn");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinJudgeSearch) != null), "the referee's window is not shown");
+			const string Judge = "UIRoot/UIPopUpWindowRoot/WinJudgeSearch/";
+			At(Judge + "PlayerId").GetComponent<UIInput>().value = "20001";
+			Tap(Judge + "BtnPlayer");
+			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && CombatManager.Inst != null && PhotonTool.pvp != null && PhotonTool.pvp.judge != null, 8000), "the map level is not loaded: " + Application.loadedLevelName);
+			RoomPeer ann = Fighter("Ann", "20001", FightTeam.TeamB, 1);
+			RoomPeer bob = Fighter("Bob", "20002", FightTeam.TeamA, 2);
+			Assert.True(Until(() => CombatViewerManager.Instance.targert != null, 500), "the referee watches nobody");
+			Assert.Equal(ann.ID, CombatViewerManager.Instance.targert.ID);
+			Assert.Equal(ViewerType.Third, CombatViewerManager.Instance.ViewType);
+			Assert.NotNull(((FightController)CombatViewerManager.Instance.targert).skinMgr.GetCurPerson());
+
+			GameStart.Press(PhotonTool.pvp.judge.btnChangeView.gameObject);
+			Assert.True(Until(() => CombatViewerManager.Instance.ViewType == ViewerType.First, 100), "not through the player's eyes");
+			Assert.Equal(CtrlMode.First, ((FightController)CombatViewerManager.Instance.targert).ctrlMode);
+
+			// Bob's client leaves the room: its player goes with it.
+			int bobs = bob.ID;
+			bob.Leave();
+			Assert.True(Until(() => BasicController.Get(bobs) == null && PhotonNetwork.playerList.Length == 2, 100), "Bob's player stays");
+			Assert.Contains("Ann", PhotonTool.pvp.judge.itemCenter.txtName.text);
+			Assert.Contains("Bob", PhotonTool.pvp.judge.gridLeft.GetComponentInChildren<UIJudgeItem>().txtName.text);
+
+			PhotonNetwork.LeaveRoom();
+			CombatManager.LeftRoom();
+			Assert.True(Until(() => GameStart.InMainMenu() && UIManager.GetInstance().curShownNormalWindow != null, 8000), "not back in the menu");
+			Combat.Data.JudgePlayer.Inst.mode = Combat.Enum.Judge.None;
+			new NetSendLeaveRoom();
+			Assert.True(Until(() => GameStart.Game.Account.RoomId == 0), "still in the room");
+			ann.Leave();
+		}
+
+		const int Rifle = 1010101, Skin = 5010101;
+
+		// Another player's client in the fight's room: it joins, enters on its side, gets ready and is born at a spawn point.
+		static RoomPeer Fighter(string name, string userId, FightTeam team, int point)
+		{
+			RoomPeer peer = RoomPeer.Join(PhotonNetwork.room.name, name, userId);
+			peer.RaiseEvent(103, new object[] { (byte)team, name, 0, 1, (byte)0, 0, (byte)0, 0, 0, (byte)0 });
+			peer.RaiseEvent(121, null);
+			Transform spawn = GameObject.Find("RoomSpawnPoints").GetComponentsInChildren<BattleSpawnPoint>()[point].transform;
+			int view = peer.Instantiate("FPSNet", spawn.position, spawn.rotation);
+			object[] reborn = { spawn.position, spawn.eulerAngles, Skin, (byte)team, 100, 100, 0, new int[3], -1, -1, -1, -1, (byte)RebornState.PLAYER_REBORN };
+			peer.RPC(view, "Sync_Reborn", PhotonTargets.ReplaceCacheOther, reborn);
+			object[] weapon = { Rifle, Skin, (int)EquipformType.Form1, (byte)team, 0, new int[3], (int)EInfType.HumanNormal, (byte)0 };
+			peer.RPC(view, "Sync_SelectWpon", PhotonTargets.ReplaceCacheOther, weapon);
+			return peer;
+		}
+
+		// A hit as the shooter's client sends it (CombatTool.Rpc_DoDamage): damage, the target's armour, head shot, form,
+		// shooter (the room fills it), target, ...
+		static object[] Hit(int target, int damage)
+		{
+			return new object[] { damage, 0, 0, 0, false, 0, -1, target, -1, (byte)0, (byte)0, 0, DeadType.Normal, false };
+		}
+	}
+}
