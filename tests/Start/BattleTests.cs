@@ -56,7 +56,7 @@ namespace Tests.Start
 			Assert.NotEmpty(bot.GetComponentsInChildren<Collider>());
 
 			CombatManager.LeftRoom();
-			Assert.True(Until(() => GameStart.InMainMenu(), 8000), "not back in the menu: " + Application.loadedLevelName);
+			BackToMenu();
 		}
 
 		[Fact]
@@ -95,7 +95,7 @@ namespace Tests.Start
 			Assert.Equal("[89ccfb]1/0[-]", report.transform.Find("List/Grid/1/Left/Result").GetComponent<UILabel>().text);
 
 			UICamera.Click(report.transform.Find("ReturnGameButton").gameObject);
-			Assert.True(Until(() => GameStart.InMainMenu(), 8000), "not back in the menu: " + Application.loadedLevelName);
+			BackToMenu();
 			Assert.Equal(gold + 50, GameProData.Inst().player.me.gameGold);
 			Assert.Equal(medals + 2, ServerItemData.Inst().GetPropItemData(2001).Num);
 			UILabel shown = GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/RightTop/Gold/Label").GetComponent<UILabel>();
@@ -116,7 +116,7 @@ namespace Tests.Start
 			Assert.True(Until(() => me.curHp < hp, 1500), "the bot's shots do not hurt the player");
 
 			CombatManager.LeftRoom();
-			Assert.True(Until(() => GameStart.InMainMenu(), 8000), "not back in the menu: " + Application.loadedLevelName);
+			BackToMenu();
 		}
 
 		// Starts the bot map as the first test does, waits for the round to be played, turns the player to the bot's head
@@ -136,6 +136,16 @@ namespace Tests.Start
 			Until(() => false, 5);
 			HoldFire(true);
 			return bot;
+		}
+
+		// Back from a map in the main menu, where the lobby's return opens the mode and map window the map was chosen in;
+		// the top bar's Return leaves it, as the player does.
+		static void BackToMenu()
+		{
+			Assert.True(Until(() => GameStart.InMainMenu(), 8000), "not back in the menu: " + Application.loadedLevelName);
+			if (UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu)
+				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
+			Assert.True(Until(() => UIManager.GetInstance().curShownNormalWindow.GetID == HudType.WinMainMenu, 100), "the menu is not the window shown");
 		}
 
 		static void HoldFire(bool press)
