@@ -1,7 +1,7 @@
 /// <summary>
-/// Ids and constants read through HurtEvtType.*.
+/// Ids and constants read through HurtEvtType.*; Hurt is the player's damage sync (InternalNet.Sync_DoDamage).
 /// </summary>
 public enum HurtEvtType
 {
-    Hurt = 29000,
+    Hurt = (int)Combat.Enum.InternalNet.Sync_DoDamage,
 }

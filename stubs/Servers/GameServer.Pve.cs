@@ -2,8 +2,17 @@
 // start) is let in (7606, 0, the stage) when the account has cleared it or the stage before it, else refused (1); a
 // PVE mission won (7575, sent by the PVE mode's GameOver with the mode's id) pays the mode's rewards (items into the
 // bag, 7222 each; gold, 7110) and is counted; a mode the server holds no rewards for pays nothing.
+// The Photon room server's part in a raid's fight (the room the raid's match handed out): a player entering (event 103)
+// is listed (23, a player's fifteen values and its raid damage), ready (121) is answered with the round's state (27)
+// and the round starts (1) with the level's monsters (25, SyncNPC: one AddPlayer each, raidmonster 501); a moment
+// later the first monster charges at the player's spawn (25, ChargeTo with its charge skill). A monster that touches
+// the player reports it (139, BotAttack_client): the player loses the skill's damage (42, RaidDamagePlayer: the hp
+// left). A hit on a monster (38, the damage the shooter's client reckoned) takes its hp, sent back to all (38).
+using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
+using System.Threading;
+using ExitGames.Client.Photon;
 
 namespace Servers
 {
@@ -56,6 +65,125 @@ namespace Servers
 				AddProp(stream, userId, r[0], r[1]);
 			}
 			Say("7575 PVE mode " + mode + " won: rewards paid (7222, 7110)");
+		}
+
+		sealed class RaidFight
+		{
+			public string Room;
+			public byte State;
+			public readonly List<Fighter> Fighters = new List<Fighter>();
+			// The monsters' hp by their number.
+			public readonly Dictionary<int, int> Monsters = new Dictionary<int, int>();
+		}
+
+		const byte SyncNpc = 25, MonsterTouch = 139, DamagePlayer = 42, HitMonster = 38;
+		const byte NpcAdd = 1, NpcChargeTo = 18;
+		// The raid level's monsters (raidmonster type, hp, where they stand), the player's spawn (the level's
+		// RaidRebornPoint), the charge skill (raidskillmon) and its damage, the player's hp, the round's seconds.
+		const int RaidMonsterType = 501, RaidMonsterHp = 60, RaidChargeSkill = 501, RaidChargeDamage = 15, RaidPlayerHp = 100, RaidSeconds = 300;
+		static readonly float[][] RaidMonsterPlaces = { new[] { -2f, 0f, 4f }, new[] { 2f, 0f, 4f } };
+		static readonly float[] RaidSpawn = { 0f, 0f, -8f };
+
+		static RaidFight s_RaidFight;
+		static bool s_RaidFightListens;
+		readonly bool m_RaidFightKnown = KnowRaidFight();
+
+		static bool KnowRaidFight()
+		{
+			if (!s_RaidFightListens)
+				LocalRoomServer.EventReceived += RaidFightEvent;
+			s_RaidFightListens = true;
+			return true;
+		}
+
+		// The fight of the raid's room, as the raid's match handed it out.
+		static RaidFight CurrentRaidFight()
+		{
+			GameServer server = s_RaidServer;
+			if (server == null || PhotonNetwork.room == null || PhotonNetwork.room.name != server.m_RaidFightRoom.ToString())
+				return null;
+			if (s_RaidFight == null || s_RaidFight.Room != PhotonNetwork.room.name)
+				s_RaidFight = new RaidFight { Room = PhotonNetwork.room.name };
+			return s_RaidFight;
+		}
+
+		static byte[] Vector(float[] v)
+		{
+			byte[] bytes = new byte[12];
+			int offset = 0;
+			foreach (float f in v)
+				Protocol.Serialize(f, bytes, ref offset);
+			return bytes;
+		}
+
+		static void RaidFightEvent(byte code, object content, int sender)
+		{
+			RaidFight fight = CurrentRaidFight();
+			object[] data = content as object[];
+			if (fight == null)
+				return;
+			Fighter fighter = fight.Fighters.Find(f => f.Actor == sender);
+			if (code == EnterBattle && data != null && fighter == null)
+			{
+				PhotonPlayer player = Array.Find(PhotonNetwork.playerList, p => p.ID == sender);
+				int userId;
+				fighter = new Fighter { Actor = sender, Team = Convert.ToByte(data[0]), Name = (string)data[1], Icon = (int)data[5],
+					Judge = Convert.ToInt32(data[6]), Flag = (int)data[8], Hp = RaidPlayerHp };
+				fighter.UserId = player != null && int.TryParse(player.UserId, out userId) ? userId : 0;
+				fight.Fighters.Add(fighter);
+				List<object> all = new List<object>();
+				foreach (Fighter f in fight.Fighters)
+				{
+					all.AddRange(Record(f));
+					all.Add(0);
+				}
+				s_RaidServer.Say("room server: " + fighter.Name + " enters the raid's fight");
+				LocalRoomServer.SendEvent(sender, PlayerList, all.ToArray(), 0);
+			}
+			else if (code == ReadyToFight && fighter != null)
+			{
+				fighter.Ready = true;
+				LocalRoomServer.SendEvent(sender, RoundState, new object[] { sender, false, Playing, RaidSeconds, 0, 0, 0 }, 0);
+				if (fight.State != WaitForPlayer)
+					return;
+				fight.State = Playing;
+				LocalRoomServer.SendEvent(RoundStarts, new object[] { RaidSeconds }, 0);
+				List<object> monsters = new List<object>();
+				for (int i = 0; i < RaidMonsterPlaces.Length; i++)
+				{
+					fight.Monsters[1001 + i] = RaidMonsterHp;
+					monsters.Add(new object[] { 1001 + i, NpcAdd, RaidMonsterType, RaidMonsterHp, RaidMonsterHp, 2, Vector(RaidMonsterPlaces[i]),
+						Vector(RaidSpawn), (byte)0, 2f });
+				}
+				s_RaidServer.Say("room server: the raid's round starts with " + monsters.Count + " monsters");
+				LocalRoomServer.SendEvent(SyncNpc, monsters.ToArray(), 0);
+				string room = fight.Room;
+				Thread charge = new Thread(delegate()
+				{
+					Thread.Sleep(1000);
+					if (s_RaidFight != fight || PhotonNetwork.room == null || PhotonNetwork.room.name != room)
+						return;
+					s_RaidServer.Say("room server: monster 1001 charges");
+					LocalRoomServer.SendEvent(SyncNpc, new object[] { new object[] { 1001, NpcChargeTo, RaidChargeSkill, 1, Vector(RaidSpawn), 800 } }, 0);
+				});
+				charge.IsBackground = true;
+				charge.Start();
+			}
+			else if (code == MonsterTouch && fighter != null && data != null && (int)data[0] == sender && fighter.Hp > 0)
+			{
+				fighter.Hp = Math.Max(0, fighter.Hp - RaidChargeDamage);
+				s_RaidServer.Say("room server: monster " + data[1] + " hits " + fighter.Name + ", hp " + fighter.Hp);
+				LocalRoomServer.SendEvent(DamagePlayer, new object[] { (int)data[2], new[] { sender }, new[] { fighter.Hp } }, 0);
+			}
+			else if (code == HitMonster && data != null && data.Length > 7 && fight.Monsters.ContainsKey((int)data[7]))
+			{
+				int monster = (int)data[7];
+				int hp = Math.Max(0, fight.Monsters[monster] - (int)data[0]);
+				fight.Monsters[monster] = hp;
+				data[0] = hp;
+				s_RaidServer.Say("room server: monster " + monster + " hit, hp " + hp);
+				LocalRoomServer.SendEvent(HitMonster, data, sender);
+			}
 		}
 	}
 }

@@ -83,7 +83,58 @@ namespace Tests.Start
 			Assert.Equal(badges + 1, ServerItemData.Inst().GetPropItemData(2201).Num);
 
 			CombatManager.LeftRoom();
-			Assert.True(Until(() => GameStart.InMainMenu() && UIManager.GetInstance().curShownNormalWindow != null, 8000), "not back in the menu: " + Application.loadedLevelName);
+			Assert.True(Until(() => GameStart.InMainMenu() && GameStart.Shown(HudType.winCreateRoom_v1) != null, 8000), "not back in the mode window: " + Application.loadedLevelName);
+			// The mode window keeps the mode picked: the team battle picked again, as the window opens for others.
+			window = GameStart.Shown(HudType.winCreateRoom_v1).transform;
+			WinRoomCell team = null;
+			Assert.True(Until(() => (team = Array.Find(window.Find("ModeList").GetComponentsInChildren<WinRoomCell>(), c => c.Mode != null && c.Mode.id == 4001)) != null), "the team battle is not listed");
+			GameStart.Press(team.gameObject);
+			Assert.True(Until(() => window.Find("Maps/Grid/1") != null && window.Find("Maps/Grid/1").gameObject.activeInHierarchy), "the team battle's maps are not offered");
+			for (int i = 0; i < 3 && UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu; i++)
+			{
+				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
+				Until(() => false, 100);
+			}
+			Assert.Equal(HudType.WinMainMenu, UIManager.GetInstance().curShownNormalWindow.GetID);
+		}
+
+		// The raid alone from the co-op window's start (as RoomsTests starts it) loads the raid's map in the raid's room:
+		// the raid mode (CombatModeRaid) with its fight HUD; the room server starts the round with the level's two
+		// monsters (RaidMonController, raidmonster 501, the golem's view), one charges at the player and its touch takes
+		// the player's hp as the room server answers; the player's shot on the other (the hit entry the weapon calls)
+		// takes its hp as the room server answers. Back to the raids, then to the menu.
+		[Fact]
+		public void ARaidModeLoadsAndItsMonstersFight()
+		{
+			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj").gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
+			Transform raid = GameStart.Shown(HudType.winCreateRoomRaid).transform;
+			Assert.True(Until(() => raid.Find("windowOther/topRightTitle/Title").GetComponent<UILabel>().text == "Outpost-Harbour"), "no level shown");
+			GameStart.Press(raid.Find("Buttons/BtnFastJoin").gameObject);
+			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && CombatManager.Inst != null, 8000), "the raid's map is not loaded: " + Application.loadedLevelName);
+			Assert.IsType<CombatModeRaid>(CombatManager.Inst.mode);
+			RaidMonController[] monsters = null;
+			Assert.True(Until(() => PhotonTool.roundState == RoundState.Playing && (monsters = UnityEngine.Object.FindObjectsOfType<RaidMonController>()).Length == 2, 3000), "the raid's monsters are not there");
+			Assert.All(monsters, m => Assert.Equal("Golem", m.GetData().playerName));
+			Assert.True(GameStart.Shown(HudType.winFightUIManage) != null, "the fight HUD is not shown");
+
+			Fighting.FightPlayerData self = Fighting.FightPlayerDataManager.Inst.GetSelf();
+			int hp = self.curHp;
+			Assert.True(Until(() => self.curHp < hp, 3000), "the charging monster does not hurt the player");
+
+			RaidMonController target = Array.Find(monsters, m => m.ID == 1002);
+			int monsterHp = target.GetData().curHp;
+			Vector3 eye = CombatTool.first.transform.position + Vector3.up * 1.5f;
+			RaycastHit hit;
+			Assert.True(Physics.Raycast(eye, target.transform.position + Vector3.up - eye, out hit, 100f, 1 << 18), "the shot misses the monster");
+			CombatForm.CombatFormUnit unit = CombatTool.firstCache.curWeaponItem.curForm.units[0];
+			unit.dyn.InitPenetration();
+			CombatTool.first.notify.broadcast<RaycastHit, CombatForm.CombatFormUnit>((ushort)NTDefine.DoDamage, hit, unit);
+			Assert.True(Until(() => target.GetData().curHp < monsterHp, 2000), "the shot takes no hp of the monster");
+
+			PhotonNetwork.LeaveRoom();
+			CombatManager.LeftRoom();
+			Assert.True(Until(() => Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.winCreateRoomRaid) != null, 8000), "the raids are not shown again");
 			for (int i = 0; i < 3 && UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu; i++)
 			{
 				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);

@@ -152,7 +152,6 @@ namespace Combat.Game
         BUY_REBORN,
         GodTimeFinish,
         ShowRaidEndUI,
-        OnReceiveDamageEvent,
         GodTimeStart,
         SmokeEffectCreated,
         IsInActionArea,
@@ -178,7 +177,6 @@ namespace Combat.Game
         HIT_DOKILL_DRAW,
         GAME_LOAD_START,
         DoWarp,
-        ON_AI_PLAYER_CHECK_HIT,
         ON_AI_UAV_CHECK_HIT,
         CLOSE_SMOKEBOMB,
         ADD_SMOKEBOMB,
@@ -209,6 +207,8 @@ namespace Combat.Game
         G_PlayerFirstReborn = OnPlayerFirstReborn,
         GamePlayerFirstReborn = OnPlayerFirstReborn,
         PVE_DOCOMBAT = DoWarp,
+        OnReceiveDamageEvent = AI_DAMAGE,
+        ON_AI_PLAYER_CHECK_HIT = ShootHit,
     }
 
     /// <summary>
