@@ -5,8 +5,9 @@
 // (pvemonsterdis 201, PveAIManager, the monster view Prefabs/model/ModelBase with its skin monster_raider). Each
 // monster is shot through the hit entry the weapon calls (the player's RAYCAST_LOGIC with the rifle's form unit, on a
 // ray that hits the monster's body): its HP falls by the code's damage rules until it dies; two kills clear the wave,
-// the mission is won and the mode's GameOver reports it (7575): the game server pays the mode's rewards into the bag
-// and the gold; back through BattleToMainMenu to the main menu.
+// the mission is won, the result shows and the mode's GameOver reports it (7575): the game server pays the mode's
+// rewards into the bag and the gold; back through BattleToMainMenu to the mode window (the team battle picked again, as
+// others find it) and the main menu. Then a raid (see below).
 using System;
 using System.Collections.Generic;
 using Combat;
@@ -79,6 +80,7 @@ namespace Tests.Start
 			Assert.True(Until(() => PhotonTool.roundState == RoundState.TotalEnded, 3000), "the mission does not end");
 			Assert.Equal(FightTeam.TeamA, PhotonTool.round.winTeam);
 			Assert.True(GameStaticData.PVPIsWin);
+			Assert.True(Until(() => UIFightBatlleReport.Inst != null && UIFightBatlleReport.Inst.gameObject.activeInHierarchy), "the fight's result is not shown");
 			Assert.True(Until(() => GameProData.Inst().player.me.gameGold == gold + 30, 3000), "the mission's gold is not paid");
 			Assert.Equal(badges + 1, ServerItemData.Inst().GetPropItemData(2201).Num);
 
