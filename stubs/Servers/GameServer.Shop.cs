@@ -268,6 +268,14 @@ namespace Servers
 			SendMarket(stream);
 		}
 
+		// The bag as the account holds it, at each login (a new login's client has emptied its own).
+		[AtLogin]
+		void Bag(NetworkStream stream)
+		{
+			foreach (KeyValuePair<int, int> item in new List<KeyValuePair<int, int>>(Account.Props))
+				Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(item.Key).Int(item.Value));
+		}
+
 		void AddProp(NetworkStream stream, int userId, int item, int count)
 		{
 			int had;

@@ -48,8 +48,7 @@ namespace Tests.Start
 		[Fact]
 		public void ATeamDeathmatchAgainstAnotherPlayerIsWonByTheKillsItNeeds()
 		{
-			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pve/PveGobj");
-			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoom_v1) != null), "the mode and map window is not shown");
+			RoomsTests.OpenCreateRoom();
 			Tap(CreateRoom + "Maps/Grid/1");
 			Tap(CreateRoom + "Buttons/btnCreatRoom");
 			Tap(CreateRoom + "NoticePanel/Mask/BtnCreate");

@@ -43,10 +43,13 @@ namespace Tests.Start
 			Until(() => false, 100);
 		}
 
-		static void OpenCreateRoom()
+		// The mode and map window with the team battle picked (the window keeps the mode picked last).
+		internal static void OpenCreateRoom()
 		{
 			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pve/PveGobj");
 			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoom_v1) != null), "the mode and map window is not shown");
+			GameStart.Press(Array.Find(At(CreateRoom + "ModeList").GetComponentsInChildren<WinRoomCell>(), c => c.Mode != null && c.Mode.id == 4001).gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoom_v1).transform.Find("Maps/Grid/1") != null && GameStart.Shown(HudType.winCreateRoom_v1).transform.Find("Maps/Grid/1").gameObject.activeInHierarchy), "the team battle's maps are not offered");
 		}
 
 		// The top bar's return button until the main menu is the window shown.
