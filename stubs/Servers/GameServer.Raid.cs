@@ -2,13 +2,14 @@
 // chapter is open from an hour ago to an hour from now), a level's details with the fights left (16003 -> 16004), its
 // best drops (7577 -> 7578). A raid team: created (16121 -> 16122, then the team, 16102), another account looking for
 // a team joins it at once, not ready; the player ready (16141 -> 16102), letting others in or not (16139 -> 16102),
-// kicking one (16135 -> 16102), leaving (16125 -> 16126: the team is gone). At a test's call, a friend leading a team
-// invites the player (16104), who joins it (16123 -> 16124, 16102), and kicks the player (16110). The team's start
-// (16129 -> 16130, 9 when no fight is left) takes one of the chapter's fights; the match found a moment later, the
-// fight's room (16106) and the fight to enter (16108: the room server's room is its number, the map the raid's). A
-// start alone (16131 -> 16132, 8 when the player's fighting power is below the level's, 9 when no fight is left) is
-// matched the same way. The room server's part: once the player, in that room, says its lobby is done (event 26), it
-// tells it to load the map (event 28).
+// kicking one (16135 -> 16102), inviting a friend (16127 -> 16128, 8 not online; the friend joins at once, ready, 16102),
+// leaving (16125 -> 16126: the team is gone). At a test's call, a friend leading a team invites the player (16104),
+// who joins it (16123 -> 16124, 16102), and kicks the player (16110). The team's start (16129 -> 16130, 9 when no
+// fight is left) takes one of the chapter's fights; the match found a moment later, the fight's room (16106) and the
+// fight to enter (16108: the room server's room is its number, the map the raid's). A start alone (16131 -> 16132, 8
+// when the player's fighting power is below the level's, 9 when no fight is left) is matched the same way. The room
+// server's part: once the player, in that room, says its lobby is done (event 26), it tells it to load the map (event
+// 28).
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -207,6 +208,22 @@ namespace Servers
 			if (error != 0)
 				return;
 			Account.RaidTeam.Add(Account.UserId);
+			Send(stream, RaidTeamInfo());
+		}
+
+		// The leader invites a friend (16127 -> 16128: 8 not online), who joins the team at once, ready (16102).
+		[Answers(16127)]
+		void RaidInvite(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			OtherAccount friend = Account.Other(frame.Int());
+			bool online = friend != null && friend.Online && Account.Friends.Contains(friend.Id);
+			Say("16127 raid team invitation to " + (friend == null ? "nobody" : friend.Name) + ": " + frame.String());
+			Send(stream, new FrameWriter(16128).Int(online ? 0 : 8));
+			if (!online || Account.RaidTeam.Count == 0 || Account.RaidTeam.Contains(friend.Id))
+				return;
+			Account.RaidTeam.Add(friend.Id);
+			Account.RaidReady.Add(friend.Id);
 			Send(stream, RaidTeamInfo());
 		}
 

@@ -223,9 +223,9 @@ namespace Tests.Start
 			return names.Trim();
 		}
 
-		// A raid team: the account looking for a team joins it, not ready, so the start is refused; kicked, the team of
-		// one starts: matched (WinMatchPve), it joins the room server's room and loads the raid's map. Back from the fight
-		// the team is shown again, and the top bar's return leaves it.
+		// A raid team: the account looking for a team joins it, not ready, so the start is refused; kicked, and a friend
+		// invited, the team starts: matched (WinMatchPve), it joins the room server's room and loads the raid's map. Back
+		// from the fight the team is shown again, and the top bar's return leaves it.
 		[Fact]
 		public void ARaidTeamKicksTheMemberNotReadyAndItsStartLoadsTheMap()
 		{
@@ -244,10 +244,18 @@ namespace Tests.Start
 			Tap(RaidTeam + "Team/BtnKick");
 			Assert.True(Until(() => RaidMembers() == "Tester(ready)"), "the team: " + RaidMembers());
 
+			// The online friend invited from the invite window joins.
+			Tap(RaidTeam + "Buttons/BtnInvite");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinInviteFriend) != null), "the invite window is not shown");
+			InviteFriendBattleItem friend = Array.Find(GameStart.Shown(HudType.WinInviteFriend).GetComponentsInChildren<InviteFriendBattleItem>(), i => i.PlayerNameLbl.text == "Customer Service");
+			GameStart.Press(friend.transform.Find("BtnInvite").gameObject);
+			Assert.True(Until(() => RaidMembers() == "Tester(ready) Customer Service(ready)"), "the team: " + RaidMembers());
+			Tap("UIRoot/UIPopUpWindowRoot/WinInviteFriend/BtnClose");
+
 			int fights = GameStart.Game.Account.RaidFightsLeft[4003];
 			Tap(RaidTeam + "Buttons/BtnStart");
 			Assert.True(Until(() => GameStart.Shown(HudType.WinMatchPve) != null), "the match is not shown");
-			Assert.True(Until(() => Array.Exists(GameStart.Shown(HudType.WinMatchPve).GetComponentsInChildren<MatchPvePlayerItem>(), p => p.PlayerNameLbl.text.TrimEnd('\0') == "Tester")), "the team matched is not shown");
+			Assert.True(Until(() => Array.Exists(GameStart.Shown(HudType.WinMatchPve).GetComponentsInChildren<MatchPvePlayerItem>(), p => p.PlayerNameLbl.text.TrimEnd('\0') == "Customer Service")), "the team matched is not shown");
 			Assert.True(Until(() => Application.loadedLevelName == MapOf(GameProData.Inst().enterFifhtByRoomData), 8000), "the map level is not loaded: " + Application.loadedLevelName);
 			Assert.Equal(GameProData.Inst().enterFifhtByRoomData.id.ToString(), PhotonNetwork.room.name);
 			Assert.Equal(fights - 1, GameStart.Game.Account.RaidFightsLeft[4003]);
