@@ -3,13 +3,13 @@
 // best drops (7577 -> 7578). A raid team: created (16121 -> 16122, then the team, 16102), another account looking for
 // a team joins it at once, not ready; the player ready (16141 -> 16102), letting others in or not (16139 -> 16102),
 // kicking one (16135 -> 16102), inviting a friend (16127 -> 16128, 8 not online; the friend joins at once, ready, 16102),
-// leaving (16125 -> 16126: the team is gone). At a test's call, a friend leading a team invites the player (16104),
-// who joins it (16123 -> 16124, 16102), and kicks the player (16110). The team's start (16129 -> 16130, 9 when no
-// fight is left) takes one of the chapter's fights; the match found a moment later, the fight's room (16106) and the
-// fight to enter (16108: the room server's room is its number, the map the raid's). A start alone (16131 -> 16132, 8
-// when the player's fighting power is below the level's, 9 when no fight is left) is matched the same way. The room
-// server's part: once the player, in that room, says its lobby is done (event 26), it tells it to load the map (event
-// 28).
+// calling for team-mates in the world chat (7715 -> 7716, 9 within a minute of the last call; 7708), leaving (16125 ->
+// 16126: the team is gone). At a test's call, a friend leading a team invites the player (16104), who joins it (16123
+// -> 16124, 16102), and kicks the player (16110). The team's start (16129 -> 16130, 9 when no fight is left) takes one
+// of the chapter's fights; the match found a moment later, the fight's room (16106) and the fight to enter (16108: the
+// room server's room is its number, the map the raid's). A start alone (16131 -> 16132, 8 when the player's fighting
+// power is below the level's, 9 when no fight is left) is matched the same way. The room server's part: once the
+// player, in that room, says its lobby is done (event 26), it tells it to load the map (event 28).
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -28,6 +28,8 @@ namespace Servers
 		public int RaidTeamLevel;
 		public int RaidOthersEnter = 1;
 		public int RaidFighting;
+		// When the player last called for team-mates.
+		public DateTime RaidRecruited;
 	}
 
 	public sealed partial class GameServer
@@ -46,6 +48,7 @@ namespace Servers
 		const string RaidMode = "Mpe";
 		const int RaidTeamSeeker = 20001;
 		const byte RaidLobbyDone = 26, RaidLoadMap = 28;
+		const int RaidRecruitPause = 60;
 
 		static GameServer s_RaidServer;
 		static bool s_RaidRoomServerListens;
@@ -225,6 +228,24 @@ namespace Servers
 			Account.RaidTeam.Add(friend.Id);
 			Account.RaidReady.Add(friend.Id);
 			Send(stream, RaidTeamInfo());
+		}
+
+		// A recruiting call for the team (7715 -> 7716: 9 and the seconds left within a minute of the last one): the line
+		// goes out to every player in the world chat (7708).
+		[Answers(7715)]
+		void RaidRecruit(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			frame.Int();
+			string text = frame.String();
+			double left = RaidRecruitPause - (DateTime.UtcNow - Account.RaidRecruited).TotalSeconds;
+			int wait = left > 0 ? (int)Math.Ceiling(left) : 0;
+			Say("7715 raid recruit: '" + text + "', " + wait + "s to wait");
+			Send(stream, new FrameWriter(7716).Int(Account.UserId).Int(wait > 0 ? 9 : 0).Int(wait));
+			if (wait > 0)
+				return;
+			Account.RaidRecruited = DateTime.UtcNow;
+			Send(stream, ChatLine(0, Account.UserId, 0, Account.Name, 1, Account.Level, 0, text));
 		}
 
 		// The leader, another account, kicks the player (16110), at a test's call.

@@ -223,9 +223,10 @@ namespace Tests.Start
 			return names.Trim();
 		}
 
-		// A raid team: the account looking for a team joins it, not ready, so the start is refused; kicked, and a friend
-		// invited, the team starts: matched (WinMatchPve), it joins the room server's room and loads the raid's map. Back
-		// from the fight the team is shown again, and the top bar's return leaves it.
+		// A raid team: the account looking for a team joins it, not ready, so the start is refused; a call for team-mates
+		// goes to the world chat, once; the one not ready kicked, and a friend invited, the team starts: matched
+		// (WinMatchPve), it joins the room server's room and loads the raid's map. Back from the fight the team is shown
+		// again, and the top bar's return leaves it.
 		[Fact]
 		public void ARaidTeamKicksTheMemberNotReadyAndItsStartLoadsTheMap()
 		{
@@ -234,6 +235,15 @@ namespace Tests.Start
 			Assert.Equal(GameStart.Game.Account.UserId.ToString(), At(RaidTeam + "Team/TeamId").GetComponent<UILabel>().text);
 			Tap(RaidTeam + "Buttons/BtnStart");
 			Assert.Contains("Not every member is ready", InfoQueue.I.infos);
+
+			// A call for a tank goes to the world chat; a second one so soon is refused.
+			Tap(RaidTeam + "Buttons/BtnRecruit");
+			Tap(RaidTeam + "Recruit/MT");
+			Tap(RaidTeam + "Recruit/BtnOK");
+			Assert.True(Until(() => GameProData.Inst().chatManager.ChatList[NewChat.part.ChatType.Chat_ALL].Exists(c => c.message == "Team up for Bridge (Normal): Tank wanted")), "no call in the world chat");
+			Tap(RaidTeam + "Buttons/BtnRecruit");
+			Tap(RaidTeam + "Recruit/BtnOK");
+			Assert.True(Until(() => Array.Exists(InfoQueue.I.infos.ToArray(), i => i.StartsWith("Wait "))), "a second call is not refused");
 
 			// Ann's place pressed, the kick button shows where the finger lifts.
 			RaidInviteFriendItem ann = Array.Find(At(RaidTeam + "Team/ScrollView/Grid").GetComponentsInChildren<RaidInviteFriendItem>(), i => i.PlayerName.text.TrimEnd('\0') == "Ann");
