@@ -8,8 +8,9 @@
 // HP, the kill counts (reported to the game server) and ends the round by the map's clearance (one kill), the result
 // window lists the player's 1/0 and its return leads back to the menu with the mission's rewards in the bag and the top
 // bar; on a map of two kills the bot killed once comes back with its HP whole while the round goes on, and its shots
-// hurt the player. The mission's end as the bot mode's GameOver sends it (NetSendSingleMissionComplete): the game
-// server pays the mission's rewards into the bag and the gold in the top bar; an unknown mission pays nothing.
+// kill the player, whose HUD hides its controls until the mode brings the player back. The mission's end as the bot
+// mode's GameOver sends it (NetSendSingleMissionComplete): the game server pays the mission's rewards into the bag and
+// the gold in the top bar; an unknown mission pays nothing.
 using System;
 using System.Threading;
 using Combat;
@@ -103,7 +104,7 @@ namespace Tests.Start
 		}
 
 		[Fact]
-		public void ABotKilledOnAMapOfTwoKillsComesBackWhileTheRoundGoesOnAndShootsThePlayer()
+		public void OnAMapOfTwoKillsTheKilledBotAndTheKilledPlayerComeBackWhileTheRoundGoesOn()
 		{
 			BOTBase bot = StartBotMapAndFireAtTheBot(2002);
 			Assert.True(Until(() => bot.FightData.curHp == 0, 600), "the bot is not killed: HP " + bot.FightData.curHp);
@@ -114,6 +115,11 @@ namespace Tests.Start
 			Fighting.FightPlayerData me = Fighting.FightPlayerDataManager.Inst.GetPlayer(-1);
 			int hp = me.curHp;
 			Assert.True(Until(() => me.curHp < hp, 1500), "the bot's shots do not hurt the player");
+			Assert.True(Until(() => me.isDead, 3000), "the player is not killed: HP " + me.curHp);
+			Assert.Equal(UIPVPController.State.PLAYER_DIE, PhotonTool.pvp.GetCurState());
+			Assert.True(Until(() => !me.isDead && me.curHp == hp, 3000), "the player does not come back");
+			Assert.Equal(UIPVPController.State.CAN_CTRL, PhotonTool.pvp.GetCurState());
+			Assert.Equal(RoundState.Playing, PhotonTool.roundState);
 
 			CombatManager.LeftRoom();
 			BackToMenu();
