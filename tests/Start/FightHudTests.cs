@@ -1,5 +1,7 @@
 // The fight HUD (winFightUIManage) in the bot map, started once for the class as BattleTests starts it: the HUD's
-// buttons act on the local player (crouch, jump, the next weapon).
+// buttons act on the local player (crouch, jump, the next weapon); the settings over the fight edit the HUD layout,
+// which is kept, and leave the match early. In a team deathmatch from a room (as MatchTests starts it) a tactic sent
+// from the HUD comes back in the fight's chat lines, and the settings leave that match early too.
 using System;
 using Combat;
 using Combat.Controller;
@@ -138,6 +140,58 @@ namespace Tests.Start
 			Assert.Equal(RoundState.Logout, PhotonTool.roundState);
 			Assert.True(Until(() => GameStart.InMainMenu(), 8000), "not back in the menu: " + Application.loadedLevelName);
 			Assert.Null(GameStart.Shown(HudType.WinSetting));
+		}
+
+		static void Tap(string path)
+		{
+			int slash = path.IndexOf('/');
+			Transform t = GameObject.Find("/" + path.Substring(0, slash)).transform.Find(path.Substring(slash + 1));
+			Assert.True(t != null && t.gameObject.activeInHierarchy, "no shown object at " + path);
+			GameStart.Press(t.gameObject);
+			Until(() => false, 20);
+		}
+
+		[Fact]
+		public void ATacticSentInATeamDeathmatchShowsInTheFightsChatLines()
+		{
+			m_Map.Dispose();
+			// The tactics follow the player's voice setting (another test may have left it off).
+			PlayerPrefs.SetInt(SystemSetStaticData.VoicePrefs, 1);
+			// The menu's mode buttons take taps once its panels have started (a frame after it shows).
+			Until(() => false, 20);
+			const string CreateRoom = "UIRoot/UINormalWindowRoot/winCreateRoom_v1/";
+			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pve/PveGobj");
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoom_v1) != null), "the mode and map window is not shown");
+			Transform window = GameStart.Shown(HudType.winCreateRoom_v1).transform;
+			WinRoomCell deathmatch = null;
+			Assert.True(Until(() => (deathmatch = Array.Find(window.Find("ModeList").GetComponentsInChildren<WinRoomCell>(), c => c.Mode != null && c.Mode.id == 4001)) != null), "the team deathmatch is not listed");
+			GameStart.Press(deathmatch.gameObject);
+			Assert.True(Until(() => window.Find("Maps/Grid/1") != null && window.Find("Maps/Grid/1").gameObject.activeInHierarchy), "the deathmatch's map is not offered");
+			Tap(CreateRoom + "Maps/Grid/1");
+			Tap(CreateRoom + "Buttons/btnCreatRoom");
+			Tap(CreateRoom + "NoticePanel/Mask/BtnCreate");
+			Assert.True(Until(() => GameStart.Shown(HudType.winWaitRoom_v1) != null), "the wait room is not shown");
+			Tap("UIRoot/UINormalWindowRoot/winWaitRoom_v1/Root/StartPanel/BtnStart");
+			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && GameStart.Shown(HudType.winFightUIManage) != null && CombatTool.first != null, 8000), "the match is not loaded: " + Application.loadedLevelName);
+			Transform fight = GameStart.Shown(HudType.winFightUIManage).transform.Find("UIFightBase(Clone)");
+			try
+			{
+				Assert.True(fight.Find("Part-Tactic/BtnTacticOpen").gameObject.activeInHierarchy, "the match offers no tactics");
+				Assert.False(fight.Find("Part-Tactic/Group").gameObject.activeSelf);
+				GameStart.Press(fight.Find("Part-Tactic/BtnTacticOpen").gameObject);
+				Assert.True(fight.Find("Part-Tactic/Group").gameObject.activeSelf, "the tactics do not open");
+				Assert.Equal("Cover me", fight.Find("Part-Tactic/Group/BtnTactic2/Label").GetComponent<UILabel>().text);
+				GameStart.Press(fight.Find("Part-Tactic/Group/BtnTactic2").gameObject);
+				Assert.False(fight.Find("Part-Tactic/Group").gameObject.activeSelf);
+				UILabel line = fight.Find("Join/Text0/Label").GetComponent<UILabel>();
+				Assert.True(Until(() => line.text.Contains("Cover me"), 300), "the tactic is not in the fight's chat: " + line.text);
+			}
+			finally
+			{
+				UIBaseWindow setting = OpenSettings(GameStart.Shown(HudType.winFightUIManage).transform);
+				GameStart.Press(setting.transform.Find("Operation/ExitGameBtn").gameObject);
+				Assert.True(Until(() => GameStart.InMainMenu(), 8000), "not back in the menu: " + Application.loadedLevelName + " " + GameStart.State);
+			}
 		}
 	}
 }
