@@ -281,7 +281,6 @@ public static class LocalRoomServer
 		}
 		string name = target.Name;
 		bool viaServer = name.EndsWith("ViaServer");
-		bool toAll = name.StartsWith("All");
 		Action<RoomPeer> send = delegate(RoomPeer peer)
 		{
 			if (peer == null)
