@@ -16,5 +16,5 @@ public class NTDefine
     public const int SelectWeapon_Common = 1002;
     public const int Rpc_Pickup = 26611;
     public const int Rpc_ThrowWpon = 26612;
-    public const int Rpc_DoDamage = 26613;
+    public const int Rpc_DoDamage = 1004;
 }
