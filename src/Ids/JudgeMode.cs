@@ -1,5 +1,5 @@
 /// <summary>
-/// Judge modes compared with JudgePlayer.mode; the normal mode is a player's, no referee.
+/// Judge modes compared with JudgePlayer.mode; the normal mode is an ordinary player's, no judge.
 /// </summary>
 public class JudgeMode
 {

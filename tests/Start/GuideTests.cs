@@ -1,13 +1,16 @@
-// The forced first-time tutorial, from starts of their own: a new account (the game server's guide step 0) is led by the
-// guide into the guide scene, whose fight HUD the guide hides; its talk is tapped through, the scene's steps run and the
-// guide ends back in the main menu, its end kept by the server. The step reached is kept by the server, so a start after
+// The forced first-time tutorial, from starts of their own: a new account (the game server's guide step 0) is shown the
+// lobby's hints, then led by the guide into the guide scene, whose fight HUD the guide hides; its talks are tapped through, the scene's steps make the
+// player's fighter with the guide's rifle, held still until the fire step frees it, and the guide ends back in the main
+// menu, its end kept by the server. The step reached is kept by the server, so a start after
 // the talk goes on from there in the lobby, where only the guide's talk takes taps; the talk's skip ends it too. Then the
-// feature guides of the settings and the warehouse, each shown when its window first opens.
+// feature guides of the settings, the warehouse, the drones and the co-op raids, each shown when its window first opens.
 using System;
 using System.Collections.Concurrent;
 using System.IO;
 using System.Threading;
 using Broadcast;
+using Combat;
+using Combat.Controller;
 using CSUI.Core;
 using Start;
 using UnityEngine;
@@ -60,10 +63,10 @@ namespace Tests.Start
 
 		// Taps the guide's talk until it closes (a tap ends the typing, the next one turns the page), as the player does
 		// at a player's pace; the text of each page is kept.
-		static string TalkThrough()
+		static string TalkThrough(Func<bool> until = null)
 		{
 			string said = "";
-			for (int taps = 0; taps < 8 && GameStart.Shown(HudType.winGuideTalk) != null; taps++)
+			for (int taps = 0; taps < 8 && GameStart.Shown(HudType.winGuideTalk) != null && (until == null || !until()); taps++)
 			{
 				UIBaseWindow talk = GameStart.Shown(HudType.winGuideTalk);
 				EngineHost.RunFrames(20);
@@ -76,6 +79,13 @@ namespace Tests.Start
 			return said;
 		}
 
+		// The guide's mark (GuideClientManager's icon) shown on the button.
+		static bool Marked(Transform button)
+		{
+			Transform mark = button.Find("HorizontalTopGuideInfo");
+			return mark != null && mark.gameObject.activeInHierarchy;
+		}
+
 		[Fact]
 		public void ANewAccountIsLedThroughTheGuideSceneToTheMainMenuAndARestartGoesOnFromTheStepReached()
 		{
@@ -84,6 +94,19 @@ namespace Tests.Start
 				Open(0);
 				ConcurrentQueue<string> saved = new ConcurrentQueue<string>();
 				GameStart.Game.Log = saved.Enqueue;
+				// First the lobby's hints: the plot talk marks the top bar's mail, then its friends, as the player taps on.
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalkByPlot) != null), "no lobby hints, " + GameStart.State + " in " + Application.loadedLevelName);
+				UIBaseWindow plot = GameStart.Shown(HudType.winGuideTalkByPlot);
+				Func<string, Transform> button = name => GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/" + name);
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.Hud_TopBar) != null && Marked(button("MailButton"))), "the mail is not marked");
+				Assert.Contains("mail", plot.transform.Find("Des").GetComponent<UILabel>().text);
+				EngineHost.RunFrames(35);
+				GameStart.Press(plot.gameObject);
+				Assert.True(Marked(button("FriendButton")));
+				Assert.Contains("friends", plot.transform.Find("Des").GetComponent<UILabel>().text);
+				EngineHost.RunFrames(35);
+				GameStart.Press(plot.gameObject);
+				Assert.Null(GameStart.Shown(HudType.winGuideTalkByPlot));
 				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null), "no guide talk, " + GameStart.State + " in " + Application.loadedLevelName);
 				Assert.Equal("GuideScene", Application.loadedLevelName);
 				Assert.NotNull(GuideManager.Inst.GuideScenceManager);
@@ -91,8 +114,17 @@ namespace Tests.Start
 				UIBaseWindow fight = UIManager.GetInstance().GetGameWindow(HudType.winFightUIManage);
 				Assert.NotNull(fight);
 				Assert.False(PhotonTool.pvp.uibase.btnSetting.activeSelf);
-				Assert.Contains("This is your first day.", TalkThrough());
+				// The guide's steps give the player the guide's rifle and make its fighter, held still until the fire step.
+				string said = TalkThrough(() => CombatTool.first != null);
+				FightController player = (FightController)CombatTool.first;
+				Assert.NotNull(player);
+				Assert.Equal(1010101, CombatTool.firstCache.curWponSID);
+				Assert.True(player.logicMgr.pause && player.moveMgr.pause);
+				said += TalkThrough();
+				Assert.Contains("Welcome, recruit.", said);
+				Assert.Contains("This is your first day.", said);
 				Assert.True(RunUntil(GameStart.InMainMenu), "no main menu: " + GameStart.State + " in " + Application.loadedLevelName);
+				Assert.False(player.logicMgr.pause);
 				Assert.True(RunUntil(() => GameStart.Game.Account.ServerValues[GuideStep] >= 1000), "guide not ended: step " + GameStart.Game.Account.ServerValues[GuideStep]);
 				Assert.False(GuideManager.Inst.IsGuideRuning());
 				Assert.Contains("[GameServer] 7641 server value 7 = 7", saved);
@@ -105,7 +137,7 @@ namespace Tests.Start
 				Transform setting = GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/SettingBtn");
 				GameStart.Press(setting.gameObject);
 				Assert.Null(GameStart.Shown(HudType.WinSetting));
-				Assert.Contains("Welcome back", TalkThrough());
+				Assert.Contains("Welcome, recruit.", TalkThrough());
 				Assert.True(RunUntil(() => GameStart.Game.Account.ServerValues[GuideStep] >= 1000), "guide not ended: step " + GameStart.Game.Account.ServerValues[GuideStep]);
 				Assert.False(GuideManager.Inst.IsGuideRuning());
 				Assert.True(GameStart.InMainMenu());
@@ -201,11 +233,103 @@ namespace Tests.Start
 				Close();
 			}
 		}
+		// The drone guide, for an account that has not seen it (the server's value 9 below 2): when the drone window first
+		// opens, talks the player taps through and a mask that makes the first drone glow, its end kept by the server.
+		[Fact]
+		public void TheDroneGuideIsShownWhenTheDroneWindowFirstOpensAndItsEndKeptByTheServer()
+		{
+			try
+			{
+				Open(1000, 12);
+				GameStart.Game.Account.ServerValues[9] = 0;
+				Assert.True(RunUntil(GameStart.InMainMenu), "no main menu: " + GameStart.State + " in " + Application.loadedLevelName);
+				GameStart.Press(GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/Grid/UAVButton").gameObject);
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null), "no drone guide");
+				Assert.NotNull(GameStart.Shown(HudType.WinUAV));
+				string said = TalkThrough();
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.WinGuideUAVMask) != null), "no drone mask");
+				Assert.True(RunUntil(() => WinUAV.Inst.effectFrameList[0].activeInHierarchy), "the first drone does not glow");
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null), "the drone guide stops after: " + said);
+				said += TalkThrough();
+				Assert.Contains("drone bay", said);
+				Assert.Contains("ready for battle", said);
+				Assert.True(RunUntil(() => GameStart.Game.Account.ServerValues[9] == 2), "the drone guide's end is not kept");
+				Assert.False(WinUAV.Inst.effectFrameList[0].activeInHierarchy);
+			}
+			finally
+			{
+				Close();
+			}
+		}
+		// The co-op raid guide: when the raids' window first shows a level, a talk and then a mask whose marks the player
+		// taps ahead; once passed, it is kept passed on this device.
+		[Fact]
+		public void TheRaidGuideIsShownWhenTheCoOpWindowFirstOpensAndPassedByTaps()
+		{
+			try
+			{
+				Open(1000);
+				// The co-op entry opens once the mode panel has started and the role's weapons have come.
+				Assert.True(RunUntil(() => GameStart.InMainMenu() && GameProData.Inst().equipList.CheckCondition(new int[1], false) != null), "no weapons in the main menu");
+				EngineHost.RunFrames(60);
+				GameStart.Press(GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj").gameObject);
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null), "no raid guide");
+				Assert.NotNull(GameStart.Shown(HudType.winCreateRoomRaid));
+				// The guide starts again as each level's details come (the window asks for them more than once).
+				string said = "";
+				for (int talks = 0; talks < 4 && GameStart.Shown(HudType.WinGuideRaidMask) == null; talks++)
+				{
+					said += TalkThrough();
+					RunUntil(() => GameStart.Shown(HudType.WinGuideRaidMask) != null || GameStart.Shown(HudType.winGuideTalk) != null);
+				}
+				Assert.Contains("co-op raid", said);
+				Assert.NotNull(GameStart.Shown(HudType.WinGuideRaidMask));
+				UIBaseWindow mask = GameStart.Shown(HudType.WinGuideRaidMask);
+				for (int taps = 0; taps < 2; taps++)
+				{
+					EngineHost.RunFrames(20);
+					GameStart.Press(mask.gameObject);
+				}
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.WinGuideRaidMask) == null), "the raid mask stays");
+				Assert.Equal(1, PlayerPrefs.GetInt("GuideRaid"));
+			}
+			finally
+			{
+				Close();
+			}
+		}
+		// The advanced guide, offered by the mode and map window: its offline room loads the advanced guide's level, whose
+		// combat runs the guide mode with its fight HUD, and its talk shows; the player leaves back to the main menu.
+		[Fact]
+		public void TheAdvancedGuideEntersItsSceneFromTheModeWindow()
+		{
+			try
+			{
+				Open(1000);
+				Assert.True(RunUntil(() => GameStart.InMainMenu() && GameProData.Inst().equipList.CheckCondition(new int[1], false) != null), "no weapons in the main menu");
+				EngineHost.RunFrames(60);
+				GameStart.Press(GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pve/PveGobj").gameObject);
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.winCreateRoom_v1) != null), "no mode and map window");
+				GameStart.Press(GameStart.Shown(HudType.winCreateRoom_v1).transform.Find("Buttons/btnAdvancedGuide").gameObject);
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null), "no advanced guide talk in " + Application.loadedLevelName);
+				Assert.Equal("AdvancedGuideScene", Application.loadedLevelName);
+				Assert.IsType<Combat.Game.CombatModeGuide>(GuideCombatManager.Inst.mode);
+				Assert.NotNull(GameStart.Shown(HudType.winFightUIManage));
+				Assert.Contains("advanced training", TalkThrough());
+				GuideCombatManager.LeftRoom();
+				Assert.True(RunUntil(GameStart.InMainMenu), "not back in the main menu: " + Application.loadedLevelName);
+			}
+			finally
+			{
+				Close();
+			}
+		}
 	}
 
 	// VR play in the main menu: a Bluetooth gamepad linked (the native side's message) switches to Cardboard VR; the
 	// settings button then opens the VR settings, where the gamepad's sticks pick the field of view and raise it, the
-	// headset camera follows and the window opened again shows the value kept; the headset's back button ends VR.
+	// headset camera follows, the gamepad's A closes them keeping the values, and the window opened again shows the value
+	// kept; the headset's back button ends VR. A bot map started in VR.
 	[Collection("MainMenu")]
 	public class VRTests
 	{
@@ -223,6 +347,44 @@ namespace Tests.Start
 			EngineHost.RunFrames(2);
 			Input.SetAxis(axis, 0);
 			EngineHost.RunFrames(8);
+		}
+
+		// A bot map started in Cardboard VR, as the battle starts one: the player's fighter is the Cardboard one, aiming by
+		// the headset's reticle, its camera at the headset's field of view, the fight HUD drawn for the headset; back in the
+		// main menu the lobby is in VR again until the headset's back button ends it.
+		[Fact]
+		public void ABotMapStartedInVRIsPlayedThroughTheHeadset()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			GameObject.Find("PhonePlatform").SendMessage("IsLinkBluetoothHand", "1");
+			EngineHost.RunFrames(2);
+			try
+			{
+				Aimap map = XmlsManager.Inst.aimap.getDataById(2001);
+				GameProData.Inst().equipList.BattleSelectWeaponByMode(XmlsManager.Inst.modes.getDataById(map.modes.ToString()).weapons);
+				GameObject.Find("__Lobby").GetComponent<ConnectMenu>().Invoke_StarAIMap(map);
+				Assert.True(MainMenuFixture.Until(() => Application.loadedLevelName == "CombatScene" && GameStart.Shown(HudType.winFightUIManage) != null, 8000), "the fight HUD is not shown: " + Application.loadedLevelName);
+				Assert.Equal(EVRMode.VRCardboard, VRManager._Mode);
+				FightController player = (FightController)CombatTool.first;
+				Assert.NotNull(player.GetComponentInChildren<CardboardHead>());
+				Assert.NotNull(player.vrAutoAim);
+				Assert.Equal(VRManager._FOV, player.look.scenecamera.fieldOfView);
+				Assert.NotNull(GameObject.Find("_VRUICardboard"));
+				Assert.True(Cardboard.SDK.VRModeEnabled);
+
+				CombatManager.LeftRoom();
+				Assert.True(MainMenuFixture.Until(GameStart.InMainMenu, 8000), "not back in the menu: " + Application.loadedLevelName);
+				EngineHost.RunFrames(2);
+				Assert.NotNull(GameObject.Find("_CardboardUI"));
+			}
+			finally
+			{
+				Input.SetKey(KeyCode.Escape, true);
+				EngineHost.RunFrames(1);
+				Input.SetKey(KeyCode.Escape, false);
+				EngineHost.RunFrames(1);
+			}
+			Assert.Equal(EVRMode.Normal, VRManager._Mode);
 		}
 
 		[Fact]
@@ -249,7 +411,14 @@ namespace Tests.Start
 				Assert.InRange(VRManager._FOV, fov + 1, fov + 2);
 				Assert.Equal(VRManager._FOV, headset.fieldOfView);
 
-				UIManager.GetInstance().HideWindow(HudType.WinSettingVR);
+				// The gamepad's A closes the settings and keeps them: what a restart reads back.
+				Input.SetButton("BtnA", true);
+				EngineHost.RunFrames(1);
+				Input.SetButton("BtnA", false);
+				EngineHost.RunFrames(1);
+				Assert.Null(GameStart.Shown(HudType.WinSettingVR));
+				string prefs = File.ReadAllText(Path.Combine(EngineHost.DataPath, "PlayerPrefs.txt"));
+				Assert.Contains("i\tfov\t" + VRManager._FOV + "\n", prefs);
 				GameStart.Press(settingButton);
 				UIBaseWindow settings = GameStart.Shown(HudType.WinSettingVR);
 				Assert.Equal((VRManager._FOV - 80) / 30f, settings.transform.Find("Items/FOV/pro").GetComponent<UISlider>().value, 3);

@@ -4,8 +4,10 @@
 // the start of the fight joins the room server's room and loads the map level; a quick match does so with the side
 // matched; a room searched by number that is full, or by no number, is not joined, and one that waits is, its host
 // starting the fight when the player is ready; the top bar's return leaves a wait room; a friend's invitation
-// accepted joins its room; the co-op entry lists the raids the server holds; the referee, from the main menu's referee
-// button, finds nobody by a number no one has, and watches the fight of a player found.
+// accepted joins its room; the co-op entry lists the raids the server holds, a raid team made there starts once the
+// member not ready is kicked, loading the raid's map, as a raid alone does, a friend's raid team is joined from its
+// invitation until the leader kicks, and the loadout before a raid equips a weapon; the referee, from the main menu's
+// referee button, finds nobody by a number no one has, and watches the fight of a player found.
 using System;
 using System.Threading;
 using CSUI.Core;
@@ -41,10 +43,13 @@ namespace Tests.Start
 			Until(() => false, 100);
 		}
 
-		static void OpenCreateRoom()
+		// The mode and map window with the team battle picked (the window keeps the mode picked last).
+		internal static void OpenCreateRoom()
 		{
 			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pve/PveGobj");
 			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoom_v1) != null), "the mode and map window is not shown");
+			GameStart.Press(Array.Find(At(CreateRoom + "ModeList").GetComponentsInChildren<WinRoomCell>(), c => c.Mode != null && c.Mode.id == 4001).gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoom_v1).transform.Find("Maps/Grid/1") != null && GameStart.Shown(HudType.winCreateRoom_v1).transform.Find("Maps/Grid/1").gameObject.activeInHierarchy), "the team battle's maps are not offered");
 		}
 
 		// The top bar's return button until the main menu is the window shown.
@@ -192,6 +197,181 @@ namespace Tests.Start
 			Assert.Equal(new[] { "Harbour", "Depot" }, Array.ConvertAll(chapter.Find("AniRoot").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text));
 			Assert.Contains("3/3", At(Raid + "Challenge/Times").GetComponent<UILabel>().text);
 			BackToMenu();
+		}
+
+		const string RaidTeam = "UIRoot/UINormalWindowRoot/WinRaidTeam/";
+
+		// The co-op window with the team chapter chosen (its header's cell), and a team created for its level.
+		static void CreateRaidTeam()
+		{
+			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj");
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
+			const string Raid = "UIRoot/UINormalWindowRoot/winCreateRoomRaid/";
+			Assert.True(Until(() => Array.Exists(At(Raid + "RaidList").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text == "Team")), "no team chapter");
+			GameStart.Press(Array.Find(At(Raid + "RaidList").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text == "Team").gameObject);
+			Assert.True(Until(() => At(Raid + "windowOther/topRightTitle/Title").GetComponent<UILabel>().text == "Team-Bridge"
+				&& GameStart.Shown(HudType.winCreateRoomRaid).transform.Find("Buttons/BtnTeamJoin").gameObject.activeInHierarchy), "the team level is not shown");
+			Tap(Raid + "Buttons/BtnTeamJoin");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinRaidTeam) != null), "the raid team is not shown");
+		}
+
+		static string RaidMembers()
+		{
+			string names = "";
+			foreach (RaidInviteFriendItem item in At(RaidTeam + "Team/ScrollView/Grid").GetComponentsInChildren<RaidInviteFriendItem>())
+			{
+				if (item.mPlayerId != 0)
+					names += item.PlayerName.text.TrimEnd('\0') + (item.HasReadyFlag.gameObject.activeSelf ? "(ready) " : " ");
+			}
+			return names.Trim();
+		}
+
+		// A raid team: the account looking for a team joins it, not ready, so the start is refused; a call for team-mates
+		// goes to the world chat, once; the one not ready kicked, and a friend invited, the team starts: matched
+		// (WinMatchPve), it joins the room server's room and loads the raid's map. Back from the fight the team is shown
+		// again, and the top bar's return leaves it.
+		[Fact]
+		public void ARaidTeamKicksTheMemberNotReadyAndItsStartLoadsTheMap()
+		{
+			CreateRaidTeam();
+			Assert.True(Until(() => RaidMembers() == "Tester(ready) Ann"), "the team: " + RaidMembers());
+			Assert.Equal(GameStart.Game.Account.UserId.ToString(), At(RaidTeam + "Team/TeamId").GetComponent<UILabel>().text);
+			Tap(RaidTeam + "Buttons/BtnStart");
+			Assert.Contains("Not every member is ready", InfoQueue.I.infos);
+
+			// A call for a tank goes to the world chat; a second one so soon is refused.
+			Tap(RaidTeam + "Buttons/BtnRecruit");
+			Tap(RaidTeam + "Recruit/MT");
+			Tap(RaidTeam + "Recruit/BtnOK");
+			Assert.True(Until(() => GameProData.Inst().chatManager.ChatList[NewChat.part.ChatType.Chat_ALL].Exists(c => c.message == "Team up for Bridge (Normal): Tank wanted")), "no call in the world chat");
+			Tap(RaidTeam + "Buttons/BtnRecruit");
+			Tap(RaidTeam + "Recruit/BtnOK");
+			Assert.True(Until(() => Array.Exists(InfoQueue.I.infos.ToArray(), i => i.StartsWith("Wait "))), "a second call is not refused");
+
+			// Ann's place pressed, the kick button shows where the finger lifts.
+			RaidInviteFriendItem ann = Array.Find(At(RaidTeam + "Team/ScrollView/Grid").GetComponentsInChildren<RaidInviteFriendItem>(), i => i.PlayerName.text.TrimEnd('\0') == "Ann");
+			GameStart.Press(ann.gameObject);
+			Input.SetMouseButton(0, true);
+			Input.SetMouseButton(0, false);
+			Assert.True(Until(() => GameStart.Shown(HudType.WinRaidTeam).transform.Find("Team/BtnKick").gameObject.activeSelf, 5), "no kick button");
+			Tap(RaidTeam + "Team/BtnKick");
+			Assert.True(Until(() => RaidMembers() == "Tester(ready)"), "the team: " + RaidMembers());
+
+			// The online friend invited from the invite window joins.
+			Tap(RaidTeam + "Buttons/BtnInvite");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinInviteFriend) != null), "the invite window is not shown");
+			InviteFriendBattleItem friend = Array.Find(GameStart.Shown(HudType.WinInviteFriend).GetComponentsInChildren<InviteFriendBattleItem>(), i => i.PlayerNameLbl.text == "Customer Service");
+			GameStart.Press(friend.transform.Find("BtnInvite").gameObject);
+			Assert.True(Until(() => RaidMembers() == "Tester(ready) Customer Service(ready)"), "the team: " + RaidMembers());
+			Tap("UIRoot/UIPopUpWindowRoot/WinInviteFriend/BtnClose");
+
+			int fights = GameStart.Game.Account.RaidFightsLeft[4003];
+			Tap(RaidTeam + "Buttons/BtnStart");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinMatchPve) != null), "the match is not shown");
+			Assert.True(Until(() => Array.Exists(GameStart.Shown(HudType.WinMatchPve).GetComponentsInChildren<MatchPvePlayerItem>(), p => p.PlayerNameLbl.text.TrimEnd('\0') == "Customer Service")), "the team matched is not shown");
+			Assert.True(Until(() => Application.loadedLevelName == MapOf(GameProData.Inst().enterFifhtByRoomData), 8000), "the map level is not loaded: " + Application.loadedLevelName);
+			Assert.Equal(GameProData.Inst().enterFifhtByRoomData.id.ToString(), PhotonNetwork.room.name);
+			Assert.Equal(fights - 1, GameStart.Game.Account.RaidFightsLeft[4003]);
+
+			PhotonNetwork.LeaveRoom();
+			Combat.CombatManager.LeftRoom();
+			Assert.True(Until(() => Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.WinRaidTeam) != null, 8000), "the team is not shown again");
+			Tap("UIRoot/UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn");
+			Assert.True(Until(() => GameStart.Game.Account.RaidTeam.Count == 0), "still in the team");
+			BackToMenu();
+		}
+
+		// The co-op window's loadout before the fight (FightBefore, with the warehouse's weapons panel in its view): the
+		// bag's weapons listed, one equipped into the loadout as the server answers, once more refused; saving goes back
+		// to the raids.
+		[Fact]
+		public void TheLoadoutBeforeARaidEquipsAWeapon()
+		{
+			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj");
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
+			const string Raid = "UIRoot/UINormalWindowRoot/winCreateRoomRaid/";
+			Assert.True(Until(() => At(Raid + "windowOther/topRightTitle/Title").GetComponent<UILabel>().text == "Outpost-Harbour"), "no level shown");
+			Tap(Raid + "Buttons/BtnFightBefore");
+			Assert.True(Until(() => GameStart.Shown(HudType.FightBefore) != null), "the loadout is not shown");
+			const string Before = "UIRoot/UINormalWindowRoot/fightBefore/";
+			Assert.NotNull(At(Before + "WeaponsPanel").GetComponent<WeaponsPanel>());
+			Func<string, ContrastItem> item = id => At(Before + "Container/Equips/Grid/" + id).GetComponent<ContrastItem>();
+			// A rifle not in the loadout (the other tests may have equipped some), into the slot the panel picks.
+			string rifle = Array.Find(new[] { "9001", "9002", "9003" }, id => !item(id).ReadyEquip.gameObject.activeSelf);
+			int[][] before = Array.ConvertAll(GameStart.Game.Account.Loadouts, g => (int[])g.Clone());
+			Tap(Before + "Container/Equips/Grid/" + rifle + "/BtnEquip");
+			Assert.True(Until(() => item(rifle).ReadyEquip.gameObject.activeSelf), "the rifle is not equipped");
+			int group = 0;
+			while (Array.IndexOf(GameStart.Game.Account.Loadouts[group], int.Parse(rifle)) < 0 || Array.IndexOf(before[group], int.Parse(rifle)) >= 0)
+				group++;
+			int slot = Array.IndexOf(GameStart.Game.Account.Loadouts[group], int.Parse(rifle));
+			int replaced = before[group][slot];
+			// Once more into the slot it holds: refused.
+			InfoQueue.I.infos.Clear();
+			Tap(Before + "Container/Equips/Grid/" + rifle + "/BtnEquip");
+			Assert.True(Until(() => InfoQueue.I.infos.Contains("That is in this slot already")), "not refused");
+
+			// The weapon it replaced back in its place, as the other tests have it; saving returns to the raids.
+			if (replaced != 0)
+			{
+				Tap(Before + "Container/Equips/Grid/" + replaced + "/BtnEquip");
+				Assert.True(Until(() => GameStart.Game.Account.Loadouts[group][slot] == replaced), "the weapon replaced is not back");
+			}
+			Tap(Before + "Container/BtnSave");
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "not back at the raids");
+			BackToMenu();
+		}
+
+		// A friend's invitation to its raid team, from the top bar's invite button, joins it: the team shows its level and
+		// both; the start is the leader's only. Kicked by the leader, the player is told and the team window closes.
+		[Fact]
+		public void AFriendsRaidTeamIsJoinedFromItsInvitationUntilTheLeaderKicks()
+		{
+			GameStart.Game.InviteToRaidTeam();
+			const string Button = "UIRoot/UIFixedWindowRoot/UITopBar/RightTop/InviteFriendBtn";
+			Assert.True(Until(() => GameObject.Find("/UIRoot").transform.Find(Button.Substring(7)).gameObject.activeInHierarchy), "no invitation shown");
+			Tap(Button);
+			Assert.True(Until(() => GameStart.Shown(HudType.WinFriendInviteBattle) != null), "the invitations are not shown");
+			const string Item = "UIRoot/UIPopUpWindowRoot/WinFriendInviteBattle/ScrollView/Grid/Item(Clone)/";
+			Assert.Equal("Customer Service", At(Item + "Name").GetComponent<UILabel>().text.TrimEnd('\0'));
+			Tap(Item + "BtnAccept");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinRaidTeam) != null), "the raid team is not shown");
+			Assert.True(Until(() => RaidMembers() == "Customer Service(ready) Tester(ready)"), "the team: " + RaidMembers());
+			Assert.True(Until(() => At(RaidTeam + "Title/Level").GetComponent<UILabel>().text == "Bridge"), "the team's level is not shown");
+			InfoQueue.I.infos.Clear();
+			Tap(RaidTeam + "Buttons/BtnStart");
+			Assert.Contains("Only the leader can do that", InfoQueue.I.infos);
+
+			GameStart.Game.KickFromRaidTeam();
+			Assert.True(Until(() => GameStart.Shown(HudType.WinRaidTeam) == null), "still in the team window");
+			Assert.Contains("You were removed from the team", InfoQueue.I.infos);
+			BackToMenu();
+		}
+
+		// A raid alone, from the co-op window's start: matched (WinMatchPve), it loads the raid's map; back from the fight,
+		// the raids are shown again.
+		[Fact]
+		public void ARaidAloneStartsAndLoadsTheMap()
+		{
+			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj");
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
+			const string Raid = "UIRoot/UINormalWindowRoot/winCreateRoomRaid/";
+			Assert.True(Until(() => At(Raid + "windowOther/topRightTitle/Title").GetComponent<UILabel>().text == "Outpost-Harbour"), "no level shown");
+			int fights = GameStart.Game.Account.RaidFightsLeft[4001];
+			Tap(Raid + "Buttons/BtnFastJoin");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinMatchPve) != null), "the match is not shown");
+			Assert.True(Until(() => Application.loadedLevelName == MapOf(GameProData.Inst().enterFifhtByRoomData), 8000), "the map level is not loaded: " + Application.loadedLevelName);
+			Assert.Equal(GameProData.Inst().enterFifhtByRoomData.id.ToString(), PhotonNetwork.room.name);
+			Assert.Equal(fights - 1, GameStart.Game.Account.RaidFightsLeft[4001]);
+			PhotonNetwork.LeaveRoom();
+			Combat.CombatManager.LeftRoom();
+			Assert.True(Until(() => Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.winCreateRoomRaid) != null, 8000), "the raids are not shown again");
+			BackToMenu();
+		}
+
+		static string MapOf(RoomData room)
+		{
+			return room == null ? null : XmlsManager.Inst.xmlMap.getDataById(room.mapId.ToString()).ScenceName;
 		}
 
 		[Fact]

@@ -1,0 +1,143 @@
+// The fight HUD (winFightUIManage) in the bot map, started once for the class as BattleTests starts it: the HUD's
+// buttons act on the local player (crouch, jump, the next weapon).
+using System;
+using Combat;
+using Combat.Controller;
+using Combat.Data;
+using Combat.Enum;
+using CSUI.Core;
+using Start;
+using UnityEngine;
+using Xunit;
+using static Tests.Start.MainMenuFixture;
+
+namespace Tests.Start
+{
+	public sealed class BotMapFixture : IDisposable
+	{
+		// The bot map with the fight HUD, its round playing; loaded again where a test has left it.
+		public Transform Hud()
+		{
+			if (Application.loadedLevelName != "CombatScene")
+			{
+				Aimap map = XmlsManager.Inst.aimap.getDataById(2001);
+				GameProData.Inst().equipList.BattleSelectWeaponByMode(XmlsManager.Inst.modes.getDataById(map.modes.ToString()).weapons);
+				GameObject.Find("__Lobby").GetComponent<ConnectMenu>().Invoke_StarAIMap(map);
+				Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && GameStart.Shown(HudType.winFightUIManage) != null, 8000), "the map is not loaded: " + Application.loadedLevelName);
+			}
+			Assert.True(Until(() => PhotonTool.roundState == RoundState.Playing, 5000), "the round does not start");
+			return GameStart.Shown(HudType.winFightUIManage).transform;
+		}
+
+		public void Dispose()
+		{
+			if (Application.loadedLevelName == "CombatScene")
+			{
+				CombatManager.LeftRoom();
+				Until(() => GameStart.InMainMenu(), 8000);
+			}
+		}
+	}
+
+	[Collection("MainMenu")]
+	public class FightHudTests : IClassFixture<BotMapFixture>
+	{
+		readonly BotMapFixture m_Map;
+
+		public FightHudTests(MainMenuFixture game, BotMapFixture map)
+		{
+			Assert.True(game.Reached, "the start stopped at " + game.StoppedAt);
+			m_Map = map;
+		}
+
+		[Fact]
+		public void TheHudsButtonsCrouchJumpAndSwitchTheLocalPlayersWeapon()
+		{
+			Transform hud = m_Map.Hud();
+			Transform controls = hud.Find("CtrlRoot/UIFightController(Clone)");
+			Assert.True(controls.gameObject.activeInHierarchy, "the controls are not shown at the spawn");
+			FightController player = (FightController)CombatTool.first;
+			Assert.True(Until(() => player.motor.grounded, 1000), "the player is not on the ground");
+
+			GameStart.Press(controls.Find("Part-Controller/BtnDun").gameObject);
+			Assert.True(player.motor.inputCrouch, "the crouch button does not crouch");
+			Assert.Equal("batt_6_icon_man_stand", controls.Find("Part-Controller/BtnDun/Sprite").GetComponent<UISprite>().spriteName);
+			Until(() => false, 20);
+			GameStart.Press(controls.Find("Part-Controller/BtnJump").gameObject);
+			Assert.False(player.motor.inputCrouch, "the jump does not stand the player up");
+			float ground = player.transform.position.y, top = ground;
+			Until(() => { top = Math.Max(top, player.transform.position.y); return false; }, 30);
+			Assert.True(top > ground + 0.05f, "the jump does not lift the player: " + top);
+
+			// A bot match offers no tactics and no chat bar.
+			Assert.False(hud.Find("UIFightBase(Clone)/Part-Tactic/BtnTacticOpen").gameObject.activeSelf);
+			Assert.False(hud.Find("UIFightBase(Clone)/Part-Chat").gameObject.activeSelf);
+
+			PlayerWponCache weapons = CombatTool.firstCache;
+			int held = weapons.curWponSID;
+			GameStart.Press(controls.Find("ChangeGun/BtnGunRight").gameObject);
+			Assert.True(Until(() => weapons.curWponSID != held, 200), "the next-weapon button does not switch the weapon");
+		}
+
+		// The player's drag of a control: one finger down on it, moved by delta.
+		static void Drag(GameObject go, Vector2 delta)
+		{
+			UICamera.MouseOrTouch touch = UICamera.GetTouch(-1);
+			touch.pressed = go;
+			UICamera.currentTouch = touch;
+			UIEventListener.Get(go).onDrag(go, delta);
+			touch.pressed = null;
+			UICamera.currentTouch = null;
+		}
+
+		// The HUD's settings button, as the player taps it: the settings window over the fight.
+		static UIBaseWindow OpenSettings(Transform hud)
+		{
+			GameStart.Press(hud.Find("UIFightBase(Clone)/BtnSetting").gameObject);
+			UIBaseWindow setting = GameStart.Shown(HudType.WinSetting);
+			Assert.NotNull(setting);
+			Until(() => false, 2);
+			return setting;
+		}
+
+		[Fact]
+		public void TheHudLayoutEditedFromTheFightSettingsIsKept()
+		{
+			Transform hud = m_Map.Hud();
+			UIBaseWindow setting = OpenSettings(hud);
+			GameStart.Press(setting.transform.Find("Operation/CustomBtn").gameObject);
+			Assert.Null(GameStart.Shown(HudType.WinSetting));
+			Transform editor = GameObject.Find("winCustomUI").transform.Find("Root/winCustomUI/CustomPVPRoot");
+			GameObject shoot = editor.Find("BtnShoot").gameObject;
+			Vector3 from = shoot.transform.localPosition;
+			Drag(shoot, new Vector2(-60, 40));
+			Vector3 moved = shoot.transform.localPosition;
+			Assert.NotEqual(from, moved);
+			GameStart.Press(editor.Find("Btns").GetChild(0).gameObject);
+			Assert.True(Until(() => GameObject.Find("winCustomUI") == null, 10), "the editor stays open after the save");
+			Transform button = hud.Find("CtrlRoot/UIFightController(Clone)/Part-Controller/BtnShoot");
+			Assert.True(Vector3.Distance(moved, button.localPosition) < 1f, "the HUD's fire button is at " + button.localPosition + ", not " + moved);
+
+			setting = GameStart.Shown(HudType.WinSetting);
+			Assert.NotNull(setting);
+			Until(() => false, 2);
+			GameStart.Press(setting.transform.Find("CloseBtn").gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.WinSetting) == null, 10), "the settings do not close");
+			Assert.Equal(0f, hud.Find("CtrlRoot").localPosition.x);
+			UIFight.UIDefault.ResetLoad(GameProData.Inst().player.me.playerID.ToString());
+			Vector3 kept = UIFight.UIDefault.GetLocalPosition("BtnShoot", Vector3.zero);
+			Assert.True(Vector3.Distance(moved, kept) < 1f, "the layout file keeps " + kept + ", not " + moved);
+		}
+
+		[Fact]
+		public void TheHudsSettingsLeaveTheMatchEarlyForTheMainMenu()
+		{
+			Transform hud = m_Map.Hud();
+			UIBaseWindow setting = OpenSettings(hud);
+			GameStart.Press(setting.transform.Find("Operation/ExitGameBtn").gameObject);
+			Assert.Equal(RoundState.Logout, PhotonTool.roundState);
+			Assert.True(Until(() => GameStart.InMainMenu(), 8000), "not back in the menu: " + Application.loadedLevelName);
+			Assert.Null(GameStart.Shown(HudType.WinSetting));
+		}
+	}
+}
