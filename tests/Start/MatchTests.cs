@@ -3,8 +3,8 @@
 // account (Cid, the other side) joins the room server's room as a client does: it enters the fight, gets ready, and its
 // player is made here from its instantiation and reborn RPC, the room server starting the round. Its hit lowers the
 // player's hp, its second hit kills, which counts for its side by the mode's rules; its kill report ends the fight (the
-// mode's kills reached): the player has lost, the fight's gold is paid; the result's leave goes back through
-// BattleToMainMenu to the main menu.
+// mode's kills reached): the player has lost, the fight's gold is paid, the result lists both sides; its return button
+// goes back through BattleToMainMenu to the main menu.
 using System;
 using Combat;
 using Combat.Controller;
@@ -81,8 +81,14 @@ namespace Tests.Start
 			Assert.Equal(RoundState.TotalEnded, PhotonTool.roundState);
 			Assert.Equal(FightTeam.TeamB, PhotonTool.round.winTeam);
 			Assert.False(GameStaticData.PVPIsWin);
+			Assert.True(Until(() => UIFightBatlleReport.Inst != null && UIFightBatlleReport.Inst.gameObject.activeInHierarchy), "the fight's result is not shown");
+			Transform result = UIFightBatlleReport.Inst.transform;
+			Assert.Equal(new[] { "0", "1" }, new[] { result.Find("VS/ATeam").GetComponent<UILabel>().text, result.Find("VS/BTeam").GetComponent<UILabel>().text });
+			string rows = string.Join("|", Array.ConvertAll(result.Find("List/Grid").GetComponentsInChildren<UILabel>(), l => l.text));
+			Assert.Contains("[f7a0a0]Cid[-]", rows);
+			Assert.Contains("[f7a0a0]1/0[-]", rows);
 
-			GameRunningData.Instance.exitGame(true);
+			GameStart.Press(UIFightBatlleReport.Inst.transform.Find("ReturnGameButton").gameObject);
 			Assert.True(Until(() => GameStart.InMainMenu() && UIManager.GetInstance().curShownNormalWindow != null, 8000), "not back in the menu");
 			Assert.Equal(HudType.WinMainMenu, UIManager.GetInstance().curShownNormalWindow.GetID);
 			Assert.Equal(0, GameStart.Game.Account.RoomId);
