@@ -1,9 +1,11 @@
 // The forced first-time tutorial, from starts of their own: a new account (the game server's guide step 0) is shown the
-// lobby's hints, then led by the guide into the guide scene, whose fight HUD the guide hides; its talks are tapped through, the scene's steps make the
-// player's fighter with the guide's rifle, held still until the fire step frees it, and the guide ends back in the main
-// menu, its end kept by the server. The step reached is kept by the server, so a start after
-// the talk goes on from there in the lobby, where only the guide's talk takes taps; the talk's skip ends it too. Then the
-// feature guides of the settings, the warehouse, the drones and the co-op raids, each shown when its window first opens.
+// lobby's hints, then led by the guide into the guide scene, whose fight HUD the guide hides; its talks are tapped
+// through, the scene's steps make the player's fighter with the guide's rifle, held still until the shooting steps free
+// its fire, show the fire tip and wait for the player's tap on the fire button, and the guide ends back in the main
+// menu, its end kept by the server. The step reached is kept by the server, so a start after the talk goes on from
+// there in the lobby, where only the guide's talk takes taps; the talk's skip ends it too. Then the feature guides of
+// the settings, the warehouse, the drones, the co-op raids and the advanced guide, each shown when its window first
+// opens.
 using System;
 using System.Collections.Concurrent;
 using System.IO;
@@ -123,8 +125,15 @@ namespace Tests.Start
 				said += TalkThrough();
 				Assert.Contains("Welcome, recruit.", said);
 				Assert.Contains("This is your first day.", said);
-				Assert.True(RunUntil(GameStart.InMainMenu), "no main menu: " + GameStart.State + " in " + Application.loadedLevelName);
+				// Nothing aimed at, the crosshair check adds the shooting steps: the fire freed, the fire tip over the
+				// controls, and a step the player's tap on the fire button passes.
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideFire) != null), "no fire tip in " + Application.loadedLevelName);
 				Assert.False(player.logicMgr.pause);
+				GameObject fire = PhotonTool.pvp.uimode.uictrl.baseGroup.btnShoot;
+				Assert.True(fire.activeInHierarchy);
+				EngineHost.RunFrames(20);
+				GameStart.Press(fire);
+				Assert.True(RunUntil(GameStart.InMainMenu), "no main menu: " + GameStart.State + " in " + Application.loadedLevelName);
 				Assert.True(RunUntil(() => GameStart.Game.Account.ServerValues[GuideStep] >= 1000), "guide not ended: step " + GameStart.Game.Account.ServerValues[GuideStep]);
 				Assert.False(GuideManager.Inst.IsGuideRuning());
 				Assert.Contains("[GameServer] 7641 server value 7 = 7", saved);
