@@ -39,9 +39,8 @@ class MsgRaidOpenTC : MsgBase
         this.bs = bs;
         this.msgid = msgid;
 
-        // The result code is read and not kept; an int count follows, each entry being a reward id
-        // then its count.
-        int resultCode = bs.ReadInt();
+        // The result code, then an int count, each entry being a reward id then its count.
+        result = bs.ReadInt();
         int rewardCount = bs.ReadInt();
         // A count of zero gives an empty array; a negative count makes the array allocation throw.
         rewards = new ItemReward[rewardCount];

@@ -61,7 +61,7 @@ public class EventID
     public const int HomeCoreBlood = 35555;
     public const int AttackHomeCore = 35556;
     public const int UpdateBossStats = 35557;
-    public const int SeverReport = 35558;
+    public const int SeverReport = EventConst.WinEffPlayEnd;
     public const int RaidFailed = 35559;
     public const int EvQMechineInit = 35560;
     public const int CaveReive = 35561;

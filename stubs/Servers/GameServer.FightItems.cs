@@ -1,0 +1,69 @@
+// Stand-in for the game's TCP game server, the fight's items: the chests after a raid. The raid's fight reported ended
+// with its grade (the room server's report; at a test's call, as the room server stand-in ends no raid yet), the server
+// sends the chests' prices (16204: the grade, five prices in diamonds, the first chest free, and the VIP levels they
+// ask, none); a chest opened (16201, how many) takes the next chests' prices in diamonds (7108)
+// and gives a prize each, drawn with a random number from the chests' pool, into the bag (7222), and 16202 tells the
+// prizes (result 0), or 2 with none when the diamonds are short.
+using System;
+using System.Collections.Generic;
+using System.Net.Sockets;
+
+namespace Servers
+{
+	public sealed partial class Account
+	{
+		// The chests of the last raid's fight: their prices, and how many are opened.
+		public int[] RaidChestPrices = new int[0];
+		public int RaidChestsOpened;
+	}
+
+	public sealed partial class GameServer
+	{
+		static readonly int[] RaidChestPriceSteps = { 0, 10, 20, 40, 80 };
+		static readonly int[][] RaidChestPrizes = { new[] { 8000001, 1 }, new[] { 2201, 1 } };
+		readonly Random m_ChestDraw = new Random();
+
+		// The raid's fight reported ended with its grade (1 C to 5 SS): its chests, none opened, and their prices.
+		public void RaidFightReported(int grade)
+		{
+			Account.RaidChestPrices = (int[])RaidChestPriceSteps.Clone();
+			Account.RaidChestsOpened = 0;
+			FrameWriter prices = new FrameWriter(16204).Int(0).Int(grade);
+			foreach (int price in Account.RaidChestPrices)
+				prices.Int(price);
+			foreach (int price in Account.RaidChestPrices)
+				prices.Int(0);
+			Say("raid fight reported, grade " + grade + ": the chests' prices (16204)");
+			Push(prices);
+		}
+
+		[Answers(16201)]
+		void RaidChestsOpen(NetworkStream stream, FrameReader frame)
+		{
+			int userId = frame.Int();
+			int count = Math.Max(0, Math.Min(frame.Int(), Account.RaidChestPrices.Length - Account.RaidChestsOpened));
+			int cost = 0;
+			for (int i = 0; i < count; i++)
+				cost += Account.RaidChestPrices[Account.RaidChestsOpened + i];
+			FrameWriter answer = new FrameWriter(16202).Int(0);
+			if (count == 0 || cost > Account.Diamonds)
+			{
+				Say("16201 raid chests " + count + ": refused, cost " + cost);
+				Send(stream, answer.Int(count == 0 ? 1 : 2).Int(0));
+				return;
+			}
+			Account.Diamonds -= cost;
+			Account.RaidChestsOpened += count;
+			Send(stream, new FrameWriter(7108).Int(userId).Int(Account.Diamonds).Int(0));
+			answer.Int(0).Int(count);
+			for (int i = 0; i < count; i++)
+			{
+				int[] prize = RaidChestPrizes[m_ChestDraw.Next(RaidChestPrizes.Length)];
+				AddProp(stream, userId, prize[0], prize[1]);
+				answer.Int(prize[0]).Int(prize[1]);
+			}
+			Say("16201 raid chests " + count + " opened for " + cost + " diamonds");
+			Send(stream, answer);
+		}
+	}
+}

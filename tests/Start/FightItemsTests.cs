@@ -1,0 +1,79 @@
+// The fight's items, from the main menu the shared start reached: the chests after a raid. A raid alone started from
+// the co-op window (its second level, as RoomsTests starts the first) loads the raid's fight with the raid mode's HUD
+// (UIFightModeRaid); the fight reported ended to the game server (the room server's part, at the test's call: the room
+// server stand-in ends no raid yet) brings the chests' prices and grade (16204), and the end of the mode's win effect
+// (CombatModeRaid.OnWinEffEnd raises EventConst.WinEffPlayEnd, the HUD's EventID.SeverReport) opens the chests
+// (WinRaidTC); the free chest opened gives its prize into the bag, all the others at once are refused while the
+// diamonds are short; the exit closes the chests, and the player leaves for the menu.
+using System;
+using Combat;
+using CSUI.Core;
+using Start;
+using UnityEngine;
+using Xunit;
+using static Tests.Start.MainMenuFixture;
+
+namespace Tests.Start
+{
+	[Collection("MainMenu")]
+	public class FightItemsTests
+	{
+		public FightItemsTests(MainMenuFixture game)
+		{
+			Assert.True(game.Reached, "the start stopped at " + game.StoppedAt);
+		}
+
+		static int Held(int item)
+		{
+			CsItemData had = ServerItemData.Inst().GetPropItemData(item);
+			return had != null ? had.Num : 0;
+		}
+
+		[Fact]
+		public void TheChestsAfterARaidOpenTheFreeOneAndRefuseTheRestWithoutDiamonds()
+		{
+			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj").gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
+			Transform raid = GameStart.Shown(HudType.winCreateRoomRaid).transform;
+			Assert.True(Until(() => Array.Exists(raid.Find("RaidList").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text == "Depot")), "no second level");
+			GameStart.Press(Array.Find(raid.Find("RaidList").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text == "Depot").gameObject);
+			Assert.True(Until(() => raid.Find("windowOther/topRightTitle/Title").GetComponent<UILabel>().text == "Outpost-Depot"), "the second level is not shown");
+			GameStart.Press(raid.Find("Buttons/BtnFastJoin").gameObject);
+			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && UIFightModeRaid.Inst != null && GameStart.Shown(HudType.winFightUIManage) != null, 8000), "the raid's fight is not loaded: " + Application.loadedLevelName);
+
+			GameStart.Game.RaidFightReported((int)ERaidGrade.A);
+			Assert.True(Until(() => GameProData.Inst().raidDataManager.msgTCPrices != null, 500), "the chests' prices do not come");
+			EventNotify.Broadcastmsg(EventConst.WinEffPlayEnd);
+			UIBaseWindow chests = null;
+			Assert.True(Until(() => (chests = GameStart.Shown(HudType.WinRaidTC)) != null, 500), "the chests are not shown");
+			Assert.Equal(UITools.PVEGradeToSpriteName(ERaidGrade.A), chests.transform.Find("IconGrade").GetComponent<UISprite>().spriteName);
+			int exp = Held(8000001), badges = Held(2201);
+			GameStart.Press(chests.transform.Find("TCRoot/2/BtnOpen").gameObject);
+			Transform prize = chests.transform.Find("TCRoot/2/Reward");
+			Assert.True(Until(() => prize.gameObject.activeSelf, 1000), "the chest shows no prize");
+			Assert.Equal(exp + badges + 1, Held(8000001) + Held(2201));
+			Assert.Contains(prize.Find("Name").GetComponent<UILabel>().text, new[] { "Exp Card", "Raider Badge" });
+
+			// The diamonds the client holds short of the four chests left (10 + 20 + 40 + 80): refused before asking.
+			int diamonds = GameProData.Inst().player.me.gameIngot;
+			GameProData.Inst().player.me.gameIngot = 149;
+			GameStart.Press(chests.transform.Find("BtnOpenAll").gameObject);
+			Until(() => false, 100);
+			GameProData.Inst().player.me.gameIngot = diamonds;
+			Assert.False(chests.transform.Find("TCRoot/0/Reward").gameObject.activeSelf);
+			Assert.Equal(exp + badges + 1, Held(8000001) + Held(2201));
+
+			GameStart.Press(chests.transform.Find("BtnExit").gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.WinRaidTC) == null, 200), "the chests stay open");
+			PhotonNetwork.LeaveRoom();
+			CombatManager.LeftRoom();
+			Assert.True(Until(() => Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.winCreateRoomRaid) != null, 8000), "the raids are not shown again");
+			for (int i = 0; i < 3 && UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu; i++)
+			{
+				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
+				Until(() => false, 100);
+			}
+			Assert.Equal(HudType.WinMainMenu, UIManager.GetInstance().curShownNormalWindow.GetID);
+		}
+	}
+}
