@@ -174,6 +174,7 @@ public class PveAIBase : AIBase
         ModeNotify.Add<RaycastHit, CombatFormUnit>(ModeEvent.DoWarp, DoDamageByPlayer);
 
         _notify.add<object[]>((ushort)1004, GrenderDamage);
+        _notify.addFun<FightTeam>(ControllerEvent.GetTeam, delegate { return _fightData.team; });
 
 
         SkillTriggerFactroy.CreateTriggerSkill(this, TriggerType.Begin);

@@ -40,14 +40,9 @@ namespace Tests.Start
 			CombatTool.first.notify.broadcast<RaycastHit, CombatForm.CombatFormUnit>((ushort)ModelEvent.RAYCAST_LOGIC, hit, unit);
 		}
 
-		[Fact]
-		public void APveWaveIsClearedAndTheMissionsRewardsArePaid()
+		// The story mode's map 201 from the main menu's PVE entry, as the mode window's enter button starts it.
+		static void EnterThePveMap()
 		{
-			Assert.True(GameStart.InMainMenu(), "not in the menu: " + Application.loadedLevelName);
-			int gold = GameProData.Inst().player.me.gameGold;
-			CsItemData had = ServerItemData.Inst().GetPropItemData(2201);
-			int badges = had != null ? had.Num : 0;
-
 			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pve/PveGobj").gameObject);
 			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoom_v1) != null), "the mode and map window is not shown");
 			Transform window = GameStart.Shown(HudType.winCreateRoom_v1).transform;
@@ -61,6 +56,17 @@ namespace Tests.Start
 			Assert.IsType<CombatModePve>(CombatManager.Inst.mode);
 			Assert.Equal(201, PveMissionManager.CurMissionId);
 			Assert.True(Until(() => GameStart.Shown(HudType.winFightUIManage) != null && PveAIManager.Instance.MainRole != null, 3000), "the fight HUD or the player is not there");
+		}
+
+		[Fact]
+		public void APveWaveIsClearedAndTheMissionsRewardsArePaid()
+		{
+			Assert.True(GameStart.InMainMenu(), "not in the menu: " + Application.loadedLevelName);
+			int gold = GameProData.Inst().player.me.gameGold;
+			CsItemData had = ServerItemData.Inst().GetPropItemData(2201);
+			int badges = had != null ? had.Num : 0;
+
+			EnterThePveMap();
 
 			List<PveAIBase> monsters = new List<PveAIBase>(PveAIManager.Instance.GetTeamList(FightTeam.TeamB));
 			Assert.Equal(2, monsters.Count);
@@ -84,10 +90,17 @@ namespace Tests.Start
 			Assert.True(Until(() => GameProData.Inst().player.me.gameGold == gold + 30, 3000), "the mission's gold is not paid");
 			Assert.Equal(badges + 1, ServerItemData.Inst().GetPropItemData(2201).Num);
 
+			BackToTheMenu();
+		}
+
+		// Out of the PVE map through BattleToMainMenu to the mode window (the team battle picked again, as others find it)
+		// and the main menu.
+		static void BackToTheMenu()
+		{
 			CombatManager.LeftRoom();
 			Assert.True(Until(() => GameStart.InMainMenu() && GameStart.Shown(HudType.winCreateRoom_v1) != null, 8000), "not back in the mode window: " + Application.loadedLevelName);
 			// The mode window keeps the mode picked: the team battle picked again, as the window opens for others.
-			window = GameStart.Shown(HudType.winCreateRoom_v1).transform;
+			Transform window = GameStart.Shown(HudType.winCreateRoom_v1).transform;
 			WinRoomCell team = null;
 			Assert.True(Until(() => (team = Array.Find(window.Find("ModeList").GetComponentsInChildren<WinRoomCell>(), c => c.Mode != null && c.Mode.id == 4001)) != null), "the team battle is not listed");
 			GameStart.Press(team.gameObject);
@@ -98,6 +111,21 @@ namespace Tests.Start
 				Until(() => false, 100);
 			}
 			Assert.Equal(HudType.WinMainMenu, UIManager.GetInstance().curShownNormalWindow.GetID);
+		}
+
+		// The wave's monsters walk to the player and strike (pveskilldata 201, 250 a blow, on the animation's Trigger1):
+		// each blow takes the player's HP (Sync_DoDamage) until the player dies, a death the mode counts.
+		[Fact]
+		public void PveMonstersKillThePlayer()
+		{
+			EnterThePveMap();
+			Fighting.FightPlayerData self = PveAIManager.Instance.MainRole.FightData;
+			int hp = self.curHp;
+			Assert.True(Until(() => self.curHp < hp, 3000), "the monsters do not hurt the player");
+			Assert.Equal(0, (hp - self.curHp) % 250);
+			Assert.True(Until(() => self.isDead, 3000), "the player does not die");
+			Assert.Equal(1, self.deaths);
+			BackToTheMenu();
 		}
 
 		// The raid alone from the co-op window's start (as RoomsTests starts it) loads the raid's map in the raid's room:

@@ -135,6 +135,7 @@ namespace UnityEngine
 						Call(mb, ScriptMethods.Get(mb.GetType()).Update);
 				}
 				Animator.Tick();
+				NavMeshAgent.Tick();
 				RunInvokes();
 				ResumeCoroutines(CoroutineWait.Frame);
 				foreach (MonoBehaviour mb in s_Behaviours.ToArray())

@@ -1,5 +1,7 @@
 // Stand-in for the Unity engine (old API, namespace UnityEngine): NavMeshAgent, NavMesh. There is no baked navigation
-// mesh: SamplePosition finds nothing; an agent keeps its settings and its destination, and does not move by itself.
+// mesh: SamplePosition finds nothing; an agent keeps its settings and its destination, and each frame (after the
+// scripts' Update) moves straight toward it at its speed, up to its stopping distance, unless stopped (a new
+// destination sets it going again).
 namespace UnityEngine
 {
 	public enum ObstacleAvoidanceType
@@ -51,6 +53,7 @@ namespace UnityEngine
 		private Vector3 m_Destination;
 		private bool m_HasPath;
 		private bool m_Stopped;
+		private static readonly System.Collections.Generic.List<NavMeshAgent> s_Agents = new System.Collections.Generic.List<NavMeshAgent>();
 
 		public float speed { get { return m_Speed; } set { m_Speed = value; } }
 		public float angularSpeed { get { return m_AngularSpeed; } set { m_AngularSpeed = value; } }
@@ -84,7 +87,29 @@ namespace UnityEngine
 		{
 			m_Destination = target;
 			m_HasPath = true;
+			m_Stopped = false;
+			if (!s_Agents.Contains(this))
+				s_Agents.Add(this);
 			return true;
+		}
+
+		internal static void Tick()
+		{
+			foreach (NavMeshAgent a in s_Agents.ToArray())
+			{
+				if (a.m_Destroyed)
+					s_Agents.Remove(a);
+				else if (!a.m_Stopped && a.m_HasPath && a.m_UpdatePosition && a.enabled && a.gameObject.activeInHierarchy)
+				{
+					Transform tf = a.transform;
+					Vector3 to = a.m_Destination - tf.position;
+					if (to.magnitude <= a.stoppingDistance)
+						continue;
+					tf.position = Vector3.MoveTowards(tf.position, a.m_Destination, a.m_Speed * Time.deltaTime);
+					if (a.m_UpdateRotation && new Vector3(to.x, 0f, to.z).sqrMagnitude > 1e-6f)
+						tf.rotation = Quaternion.LookRotation(new Vector3(to.x, 0f, to.z));
+				}
+			}
 		}
 
 		public void Stop() { m_Stopped = true; }
