@@ -125,10 +125,10 @@ namespace Tests.Start
 				said += TalkThrough();
 				Assert.Contains("Welcome, recruit.", said);
 				Assert.Contains("This is your first day.", said);
-				// Nothing aimed at, the crosshair check adds the shooting steps: the fire freed, the fire tip over the
-				// controls, and a step the player's tap on the fire button passes.
+				// Nothing aimed at, the crosshair check adds the shooting steps: the aim and the fire freed, the fire tip over
+				// the controls, and a step the player's tap on the fire button passes.
 				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideFire) != null), "no fire tip in " + Application.loadedLevelName);
-				Assert.False(player.logicMgr.pause);
+				Assert.False(player.logicMgr.pause || player.lookMgr.pause);
 				GameObject fire = PhotonTool.pvp.uimode.uictrl.baseGroup.btnShoot;
 				Assert.True(fire.activeInHierarchy);
 				EngineHost.RunFrames(20);
