@@ -125,10 +125,11 @@ namespace Tests.Start
 				said += TalkThrough();
 				Assert.Contains("Welcome, recruit.", said);
 				Assert.Contains("This is your first day.", said);
-				// Nothing aimed at, the crosshair check adds the shooting steps: the aim and the fire freed, the fire tip over
-				// the controls, and a step the player's tap on the fire button passes.
+				// Nothing aimed at, the crosshair check adds the shooting steps: the rifle shown, the aim and the fire freed,
+				// the fire tip over the controls, and a step the player's tap on the fire button passes.
 				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideFire) != null), "no fire tip in " + Application.loadedLevelName);
 				Assert.False(player.logicMgr.pause || player.lookMgr.pause);
+				Assert.True(player.look.wponcamera.enabled);
 				GameObject fire = PhotonTool.pvp.uimode.uictrl.baseGroup.btnShoot;
 				Assert.True(fire.activeInHierarchy);
 				EngineHost.RunFrames(20);
