@@ -6,7 +6,7 @@ public class NTDefine
     public const int Die = 26600;
     public const int AddAndSelectWpon = 26601;
     public const int UAVDoDamage = 26602;
-    public const int DoDamage = 26603;
+    public const int DoDamage = Combat.CustomActionConst.GunFireHit;
     public const int SelectWeapon = 26604;
     public const int OnFall = 26605;
     public const int addCrossHair = 26606;
