@@ -1,10 +1,10 @@
 // A team deathmatch from a room, against another player's client: the wait room's start loads the map level, where the
 // room's mode (Ath) picks CombatModeAth and the player enters the room server's fight and is born. The room's other
 // account (Cid, the other side) joins the room server's room as a client does: it enters the fight, gets ready, and its
-// player is made here from its instantiation and reborn RPC, the room server starting the round. Its hit lowers the
-// player's hp, its second hit kills, which counts for its side by the mode's rules; its kill report ends the fight (the
-// mode's kills reached): the player has lost, the fight's gold is paid, the result lists both sides; its return button
-// goes back through BattleToMainMenu to the main menu.
+// player is made here from its instantiation, reborn and weapon RPCs, the room server starting the round. Its hit
+// lowers the player's hp; the player's shots from the HUD's fire button kill it, which counts for the player's side by
+// the mode's rules, and the player's kill report ends the fight (the mode's kills reached): won, the fight's gold paid,
+// the result lists both sides; its return button goes back through BattleToMainMenu to the main menu.
 using System;
 using Combat;
 using Combat.Controller;
@@ -70,23 +70,32 @@ namespace Tests.Start
 			int hp = mine.curHp;
 			cid.RPC(me.view.viewID, "Sync_DoDamage", PhotonTargets.AllViaServer, Hit(me.ID, 30));
 			Assert.True(Until(() => mine.curHp == hp - 30, 200), "the hit is not taken: " + mine.curHp);
-			cid.RPC(me.view.viewID, "Sync_DoDamage", PhotonTargets.AllViaServer, Hit(me.ID, 1000));
-			Assert.True(Until(() => mine.isDead, 200), "the player is not killed: " + mine.curHp);
-			Assert.Equal(1, FightPlayerDataManager.Inst.GetPlayer(cid.ID).killNum);
-			Assert.Equal(1, mine.deaths);
-			Assert.Equal(new[] { 0, 1 }, new[] { PhotonTool.round.aTeamNum, PhotonTool.round.bTeamNum });
 
-			cid.RaiseEvent(21, new object[] { FightPlayerDataManager.Inst.GetPlayer(cid.ID).score });
-			Assert.True(Until(() => GameRunningData.Instance.fightState == FightState.Finish && GameProData.Inst().player.me.gameGold == gold + 10, 1000), "the fight does not end with its gold: " + PhotonTool.roundState);
+			// The player turns to Cid and holds the HUD's fire button until Cid falls: the kill counts for the player's side,
+			// and the player's client reports it, which ends the fight.
+			Assert.True(Until(() => me.skinMgr.GetCurWeapon() != null, 2000), "the rifle is not in hand");
+			FightPlayerData his = FightPlayerDataManager.Inst.GetPlayer(cid.ID);
+			Vector3 to = BasicController.Get(cid.ID).transform.position - me.transform.position;
+			me.recoil.rotate.touchEuler = new Vector3(0f, Mathf.Atan2(to.x, to.z) * Mathf.Rad2Deg, 0f);
+			Until(() => false, 5);
+			GameObject fire = GameStart.Shown(HudType.winFightUIManage).transform.Find("CtrlRoot/UIFightController(Clone)/Part-Controller/BtnShoot").gameObject;
+			UICamera.Notify(fire, "OnPress", true);
+			Assert.True(Until(() => his.isDead, 600), "Cid is not killed: " + his.curHp);
+			UICamera.Notify(fire, "OnPress", false);
+			Assert.Equal(1, mine.killNum);
+			Assert.Equal(1, his.deaths);
+			Assert.Equal(new[] { 1, 0 }, new[] { PhotonTool.round.aTeamNum, PhotonTool.round.bTeamNum });
+
+			Assert.True(Until(() => GameRunningData.Instance.fightState == FightState.Finish && GameProData.Inst().player.me.gameGold == gold + 11, 1000), "the fight does not end with its gold: " + PhotonTool.roundState);
 			Assert.Equal(RoundState.TotalEnded, PhotonTool.roundState);
-			Assert.Equal(FightTeam.TeamB, PhotonTool.round.winTeam);
-			Assert.False(GameStaticData.PVPIsWin);
+			Assert.Equal(FightTeam.TeamA, PhotonTool.round.winTeam);
+			Assert.True(GameStaticData.PVPIsWin);
 			Assert.True(Until(() => UIFightBatlleReport.Inst != null && UIFightBatlleReport.Inst.gameObject.activeInHierarchy), "the fight's result is not shown");
 			Transform result = UIFightBatlleReport.Inst.transform;
-			Assert.Equal(new[] { "0", "1" }, new[] { result.Find("VS/ATeam").GetComponent<UILabel>().text, result.Find("VS/BTeam").GetComponent<UILabel>().text });
+			Assert.Equal(new[] { "1", "0" }, new[] { result.Find("VS/ATeam").GetComponent<UILabel>().text, result.Find("VS/BTeam").GetComponent<UILabel>().text });
 			string rows = string.Join("|", Array.ConvertAll(result.Find("List/Grid").GetComponentsInChildren<UILabel>(), l => l.text));
 			Assert.Contains("[f7a0a0]Cid[-]", rows);
-			Assert.Contains("[f7a0a0]1/0[-]", rows);
+			Assert.Contains("[f7a0a0]0/1[-]", rows);
 
 			GameStart.Press(UIFightBatlleReport.Inst.transform.Find("ReturnGameButton").gameObject);
 			Assert.True(Until(() => GameStart.InMainMenu() && UIManager.GetInstance().curShownNormalWindow != null, 8000), "not back in the menu");
