@@ -1,7 +1,8 @@
 // The fight HUD (winFightUIManage) in the bot map, started once for the class as BattleTests starts it: the HUD's
 // buttons act on the local player (crouch, jump, the next weapon); the settings over the fight edit the HUD layout,
-// which is kept, and leave the match early. In a team deathmatch from a room (as MatchTests starts it) a tactic sent
-// from the HUD comes back in the fight's chat lines, and the settings leave that match early too.
+// which is kept, and leave the match early. In a team deathmatch from a room (as MatchTests starts it, the other side's
+// client joining) the fight's list from the HUD reports the other player once and refuses a kick of the other side
+// without VIP, a tactic sent from the HUD comes back in the fight's chat lines, and the settings leave that match early.
 using System;
 using Combat;
 using Combat.Controller;
@@ -142,6 +143,16 @@ namespace Tests.Start
 			Assert.Null(GameStart.Shown(HudType.WinSetting));
 		}
 
+		// The text of the tip shown, which the player then closes.
+		static string Tip()
+		{
+			TipSystem.Elem tip = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DEFAULT);
+			Assert.True(Until(() => tip.win.gameObject.activeInHierarchy, 10), "no tip");
+			string text = ((TipDefualt)tip.win).label.text;
+			GameStart.Press(((TipDefualt)tip.win).btn);
+			return text;
+		}
+
 		static void Tap(string path)
 		{
 			int slash = path.IndexOf('/');
@@ -152,7 +163,7 @@ namespace Tests.Start
 		}
 
 		[Fact]
-		public void ATacticSentInATeamDeathmatchShowsInTheFightsChatLines()
+		public void InATeamDeathmatchAnotherPlayerIsReportedOnceAndATacticSentComesBackInTheFightsChat()
 		{
 			m_Map.Dispose();
 			// The tactics follow the player's voice setting (another test may have left it off).
@@ -173,9 +184,42 @@ namespace Tests.Start
 			Assert.True(Until(() => GameStart.Shown(HudType.winWaitRoom_v1) != null), "the wait room is not shown");
 			Tap("UIRoot/UINormalWindowRoot/winWaitRoom_v1/Root/StartPanel/BtnStart");
 			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && GameStart.Shown(HudType.winFightUIManage) != null && CombatTool.first != null, 8000), "the match is not loaded: " + Application.loadedLevelName);
-			Transform fight = GameStart.Shown(HudType.winFightUIManage).transform.Find("UIFightBase(Clone)");
+			Transform hud = GameStart.Shown(HudType.winFightUIManage).transform;
+			Transform fight = hud.Find("UIFightBase(Clone)");
+			RoomPeer cid = RoomPeer.Join(PhotonNetwork.room.name, "Cid", "20003");
 			try
 			{
+				cid.RaiseEvent(103, new object[] { (byte)FightTeam.TeamB, "Cid", 0, 1, (byte)0, 0, (byte)0, 0, 0, (byte)0 });
+				cid.RaiseEvent(121, null);
+				Transform spawn = GameObject.Find("RoomSpawnPoints").GetComponentsInChildren<BattleSpawnPoint>()[1].transform;
+				int view = cid.Instantiate("FPSNet", spawn.position, spawn.rotation);
+				object[] reborn = { spawn.position, spawn.eulerAngles, ((FightController)CombatTool.first).skin.curID, FightTeam.TeamB, 100, 100, 0, new int[3], -1, -1, -1, -1, RebornState.PLAYER_REBORN };
+				cid.RPC(view, "Sync_Reborn", PhotonTargets.ReplaceCacheOther, reborn);
+				Assert.True(Until(() => BasicController.Get(cid.ID) != null, 3000), "the other player is not born");
+
+				// The fight's list from the mode's progress bar: the other player reported for cheating, once; no kick of
+				// the other side without VIP.
+				GameStart.Press(hud.Find("UIFightModeATH(Clone)/FightProgress").gameObject);
+				Transform list = hud.Find("UIFightModeATH(Clone)/UIFightBatlleInfo(Clone)");
+				Assert.True(list != null && list.gameObject.activeInHierarchy, "the fight's list is not shown");
+				UIFight.Part.PartFightInfoItem row = Array.Find(list.GetComponentsInChildren<UIFight.Part.PartFightInfoItem>(), r => r.right.lPlayer.text.Contains("Cid"));
+				Assert.True(row != null, "the other player is not in the fight's list");
+				GameStart.Press(row.right.root);
+				GameStart.Press(list.Find("JubaoButton").gameObject);
+				Transform report = list.Find("UIFightVotingkicking(Clone)");
+				Assert.Contains("Cid", report.Find("PlayerLabel").GetComponent<UILabel>().text);
+				GameStart.Press(report.Find("ItemsObject/plug").gameObject);
+				GameStart.Press(report.Find("YesButton").gameObject);
+				Assert.Equal(LanguageManager.GetText(LanguageKey.WINREPORTKICKMANAGER_1), Tip());
+				Assert.True(Until(() => list.Find("UIFightVotingkicking(Clone)") == null, 5), "the report stays open");
+				GameStart.Press(list.Find("JubaoButton").gameObject);
+				Assert.Equal(LanguageManager.GetText(LanguageKey.GAME_TIP_CANNOTJUBAOMORETIME), Tip());
+				GameStart.Press(list.Find("KitButton").gameObject);
+				Assert.Equal(LanguageManager.GetText(LanguageKey.GAME_TIP_CANNOTKICKOTHERTEAM), Tip());
+				Assert.Null(list.Find("UIFightVotingkicking(Clone)"));
+				GameStart.Press(list.Find("ReturnGameButton").gameObject);
+				Assert.False(list.gameObject.activeInHierarchy, "the fight's list stays open");
+
 				Assert.True(fight.Find("Part-Tactic/BtnTacticOpen").gameObject.activeInHierarchy, "the match offers no tactics");
 				Assert.False(fight.Find("Part-Tactic/Group").gameObject.activeSelf);
 				GameStart.Press(fight.Find("Part-Tactic/BtnTacticOpen").gameObject);
@@ -183,11 +227,12 @@ namespace Tests.Start
 				Assert.Equal("Cover me", fight.Find("Part-Tactic/Group/BtnTactic2/Label").GetComponent<UILabel>().text);
 				GameStart.Press(fight.Find("Part-Tactic/Group/BtnTactic2").gameObject);
 				Assert.False(fight.Find("Part-Tactic/Group").gameObject.activeSelf);
-				UILabel line = fight.Find("Join/Text0/Label").GetComponent<UILabel>();
-				Assert.True(Until(() => line.text.Contains("Cover me"), 300), "the tactic is not in the fight's chat: " + line.text);
+				UILabel[] lines = fight.Find("Join").GetComponentsInChildren<UILabel>();
+				Assert.True(Until(() => Array.Exists(lines, l => l.text.Contains("Tester:Cover me")), 300), "the tactic is not in the fight's chat");
 			}
 			finally
 			{
+				cid.Leave();
 				UIBaseWindow setting = OpenSettings(GameStart.Shown(HudType.winFightUIManage).transform);
 				GameStart.Press(setting.transform.Find("Operation/ExitGameBtn").gameObject);
 				Assert.True(Until(() => GameStart.InMainMenu(), 8000), "not back in the menu: " + Application.loadedLevelName + " " + GameStart.State);
