@@ -5,8 +5,9 @@
 // (pvemonsterdis 201, PveAIManager, the monster view Prefabs/model/ModelBase with its skin monster_raider). Each
 // monster is shot through the hit entry the weapon calls (the player's RAYCAST_LOGIC with the rifle's form unit, on a
 // ray that hits the monster's body): its HP falls by the code's damage rules until it dies; two kills clear the wave,
-// the mission is won and the mode's GameOver reports it (7575): the game server pays the mode's rewards into the bag
-// and the gold; back through BattleToMainMenu to the main menu.
+// the mission is won, the result shows and the mode's GameOver reports it (7575): the game server pays the mode's
+// rewards into the bag and the gold; back through BattleToMainMenu to the mode window (the team battle picked again, as
+// others find it) and the main menu. Then a raid (see below).
 using System;
 using System.Collections.Generic;
 using Combat;
@@ -39,14 +40,9 @@ namespace Tests.Start
 			CombatTool.first.notify.broadcast<RaycastHit, CombatForm.CombatFormUnit>((ushort)ModelEvent.RAYCAST_LOGIC, hit, unit);
 		}
 
-		[Fact]
-		public void APveWaveIsClearedAndTheMissionsRewardsArePaid()
+		// The story mode's map 201 from the main menu's PVE entry, as the mode window's enter button starts it.
+		static void EnterThePveMap()
 		{
-			Assert.True(GameStart.InMainMenu(), "not in the menu: " + Application.loadedLevelName);
-			int gold = GameProData.Inst().player.me.gameGold;
-			CsItemData had = ServerItemData.Inst().GetPropItemData(2201);
-			int badges = had != null ? had.Num : 0;
-
 			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pve/PveGobj").gameObject);
 			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoom_v1) != null), "the mode and map window is not shown");
 			Transform window = GameStart.Shown(HudType.winCreateRoom_v1).transform;
@@ -60,6 +56,17 @@ namespace Tests.Start
 			Assert.IsType<CombatModePve>(CombatManager.Inst.mode);
 			Assert.Equal(201, PveMissionManager.CurMissionId);
 			Assert.True(Until(() => GameStart.Shown(HudType.winFightUIManage) != null && PveAIManager.Instance.MainRole != null, 3000), "the fight HUD or the player is not there");
+		}
+
+		[Fact]
+		public void APveWaveIsClearedAndTheMissionsRewardsArePaid()
+		{
+			Assert.True(GameStart.InMainMenu(), "not in the menu: " + Application.loadedLevelName);
+			int gold = GameProData.Inst().player.me.gameGold;
+			CsItemData had = ServerItemData.Inst().GetPropItemData(2201);
+			int badges = had != null ? had.Num : 0;
+
+			EnterThePveMap();
 
 			List<PveAIBase> monsters = new List<PveAIBase>(PveAIManager.Instance.GetTeamList(FightTeam.TeamB));
 			Assert.Equal(2, monsters.Count);
@@ -79,11 +86,85 @@ namespace Tests.Start
 			Assert.True(Until(() => PhotonTool.roundState == RoundState.TotalEnded, 3000), "the mission does not end");
 			Assert.Equal(FightTeam.TeamA, PhotonTool.round.winTeam);
 			Assert.True(GameStaticData.PVPIsWin);
+			Assert.True(Until(() => UIFightBatlleReport.Inst != null && UIFightBatlleReport.Inst.gameObject.activeInHierarchy), "the fight's result is not shown");
 			Assert.True(Until(() => GameProData.Inst().player.me.gameGold == gold + 30, 3000), "the mission's gold is not paid");
 			Assert.Equal(badges + 1, ServerItemData.Inst().GetPropItemData(2201).Num);
 
+			BackToTheMenu();
+		}
+
+		// Out of the PVE map through BattleToMainMenu to the mode window (the team battle picked again, as others find it)
+		// and the main menu.
+		static void BackToTheMenu()
+		{
 			CombatManager.LeftRoom();
-			Assert.True(Until(() => GameStart.InMainMenu() && UIManager.GetInstance().curShownNormalWindow != null, 8000), "not back in the menu: " + Application.loadedLevelName);
+			Assert.True(Until(() => GameStart.InMainMenu() && GameStart.Shown(HudType.winCreateRoom_v1) != null, 8000), "not back in the mode window: " + Application.loadedLevelName);
+			// The mode window keeps the mode picked: the team battle picked again, as the window opens for others.
+			Transform window = GameStart.Shown(HudType.winCreateRoom_v1).transform;
+			WinRoomCell team = null;
+			Assert.True(Until(() => (team = Array.Find(window.Find("ModeList").GetComponentsInChildren<WinRoomCell>(), c => c.Mode != null && c.Mode.id == 4001)) != null), "the team battle is not listed");
+			GameStart.Press(team.gameObject);
+			Assert.True(Until(() => window.Find("Maps/Grid/1") != null && window.Find("Maps/Grid/1").gameObject.activeInHierarchy), "the team battle's maps are not offered");
+			for (int i = 0; i < 3 && UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu; i++)
+			{
+				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
+				Until(() => false, 100);
+			}
+			Assert.Equal(HudType.WinMainMenu, UIManager.GetInstance().curShownNormalWindow.GetID);
+		}
+
+		// The wave's monsters walk to the player and strike (pveskilldata 201, 250 a blow, on the animation's Trigger1):
+		// each blow takes the player's HP (Sync_DoDamage) until the player dies, a death the mode counts.
+		[Fact]
+		public void PveMonstersKillThePlayer()
+		{
+			EnterThePveMap();
+			Fighting.FightPlayerData self = PveAIManager.Instance.MainRole.FightData;
+			int hp = self.curHp;
+			Assert.True(Until(() => self.curHp < hp, 3000), "the monsters do not hurt the player");
+			Assert.Equal(0, (hp - self.curHp) % 250);
+			Assert.True(Until(() => self.isDead, 3000), "the player does not die");
+			Assert.Equal(1, self.deaths);
+			BackToTheMenu();
+		}
+
+		// The raid alone from the co-op window's start (as RoomsTests starts it) loads the raid's map in the raid's room:
+		// the raid mode (CombatModeRaid) with its fight HUD; the room server starts the round with the level's two
+		// monsters (RaidMonController, raidmonster 501, the golem's view), one charges at the player and its touch takes
+		// the player's hp as the room server answers; the player's shot on the other (the hit entry the weapon calls)
+		// takes its hp as the room server answers. Back to the raids, then to the menu.
+		[Fact]
+		public void ARaidModeLoadsAndItsMonstersFight()
+		{
+			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj").gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
+			Transform raid = GameStart.Shown(HudType.winCreateRoomRaid).transform;
+			Assert.True(Until(() => raid.Find("windowOther/topRightTitle/Title").GetComponent<UILabel>().text == "Outpost-Harbour"), "no level shown");
+			GameStart.Press(raid.Find("Buttons/BtnFastJoin").gameObject);
+			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && CombatManager.Inst != null, 8000), "the raid's map is not loaded: " + Application.loadedLevelName);
+			Assert.IsType<CombatModeRaid>(CombatManager.Inst.mode);
+			RaidMonController[] monsters = null;
+			Assert.True(Until(() => PhotonTool.roundState == RoundState.Playing && (monsters = UnityEngine.Object.FindObjectsOfType<RaidMonController>()).Length == 2, 3000), "the raid's monsters are not there");
+			Assert.All(monsters, m => Assert.Equal("Golem", m.GetData().playerName));
+			Assert.True(GameStart.Shown(HudType.winFightUIManage) != null, "the fight HUD is not shown");
+
+			Fighting.FightPlayerData self = Fighting.FightPlayerDataManager.Inst.GetSelf();
+			int hp = self.curHp;
+			Assert.True(Until(() => self.curHp < hp, 3000), "the charging monster does not hurt the player");
+
+			RaidMonController target = Array.Find(monsters, m => m.ID == 1002);
+			int monsterHp = target.GetData().curHp;
+			Vector3 eye = CombatTool.first.transform.position + Vector3.up * 1.5f;
+			RaycastHit hit;
+			Assert.True(Physics.Raycast(eye, target.transform.position + Vector3.up - eye, out hit, 100f, 1 << 18), "the shot misses the monster");
+			CombatForm.CombatFormUnit unit = CombatTool.firstCache.curWeaponItem.curForm.units[0];
+			unit.dyn.InitPenetration();
+			CombatTool.first.notify.broadcast<RaycastHit, CombatForm.CombatFormUnit>((ushort)NTDefine.DoDamage, hit, unit);
+			Assert.True(Until(() => target.GetData().curHp < monsterHp, 2000), "the shot takes no hp of the monster");
+
+			PhotonNetwork.LeaveRoom();
+			CombatManager.LeftRoom();
+			Assert.True(Until(() => Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.winCreateRoomRaid) != null, 8000), "the raids are not shown again");
 			for (int i = 0; i < 3 && UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu; i++)
 			{
 				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);

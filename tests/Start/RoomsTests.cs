@@ -43,10 +43,13 @@ namespace Tests.Start
 			Until(() => false, 100);
 		}
 
-		static void OpenCreateRoom()
+		// The mode and map window with the team battle picked (the window keeps the mode picked last).
+		internal static void OpenCreateRoom()
 		{
 			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pve/PveGobj");
 			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoom_v1) != null), "the mode and map window is not shown");
+			GameStart.Press(Array.Find(At(CreateRoom + "ModeList").GetComponentsInChildren<WinRoomCell>(), c => c.Mode != null && c.Mode.id == 4001).gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoom_v1).transform.Find("Maps/Grid/1") != null && GameStart.Shown(HudType.winCreateRoom_v1).transform.Find("Maps/Grid/1").gameObject.activeInHierarchy), "the team battle's maps are not offered");
 		}
 
 		// The top bar's return button until the main menu is the window shown.
@@ -223,9 +226,10 @@ namespace Tests.Start
 			return names.Trim();
 		}
 
-		// A raid team: the account looking for a team joins it, not ready, so the start is refused; kicked, the team of
-		// one starts: matched (WinMatchPve), it joins the room server's room and loads the raid's map. Back from the fight
-		// the team is shown again, and the top bar's return leaves it.
+		// A raid team: the account looking for a team joins it, not ready, so the start is refused; a call for team-mates
+		// goes to the world chat, once; the one not ready kicked, and a friend invited, the team starts: matched
+		// (WinMatchPve), it joins the room server's room and loads the raid's map. Back from the fight the team is shown
+		// again, and the top bar's return leaves it.
 		[Fact]
 		public void ARaidTeamKicksTheMemberNotReadyAndItsStartLoadsTheMap()
 		{
@@ -234,6 +238,15 @@ namespace Tests.Start
 			Assert.Equal(GameStart.Game.Account.UserId.ToString(), At(RaidTeam + "Team/TeamId").GetComponent<UILabel>().text);
 			Tap(RaidTeam + "Buttons/BtnStart");
 			Assert.Contains("Not every member is ready", InfoQueue.I.infos);
+
+			// A call for a tank goes to the world chat; a second one so soon is refused.
+			Tap(RaidTeam + "Buttons/BtnRecruit");
+			Tap(RaidTeam + "Recruit/MT");
+			Tap(RaidTeam + "Recruit/BtnOK");
+			Assert.True(Until(() => GameProData.Inst().chatManager.ChatList[NewChat.part.ChatType.Chat_ALL].Exists(c => c.message == "Team up for Bridge (Normal): Tank wanted")), "no call in the world chat");
+			Tap(RaidTeam + "Buttons/BtnRecruit");
+			Tap(RaidTeam + "Recruit/BtnOK");
+			Assert.True(Until(() => Array.Exists(InfoQueue.I.infos.ToArray(), i => i.StartsWith("Wait "))), "a second call is not refused");
 
 			// Ann's place pressed, the kick button shows where the finger lifts.
 			RaidInviteFriendItem ann = Array.Find(At(RaidTeam + "Team/ScrollView/Grid").GetComponentsInChildren<RaidInviteFriendItem>(), i => i.PlayerName.text.TrimEnd('\0') == "Ann");
@@ -244,10 +257,18 @@ namespace Tests.Start
 			Tap(RaidTeam + "Team/BtnKick");
 			Assert.True(Until(() => RaidMembers() == "Tester(ready)"), "the team: " + RaidMembers());
 
+			// The online friend invited from the invite window joins.
+			Tap(RaidTeam + "Buttons/BtnInvite");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinInviteFriend) != null), "the invite window is not shown");
+			InviteFriendBattleItem friend = Array.Find(GameStart.Shown(HudType.WinInviteFriend).GetComponentsInChildren<InviteFriendBattleItem>(), i => i.PlayerNameLbl.text == "Customer Service");
+			GameStart.Press(friend.transform.Find("BtnInvite").gameObject);
+			Assert.True(Until(() => RaidMembers() == "Tester(ready) Customer Service(ready)"), "the team: " + RaidMembers());
+			Tap("UIRoot/UIPopUpWindowRoot/WinInviteFriend/BtnClose");
+
 			int fights = GameStart.Game.Account.RaidFightsLeft[4003];
 			Tap(RaidTeam + "Buttons/BtnStart");
 			Assert.True(Until(() => GameStart.Shown(HudType.WinMatchPve) != null), "the match is not shown");
-			Assert.True(Until(() => Array.Exists(GameStart.Shown(HudType.WinMatchPve).GetComponentsInChildren<MatchPvePlayerItem>(), p => p.PlayerNameLbl.text.TrimEnd('\0') == "Tester")), "the team matched is not shown");
+			Assert.True(Until(() => Array.Exists(GameStart.Shown(HudType.WinMatchPve).GetComponentsInChildren<MatchPvePlayerItem>(), p => p.PlayerNameLbl.text.TrimEnd('\0') == "Customer Service")), "the team matched is not shown");
 			Assert.True(Until(() => Application.loadedLevelName == MapOf(GameProData.Inst().enterFifhtByRoomData), 8000), "the map level is not loaded: " + Application.loadedLevelName);
 			Assert.Equal(GameProData.Inst().enterFifhtByRoomData.id.ToString(), PhotonNetwork.room.name);
 			Assert.Equal(fights - 1, GameStart.Game.Account.RaidFightsLeft[4003]);
