@@ -301,7 +301,6 @@ namespace Combat.Game
                 {
                     ctrl.current.SelectWpon(cache.curWponSID, EquipformType.Form1);
                 }
-                EventNotify.Broadcastmsg(EventDefineing.SelfReborn);
             }
 
             EventNotify.Broadcastmsg(UIMsg.PLAY_SPAWN_CURSOR_EFFECT);
