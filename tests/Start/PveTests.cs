@@ -114,10 +114,12 @@ namespace Tests.Start
 		}
 
 		// The wave's monsters walk to the player and strike (pveskilldata 201, 250 a blow, on the animation's Trigger1):
-		// each blow takes the player's HP (Sync_DoDamage) until the player dies, a death the mode counts.
+		// each blow takes the player's HP (Sync_DoDamage) until the player dies; the mission's kill condition fails on the
+		// player's death (no reborn in this mission): the mission is lost, the result shows, nothing is paid.
 		[Fact]
-		public void PveMonstersKillThePlayer()
+		public void PveMonstersKillThePlayerAndTheMissionIsLost()
 		{
+			int gold = GameProData.Inst().player.me.gameGold;
 			EnterThePveMap();
 			Fighting.FightPlayerData self = PveAIManager.Instance.MainRole.FightData;
 			int hp = self.curHp;
@@ -125,6 +127,11 @@ namespace Tests.Start
 			Assert.Equal(0, (hp - self.curHp) % 250);
 			Assert.True(Until(() => self.isDead, 3000), "the player does not die");
 			Assert.Equal(1, self.deaths);
+			Assert.True(Until(() => PhotonTool.roundState == RoundState.TotalEnded, 3000), "the mission does not end");
+			Assert.Equal(FightTeam.TeamB, PhotonTool.round.winTeam);
+			Assert.False(GameStaticData.PVPIsWin);
+			Assert.True(Until(() => UIFightBatlleReport.Inst != null && UIFightBatlleReport.Inst.gameObject.activeInHierarchy), "the fight's result is not shown");
+			Assert.Equal(gold, GameProData.Inst().player.me.gameGold);
 			BackToTheMenu();
 		}
 
