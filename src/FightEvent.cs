@@ -48,7 +48,7 @@ public class FightEvent
     public const int FIGHTER_ACTOR_DIE = 161;
     public const int EVENT_END_GAME = 162;
     /// <summary>
-    /// Photon event the lobby server sends (after ESP_GAMEOVER 26 and ESS_SC_SHOWINFO 27) when the fight map is to be loaded.
+    /// Photon event the lobby server sends (after ESP_GAMEOVER 26) when the fight map is to be loaded.
     /// </summary>
     public const byte PLAYER_CHBEFCRABOX = 28;
 }

@@ -6,8 +6,8 @@
 // is listed (23, a player's fifteen values and its raid damage), ready (121) is answered with the round's state (27)
 // and the round starts (1) with the level's monsters (25, SyncNPC: one AddPlayer each, raidmonster 501); a moment
 // later the first monster charges at the player's spawn (25, ChargeTo with its charge skill). A monster that touches
-// the player reports it (139, BotAttack_client): the player loses the skill's damage (42, RaidDamagePlayer: the hp
-// left). A hit on a monster (38, the damage the shooter's client reckoned) takes its hp, sent back to all (38).
+// the player reports it (139, BotAttack_client): the player loses the skill's damage (42, RaidDamagePlayer: the
+// monster, which the client puts in the hurt's attacker slot, and the hp left). A hit on a monster (38, the damage the shooter's client reckoned) takes its hp, sent back to all (38).
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -173,7 +173,7 @@ namespace Servers
 			{
 				fighter.Hp = Math.Max(0, fighter.Hp - RaidChargeDamage);
 				s_RaidServer.Say("room server: monster " + data[1] + " hits " + fighter.Name + ", hp " + fighter.Hp);
-				LocalRoomServer.SendEvent(DamagePlayer, new object[] { (int)data[2], new[] { sender }, new[] { fighter.Hp } }, 0);
+				LocalRoomServer.SendEvent(DamagePlayer, new object[] { (int)data[1], new[] { sender }, new[] { fighter.Hp } }, 0);
 			}
 			else if (code == HitMonster && data != null && data.Length > 7 && fight.Monsters.ContainsKey((int)data[7]))
 			{

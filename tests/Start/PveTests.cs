@@ -138,7 +138,7 @@ namespace Tests.Start
 		// The raid alone from the co-op window's start (as RoomsTests starts it) loads the raid's map in the raid's room:
 		// the raid mode (CombatModeRaid) with its fight HUD; the room server starts the round with the level's two
 		// monsters (RaidMonController, raidmonster 501, the golem's view), one charges at the player and its touch takes
-		// the player's hp as the room server answers; the player's shot on the other (the hit entry the weapon calls)
+		// the player's hp as the room server answers, the hurt showing where the monster struck from; the player's shot on the other (the hit entry the weapon calls)
 		// takes its hp as the room server answers. Back to the raids, then to the menu.
 		[Fact]
 		public void ARaidModeLoadsAndItsMonstersFight()
@@ -157,7 +157,12 @@ namespace Tests.Start
 
 			Fighting.FightPlayerData self = Fighting.FightPlayerDataManager.Inst.GetSelf();
 			int hp = self.curHp;
+			bool shown = false;
+			Callback<float> hurt = delegate { shown = true; };
+			EventNotify.Add<float>((ushort)EventKey.PlayerDamage, hurt);
 			Assert.True(Until(() => self.curHp < hp, 3000), "the charging monster does not hurt the player");
+			EventNotify.Release<float>((ushort)EventKey.PlayerDamage, hurt);
+			Assert.True(shown, "the hurt does not show where the monster struck from");
 
 			RaidMonController target = Array.Find(monsters, m => m.ID == 1002);
 			int monsterHp = target.GetData().curHp;
