@@ -44,7 +44,7 @@ public class EventID
     public const int AI_REMOVE_CONTROLLER = 35538;
     public const int RAIDMON_SEALSTONE_OPEN = 35539;
     public const int TOWER_RAID_REMOVE = 35540;
-    public const int RAIDMONGROL_ON_DIE_DESTROY = 35541;
+    public const int RAIDMONGROL_ON_DIE_DESTROY = EventConst.MonDieByOwnerMethod;
     public const int RAID_MON_HIT_PLAYER = EventConst.PlayerHitedBySkill;
     public const int GET_AI_PERSON_SKIN = 21;
     public const int FIGHT_SHOW_ACHIEVE = 35544;

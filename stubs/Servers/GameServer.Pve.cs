@@ -4,10 +4,12 @@
 // bag, 7222 each; gold, 7110) and is counted; a mode the server holds no rewards for pays nothing.
 // The Photon room server's part in a raid's fight (the room the raid's match handed out): a player entering (event 103)
 // is listed (23, a player's fifteen values and its raid damage), ready (121) is answered with the round's state (27)
-// and the round starts (1) with the level's monsters (25, SyncNPC: one AddPlayer each, raidmonster 501); a moment
-// later the first monster charges at the player's spawn (25, ChargeTo with its charge skill). A monster that touches
-// the player reports it (139, BotAttack_client): the player loses the skill's damage (42, RaidDamagePlayer: the
-// monster, which the client puts in the hurt's attacker slot, and the hp left). A hit on a monster (38, the damage the shooter's client reckoned) takes its hp, sent back to all (38).
+// and the round starts (1) with the level's monsters (25, SyncNPC: one AddPlayer each, raidmonster 501 and the boss
+// 502); a moment later the first monster charges at the player's spawn (25, ChargeTo with its charge skill). A monster
+// that touches the player reports it (139, BotAttack_client): the player loses the skill's damage (42,
+// RaidDamagePlayer: the monster, which the client puts in the hurt's attacker slot, and the hp left). A hit on a
+// monster (38, the damage the shooter's client reckoned) takes its hp, sent back to all (38); with every monster down
+// the raid is won: the round ends (2, won) and the fight (4, each player's damage).
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -80,7 +82,8 @@ namespace Servers
 		const byte NpcAdd = 1, NpcChargeTo = 18;
 		// The raid level's monsters (raidmonster type, hp, where they stand), the player's spawn (the level's
 		// RaidRebornPoint), the charge skill (raidskillmon) and its damage, the player's hp, the round's seconds.
-		const int RaidMonsterType = 501, RaidMonsterHp = 60, RaidChargeSkill = 501, RaidChargeDamage = 15, RaidPlayerHp = 100, RaidSeconds = 300;
+		static readonly int[] RaidMonsterTypes = { 501, 502 };
+		const int RaidMonsterHp = 60, RaidChargeSkill = 501, RaidChargeDamage = 15, RaidPlayerHp = 100, RaidSeconds = 300;
 		static readonly float[][] RaidMonsterPlaces = { new[] { -2f, 0f, 4f }, new[] { 2f, 0f, 4f } };
 		static readonly float[] RaidSpawn = { 0f, 0f, -8f };
 
@@ -114,6 +117,22 @@ namespace Servers
 			foreach (float f in v)
 				Protocol.Serialize(f, bytes, ref offset);
 			return bytes;
+		}
+
+		// The raid won once every monster is down: the round ends as won (2, 1) and the fight ends (4) with each player's
+		// damage to the monsters.
+		static void EndRaid(RaidFight fight)
+		{
+			fight.State = TotalEnded;
+			LocalRoomServer.SendEvent(RoundEnds, new object[] { (byte)1 }, 0);
+			List<object> results = new List<object>();
+			foreach (Fighter f in fight.Fighters)
+			{
+				results.Add(new Hashtable { { "Kills", f.Kills }, { "Deaths", f.Deaths }, { "Score", f.Score }, { "TeamName", f.Team },
+					{ "uName", f.Name }, { "playerID", f.UserId }, { "icon", f.Icon }, { "CountryFlagId", f.Flag }, { "DmgInRaid", f.Score } });
+			}
+			s_RaidServer.Say("room server: the raid's monsters are down, the raid is won");
+			LocalRoomServer.SendEvent(FightEnds, results.ToArray(), 0);
 		}
 
 		static void RaidFightEvent(byte code, object content, int sender)
@@ -152,7 +171,7 @@ namespace Servers
 				for (int i = 0; i < RaidMonsterPlaces.Length; i++)
 				{
 					fight.Monsters[1001 + i] = RaidMonsterHp;
-					monsters.Add(new object[] { 1001 + i, NpcAdd, RaidMonsterType, RaidMonsterHp, RaidMonsterHp, 2, Vector(RaidMonsterPlaces[i]),
+					monsters.Add(new object[] { 1001 + i, NpcAdd, RaidMonsterTypes[i], RaidMonsterHp, RaidMonsterHp, 2, Vector(RaidMonsterPlaces[i]),
 						Vector(RaidSpawn), (byte)0, 2f });
 				}
 				s_RaidServer.Say("room server: the raid's round starts with " + monsters.Count + " monsters");
@@ -179,10 +198,14 @@ namespace Servers
 			{
 				int monster = (int)data[7];
 				int hp = Math.Max(0, fight.Monsters[monster] - (int)data[0]);
+				if (fighter != null)
+					fighter.Score += fight.Monsters[monster] - hp;
 				fight.Monsters[monster] = hp;
 				data[0] = hp;
 				s_RaidServer.Say("room server: monster " + monster + " hit, hp " + hp);
 				LocalRoomServer.SendEvent(HitMonster, data, sender);
+				if (fight.State == Playing && new List<int>(fight.Monsters.Values).TrueForAll(h => h == 0))
+					EndRaid(fight);
 			}
 		}
 	}

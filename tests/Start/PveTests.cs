@@ -139,9 +139,10 @@ namespace Tests.Start
 		// the raid mode (CombatModeRaid) with its fight HUD; the room server starts the round with the level's two
 		// monsters (RaidMonController, raidmonster 501, the golem's view), one charges at the player and its touch takes
 		// the player's hp as the room server answers, the hurt showing where the monster struck from; the player's shot on the other (the hit entry the weapon calls)
-		// takes its hp as the room server answers. Back to the raids, then to the menu.
+		// takes its hp as the room server answers; both shot down (the second the level's boss, raidmonster 502), the raid
+		// is won: the boss's death camera, the win effect, the chests (WinRaidTC). Back to the raids, then to the menu.
 		[Fact]
-		public void ARaidModeLoadsAndItsMonstersFight()
+		public void ARaidModeLoadsAndItsMonstersFightToTheEnd()
 		{
 			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj").gameObject);
 			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
@@ -174,6 +175,25 @@ namespace Tests.Start
 			CombatTool.first.notify.broadcast<RaycastHit, CombatForm.CombatFormUnit>((ushort)NTDefine.DoDamage, hit, unit);
 			Assert.True(Until(() => target.GetData().curHp < monsterHp, 2000), "the shot takes no hp of the monster");
 
+			// Both monsters shot down (from in front of each, where the charging one stands on the player): the room server
+			// ends the round as won and the fight; the boss's death camera, the win effect, then the chests.
+			foreach (RaidMonController m in monsters)
+			{
+				for (int i = 0; i < 30 && !m.IsDie(); i++)
+				{
+					int before = m.GetData().curHp;
+					Assert.True(Physics.Raycast(m.transform.position + Vector3.up + Vector3.back * 4f, Vector3.forward, out hit, 100f, 1 << 18), "the shot misses " + m.name);
+					unit.dyn.InitPenetration();
+					CombatTool.first.notify.broadcast<RaycastHit, CombatForm.CombatFormUnit>((ushort)NTDefine.DoDamage, hit, unit);
+					Until(() => m.GetData().curHp < before, 300);
+				}
+				Assert.True(m.IsDie(), m.name + " does not die");
+			}
+			Assert.True(Until(() => PhotonTool.roundState == RoundState.TotalEnded, 1000), "the raid does not end");
+			Assert.True(GameProData.Inst().raidDataManager.raidIsSuccess);
+			Assert.Equal(PhotonTool.round.selfTeam, PhotonTool.round.winTeam);
+			Assert.True(Until(() => GameStart.Shown(HudType.WinRaidTC) != null, 6000), "the chests are not shown after the win");
+
 			PhotonNetwork.LeaveRoom();
 			CombatManager.LeftRoom();
 			Assert.True(Until(() => Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.winCreateRoomRaid) != null, 8000), "the raids are not shown again");
@@ -182,6 +202,7 @@ namespace Tests.Start
 				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
 				Until(() => false, 100);
 			}
+			Assert.Null(GameStart.Shown(HudType.WinRaidTC));
 			Assert.Equal(HudType.WinMainMenu, UIManager.GetInstance().curShownNormalWindow.GetID);
 		}
 	}
