@@ -1,6 +1,8 @@
 // The player's commands, one a line on standard input, carried out between frames as the player's touch screen and
 // display: tap <path>, type <path> <text>, screen, wait <seconds>, quit (or the end of the input). A path is the
 // hierarchy path of an active object: the root's name, then child names ("name[i]": the i-th active child so named).
+// In a room's fight, the room's other account plays through the room server stand-in's RoomPeer: peer (it joins, enters
+// on its side, gets ready and is born), peer reborn, peer hit <damage> (on the player), peer leave.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -10,6 +12,9 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using AppStart;
+using Combat;
+using Combat.Controller;
+using Combat.Enum;
 using CSUI.Core;
 using UnityEngine;
 
@@ -22,6 +27,9 @@ namespace Start
 		bool m_Waiting;
 		DateTime m_WaitEnd;
 		float m_WaitTime;
+		RoomPeer m_Peer;
+		int m_PeerView;
+		FightTeam m_PeerTeam;
 
 		// Reads the lines on a thread of its own; a null line marks the end of the input.
 		public Commands(TextReader input)
@@ -76,10 +84,12 @@ namespace Start
 					m_WaitEnd = DateTime.UtcNow.AddSeconds(seconds);
 					m_WaitTime = Time.realtimeSinceStartup + seconds;
 				}
+				else if (verb == "peer")
+					Peer(rest);
 				else if (verb == "quit")
 					Ended = true;
 				else
-					Say("unknown command; commands: tap <path>, type <path> <text>, screen, wait <seconds>, quit");
+					Say("unknown command; commands: tap <path>, type <path> <text>, screen, wait <seconds>, peer [reborn|hit <damage>|leave], quit");
 			}
 			catch (Exception e)
 			{
@@ -98,6 +108,59 @@ namespace Start
 			}
 			UICamera.Click(go);
 			Say("tapped " + path);
+		}
+
+		// The room's other account as a client in the room server's room of the fight, as the test's peers play.
+		void Peer(string what)
+		{
+			if (what == "")
+			{
+				PlayerData other = GameProData.Inst().playerDataList.Find(p => p.id != GameProData.Inst().player.me.playerID);
+				m_Peer = other == null || PhotonNetwork.room == null ? null : RoomPeer.Join(PhotonNetwork.room.name, other.name.Trim('\0', ' '), other.id.ToString());
+				if (m_Peer == null)
+				{
+					Say("no room's fight with another account to join");
+					return;
+				}
+				m_PeerTeam = (FightTeam)other.troops;
+				m_Peer.RaiseEvent(103, new object[] { (byte)m_PeerTeam, m_Peer.Player.name, 0, 1, (byte)0, 0, (byte)0, 0, 0, (byte)0 });
+				m_Peer.RaiseEvent(121, null);
+				Transform spawn = Spawn();
+				m_PeerView = m_Peer.Instantiate("FPSNet", spawn.position, spawn.rotation);
+				Peer("reborn");
+				m_Peer.RPC(m_PeerView, "Sync_SelectWpon", PhotonTargets.ReplaceCacheOther, 1010101, 5010101, (int)EquipformType.Form1, (byte)m_PeerTeam, 0, new int[3], (int)EInfType.HumanNormal, (byte)0);
+				Say(m_Peer.Player.name + " (" + other.id + ") joins the fight as player " + m_Peer.ID + " on side " + m_PeerTeam);
+			}
+			else if (m_Peer == null)
+				Say("no peer: peer first");
+			else if (what == "reborn")
+			{
+				Transform spawn = Spawn();
+				m_Peer.RPC(m_PeerView, "Sync_Reborn", PhotonTargets.ReplaceCacheOther, spawn.position, spawn.eulerAngles, 5010101, (byte)m_PeerTeam, 100, 100, 0,
+					new int[3], -1, -1, -1, -1, (byte)RebornState.PLAYER_REBORN);
+				Say("peer reborn");
+			}
+			else if (what.StartsWith("hit ") && CombatTool.first != null)
+			{
+				m_Peer.RPC(((FightController)CombatTool.first).view.viewID, "Sync_DoDamage", PhotonTargets.AllViaServer, int.Parse(what.Substring(4)), 0, 0, 0,
+					false, 0, -1, CombatTool.first.ID, -1, (byte)0, (byte)0, 0, DeadType.Normal, false);
+				Say("peer hits the player: " + what.Substring(4));
+			}
+			else if (what == "leave")
+			{
+				m_Peer.Leave();
+				m_Peer = null;
+				Say("peer left");
+			}
+			else
+				Say("peer: peer, peer reborn, peer hit <damage>, peer leave");
+		}
+
+		// The first spawn point of the peer's side.
+		Transform Spawn()
+		{
+			BattleSpawnPoint.Team team = m_PeerTeam == FightTeam.TeamA ? BattleSpawnPoint.Team.A : BattleSpawnPoint.Team.B;
+			return Array.Find(GameObject.Find("RoomSpawnPoints").GetComponentsInChildren<BattleSpawnPoint>(), p => p.targetTeam == team).transform;
 		}
 
 		// The active object at the path; "name[i]" is the i-th (from 0) of the active children that share that name.

@@ -2,7 +2,8 @@
 // room's mode (Ath) picks CombatModeAth and the player enters the room server's fight and is born. The room's other
 // account (Cid, the other side) joins the room server's room as a client does: it enters the fight, gets ready, and its
 // player is made here from its instantiation, reborn and weapon RPCs, the room server starting the round. Its hit
-// lowers the player's hp; the player's shots from the HUD's fire button kill it, which counts for the player's side by
+// lowers the player's hp, its next kills the player (seen in the third person), whom the mode brings back while the
+// round goes on; the player's shots from the HUD's fire button kill it, which counts for the player's side by
 // the mode's rules, and the player's kill report ends the fight (the mode's kills reached): won, the fight's gold paid,
 // the result lists both sides; its return button goes back through BattleToMainMenu to the main menu.
 using System;
@@ -71,9 +72,16 @@ namespace Tests.Start
 			cid.RPC(me.view.viewID, "Sync_DoDamage", PhotonTargets.AllViaServer, Hit(me.ID, 30));
 			Assert.True(Until(() => mine.curHp == hp - 30, 200), "the hit is not taken: " + mine.curHp);
 
+			Assert.True(Until(() => me.skinMgr.GetCurWeapon() != null, 2000), "the rifle is not in hand");
+			// Cid's next hit kills the player, whom the mode brings back while the round goes on.
+			cid.RPC(me.view.viewID, "Sync_DoDamage", PhotonTargets.AllViaServer, Hit(me.ID, 100));
+			Assert.True(Until(() => mine.isDead, 200), "the player is not killed: " + mine.curHp);
+			Assert.Equal(CtrlMode.Third, me.ctrlMode);
+			Assert.True(Until(() => !mine.isDead && CombatTool.first != null, 1500), "the player is not brought back");
+			Assert.Equal(RoundState.Playing, PhotonTool.roundState);
+			me = (FightController)CombatTool.first;
 			// The player turns to Cid and holds the HUD's fire button until Cid falls: the kill counts for the player's side,
 			// and the player's client reports it, which ends the fight.
-			Assert.True(Until(() => me.skinMgr.GetCurWeapon() != null, 2000), "the rifle is not in hand");
 			FightPlayerData his = FightPlayerDataManager.Inst.GetPlayer(cid.ID);
 			Vector3 to = BasicController.Get(cid.ID).transform.position - me.transform.position;
 			me.recoil.rotate.touchEuler = new Vector3(0f, Mathf.Atan2(to.x, to.z) * Mathf.Rad2Deg, 0f);
@@ -84,7 +92,7 @@ namespace Tests.Start
 			UICamera.Notify(fire, "OnPress", false);
 			Assert.Equal(1, mine.killNum);
 			Assert.Equal(1, his.deaths);
-			Assert.Equal(new[] { 1, 0 }, new[] { PhotonTool.round.aTeamNum, PhotonTool.round.bTeamNum });
+			Assert.Equal(new[] { 1, 1 }, new[] { PhotonTool.round.aTeamNum, PhotonTool.round.bTeamNum });
 
 			Assert.True(Until(() => GameRunningData.Instance.fightState == FightState.Finish && GameProData.Inst().player.me.gameGold == gold + 11, 1000), "the fight does not end with its gold: " + PhotonTool.roundState);
 			Assert.Equal(RoundState.TotalEnded, PhotonTool.roundState);
