@@ -79,6 +79,7 @@ public class FightReadyEquipPanel : VRMonoBehaviour
                 // slot.
                 fightEquipDc.Add(ItemList[i].id, newFightEquip);
                 fightEquipList.Add(newFightEquip);
+                newFightEquip.Init(this, DataItemForProp.FromItem(ItemList[i], 0).baseItemData, 0);
             }
         }
 

@@ -112,6 +112,8 @@ public class NetMsgPropData : MsgBase
             // The old entry is read before Add, so the old count can be compared with the new one.
             CsItemData temp = ServerItemData.Inst().GetPropItemData(ItemId);
             ServerItemData.Inst().Add(cData);
+            if (xData != null)
+                GameProData.Inst().ItemsDataManager.AddPropItemData(DataItemForProp.FromItem(xData, ItemNum));
             if (GameProData.Inst().isFirstEnterGame) {
                 // The item just made by synthesis clears its marker once and is not flagged as
                 // new.
@@ -141,6 +143,7 @@ public class NetMsgPropData : MsgBase
                 }
             }
             ServerItemData.Inst().Remove(cData.ItemId);
+            GameProData.Inst().ItemsDataManager.RemovePropItemDataByServerId(ItemId);
         }
         MsgSender.Instance.AddMsg(this);
     }

@@ -1,4 +1,7 @@
-// Stand-in for the game's TCP game server, the fight's items: the chests after a raid. The raid's fight reported ended
+// Stand-in for the game's TCP game server, the fight's items. The consumables of a fight (the item table's class 8,
+// subclass 5): three body armors in the bag at the first login (7222); one bought (7223: its gold price, 7110, into the
+// bag, 7222, and 7224 with the client's success code, or 1 with the gold short); one taken into the fight (7227, how
+// many: out of the bag, 7222, and 7228 with 0 and the count left, or 1 when the bag holds fewer). The chests after a raid. The raid's fight reported ended
 // with its grade (the room server's report; at a test's call, as the room server stand-in ends no raid yet), the server
 // sends the chests' prices (16204: the grade, five prices in diamonds, the first chest free, and the VIP levels they
 // ask, none); a chest opened (16201, how many) takes the next chests' prices in diamonds (7108)
@@ -15,10 +18,62 @@ namespace Servers
 		// The chests of the last raid's fight: their prices, and how many are opened.
 		public int[] RaidChestPrices = new int[0];
 		public int RaidChestsOpened;
+		public bool FightItemsGiven;
 	}
 
 	public sealed partial class GameServer
 	{
+		// The consumables' gold prices (the item table's buyprice); the one given at the first login; the client's EC_Success.
+		static readonly Dictionary<int, int> FightItemPrices = new Dictionary<int, int> { { 8050101, 100 }, { 8050201, 100000 } };
+		const int BodyArmor = 8050101, BuyDone = 30400;
+
+		[AtLogin]
+		void FightItems(NetworkStream stream)
+		{
+			if (Account.FightItemsGiven)
+				return;
+			Account.FightItemsGiven = true;
+			AddProp(stream, Account.UserId, BodyArmor, 3);
+		}
+
+		[Answers(7223)]
+		void FightItemBuy(NetworkStream stream, FrameReader frame)
+		{
+			int userId = frame.Int(), item = frame.Int(), count = frame.Int();
+			int price;
+			int cost = FightItemPrices.TryGetValue(item, out price) && count > 0 ? price * count : -1;
+			int had;
+			Account.Props.TryGetValue(item, out had);
+			if (cost < 0 || cost > Account.Gold)
+			{
+				Say("7223 fight item " + item + " x" + count + ": refused, gold " + Account.Gold);
+				Send(stream, new FrameWriter(7224).Int(userId).Int(1).Int(item).Int(had));
+				return;
+			}
+			Account.Gold -= cost;
+			Send(stream, new FrameWriter(7110).Int(userId).Int(Account.Gold).Int(ShopOut));
+			AddProp(stream, userId, item, count);
+			Say("7223 fight item " + item + " x" + count + " bought for " + cost);
+			Send(stream, new FrameWriter(7224).Int(userId).Int(BuyDone).Int(item).Int(Account.Props[item]));
+		}
+
+		[Answers(7227)]
+		void FightItemUse(NetworkStream stream, FrameReader frame)
+		{
+			int userId = frame.Int(), item = frame.Int(), count = frame.Int();
+			int had;
+			Account.Props.TryGetValue(item, out had);
+			if (count <= 0 || had < count)
+			{
+				Say("7227 fight item " + item + " x" + count + ": refused, held " + had);
+				Send(stream, new FrameWriter(7228).Int(userId).Int(1).Int(item).Int(had));
+				return;
+			}
+			AddProp(stream, userId, item, -count);
+			Say("7227 fight item " + item + " x" + count + " taken into the fight");
+			Send(stream, new FrameWriter(7228).Int(userId).Int(0).Int(item).Int(Account.Props[item]));
+		}
+
 		static readonly int[] RaidChestPriceSteps = { 0, 10, 20, 40, 80 };
 		static readonly int[][] RaidChestPrizes = { new[] { 8000001, 1 }, new[] { 2201, 1 } };
 		readonly Random m_ChestDraw = new Random();

@@ -1,4 +1,9 @@
-// The fight's items, from the main menu the shared start reached: the chests after a raid. A raid alone started from
+// The fight's items, from the main menu the shared start reached. The consumables: in the bot map (as BattleTests starts
+// it) the HUD's bag, tapped while the round begins, opens the ready window (winFightReadyPanel) with the consumables of
+// the item table and the counts the bag holds; one not held, too dear for the gold, is not bought nor shown taken (the
+// game server refuses it, none held); one held is taken (equipped) and the ready button sends it into the fight (7227):
+// it leaves the bag and is the fight's chosen prop.
+// The chests after a raid. A raid alone started from
 // the co-op window (its second level, as RoomsTests starts the first) loads the raid's fight with the raid mode's HUD
 // (UIFightModeRaid); the fight reported ended to the game server (the room server's part, at the test's call: the room
 // server stand-in ends no raid yet) brings the chests' prices and grade (16204), and the end of the mode's win effect
@@ -7,6 +12,7 @@
 // diamonds are short; the exit closes the chests, and the player leaves for the menu.
 using System;
 using Combat;
+using Combat.Enum;
 using CSUI.Core;
 using Start;
 using UnityEngine;
@@ -27,6 +33,42 @@ namespace Tests.Start
 		{
 			CsItemData had = ServerItemData.Inst().GetPropItemData(item);
 			return had != null ? had.Num : 0;
+		}
+
+		[Fact]
+		public void TheReadyWindowTakesAHeldConsumableIntoTheFightAndNotOneTooDear()
+		{
+			Aimap map = XmlsManager.Inst.aimap.getDataById(2001);
+			GameProData.Inst().equipList.BattleSelectWeaponByMode(XmlsManager.Inst.modes.getDataById(map.modes.ToString()).weapons);
+			GameObject.Find("__Lobby").GetComponent<ConnectMenu>().Invoke_StarAIMap(map);
+			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && GameStart.Shown(HudType.winFightUIManage) != null, 8000), "the map is not loaded: " + Application.loadedLevelName);
+			Transform hud = GameStart.Shown(HudType.winFightUIManage).transform;
+			// The bag's countdown to the round (the ready time) running.
+			Assert.True(Until(() => PhotonTool.round.fightbeforetime > 0, 100), "the bag's countdown does not run");
+			GameStart.Press(hud.Find("UIFightBase(Clone)/Part-Bag").gameObject);
+			UIBaseWindow ready = null;
+			Assert.True(Until(() => (ready = GameStart.Shown(HudType.winFightReadyPanel)) != null, 100), "the ready window is not shown");
+			FightReadyEquip[] items = ready.transform.Find("EquipPanel/Grid").GetComponentsInChildren<FightReadyEquip>();
+			FightReadyEquip armor = Array.Find(items, i => i.ItemId == 8050101), rounds = Array.Find(items, i => i.ItemId == 8050201);
+			int held = Held(8050101);
+			Assert.Equal("[FFFFFF]Body Armor[-][00e4ff]x" + held + "[-]", armor.countLab.text);
+			Assert.Equal("[FFFFFF]Power Rounds[-][00e4ff]x0[-]", rounds.countLab.text);
+
+			GameStart.Press(rounds.BuyBtn);
+			Assert.False(rounds.equipBg.gameObject.activeSelf);
+			GameStart.Press(armor.BuyBtn);
+			Assert.True(armor.equipBg.gameObject.activeSelf, "the body armor is not taken");
+			Until(() => false, 30);
+			Assert.NotNull(GameStart.Shown(HudType.winFightReadyPanel));
+			GameStart.Press(ready.transform.Find("ReadyBtn").gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.winFightReadyPanel) == null, 100), "the ready window stays open");
+			Assert.True(Until(() => Held(8050101) == held - 1, 300), "the body armor does not leave the bag");
+			Assert.Equal(0, Held(8050201));
+			Assert.Contains(GameProData.Inst().ItemsDataManager.propList, p => p.id == 8050101);
+
+			CombatManager.LeftRoom();
+			Assert.True(Until(() => GameStart.InMainMenu(), 8000), "not back in the menu: " + Application.loadedLevelName);
+			ToMenu();
 		}
 
 		[Fact]
@@ -68,7 +110,14 @@ namespace Tests.Start
 			PhotonNetwork.LeaveRoom();
 			CombatManager.LeftRoom();
 			Assert.True(Until(() => Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.winCreateRoomRaid) != null, 8000), "the raids are not shown again");
-			for (int i = 0; i < 3 && UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu; i++)
+			ToMenu();
+		}
+
+		// The top bar's return until the main menu is the window shown (back from a fight, the game may show the mode
+		// window or the raids).
+		static void ToMenu()
+		{
+			for (int i = 0; i < 3 && (UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu || GameStart.Shown(HudType.winCreateRoom_v1) != null); i++)
 			{
 				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
 				Until(() => false, 100);
