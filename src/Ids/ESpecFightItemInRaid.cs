@@ -3,5 +3,5 @@
 /// </summary>
 public enum ESpecFightItemInRaid
 {
-    ESFI_RecoverHPItem = 0,
+    ESFI_RecoverHPItem = DataManagerRaid.ItemID,
 }

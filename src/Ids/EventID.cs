@@ -73,7 +73,7 @@ public class EventID
     public const int EvCaveCount = 35567;
     public const int EvBossOut = 35568;
     public const int EvWarning = 35569;
-    public const int EvItemCount = 35570;
+    public const int EvItemCount = EventConst.UpdateItemCount;
     public const int EvHPRecover = 35571;
     public const int RoundOver = 35572;
     public const int EvSelfOwnerID = 35573;

@@ -1,7 +1,9 @@
 // Stand-in for the game's TCP game server, the fight's items. The consumables of a fight (the item table's class 8,
 // subclass 5): three body armors in the bag at the first login (7222); one bought (7223: its gold price, 7110, into the
 // bag, 7222, and 7224 with the client's success code, or 1 with the gold short); one taken into the fight (7227, how
-// many: out of the bag, 7222, and 7228 with 0 and the count left, or 1 when the bag holds fewer). The chests after a raid. The raid's fight reported ended
+// many: out of the bag, 7222, and 7228 with 0 and the count left, or 1 when the bag holds fewer). A raid's med kit (two at
+// the first login) used in its fight (7227) is answered the same way by 7230, the use with what it gives (ten empty
+// slots: it gives nothing into the bag). The chests after a raid. The raid's fight reported ended
 // with its grade (the room server's report; at a test's call, as the room server stand-in ends no raid yet), the server
 // sends the chests' prices (16204: the grade, five prices in diamonds, the first chest free, and the VIP levels they
 // ask, none); a chest opened (16201, how many) takes the next chests' prices in diamonds (7108)
@@ -25,7 +27,7 @@ namespace Servers
 	{
 		// The consumables' gold prices (the item table's buyprice); the one given at the first login; the client's EC_Success.
 		static readonly Dictionary<int, int> FightItemPrices = new Dictionary<int, int> { { 8050101, 100 }, { 8050201, 100000 } };
-		const int BodyArmor = 8050101, BuyDone = 30400;
+		const int BodyArmor = 8050101, BuyDone = 30400, RaidMedKit = 8050801;
 
 		[AtLogin]
 		void FightItems(NetworkStream stream)
@@ -34,6 +36,7 @@ namespace Servers
 				return;
 			Account.FightItemsGiven = true;
 			AddProp(stream, Account.UserId, BodyArmor, 3);
+			AddProp(stream, Account.UserId, RaidMedKit, 2);
 		}
 
 		[Answers(7223)]
@@ -63,15 +66,20 @@ namespace Servers
 			int userId = frame.Int(), item = frame.Int(), count = frame.Int();
 			int had;
 			Account.Props.TryGetValue(item, out had);
+			ushort answer = item == RaidMedKit ? (ushort)7230 : (ushort)7228;
+			FrameWriter used = new FrameWriter(answer).Int(userId);
 			if (count <= 0 || had < count)
+				used.Int(1).Int(item).Int(had);
+			else
 			{
-				Say("7227 fight item " + item + " x" + count + ": refused, held " + had);
-				Send(stream, new FrameWriter(7228).Int(userId).Int(1).Int(item).Int(had));
-				return;
+				AddProp(stream, userId, item, -count);
+				used.Int(0).Int(item).Int(Account.Props[item]);
 			}
-			AddProp(stream, userId, item, -count);
-			Say("7227 fight item " + item + " x" + count + " taken into the fight");
-			Send(stream, new FrameWriter(7228).Int(userId).Int(0).Int(item).Int(Account.Props[item]));
+			if (answer == 7230)
+				for (int i = 0; i < 10; i++)
+					used.Int(0).Int(0);
+			Say("7227 fight item " + item + " x" + count + ": " + (count > 0 && had >= count ? "used" : "refused, held " + had));
+			Send(stream, used);
 		}
 
 		static readonly int[] RaidChestPriceSteps = { 0, 10, 20, 40, 80 };

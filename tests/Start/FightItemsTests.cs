@@ -2,12 +2,12 @@
 // it) the HUD's bag, tapped while the round begins, opens the ready window (winFightReadyPanel) with the consumables of
 // the item table and the counts the bag holds; one not held, too dear for the gold, is not bought nor shown taken (the
 // game server refuses it, none held); one held is taken (equipped) and the ready button sends it into the fight (7227):
-// it leaves the bag and is the fight's chosen prop.
-// The chests after a raid. A raid alone started from
-// the co-op window (its second level, as RoomsTests starts the first) loads the raid's fight with the raid mode's HUD
-// (UIFightModeRaid); the fight reported ended to the game server (the room server's part, at the test's call: the room
-// server stand-in ends no raid yet) brings the chests' prices and grade (16204), and the end of the mode's win effect
-// (CombatModeRaid.OnWinEffEnd raises EventConst.WinEffPlayEnd, the HUD's EventID.SeverReport) opens the chests
+// it leaves the bag and is the fight's chosen prop. A raid alone started from the co-op window (its second level, as
+// RoomsTests starts the first) loads the raid's fight with the raid mode's HUD (UIFightModeRaid): its med kit (the use
+// button, 7227 -> 7230) is refused while the player's HP is full and used (out of the bag, counted on the HUD) once a
+// monster has hurt the player; the fight reported ended to the game server (the room server's part, at the test's call:
+// the room server stand-in ends no raid yet) brings the chests' prices and grade (16204), and the end of the mode's win
+// effect (CombatModeRaid.OnWinEffEnd raises EventConst.WinEffPlayEnd, the HUD's EventID.SeverReport) opens the chests
 // (WinRaidTC); the free chest opened gives its prize into the bag, all the others at once are refused while the
 // diamonds are short; the exit closes the chests, and the player leaves for the menu.
 using System;
@@ -72,7 +72,7 @@ namespace Tests.Start
 		}
 
 		[Fact]
-		public void TheChestsAfterARaidOpenTheFreeOneAndRefuseTheRestWithoutDiamonds()
+		public void InARaidsFightTheMedKitIsUsedAndAfterItTheFreeChestOpensTheOthersNotWithoutDiamonds()
 		{
 			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj").gameObject);
 			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
@@ -82,6 +82,21 @@ namespace Tests.Start
 			Assert.True(Until(() => raid.Find("windowOther/topRightTitle/Title").GetComponent<UILabel>().text == "Outpost-Depot"), "the second level is not shown");
 			GameStart.Press(raid.Find("Buttons/BtnFastJoin").gameObject);
 			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && UIFightModeRaid.Inst != null && GameStart.Shown(HudType.winFightUIManage) != null, 8000), "the raid's fight is not loaded: " + Application.loadedLevelName);
+
+			// The raid HUD's med kit: refused while the HP is full, used once a monster's charge has hurt the player.
+			Fighting.FightPlayerData self = null;
+			Assert.True(Until(() => PhotonTool.roundState == RoundState.Playing && (self = Fighting.FightPlayerDataManager.Inst.GetSelf()) != null, 3000), "the raid's round is not played");
+			GameObject medKit = UIFightModeRaid.Inst.btnUstItem.gameObject;
+			int kits = Held(8050801);
+			Assert.Equal(self.maxHp, self.curHp);
+			GameStart.Press(medKit);
+			Until(() => false, 50);
+			Assert.Equal(kits, Held(8050801));
+			Assert.True(Until(() => self.curHp < self.maxHp, 3000), "no monster hurts the player");
+			GameStart.Press(medKit);
+			Assert.True(Until(() => Held(8050801) == kits - 1, 300), "the med kit is not used");
+			Assert.True(Until(() => medKit.transform.Find("TxtCount").GetComponent<UILabel>().text == (kits - 1).ToString(), 100), "the HUD does not count the med kits left");
+
 
 			GameStart.Game.RaidFightReported((int)ERaidGrade.A);
 			Assert.True(Until(() => GameProData.Inst().raidDataManager.msgTCPrices != null, 500), "the chests' prices do not come");
