@@ -4,7 +4,7 @@
 // many: out of the bag, 7222, and 7228 with 0 and the count left, or 1 when the bag holds fewer). A raid's med kit (two at
 // the first login) used in its fight (7227) is answered the same way by 7230, the use with what it gives (ten empty
 // slots: it gives nothing into the bag). The chests after a raid. The raid's fight reported ended
-// with its grade (the room server's report; at a test's call, as the room server stand-in ends no raid yet), the server
+// with its grade (at the raid's end, GameServer.Pve.cs), the server
 // sends the chests' prices (16204: the grade, five prices in diamonds, the first chest free, and the VIP levels they
 // ask, none); a chest opened (16201, how many) takes the next chests' prices in diamonds (7108)
 // and gives a prize each, drawn with a random number from the chests' pool, into the bag (7222), and 16202 tells the
@@ -87,7 +87,7 @@ namespace Servers
 		readonly Random m_ChestDraw = new Random();
 
 		// The raid's fight reported ended with its grade (1 C to 5 SS): its chests, none opened, and their prices.
-		public void RaidFightReported(int grade)
+		void RaidFightReported(int grade)
 		{
 			Account.RaidChestPrices = (int[])RaidChestPriceSteps.Clone();
 			Account.RaidChestsOpened = 0;

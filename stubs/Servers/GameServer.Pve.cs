@@ -9,7 +9,8 @@
 // that touches the player reports it (139, BotAttack_client): the player loses the skill's damage (42,
 // RaidDamagePlayer: the monster, which the client puts in the hurt's attacker slot, and the hp left). A hit on a
 // monster (38, the damage the shooter's client reckoned) takes its hp, sent back to all (38); with every monster down
-// the raid is won: the round ends (2, won) and the fight (4, each player's damage).
+// the raid is won: the round ends (2, won) and the fight (4, each player's damage), and the game server reports the fight
+// with its grade (16204, GameServer.FightItems.cs) and pays it (2026: the level's gold, 7110).
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -73,6 +74,7 @@ namespace Servers
 		{
 			public string Room;
 			public byte State;
+			public DateTime Started;
 			public readonly List<Fighter> Fighters = new List<Fighter>();
 			// The monsters' hp by their number.
 			public readonly Dictionary<int, int> Monsters = new Dictionary<int, int>();
@@ -132,7 +134,25 @@ namespace Servers
 					{ "uName", f.Name }, { "playerID", f.UserId }, { "icon", f.Icon }, { "CountryFlagId", f.Flag }, { "DmgInRaid", f.Score } });
 			}
 			s_RaidServer.Say("room server: the raid's monsters are down, the raid is won");
+			// The grade (ERaidGrade, C 1 to SS 5, the chests' stars) by the time the raid took, as the level's details imply (a
+			// time for each grade, scoretime0-4): SS within a fifth of the round's seconds, a grade less for each fifth more.
+			int grade = Math.Max(1, 5 - (int)(DateTime.UtcNow - fight.Started).TotalSeconds * 5 / RaidSeconds);
+			s_RaidServer.RaidFightReported(grade);
+			s_RaidServer.PayRaid();
 			LocalRoomServer.SendEvent(FightEnds, results.ToArray(), 0);
+		}
+
+		// The game server pays the raid won as a room's fight (2026): the level's gold (its details, 16004) into the gold (7110).
+		void PayRaid()
+		{
+			object[] chapter = RaidChapterOf(m_RaidFightLevel);
+			if (chapter == null)
+				return;
+			int[] levels = (int[])chapter[4];
+			int gold = 200 * levels[Array.IndexOf(levels, m_RaidFightLevel) + 1];
+			Account.Gold += gold;
+			Push(new FrameWriter(2026).Int(1).Int(gold).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).UShort(1).Int(GoldItem).Int(gold));
+			Push(new FrameWriter(7110).Int(Account.UserId).Int(Account.Gold).Int(FightIn));
 		}
 
 		static void RaidFightEvent(byte code, object content, int sender)
@@ -166,6 +186,7 @@ namespace Servers
 				if (fight.State != WaitForPlayer)
 					return;
 				fight.State = Playing;
+				fight.Started = DateTime.UtcNow;
 				LocalRoomServer.SendEvent(RoundStarts, new object[] { RaidSeconds }, 0);
 				List<object> monsters = new List<object>();
 				for (int i = 0; i < RaidMonsterPlaces.Length; i++)

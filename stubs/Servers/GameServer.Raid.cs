@@ -52,7 +52,7 @@ namespace Servers
 
 		static GameServer s_RaidServer;
 		static bool s_RaidRoomServerListens;
-		int m_RaidFightRoom;
+		int m_RaidFightRoom, m_RaidFightLevel;
 		int m_NextRaidRoom = 5001;
 
 		static object[] RaidChapterOf(int level)
@@ -332,6 +332,7 @@ namespace Servers
 			{
 				Thread.Sleep(1000);
 				m_RaidFightRoom = room;
+				m_RaidFightLevel = level;
 				s_RaidServer = this;
 				Say("raid matched: room " + room);
 				Push(roomInfo);

@@ -5,11 +5,7 @@
 // it leaves the bag and is the fight's chosen prop. A raid alone started from the co-op window (its second level, as
 // RoomsTests starts the first) loads the raid's fight with the raid mode's HUD (UIFightModeRaid): its med kit (the use
 // button, 7227 -> 7230) is refused while the player's HP is full and used (out of the bag, counted on the HUD) once a
-// monster has hurt the player; the fight reported ended to the game server (the room server's part, at the test's call:
-// the room server stand-in ends no raid yet) brings the chests' prices and grade (16204), and the end of the mode's win
-// effect (CombatModeRaid.OnWinEffEnd raises EventConst.WinEffPlayEnd, the HUD's EventID.SeverReport) opens the chests
-// (WinRaidTC); the free chest opened gives its prize into the bag, all the others at once are refused while the
-// diamonds are short; the exit closes the chests, and the player leaves for the menu.
+// monster has hurt the player; the player leaves for the menu (the chests after a raid won: PveTests).
 using System;
 using Combat;
 using Combat.Enum;
@@ -29,7 +25,7 @@ namespace Tests.Start
 			Assert.True(game.Reached, "the start stopped at " + game.StoppedAt);
 		}
 
-		static int Held(int item)
+		internal static int Held(int item)
 		{
 			CsItemData had = ServerItemData.Inst().GetPropItemData(item);
 			return had != null ? had.Num : 0;
@@ -72,7 +68,7 @@ namespace Tests.Start
 		}
 
 		[Fact]
-		public void InARaidsFightTheMedKitIsUsedAndAfterItTheFreeChestOpensTheOthersNotWithoutDiamonds()
+		public void InARaidsFightTheMedKitIsRefusedWithTheHpFullAndUsedOnceHurt()
 		{
 			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj").gameObject);
 			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
@@ -97,31 +93,6 @@ namespace Tests.Start
 			Assert.True(Until(() => Held(8050801) == kits - 1, 300), "the med kit is not used");
 			Assert.True(Until(() => medKit.transform.Find("TxtCount").GetComponent<UILabel>().text == (kits - 1).ToString(), 100), "the HUD does not count the med kits left");
 
-
-			GameStart.Game.RaidFightReported((int)ERaidGrade.A);
-			Assert.True(Until(() => GameProData.Inst().raidDataManager.msgTCPrices != null, 500), "the chests' prices do not come");
-			EventNotify.Broadcastmsg(EventConst.WinEffPlayEnd);
-			UIBaseWindow chests = null;
-			Assert.True(Until(() => (chests = GameStart.Shown(HudType.WinRaidTC)) != null, 500), "the chests are not shown");
-			Assert.Equal(UITools.PVEGradeToSpriteName(ERaidGrade.A), chests.transform.Find("IconGrade").GetComponent<UISprite>().spriteName);
-			int exp = Held(8000001), badges = Held(2201);
-			GameStart.Press(chests.transform.Find("TCRoot/2/BtnOpen").gameObject);
-			Transform prize = chests.transform.Find("TCRoot/2/Reward");
-			Assert.True(Until(() => prize.gameObject.activeSelf, 1000), "the chest shows no prize");
-			Assert.Equal(exp + badges + 1, Held(8000001) + Held(2201));
-			Assert.Contains(prize.Find("Name").GetComponent<UILabel>().text, new[] { "Exp Card", "Raider Badge" });
-
-			// The diamonds the client holds short of the four chests left (10 + 20 + 40 + 80): refused before asking.
-			int diamonds = GameProData.Inst().player.me.gameIngot;
-			GameProData.Inst().player.me.gameIngot = 149;
-			GameStart.Press(chests.transform.Find("BtnOpenAll").gameObject);
-			Until(() => false, 100);
-			GameProData.Inst().player.me.gameIngot = diamonds;
-			Assert.False(chests.transform.Find("TCRoot/0/Reward").gameObject.activeSelf);
-			Assert.Equal(exp + badges + 1, Held(8000001) + Held(2201));
-
-			GameStart.Press(chests.transform.Find("BtnExit").gameObject);
-			Assert.True(Until(() => GameStart.Shown(HudType.WinRaidTC) == null, 200), "the chests stay open");
 			PhotonNetwork.LeaveRoom();
 			CombatManager.LeftRoom();
 			Assert.True(Until(() => Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.winCreateRoomRaid) != null, 8000), "the raids are not shown again");

@@ -18,6 +18,7 @@ using CSUI.Core;
 using Start;
 using UnityEngine;
 using Xunit;
+using static Tests.Start.FightItemsTests;
 using static Tests.Start.MainMenuFixture;
 
 namespace Tests.Start
@@ -140,7 +141,9 @@ namespace Tests.Start
 		// monsters (RaidMonController, raidmonster 501, the golem's view), one charges at the player and its touch takes
 		// the player's hp as the room server answers, the hurt showing where the monster struck from; the player's shot on the other (the hit entry the weapon calls)
 		// takes its hp as the room server answers; both shot down (the second the level's boss, raidmonster 502), the raid
-		// is won: the boss's death camera, the win effect, the chests (WinRaidTC). Back to the raids, then to the menu.
+		// is won: the boss's death camera, the win effect, the chests (WinRaidTC) with the grade and prices the game server
+		// reported at the end (16204): the free chest gives its prize into the bag, all the others at once are refused while
+		// the diamonds are short. Back to the raids, then to the menu.
 		[Fact]
 		public void ARaidModeLoadsAndItsMonstersFightToTheEnd()
 		{
@@ -192,8 +195,27 @@ namespace Tests.Start
 			Assert.True(Until(() => PhotonTool.roundState == RoundState.TotalEnded, 1000), "the raid does not end");
 			Assert.True(GameProData.Inst().raidDataManager.raidIsSuccess);
 			Assert.Equal(PhotonTool.round.selfTeam, PhotonTool.round.winTeam);
-			Assert.True(Until(() => GameStart.Shown(HudType.WinRaidTC) != null, 6000), "the chests are not shown after the win");
+			UIBaseWindow chests = null;
+			Assert.True(Until(() => (chests = GameStart.Shown(HudType.WinRaidTC)) != null, 6000), "the chests are not shown after the win");
+			Assert.Equal(UITools.PVEGradeToSpriteName(ERaidGrade.SS), chests.transform.Find("IconGrade").GetComponent<UISprite>().spriteName);
+			int exp = Held(8000001), badges = Held(2201);
+			GameStart.Press(chests.transform.Find("TCRoot/2/BtnOpen").gameObject);
+			Transform prize = chests.transform.Find("TCRoot/2/Reward");
+			Assert.True(Until(() => prize.gameObject.activeSelf, 1000), "the chest shows no prize");
+			Assert.Equal(exp + badges + 1, Held(8000001) + Held(2201));
+			Assert.Contains(prize.Find("Name").GetComponent<UILabel>().text, new[] { "Exp Card", "Raider Badge" });
 
+			// The diamonds the client holds short of the four chests left (10 + 20 + 40 + 80): refused before asking.
+			int diamonds = GameProData.Inst().player.me.gameIngot;
+			GameProData.Inst().player.me.gameIngot = 149;
+			GameStart.Press(chests.transform.Find("BtnOpenAll").gameObject);
+			Until(() => false, 100);
+			GameProData.Inst().player.me.gameIngot = diamonds;
+			Assert.False(chests.transform.Find("TCRoot/0/Reward").gameObject.activeSelf);
+			Assert.Equal(exp + badges + 1, Held(8000001) + Held(2201));
+
+			GameStart.Press(chests.transform.Find("BtnExit").gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.WinRaidTC) == null, 200), "the chests stay open");
 			PhotonNetwork.LeaveRoom();
 			CombatManager.LeftRoom();
 			Assert.True(Until(() => Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.winCreateRoomRaid) != null, 8000), "the raids are not shown again");
