@@ -3,5 +3,5 @@
 /// </summary>
 public enum EBroadcast
 {
-    OPENWINRAIDALL = 34600,
+    OPENWINRAIDALL = EventDefineing.OpenResultWindowFromServer,
 }

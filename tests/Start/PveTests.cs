@@ -143,7 +143,8 @@ namespace Tests.Start
 		// takes its hp as the room server answers; both shot down (the second the level's boss, raidmonster 502), the raid
 		// is won: the boss's death camera, the win effect, the chests (WinRaidTC) with the grade and prices the game server
 		// reported at the end (16204): the free chest gives its prize into the bag, all the others at once are refused while
-		// the diamonds are short. Back to the raids, then to the menu.
+		// the diamonds are short; closed, they open the raid's result (UIFightBatllePveReport, the gold the game server paid,
+		// 2026), whose return goes back to the raids, then to the menu.
 		[Fact]
 		public void ARaidModeLoadsAndItsMonstersFightToTheEnd()
 		{
@@ -214,10 +215,14 @@ namespace Tests.Start
 			Assert.False(chests.transform.Find("TCRoot/0/Reward").gameObject.activeSelf);
 			Assert.Equal(exp + badges + 1, Held(8000001) + Held(2201));
 
+			// The chests closed open the raid's result (the level's gold paid, the chest's prize), whose return goes back.
 			GameStart.Press(chests.transform.Find("BtnExit").gameObject);
-			Assert.True(Until(() => GameStart.Shown(HudType.WinRaidTC) == null, 200), "the chests stay open");
-			PhotonNetwork.LeaveRoom();
-			CombatManager.LeftRoom();
+			Assert.True(Until(() => UIFightBatlleReport.Inst is UIFightBatllePveReport && UIFightBatlleReport.Inst.gameObject.activeInHierarchy, 500), "the raid's result is not shown");
+			Transform result = UIFightBatlleReport.Inst.transform;
+			Assert.Equal("+200", result.Find("Raid/Coin").GetComponent<UILabel>().text);
+			Assert.Equal("1", result.Find("Raid/MyRank").GetComponent<UILabel>().text);
+			Assert.Equal(1, result.Find("Raid/TCGrid").childCount);
+			GameStart.Press(result.Find("ReturnGameButton").gameObject);
 			Assert.True(Until(() => Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.winCreateRoomRaid) != null, 8000), "the raids are not shown again");
 			for (int i = 0; i < 3 && UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu; i++)
 			{
