@@ -260,7 +260,15 @@ public class AdvancedGuideScenceManager : MonoBehaviour
             Combat.Data.LookParameter lookPars = ctrl.notify.broadcastFun<Combat.Data.LookParameter>((ushort)3);
             ModeNotify.Broadcastmsg<Camera>(Combat.Game.ModeEvent.ADD_IMAGEBLUR, lookPars.scenecamera);
 
-            List<int> weaponlst = Combat.Data.PlayerWponPackge.GetWponPackgeByIndex();
+            List<int> weaponlst = new List<int>();
+            foreach (int serverID in Combat.Data.PlayerWponPackge.GetWponPackgeByIndex())
+            {
+                CSEquipData cs = serverID > 0 ? EquipTool.GetCSEquipDataByServerID(serverID) : null;
+                if (cs != null && cs.type == CUSTOMTYPE.EQUIP)
+                {
+                    weaponlst.Add(cs.vXmlId);
+                }
+            }
             object[] param = Combat.CombatTool.RPC_Reborn(ctrl.ID, ctrl.skin.curID, ctrl, Combat.Enum.RebornState.PLAYER_REBORN);
             // Overwrites the second reborn parameter with a fixed value before Reborn uses the
             // array.

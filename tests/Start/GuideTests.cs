@@ -309,7 +309,8 @@ namespace Tests.Start
 			}
 		}
 		// The advanced guide, offered by the mode and map window: its offline room loads the advanced guide's level, whose
-		// combat runs the guide mode with its fight HUD, and its talk shows; the player leaves back to the main menu.
+		// combat runs the guide mode with its fight HUD, and its talk shows; then its player is made with the guide's
+		// loadout; the player leaves back to the main menu.
 		[Fact]
 		public void TheAdvancedGuideEntersItsSceneFromTheModeWindow()
 		{
@@ -326,6 +327,8 @@ namespace Tests.Start
 				Assert.IsType<Combat.Game.CombatModeGuide>(GuideCombatManager.Inst.mode);
 				Assert.NotNull(GameStart.Shown(HudType.winFightUIManage));
 				Assert.Contains("advanced training", TalkThrough());
+				Assert.True(RunUntil(() => GuideManager.Inst.AdvancedGuideScenceManager.ctrl != null), "the advanced guide's player is not made");
+				Assert.Equal(1010101, CombatTool.firstCache.curWponSID);
 				GuideCombatManager.LeftRoom();
 				Assert.True(RunUntil(GameStart.InMainMenu), "not back in the main menu: " + Application.loadedLevelName);
 			}
