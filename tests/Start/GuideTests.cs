@@ -1,8 +1,8 @@
 // The forced first-time tutorial, from starts of their own: a new account (the game server's guide step 0) is shown the
 // lobby's hints, then led by the guide into the guide scene, whose fight HUD the guide hides; its talks are tapped
 // through, the scene's steps make the player's fighter with the guide's rifle, held still until the shooting steps free
-// its fire, show the fire tip and wait for the player's tap on the fire button, and the guide ends back in the main
-// menu, its end kept by the server. The step reached is kept by the server, so a start after the talk goes on from
+// its fire, show the fire tip and wait for the player's tap on the fire button (held, it fires the rifle, spending no
+// round while the guide runs), and the guide ends back in the main menu, its end kept by the server. The step reached is kept by the server, so a start after the talk goes on from
 // there in the lobby, where only the guide's talk takes taps; the talk's skip ends it too. Then the feature guides of
 // the settings, the warehouse, the drones, the co-op raids and the advanced guide, each shown when its window first
 // opens.
@@ -133,6 +133,12 @@ namespace Tests.Start
 				GameObject fire = PhotonTool.pvp.uimode.uictrl.baseGroup.btnShoot;
 				Assert.True(fire.activeInHierarchy);
 				EngineHost.RunFrames(20);
+				// Held, the fire button fires the rifle (its shots count in the recoil), and the guide spends no round.
+				int rounds = CombatTool.firstCache.curWeaponItem.curForm.Primary.dyn.cartridge.value;
+				UICamera.Notify(fire, "OnPress", true);
+				Assert.True(RunUntil(() => player.recoil.shotCount > 1), "the rifle does not fire");
+				Assert.Equal(rounds, CombatTool.firstCache.curWeaponItem.curForm.Primary.dyn.cartridge.value);
+				UICamera.Notify(fire, "OnPress", false);
 				GameStart.Press(fire);
 				Assert.True(RunUntil(GameStart.InMainMenu), "no main menu: " + GameStart.State + " in " + Application.loadedLevelName);
 				Assert.True(RunUntil(() => GameStart.Game.Account.ServerValues[GuideStep] >= 1000), "guide not ended: step " + GameStart.Game.Account.ServerValues[GuideStep]);
