@@ -1,4 +1,5 @@
-// The project's area where the bomb (C4) can be planted (missing from src/): a trigger that knows whether a player stands in it.
+// The project's area where the bomb (C4) can be planted (missing from src/): a trigger that knows whether a player stands in it,
+// and tells the mode when the local player enters or leaves it.
 using UnityEngine;
 
 public class BattleInstallExplosivesArea : MonoBehaviour
@@ -18,6 +19,7 @@ public class BattleInstallExplosivesArea : MonoBehaviour
         {
             _inside++;
         }
+        Tell(other, true);
     }
 
     void OnTriggerExit(Collider other)
@@ -25,6 +27,15 @@ public class BattleInstallExplosivesArea : MonoBehaviour
         if (other.transform.root.CompareTag("Player") && _inside > 0)
         {
             _inside--;
+        }
+        Tell(other, false);
+    }
+
+    void Tell(Collider other, bool isIn)
+    {
+        if (Combat.CombatTool.first != null && other.transform.root == Combat.CombatTool.first.transform.root)
+        {
+            ModeNotify.Broadcastmsg<object[]>(Combat.Game.ModeEvent.IsInActionArea, new object[] { isIn, areaId });
         }
     }
 }

@@ -49,6 +49,8 @@ public class CombatAudio : MonoBehaviour
         AddSound(SoundType.Ambience, Vector3.up * -1.7f);
         AddSound(SoundType.Combat, Vector3.zero);
         AddSound(SoundType.RespawnVoice, Vector3.zero);
+        AddSound(SoundType.FIGHT_EFF, Vector3.zero);
+        AddSound(SoundType.FIGHT_AUDIO_SCENE, Vector3.zero);
 
         // UI clips are indexed by asset name. With duplicate names, the first clip wins.
         int count = uiAudio == null ? 0 : uiAudio.Length;

@@ -250,13 +250,13 @@ public class UIFightModeTRB : UIFightModeATH
             {
                 // 尝试安装C4包
                 if(PhotonTool.round.C4InstallArea == -1)
-                    ModeNotify.Broadcastmsg(ModeEvent.TRB_PackMove, new object[]{ C4State.Install });
+                    ModeNotify.Broadcastmsg(ModeEvent.SelfFixingBomb, new object[]{ C4State.Install });
             }
             else
             {
                 // 拆除C4包
                 if(PhotonTool.round.C4InstallArea != -1)
-                    ModeNotify.Broadcastmsg(ModeEvent.TRB_PackMove, new object[] { C4State.Dismantle });
+                    ModeNotify.Broadcastmsg(ModeEvent.SelfFixingBomb, new object[] { C4State.Dismantle });
             }
             #region 高级引导
             if(GuideManager.Inst != null && GuideManager.Inst.IsAdvancedGuideScene())
@@ -268,7 +268,7 @@ public class UIFightModeTRB : UIFightModeATH
         else
         {
             safeMask.gameObject.SetActive(false);
-            ModeNotify.Broadcastmsg(ModeEvent.TRB_StopPack, true);
+            ModeNotify.Broadcastmsg(ModeEvent.InterruptFixingBomb, true);
             #region 高级引导
             if(GuideManager.Inst != null && GuideManager.Inst.IsAdvancedGuideScene())
             {
@@ -628,18 +628,18 @@ public class UIFightModeTRB : UIFightModeATH
                 {
                     // 尝试安装C4包
                     if (PhotonTool.round.C4InstallArea == -1)
-                        ModeNotify.Broadcastmsg(ModeEvent.TRB_PackMove, new object[] { C4State.Install });
+                        ModeNotify.Broadcastmsg(ModeEvent.SelfFixingBomb, new object[] { C4State.Install });
                 }
                 else
                 {
                     // 拆除C4包
                     if (PhotonTool.round.C4InstallArea != -1)
-                        ModeNotify.Broadcastmsg(ModeEvent.TRB_PackMove, new object[] { C4State.Dismantle });
+                        ModeNotify.Broadcastmsg(ModeEvent.SelfFixingBomb, new object[] { C4State.Dismantle });
                 }
             }
             else if (actType == EJoyBtnAct.PressUp)
             {
-                ModeNotify.Broadcastmsg(ModeEvent.TRB_StopPack, true);
+                ModeNotify.Broadcastmsg(ModeEvent.InterruptFixingBomb, true);
             }
         }
     }
@@ -648,7 +648,7 @@ public class UIFightModeTRB : UIFightModeATH
     {
         base.OnOpenOtherWin();
         // Opening another window stops any planting or defusing in progress.
-        ModeNotify.Broadcastmsg(ModeEvent.TRB_StopPack, true);
+        ModeNotify.Broadcastmsg(ModeEvent.InterruptFixingBomb, true);
     }
 
     public override void OnSelfReborn()

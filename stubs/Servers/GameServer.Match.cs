@@ -97,15 +97,15 @@ namespace Servers
 				foreach (Fighter f in match.Fighters)
 				{
 					if (f != fighter)
-						all.AddRange(Record(f));
+						all.AddRange(Record(f, rules));
 				}
-				all.AddRange(Record(fighter));
+				all.AddRange(Record(fighter, rules));
 				s_RoomServerOf.Say("room server: " + fighter.Name + " enters the fight on side " + fighter.Team);
 				LocalRoomServer.SendEvent(sender, PlayerList, all.ToArray(), 0);
 				foreach (Fighter f in match.Fighters)
 				{
 					if (f != fighter)
-						LocalRoomServer.SendEvent(f.Actor, PlayerList, Record(fighter), 0);
+						LocalRoomServer.SendEvent(f.Actor, PlayerList, Record(fighter, rules), 0);
 				}
 			}
 			else if (code == ReadyToFight && fighter != null)
@@ -130,10 +130,15 @@ namespace Servers
 		}
 
 		// The fifteen values of a player in the list: number, side, name, user id, kills, deaths, score, hp, rank, VR,
-		// icon, head shots, referee, flag, GM.
-		static object[] Record(Fighter f)
+		// icon, head shots, referee, flag, GM; and the mode's own values past them (the rules' sixth: how many, each 0).
+		static object[] Record(Fighter f, int[] rules = null)
 		{
-			return new object[] { f.Actor, (int)f.Team, f.Name, f.UserId, f.Kills, f.Deaths, f.Score, f.Hp, 0, (byte)0, f.Icon, 0, f.Judge, f.Flag, (byte)0 };
+			object[] record = { f.Actor, (int)f.Team, f.Name, f.UserId, f.Kills, f.Deaths, f.Score, f.Hp, 0, (byte)0, f.Icon, 0, f.Judge, f.Flag, (byte)0 };
+			if (rules != null && rules.Length > 5)
+				Array.Resize(ref record, record.Length + rules[5]);
+			for (int i = 15; i < record.Length; i++)
+				record[i] = 0;
+			return record;
 		}
 
 		static void MatchRpc(int viewId, string method, object[] parameters, int sender)

@@ -155,7 +155,7 @@ namespace Tests.Start
 		const int Rifle = 1010101, Skin = 5010101;
 
 		// Another player's client in the fight's room: it joins, enters on its side, gets ready and is born at a spawn point.
-		static RoomPeer Fighter(string name, string userId, FightTeam team, int point)
+		internal static RoomPeer Fighter(string name, string userId, FightTeam team, int point)
 		{
 			RoomPeer peer = RoomPeer.Join(PhotonNetwork.room.name, name, userId);
 			peer.RaiseEvent(103, new object[] { (byte)team, name, 0, 1, (byte)0, 0, (byte)0, 0, 0, (byte)0 });

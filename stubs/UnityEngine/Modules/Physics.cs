@@ -2,7 +2,8 @@
 // colliders of active objects in the scene (box, sphere, capsule, character controller; a mesh collider is never hit)
 // on the layers of the mask, as Unity does (a ray starting inside a collider does not hit it; a sphere cast tests the
 // colliders grown by its radius); nothing else is simulated: bodies keep the values set on them, capsule casts hit
-// nothing, CharacterController.Move moves its transform and stops a move down on the floor.
+// nothing, CharacterController.Move moves its transform and stops a move down on the floor, and tells the enabled trigger
+// colliders it enters or leaves (OnTriggerEnter/OnTriggerExit, with the controller).
 using System;
 using System.Collections.Generic;
 
@@ -478,6 +479,7 @@ namespace UnityEngine
 		private float m_SlopeLimit = 45f;
 		private float m_StepOffset = 0.3f;
 		private float m_SkinWidth = 0.08f;
+		private readonly List<Collider> m_Triggers = new List<Collider>();
 
 		public Vector3 center { get; set; }
 		public float radius { get { return m_Radius; } set { m_Radius = value; } }
@@ -507,6 +509,18 @@ namespace UnityEngine
 				gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit { controller = this, collider = floor.collider, point = floor.point, normal = floor.normal, moveDirection = direction }, SendMessageOptions.DontRequireReceiver);
 			float dt = Time.deltaTime;
 			velocity = dt > 0f ? motion / dt : Vector3.zero;
+			foreach (Collider c in Object.FindObjectsOfType<Collider>())
+			{
+				bool inside = c.isTrigger && c.enabled && c.gameObject.activeInHierarchy && transform != null && c.Distance(transform.position + center) <= radius;
+				if (inside != m_Triggers.Contains(c))
+				{
+					if (inside)
+						m_Triggers.Add(c);
+					else
+						m_Triggers.Remove(c);
+					c.gameObject.SendMessage(inside ? "OnTriggerEnter" : "OnTriggerExit", this, SendMessageOptions.DontRequireReceiver);
+				}
+			}
 			return collisionFlags;
 		}
 

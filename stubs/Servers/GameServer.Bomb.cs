@@ -1,0 +1,90 @@
+// Stand-in for the game's Photon room server, its part in a room's bomb match (the rooms' mode 4101, Trb): the fight runs
+// as the team deathmatch's (GameServer.Match.cs: entering, ready, the round, hits, kills), a player's record in the list
+// with the mode's viewer flag after the fifteen values. Once the round starts, the first attacker (side 2) carries the
+// bomb (14, its number). The carrier's plant (109: planted, where, which way, the site) goes to all (28) and lights the
+// fuse (the client's forty seconds): the bomb explodes (15) and the attackers win the round (2) and the fight (4); a
+// defender's defuse (109: removed) goes to all (28) and the defenders win.
+using System;
+using System.Threading;
+
+namespace Servers
+{
+	public sealed partial class GameServer
+	{
+		sealed class Bomb
+		{
+			public Match Match;
+			public int Carrier;
+			public byte State;
+		}
+
+		const byte SetBoomState = 109, SetBombCarrier = 14, BombExplode = 15, SetBoomStateR = 28;
+		const byte BombNone = 0, BombPlanted = 1, BombRemoved = 3;
+		const int BombMode = 4101, FuseSeconds = 40, Attackers = 2, Defenders = 1;
+
+		static Bomb s_Bomb;
+		static bool s_BombListens;
+		readonly bool m_BombKnown = KnowBomb();
+
+		static bool KnowBomb()
+		{
+			KnowMatch();
+			if (!s_BombListens)
+			{
+				// Kills a side needs, the round's seconds, the players' hp, the fight's and a kill's gold, the viewer flag.
+				s_MatchRules[BombMode] = new[] { 5, 300, 100, 10, 1, 1 };
+				LocalRoomServer.EventReceived += BombEvent;
+			}
+			s_BombListens = true;
+			return true;
+		}
+
+		static void BombEvent(byte code, object content, int sender)
+		{
+			Match match = CurrentMatch();
+			if (match == null || match.Mode != BombMode)
+				return;
+			if (s_Bomb == null || s_Bomb.Match != match)
+				s_Bomb = new Bomb { Match = match };
+			Bomb bomb = s_Bomb;
+			Fighter fighter = match.Get(sender);
+			int[] rules = s_MatchRules[BombMode];
+			if (code == ReadyToFight && match.State == Playing && bomb.Carrier == 0)
+			{
+				Fighter carrier = match.Fighters.Find(f => f.Ready && f.Team == Attackers);
+				bomb.Carrier = carrier.Actor;
+				s_RoomServerOf.Say("room server: " + carrier.Name + " carries the bomb");
+				LocalRoomServer.SendEvent(SetBombCarrier, new object[] { carrier.Actor }, 0);
+			}
+			else if (code == SetBoomState && fighter != null && match.State == Playing)
+			{
+				object[] data = content as object[];
+				byte state = Convert.ToByte(data != null ? data[0] : content);
+				if (state == BombPlanted && bomb.State == BombNone && sender == bomb.Carrier && data.Length > 3)
+				{
+					bomb.State = BombPlanted;
+					s_RoomServerOf.Say("room server: " + fighter.Name + " plants the bomb at site " + data[3]);
+					LocalRoomServer.SendEvent(SetBoomStateR, data, sender);
+					Thread fuse = new Thread(delegate()
+					{
+						Thread.Sleep(FuseSeconds * 1000);
+						if (s_Bomb != bomb || bomb.State != BombPlanted || match.State != Playing)
+							return;
+						s_RoomServerOf.Say("room server: the bomb explodes");
+						LocalRoomServer.SendEvent(BombExplode, null, 0);
+						EndMatch(match, Attackers, rules);
+					});
+					fuse.IsBackground = true;
+					fuse.Start();
+				}
+				else if (state == BombRemoved && bomb.State == BombPlanted && fighter.Team == Defenders && fighter.Hp > 0)
+				{
+					bomb.State = BombRemoved;
+					s_RoomServerOf.Say("room server: " + fighter.Name + " defuses the bomb");
+					LocalRoomServer.SendEvent(SetBoomStateR, new object[] { BombRemoved }, sender);
+					EndMatch(match, Defenders, rules);
+				}
+			}
+		}
+	}
+}

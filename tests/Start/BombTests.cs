@@ -1,0 +1,86 @@
+// The bomb mode from a room (modes 4101, Trb): the room's start picks CombatModeTRB with its HUD; the player defends (the
+// host's side; the wait room refuses a start with one side empty). Another player's client, the attacker, is handed the
+// bomb by the room server and plants it at the level's site (BombSiteA); the player goes there, the HUD's defuse button
+// shows and, held for the mode's defuse time, defuses it: the room server ends the fight as the defenders' win, the
+// result is shown and its return goes back to the main menu.
+using System;
+using Combat;
+using Combat.Controller;
+using Combat.Enum;
+using Combat.Game;
+using CSUI.Core;
+using Start;
+using UnityEngine;
+using Xunit;
+using static Tests.Start.MainMenuFixture;
+
+namespace Tests.Start
+{
+	[Collection("MainMenu")]
+	public class BombTests
+	{
+		const string CreateRoom = "UIRoot/UINormalWindowRoot/winCreateRoom_v1/";
+		const string WaitRoom = "UIRoot/UINormalWindowRoot/winWaitRoom_v1/Root/";
+
+		public BombTests(MainMenuFixture game)
+		{
+			Assert.True(game.Reached, "the start stopped at " + game.StoppedAt);
+		}
+
+		static Transform At(string path)
+		{
+			int slash = path.IndexOf('/');
+			Transform t = GameObject.Find("/" + path.Substring(0, slash)).transform.Find(path.Substring(slash + 1));
+			Assert.True(t != null && t.gameObject.activeInHierarchy, "no shown object at " + path);
+			return t;
+		}
+
+		static void Tap(string path)
+		{
+			GameStart.Press(At(path).gameObject);
+			Until(() => false, 100);
+		}
+
+		[Fact]
+		public void TheDefenderDefusesTheBombPlantedByTheAttacker()
+		{
+			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pve/PveGobj");
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoom_v1) != null), "the mode and map window is not shown");
+			GameStart.Press(Array.Find(At(CreateRoom + "ModeList").GetComponentsInChildren<WinRoomCell>(), c => c.Mode != null && c.Mode.id == 4101).gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoom_v1).transform.Find("Maps/Grid/1") != null && GameStart.Shown(HudType.winCreateRoom_v1).transform.Find("Maps/Grid/1").gameObject.activeInHierarchy), "the bomb mode's maps are not offered");
+			Tap(CreateRoom + "Maps/Grid/1");
+			Tap(CreateRoom + "Buttons/btnCreatRoom");
+			Tap(CreateRoom + "NoticePanel/Mask/BtnCreate");
+			Assert.True(Until(() => GameStart.Shown(HudType.winWaitRoom_v1) != null), "the wait room is not shown");
+			Tap(WaitRoom + "StartPanel/BtnStart");
+			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && CombatManager.Inst != null, 8000), "the map level is not loaded: " + Application.loadedLevelName);
+			Assert.IsType<CombatModeTRB>(CombatManager.Inst.mode);
+			Assert.True(Until(() => CombatTool.first != null, 3000), "the player is not born");
+			Assert.Equal(FightTeam.TeamA, PhotonTool.round.selfTeam);
+			FightController me = (FightController)CombatTool.first;
+
+			// Cid, the attacker, carries the bomb once the round starts, and plants it at the level's site.
+			RoomPeer cid = MatchTests.Fighter("Cid", "20003", FightTeam.TeamB, 1);
+			Assert.True(Until(() => PhotonTool.roundState == RoundState.Playing && PhotonTool.round.c4Owner == cid.ID, 3000), "the attacker carries no bomb: " + PhotonTool.round.c4Owner);
+			Vector3 site = GameObject.Find("BombSiteA").transform.position;
+			cid.RaiseEvent(109, new object[] { (byte)1, site, Quaternion.identity, 1 });
+			Assert.True(Until(() => PhotonTool.round.C4InstallArea == 1, 200), "the bomb is not planted");
+
+			// The player goes to the site: the HUD's defuse button shows, and held it defuses the bomb: the defenders win.
+			GameObject button = ((UIFightModeTRB)PhotonTool.pvp.uimode).indisbomb.root;
+			Assert.False(button.activeInHierarchy);
+			me.transform.position = new Vector3(site.x, 0f, site.z);
+			Assert.True(Until(() => button.activeInHierarchy, 100), "the defuse button is not shown");
+			UICamera.Notify(button, "OnPress", true);
+			Assert.True(Until(() => GameRunningData.Instance.fightState == FightState.Finish, 3000), "the bomb is not defused: " + PhotonTool.roundState);
+			UICamera.Notify(button, "OnPress", false);
+			Assert.Equal(FightTeam.TeamA, PhotonTool.round.winTeam);
+			Assert.True(GameStaticData.PVPIsWin);
+			Assert.True(Until(() => UIFightBatlleReport.Inst != null && UIFightBatlleReport.Inst.gameObject.activeInHierarchy), "the fight's result is not shown");
+			GameStart.Press(UIFightBatlleReport.Inst.transform.Find("ReturnGameButton").gameObject);
+			Assert.True(Until(() => GameStart.InMainMenu() && UIManager.GetInstance().curShownNormalWindow != null, 8000), "not back in the menu");
+			Assert.Equal(0, GameStart.Game.Account.RoomId);
+			cid.Leave();
+		}
+	}
+}
