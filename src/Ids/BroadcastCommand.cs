@@ -3,5 +3,5 @@
 /// </summary>
 public enum BroadcastCommand
 {
-    InitMove = 26800,
+    InitMove = 18,
 }

@@ -9,5 +9,5 @@ public enum ECombatBroadcast
     SlowWalking = 22703,
     LookRecoil = 4,
     Motor = 18,
-    UsefulZone = 22706,
+    UsefulZone = 20,
 }

@@ -95,6 +95,12 @@ public class UICamera : MonoBehaviour
 		list.Remove(this);
 	}
 
+	// NGUI casts each touch from its cameras; the camera tried stays currentCamera.
+	void Update()
+	{
+		if (Input.touchCount > 0 || Input.GetMouseButton(0)) currentCamera = GetComponent<Camera>();
+	}
+
 	static public MouseOrTouch GetTouch(int id)
 	{
 		MouseOrTouch touch;

@@ -1,0 +1,63 @@
+// The player's inputs through the fight HUD in the bot map, loaded once for the class (BotMapFixture): a finger pushed
+// up from the HUD's joystick moves the player forward (the joystick's knob follows it) and the player stops when it
+// is lifted; a drag on the right of the screen turns the player.
+using System;
+using Combat;
+using Combat.Controller;
+using Combat.Game;
+using Start;
+using UnityEngine;
+using Xunit;
+using static Tests.Start.MainMenuFixture;
+
+namespace Tests.Start
+{
+	[Collection("MainMenu")]
+	public class FightInputsTests : IClassFixture<BotMapFixture>
+	{
+		readonly BotMapFixture m_Map;
+
+		public FightInputsTests(MainMenuFixture game, BotMapFixture map)
+		{
+			Assert.True(game.Reached, "the start stopped at " + game.StoppedAt);
+			m_Map = map;
+		}
+
+		// One finger put down at from, moved to to until seen holds (or a while), then lifted.
+		static bool Finger(Vector2 from, Vector2 to, Func<bool> seen)
+		{
+			Input.SetTouches(new Touch { fingerId = 3, position = from, phase = TouchPhase.Began });
+			Until(() => false, 2);
+			Input.SetTouches(new Touch { fingerId = 3, position = to, phase = TouchPhase.Moved });
+			bool ok = Until(seen, 60);
+			Input.SetTouches();
+			Until(() => false, 3);
+			return ok;
+		}
+
+		[Fact]
+		public void TheJoystickMovesThePlayerAndADragOnTheScreenTurnsIt()
+		{
+			Transform hud = m_Map.Hud();
+			FightController player = (FightController)CombatTool.first;
+			Assert.True(Until(() => player.motor.grounded, 1000), "the player is not on the ground");
+			Transform knob = hud.Find("CtrlRoot/UIFightController(Clone)/TouchMove/Finger");
+			Vector3 centre = knob.position, at = player.transform.position, forward = player.transform.forward;
+			Vector2 joystick = ModeNotify.BroadcastmsgFun<Vector3>(ModeEvent.GetMoveAnchor);
+			float pushed = 0f;
+			Assert.True(Finger(joystick + new Vector2(-40f, 60f), joystick + new Vector2(-40f, 240f), () =>
+			{
+				pushed = Math.Max(pushed, knob.position.y - centre.y);
+				return Vector3.Dot(player.transform.position - at, forward) > 0.5f;
+			}), "the joystick does not move the player forward: " + at + " -> " + player.transform.position);
+			Assert.True(pushed > 0f, "the joystick's knob does not follow the finger");
+			Assert.Equal(Vector3.zero, player.motor.inputMoveDirection);
+			Assert.Equal(centre, knob.position);
+
+			float yaw = player.recoil.rotate.touchEuler.y;
+			Vector2 right = new Vector2(Screen.width * 0.7f, Screen.height * 0.5f);
+			Assert.True(Finger(right, right + new Vector2(200f, 0f), () => player.recoil.rotate.touchEuler.y > yaw + 5f),
+				"the drag does not turn the player: " + yaw + " -> " + player.recoil.rotate.touchEuler.y);
+		}
+	}
+}
