@@ -26,7 +26,7 @@ public enum AppNotify
     FightJump = (int)EventBroadcast.RunningJump,
     QuickChangeWeapon = (int)UIToBattleFieldEvent.QuickChangeWpon,
     FightShowSightMask = 33222,
-    SetLookTimeScale = 33223,
+    SetLookTimeScale = (int)EventBroadcast.Fire2,
     PickUpOrDiscarded = 33224,
     FightRun = 33225,
 }

@@ -1,6 +1,7 @@
 // The player's inputs through the fight HUD in the bot map, loaded once for the class (BotMapFixture): a finger pushed
 // up from the HUD's joystick moves the player forward (the joystick's knob follows it) and the player stops when it
-// is lifted; a drag on the right of the screen turns the player.
+// is lifted; a drag on the right of the screen turns the player. The aim button zooms the scene camera to the rifle's
+// scope (its scoped unit's attributes in use) and, tapped again, back.
 using System;
 using Combat;
 using Combat.Controller;
@@ -59,5 +60,25 @@ namespace Tests.Start
 			Assert.True(Finger(right, right + new Vector2(200f, 0f), () => player.recoil.rotate.touchEuler.y > yaw + 5f),
 				"the drag does not turn the player: " + yaw + " -> " + player.recoil.rotate.touchEuler.y);
 		}
+
+		[Fact]
+		public void TheAimButtonZoomsTheRiflesSightAndAgainBack()
+		{
+			Transform hud = m_Map.Hud();
+			FightController player = (FightController)CombatTool.first;
+			Assert.True(Until(() => player.skinMgr.GetCurWeapon() != null, 2000), "the rifle is not in hand");
+			Camera scene = player.look.scenecamera;
+			float normal = scene.fieldOfView;
+			GameObject aim = hud.Find("CtrlRoot/UIFightController(Clone)/Part-Controller/BtnShoot2").gameObject;
+			UICamera.Notify(aim, "OnPress", true);
+			UICamera.Notify(aim, "OnPress", false);
+			Assert.True(Until(() => scene.fieldOfView == 30f, 30), "the aim does not zoom to the rifle's scope: " + scene.fieldOfView);
+			Assert.Same(player.currLogic.form.units[1], player.currLogic.frist.Cur);
+			UICamera.Notify(aim, "OnPress", true);
+			UICamera.Notify(aim, "OnPress", false);
+			Assert.True(Until(() => scene.fieldOfView == normal, 30), "the second aim does not zoom back: " + scene.fieldOfView);
+			Assert.Same(player.currLogic.form.units[0], player.currLogic.frist.Cur);
+		}
 	}
 }
+
