@@ -249,8 +249,7 @@ public class AdvancedGuideScenceManager : MonoBehaviour
     //创建玩家
     private void OnCreatePlayer(GuideConfig vData)
     {
-        // Only the first GUIDE_CREATE_PLAYER creates the trainee; repeats do nothing and do not
-        // advance the guide.
+        // Only the first GUIDE_CREATE_PLAYER creates the trainee; each one ends its step.
         if (ctrl == null)
         {
             ctrl = (Instantiate(prefab.gameObject) as GameObject).GetComponent<Combat.Controller.FightController>();
@@ -304,9 +303,8 @@ public class AdvancedGuideScenceManager : MonoBehaviour
             // The player's hits are rerouted into the mode event ON_PLAYER_FIRE so the guide mode
             // sees every shot.
             Combat.CombatTool.first.notify.add<RaycastHit, Combat.Data.CombatForm.CombatFormUnit>((ushort)200, DoDamageByPlayer);
-
-            OnRunStepEnd();
         }
+        OnRunStepEnd();
     }
 
     //创建一个引导怪

@@ -332,11 +332,27 @@ namespace Tests.Start
 				Assert.Equal("AdvancedGuideScene", Application.loadedLevelName);
 				Assert.IsType<Combat.Game.CombatModeGuide>(GuideCombatManager.Inst.mode);
 				Assert.NotNull(GameStart.Shown(HudType.winFightUIManage));
-				Assert.Contains("advanced training", TalkThrough());
+				Assert.Contains("advanced training", TalkThrough(() => GuideManager.Inst.AdvancedGuideScenceManager.ctrl != null));
 				Assert.True(RunUntil(() => GuideManager.Inst.AdvancedGuideScenceManager.ctrl != null), "the advanced guide's player is not made");
 				Assert.Equal(1010101, CombatTool.firstCache.curWponSID);
-				GuideCombatManager.LeftRoom();
+				// Its steps free the look, the move and the fire between the talks, then show the weapon switch and wait
+				// for the player's press on it; then on through the talks to its end, kept by the server, and the main menu.
+				FightController player = GuideManager.Inst.AdvancedGuideScenceManager.ctrl;
+				string said = TalkThrough();
+				Assert.Contains("switch your weapons", said);
+				Assert.False(player.lookMgr.pause || player.moveMgr.pause || player.logicMgr.pause);
+				Transform gun = PhotonTool.pvp.uimode.uictrl.changeGun.root.transform;
+				Assert.True(gun.gameObject.activeInHierarchy);
+				EngineHost.RunFrames(20);
+				Assert.Null(GameStart.Shown(HudType.winGuideTalk));
+				UICamera.Notify(gun.Find("BtnGunRight").gameObject, "OnPress", true);
+				UICamera.Notify(gun.Find("BtnGunRight").gameObject, "OnPress", false);
+				for (int talks = 0; talks < 12 && RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null || GameStart.InMainMenu()) && !GameStart.InMainMenu(); talks++)
+					said += TalkThrough();
+				Assert.Contains("grenades", said);
+				Assert.Contains("training is over", said);
 				Assert.True(RunUntil(GameStart.InMainMenu), "not back in the main menu: " + Application.loadedLevelName);
+				Assert.Equal(1, GameStart.Game.Account.ServerValues[8]);
 			}
 			finally
 			{
