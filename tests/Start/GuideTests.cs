@@ -347,6 +347,7 @@ namespace Tests.Start
 				Assert.Null(GameStart.Shown(HudType.winGuideTalk));
 				UICamera.Notify(gun.Find("BtnGunRight").gameObject, "OnPress", true);
 				UICamera.Notify(gun.Find("BtnGunRight").gameObject, "OnPress", false);
+				Assert.True(RunUntil(() => CombatTool.firstCache.curWponSID != 1010101), "the weapon is not switched");
 				for (int talks = 0; talks < 12 && RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null || GameStart.InMainMenu()) && !GameStart.InMainMenu(); talks++)
 					said += TalkThrough();
 				Assert.Contains("grenades", said);
