@@ -3,7 +3,7 @@
 // 6104 with 3 full or 5 no such room; leave 6105 -> 6010, 6106; a friend's invitation to its room, 6014, at a test's call), and in a room: ready and not ready (6115, 6117 ->
 // 6116/6118 and 6012), swap team (6135 -> 6136, 6018), kick (6107 -> 6108, 6010), chat (6123 -> 6016) and start
 // (6119 -> 6120, then 6022 the fight to enter: the room server's room is the room's number); a room set to play as a
-// team against another (6139 -> 6140, 6018) starts by queueing (6119 -> 6120, 6018), which no other team answers yet,
+// team against another (6139 -> 6140, 6018; the sides' balance, 6133 -> 6134, 6018) starts by queueing (6119 -> 6120, 6018), which no other team answers yet,
 // and leaves the queue on cancel (6129 -> 6130, 6018). Quick match (6221 ->
 // 6222, 6202, then the room matched, 6006, and its fight, 6022; 6223 -> 6224 out of the queue). A few other accounts
 // fill the rooms: one joins a room the player creates and gets ready; two of them fight in a full room from the start,
@@ -344,6 +344,23 @@ namespace Servers
 			if (error != 0)
 				return;
 			room.Matching = matching;
+			Send(stream, RoomChange(room));
+		}
+
+		[Answers(6133)]
+		void SetBalance(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			byte balance = frame.Byte();
+			Room room = MyRoom();
+			RoomMember me = room != null ? Me(room) : null;
+			// 0 done, 1 not in a room, 2 not the host, 3 the room is not waiting
+			int error = me == null ? 1 : me.Host != 1 ? 2 : room.State != 0 ? 3 : 0;
+			Say("6133 balance " + balance + ": " + error);
+			Send(stream, new FrameWriter(6134).Int(Account.UserId).Int(error));
+			if (error != 0)
+				return;
+			room.Balance = balance;
 			Send(stream, RoomChange(room));
 		}
 

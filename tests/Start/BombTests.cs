@@ -2,7 +2,8 @@
 // host's side; the wait room refuses a start with one side empty). Another player's client, the attacker, is handed the
 // bomb by the room server and plants it at the level's site (BombSiteA); the player goes there, the HUD's defuse button
 // shows and, held for the mode's defuse time, defuses it: the room server ends the fight as the defenders' win, the
-// result is shown and its return goes back to the main menu.
+// result is shown and its return goes back to the main menu. The player attacks when swapped to the other account's side
+// with the sides' balance off (6133): the room server hands it the bomb and its hold of the plant button plants it.
 using System;
 using Combat;
 using Combat.Controller;
@@ -82,5 +83,69 @@ namespace Tests.Start
 			Assert.Equal(0, GameStart.Game.Account.RoomId);
 			cid.Leave();
 		}
+
+		[Fact]
+		public void TheAttackerPlantsTheBomb()
+		{
+			// Straight after another match's return the menu's first tap opens nothing: a moment's pause.
+			Until(() => false, 500);
+			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pve/PveGobj");
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoom_v1) != null), "the mode and map window is not shown");
+			GameStart.Press(Array.Find(At(CreateRoom + "ModeList").GetComponentsInChildren<WinRoomCell>(), c => c.Mode != null && c.Mode.id == 4101).gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoom_v1).transform.Find("Maps/Grid/1") != null && GameStart.Shown(HudType.winCreateRoom_v1).transform.Find("Maps/Grid/1").gameObject.activeInHierarchy), "the bomb mode's maps are not offered");
+			Tap(CreateRoom + "Maps/Grid/1");
+			Tap(CreateRoom + "Buttons/btnCreatRoom");
+			Tap(CreateRoom + "NoticePanel/Mask/BtnCreate");
+			Assert.True(Until(() => GameStart.Shown(HudType.winWaitRoom_v1) != null), "the wait room is not shown");
+
+			// The player swaps to the attackers' side, where the other account is: with the sides' balance on the start is
+			// refused, off it starts.
+			Tap(WaitRoom + "Buttons/BtnChangeTroops");
+			Assert.True(Until(() => GameProData.Inst().playerDataList.TrueForAll(p => p.troops == 2)), "the swap of side is not done");
+			Tap(WaitRoom + "StartPanel/BtnStart");
+			Assert.NotEqual("CombatScene", Application.loadedLevelName);
+			Tap(WaitRoom + "HomeownersClickPart/Balance");
+			Assert.True(Until(() => GameProData.Inst().curSelectRoom.isBalance == 0), "the balance is still on");
+			Tap(WaitRoom + "StartPanel/BtnStart");
+			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && CombatManager.Inst != null, 8000), "the map level is not loaded: " + Application.loadedLevelName);
+			Assert.True(Until(() => CombatTool.first != null, 3000), "the player is not born");
+			Assert.Equal(FightTeam.TeamB, PhotonTool.round.selfTeam);
+			FightController me = (FightController)CombatTool.first;
+
+			// A defender's client joins: the round starts and the player carries the bomb; at the site, the HUD's plant
+			// button held for the mode's time plants it, and the room server tells all.
+			RoomPeer cid = MatchTests.Fighter("Cid", "20003", FightTeam.TeamA, 1);
+			Assert.True(Until(() => PhotonTool.roundState == RoundState.Playing && PhotonTool.round.c4Owner == PhotonNetwork.player.ID, 3000), "the player carries no bomb: " + PhotonTool.round.c4Owner);
+			GameObject button = ((UIFightModeTRB)PhotonTool.pvp.uimode).indisbomb.root;
+			Assert.False(button.activeInHierarchy);
+			Vector3 site = GameObject.Find("BombSiteA").transform.position;
+			me.transform.position = new Vector3(site.x, 0f, site.z);
+			Assert.True(Until(() => button.activeInHierarchy, 100), "the plant button is not shown");
+			// The site is taken only when the player enters it with the bomb in hand, which the button's press takes out:
+			// pressed and let go, the player steps out and in again.
+			UICamera.Notify(button, "OnPress", true);
+			Until(() => false, 5);
+			UICamera.Notify(button, "OnPress", false);
+			Assert.Equal(BattleNormalConst.C4BurstID, CombatTool.firstCache.curWponSID);
+			me.transform.position = new Vector3(site.x + 30f, 0f, site.z);
+			Assert.True(Until(() => !button.activeInHierarchy, 100), "the plant button is still shown");
+			me.transform.position = new Vector3(site.x, 0f, site.z);
+			Assert.True(Until(() => button.activeInHierarchy, 100), "the plant button is not shown again");
+			UICamera.Notify(button, "OnPress", true);
+			Assert.True(Until(() => PhotonTool.round.C4InstallArea == 1, 3000), "the bomb is not planted: " + PhotonTool.round.C4InstallArea);
+			UICamera.Notify(button, "OnPress", false);
+			Assert.Equal(-1, PhotonTool.round.c4Owner);
+
+			// The peer defuses it: the defenders win; the result's return goes back to the main menu.
+			cid.RaiseEvent(109, (byte)3);
+			Assert.True(Until(() => GameRunningData.Instance.fightState == FightState.Finish, 3000), "the fight does not end: " + PhotonTool.roundState);
+			Assert.Equal(FightTeam.TeamA, PhotonTool.round.winTeam);
+			Assert.False(GameStaticData.PVPIsWin);
+			Assert.True(Until(() => UIFightBatlleReport.Inst != null && UIFightBatlleReport.Inst.gameObject.activeInHierarchy), "the fight's result is not shown");
+			GameStart.Press(UIFightBatlleReport.Inst.transform.Find("ReturnGameButton").gameObject);
+			Assert.True(Until(() => GameStart.InMainMenu() && UIManager.GetInstance().curShownNormalWindow != null, 8000), "not back in the menu");
+			cid.Leave();
+		}
 	}
 }
+
