@@ -5,7 +5,7 @@ public enum AppNotify
 {
     RefreshAllInterface = 33200,
     RefreshBtnShoot = 33201,
-    OnRefreshPicAndThrow = 33202,
+    OnRefreshPicAndThrow = (int)HallEvent.PICK_AND_EQUIP,
     RefreshBulletAddition = 33203,
     TouchBabenFirst = 33204,
     GetRedPacket = 33205,
@@ -27,6 +27,6 @@ public enum AppNotify
     QuickChangeWeapon = (int)UIToBattleFieldEvent.QuickChangeWpon,
     FightShowSightMask = 33222,
     SetLookTimeScale = (int)EventBroadcast.Fire2,
-    PickUpOrDiscarded = 33224,
+    PickUpOrDiscarded = (int)EventBroadcast.PickUpWeapon,
     FightRun = 33225,
 }

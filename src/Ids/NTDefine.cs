@@ -14,7 +14,7 @@ public class NTDefine
     public const int InitUAV = 26608;
     public const int SkillTriggerLogic = 26609;
     public const int SelectWeapon_Common = 1002;
-    public const int Rpc_Pickup = 26611;
+    public const int Rpc_Pickup = 1011;
     public const int Rpc_ThrowWpon = 26612;
     public const int Rpc_DoDamage = 1004;
 }

@@ -1,10 +1,12 @@
 // The player's inputs through the fight HUD in the bot map, loaded once for the class (BotMapFixture): a finger pushed
 // up from the HUD's joystick moves the player forward (the joystick's knob follows it) and the player stops when it
 // is lifted; a drag on the right of the screen turns the player. The aim button zooms the scene camera to the rifle's
-// scope (its scoped unit's attributes in use) and, tapped again, back.
+// scope (its scoped unit's attributes in use) and, tapped again, back. The bot's weapon dropped at the player's feet
+// (as a bot drops it at its death) shows the HUD's pick button, whose press puts it in the player's hand.
 using System;
 using Combat;
 using Combat.Controller;
+using Combat.Data;
 using Combat.Game;
 using Start;
 using UnityEngine;
@@ -78,6 +80,25 @@ namespace Tests.Start
 			UICamera.Notify(aim, "OnPress", false);
 			Assert.True(Until(() => scene.fieldOfView == normal, 30), "the second aim does not zoom back: " + scene.fieldOfView);
 			Assert.Same(player.currLogic.form.units[0], player.currLogic.frist.Cur);
+		}
+
+		[Fact]
+		public void AWeaponDroppedNearThePlayerIsPickedUpFromTheHudsPickButton()
+		{
+			Transform hud = m_Map.Hud();
+			FightController player = (FightController)CombatTool.first;
+			Assert.True(Until(() => player.skinMgr.GetCurWeapon() != null, 2000), "the rifle is not in hand");
+			FightRunData gun = BOTManager.Instance.TeamBList[0].WponCtrl.GunData;
+			object[] data = CombatTool.RPC_ThrowWpon(gun, player.transform.position, true);
+			Equipui ui = EquipTool.GetEquipuiDataByEquip(gun.baseID);
+			CombatManager.Inst.dropMgr.wpon.AddDropWpon(data, ui.picid, ui.icon);
+			Transform pick = hud.Find("CtrlRoot/UIFightController(Clone)/BtnPick");
+			UILabel name = pick.Find("Name").GetComponent<UILabel>();
+			Assert.True(Until(() => name.text.Contains(ui.name) && pick.localPosition.x < 9000, 200), "the pick button does not offer the dropped weapon");
+			GameStart.Press(pick.gameObject);
+			PlayerWponCache weapons = CombatTool.firstCache;
+			Assert.True(Until(() => weapons.curWeaponItem.ordeId == (int)data[0], 200), "the pressed pick does not put the weapon in hand");
+			Assert.True(pick.localPosition.x >= 9000, "the pick button stays after the pickup");
 		}
 	}
 }
