@@ -11,7 +11,7 @@ public enum AppNotify
     GetRedPacket = 33205,
     RefreshBtnPosition = (int)NotifyID.UPDATE_CUSTOMUI,
     Touch_Screen = (int)EventBroadcast.SingleFireForPercent,
-    StartThrowGranade = 33208,
+    StartThrowGranade = (int)UIToBattleFieldEvent.HandWponToThrow,
     PreviousGun = (int)UIToBattleFieldEvent.PreWpon,
     FightHideBeBanPanel = 33210,
     NextGun = (int)UIToBattleFieldEvent.NextWpon,

@@ -9,12 +9,12 @@ namespace Servers
 {
 	public sealed partial class Account
 	{
-		// What the role owns: server id, table id (a rifle, a knife, a skin).
-		public readonly List<int[]> Equips = new List<int[]> { new[] { 1, 1010101 }, new[] { 2, 2010101 }, new[] { 3, 5010101 } };
+		// What the role owns: server id, table id (a rifle, a knife, a skin, a grenade).
+		public readonly List<int[]> Equips = new List<int[]> { new[] { 1, 1010101 }, new[] { 2, 2010101 }, new[] { 3, 5010101 }, new[] { 4, 3010101 } };
 		// The loadouts by server id: seven weapon groups of six weapons and a drone, then the looks (the skin fifth).
 		public readonly int[][] Loadouts =
 		{
-			new[] { 1, 2, 0, 0, 0, 0, 0 }, new int[7], new int[7], new int[7], new int[7], new int[7], new int[7],
+			new[] { 1, 2, 0, 4, 0, 0, 0 }, new int[7], new int[7], new int[7], new int[7], new int[7], new int[7],
 			new[] { 0, 0, 0, 0, 3, 0, 0 },
 		};
 		// Fight records, one per mode: mode, kills, head shots, knife kills, throw kills, deaths, wins, fights, score.

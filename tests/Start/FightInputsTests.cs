@@ -5,6 +5,8 @@
 using System;
 using Combat;
 using Combat.Controller;
+using Combat.Controller.Logic;
+using Combat.Data;
 using Combat.Game;
 using Start;
 using UnityEngine;
@@ -79,6 +81,20 @@ namespace Tests.Start
 			Assert.True(Until(() => scene.fieldOfView == normal, 30), "the second aim does not zoom back: " + scene.fieldOfView);
 			Assert.Same(player.currLogic.form.units[0], player.currLogic.frist.Cur);
 		}
+
+		[Fact]
+		public void TheGrenadeButtonPutsTheGrenadeInHand()
+		{
+			Transform controls = m_Map.Hud().Find("CtrlRoot/UIFightController(Clone)");
+			FightController player = (FightController)CombatTool.first;
+			PlayerWponCache weapons = CombatTool.firstCache;
+			Assert.True(Until(() => player.skinMgr.GetCurWeapon() != null, 2000), "the rifle is not in hand");
+			int rifle = weapons.curWponSID;
+			GameStart.Press(controls.Find("BtnGrenade").gameObject);
+			Assert.True(Until(() => player.currLogic != null && player.currLogic.frist is GrenadeLogicFirst, 300), "the grenade is not in hand: " + weapons.curWponSID);
+			Assert.Equal(3010101, weapons.curWponSID);
+			GameStart.Press(controls.Find("Part-Controller/BtnQuickChange").gameObject);
+			Assert.True(Until(() => weapons.curWponSID == rifle && !(player.currLogic.frist is GrenadeLogicFirst), 300), "the rifle is not back in hand");
+		}
 	}
 }
-
