@@ -3,7 +3,7 @@
 /// </summary>
 public enum CombatEventID
 {
-    FIRE_START = 21700,
+    FIRE_START = EventEnum.EFFECT_WEAPON_MUZZLE,
     FIRE_HIT = 200,
     FIRE_HIT_EFFECT = 202,
 }

@@ -1,7 +1,8 @@
 // The player's inputs through the fight HUD in the bot map, loaded once for the class (BotMapFixture): a finger pushed
 // up from the HUD's joystick moves the player forward (the joystick's knob follows it) and the player stops when it
 // is lifted; a drag on the right of the screen turns the player. The aim button zooms the scene camera to the rifle's
-// scope (its scoped unit's attributes in use) and, tapped again, back.
+// scope (its scoped unit's attributes in use) and, tapped again, back. The grenade button puts the loadout's grenade in
+// hand; the fire button pressed and let go throws it (one grenade spent), and it explodes.
 using System;
 using Combat;
 using Combat.Controller;
@@ -83,7 +84,7 @@ namespace Tests.Start
 		}
 
 		[Fact]
-		public void TheGrenadeButtonPutsTheGrenadeInHand()
+		public void TheGrenadeButtonPutsTheGrenadeInHandAndTheFireButtonThrowsIt()
 		{
 			Transform controls = m_Map.Hud().Find("CtrlRoot/UIFightController(Clone)");
 			FightController player = (FightController)CombatTool.first;
@@ -93,8 +94,20 @@ namespace Tests.Start
 			GameStart.Press(controls.Find("BtnGrenade").gameObject);
 			Assert.True(Until(() => player.currLogic != null && player.currLogic.frist is GrenadeLogicFirst, 300), "the grenade is not in hand: " + weapons.curWponSID);
 			Assert.Equal(3010101, weapons.curWponSID);
+			CombatDynData grenades = player.currLogic.frist.Cur.dyn;
+			int left = grenades.leaveCartridge;
+			GameObject fire = controls.Find("Part-Controller/BtnShoot").gameObject;
+			Until(() => false, 20);
+			UICamera.Notify(fire, "OnPress", true);
+			Until(() => false, 10);
+			UICamera.Notify(fire, "OnPress", false);
+			Projectile thrown = null;
+			Assert.True(Until(() => (thrown = UnityEngine.Object.FindObjectOfType<Projectile>()) != null, 300), "no grenade thrown");
+			Assert.Equal(left - 1, (int)grenades.leaveCartridge);
+			Assert.True(Until(() => thrown == null && UnityEngine.Object.FindObjectOfType<ExplosionDamage>() != null, 300), "the grenade does not explode");
 			GameStart.Press(controls.Find("Part-Controller/BtnQuickChange").gameObject);
 			Assert.True(Until(() => weapons.curWponSID == rifle && !(player.currLogic.frist is GrenadeLogicFirst), 300), "the rifle is not back in hand");
+			Until(() => false, 60);
 		}
 	}
 }
