@@ -5,6 +5,6 @@ public class CONST
 {
     public enum RPC
     {
-        DAMAGE = 37000,
+        DAMAGE = IdCtrl.GrenderDamage,
     }
 }

@@ -2,7 +2,7 @@
 // up from the HUD's joystick moves the player forward (the joystick's knob follows it) and the player stops when it
 // is lifted; a drag on the right of the screen turns the player. The aim button zooms the scene camera to the rifle's
 // scope (its scoped unit's attributes in use) and, tapped again, back. The grenade button puts the loadout's grenade in
-// hand; the fire button pressed and let go throws it (one grenade spent), and it explodes.
+// hand; the fire button pressed and let go throws it (one grenade spent), and it explodes, hurting the bot within its range.
 using System;
 using Combat;
 using Combat.Controller;
@@ -101,10 +101,16 @@ namespace Tests.Start
 			UICamera.Notify(fire, "OnPress", true);
 			Until(() => false, 10);
 			UICamera.Notify(fire, "OnPress", false);
+			BOTBase bot = BOTManager.Instance.TeamBList[0];
+			int hp = bot.FightData.curHp;
 			Projectile thrown = null;
 			Assert.True(Until(() => (thrown = UnityEngine.Object.FindObjectOfType<Projectile>()) != null, 300), "no grenade thrown");
 			Assert.Equal(left - 1, (int)grenades.leaveCartridge);
-			Assert.True(Until(() => thrown == null && UnityEngine.Object.FindObjectOfType<ExplosionDamage>() != null, 300), "the grenade does not explode");
+			Vector3 blast = thrown.transform.position;
+			Assert.True(Until(() => { if (thrown != null) blast = thrown.transform.position; return thrown == null && UnityEngine.Object.FindObjectOfType<ExplosionDamage>() != null; }, 300), "the grenade does not explode");
+			// Within the blast's range (equipattribute 3010101: 5 m) the bot is hurt.
+			if (Vector3.Distance(blast, bot.transform.position + Vector3.up) < 4.5f)
+				Assert.True(Until(() => bot.FightData.curHp < hp, 30), "the blast does not hurt the bot: " + blast + " " + bot.transform.position);
 			GameStart.Press(controls.Find("Part-Controller/BtnQuickChange").gameObject);
 			Assert.True(Until(() => weapons.curWponSID == rifle && !(player.currLogic.frist is GrenadeLogicFirst), 300), "the rifle is not back in hand");
 			Until(() => false, 60);
