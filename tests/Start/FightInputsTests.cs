@@ -2,10 +2,13 @@
 // up from the HUD's joystick moves the player forward (the joystick's knob follows it) and the player stops when it
 // is lifted; a drag on the right of the screen turns the player. The aim button zooms the scene camera to the rifle's
 // scope (its scoped unit's attributes in use) and, tapped again, back. The bot's weapon dropped at the player's feet
-// (as a bot drops it at its death) shows the HUD's pick button, whose press puts it in the player's hand.
+// (as a bot drops it at its death) shows the HUD's pick button, whose press puts it in the player's hand. The grenade
+// button puts the loadout's grenade in hand; the fire button pressed and let go throws it (one grenade spent), and it
+// explodes, hurting the bot within its range.
 using System;
 using Combat;
 using Combat.Controller;
+using Combat.Controller.Logic;
 using Combat.Data;
 using Combat.Game;
 using Start;
@@ -100,6 +103,38 @@ namespace Tests.Start
 			Assert.True(Until(() => weapons.curWeaponItem.ordeId == (int)data[0], 200), "the pressed pick does not put the weapon in hand");
 			Assert.True(pick.localPosition.x >= 9000, "the pick button stays after the pickup");
 		}
+
+		[Fact]
+		public void TheGrenadeButtonPutsTheGrenadeInHandAndTheFireButtonThrowsIt()
+		{
+			Transform controls = m_Map.Hud().Find("CtrlRoot/UIFightController(Clone)");
+			FightController player = (FightController)CombatTool.first;
+			PlayerWponCache weapons = CombatTool.firstCache;
+			Assert.True(Until(() => player.skinMgr.GetCurWeapon() != null, 2000), "the rifle is not in hand");
+			int rifle = weapons.curWponSID;
+			GameStart.Press(controls.Find("BtnGrenade").gameObject);
+			Assert.True(Until(() => player.currLogic != null && player.currLogic.frist is GrenadeLogicFirst, 300), "the grenade is not in hand: " + weapons.curWponSID);
+			Assert.Equal(3010101, weapons.curWponSID);
+			CombatDynData grenades = player.currLogic.frist.Cur.dyn;
+			int left = grenades.leaveCartridge;
+			GameObject fire = controls.Find("Part-Controller/BtnShoot").gameObject;
+			Until(() => false, 20);
+			UICamera.Notify(fire, "OnPress", true);
+			Until(() => false, 10);
+			UICamera.Notify(fire, "OnPress", false);
+			BOTBase bot = BOTManager.Instance.TeamBList[0];
+			int hp = bot.FightData.curHp;
+			Projectile thrown = null;
+			Assert.True(Until(() => (thrown = UnityEngine.Object.FindObjectOfType<Projectile>()) != null, 300), "no grenade thrown");
+			Assert.Equal(left - 1, (int)grenades.leaveCartridge);
+			Vector3 blast = thrown.transform.position;
+			Assert.True(Until(() => { if (thrown != null) blast = thrown.transform.position; return thrown == null && UnityEngine.Object.FindObjectOfType<ExplosionDamage>() != null; }, 300), "the grenade does not explode");
+			// Within the blast's range (equipattribute 3010101: 5 m) the bot is hurt.
+			if (Vector3.Distance(blast, bot.transform.position + Vector3.up) < 4.5f)
+				Assert.True(Until(() => bot.FightData.curHp < hp, 30), "the blast does not hurt the bot: " + blast + " " + bot.transform.position);
+			GameStart.Press(controls.Find("Part-Controller/BtnQuickChange").gameObject);
+			Assert.True(Until(() => weapons.curWponSID == rifle && !(player.currLogic.frist is GrenadeLogicFirst), 300), "the rifle is not back in hand");
+			Until(() => false, 60);
+		}
 	}
 }
-
