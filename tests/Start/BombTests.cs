@@ -14,6 +14,7 @@ using Start;
 using UnityEngine;
 using Xunit;
 using static Tests.Start.MainMenuFixture;
+using static Tests.Start.RoomsTests;
 
 namespace Tests.Start
 {
@@ -26,20 +27,6 @@ namespace Tests.Start
 		public BombTests(MainMenuFixture game)
 		{
 			Assert.True(game.Reached, "the start stopped at " + game.StoppedAt);
-		}
-
-		static Transform At(string path)
-		{
-			int slash = path.IndexOf('/');
-			Transform t = GameObject.Find("/" + path.Substring(0, slash)).transform.Find(path.Substring(slash + 1));
-			Assert.True(t != null && t.gameObject.activeInHierarchy, "no shown object at " + path);
-			return t;
-		}
-
-		static void Tap(string path)
-		{
-			GameStart.Press(At(path).gameObject);
-			Until(() => false, 100);
 		}
 
 		[Fact]

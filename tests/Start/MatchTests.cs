@@ -18,6 +18,7 @@ using Start;
 using UnityEngine;
 using Xunit;
 using static Tests.Start.MainMenuFixture;
+using static Tests.Start.RoomsTests;
 
 namespace Tests.Start
 {
@@ -30,20 +31,6 @@ namespace Tests.Start
 		public MatchTests(MainMenuFixture game)
 		{
 			Assert.True(game.Reached, "the start stopped at " + game.StoppedAt);
-		}
-
-		static Transform At(string path)
-		{
-			int slash = path.IndexOf('/');
-			Transform t = GameObject.Find("/" + path.Substring(0, slash)).transform.Find(path.Substring(slash + 1));
-			Assert.True(t != null && t.gameObject.activeInHierarchy, "no shown object at " + path);
-			return t;
-		}
-
-		static void Tap(string path)
-		{
-			GameStart.Press(At(path).gameObject);
-			Until(() => false, 100);
 		}
 
 		[Fact]

@@ -29,7 +29,8 @@ namespace Tests.Start
 			Assert.True(game.Reached, "the start stopped at " + game.StoppedAt);
 		}
 
-		static Transform At(string path)
+		// The shown object at a path from a root object; a tap on it and the frames its answer takes.
+		internal static Transform At(string path)
 		{
 			int slash = path.IndexOf('/');
 			Transform t = GameObject.Find("/" + path.Substring(0, slash)).transform.Find(path.Substring(slash + 1));
@@ -37,7 +38,7 @@ namespace Tests.Start
 			return t;
 		}
 
-		static void Tap(string path)
+		internal static void Tap(string path)
 		{
 			GameStart.Press(At(path).gameObject);
 			Until(() => false, 100);
