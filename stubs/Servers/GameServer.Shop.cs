@@ -272,8 +272,14 @@ namespace Servers
 		[AtLogin]
 		void Bag(NetworkStream stream)
 		{
-			foreach (KeyValuePair<int, int> item in new List<KeyValuePair<int, int>>(Account.Props))
-				Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(item.Key).Int(item.Value));
+			foreach (int item in new List<int>(Account.Props.Keys))
+				SendProp(stream, item);
+		}
+
+		// The count of one prop as the account holds it (7222).
+		void SendProp(NetworkStream stream, int item)
+		{
+			Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(item).Int(Account.Props[item]));
 		}
 
 		void AddProp(NetworkStream stream, int userId, int item, int count)
@@ -302,7 +308,7 @@ namespace Servers
 			Send(stream, pool.String("Blue capsules").String("icon_capsule").String("Two prizes"));
 			if (!Account.Props.ContainsKey(CapsuleToken))
 				Account.Props[CapsuleToken] = CapsuleTokensAtStart;
-			Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(CapsuleToken).Int(Account.Props[CapsuleToken]));
+			SendProp(stream, CapsuleToken);
 		}
 
 		[Answers(7441)]

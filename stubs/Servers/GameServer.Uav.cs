@@ -44,7 +44,7 @@ namespace Servers
 				Account.UavStoneGiven = true;
 				Account.Props[ShieldStone] = 1;
 			}
-			Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(ShieldStone).Int(Account.Props[ShieldStone]));
+			SendProp(stream, ShieldStone);
 		}
 
 		int[] UavSlots(int serverId)

@@ -90,7 +90,7 @@ namespace Servers
 					Send(stream, EquipFrame(serverId, Owned(serverId)));
 			}
 			foreach (int id in new[] { GuardBlueprint, DroneParts, StrikeStone, ExpChip })
-				Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(id).Int(Account.Props[id]));
+				SendProp(stream, id);
 			Send(stream, EquipFrame(ScoutServerId, Scout));
 		}
 
@@ -125,7 +125,7 @@ namespace Servers
 				foreach (KeyValuePair<int, int> item in fed)
 				{
 					Account.Props[item.Key] -= item.Value;
-					Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(item.Key).Int(Account.Props[item.Key]));
+					SendProp(stream, item.Key);
 				}
 				level[1] += exp;
 				while (level[0] < advance && level[0] <= LevelExp.Length && level[1] >= LevelExp[level[0] - 1])
@@ -218,7 +218,7 @@ namespace Servers
 			Account.Props[blueprint] -= count;
 			Account.Props[recipe[1]] -= recipe[2] * count;
 			foreach (int id in new[] { blueprint, recipe[1] })
-				Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(id).Int(Account.Props[id]));
+				SendProp(stream, id);
 			FrameWriter made = new FrameWriter(7128).Int(Account.UserId).Int(0).Int(blueprint)
 				.Int(blueprint).Int(count).Int(recipe[1]).Int(recipe[2] * count).Int(0).Int(0)
 				.UShort((ushort)count);
@@ -245,7 +245,7 @@ namespace Servers
 				Account.Props[stone] -= StonesMerged * count;
 				Account.Props[StrikeStoneII] = PropCount(StrikeStoneII) + count;
 				foreach (int id in new[] { stone, StrikeStoneII })
-					Send(stream, new FrameWriter(7222).Int(Account.UserId).Int(id).Int(Account.Props[id]));
+					SendProp(stream, id);
 			}
 			Send(stream, new FrameWriter(7132).Int(Account.UserId).Int(error).Int(stone).Int(error == 0 ? StonesMerged * count : 0)
 				.Int(StrikeStoneII).Int(error == 0 ? count : 0));
