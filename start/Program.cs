@@ -2,6 +2,7 @@
 // where the server list shows and presses Join (as the player would), and ends in the main menu (the top bar and the
 // main menu window shown) or after the time limit.
 // With commands on standard input (Commands.cs), it carries them out from the main menu on and ends with them.
+// A third argument names the uid the SDK signs in (a new one: a new account); none: the test account's.
 using System;
 using System.IO;
 using System.Threading;
@@ -17,6 +18,8 @@ namespace Start
 		{
 			string dataPath = args.Length > 0 ? Path.GetFullPath(args[0]) : Path.Combine(Path.GetTempPath(), "GameStart");
 			int seconds = args.Length > 1 ? int.Parse(args[1]) : 60;
+			if (args.Length > 2)
+				Servers.TestAccount.SignedIn = args[2];
 			Commands commands = Console.IsInputRedirected ? new Commands(Console.In) : null;
 			GameStart.Open(dataPath);
 			if (commands != null)

@@ -29,14 +29,16 @@ namespace Servers
 	{
 	}
 
-	// The test account's state that the game server keeps; each part's file adds its own fields (a partial class).
+	// An account's state that the game server keeps (Accounts.cs keeps it in the data folder); each part's file adds its
+	// own fields (a partial class). The test account's values; a new one's are set where it is made.
 	public sealed partial class Account
 	{
+		public string Uid = TestAccount.Uid;
 		public int UserId = TestAccount.UserId;
 		public string Name = TestAccount.Name;
 		public int Gold = 1000;
 		public int Diamonds = 0;
-		public int Level = 1;
+		public int Level = 10;
 	}
 
 	public sealed partial class GameServer : TcpServer
@@ -44,8 +46,11 @@ namespace Servers
 		readonly Dictionary<ushort, MethodInfo> m_Answers = new Dictionary<ushort, MethodInfo>();
 		readonly List<MethodInfo> m_AtLogin = new List<MethodInfo>();
 		volatile NetworkStream m_Client;
+		readonly string m_Folder = UnityEngine.EngineHost.DataPath;
+		string m_Kept;
 
-		public readonly Account Account = new Account();
+		// The account of the uid that logs in (the SDK's, until one does).
+		public Account Account;
 
 		// Set by a test: the login then answers 7002 flag 5 (an activation code is needed) and sends no role data.
 		public volatile bool AskActivationCode;
@@ -59,6 +64,7 @@ namespace Servers
 				if (m.IsDefined(typeof(AtLoginAttribute), false))
 					m_AtLogin.Add(m);
 			}
+			Account = Accounts.Load(m_Folder, TestAccount.SignedIn);
 		}
 
 		protected override void OnConnect(NetworkStream stream)
@@ -80,9 +86,20 @@ namespace Servers
 				{
 					Say("message " + frame.Id + " failed: " + e.InnerException);
 				}
+				Keep();
 			}
 			else
 				Say("ignored message " + frame.Id);
+		}
+
+		// Writes the account to its file where it has changed.
+		void Keep()
+		{
+			string text = Accounts.Text(Account);
+			if (text == m_Kept)
+				return;
+			Accounts.Save(m_Folder, Account, text);
+			m_Kept = text;
 		}
 
 		// Drops the connected client as a failing server does: the connection is reset, not closed in order.
@@ -125,6 +142,13 @@ namespace Servers
 			string serverUid = frame.String();
 			Say(string.Format("7001 login: player={0} channel={1} language={2} gameid={3} core={4} platform={5} uid={6}",
 				playerId, channel, language, gameId, coreValue, platform, serverUid));
+			string uid = serverUid.Substring(serverUid.LastIndexOf('-') + 1);
+			if (uid != Account.Uid)
+			{
+				Keep();
+				Account = Accounts.Load(m_Folder, uid);
+				m_Kept = null;
+			}
 
 			if (AskActivationCode)
 			{
@@ -136,7 +160,7 @@ namespace Servers
 			Send(stream, new FrameWriter(7102).Int(Account.UserId).Int(1));
 			Send(stream, new FrameWriter(7004)
 				.Int(Account.UserId)       // userID
-				.Int(0)                    // countryId
+				.Int(Account.CountryId)    // countryId
 				.Int(1)                    // icon
 				.Int(1)                    // name changed
 				.FixString(Account.Name, 32)

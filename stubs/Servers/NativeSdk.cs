@@ -1,4 +1,5 @@
-// Stand-in for the native (Java) side of the platform SDK: init succeeds, sign-in answers as the fixed test account,
+// Stand-in for the native (Java) side of the platform SDK: init succeeds, sign-in answers as the uid it signs in
+// (TestAccount.SignedIn),
 // a payment is refused, the device keeps the flag the game sets (setDeviceId, in a file under the data folder, so
 // across starts; unset: 0) and getDeviceId answers it, the string pass-through calls (PlatFormGet*) return their
 // argument; everything else does nothing. Its answers reach the named GameObject by SendMessage on a later frame, as
@@ -45,7 +46,7 @@ namespace Servers
 					return null;
 				case "PlatformLogin":
 					Post("PlatformLoginSuccessCallback", string.Format("{{\"uid\":\"{0}\",\"channelid\":\"{1}\",\"token\":\"{2}\",\"gameid\":\"{3}\"}}",
-						TestAccount.Uid, TestAccount.Channel, TestAccount.Token, TestAccount.GameId));
+						TestAccount.SignedIn, TestAccount.Channel, TestAccount.Token, TestAccount.GameId));
 					return null;
 				case "PlatformExitGame":
 					Post("PlatformExitGameCallback", "");

@@ -1,4 +1,5 @@
-// Stand-in for the game's account data on its servers and SDK: the one fixed test account every stand-in answers with.
+// Stand-in for the game's account data on its servers and SDK: the fixed test account, and the uid the SDK signs in
+// (the test account's, or the start's uid argument: a new account).
 namespace Servers
 {
 	public static class TestAccount
@@ -9,5 +10,6 @@ namespace Servers
 		public const string Token = "local-test-token";
 		public const int GameId = 520021;
 		public const string Name = "Tester";
+		public static string SignedIn = Uid;
 	}
 }
