@@ -21,19 +21,14 @@ namespace Servers
 		const int FightIn = 0x3e9;
 		const int MissionDone = 0, MissionUnknown = 1;
 
-		// The missions' rewards (aimap rows 2000-2999: item1/num1 ... item3/num3), item id and count; item 1 is gold.
-		static readonly Dictionary<int, int[][]> s_MissionRewards = new Dictionary<int, int[][]>
-		{
-			{ 2001, new[] { new[] { 2001, 2 }, new[] { GoldItem, 50 } } },
-		};
-
 		[Answers(7571)]
 		void MissionComplete(NetworkStream stream, FrameReader frame)
 		{
 			int userId = frame.Int();
 			int mission = frame.Int();
-			int[][] rewards;
-			if (!s_MissionRewards.TryGetValue(mission, out rewards))
+			// The mission's aimap row: item1/num1 ... item3/num3, item id and count; item 1 is gold.
+			Dictionary<string, string> row = Tables.Row("aimap", "id", mission);
+			if (row == null)
 			{
 				Send(stream, new FrameWriter(7572).Int(userId).Int(MissionUnknown));
 				return;
@@ -41,15 +36,18 @@ namespace Servers
 			int done;
 			Account.MissionsDone.TryGetValue(mission, out done);
 			Account.MissionsDone[mission] = done + 1;
-			foreach (int[] r in rewards)
+			for (int i = 1; i <= 3; i++)
 			{
-				if (r[0] == GoldItem)
+				int item = Tables.Int(row, "item" + i), count = Tables.Int(row, "num" + i);
+				if (item == 0)
+					continue;
+				if (item == GoldItem)
 				{
-					Account.Gold += r[1];
+					Account.Gold += count;
 					Send(stream, new FrameWriter(7110).Int(userId).Int(Account.Gold).Int(FightIn));
 					continue;
 				}
-				AddProp(stream, userId, r[0], r[1]);
+				AddProp(stream, userId, item, count);
 			}
 			Send(stream, new FrameWriter(7572).Int(userId).Int(MissionDone));
 			Say("mission " + mission + " completed: rewards paid (7222, 7110), 7572");

@@ -1,8 +1,8 @@
 // Stand-in for the game's TCP game server, the lobby's part: another player's profile (7667 -> 7668) from the other
 // accounts (OtherAccount.cs; those with no fights yet show no records), buying a portrait (7207 -> 7208, the portrait 7206 and the gold or
 // diamonds left, 7110 or 7108; refused when the price is not there), the country flag (7877 -> 7878: the first choice is free, each later
-// change costs diamonds), the gift codes (7451 -> 7452: a code the server holds gives its items once, any other is
-// refused), the activation code (7843 -> 7844: refused, since the check it stands in for stays in force) and the
+// change costs diamonds), the gift codes (7451 -> 7452: a code the server holds gives its items once, into the bag
+// (7222); any other is refused), the activation code (7843 -> 7844: refused, since the check it stands in for stays in force) and the
 // settings the server keeps: friend privacy (4101 -> 4102) and the shooting and sensitivity settings (7857); at the login,
 // the qualifying season (5300) and the account's qualifying score (5308) that the profile's records show.
 using System;
@@ -165,6 +165,8 @@ namespace Servers
 			if (error == 0)
 				Account.UsedGiftCodes.Add(code);
 			Send(stream, w);
+			if (error == 0)
+				AddProp(stream, me, items[0], items[1]);
 		}
 
 		[Answers(7843)]

@@ -1,7 +1,10 @@
 // Stand-in for the game's TCP game server, the part between the login and the main menu: the role's equipment sent
 // at the login (7206 for each thing it owns, then 7302 its loadouts), the activation code (7011, refused: the test
 // account needs none, and no code is valid), and the requests the main menu sends as it opens, the fight records
-// (11003) and the qualifying records (11011) of the test account, which has played no fight yet.
+// (11003, each fight's end writes its mode's) and the qualifying records (11011) of the account. The login also sends the switches
+// the windows read: friend privacy (4000), the share reward open (7854, while unclaimed), the first recharge made (7836:
+// 1 once the account has recharged), the settings' gift code tab (7454, open), the right to mute a chat player (7880)
+// and the events' picture pop-ups (7750) where an event has one.
 using System.Collections.Generic;
 using System.Net.Sockets;
 
@@ -21,10 +24,29 @@ namespace Servers
 		public readonly List<int[]> FightRecords = new List<int[]>();
 		// Qualifying records, one per mode: mode, kills, head shots, deaths, wins, escapes, fights, score.
 		public readonly List<int[]> QualifyingRecords = new List<int[]>();
+		public bool ShareRewardClaimed;
+		// May mute a player in the chat (the chat menu's mute entry).
+		public int ChatProhibit = 1;
 	}
 
 	public sealed partial class GameServer
 	{
+		// The events' picture pop-ups: picture address, title, the window its button links to.
+		public readonly List<string[]> EventPictures = new List<string[]>();
+
+		[AtLogin]
+		void Switches(NetworkStream stream)
+		{
+			Send(stream, new FrameWriter(4000).Int(Account.UserId).Int(Account.AcceptsFriends ? 1 : 0).Int(Account.AcceptsMessages ? 1 : 0).Int(Account.AcceptsInvites ? 1 : 0));
+			Send(stream, new FrameWriter(7854).Int(Account.UserId).Int(Account.ShareRewardClaimed ? 0 : 1));
+			Send(stream, new FrameWriter(7836).Int(Account.UserId).Int(Account.VipExp > 0 ? 1 : 0));
+			Send(stream, new FrameWriter(7454).Int(Account.UserId).Int(1));
+			Send(stream, new FrameWriter(7880).Int(Account.UserId).Int(Account.ChatProhibit));
+			if (EventPictures.Count > 0)
+				Send(stream, EventPicturesFrame());
+			Say("sent friend privacy (4000), the share (7854), first recharge (7836), gift codes (7454), mute (7880), " + EventPictures.Count + " event pictures (7750)");
+		}
+
 		// The role's equipment, as the login sends it before 7008.
 		void SendEquipment(NetworkStream stream)
 		{
@@ -58,6 +80,23 @@ namespace Servers
 		{
 			int matchType = frame.Int();
 			Send(stream, Records(new FrameWriter(11012).Int(Account.UserId).Int(matchType).Int(0), Account.QualifyingRecords));
+		}
+
+		// Writes a fight into the account's record of its mode.
+		void RecordFight(int mode, int kills, int deaths, bool won, int score)
+		{
+			int[] record = Account.FightRecords.Find(r => r[0] == mode);
+			if (record == null)
+			{
+				record = new int[9];
+				record[0] = mode;
+				Account.FightRecords.Add(record);
+			}
+			record[1] += kills;
+			record[5] += deaths;
+			record[6] += won ? 1 : 0;
+			record[7]++;
+			record[8] += score;
 		}
 
 		static FrameWriter Records(FrameWriter frame, List<int[]> records)

@@ -178,8 +178,8 @@ namespace Servers
 			s_RoomServerOf.PayFight(match, winner, rules);
 		}
 
-		// The game server pays the test account's fight: the mode's gold and a kill's gold for each of its kills (2026, 7110);
-		// the fight's room is over.
+		// The game server pays the test account's fight: the mode's gold and a kill's gold for each of its kills (2026, 7110),
+		// and writes it into the account's records; the fight's room is over.
 		void PayFight(Match match, byte winner, int[] rules)
 		{
 			Fighter me = match.Fighters.Find(f => f.UserId == Account.UserId);
@@ -189,6 +189,7 @@ namespace Servers
 			Account.RoomId = 0;
 			int gold = rules[3] + rules[4] * me.Kills;
 			Account.Gold += gold;
+			RecordFight(match.Mode, me.Kills, me.Deaths, me.Team == winner, me.Score);
 			Push(new FrameWriter(2026).Int(me.Team == winner ? 1 : 0).Int(gold).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).UShort(0));
 			Push(new FrameWriter(7110).Int(Account.UserId).Int(Account.Gold).Int(FightIn));
 		}

@@ -1,7 +1,8 @@
 // Stand-in for the game's TCP game server, the PVE part: a story stage asked to be entered (7605, the chapters window's
 // start) is let in (7606, 0, the stage) when the account has cleared it or the stage before it, else refused (1); a
 // PVE mission won (7575, sent by the PVE mode's GameOver with the mode's id) pays the mode's rewards (items into the
-// bag, 7222 each; gold, 7110) and is counted; a mode the server holds no rewards for pays nothing.
+// bag, 7222 each; gold, 7110) and is counted; a mode that is no Pve mode of the modes table, or that the server holds no
+// rewards for, pays nothing.
 // The Photon room server's part in a raid's fight (the room the raid's match handed out): a player entering (event 103)
 // is listed (23, a player's fifteen values and its raid damage), ready (121) is answered with the round's state (27)
 // and the round starts (1) with the level's monsters (25, SyncNPC: one AddPlayer each, raidmonster 501 and the boss
@@ -49,7 +50,8 @@ namespace Servers
 			int userId = frame.Int();
 			int mode = frame.Int();
 			int[][] rewards;
-			if (!s_PveRewards.TryGetValue(mode, out rewards))
+			Dictionary<string, string> row = Tables.Row("modes", "id", mode);
+			if (row == null || row["modeStr"] != "Pve" || !s_PveRewards.TryGetValue(mode, out rewards))
 			{
 				Say("7575 PVE mode " + mode + " unknown: nothing paid");
 				return;

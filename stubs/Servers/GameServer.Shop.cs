@@ -8,7 +8,7 @@
 // diamonds recharged); a recharge the payment side confirms (Recharge, only on a test's call: the SDK stand-in refuses
 // every payment) adds the pack's diamonds (7108) and VIP experience (7036); a VIP activation (7039), for VIP level 1
 // on, costs diamonds and adds its time (7108, 7040, 7036). The black market: the quiz of the day (7048), answered
-// (7049: a wrong answer is refused with 3 and may be tried again, the right one is kept, 7050 and 7048) and its reward
+// (7049: a wrong answer is refused with 3 (7050) and may be tried again, the right one is kept, 7050 and 7048) and its reward
 // claimed once after the right answer (7051: 7222, 7052); the market's offer (7060) bought with diamonds (7063: 7108,
 // 7222, 7064, 7060; 3 when the diamonds are short). The capsule machine: open (7908), its pool (7440) and the tokens held
 // (7222) at the login; a turn (7441) spends a token and draws a prize from the pool with a random number (7222, 7442;
@@ -226,7 +226,8 @@ namespace Servers
 			for (int i = 0; i < 8; i++)
 				reply.Int((answer >> i) & 1);
 			Send(stream, reply);
-			SendQuiz(stream);
+			if (result == 0)
+				SendQuiz(stream);
 		}
 
 		[Answers(7051)]

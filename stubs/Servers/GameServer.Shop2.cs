@@ -1,6 +1,6 @@
-// Stand-in for the game's TCP game server, more of the shop part: the coin exchange (7415, the diamondchange rows of the
-// diamonds): the diamonds go down (7108), the gold up (7110), the item into the bag (7222), and 7416 tells the result
-// (0 exchanged, 1 no such offer, 4 not enough diamonds) with what was given. The month cards: the switch that shows
+// Stand-in for the game's TCP game server, more of the shop part: the coin exchange (7415, an offer of the diamondchange
+// table): its price in diamonds (7108) or gold goes down, its items (gold 7110, the others into the bag, 7222) are given,
+// and 7416 tells the result (0 exchanged, 1 no such offer, 4 not enough to pay) with what was given. The month cards: the switch that shows
 // their button (7918, switch 26) and the cards held (7038: seconds left of the month and half-year cards, the lifetime
 // card) at the login; a card's payment, confirmed by the payment side (only on a test's call), adds its time (7038).
 // The armory draw (luck draw): its catalog (7894) and the 12 prizes of its pool with the price of a draw (7896) at the
@@ -21,32 +21,39 @@ namespace Servers
 
 	public sealed partial class GameServer
 	{
-		// The exchange offers (diamondchange 8501, 8502): diamonds, gold, item, count.
-		static readonly Dictionary<int, int[]> Exchanges = new Dictionary<int, int[]>
-		{
-			{ 8501, new[] { 10, 1000, 8000001, 1 } },
-			{ 8502, new[] { 50, 6000, 6000001, 2 } },
-		};
-
 		[Answers(7415)]
 		void CoinExchange(NetworkStream stream, FrameReader frame)
 		{
 			int userId = frame.Int();
 			int offerId = frame.Int();
-			int[] offer;
-			int result = !Exchanges.TryGetValue(offerId, out offer) ? 1 : Account.Diamonds < offer[0] ? 4 : 0;
+			// The offer's diamondchange row: its price (number) in gold (currencytype 1) or diamonds (2), and two items.
+			Dictionary<string, string> offer = Tables.Row("diamondchange", "id", offerId);
+			int price = offer == null ? 0 : Tables.Int(offer, "number");
+			bool gold = offer != null && Tables.Int(offer, "currencytype") == 1;
+			int result = offer == null ? 1 : (gold ? Account.Gold : Account.Diamonds) < price ? 4 : 0;
 			Say("7415 exchange " + offerId + ": result " + result);
 			if (result != 0)
 			{
 				Send(stream, new FrameWriter(7416).Int(userId).Int(result).Int(offerId).Int(0).Int(0).Int(0).Int(0));
 				return;
 			}
-			Account.Diamonds -= offer[0];
-			Account.Gold += offer[1];
+			if (gold)
+				Account.Gold -= price;
+			else
+				Account.Diamonds -= price;
 			Send(stream, new FrameWriter(7108).Int(userId).Int(Account.Diamonds).Int(ShopOut));
+			FrameWriter reply = new FrameWriter(7416).Int(userId).Int(0).Int(offerId);
+			for (int i = 1; i <= 2; i++)
+			{
+				int item = Tables.Int(offer, "itemid" + i), count = Tables.Int(offer, "num" + i);
+				if (item == GoldItem)
+					Account.Gold += count;
+				else
+					AddProp(stream, userId, item, count);
+				reply.Int(item).Int(count);
+			}
 			Send(stream, new FrameWriter(7110).Int(userId).Int(Account.Gold).Int(ShopOut));
-			AddProp(stream, userId, offer[2], offer[3]);
-			Send(stream, new FrameWriter(7416).Int(userId).Int(0).Int(offerId).Int(GoldItem).Int(offer[1]).Int(offer[2]).Int(offer[3]));
+			Send(stream, reply);
 		}
 
 		const int MonthCardSwitch = 26;
@@ -90,6 +97,8 @@ namespace Servers
 
 		// The armory draw's pool (type 1): a draw costs gold; the prizes, item and count, 12 different items.
 		const int ArmoryType = 1, ArmoryPrice = 200, DiamondItem = 2;
+		// The pool's name, padded with spaces: the client shows all 32 bytes it reads.
+		const string ArmoryName = "Armory";
 		static readonly int[][] ArmoryPrizes =
 		{
 			new[] { 8000001, 1 }, new[] { 6000001, 3 }, new[] { GoldItem, 500 }, new[] { DiamondItem, 20 }, new[] { 8009001, 1 }, new[] { 8009002, 5 },
@@ -99,7 +108,7 @@ namespace Servers
 		[AtLogin]
 		void ArmoryDraw(NetworkStream stream)
 		{
-			Send(stream, new FrameWriter(7894).Int(Account.UserId).UShort(1).Int(ArmoryType).Int(0).FixString("Armory", 32));
+			Send(stream, new FrameWriter(7894).Int(Account.UserId).UShort(1).Int(ArmoryType).Int(0).FixString(ArmoryName.PadRight(32), 32));
 			FrameWriter pool = new FrameWriter(7896).Int(Account.UserId).Int(ArmoryType).Int(GoldItem).Int(ArmoryPrice);
 			foreach (int[] prize in ArmoryPrizes)
 				pool.Int(prize[0]).Int(prize[1]).Int(0);

@@ -463,7 +463,7 @@ namespace Servers
 		void SendGuildData(NetworkStream stream)
 		{
 			Send(stream, new FrameWriter(3004).Int(Account.UserId).Int(Account.GuildId).Int(Account.GuildIcon).Int(1).Int(0).Int(100)
-				.Int(1).Int(30).FixString(Account.GuildName, 32).FixString(Account.Name, 32).Int(0).Int(0).Int(0)
+				.Int(1 + Account.GuildMembers.Count).Int(30).FixString(Account.GuildName, 32).FixString(Account.Name, 32).Int(0).Int(0).Int(0)
 				.FixString(Account.GuildStatement, 64).Int(100));
 		}
 

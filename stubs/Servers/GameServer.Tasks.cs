@@ -12,8 +12,8 @@
 // The login-days prize: open (7278) and the account's login days with today's prize unclaimed (7272, 1) at the login;
 // the claim (7273) puts the day's loadreward item in the bag (7222), marks today claimed (7272, 0) and answers 7274
 // with 0; a second claim the same day answers 7274 with 1.
-// The personalised event list (7750) is sent only when asked (PushEventPictures): a picture pop-up with its picture's
-// address and the window its button links to.
+// The personalised event list (7750): the events' picture pop-ups, each with its picture's address and the window its
+// button links to, sent at the login and when an event is added (PushEventPictures).
 // The story chapters: the stages the account has cleared, each with its score, stars and times cleared (7602 each).
 using System;
 using System.Collections.Generic;
@@ -270,14 +270,25 @@ namespace Servers
 			w.UShort((ushort)length).FixString(s, length);
 		}
 
-		// Sends the personalised event list: one picture pop-up (type 4) titled and linked as given.
+		// Adds an event's picture pop-up (type 4) titled and linked as given, and sends the event list.
 		public void PushEventPictures(string pictureAddress, string title, string link)
 		{
-			FrameWriter w = new FrameWriter(7750).UShort(1).Int(5001).Int(4);
-			foreach (string s in new[] { "", "", "Event", title, pictureAddress, "", link, "" })
-				ShowString(w, s);
-			Push(w.Int(1).Int(0).Int(0).Int(0).Int(0));
+			EventPictures.Add(new[] { pictureAddress, title, link });
+			Push(EventPicturesFrame());
 			Say("pushed the event list (7750): a picture pop-up linking " + link);
+		}
+
+		FrameWriter EventPicturesFrame()
+		{
+			FrameWriter w = new FrameWriter(7750).UShort((ushort)EventPictures.Count);
+			for (int i = 0; i < EventPictures.Count; i++)
+			{
+				w.Int(5001 + i).Int(4);
+				foreach (string s in new[] { "", "", "Event", EventPictures[i][1], EventPictures[i][0], "", EventPictures[i][2], "" })
+					ShowString(w, s);
+				w.Int(1).Int(0).Int(0).Int(0).Int(0);
+			}
+			return w;
 		}
 	}
 }

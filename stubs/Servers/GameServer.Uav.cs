@@ -1,8 +1,9 @@
 // Stand-in for the game's TCP game server, the drones' remodel and skills. Remodel (the operation's special tab): a
 // drone's attribute slot is rolled again (7133) for diamonds (the drone's quality squared times 10, parameter 134)
 // when the drone's class unlocks that slot (parameter 132): the diamonds go out (7108) and 7134 tells the result and
-// the attribute rolled (0 done, 1 no such drone or slot locked, 2 diamonds short); replacing (7135) puts the last
-// attribute rolled into its slot (7206) and 7136 tells it (0 done, 1 nothing rolled). Skills: a Shield Stone in the
+// the attribute rolled, drawn at random from the itemparameter rows (0 done, 1 no such drone or slot locked, 2 diamonds
+// short); replacing (7135) puts the last attribute rolled into its slot (7206) and 7136 tells it (0 done, 1 nothing
+// rolled). Skills: a Shield Stone in the
 // props at the first login (7222); a skill slot unlocked (7235) for diamonds (parameter 130 the first, 131 the
 // second: 7108, 7206; 7236: 0 done, 1 all open, 3 diamonds short); a skill stone set into an open slot or taken off
 // (7237, stone 0): the slot's stone goes back into the props, the new one comes out of them (7222), the drone is sent
@@ -27,13 +28,12 @@ namespace Servers
 
 	public sealed partial class GameServer
 	{
-		const int ShieldStone = 8009013, SpecialPrice = 10, DefaultSpecial = 1;
-		// The drones' quality and class (uavui), the classes that unlock the attribute slots, the attributes a roll
-		// gives (itemparameter) and the prices of the skill slots unlocked.
+		const int ShieldStone = 8009013, SpecialPrice = 10;
+		// The drones' quality and class (uavui), the classes that unlock the attribute slots and the prices of the skill
+		// slots unlocked.
 		static readonly Dictionary<int, int[]> UavKinds = new Dictionary<int, int[]>
 			{ { Guard, new[] { 1, 1 } }, { Scout, new[] { 2, 1 } }, { Hawk, new[] { 1, 1 } }, { HawkII, new[] { 1, 2 } } };
 		static readonly int[] SpecialClasses = { 1, 2, 3 };
-		static readonly int[] Specials = { 1, 2 };
 		static readonly int[] SkillSlotPrices = { 50, 100 };
 
 		[AtLogin]
@@ -70,8 +70,8 @@ namespace Servers
 				error = 2;
 			if (error == 0)
 			{
-				int current = UavSlots(serverId)[index] > 0 ? UavSlots(serverId)[index] : DefaultSpecial;
-				rolled = Specials[(Array.IndexOf(Specials, current) + 1) % Specials.Length];
+				List<Dictionary<string, string>> attributes = Tables.Rows("itemparameter");
+				rolled = Tables.Int(attributes[m_Random.Next(attributes.Count)], "id");
 				Account.UavRolled = new[] { serverId, index, rolled };
 				Account.Diamonds -= price;
 				Send(stream, new FrameWriter(7108).Int(Account.UserId).Int(Account.Diamonds).Int(0));

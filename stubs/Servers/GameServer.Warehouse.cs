@@ -4,8 +4,9 @@
 // (7302) and 7304 tells the result (0 done, 3 no such slot, 5 already in that slot, 6 no such item). The drones:
 // blueprints, parts and skill stones in the props (7222 at the login); making drones from a blueprint (7127): the
 // blueprint and its parts go out of the props (7222), the drones come into the bag (7206) and 7128 tells the result
-// (0 made, 1 no such blueprint or not enough of it, 2 not enough parts); merging skill stones (7131): three of a stone
-// make one of the next (7222 for both, then 7132: 0 made, 2 not enough stones). Strengthening a drone (7121): the
+// (0 made, 1 no such blueprint or not enough of it, 2 not enough parts); merging skill stones (7131): the stones its
+// uavskillstone row takes make one of the stone the row names (7222 for both, then 7132: 0 made, 2 no row or not enough
+// stones). Strengthening a drone (7121): the
 // experience items fed go out of the props (7222), their experience raises the drone's level up to its advance level
 // (7206 with its level and experience), then 7122 tells the result and the levels gained (0 done, 1 at its advance
 // level already, 5 nothing fed or not enough of an item). Advancing a drone (7123): at its advance level, the drones
@@ -35,7 +36,7 @@ namespace Servers
 		// More rifles in the bag: server id, table id (a second M4, an AK and a better AK to compare).
 		static readonly int[][] MoreRifles = { new[] { 9001, 1010101 }, new[] { 9002, 1009001 }, new[] { 9003, 1009002 } };
 		const int GuardBlueprint = 8009001, DroneParts = 8009002, Guard = 7009001;
-		const int StrikeStone = 8009011, StrikeStoneII = 8009012, StonesMerged = 3;
+		const int StrikeStone = 8009011;
 
 		// The blueprints the server knows: blueprint, parts, parts needed for one drone, the drone made.
 		static readonly int[][] Blueprints = { new[] { GuardBlueprint, DroneParts, 2, Guard } };
@@ -238,17 +239,20 @@ namespace Servers
 			frame.Int();
 			int stone = frame.Int();
 			int count = frame.Int();
-			int error = stone != StrikeStone || count < 1 || PropCount(stone) < StonesMerged * count ? 2 : 0;
+			// The stone's uavskillstone row: the stones a merge takes and the stone it makes.
+			Dictionary<string, string> row = Tables.Row("uavskillstone", "id", stone);
+			int merged = row == null ? 0 : Tables.Int(row, "num"), made = row == null ? 0 : Tables.Int(row, "upid");
+			int error = row == null || count < 1 || PropCount(stone) < merged * count ? 2 : 0;
 			Say(string.Format("7131 merge {0} times stone {1}: {2}", count, stone, error));
 			if (error == 0)
 			{
-				Account.Props[stone] -= StonesMerged * count;
-				Account.Props[StrikeStoneII] = PropCount(StrikeStoneII) + count;
-				foreach (int id in new[] { stone, StrikeStoneII })
+				Account.Props[stone] -= merged * count;
+				Account.Props[made] = PropCount(made) + count;
+				foreach (int id in new[] { stone, made })
 					SendProp(stream, id);
 			}
-			Send(stream, new FrameWriter(7132).Int(Account.UserId).Int(error).Int(stone).Int(error == 0 ? StonesMerged * count : 0)
-				.Int(StrikeStoneII).Int(error == 0 ? count : 0));
+			Send(stream, new FrameWriter(7132).Int(Account.UserId).Int(error).Int(stone).Int(error == 0 ? merged * count : 0)
+				.Int(made).Int(error == 0 ? count : 0));
 		}
 
 		FrameWriter EquipFrame(int serverId, int xmlId, int durability = 100, int timeLeft = -1)

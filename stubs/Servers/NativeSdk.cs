@@ -1,6 +1,6 @@
 // Stand-in for the native (Java) side of the platform SDK: init succeeds, sign-in answers as the uid it signs in
-// (TestAccount.SignedIn),
-// a payment is refused, the device keeps the flag the game sets (setDeviceId, in a file under the data folder, so
+// (TestAccount.SignedIn), a share (PlatformShare) answers its result (1: the picture named was shared), a payment
+// is refused, the device keeps the flag the game sets (setDeviceId, in a file under the data folder, so
 // across starts; unset: 0) and getDeviceId answers it, the string pass-through calls (PlatFormGet*) return their
 // argument; everything else does nothing. Its answers reach the named GameObject by SendMessage on a later frame, as
 // UnitySendMessage does.
@@ -47,6 +47,10 @@ namespace Servers
 				case "PlatformLogin":
 					Post("PlatformLoginSuccessCallback", string.Format("{{\"uid\":\"{0}\",\"channelid\":\"{1}\",\"token\":\"{2}\",\"gameid\":\"{3}\"}}",
 						TestAccount.SignedIn, TestAccount.Channel, TestAccount.Token, TestAccount.GameId));
+					return null;
+				case "PlatformShare":
+					Post("PlatformShareCallback", string.Format("{{\"result\":\"{0}\",\"value\":\"{1}\"}}",
+						string.IsNullOrEmpty(Convert.ToString(args[0])) ? 0 : 1, Convert.ToString(args[0]).Replace("\\", "/")));
 					return null;
 				case "PlatformExitGame":
 					Post("PlatformExitGameCallback", "");

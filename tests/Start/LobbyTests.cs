@@ -41,6 +41,21 @@ namespace Tests.Start
 			GameStart.Press(At(path).gameObject);
 		}
 
+		// The settings from the top bar; at the test account's level their guide shows on the first tap, tapped through.
+		static UIBaseWindow OpenSettings()
+		{
+			Tap("UIRoot/UIFixedWindowRoot/UITopBar/RightTop/SettingBtn");
+			EngineHost.RunFrames(2);
+			for (int taps = 0; taps < 8 && GameStart.Shown(HudType.WinGuideSetting) != null; taps++)
+			{
+				EngineHost.RunFrames(40);
+				GameStart.Press(GameStart.Shown(HudType.WinGuideSetting).gameObject);
+				if (GameStart.Shown(HudType.WinGuideSetting) == null)
+					Tap("UIRoot/UIFixedWindowRoot/UITopBar/RightTop/SettingBtn");
+			}
+			return Opened(HudType.WinSetting);
+		}
+
 		static UIBaseWindow Opened(HudType window)
 		{
 			Assert.True(Until(() => GameStart.Shown(window) != null), window + " is not shown");
@@ -59,8 +74,7 @@ namespace Tests.Start
 		[Fact]
 		public void TheTopBarAndMenuBarButtonsOpenTheirWindows()
 		{
-			Tap("UIRoot/UIFixedWindowRoot/UITopBar/RightTop/SettingBtn");
-			Opened(HudType.WinSetting);
+			OpenSettings();
 			UIManager.GetInstance().HideWindow(HudType.WinSetting);
 			Tap("UIRoot/UIFixedWindowRoot/UITopBar/PlayerInfo/Head");
 			Opened(HudType.winPerInfo);
@@ -196,8 +210,7 @@ namespace Tests.Start
 		[Fact]
 		public void SettingsAreKeptInThePlayersPrefsAndFriendPrivacyByTheServer()
 		{
-			Tap("UIRoot/UIFixedWindowRoot/UITopBar/RightTop/SettingBtn");
-			UIBaseWindow settings = Opened(HudType.WinSetting);
+			UIBaseWindow settings = OpenSettings();
 			Assert.True(Until(() => settings.transform.Find("Basic/Friends").GetComponent<UIToggle>().value), "friends toggle");
 
 			settings.transform.Find("Basic/Music").GetComponent<UISlider>().value = 0.3f;
@@ -230,17 +243,23 @@ namespace Tests.Start
 		[Fact]
 		public void AGiftCodeTheServerHoldsIsAcceptedOnce()
 		{
-			Tap("UIRoot/UIFixedWindowRoot/UITopBar/RightTop/SettingBtn");
-			UIBaseWindow settings = Opened(HudType.WinSetting);
+			UIBaseWindow settings = OpenSettings();
+			// The gift code tab, opened by the server at the login (7454).
+			Assert.True(settings.transform.Find("Menu/Exchange").gameObject.activeSelf);
 			UIInput input = settings.transform.Find("Exchange/CodeInput").GetComponent<UIInput>();
 
 			Assert.Equal(LanguageManager.GetText(LanguageKey.WINSETTING_TIP_EXCHANGE_NUll), Redeem(" "));
 			Assert.Equal(LanguageManager.GetText(LanguageKey.WINSETTING_TIP_EXCHANGE_ERROR_1), Redeem("NOPE"));
 			Assert.Equal("NOPE", input.value);
 
+			CsItemData had = ServerItemData.Inst().GetPropItemData(8000001);
+			int count = had != null ? had.Num : 0;
 			Assert.Null(Redeem("WELCOME2026"));
 			Assert.Equal("", input.value);
 			Assert.Contains("WELCOME2026", GameStart.Game.Account.UsedGiftCodes);
+			// Its items go into the bag (7222).
+			Assert.True(Until(() => ServerItemData.Inst().GetPropItemData(8000001) != null && ServerItemData.Inst().GetPropItemData(8000001).Num == count + 2),
+				"the code's items are not in the bag");
 
 			Assert.Equal(LanguageManager.GetText(LanguageKey.WINSETTING_TIP_EXCHANGE_ERROR_2), Redeem("WELCOME2026"));
 			// The tips are the texts of the game's language, loaded at the start, one for each refusal.

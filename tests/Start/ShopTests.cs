@@ -278,6 +278,7 @@ namespace Tests.Start
 			Assert.True(Until(() => GameProData.Inst().questionResult == 3), "the wrong answer was not refused");
 			Assert.True(market.winQuestion.btnFinish.activeSelf);
 			Assert.Equal(0, GameStart.Game.Account.QuizAnswer);
+			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 100);
 
 			// The right one is kept, and its reward claimed once.
 			GameStart.Press(answers.GetChild(0).gameObject);

@@ -334,12 +334,17 @@ namespace Tests.Start
 			// The Scout's class unlocks the first attribute only.
 			Assert.False(uav.Find("Operation/Special/Group/1/Active").gameObject.activeSelf);
 
+			// The roll draws one of the itemparameter rows.
 			GameStart.Press(slot.Find("Active/Buttons/RefreshBtn").gameObject);
-			Assert.True(Until(() => Label(slot, "Active/NewAttr") == "[0cff00]Reload -5%"), "nothing rolled");
+			Assert.True(Until(() => account.UavRolled != null && Label(slot, "Active/NewAttr") != ""), "nothing rolled");
+			int rolled = account.UavRolled[2];
+			string attribute = rolled == 1 ? "[0cff00]Damage +5%" : "[0cff00]Reload -5%";
+			Assert.Equal(attribute, Label(slot, "Active/NewAttr"));
 			Assert.Equal(0, account.Diamonds);
 			GameStart.Press(slot.Find("Active/Buttons/ReplaceBtn").gameObject);
-			Assert.True(Until(() => Label(slot, "OldAttr") == "[0cff00]Reload -5%"), "the attribute is not replaced");
-			Assert.Equal(2, account.UavSlots[9100][0]);
+			Assert.True(Until(() => account.UavRolled == null && account.UavSlots.ContainsKey(9100) && account.UavSlots[9100][0] == rolled),
+				"the attribute is not replaced");
+			Assert.True(Until(() => Label(slot, "OldAttr") == attribute), "the attribute is not shown");
 
 			// No diamonds are left: the roll is refused before anything is sent.
 			Assert.True(Until(() => GameProData.Inst().player.me.gameIngot == 0), "the diamonds paid are not told");
