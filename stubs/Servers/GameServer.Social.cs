@@ -10,7 +10,8 @@
 // service's answer 7338 (also at login), read 7333 -> 7334; the gold of an attachment then comes as 7110 and an item's new count in
 // the bag as 7222. Guild: create 3101 -> 3102 with the guild's data 3004 and its member 3044 (also at login), leave
 // 3303 -> 3304 and 3006; the statement 3121 -> 3122, the icon 3123 -> 3124 and the name 3129 -> 3130, each followed by
-// the guild's data 3004; a player asks to join a new guild (3022), accepted 3203 -> 3204, 3024 and the member 3044 or
+// the guild's data 3004; a player asks to join a new guild (3022), accepted 3203 -> 3204, 3024, the member 3044 and the
+// guild's data 3004 (its member count, the members and the captain), or
 // refused 3205 -> 3206 and 3024; a member appointed 3305 -> 3306 and 3044. Loudspeaker: a line 7693 takes a loudspeaker from the bag (7222) and 7697 takes diamonds
 // (7108); each is answered 7694/7698 and the line goes out to every player as 7696/7700.
 using System;
@@ -430,6 +431,7 @@ namespace Servers
 			Account.GuildMembers[id] = 0;
 			Send(stream, new FrameWriter(3024).Int(id));
 			Send(stream, GuildMember(id, 0, p.Name, p.Icon, p.Level));
+			SendGuildData(stream);
 		}
 
 		[Answers(3205)]

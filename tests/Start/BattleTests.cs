@@ -75,6 +75,10 @@ namespace Tests.Start
 			Assert.Equal(medals + 2, ServerItemData.Inst().GetPropItemData(2001).Num);
 			UILabel shown = GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/RightTop/Gold/Label").GetComponent<UILabel>();
 			Assert.True(Until(() => shown.text == (gold + 50).ToString(), 2000), "the top bar shows " + shown.text);
+
+			// Each mission pays by its aimap row: 2002 its 30 gold.
+			new NetSendSingleMissionComplete(2002);
+			Assert.True(Until(() => GameProData.Inst().player.me.gameGold == gold + 80, 3000), "the mission's gold is not paid");
 		}
 
 		[Fact]

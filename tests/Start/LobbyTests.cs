@@ -98,6 +98,7 @@ namespace Tests.Start
 			Account account = GameStart.Game.Account;
 			// A free-for-all record: 12 kills, 3 head shots, 1 knife kill, 0 throw kills, 4 deaths, 3 wins of 5 fights;
 			// a qualifying one: 9 kills, 2 head shots, 3 deaths, 4 wins, no escape, 6 fights.
+			account.FightRecords.Clear();
 			account.FightRecords.Add(new[] { 2, 12, 3, 1, 0, 4, 3, 5, 300 });
 			account.QualifyingRecords.Add(new[] { 1, 9, 2, 3, 4, 0, 6, 120 });
 			try
@@ -154,6 +155,20 @@ namespace Tests.Start
 			Assert.True(Until(() => Text(profile, "Root/Name").TrimEnd('\0') == friend.Name), "name: " + Text(profile, "Root/Name"));
 			Assert.Equal("0", Text(profile, "Root/PVPKillTotal"));
 			Tap("UIRoot/UIPopUpWindowRoot/OtherPlayerInfo/Root/CloseBtn");
+		}
+
+		// The share switch the login sent (7854) shows my profile's share button, which shares a picture of the profile.
+		[Fact]
+		public void MyProfileIsSharedFromItsShareButton()
+		{
+			UIBaseWindow profile = OpenMyProfile();
+			Transform share = profile.transform.Find("ShareBtn");
+			Assert.True(share.gameObject.activeSelf);
+			string picture = System.IO.Path.Combine(Application.persistentDataPath, "ScreenShot.png");
+			System.IO.File.Delete(picture);
+			GameStart.Press(share.gameObject);
+			Assert.True(Until(() => System.IO.File.Exists(picture)), "no picture shared");
+			BackToMenu();
 		}
 
 		static UIBaseWindow OpenMyProfile()

@@ -5,7 +5,8 @@
 // lowers the player's hp, its next kills the player (seen in the third person), whom the mode brings back while the
 // round goes on; the player's shots from the HUD's fire button kill it, which counts for the player's side by
 // the mode's rules, and the player's kill report ends the fight (the mode's kills reached): won, the fight's gold paid,
-// the result lists both sides; its return button goes back through BattleToMainMenu to the main menu.
+// the result lists both sides; its return button goes back through BattleToMainMenu to the main menu, and my profile's
+// records hold the fight.
 using System;
 using Combat;
 using Combat.Controller;
@@ -36,6 +37,12 @@ namespace Tests.Start
 		[Fact]
 		public void ATeamDeathmatchAgainstAnotherPlayerIsWonByTheKillsItNeeds()
 		{
+			int kills = 0, deaths = 0;
+			foreach (int[] record in GameStart.Game.Account.FightRecords)
+			{
+				kills += record[1];
+				deaths += record[5];
+			}
 			RoomsTests.OpenCreateRoom();
 			Tap(CreateRoom + "Maps/Grid/1");
 			Tap(CreateRoom + "Buttons/btnCreatRoom");
@@ -97,6 +104,18 @@ namespace Tests.Start
 			Assert.Equal(HudType.WinMainMenu, UIManager.GetInstance().curShownNormalWindow.GetID);
 			Assert.Equal(0, GameStart.Game.Account.RoomId);
 			cid.Leave();
+
+			// The fight is written into my records, which my profile's PvP tab shows.
+			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/PlayerInfo/Head").gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.winPerInfo) != null), "my profile is not shown");
+			Transform profile = GameStart.Shown(HudType.winPerInfo).transform;
+			GameStart.Press(profile.Find("Tabs/PerTab").gameObject);
+			Assert.True(Until(() => profile.Find("PerArchives/Name").GetComponent<UILabel>().text != ""), "the profile is not filled");
+			GameStart.Press(profile.Find("Tabs/PvpTab").gameObject);
+			Assert.True(Until(() => profile.Find("SportArchives/Kills").GetComponent<UILabel>().text == (kills + 1) + "/" + (deaths + 1)),
+				"kills/deaths: " + profile.Find("SportArchives/Kills").GetComponent<UILabel>().text);
+			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
+			Assert.True(Until(() => UIManager.GetInstance().curShownNormalWindow.GetID == HudType.WinMainMenu), "not back in the menu");
 		}
 
 		// The referee finds Ann (20001) in the other accounts' fight and watches it: Ann and Bob's clients join the room

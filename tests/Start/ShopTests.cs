@@ -376,6 +376,16 @@ namespace Tests.Start
 			UILabel goldLabel = GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/Gold/Label").GetComponent<UILabel>();
 			Assert.True(Until(() => goldLabel.text == (gold + 1000).ToString()), "the top bar shows " + goldLabel.text + " gold");
 
+			// The table's offer 1 is paid in gold (currencytype 1): 1 gold goes, its two Exp Cards come.
+			ESExchangeItem goldOffer = Array.Find(exchange.GetComponentsInChildren<ESExchangeItem>(), e => e.GetData().id == 1);
+			gold = GameStart.Game.Account.Gold;
+			cards = Held(8000001);
+			GameStart.Press(goldOffer.btnBuy);
+			Assert.True(Until(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
+			GameStart.Press(((TipSelectionDialog)dialog.win).CallbackBtn);
+			Assert.True(Until(() => Held(8000001) == cards + 2), "the items are not in the bag");
+			Assert.True(Until(() => GameProData.Inst().player.me.gameGold == gold - 1), "the gold is not paid");
+
 			// 5 diamonds: the server refuses, the dialog offers a recharge, nothing changes.
 			GameStart.Game.Account.Diamonds = 5;
 			gold = GameStart.Game.Account.Gold;
@@ -441,6 +451,10 @@ namespace Tests.Start
 			LuckSuperArmsPanel armory = GameStart.Shown(HudType.WinLuckRangePanel).GetComponentInChildren<LuckSuperArmsPanel>(true);
 			Assert.True(Until(() => armory.ranageItemList.Count == 12 && armory.ranageItemList[11].data != null), "no prizes");
 			Assert.Equal("200", armory.buyTypcPirce.text);
+			// The pool's name in the draws' menu, as the catalog (7894) sent it: no NULs of its fixed field.
+			WinLuckRanageCell named = Array.Find(GameStart.Shown(HudType.WinLuckRangePanel).GetComponentsInChildren<WinLuckRanageCell>(), c => c.Type == 1 && c.Name.text.Trim() == "Armory");
+			Assert.True(named != null, "the armory is not named in the menu");
+			Assert.DoesNotContain("\0", named.Name.text);
 			Dictionary<int, int> pool = new Dictionary<int, int>();
 			foreach (RanageItem slot in armory.ranageItemList)
 				pool.Add(slot.data.id, slot.data.num);

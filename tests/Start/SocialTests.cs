@@ -276,6 +276,8 @@ namespace Tests.Start
 			Transform members = win.Find("Panels/MyTeam/root/Members");
 			Assert.True(Until(delegate { return Shown(members, "Scroll/Grid/1/Name") != null; }), "Alice is not listed");
 			Assert.Equal("Alice", Shown(members, "Scroll/Grid/1/Name").GetComponent<UILabel>().text);
+			Assert.True(Until(delegate { return win.Find("Panels/MyTeam/root/Info/MemberCount").GetComponent<UILabel>().text == "2/30"; }),
+				"the member count is " + win.Find("Panels/MyTeam/root/Info/MemberCount").GetComponent<UILabel>().text);
 			Frames(3);
 			Tap(members, "Scroll/Grid/1/BtnOperate");
 			Frames(3);
