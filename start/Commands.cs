@@ -1,8 +1,11 @@
-// The player's commands, one a line on standard input, carried out between frames as the player's touch screen and
-// display: tap <path>, type <path> <text>, screen, wait <seconds>, quit (or the end of the input). A path is the
-// hierarchy path of an active object: the root's name, then child names ("name[i]": the i-th active child so named).
-// In a room's fight, the room's other account plays through the room server stand-in's RoomPeer: peer (it joins, enters
-// on its side, gets ready and is born), peer reborn, peer hit <damage> (on the player), peer leave.
+// The player's commands, one a line on standard input, carried out between frames as the player's touch screen, gamepad
+// and display: tap <path>, hold <path> <seconds>, drag <x1> <y1> <x2> <y2> <seconds> (the finger stays down), release,
+// pad link|unlink|<button>|<axis> <value> [<seconds>], type <path> <text>, screen, wait <seconds>, quit (or the end of
+// the input). A path is the hierarchy path of an active object: the root's name, then child names ("name[i]": the i-th
+// active child so named). In a room's fight, the room's other account plays through the room server stand-in's RoomPeer:
+// peer (it joins, enters on its side, gets ready and is born), peer reborn, peer hit <damage> (on the player), peer
+// plant, peer defuse, peer leave. The game server stand-in plays the other accounts and the network: invite room,
+// invite raid (a friend's invitation), drop (the connection dropped).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -15,6 +18,7 @@ using AppStart;
 using Combat;
 using Combat.Controller;
 using Combat.Enum;
+using Combat.Game;
 using CSUI.Core;
 using UnityEngine;
 
@@ -27,9 +31,11 @@ namespace Start
 		bool m_Waiting;
 		DateTime m_WaitEnd;
 		float m_WaitTime;
-		RoomPeer m_Peer;
-		int m_PeerView;
-		FightTeam m_PeerTeam;
+		Action m_Each;
+		Action m_Then;
+		readonly List<int> m_Fingers = new List<int>();
+		int m_LastFinger;
+		Peer m_Peer;
 
 		// Reads the lines on a thread of its own; a null line marks the end of the input.
 		public Commands(TextReader input)
@@ -54,10 +60,19 @@ namespace Start
 		{
 			if (m_Waiting)
 			{
+				if (m_Each != null)
+					m_Each();
 				if (DateTime.UtcNow < m_WaitEnd || Time.realtimeSinceStartup < m_WaitTime)
 					return false;
 				m_Waiting = false;
-				Say("waited, frame " + Time.frameCount);
+				m_Each = null;
+				Action then = m_Then;
+				m_Then = null;
+				if (then != null)
+					then();
+				else
+					Say("waited, frame " + Time.frameCount);
+				return false;
 			}
 			string line;
 			if (Ended || !m_Lines.TryDequeue(out line))
@@ -79,17 +94,36 @@ namespace Start
 				else if (verb == "screen")
 					ShowScreen();
 				else if (verb == "wait" && float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
-				{
-					m_Waiting = true;
-					m_WaitEnd = DateTime.UtcNow.AddSeconds(seconds);
-					m_WaitTime = Time.realtimeSinceStartup + seconds;
-				}
+					Wait(seconds, null);
+				else if (verb == "hold")
+					Hold(rest);
+				else if (verb == "drag")
+					Drag(rest);
+				else if (verb == "release")
+					Release();
+				else if (verb == "pad")
+					Pad(rest);
 				else if (verb == "peer")
-					Peer(rest);
+					PeerDoes(rest);
+				else if (verb == "invite" && (rest == "room" || rest == "raid"))
+				{
+					if (rest == "room")
+						GameStart.Game.InviteFromFriend();
+					else
+						GameStart.Game.InviteToRaidTeam();
+					Say("a friend invites the player to its " + rest);
+				}
+				else if (verb == "drop")
+				{
+					GameStart.Game.DropClient();
+					Say("the game server dropped the connection");
+				}
 				else if (verb == "quit")
 					Ended = true;
 				else
-					Say("unknown command; commands: tap <path>, type <path> <text>, screen, wait <seconds>, peer [reborn|hit <damage>|leave], quit");
+					Say("unknown command; commands: tap <path>, hold <path> <seconds>, drag <x1> <y1> <x2> <y2> <seconds>, release, "
+						+ "pad link|unlink|<button>|<axis> <value> [<seconds>], type <path> <text>, screen, wait <seconds>, "
+						+ "peer [reborn|hit <damage>|plant|defuse|leave], invite room|raid, drop, quit");
 			}
 			catch (Exception e)
 			{
@@ -98,6 +132,17 @@ namespace Start
 			return Ended;
 		}
 
+		// The next commands wait that long (wait: in the game's time and at least as long in real time; a finger's and the
+		// gamepad's: in the game's time); each frame meanwhile runs m_Each, and then runs at the end.
+		void Wait(float seconds, Action then)
+		{
+			m_Waiting = true;
+			m_WaitEnd = then == null ? DateTime.UtcNow.AddSeconds(seconds) : DateTime.UtcNow;
+			m_WaitTime = Time.realtimeSinceStartup + seconds;
+			m_Then = then;
+		}
+
+		// Put down on this frame, lifted on the next.
 		void Tap(string path)
 		{
 			GameObject go = Find(path);
@@ -106,45 +151,127 @@ namespace Start
 				Say("no active object at " + path);
 				return;
 			}
-			UICamera.Click(go);
-			Say("tapped " + path);
+			Touches.Down(go);
+			Wait(0f, delegate
+			{
+				Touches.Up(go);
+				Say("tapped " + path);
+			});
 		}
 
-		// The room's other account as a client in the room server's room of the fight, as the test's peers play.
-		void Peer(string what)
+		// The path is the line less its last word, the seconds.
+		void Hold(string line)
+		{
+			int space = line.LastIndexOf(' ');
+			float seconds;
+			GameObject go = space < 0 ? null : Find(line.Substring(0, space));
+			if (go == null || !float.TryParse(line.Substring(space + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+			{
+				Say("hold <path> <seconds>: no active object at " + line);
+				return;
+			}
+			Touches.Down(go);
+			Wait(seconds, delegate
+			{
+				Touches.Up(go);
+				Say("held " + line);
+			});
+		}
+
+		// A finger of its own put down at the first point and moved to the second over the seconds; it stays there until
+		// release.
+		void Drag(string line)
+		{
+			float[] v = Array.ConvertAll(line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries), w => float.Parse(w, CultureInfo.InvariantCulture));
+			if (v.Length != 5)
+			{
+				Say("drag <x1> <y1> <x2> <y2> <seconds>");
+				return;
+			}
+			int finger = ++m_LastFinger;
+			Vector2 from = new Vector2(v[0], v[1]), to = new Vector2(v[2], v[3]);
+			float start = Time.realtimeSinceStartup;
+			m_Fingers.Add(finger);
+			Input.PutFinger(finger, from);
+			m_Each = delegate { Input.PutFinger(finger, Vector2.Lerp(from, to, v[4] > 0f ? (Time.realtimeSinceStartup - start) / v[4] : 1f)); };
+			Wait(v[4], delegate
+			{
+				Input.PutFinger(finger, to);
+				Say("dragged to " + to + ", held (release lifts it)");
+			});
+		}
+
+		void Release()
+		{
+			foreach (int finger in m_Fingers)
+				Input.LiftFinger(finger);
+			Say("released " + m_Fingers.Count + " finger(s)");
+			m_Fingers.Clear();
+		}
+
+		// The gamepad: linked or not (the native side's message), a button pressed for a frame, a stick held at a value.
+		void Pad(string line)
+		{
+			string[] w = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			float value = 0f, seconds = 0.1f;
+			if (w.Length == 1 && (w[0] == "link" || w[0] == "unlink"))
+			{
+				GameObject.Find("PhonePlatform").SendMessage("IsLinkBluetoothHand", w[0] == "link" ? "1" : "0");
+				Say("gamepad " + w[0] + "ed");
+			}
+			else if (w.Length == 1)
+			{
+				Input.SetButton(w[0], true);
+				Wait(0f, delegate
+				{
+					Input.SetButton(w[0], false);
+					Say("gamepad " + w[0] + " pressed");
+				});
+			}
+			else if (w.Length <= 3 && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out value)
+				&& (w.Length == 2 || float.TryParse(w[2], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)))
+			{
+				Input.SetAxis(w[0], value);
+				Wait(seconds, delegate
+				{
+					Input.SetAxis(w[0], 0f);
+					Say("gamepad " + w[0] + " held at " + value);
+				});
+			}
+			else
+				Say("pad link|unlink|<button>|<axis> <value> [<seconds>]");
+		}
+
+		// The room's other account as a client in the room server's room of the fight.
+		void PeerDoes(string what)
 		{
 			if (what == "")
 			{
 				PlayerData other = GameProData.Inst().playerDataList.Find(p => p.id != GameProData.Inst().player.me.playerID);
-				m_Peer = other == null || PhotonNetwork.room == null ? null : RoomPeer.Join(PhotonNetwork.room.name, other.name.Trim('\0', ' '), other.id.ToString());
+				m_Peer = other == null ? null : Peer.Join(other.name.Trim('\0', ' '), other.id.ToString(), (FightTeam)other.troops);
 				if (m_Peer == null)
-				{
 					Say("no room's fight with another account to join");
-					return;
-				}
-				m_PeerTeam = (FightTeam)other.troops;
-				m_Peer.RaiseEvent(103, new object[] { (byte)m_PeerTeam, m_Peer.Player.name, 0, 1, (byte)0, 0, (byte)0, 0, 0, (byte)0 });
-				m_Peer.RaiseEvent(121, null);
-				Transform spawn = Spawn();
-				m_PeerView = m_Peer.Instantiate("FPSNet", spawn.position, spawn.rotation);
-				Peer("reborn");
-				m_Peer.RPC(m_PeerView, "Sync_SelectWpon", PhotonTargets.ReplaceCacheOther, 1010101, 5010101, (int)EquipformType.Form1, (byte)m_PeerTeam, 0, new int[3], (int)EInfType.HumanNormal, (byte)0);
-				Say(m_Peer.Player.name + " (" + other.id + ") joins the fight as player " + m_Peer.ID + " on side " + m_PeerTeam);
+				else
+					Say(m_Peer.Client.Player.name + " (" + other.id + ") joins the fight as player " + m_Peer.ID + " on side " + m_Peer.Team);
 			}
 			else if (m_Peer == null)
 				Say("no peer: peer first");
 			else if (what == "reborn")
 			{
-				Transform spawn = Spawn();
-				m_Peer.RPC(m_PeerView, "Sync_Reborn", PhotonTargets.ReplaceCacheOther, spawn.position, spawn.eulerAngles, 5010101, (byte)m_PeerTeam, 100, 100, 0,
-					new int[3], -1, -1, -1, -1, (byte)RebornState.PLAYER_REBORN);
+				m_Peer.Reborn();
 				Say("peer reborn");
 			}
 			else if (what.StartsWith("hit ") && CombatTool.first != null)
+				Say("peer hits the player: " + what.Substring(4) + (m_Peer.Hit(int.Parse(what.Substring(4))) ? ", a kill, reported" : ""));
+			else if (what == "plant")
 			{
-				m_Peer.RPC(((FightController)CombatTool.first).view.viewID, "Sync_DoDamage", PhotonTargets.AllViaServer, int.Parse(what.Substring(4)), 0, 0, 0,
-					false, 0, -1, CombatTool.first.ID, -1, (byte)0, (byte)0, 0, DeadType.Normal, false);
-				Say("peer hits the player: " + what.Substring(4));
+				m_Peer.Plant();
+				Say("peer plants the bomb");
+			}
+			else if (what == "defuse")
+			{
+				m_Peer.Defuse();
+				Say("peer defuses the bomb");
 			}
 			else if (what == "leave")
 			{
@@ -153,14 +280,7 @@ namespace Start
 				Say("peer left");
 			}
 			else
-				Say("peer: peer, peer reborn, peer hit <damage>, peer leave");
-		}
-
-		// The first spawn point of the peer's side.
-		Transform Spawn()
-		{
-			BattleSpawnPoint.Team team = m_PeerTeam == FightTeam.TeamA ? BattleSpawnPoint.Team.A : BattleSpawnPoint.Team.B;
-			return Array.Find(GameObject.Find("RoomSpawnPoints").GetComponentsInChildren<BattleSpawnPoint>(), p => p.targetTeam == team).transform;
+				Say("peer: peer, peer reborn, peer hit <damage>, peer plant, peer defuse, peer leave");
 		}
 
 		// The active object at the path; "name[i]" is the i-th (from 0) of the active children that share that name.
@@ -238,6 +358,29 @@ namespace Start
 					if (tip != null && tip.win != null)
 						Window("tip " + tip.type, tip.win.gameObject);
 				}
+			}
+			ShowFight();
+		}
+
+		// In a fight, what its view shows of the places: the player's and its heading, the joystick's centre on the screen,
+		// the others' places and the heading that faces each.
+		void ShowFight()
+		{
+			BasicController me = CombatTool.first;
+			if (me == null)
+				return;
+			FightController player = me as FightController;
+			float yaw = player != null && player.recoil != null ? player.recoil.rotate.touchEuler.y : me.transform.eulerAngles.y;
+			Say("fight: the player at " + me.transform.position + " facing " + Mathf.RoundToInt((yaw % 360f + 360f) % 360f) + ", hp "
+				+ Fighting.FightPlayerDataManager.Inst.GetSelf().curHp + ", the joystick at "
+				+ (Vector2)ModeNotify.BroadcastmsgFun<Vector3>(ModeEvent.GetMoveAnchor) + " on a screen of " + Screen.width + "x" + Screen.height);
+			foreach (BasicController other in BasicController.allPlayer)
+			{
+				if (other == null || other == me || !other.gameObject.activeInHierarchy)
+					continue;
+				Vector3 to = other.transform.position - me.transform.position;
+				Say("  " + other.name + " " + other.ID + " at " + other.transform.position + ", faced at " + Mathf.RoundToInt((Mathf.Atan2(to.x, to.z) * Mathf.Rad2Deg + 360f) % 360f)
+					+ ", " + Mathf.RoundToInt(to.magnitude) + " m away" + (other is RaidMonController ? ", hp " + ((RaidMonController)other).GetData().curHp : ""));
 			}
 		}
 

@@ -151,23 +151,31 @@ public class UICamera : MonoBehaviour
 	/// </summary>
 	static public void Click(GameObject go)
 	{
-		if (go == null) return;
+		if (Press(go, true)) Press(go, false);
+	}
+
+	/// <summary>
+	/// A touch put down on the object (OnPress true) or lifted from it (OnPress false, then OnClick), as a finger's
+	/// press and release, on frames of their own; false where the object's collider is disabled.
+	/// </summary>
+	static public bool Press(GameObject go, bool pressed)
+	{
+		if (go == null) return false;
 		Collider collider = go.GetComponent<Collider>();
-		if (collider != null && !collider.enabled) return;
+		if (collider != null && !collider.enabled) return false;
 		MouseOrTouch touch = GetTouch(-1);
 		touch.current = go;
-		touch.pressed = go;
+		touch.pressed = pressed ? go : null;
 		touch.delta = Vector2.zero;
 		currentTouchID = -1;
 		currentTouch = touch;
 		if (current == null) current = eventHandler;
 		currentCamera = current != null ? current.GetComponent<Camera>() : null;
 		mHover = go;
-		Notify(go, "OnPress", true);
-		touch.pressed = null;
-		Notify(go, "OnPress", false);
-		Notify(go, "OnClick", null);
+		Notify(go, "OnPress", pressed);
+		if (!pressed) Notify(go, "OnClick", null);
 		currentTouch = null;
 		currentTouchID = -100;
+		return true;
 	}
 }

@@ -1,4 +1,6 @@
-// Stand-in for the Unity engine: Input, with no keys or touches unless a caller (a test, the start) feeds them.
+// Stand-in for the Unity engine: Input, with no keys or touches unless a caller (a test, the start) feeds them. A finger
+// put down and lifted goes through its phases frame by frame, the mouse's first button following the first finger, as
+// Unity simulates the mouse from touches.
 using System;
 using System.Collections.Generic;
 
@@ -38,6 +40,39 @@ namespace UnityEngine
 		public static void SetTouches(params Touch[] touches)
 		{
 			s_Touches = touches ?? new Touch[0];
+		}
+
+		// A finger put down (Began), or moved (Moved, else Stationary) where it is down.
+		public static void PutFinger(int fingerId, Vector2 position)
+		{
+			int i = Array.FindIndex(s_Touches, t => t.fingerId == fingerId && t.phase != TouchPhase.Ended);
+			Touch touch = new Touch { fingerId = fingerId, position = position, tapCount = 1, phase = TouchPhase.Began };
+			if (i >= 0)
+			{
+				touch.deltaPosition = position - s_Touches[i].position;
+				touch.phase = s_Touches[i].phase == TouchPhase.Began ? TouchPhase.Began : touch.deltaPosition == Vector2.zero ? TouchPhase.Stationary : TouchPhase.Moved;
+				s_Touches[i] = touch;
+			}
+			else
+			{
+				Array.Resize(ref s_Touches, s_Touches.Length + 1);
+				s_Touches[s_Touches.Length - 1] = touch;
+			}
+			if (s_Touches[0].fingerId == fingerId)
+				mousePosition = position;
+			SetMouseButton(0, true);
+		}
+
+		// The finger lifted: Ended for this frame, gone after it.
+		public static void LiftFinger(int fingerId)
+		{
+			int i = Array.FindIndex(s_Touches, t => t.fingerId == fingerId && t.phase != TouchPhase.Ended);
+			if (i < 0)
+				return;
+			s_Touches[i].phase = TouchPhase.Ended;
+			s_Touches[i].deltaPosition = Vector2.zero;
+			if (Array.TrueForAll(s_Touches, t => t.phase == TouchPhase.Ended))
+				SetMouseButton(0, false);
 		}
 
 		public static void SetKey(KeyCode key, bool down)
@@ -81,6 +116,12 @@ namespace UnityEngine
 			s_ButtonsUp.Clear();
 			Array.Clear(s_MouseDown, 0, 3);
 			Array.Clear(s_MouseUp, 0, 3);
+			s_Touches = Array.FindAll(s_Touches, t => t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled);
+			for (int i = 0; i < s_Touches.Length; i++)
+			{
+				s_Touches[i].phase = TouchPhase.Stationary;
+				s_Touches[i].deltaPosition = Vector2.zero;
+			}
 		}
 
 		internal static void Reset()
