@@ -132,12 +132,13 @@ namespace Start
 			return Ended;
 		}
 
-		// The next commands wait that long (wait: in the game's time and at least as long in real time; a finger's and the
-		// gamepad's: in the game's time); each frame meanwhile runs m_Each, and then runs at the end.
-		void Wait(float seconds, Action then)
+		// The next commands wait that long in the game's time and, unless only the frames count (a tap, a drag's move), at
+		// least as long in real time (the game's timers run on the clock); each frame meanwhile runs m_Each, and then runs
+		// at the end.
+		void Wait(float seconds, Action then, bool framesOnly = false)
 		{
 			m_Waiting = true;
-			m_WaitEnd = then == null ? DateTime.UtcNow.AddSeconds(seconds) : DateTime.UtcNow;
+			m_WaitEnd = DateTime.UtcNow.AddSeconds(framesOnly ? 0f : seconds);
 			m_WaitTime = Time.realtimeSinceStartup + seconds;
 			m_Then = then;
 		}
@@ -156,7 +157,7 @@ namespace Start
 			{
 				Touches.Up(go);
 				Say("tapped " + path);
-			});
+			}, true);
 		}
 
 		// The path is the line less its last word, the seconds.
@@ -198,7 +199,7 @@ namespace Start
 			{
 				Input.PutFinger(finger, to);
 				Say("dragged to " + to + ", held (release lifts it)");
-			});
+			}, true);
 		}
 
 		void Release()
@@ -226,7 +227,7 @@ namespace Start
 				{
 					Input.SetButton(w[0], false);
 					Say("gamepad " + w[0] + " pressed");
-				});
+				}, true);
 			}
 			else if (w.Length <= 3 && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out value)
 				&& (w.Length == 2 || float.TryParse(w[2], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)))
