@@ -210,7 +210,7 @@ namespace Start
 			Say("typed \"" + text + "\" into " + GameStart.PathOf(go));
 		}
 
-		// The login UI, then UIManager's shown windows, the old HudManager's, then the tips, each with its active objects.
+		// The login UI, then UIManager's shown windows, the old HudManager's, the tips, then the notices, each with its active objects.
 		void ShowScreen()
 		{
 			Say("screen: level " + Application.loadedLevelName + ", AppState " + GameStart.State + ", frame " + Time.frameCount);
@@ -238,6 +238,11 @@ namespace Start
 					if (tip != null && tip.win != null)
 						Window("tip " + tip.type, tip.win.gameObject);
 				}
+			}
+			foreach (TextInfoPopupManager notices in UnityEngine.Object.FindObjectsOfType<TextInfoPopupManager>())
+			{
+				if (notices.popInfoList != null)
+					Window("notices " + notices.popInfoList.popupType, notices.popInfoList.gameObject);
 			}
 		}
 
