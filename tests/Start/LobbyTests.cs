@@ -216,15 +216,15 @@ namespace Tests.Start
 			UIManager.GetInstance().HideWindow(HudType.WinSetting);
 		}
 
-		// Types the code and presses submit; returns the tip the window queued, if any.
+		// Types the code and presses submit; returns the notice shown, if any.
 		static string Redeem(string code)
 		{
-			InfoQueue.I.infos.Clear();
+			Assert.True(NoNotices(), "notices still shown");
 			UIInput input = At("UIRoot/UIPopUpWindowRoot/WinSetting/Exchange/CodeInput").GetComponent<UIInput>();
 			input.value = code;
 			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Exchange/SubmitBtn");
-			Until(() => InfoQueue.I.infos.Count > 0 || input.value == "");
-			return InfoQueue.I.infos.Count > 0 ? InfoQueue.I.infos.Peek() : null;
+			Until(() => Notices().Count > 0 || input.value == "");
+			return Notices().Count > 0 ? Notices()[0] : null;
 		}
 
 		[Fact]
@@ -241,6 +241,7 @@ namespace Tests.Start
 			Assert.Null(Redeem("WELCOME2026"));
 			Assert.Equal("", input.value);
 			Assert.Contains("WELCOME2026", GameStart.Game.Account.UsedGiftCodes);
+			Assert.Equal("[0cff00]Exp Card[-] x2", Reward());
 
 			Assert.Equal(LanguageManager.GetText(LanguageKey.WINSETTING_TIP_EXCHANGE_ERROR_2), Redeem("WELCOME2026"));
 			// The tips are the texts of the game's language, loaded at the start, one for each refusal.
@@ -256,11 +257,9 @@ namespace Tests.Start
 			// As the top bar's VR button opens it for a player whose VR is not activated.
 			UIManager.GetInstance().ShowWindow(HudType.winActivationcode);
 			UIBaseWindow window = Opened(HudType.winActivationcode);
-			InfoQueue.I.infos.Clear();
 			window.transform.Find("CodeInput").GetComponent<UIInput>().value = "VR-2026-0001";
 			Tap("UIRoot/UIPopUpWindowRoot/winActivationcode/OkBtn");
-			Assert.True(Until(() => InfoQueue.I.infos.Count > 0), "no answer shown");
-			Assert.Equal(LanguageManager.GetText(LanguageKey.VR_TIP_ACTIVEVRFAIL), InfoQueue.I.infos.Peek());
+			Assert.True(Noticed(LanguageManager.GetText(LanguageKey.VR_TIP_ACTIVEVRFAIL)), "no answer shown");
 			Assert.False(GameProData.Inst().player.me.activeVR);
 			Assert.NotNull(GameStart.Shown(HudType.winActivationcode));
 			Tap("UIRoot/UIPopUpWindowRoot/winActivationcode/CancelBtn");
@@ -300,10 +299,8 @@ namespace Tests.Start
 			Tap("UIRoot/UINormalWindowRoot/winPerInfo/PerArchives/Head");
 			UIBaseWindow portraits = Opened(HudType.WinHeadPortrait);
 
-			InfoQueue.I.infos.Clear();
 			BuyPortrait(portraits, 7001);
-			Assert.True(Until(() => InfoQueue.I.infos.Count > 0), "no refusal told");
-			Assert.Equal(LanguageManager.GetText(LanguageKey.WINLUCK_TEXT_GOLD), InfoQueue.I.infos.Peek());
+			Assert.True(Noticed(LanguageManager.GetText(LanguageKey.WINLUCK_TEXT_GOLD)), "no refusal told");
 			Assert.Equal(gold, account.Gold);
 
 			BuyPortrait(portraits, 7002);

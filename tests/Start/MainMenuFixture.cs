@@ -3,6 +3,7 @@
 // reaches TotalFinish in level MainMenu with the top bar and the main menu shown, and one more frame (the views shown
 // start). Test classes of the collection "MainMenu" share it and leave it in the menu.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -46,6 +47,51 @@ namespace Tests.Start
 				Thread.Sleep(2);
 				return done();
 			}, frames);
+		}
+
+		// The texts of the notices on the screen (the info list of the notice view, Hud/PopUpInfo), without the colour
+		// the view gives them.
+		public static List<string> Notices()
+		{
+			List<string> texts = new List<string>();
+			foreach (TextInfoPopupManager notices in UnityEngine.Object.FindObjectsOfType<TextInfoPopupManager>())
+			{
+				if (notices.popInfoList.popupType != UIPopInfoList.PopupType.PT_INFO)
+					continue;
+				foreach (PopTextInfoItem item in notices.popInfoList.GetComponentsInChildren<PopTextInfoItem>())
+					texts.Add(item.label.text.Substring("[ffb600]".Length, item.label.text.Length - "[ffb600][-]".Length));
+			}
+			return texts;
+		}
+
+		// Runs frames until a notice with the text shows.
+		public static bool Noticed(string text)
+		{
+			return Until(() => Notices().Contains(text));
+		}
+
+		// Runs frames until the notices shown have gone and none waits.
+		public static bool NoNotices()
+		{
+			return Until(() => Notices().Count == 0 && InfoQueue.I.infos.Count == 0);
+		}
+
+		// The reward tip (TipType.PropGet): runs frames until it shows and its cells have come in (the cells not in use
+		// stay parked off the screen), returns their names and counts and presses its OK.
+		public static string Reward()
+		{
+			TipSystem.Elem tip = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.PropGet);
+			if (!Until(() => tip.win.gameObject.activeInHierarchy))
+				return null;
+			EngineHost.RunFrames(30);
+			List<string> cells = new List<string>();
+			foreach (TipPropItem cell in tip.win.GetComponentsInChildren<TipPropItem>())
+			{
+				if (cell.transform.position != Vector3.one * -100f)
+					cells.Add(cell.lb_name.text + " " + cell.lb_count.text);
+			}
+			GameStart.Press(tip.win.transform.Find("OKButton").gameObject);
+			return string.Join(", ", cells.ToArray());
 		}
 
 		// The engine's objects destroyed and the game's static fields of the types that have no static initializer

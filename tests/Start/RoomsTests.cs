@@ -238,7 +238,7 @@ namespace Tests.Start
 			Assert.True(Until(() => RaidMembers() == "Tester(ready) Ann"), "the team: " + RaidMembers());
 			Assert.Equal(GameStart.Game.Account.UserId.ToString(), At(RaidTeam + "Team/TeamId").GetComponent<UILabel>().text);
 			Tap(RaidTeam + "Buttons/BtnStart");
-			Assert.Contains("Not every member is ready", InfoQueue.I.infos);
+			Assert.True(Noticed("Not every member is ready"), "the start is not refused");
 
 			// A call for a tank goes to the world chat; a second one so soon is refused.
 			Tap(RaidTeam + "Buttons/BtnRecruit");
@@ -247,7 +247,7 @@ namespace Tests.Start
 			Assert.True(Until(() => GameProData.Inst().chatManager.ChatList[NewChat.part.ChatType.Chat_ALL].Exists(c => c.message == "Team up for Bridge (Normal): Tank wanted")), "no call in the world chat");
 			Tap(RaidTeam + "Buttons/BtnRecruit");
 			Tap(RaidTeam + "Recruit/BtnOK");
-			Assert.True(Until(() => Array.Exists(InfoQueue.I.infos.ToArray(), i => i.StartsWith("Wait "))), "a second call is not refused");
+			Assert.True(Until(() => Notices().Exists(i => i.StartsWith("Wait "))), "a second call is not refused");
 
 			// Ann's place pressed, the kick button shows where the finger lifts.
 			RaidInviteFriendItem ann = Array.Find(At(RaidTeam + "Team/ScrollView/Grid").GetComponentsInChildren<RaidInviteFriendItem>(), i => i.PlayerName.text.TrimEnd('\0') == "Ann");
@@ -308,9 +308,8 @@ namespace Tests.Start
 			int slot = Array.IndexOf(GameStart.Game.Account.Loadouts[group], int.Parse(rifle));
 			int replaced = before[group][slot];
 			// Once more into the slot it holds: refused.
-			InfoQueue.I.infos.Clear();
 			Tap(Before + "Container/Equips/Grid/" + rifle + "/BtnEquip");
-			Assert.True(Until(() => InfoQueue.I.infos.Contains("That is in this slot already")), "not refused");
+			Assert.True(Noticed("That is in this slot already"), "not refused");
 
 			// The weapon it replaced back in its place, as the other tests have it; saving returns to the raids.
 			if (replaced != 0)
@@ -339,13 +338,12 @@ namespace Tests.Start
 			Assert.True(Until(() => GameStart.Shown(HudType.WinRaidTeam) != null), "the raid team is not shown");
 			Assert.True(Until(() => RaidMembers() == "Customer Service(ready) Tester(ready)"), "the team: " + RaidMembers());
 			Assert.True(Until(() => At(RaidTeam + "Title/Level").GetComponent<UILabel>().text == "Bridge"), "the team's level is not shown");
-			InfoQueue.I.infos.Clear();
 			Tap(RaidTeam + "Buttons/BtnStart");
-			Assert.Contains("Only the leader can do that", InfoQueue.I.infos);
+			Assert.True(Noticed("Only the leader can do that"), "the start is not refused");
 
 			GameStart.Game.KickFromRaidTeam();
 			Assert.True(Until(() => GameStart.Shown(HudType.WinRaidTeam) == null), "still in the team window");
-			Assert.Contains("You were removed from the team", InfoQueue.I.infos);
+			Assert.True(Noticed("You were removed from the team"), "not told of the kick");
 			BackToMenu();
 		}
 
@@ -395,9 +393,9 @@ namespace Tests.Start
 			const string Judge = "UIRoot/UIPopUpWindowRoot/WinJudgeSearch/";
 			At(Judge + "PlayerId").GetComponent<UIInput>().value = "424242";
 			Tap(Judge + "BtnPlayer");
+			Assert.True(Noticed("No player with that number is in a fight"), "not told");
 			Until(() => false, 300);
 			Assert.NotEqual(Combat.Enum.Judge.Judge, Combat.Data.JudgePlayer.Inst.mode);
-			Assert.Contains("No player with that number is in a fight", InfoQueue.I.infos);
 
 			// Ann (20001) fights in the other accounts' room, 1001.
 			At(Judge + "PlayerId").GetComponent<UIInput>().value = "20001";
@@ -417,7 +415,7 @@ namespace Tests.Start
 			Tap(CreateRoom + "Buttons/btnCreatRoom");
 			Tap(CreateRoom + "NoticePanel/Mask/BtnSearch");
 			Tap(CreateRoom + "SearchRoomPanel/BtnEnter");
-			Assert.Contains("Enter a room number", InfoQueue.I.infos);
+			Assert.True(Noticed("Enter a room number"), "no number asked for");
 
 			// The other accounts' room, 1001, has its two places taken.
 			Tap(CreateRoom + "Buttons/btnCreatRoom");
@@ -426,8 +424,8 @@ namespace Tests.Start
 				Tap(CreateRoom + "SearchRoomPanel/Keys/" + key);
 			Assert.Equal("1001", string.Concat(Array.ConvertAll(At(CreateRoom + "SearchRoomPanel/Digits").GetComponentsInChildren<UILabel>(), l => l.text)));
 			Tap(CreateRoom + "SearchRoomPanel/BtnEnter");
+			Assert.True(Noticed("This room is full"), "not told the room is full");
 			Until(() => false, 500);
-			Assert.Contains("This room is full", InfoQueue.I.infos);
 			Assert.Null(GameProData.Inst().curSelectRoom);
 			Assert.Null(GameStart.Shown(HudType.winWaitRoom_v1));
 			Assert.NotNull(GameStart.Shown(HudType.winCreateRoom_v1));

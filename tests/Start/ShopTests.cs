@@ -92,6 +92,7 @@ namespace Tests.Start
 			int cards = Held(8000001);
 
 			Buy(shop, 8001);
+			Assert.Equal("[0cff00]Exp Card[-] x1", Reward());
 			Assert.True(Until(() => Held(8000001) == cards + 1), "the item is not in the bag");
 			Assert.Equal(gold - 100, GameProData.Inst().player.me.gameGold);
 			Assert.Equal(gold - 100, GameStart.Game.Account.Gold);
@@ -109,7 +110,7 @@ namespace Tests.Start
 			Buy(shop, 8004);
 			TipSystem.Elem tip = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DEFAULT);
 			Assert.True(Until(() => tip.win.gameObject.activeInHierarchy), "no tip");
-			Assert.Equal(LanguageManager.GetText(LanguageKey.NEWWINSHOP_TIP_BUYGOODS_4), ((TipDefualt)tip.win).label.text);
+			Assert.Equal("You don't have enough to pay for this", ((TipDefualt)tip.win).label.text);
 			Assert.Equal(gold, GameStart.Game.Account.Gold);
 			Assert.Equal(fragments, Held(6000001));
 			GameStart.Press(((TipDefualt)tip.win).btn);
@@ -158,7 +159,7 @@ namespace Tests.Start
 			GameStart.Press(((TipDefualt)tip.win).btn);
 
 			GameStart.Press(slot.SlotButton);
-			Assert.Equal(LanguageManager.GetText("WINSLOTMACHINE_TIPS_01"), slot.descLbl.text);
+			Assert.Equal("Today's free pull is used up", slot.descLbl.text);
 			Assert.Equal(diamonds + drawn, GameStart.Game.Account.Diamonds);
 			GameStart.Press(slot.CloseButton);
 			Assert.Null(GameStart.Shown(HudType.WinSlotMachine));
