@@ -370,6 +370,8 @@ namespace Tests.Start
 			GameStart.Press(offer.btnBuy);
 			Assert.True(Until(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
 			GameStart.Press(((TipSelectionDialog)dialog.win).CallbackBtn);
+			Assert.Equal("[0cff00]Exp Card[-] x1", Reward());
+			Assert.True(Noticed("You got 1000 gold"), "the gold is not told");
 			Assert.True(Until(() => Held(8000001) == cards + 1), "the item is not in the bag");
 			Assert.Equal(5, GameProData.Inst().player.me.gameIngot);
 			Assert.Equal(gold + 1000, GameProData.Inst().player.me.gameGold);

@@ -157,6 +157,7 @@ namespace Tests.Start
 
 			int gold = GameStart.Game.Account.Gold;
 			Tap(win, "Details/BtnGet");
+			Assert.Equal("gold x500", Reward());
 			UILabel shownGold = GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/Gold/Label").GetComponent<UILabel>();
 			Assert.True(Until(delegate { return shownGold.text == (gold + 500).ToString() && MailRow(grid, "Welcome") == null; }), "gold shown: " + shownGold.text);
 

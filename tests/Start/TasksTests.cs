@@ -67,6 +67,7 @@ namespace Tests.Start
 
 			int gold = GameProData.Inst().player.me.gameGold;
 			GameStart.Press(Row(window, 5001).PickBtn);
+			Assert.Equal("gold x100", Reward());
 			Assert.True(Until(() => Row(window, 5001).CompleteBtn.activeSelf), "the claimed task is not shown as done");
 			Assert.False(Row(window, 5001).PickBtn.activeSelf);
 			Assert.Equal(gold + 100, GameProData.Inst().player.me.gameGold);

@@ -211,6 +211,7 @@ namespace Tests.Start
 			Assert.True(Until(() => uav.Find("SynthesisPanel") != null && uav.Find("SynthesisPanel").gameObject.activeSelf), "no merge panel");
 
 			GameStart.Press(uav.Find("SynthesisPanel/ConfirmBtn").gameObject);
+			Assert.Contains("Strike Stone II[-] x1", Reward());
 			Assert.True(Until(() => Prop(uav, 8009012) != null), "no stone of the next kind");
 			Assert.Equal("x1", Label(Prop(uav, 8009012).transform, "Count"));
 			Assert.Equal("x1", Label(Prop(uav, 8009011).transform, "Count"));
