@@ -80,7 +80,7 @@ public class MsgGunGroupData : MsgBase
         GameProData.Inst().equipList.GetValue(6, bs.ReadInt());
         GameProData.Inst().equipList.GetValue(7, bs.ReadInt());
         GameProData.Inst().equipList.GetValue(7, bs.ReadInt());
-        // The fifth value of group 7 also decides the player model.
+        // The third value of group 7, the skin, also decides the player model.
         int equipId = bs.ReadInt();
         CSEquipData data = ServerEquipData.Inst().GetCsEquipDataById(equipId);
         if (data != null)

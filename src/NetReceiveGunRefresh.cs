@@ -133,6 +133,11 @@ public class MsgEquipInfo : MsgBase
         csdata.weaponsoft = weaponsoft;
         csdata.weaponType = weaponType;
         ServerEquipData.Inst().Add(csdata);
+        // A portrait that arrives is unlocked in the portrait window.
+        if (XmlsManager.Inst.headportrait.GetDataById(csdata.vXmlId) != null)
+        {
+            ReceiveNotify.AddMessage((ushort)PORTRAIT_MSG.PORTRAIT_UPDATE);
+        }
         // On first entry, items are marked as not new, so no "new" markers appear for items
         // already owned.
         if (GameProData.Inst().isFirstEnterGame)

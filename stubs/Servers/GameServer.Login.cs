@@ -15,7 +15,7 @@ namespace Servers
 		public readonly int[][] Loadouts =
 		{
 			new[] { 1, 2, 0, 4, 0, 0, 0 }, new int[7], new int[7], new int[7], new int[7], new int[7], new int[7],
-			new[] { 0, 0, 0, 0, 3, 0, 0 },
+			new[] { 0, 0, 3, 0, 0, 0, 0 },
 		};
 		// Fight records, one per mode: mode, kills, head shots, knife kills, throw kills, deaths, wins, fights, score.
 		public readonly List<int[]> FightRecords = new List<int[]>();

@@ -311,7 +311,11 @@ namespace Tests.Start
 			Assert.Equal(gold - 300, account.Gold);
 			Assert.True(Until(() => Text(GameStart.Shown(HudType.Hud_TopBar), "RightTop/Gold/Label") == account.Gold.ToString()), "gold shown");
 			Assert.Null(ServerEquipData.Inst().GetCurClickEquipDataByBaseId(7001));
-			Tap("UIRoot/UIPopUpWindowRoot/WinHeadPortrait/btnClose");
+			PortraitItem bought = System.Array.Find(portraits.GetComponentsInChildren<PortraitItem>(), item => item.Data != null && item.Data.id == 7002);
+			Assert.True(Until(() => !bought.IsLocking), "the portrait stays locked");
+			GameStart.Press(bought.gameObject);
+			Tap("UIRoot/UIPopUpWindowRoot/WinHeadPortrait/btnUse");
+			Assert.True(Until(() => account.Loadouts[7][4] == bought.ServerId && GameStart.Shown(HudType.WinHeadPortrait) == null), "the portrait is not used");
 			BackToMenu();
 		}
 
