@@ -4,7 +4,8 @@
 // change costs diamonds), the gift codes (7451 -> 7452: a code the server holds gives its items once, any other is
 // refused), the activation code (7843 -> 7844: refused, since the check it stands in for stays in force) and the
 // settings the server keeps: friend privacy (4101 -> 4102) and the shooting and sensitivity settings (7857); at the login,
-// the qualifying season (5300) and the account's qualifying score (5308) that the profile's records show.
+// the qualifying season (5300) and the account's qualifying score (5308) that the profile's records show, and the gift
+// codes' exchange open (7454).
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -145,6 +146,13 @@ namespace Servers
 			Send(stream, new FrameWriter(7878).Int(me).Int(result).Int(Account.CountryId).Int(Account.CountryChanges).Int(CountryChangePrice));
 			if (result == 0 && price > 0)
 				Send(stream, new FrameWriter(7108).Int(me).Int(Account.Diamonds).Int(0));
+		}
+
+		// The gift codes' exchange (the settings' tab) is open while the server holds codes.
+		[AtLogin]
+		void GiftCodesOpen(NetworkStream stream)
+		{
+			Send(stream, new FrameWriter(7454).Int(Account.UserId).Int(GiftCodes.Count > 0 ? 1 : 0));
 		}
 
 		[Answers(7451)]

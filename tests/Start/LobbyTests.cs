@@ -213,6 +213,16 @@ namespace Tests.Start
 
 			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Basic/Friends");
 			Assert.True(Until(() => GameStart.Game.Account.AcceptsFriends), "friend requests not opened again");
+
+			// The tabs show one panel at a time; the move mode is one of its two options, kept in the prefs.
+			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Menu/Operation");
+			EngineHost.RunFrames(2);
+			Assert.False(settings.transform.Find("Basic").gameObject.activeSelf);
+			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Operation/MoveMode/Option1");
+			Assert.False(settings.transform.Find("Operation/MoveMode/Option2").GetComponent<UIToggle>().value);
+			Assert.Contains("i\t49000\t0\n", System.IO.File.ReadAllText(System.IO.Path.Combine(EngineHost.DataPath, "PlayerPrefs.txt")));
+			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Operation/MoveMode/Option2");
+			Assert.Equal(MoveMode.Fixed, GameOption.Inst.moveMode);
 			UIManager.GetInstance().HideWindow(HudType.WinSetting);
 		}
 
@@ -232,6 +242,7 @@ namespace Tests.Start
 		{
 			Tap("UIRoot/UIFixedWindowRoot/UITopBar/RightTop/SettingBtn");
 			UIBaseWindow settings = Opened(HudType.WinSetting);
+			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Menu/Exchange");
 			UIInput input = settings.transform.Find("Exchange/CodeInput").GetComponent<UIInput>();
 
 			Assert.Equal(LanguageManager.GetText(LanguageKey.WINSETTING_TIP_EXCHANGE_NUll), Redeem(" "));
