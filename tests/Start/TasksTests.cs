@@ -136,6 +136,13 @@ namespace Tests.Start
 			Assert.Equal(new[] { "Alpha 30", "Charlie 15", "Tester 7", "Bravo 4" }, Rows(rows, 4));
 			RankMemberItem self = window.Find("Members/SelfTwo").GetComponent<RankMemberItem>();
 			Assert.Equal("comm_1_icon_3rd_phb", self.PlayerRankSprite.spriteName);
+			// Another player's head opens the row's operations, whose details show the profile.
+			GameStart.Press(rows.GetChild(0).Find("Head").gameObject);
+			EngineHost.RunFrames(2);
+			GameStart.Press(window.Find("Operation/Player/BtnCheckDetale").gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.OtherPlayerInfo) != null
+				&& GameStart.Shown(HudType.OtherPlayerInfo).transform.Find("Root/Name").GetComponent<UILabel>().text.StartsWith("Alpha")), "the profile is not shown");
+			GameStart.Press(GameStart.Shown(HudType.OtherPlayerInfo).transform.Find("Root/CloseBtn").gameObject);
 
 			GameStart.Press(window.Find("Scores/1").gameObject);
 			Assert.True(Until(() => rows.GetChild(3).GetComponent<RankMemberItem>().ScoreLbl.text.Contains(".")), "the kills per death are not listed");
