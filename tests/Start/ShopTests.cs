@@ -306,9 +306,7 @@ namespace Tests.Start
 		public void TheFirstRechargeWindowLeadsToTheRechargeWindow()
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
-			MenuButton("Root");
-			// As the mode panel's first-recharge button does (Invoke_FirstRechargeBtn).
-			UIManager.GetInstance().ShowWindow(HudType.WinFirstRecharge);
+			GameStart.Press(MenuButton("Root/MiddlePanel/FightModeSelect/FightBtnObject/FirstRechargeBtn"));
 			WinFirstRecharge first = (WinFirstRecharge)GameStart.Shown(HudType.WinFirstRecharge);
 			GameStart.Press(first.LinkBtn);
 			Assert.Null(GameStart.Shown(HudType.WinFirstRecharge));
