@@ -1,5 +1,6 @@
 // The cash-coupon window (HudType.winCashCoupon), written from its caller BuyPriceItem: Init takes the price and the buy
-// callback; the window lists the coupons the player holds that this price may use, and using one sends the purchase.
+// callback; the window lists the coupons the player holds that this price may use, and using one sends the purchase;
+// the purchase without a coupon is sent with the coupon id 0.
 using System;
 using UnityEngine;
 using CSUI.Core;
@@ -17,6 +18,14 @@ public class winCashCoupon : UIBaseWindow
     /// One coupon of the list: a "Name" label and a "UseBtn" button.
     /// </summary>
     public GameObject ItemPrefab;
+    /// <summary>
+    /// Closes the window: nothing is bought.
+    /// </summary>
+    public GameObject CloseBtn;
+    /// <summary>
+    /// Buys at the full price, with no coupon.
+    /// </summary>
+    public GameObject NoCouponBtn;
 
     private Action<int> _onUseCoupon;
 
@@ -25,6 +34,14 @@ public class winCashCoupon : UIBaseWindow
         windowID = HudType.winCashCoupon;
         windowData.windowType = UIWindowType.PopUp;
         ItemPrefab.SetActive(false);
+        UIEventListener.Get(CloseBtn).onClick = delegate(GameObject go)
+        {
+            UIManager.GetInstance().HideWindow(HudType.winCashCoupon);
+        };
+        UIEventListener.Get(NoCouponBtn).onClick = delegate(GameObject go)
+        {
+            OnUseCoupon(0);
+        };
         base.InitWindowOnAwake();
     }
 

@@ -95,6 +95,9 @@ namespace Tests.Start
 			Assert.True(Until(() => Held(8000001) == cards + 1), "the item is not in the bag");
 			Assert.Equal(gold - 100, GameProData.Inst().player.me.gameGold);
 			Assert.Equal(gold - 100, GameStart.Game.Account.Gold);
+			// The legendary goods' page opens with its tabs' template set aside.
+			GameStart.Press(shop.LegenoShopBtn);
+			Assert.True(Until(() => shop.UIShopLegendPanel.Lab.transform.localPosition.x == -10000f), "the legendary page did not start");
 			Return();
 		}
 
@@ -120,12 +123,20 @@ namespace Tests.Start
 		public void ACashCouponTheWindowListsIsUsedForAPriceInDiamonds()
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
-			GameStart.Game.Account.Diamonds = 30;
+			GameStart.Game.Account.Diamonds = 50;
 			UIShopManager shop = OpenShop();
 
+			// Declined, the coupon stays and the full price is paid.
 			Buy(shop, 8001, 1);
 			Assert.True(Until(() => GameStart.Shown(HudType.winCashCoupon) != null), "no coupon window");
 			UIBaseWindow coupons = GameStart.Shown(HudType.winCashCoupon);
+			GameStart.Press(coupons.transform.Find("NoCouponBtn").gameObject);
+			Assert.True(Until(() => GameStart.Game.Account.Diamonds == 30), "not bought at the full price");
+			Assert.Null(GameStart.Shown(HudType.winCashCoupon));
+			Assert.Single(ServerEquipData.Inst().GetCashCouponList());
+
+			GameStart.Press(shop.UIShopRightPanel.UIDetailsPanel.GetComponentsInChildren<BuyPriceItem>()[1].btn.gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.winCashCoupon) != null), "no coupon window");
 			Transform coupon = coupons.transform.Find("Grid").GetChild(0);
 			Assert.Equal("Diamond Coupon", coupon.Find("Name").GetComponent<UILabel>().text);
 			GameStart.Press(coupon.Find("UseBtn").gameObject);
