@@ -241,6 +241,16 @@ namespace Tests.Start
 
 			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Basic/Friends");
 			Assert.True(Until(() => GameStart.Game.Account.AcceptsFriends), "friend requests not opened again");
+
+			// The tabs show one panel at a time; the move mode is one of its two options, kept in the prefs.
+			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Menu/Operation");
+			EngineHost.RunFrames(2);
+			Assert.False(settings.transform.Find("Basic").gameObject.activeSelf);
+			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Operation/MoveMode/Option1");
+			Assert.False(settings.transform.Find("Operation/MoveMode/Option2").GetComponent<UIToggle>().value);
+			Assert.Contains("i\t49000\t0\n", System.IO.File.ReadAllText(System.IO.Path.Combine(EngineHost.DataPath, "PlayerPrefs.txt")));
+			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Operation/MoveMode/Option2");
+			Assert.Equal(MoveMode.Fixed, GameOption.Inst.moveMode);
 			UIManager.GetInstance().HideWindow(HudType.WinSetting);
 		}
 
@@ -261,6 +271,7 @@ namespace Tests.Start
 			UIBaseWindow settings = OpenSettings();
 			// The gift code tab, opened by the server at the login (7454).
 			Assert.True(settings.transform.Find("Menu/Exchange").gameObject.activeSelf);
+			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Menu/Exchange");
 			UIInput input = settings.transform.Find("Exchange/CodeInput").GetComponent<UIInput>();
 
 			Assert.Equal(LanguageManager.GetText(LanguageKey.WINSETTING_TIP_EXCHANGE_NUll), Redeem(" "));
@@ -342,7 +353,11 @@ namespace Tests.Start
 			Assert.Equal(gold - 300, account.Gold);
 			Assert.True(Until(() => Text(GameStart.Shown(HudType.Hud_TopBar), "RightTop/Gold/Label") == account.Gold.ToString()), "gold shown");
 			Assert.Null(ServerEquipData.Inst().GetCurClickEquipDataByBaseId(7001));
-			Tap("UIRoot/UIPopUpWindowRoot/WinHeadPortrait/btnClose");
+			PortraitItem bought = System.Array.Find(portraits.GetComponentsInChildren<PortraitItem>(), item => item.Data != null && item.Data.id == 7002);
+			Assert.True(Until(() => !bought.IsLocking), "the portrait stays locked");
+			GameStart.Press(bought.gameObject);
+			Tap("UIRoot/UIPopUpWindowRoot/WinHeadPortrait/btnUse");
+			Assert.True(Until(() => account.Loadouts[7][4] == bought.ServerId && GameStart.Shown(HudType.WinHeadPortrait) == null), "the portrait is not used");
 			BackToMenu();
 		}
 
