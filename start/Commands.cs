@@ -143,7 +143,7 @@ namespace Start
 			else if (what.StartsWith("hit ") && CombatTool.first != null)
 			{
 				m_Peer.RPC(((FightController)CombatTool.first).view.viewID, "Sync_DoDamage", PhotonTargets.AllViaServer, int.Parse(what.Substring(4)), 0, 0, 0,
-					false, 0, -1, CombatTool.first.ID, -1, (byte)0, (byte)0, 0, DeadType.Normal, false);
+					false, 1010101, -1, CombatTool.first.ID, -1, (byte)0, (byte)0, 0, DeadType.Normal, false);
 				Say("peer hits the player: " + what.Substring(4));
 			}
 			else if (what == "leave")

@@ -3,8 +3,8 @@
 /// </summary>
 public enum EquipField
 {
-    Demage = 0,
-    SingleBulletCount = 1,
-    BulletCount = 2,
-    BulletMaxCount = 3,
+    Demage = 2,
+    SingleBulletCount = 9,
+    BulletCount = 8,
+    BulletMaxCount = 10,
 }

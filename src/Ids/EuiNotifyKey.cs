@@ -3,8 +3,8 @@
 /// </summary>
 public enum EuiNotifyKey
 {
-    Fp_RespawnLabel = 23000,
-    Fp_RoundTimeAct = 23001,
+    Fp_RespawnLabel = (int)UIFightEvent.REFRESH_WaitTextInfo,
+    Fp_RoundTimeAct = (int)UIFightEvent.REFRESH_RoundTime,
     Fp_WarSucc = 23002,
     Fp_Ammo = 23003,
 }

@@ -29,7 +29,7 @@ public class EventID
     public const int GET_ATTACK_PLAYER = 10;
     public const int GET_NEAREST_ENEMY_PLAYER = 35524;
     public const int GET_MODEL_POS = 14;
-    public const int GRENADE_DAMAGE = 35526;
+    public const int GRENADE_DAMAGE = IdCtrl.GrenderDamage;
     public const int SYNC_DO_DAMAGE = 35527;
     public const int ON_FIRE_HIT_AI = 38;
     public const int SHOW_SKILLICON_CLICKTEXT = 17;
@@ -62,7 +62,7 @@ public class EventID
     public const int AttackHomeCore = 35556;
     public const int UpdateBossStats = 35557;
     public const int SeverReport = EventConst.WinEffPlayEnd;
-    public const int RaidFailed = 35559;
+    public const int RaidFailed = EventConst.ShowRaidLostTui;
     public const int EvQMechineInit = 35560;
     public const int CaveReive = 35561;
     public const int CaveDie = 35562;

@@ -7,7 +7,7 @@ public enum GameMode
     Guide = 1,
     Wl = 2,
     Bot = 3,
-    FshFightChangeWpon = 36400,
+    FshFightChangeWpon = EventNotifyType.RefreshFightRunData,
     PVP_ChangeCtrlModeRefreshUI = 36401,
     GameModeChangeGunNormal = 503,
     GameModeChangeGunPercent = 504,

@@ -33,5 +33,5 @@ public class MSG
 /// </summary>
 public class Msg
 {
-    public const int MSG_UPDATE_BULLETS = 36500;
+    public const int MSG_UPDATE_BULLETS = EventNotifyType.RefreshFightRunData;
 }

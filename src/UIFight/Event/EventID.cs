@@ -5,6 +5,6 @@ namespace UIFight.Event
     /// </summary>
     public class EventID : global::EventID
     {
-        public const int KillInfo = 35700;
+        public const int KillInfo = (int)UIFightEvent.REFRESH_KillData;
     }
 }
