@@ -4,7 +4,7 @@
 public class ModeEventDefine
 {
     public const int SwithCamera = 22900;
-    public const int RefreshBottomStatePanel = 22901;
+    public const int RefreshBottomStatePanel = EventDefineing.SelfReborn;
     public const int GameOverShowWinorLost = EventDefineing.OpenResultWindowFromServer;
     public const int PLAYER_SKIN = 22903;
 }
