@@ -174,8 +174,6 @@ public class UIFightModeBase : VRMonoBehaviour
             progress.croot.transform.localPosition = Vector3.right * 10000;
         if (teamPlayer.croot != null)
             teamPlayer.croot.transform.localPosition = Vector3.right * 10000;
-        if (uictrl != null)
-            uictrl.SetActive(false);
     }
 
     public virtual void OnCloseOtherWin()
