@@ -62,7 +62,7 @@ namespace Start
 		public bool Hit(int damage)
 		{
 			FightController target = (FightController)CombatTool.first;
-			Client.RPC(target.view.viewID, "Sync_DoDamage", PhotonTargets.AllViaServer, damage, 0, 0, 0, false, 0, -1, target.ID, -1, (byte)0, (byte)0, 0, DeadType.Normal, false);
+			Client.RPC(target.view.viewID, "Sync_DoDamage", PhotonTargets.AllViaServer, damage, 0, 0, 0, false, 1010101, -1, target.ID, -1, (byte)0, (byte)0, 0, DeadType.Normal, false);
 			object[] back = Client.Received.FindLast(r => (string)r[0] == "RPC" && (string)r[2] == "Sync_DoDamage");
 			if (back == null || damage <= 0 || (int)((object[])back[3])[0] > 0)
 				return false;
