@@ -1,12 +1,14 @@
 // Stand-in for the game's Photon room server, its part in a room's fight (the room's own logic, which answers the
 // players' events; the game server's room handed out the fight): a player entering the fight (event 103: side, name,
 // level, VR, icon, referee, ..., flag) is listed, and the list (23, fifteen values a player) goes to it with its own
-// record last, the new record to the others; ready (121) answers the round's state (27) and, once both sides have a
-// player, the round starts for all (1, its seconds). The players' RPCs pass through the room: a reborn (Sync_Reborn)
+// record last, the new record to the others; ready (121) answers the round's state (27, the round's seconds left) and,
+// once both sides have a player, the round starts for all (1, its seconds, the mode's limitTime). The players' RPCs pass through the room: a reborn (Sync_Reborn)
 // sets the player's hp, a hit (Sync_DoDamage, the damage the shooter's client reckoned) goes on with the hp left to the
 // target and the shooter's number. The killer's client reports its kill (21, its score): the kill counts for its side,
 // and the side that reaches the mode's kills ends the round (2: the winner and both sides' kills) and the fight (4: each
-// player's kills, deaths and score), and the game server pays the player (2026, the gold 7110) and closes the room.
+// player's kills, deaths and score); so does the round's time run out on the room's clock (the side with more kills
+// wins, none on a draw). The game server pays the player (2026, the gold 7110) and closes the room, which it tells the
+// player (6010, as its leaving).
 using System;
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
@@ -30,6 +32,8 @@ namespace Servers
 			public string Room;
 			public int Mode;
 			public byte State;
+			// When the round's time runs out, on the room's clock.
+			public DateTime Ends;
 			public readonly int[] SideKills = new int[3];
 			public readonly List<Fighter> Fighters = new List<Fighter>();
 
@@ -43,8 +47,8 @@ namespace Servers
 		const byte PlayerList = 23, RoundState = 27, RoundStarts = 1, RoundEnds = 2, FightEnds = 4;
 		const byte WaitForPlayer = 0, Playing = 2, TotalEnded = 4;
 
-		// The modes the room server plays, as the modes table has them: kills a side needs, the round's seconds, the
-		// players' hp, the gold of a fight and of a kill.
+		// The modes the room server plays, as the modes table has them: kills a side needs (parameter), the round's seconds
+		// (limitTime), the players' hp (maxHp), the gold of a fight and of a kill (baseGold, killGold).
 		static readonly Dictionary<int, int[]> s_MatchRules = new Dictionary<int, int[]>
 		{
 			{ 4001, new[] { 1, 300, 100, 10, 1 } },
@@ -60,6 +64,7 @@ namespace Servers
 			{
 				LocalRoomServer.EventReceived += MatchEvent;
 				LocalRoomServer.RpcReceived += MatchRpc;
+				LocalRoomServer.Ticked += MatchTick;
 			}
 			s_MatchListens = true;
 			return true;
@@ -111,11 +116,13 @@ namespace Servers
 			else if (code == ReadyToFight && fighter != null)
 			{
 				fighter.Ready = true;
-				LocalRoomServer.SendEvent(sender, RoundState, new object[] { sender, fighter.Judge != 0, match.State, rules[1],
+				int left = match.State == Playing ? (int)Math.Ceiling((match.Ends - DateTime.UtcNow).TotalSeconds) : rules[1];
+				LocalRoomServer.SendEvent(sender, RoundState, new object[] { sender, fighter.Judge != 0, match.State, left,
 					match.SideKills[1], match.SideKills[2], 0 }, 0);
 				if (match.State == WaitForPlayer && match.Fighters.Exists(f => f.Ready && f.Team == 1) && match.Fighters.Exists(f => f.Ready && f.Team == 2))
 				{
 					match.State = Playing;
+					match.Ends = DateTime.UtcNow.AddSeconds(rules[1]);
 					s_RoomServerOf.Say("room server: the round starts in room " + match.Room);
 					LocalRoomServer.SendEvent(RoundStarts, new object[] { rules[1] }, 0);
 				}
@@ -162,6 +169,23 @@ namespace Servers
 			}
 		}
 
+		// The room's clock: the round's time run out ends it, won by the side with more kills (none on a draw); the bomb
+		// mode's clock is its own (GameServer.Bomb.cs).
+		static void MatchTick()
+		{
+			Match match = CurrentMatch();
+			if (match == null || match.State != Playing)
+				return;
+			int[] rules = s_MatchRules[match.Mode];
+			if (match.Mode == BombMode)
+				BombTick(match, rules);
+			else if (DateTime.UtcNow >= match.Ends)
+			{
+				s_RoomServerOf.Say("room server: the round's time is up in room " + match.Room);
+				EndMatch(match, (byte)(match.SideKills[1] > match.SideKills[2] ? 1 : match.SideKills[2] > match.SideKills[1] ? 2 : 0), rules);
+			}
+		}
+
 		static void EndMatch(Match match, byte winner, int[] rules)
 		{
 			match.State = TotalEnded;
@@ -187,6 +211,7 @@ namespace Servers
 				return;
 			m_Rooms.Remove(m_FightRoom.Id);
 			Account.RoomId = 0;
+			Push(new FrameWriter(6010).Int(Account.UserId));
 			int gold = rules[3] + rules[4] * me.Kills;
 			Account.Gold += gold;
 			Push(new FrameWriter(2026).Int(me.Team == winner ? 1 : 0).Int(gold).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).UShort(0));

@@ -5,16 +5,20 @@
 // The Photon room server's part in a raid's fight (the room the raid's match handed out): a player entering (event 103)
 // is listed (23, a player's fifteen values and its raid damage), ready (121) is answered with the round's state (27)
 // and the round starts (1) with the level's monsters (25, SyncNPC: one AddPlayer each, raidmonster 501 and the boss
-// 502); a moment later the first monster charges at the player's spawn (25, ChargeTo with its charge skill). A monster
+// 502, where the level's file puts the monsters' side, its team B spawn points); on the room's clock the monsters standing
+// charge in turn at the player's spawn (the level's RaidRebornPoint; 25, ChargeTo with its charge skill). A monster
 // that touches the player reports it (139, BotAttack_client): the player loses the skill's damage (42,
-// RaidDamagePlayer: the monster, which the client puts in the hurt's attacker slot, and the hp left). A hit on a
+// RaidDamagePlayer: the monster, which the client puts in the hurt's attacker slot, and the hp left). The med kit used
+// (138, RaidUseItem, once the game server took it) gives the player its full hp back (45, RaidSetPlayerHP). A hit on a
 // monster (38, the damage the shooter's client reckoned) takes its hp, sent back to all (38); with every monster down
 // the raid is won: the round ends (2, won) and the fight (4, each player's damage), and the game server reports the fight
-// with its grade (16204, GameServer.FightItems.cs) and pays it (2026: the level's gold, 7110).
+// with its grade (16204, GameServer.FightItems.cs) and pays it (2026: the level's gold, 7110). With every player down,
+// or the round's time run out, the raid is lost: the round ends (2, lost) and the fight (4), nothing paid.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net.Sockets;
-using System.Threading;
+using System.Xml;
 using ExitGames.Client.Photon;
 
 namespace Servers
@@ -75,19 +79,22 @@ namespace Servers
 			public string Room;
 			public byte State;
 			public DateTime Started;
+			// On the room's clock: when the round's time runs out and when the next monster charges, which one.
+			public DateTime Ends, NextCharge;
+			public int Charger;
 			public readonly List<Fighter> Fighters = new List<Fighter>();
 			// The monsters' hp by their number.
 			public readonly Dictionary<int, int> Monsters = new Dictionary<int, int>();
 		}
 
-		const byte SyncNpc = 25, MonsterTouch = 139, DamagePlayer = 42, HitMonster = 38;
+		const byte SyncNpc = 25, MonsterTouch = 139, DamagePlayer = 42, HitMonster = 38, UseItem = 138, SetPlayerHp = 45;
 		const byte NpcAdd = 1, NpcChargeTo = 18;
-		// The raid level's monsters (raidmonster type, hp, where they stand), the player's spawn (the level's
-		// RaidRebornPoint), the charge skill (raidskillmon) and its damage, the player's hp, the round's seconds.
+		// The raid level's monsters (raidmonster type, hp), its level (the raid map's ScenceName), the charge skill
+		// (raidskillmon), its damage and the seconds between charges, the med kit, the player's hp, the round's seconds.
 		static readonly int[] RaidMonsterTypes = { 501, 502 };
-		const int RaidMonsterHp = 60, RaidChargeSkill = 501, RaidChargeDamage = 15, RaidPlayerHp = 100, RaidSeconds = 300;
-		static readonly float[][] RaidMonsterPlaces = { new[] { -2f, 0f, 4f }, new[] { 2f, 0f, 4f } };
-		static readonly float[] RaidSpawn = { 0f, 0f, -8f };
+		const string RaidScene = "CombatScene";
+		const int RaidMonsterHp = 60, RaidChargeSkill = 501, RaidChargeDamage = 25, RaidChargeEvery = 4, MedKit = 8050801, RaidPlayerHp = 100,
+			RaidSeconds = 300;
 
 		static RaidFight s_RaidFight;
 		static bool s_RaidFightListens;
@@ -96,7 +103,10 @@ namespace Servers
 		static bool KnowRaidFight()
 		{
 			if (!s_RaidFightListens)
+			{
 				LocalRoomServer.EventReceived += RaidFightEvent;
+				LocalRoomServer.Ticked += RaidFightTick;
+			}
 			s_RaidFightListens = true;
 			return true;
 		}
@@ -121,17 +131,36 @@ namespace Servers
 			return bytes;
 		}
 
-		// The raid won once every monster is down: the round ends as won (2, 1) and the fight ends (4) with each player's
-		// damage to the monsters.
-		static void EndRaid(RaidFight fight)
+		// The places the raid's level file gives: the player's spawn (RaidRebornPoint) and the monsters' side's (the team B
+		// spawn points), each as its position.
+		static List<float[]> RaidLevelPlaces(bool monsters)
+		{
+			XmlDocument level = new XmlDocument();
+			level.Load(Path.Combine(Path.Combine(UnityEngine.Resources.RootPath, "Levels"), RaidScene + ".prefab"));
+			string path = monsters ? "//GameObject[Component[@type='BattleSpawnPoint']/Field[@name='targetTeam']='B']" : "//GameObject[@tag='RaidRebornPoint']";
+			List<float[]> places = new List<float[]>();
+			foreach (XmlElement point in level.SelectNodes(path))
+				places.Add(Array.ConvertAll(point.GetAttribute("position").Split(','), v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)));
+			return places;
+		}
+
+		// The raid's end: won once every monster is down (2, 1), lost once every player is or the round's time runs out
+		// (2, 0); the fight ends (4) with each player's damage to the monsters.
+		static void EndRaid(RaidFight fight, bool won)
 		{
 			fight.State = TotalEnded;
-			LocalRoomServer.SendEvent(RoundEnds, new object[] { (byte)1 }, 0);
+			LocalRoomServer.SendEvent(RoundEnds, new object[] { (byte)(won ? 1 : 0) }, 0);
 			List<object> results = new List<object>();
 			foreach (Fighter f in fight.Fighters)
 			{
 				results.Add(new Hashtable { { "Kills", f.Kills }, { "Deaths", f.Deaths }, { "Score", f.Score }, { "TeamName", f.Team },
 					{ "uName", f.Name }, { "playerID", f.UserId }, { "icon", f.Icon }, { "CountryFlagId", f.Flag }, { "DmgInRaid", f.Score } });
+			}
+			if (!won)
+			{
+				s_RaidServer.Say("room server: the raid is lost");
+				LocalRoomServer.SendEvent(FightEnds, results.ToArray(), 0);
+				return;
 			}
 			s_RaidServer.Say("room server: the raid's monsters are down, the raid is won");
 			// The grade (ERaidGrade, C 1 to SS 5, the chests' stars) by the time the raid took, as the level's details imply (a
@@ -187,33 +216,33 @@ namespace Servers
 					return;
 				fight.State = Playing;
 				fight.Started = DateTime.UtcNow;
+				fight.Ends = DateTime.UtcNow.AddSeconds(RaidSeconds);
+				fight.NextCharge = DateTime.UtcNow.AddSeconds(1);
 				LocalRoomServer.SendEvent(RoundStarts, new object[] { RaidSeconds }, 0);
 				List<object> monsters = new List<object>();
-				for (int i = 0; i < RaidMonsterPlaces.Length; i++)
+				List<float[]> places = RaidLevelPlaces(true);
+				byte[] spawn = Vector(RaidLevelPlaces(false)[0]);
+				for (int i = 0; i < RaidMonsterTypes.Length && i < places.Count; i++)
 				{
 					fight.Monsters[1001 + i] = RaidMonsterHp;
-					monsters.Add(new object[] { 1001 + i, NpcAdd, RaidMonsterTypes[i], RaidMonsterHp, RaidMonsterHp, 2, Vector(RaidMonsterPlaces[i]),
-						Vector(RaidSpawn), (byte)0, 2f });
+					monsters.Add(new object[] { 1001 + i, NpcAdd, RaidMonsterTypes[i], RaidMonsterHp, RaidMonsterHp, 2, Vector(places[i]), spawn, (byte)0, 2f });
 				}
 				s_RaidServer.Say("room server: the raid's round starts with " + monsters.Count + " monsters");
 				LocalRoomServer.SendEvent(SyncNpc, monsters.ToArray(), 0);
-				string room = fight.Room;
-				Thread charge = new Thread(delegate()
-				{
-					Thread.Sleep(1000);
-					if (s_RaidFight != fight || PhotonNetwork.room == null || PhotonNetwork.room.name != room)
-						return;
-					s_RaidServer.Say("room server: monster 1001 charges");
-					LocalRoomServer.SendEvent(SyncNpc, new object[] { new object[] { 1001, NpcChargeTo, RaidChargeSkill, 1, Vector(RaidSpawn), 800 } }, 0);
-				});
-				charge.IsBackground = true;
-				charge.Start();
 			}
-			else if (code == MonsterTouch && fighter != null && data != null && (int)data[0] == sender && fighter.Hp > 0)
+			else if (code == MonsterTouch && fighter != null && data != null && (int)data[0] == sender && fighter.Hp > 0 && fight.State == Playing)
 			{
 				fighter.Hp = Math.Max(0, fighter.Hp - RaidChargeDamage);
 				s_RaidServer.Say("room server: monster " + data[1] + " hits " + fighter.Name + ", hp " + fighter.Hp);
 				LocalRoomServer.SendEvent(DamagePlayer, new object[] { (int)data[1], new[] { sender }, new[] { fighter.Hp } }, 0);
+				if (fight.Fighters.TrueForAll(f => f.Hp == 0))
+					EndRaid(fight, false);
+			}
+			else if (code == UseItem && fighter != null && data != null && (int)data[0] == MedKit && fighter.Hp > 0 && fight.State == Playing)
+			{
+				fighter.Hp = RaidPlayerHp;
+				s_RaidServer.Say("room server: " + fighter.Name + " uses the med kit, hp " + fighter.Hp);
+				LocalRoomServer.SendEvent(SetPlayerHp, new object[] { sender, RaidPlayerHp, fighter.Hp }, 0);
 			}
 			else if (code == HitMonster && data != null && data.Length > 7 && fight.Monsters.ContainsKey((int)data[7]))
 			{
@@ -226,8 +255,30 @@ namespace Servers
 				s_RaidServer.Say("room server: monster " + monster + " hit, hp " + hp);
 				LocalRoomServer.SendEvent(HitMonster, data, sender);
 				if (fight.State == Playing && new List<int>(fight.Monsters.Values).TrueForAll(h => h == 0))
-					EndRaid(fight);
+					EndRaid(fight, true);
 			}
+		}
+
+		// The raid's clock: the monsters standing charge at the player's spawn in turn, every few seconds; the round's time
+		// run out loses the raid.
+		static void RaidFightTick()
+		{
+			RaidFight fight = CurrentRaidFight();
+			DateTime now = DateTime.UtcNow;
+			if (fight == null || fight.State != Playing)
+				return;
+			if (now >= fight.Ends)
+			{
+				EndRaid(fight, false);
+				return;
+			}
+			List<int> standing = new List<int>(fight.Monsters.Keys).FindAll(m => fight.Monsters[m] > 0);
+			if (now < fight.NextCharge || standing.Count == 0)
+				return;
+			int monster = standing[fight.Charger++ % standing.Count];
+			fight.NextCharge = now.AddSeconds(RaidChargeEvery);
+			s_RaidServer.Say("room server: monster " + monster + " charges");
+			LocalRoomServer.SendEvent(SyncNpc, new object[] { new object[] { monster, NpcChargeTo, RaidChargeSkill, 1, Vector(RaidLevelPlaces(false)[0]), 800 } }, 0);
 		}
 	}
 }

@@ -3,7 +3,8 @@
 // bomb by the room server and plants it at the level's site (BombSiteA); the player goes there, the HUD's defuse button
 // shows and, held for the mode's defuse time, defuses it: the room server ends the fight as the defenders' win, the
 // result is shown and its return goes back to the main menu. The player attacks when swapped to the other account's side
-// with the sides' balance off (6133): the room server hands it the bomb and its hold of the plant button plants it.
+// with the sides' balance off (6133): the room server hands it the bomb and its hold of the plant button plants it. The
+// bomb left planted explodes and kills the defender; a side all dead loses.
 using System;
 using Combat;
 using Combat.Controller;
@@ -29,9 +30,10 @@ namespace Tests.Start
 			Assert.True(game.Reached, "the start stopped at " + game.StoppedAt);
 		}
 
-		[Fact]
-		public void TheDefenderDefusesTheBombPlantedByTheAttacker()
+		// The player defends in a new bomb room against Cid, who carries the bomb once the round starts.
+		static RoomPeer DefendAgainstCid()
 		{
+			Until(() => false, 500);
 			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pve/PveGobj");
 			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoom_v1) != null), "the mode and map window is not shown");
 			GameStart.Press(Array.Find(At(CreateRoom + "ModeList").GetComponentsInChildren<WinRoomCell>(), c => c.Mode != null && c.Mode.id == 4101).gameObject);
@@ -45,11 +47,27 @@ namespace Tests.Start
 			Assert.IsType<CombatModeTRB>(CombatManager.Inst.mode);
 			Assert.True(Until(() => CombatTool.first != null, 3000), "the player is not born");
 			Assert.Equal(FightTeam.TeamA, PhotonTool.round.selfTeam);
-			FightController me = (FightController)CombatTool.first;
-
-			// Cid, the attacker, carries the bomb once the round starts, and plants it at the level's site.
 			RoomPeer cid = MatchTests.Fighter("Cid", "20003", FightTeam.TeamB, 1);
 			Assert.True(Until(() => PhotonTool.roundState == RoundState.Playing && PhotonTool.round.c4Owner == cid.ID, 3000), "the attacker carries no bomb: " + PhotonTool.round.c4Owner);
+			return cid;
+		}
+
+		// The player leaves the ended fight through its result's return.
+		static void Return(RoomPeer cid)
+		{
+			Assert.True(Until(() => UIFightBatlleReport.Inst != null && UIFightBatlleReport.Inst.gameObject.activeInHierarchy), "the fight's result is not shown");
+			GameStart.Press(UIFightBatlleReport.Inst.transform.Find("ReturnGameButton").gameObject);
+			Assert.True(Until(() => GameStart.InMainMenu() && UIManager.GetInstance().curShownNormalWindow != null, 8000), "not back in the menu");
+			Assert.Equal(0, GameStart.Game.Account.RoomId);
+			cid.Leave();
+		}
+
+		[Fact]
+		public void TheDefenderDefusesTheBombPlantedByTheAttacker()
+		{
+			// Cid, the attacker, plants the bomb at the level's site.
+			RoomPeer cid = DefendAgainstCid();
+			FightController me = (FightController)CombatTool.first;
 			Vector3 site = GameObject.Find("BombSiteA").transform.position;
 			cid.RaiseEvent(109, new object[] { (byte)1, site, Quaternion.identity, 1 });
 			Assert.True(Until(() => PhotonTool.round.C4InstallArea == 1, 200), "the bomb is not planted");
@@ -64,11 +82,35 @@ namespace Tests.Start
 			UICamera.Notify(button, "OnPress", false);
 			Assert.Equal(FightTeam.TeamA, PhotonTool.round.winTeam);
 			Assert.True(GameStaticData.PVPIsWin);
-			Assert.True(Until(() => UIFightBatlleReport.Inst != null && UIFightBatlleReport.Inst.gameObject.activeInHierarchy), "the fight's result is not shown");
-			GameStart.Press(UIFightBatlleReport.Inst.transform.Find("ReturnGameButton").gameObject);
-			Assert.True(Until(() => GameStart.InMainMenu() && UIManager.GetInstance().curShownNormalWindow != null, 8000), "not back in the menu");
-			Assert.Equal(0, GameStart.Game.Account.RoomId);
-			cid.Leave();
+			Return(cid);
+		}
+
+		// Left planted, the bomb explodes at its fuse's end and its kill takes the defender: the attackers win.
+		[Fact]
+		public void TheBombLeftPlantedKillsTheDefender()
+		{
+			RoomPeer cid = DefendAgainstCid();
+			Fighting.FightPlayerData mine = Fighting.FightPlayerDataManager.Inst.GetSelf();
+			cid.RaiseEvent(109, new object[] { (byte)1, GameObject.Find("BombSiteA").transform.position, Quaternion.identity, 1 });
+			DateTime planted = DateTime.UtcNow;
+			Assert.True(Until(() => GameRunningData.Instance.fightState == FightState.Finish, 100000), "the bomb does not explode");
+			Assert.True(DateTime.UtcNow - planted > TimeSpan.FromSeconds(39), "the fight ends before the bomb's fuse");
+			Assert.True(mine.isDead, "the explosion does not kill the defender");
+			Assert.Equal(FightTeam.TeamB, PhotonTool.round.winTeam);
+			Return(cid);
+		}
+
+		// The attacker's hit kills the only defender before any plant: a side all dead, the attackers win.
+		[Fact]
+		public void ASideAllDeadLosesTheRound()
+		{
+			RoomPeer cid = DefendAgainstCid();
+			FightController me = (FightController)CombatTool.first;
+			cid.RPC(me.view.viewID, "Sync_DoDamage", PhotonTargets.AllViaServer, new object[] { 100, 0, 0, 0, false, 0, -1, me.ID, -1, (byte)0, (byte)0, 0, DeadType.Normal, false });
+			Assert.True(Until(() => GameRunningData.Instance.fightState == FightState.Finish, 100), "a side all dead does not end the fight");
+			Assert.Equal(FightTeam.TeamB, PhotonTool.round.winTeam);
+			Assert.False(GameStaticData.PVPIsWin);
+			Return(cid);
 		}
 
 		[Fact]

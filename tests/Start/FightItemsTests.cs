@@ -4,8 +4,8 @@
 // game server refuses it, none held); one held is taken (equipped) and the ready button sends it into the fight (7227):
 // it leaves the bag and is the fight's chosen prop. A raid alone started from the co-op window (its second level, as
 // RoomsTests starts the first) loads the raid's fight with the raid mode's HUD (UIFightModeRaid): its med kit (the use
-// button, 7227 -> 7230) is refused while the player's HP is full and used (out of the bag, counted on the HUD) once a
-// monster has hurt the player; the player leaves for the menu (the chests after a raid won: PveTests).
+// button, 7227 -> 7230) is refused while the player's HP is full and used (out of the bag, counted on the HUD, the HP
+// given back by the room server) once a monster has hurt the player; the player leaves for the menu (the chests after a raid won: PveTests).
 using System;
 using Combat;
 using Combat.Enum;
@@ -91,6 +91,7 @@ namespace Tests.Start
 			Assert.True(Until(() => self.curHp < self.maxHp, 3000), "no monster hurts the player");
 			GameStart.Press(medKit);
 			Assert.True(Until(() => Held(8050801) == kits - 1, 300), "the med kit is not used");
+			Assert.True(Until(() => self.curHp == self.maxHp, 100), "the med kit gives no hp back");
 			Assert.True(Until(() => medKit.transform.Find("TxtCount").GetComponent<UILabel>().text == (kits - 1).ToString(), 100), "the HUD does not count the med kits left");
 
 			PhotonNetwork.LeaveRoom();

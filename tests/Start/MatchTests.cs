@@ -5,7 +5,8 @@
 // lowers the player's hp, its next kills the player (seen in the third person), whom the mode brings back while the
 // round goes on; the player's shots from the HUD's fire button kill it, which counts for the player's side by
 // the mode's rules, and the player's kill report ends the fight (the mode's kills reached): won, the fight's gold paid,
-// the result lists both sides; its return button goes back through BattleToMainMenu to the main menu.
+// the result lists both sides; its return button goes back through BattleToMainMenu to the main menu, the room closed
+// (not the wait room again).
 using System;
 using Combat;
 using Combat.Controller;
@@ -96,6 +97,7 @@ namespace Tests.Start
 			Assert.True(Until(() => GameStart.InMainMenu() && UIManager.GetInstance().curShownNormalWindow != null, 8000), "not back in the menu");
 			Assert.Equal(HudType.WinMainMenu, UIManager.GetInstance().curShownNormalWindow.GetID);
 			Assert.Equal(0, GameStart.Game.Account.RoomId);
+			Assert.Null(GameStart.Shown(HudType.winWaitRoom_v1));
 			cid.Leave();
 		}
 

@@ -7,7 +7,7 @@
 // ray that hits the monster's body): its HP falls by the code's damage rules until it dies; two kills clear the wave,
 // the mission is won, the result shows and the mode's GameOver reports it (7575): the game server pays the mode's
 // rewards into the bag and the gold; back through BattleToMainMenu to the mode window (the team battle picked again, as
-// others find it) and the main menu. Then a raid (see below).
+// others find it) and the main menu. Then a raid won and a raid lost (see below).
 using System;
 using System.Collections.Generic;
 using Combat;
@@ -231,6 +231,33 @@ namespace Tests.Start
 			}
 			Assert.Null(GameStart.Shown(HudType.WinRaidTC));
 			Assert.Equal(HudType.WinMainMenu, UIManager.GetInstance().curShownNormalWindow.GetID);
+		}
+
+		// A raid alone (its second level) whose player stands still: the monsters' charges take its hp until it falls, and
+		// with every player down the room server ends the raid as lost; the player leaves for the raids.
+		[Fact]
+		public void ARaidIsLostWhenItsMonstersKillThePlayer()
+		{
+			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj").gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
+			Transform raid = GameStart.Shown(HudType.winCreateRoomRaid).transform;
+			Assert.True(Until(() => Array.Exists(raid.Find("RaidList").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text == "Depot")), "no second level");
+			GameStart.Press(Array.Find(raid.Find("RaidList").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text == "Depot").gameObject);
+			Assert.True(Until(() => raid.Find("windowOther/topRightTitle/Title").GetComponent<UILabel>().text == "Outpost-Depot"), "the second level is not shown");
+			GameStart.Press(raid.Find("Buttons/BtnFastJoin").gameObject);
+			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && PhotonTool.roundState == RoundState.Playing, 8000), "the raid is not played");
+			Assert.True(Until(() => PhotonTool.roundState == RoundState.TotalEnded, 30000), "the raid does not end");
+			Assert.True(Fighting.FightPlayerDataManager.Inst.GetSelf().isDead, "the player is not killed");
+			Assert.False(GameProData.Inst().raidDataManager.raidIsSuccess);
+			Assert.Equal(FightTeam.TeamB, PhotonTool.round.winTeam);
+			PhotonNetwork.LeaveRoom();
+			CombatManager.LeftRoom();
+			Assert.True(Until(() => Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.winCreateRoomRaid) != null, 8000), "the raids are not shown again");
+			for (int i = 0; i < 3 && UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu; i++)
+			{
+				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
+				Until(() => false, 100);
+			}
 		}
 	}
 }

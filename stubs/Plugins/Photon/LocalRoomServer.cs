@@ -51,6 +51,20 @@ public static class LocalRoomServer
 	public static event Action<int, string, object[], int> RpcReceived;
 
 	/// <summary>
+	/// The room's own clock: raised each frame of the client, so that the room's logic acts on the time passed (a
+	/// round's time, a fuse).
+	/// </summary>
+	public static event Action Ticked;
+
+	internal static void Tick()
+	{
+		if (Ticked != null)
+		{
+			Ticked();
+		}
+	}
+
+	/// <summary>
 	/// Sends an event from the room to the players of the client's room: PhotonNetwork.OnEventCall gets it with the
 	/// next dispatch of incoming messages, the other players' clients keep it.
 	/// </summary>

@@ -1,4 +1,5 @@
-// Replaces Photon PUN: PhotonHandler, the component on "PhotonMono" that dispatches the incoming messages each frame.
+// Replaces Photon PUN: PhotonHandler, the component on "PhotonMono" that dispatches the incoming messages each frame
+// and runs the room server's clock.
 using UnityEngine;
 
 public class PhotonHandler : MonoBehaviour
@@ -29,5 +30,6 @@ public class PhotonHandler : MonoBehaviour
 				PhotonNetwork.networkingPeer.SerializeViews();
 			}
 		}
+		LocalRoomServer.Tick();
 	}
 }
