@@ -1,9 +1,9 @@
 /// <summary>
-/// Ids and constants read through EventKeyC.*.
+/// Ids and constants read through EventKeyC.*; DAMAGE is the damage sync that the controller hears (SyncType.DoDamage).
 /// </summary>
 public class EventKeyC
 {
-    public const int DAMAGE = 29200;
+    public const int DAMAGE = (int)Combat.Enum.SyncType.DoDamage;
     public const int HAND_RESET_THROW = 29201;
     public const int HAND_CANCEL_INJECT = 29202;
     public const int HAND_OFF = 29203;
