@@ -1,5 +1,5 @@
 // Stand-in for the game's TCP game server, the guide part: the account's server values (the guide steps reached) sent
-// at the login (7642) and kept as the client saves them (7641: slot, value).
+// at the login (7642) and kept as the client saves them (7641: slot, value), each save answered with them all (7642).
 using System.Net.Sockets;
 
 namespace Servers
@@ -37,6 +37,7 @@ namespace Servers
 			}
 			Account.ServerValues[slot] = value;
 			Say("7641 server value " + slot + " = " + value);
+			SendServerValues(stream);
 		}
 	}
 }

@@ -250,7 +250,8 @@ namespace Tests.Start
 			}
 		}
 		// The drone guide, for an account that has not seen it (the server's value 9 below 2): when the drone window first
-		// opens, talks the player taps through and a mask that makes the first drone glow, its end kept by the server.
+		// opens, talks the player taps through and a mask that makes the first drone glow, its end kept by the server; not
+		// again when the window opens once more.
 		[Fact]
 		public void TheDroneGuideIsShownWhenTheDroneWindowFirstOpensAndItsEndKeptByTheServer()
 		{
@@ -271,6 +272,12 @@ namespace Tests.Start
 				Assert.Contains("ready for battle", said);
 				Assert.True(RunUntil(() => GameStart.Game.Account.ServerValues[9] == 2), "the drone guide's end is not kept");
 				Assert.False(WinUAV.Inst.effectFrameList[0].activeInHierarchy);
+				GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "no main menu");
+				GameStart.Press(GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/Grid/UAVButton").gameObject);
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.WinUAV) != null), "no drone window");
+				EngineHost.RunFrames(5);
+				Assert.Null(GameStart.Shown(HudType.winGuideTalk));
 			}
 			finally
 			{
