@@ -287,8 +287,8 @@ public class GuideManager : MonoBehaviour
 
         isGuideIng = false;
 
-        // A finished guide saves the final step; a skipped one saves the step it was on, marked as
-        // skipped.
+        // A finished guide saves the final step; a skipped one saves the step it was on as the
+        // skipped step, and the final step as reached.
         if (isJumpStep == false)
         {
             GameProData.Inst().gameStepData.UpdateCurrSaveNode(GameProData.Inst().gameStepData.guideEndStep, false);

@@ -24,13 +24,13 @@ public class GuideStepData
     public int showFromByWeapon;
 
     /// <summary>
-    /// Saves the reached step of the compulsory guide on the server (slot 7), and the step a
-    /// skipped guide was left at (slot 6).
+    /// Saves the reached step of the compulsory guide on the server (slot 7; a skip saves the
+    /// final step there), and the step a skipped guide was left at (slot 6).
     /// </summary>
     public void UpdateCurrSaveNode(int node, bool isJump)
     {
         compelGuideStep = node;
-        new NetSendUpdateServerValue(7, node);
+        new NetSendUpdateServerValue(7, isJump ? guideEndStep : node);
         if (isJump)
         {
             guideStepByJumpNode = node;

@@ -167,8 +167,8 @@ namespace Tests.Start
 				Close();
 			}
 		}
-		// The guide's talk in the guide scene offers a skip: confirmed in the dialog, the guide ends and the game goes back to the
-		// lobby, which takes the player's taps.
+		// The guide's talk in the guide scene offers a skip: confirmed in the dialog, the guide ends for good (the server keeps
+		// its end) and the game goes back to the lobby, which takes the player's taps.
 		[Fact]
 		public void TheGuideIsSkippedFromItsTalk()
 		{
@@ -185,6 +185,7 @@ namespace Tests.Start
 				Assert.True(RunUntil(GameStart.InMainMenu), "no main menu: " + GameStart.State + " in " + Application.loadedLevelName);
 				Assert.Null(GameStart.Shown(HudType.winGuideTalk));
 				Assert.False(GuideManager.Inst.IsGuideRuning());
+				Assert.True(GameStart.Game.Account.ServerValues[GuideStep] >= 1000, "the skip is not kept: step " + GameStart.Game.Account.ServerValues[GuideStep]);
 				EngineHost.RunFrames(20);
 				GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/SettingBtn").gameObject);
 				EngineHost.RunFrames(2);
