@@ -25,6 +25,7 @@ namespace Start
 		static readonly string[][] SceneObjects =
 		{
 			new[] { "ApplicationInit", "__Frame", "DonDesOnLoad" },
+			new[] { "ApplicationInit", "_VRManaer", "VRManager" },
 			new[] { "LandAndCreateRole", "GuideManager", "GuideManager", "isGuideIng=true" },
 			new[] { "MainMenu", "__Lobby", "ConnectMenu" },
 			new[] { "MainMenu", "__EventNotify", "EventNotify" },

@@ -394,8 +394,9 @@ namespace Tests.Start
 		}
 
 		// A bot map started in Cardboard VR, as the battle starts one: the player's fighter is the Cardboard one, aiming by
-		// the headset's reticle, its camera at the headset's field of view, the fight HUD drawn for the headset; back in the
-		// main menu the lobby is in VR again until the headset's back button ends it.
+		// the headset's reticle, its camera at the field of view kept in the settings (read at the start, 90 where none is
+		// kept), the fight HUD drawn for the headset; back in the main menu the lobby is in VR again until the headset's back
+		// button ends it.
 		[Fact]
 		public void ABotMapStartedInVRIsPlayedThroughTheHeadset()
 		{
@@ -412,7 +413,7 @@ namespace Tests.Start
 				FightController player = (FightController)CombatTool.first;
 				Assert.NotNull(player.GetComponentInChildren<CardboardHead>());
 				Assert.NotNull(player.vrAutoAim);
-				Assert.Equal(VRManager._FOV, player.look.scenecamera.fieldOfView);
+				Assert.Equal(PlayerPrefs.GetInt("fov", 90), player.look.scenecamera.fieldOfView);
 				Assert.NotNull(GameObject.Find("_VRUICardboard"));
 				Assert.True(Cardboard.SDK.VRModeEnabled);
 
