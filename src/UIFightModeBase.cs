@@ -239,7 +239,9 @@ public class UIFightModeBase : VRMonoBehaviour
     public override void LBButton(EJoyBtnAct actType) { if (vrCtrl != null) vrCtrl.LBButton(actType); }
     public override void LTButton(EJoyBtnAct actType) { if (vrCtrl != null) vrCtrl.LTButton(actType); }
     public override void RBButton(EJoyBtnAct actType) { if (vrCtrl != null) vrCtrl.RBButton(actType); }
-    public override void RTButton(EJoyBtnAct actType) { if (vrCtrl != null) vrCtrl.RTButton(actType); }
+    // Only press-down and press-up reach the controls, as in UIFightModeINF: the click sent with the press-down would
+    // let the trigger go at once.
+    public override void RTButton(EJoyBtnAct actType) { if (vrCtrl != null && (actType == EJoyBtnAct.PressDown || actType == EJoyBtnAct.PressUp)) vrCtrl.RTButton(actType); }
     public override void CroTopBtn(EJoyBtnAct actType) { if (vrCtrl != null) vrCtrl.CroTopBtn(actType); }
     public override void CroDownBtn(EJoyBtnAct actType) { if (vrCtrl != null) vrCtrl.CroDownBtn(actType); }
     public override void CroLeftBtn(EJoyBtnAct actType) { if (vrCtrl != null) vrCtrl.CroLeftBtn(actType); }

@@ -13,6 +13,7 @@ using System.Threading;
 using Broadcast;
 using Combat;
 using Combat.Controller;
+using Combat.Enum;
 using CSUI.Core;
 using Start;
 using UnityEngine;
@@ -430,6 +431,49 @@ namespace Tests.Start
 				EngineHost.RunFrames(1);
 			}
 			Assert.Equal(EVRMode.Normal, VRManager._Mode);
+		}
+
+		// A room's team battle started in Cardboard VR: the player is born from the Cardboard view, its camera at the kept
+		// field of view; the gamepad's right trigger held fires until the other player falls, which wins the fight.
+		[Fact]
+		public void ARoomsFightStartedInVRIsPlayedWithTheGamepad()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			GameObject.Find("PhonePlatform").SendMessage("IsLinkBluetoothHand", "1");
+			EngineHost.RunFrames(2);
+			try
+			{
+				RoomsTests.OpenCreateRoom();
+				RoomsTests.Tap("UIRoot/UINormalWindowRoot/winCreateRoom_v1/Maps/Grid/1");
+				RoomsTests.Tap("UIRoot/UINormalWindowRoot/winCreateRoom_v1/Buttons/btnCreatRoom");
+				RoomsTests.Tap("UIRoot/UINormalWindowRoot/winCreateRoom_v1/NoticePanel/Mask/BtnCreate");
+				RoomsTests.Tap("UIRoot/UINormalWindowRoot/winWaitRoom_v1/Root/StartPanel/BtnStart");
+				Assert.True(MainMenuFixture.Until(() => Application.loadedLevelName == "CombatScene" && CombatTool.first != null, 8000), "the player is not born: " + Application.loadedLevelName);
+				FightController me = (FightController)CombatTool.first;
+				Assert.NotNull(me.GetComponentInChildren<CardboardHead>());
+				Fighting.FightPlayerData mine = Fighting.FightPlayerDataManager.Inst.GetPlayer(me.ID);
+				RoomPeer cid = MatchTests.Fighter("Cid", "20003", FightTeam.TeamB, 2);
+				Fighting.FightPlayerData his = Fighting.FightPlayerDataManager.Inst.GetPlayer(cid.ID);
+				Assert.True(MainMenuFixture.Until(() => PhotonTool.roundState == RoundState.Playing && !mine.god, 3000), "no round: " + PhotonTool.roundState);
+				Assert.Equal(PlayerPrefs.GetInt("fov", 90), me.look.scenecamera.fieldOfView);
+				Assert.True(MainMenuFixture.Until(() => me.skinMgr.GetCurWeapon() != null, 2000), "the rifle is not in hand");
+
+				Input.SetButton("BtnRT", true);
+				Assert.True(MainMenuFixture.Until(() => his.isDead, 600), "Cid is not killed: " + his.curHp);
+				Input.SetButton("BtnRT", false);
+				Assert.True(MainMenuFixture.Until(() => GameRunningData.Instance.fightState == FightState.Finish, 1000), "the fight does not end");
+				Assert.Equal(FightTeam.TeamA, PhotonTool.round.winTeam);
+				Assert.True(MainMenuFixture.Until(GameStart.InMainMenu, 8000), "not back in the menu: " + Application.loadedLevelName);
+				cid.Leave();
+			}
+			finally
+			{
+				Input.SetButton("BtnRT", false);
+				Input.SetKey(KeyCode.Escape, true);
+				EngineHost.RunFrames(1);
+				Input.SetKey(KeyCode.Escape, false);
+				EngineHost.RunFrames(1);
+			}
 		}
 
 		[Fact]
