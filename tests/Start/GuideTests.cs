@@ -13,6 +13,7 @@ using System.Threading;
 using Broadcast;
 using Combat;
 using Combat.Controller;
+using Combat.Enum;
 using CSUI.Core;
 using Start;
 using UnityEngine;
@@ -167,8 +168,8 @@ namespace Tests.Start
 				Close();
 			}
 		}
-		// The guide's talk in the guide scene offers a skip: confirmed in the dialog, the guide ends and the game goes back to the
-		// lobby, which takes the player's taps.
+		// The guide's talk in the guide scene offers a skip: confirmed in the dialog, the guide ends for good (the server keeps
+		// its end) and the game goes back to the lobby, which takes the player's taps.
 		[Fact]
 		public void TheGuideIsSkippedFromItsTalk()
 		{
@@ -185,6 +186,7 @@ namespace Tests.Start
 				Assert.True(RunUntil(GameStart.InMainMenu), "no main menu: " + GameStart.State + " in " + Application.loadedLevelName);
 				Assert.Null(GameStart.Shown(HudType.winGuideTalk));
 				Assert.False(GuideManager.Inst.IsGuideRuning());
+				Assert.True(GameStart.Game.Account.ServerValues[GuideStep] >= 1000, "the skip is not kept: step " + GameStart.Game.Account.ServerValues[GuideStep]);
 				EngineHost.RunFrames(20);
 				GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/SettingBtn").gameObject);
 				EngineHost.RunFrames(2);
@@ -250,7 +252,8 @@ namespace Tests.Start
 			}
 		}
 		// The drone guide, for an account that has not seen it (the server's value 9 below 2): when the drone window first
-		// opens, talks the player taps through and a mask that makes the first drone glow, its end kept by the server.
+		// opens, talks the player taps through and a mask that makes the first drone glow, its end kept by the server; not
+		// again when the window opens once more.
 		[Fact]
 		public void TheDroneGuideIsShownWhenTheDroneWindowFirstOpensAndItsEndKeptByTheServer()
 		{
@@ -271,6 +274,12 @@ namespace Tests.Start
 				Assert.Contains("ready for battle", said);
 				Assert.True(RunUntil(() => GameStart.Game.Account.ServerValues[9] == 2), "the drone guide's end is not kept");
 				Assert.False(WinUAV.Inst.effectFrameList[0].activeInHierarchy);
+				GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.WinMainMenu) != null), "no main menu");
+				GameStart.Press(GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/Grid/UAVButton").gameObject);
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.WinUAV) != null), "no drone window");
+				EngineHost.RunFrames(5);
+				Assert.Null(GameStart.Shown(HudType.winGuideTalk));
 			}
 			finally
 			{
@@ -386,8 +395,9 @@ namespace Tests.Start
 		}
 
 		// A bot map started in Cardboard VR, as the battle starts one: the player's fighter is the Cardboard one, aiming by
-		// the headset's reticle, its camera at the headset's field of view, the fight HUD drawn for the headset; back in the
-		// main menu the lobby is in VR again until the headset's back button ends it.
+		// the headset's reticle, its camera at the field of view kept in the settings (read at the start, 90 where none is
+		// kept), the fight HUD drawn for the headset; back in the main menu the lobby is in VR again until the headset's back
+		// button ends it.
 		[Fact]
 		public void ABotMapStartedInVRIsPlayedThroughTheHeadset()
 		{
@@ -404,7 +414,7 @@ namespace Tests.Start
 				FightController player = (FightController)CombatTool.first;
 				Assert.NotNull(player.GetComponentInChildren<CardboardHead>());
 				Assert.NotNull(player.vrAutoAim);
-				Assert.Equal(VRManager._FOV, player.look.scenecamera.fieldOfView);
+				Assert.Equal(PlayerPrefs.GetInt("fov", 90), player.look.scenecamera.fieldOfView);
 				Assert.NotNull(GameObject.Find("_VRUICardboard"));
 				Assert.True(Cardboard.SDK.VRModeEnabled);
 
@@ -421,6 +431,49 @@ namespace Tests.Start
 				EngineHost.RunFrames(1);
 			}
 			Assert.Equal(EVRMode.Normal, VRManager._Mode);
+		}
+
+		// A room's team battle started in Cardboard VR: the player is born from the Cardboard view, its camera at the kept
+		// field of view; the gamepad's right trigger held fires until the other player falls, which wins the fight.
+		[Fact]
+		public void ARoomsFightStartedInVRIsPlayedWithTheGamepad()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			GameObject.Find("PhonePlatform").SendMessage("IsLinkBluetoothHand", "1");
+			EngineHost.RunFrames(2);
+			try
+			{
+				RoomsTests.OpenCreateRoom();
+				RoomsTests.Tap("UIRoot/UINormalWindowRoot/winCreateRoom_v1/Maps/Grid/1");
+				RoomsTests.Tap("UIRoot/UINormalWindowRoot/winCreateRoom_v1/Buttons/btnCreatRoom");
+				RoomsTests.Tap("UIRoot/UINormalWindowRoot/winCreateRoom_v1/NoticePanel/Mask/BtnCreate");
+				RoomsTests.Tap("UIRoot/UINormalWindowRoot/winWaitRoom_v1/Root/StartPanel/BtnStart");
+				Assert.True(MainMenuFixture.Until(() => Application.loadedLevelName == "CombatScene" && CombatTool.first != null, 8000), "the player is not born: " + Application.loadedLevelName);
+				FightController me = (FightController)CombatTool.first;
+				Assert.NotNull(me.GetComponentInChildren<CardboardHead>());
+				Fighting.FightPlayerData mine = Fighting.FightPlayerDataManager.Inst.GetPlayer(me.ID);
+				RoomPeer cid = MatchTests.Fighter("Cid", "20003", FightTeam.TeamB, 2);
+				Fighting.FightPlayerData his = Fighting.FightPlayerDataManager.Inst.GetPlayer(cid.ID);
+				Assert.True(MainMenuFixture.Until(() => PhotonTool.roundState == RoundState.Playing && !mine.god, 3000), "no round: " + PhotonTool.roundState);
+				Assert.Equal(PlayerPrefs.GetInt("fov", 90), me.look.scenecamera.fieldOfView);
+				Assert.True(MainMenuFixture.Until(() => me.skinMgr.GetCurWeapon() != null, 2000), "the rifle is not in hand");
+
+				Input.SetButton("BtnRT", true);
+				Assert.True(MainMenuFixture.Until(() => his.isDead, 600), "Cid is not killed: " + his.curHp);
+				Input.SetButton("BtnRT", false);
+				Assert.True(MainMenuFixture.Until(() => GameRunningData.Instance.fightState == FightState.Finish, 1000), "the fight does not end");
+				Assert.Equal(FightTeam.TeamA, PhotonTool.round.winTeam);
+				Assert.True(MainMenuFixture.Until(GameStart.InMainMenu, 8000), "not back in the menu: " + Application.loadedLevelName);
+				cid.Leave();
+			}
+			finally
+			{
+				Input.SetButton("BtnRT", false);
+				Input.SetKey(KeyCode.Escape, true);
+				EngineHost.RunFrames(1);
+				Input.SetKey(KeyCode.Escape, false);
+				EngineHost.RunFrames(1);
+			}
 		}
 
 		[Fact]
