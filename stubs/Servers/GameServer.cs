@@ -1,8 +1,9 @@
-// Stand-in for the game's TCP game server: answers the login 7001 with 7002 (flag 0), then pushes 7102 (has a role),
-// 7004 (role data) and 7008 (data complete); answers the heartbeat 7021 with 7022. It asks for an activation code
+// Stand-in for the game's TCP game server: answers the login 7001 (the account of the uid it names) with 7002 (flag 0),
+// then pushes 7102 (has a role), 7004 (role data, the country flag) and 7008 (data complete); answers the heartbeat 7021 with 7022. It asks for an activation code
 // (7002 flag 5) only when AskActivationCode is set, and DropClient resets the connection. Fields as the NetReceive*
 // classes read them. The answers of each part of the game live in a file of their own (GameServer.<Part>.cs, a partial class):
-// a method marked [Answers(id)] answers that message id, from what was sent and the test account's state (Account).
+// a method marked [Answers(id)] answers that message id, from what was sent and the account's state (Account), which is
+// then written to its file where it has changed (Accounts.cs).
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -92,10 +93,19 @@ namespace Servers
 				Say("ignored message " + frame.Id);
 		}
 
-		// Writes the account to its file where it has changed.
+		// Writes the account to its file where it has changed; where another thread (the room server's, a test's) changes
+		// it meanwhile, the next frame writes it.
 		void Keep()
 		{
-			string text = Accounts.Text(Account);
+			string text;
+			try
+			{
+				text = Accounts.Text(Account);
+			}
+			catch (Exception)
+			{
+				return;
+			}
 			if (text == m_Kept)
 				return;
 			Accounts.Save(m_Folder, Account, text);
