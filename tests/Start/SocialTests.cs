@@ -1,5 +1,6 @@
 // The social jobs from the main menu, as the player taps them, against the game server stand-in's other players:
-// friends (search, a search for no name, ask, accept, follow); chat (a private line to customer service, answered,
+// friends (search, a search for no name, ask, accept, follow); chat (a private line to customer service, answered, its
+// player muted from the line's menu,
 // a world line, an empty line, a muted account, the all-chat window opening on a player); mail (read, claim one and
 // all: the gold on the top bar, the item in the bag; a customer-service mail without a title, then one answered);
 // guild (created and left on the server, its data refreshing the guild panels through ProxyGuild; the guild window
@@ -203,6 +204,15 @@ namespace Tests.Start
 			Transform single = chat.Find("Info/Single/Scroll/Grid");
 			Say(chat, "I need help");
 			Assert.True(Until(delegate { return Lines(single) == "[Tester]: I need help;[Customer Service]: I need help;"; }), "private: " + Lines(single));
+			// The right to mute the login sent (7880) offers the mute in the menu of a player's line.
+			foreach (Transform row in single)
+				if (row.Find("Name").GetComponent<UILabel>().text == "[Customer Service]")
+					GameStart.Press(row.gameObject);
+			Transform mute = chat.Find("Menu/" + LanguageManager.GetText(LanguageKey.WINNEWCHAT_MANAGER_7));
+			Assert.True(mute != null && mute.gameObject.activeInHierarchy, "no mute in the line's menu");
+			GameStart.Press(mute.gameObject);
+			Assert.True(Until(delegate { return GameStart.Game.Account.MutedPlayers.Contains(100); }), "Customer Service is not muted");
+			GameStart.Game.Account.MutedPlayers.Remove(100);
 
 			Tap(chat, "Tabs/TabAll");
 			Transform all = chat.Find("Info/Multy/Scroll/Grid");
