@@ -1,6 +1,7 @@
 // The game server's accounts, from starts of their own: the account is kept in the data folder, so a start again with
 // the same folder goes on with it (the settings guide passed, friend requests turned off in the settings, as the login
-// sends them back); a uid the server doesn't hold gets a new account, whose forced tutorial starts in the lobby.
+// sends them back); an event's picture sent at the login; a uid the server doesn't hold gets a new account, whose
+// forced tutorial starts in the lobby.
 using System;
 using System.IO;
 using System.Threading;
@@ -95,6 +96,24 @@ namespace Tests.Start
 				Assert.True(RunUntil(() => GameStart.Shown(HudType.WinSetting) != null), "no settings");
 				EngineHost.RunFrames(2);
 				Assert.False(GameStart.Shown(HudType.WinSetting).transform.Find("Basic/Friends").GetComponent<UIToggle>().value);
+			}
+			finally
+			{
+				Close();
+			}
+		}
+
+		// An event with a picture on the server: the login sends it (7750) and its picture pops up over the main menu.
+		[Fact]
+		public void TheLoginSendsTheEventsPictures()
+		{
+			try
+			{
+				Open(Path.Combine(Path.GetTempPath(), "AccountsTests-" + Guid.NewGuid().ToString("N")), TestAccount.Uid);
+				GameStart.Game.PushEventPictures("http://" + GameStart.Http.Address + "/eventpic.png", "Task week", "winTaskPanel");
+				Assert.True(RunUntil(() => GameStart.InMainMenu() && GameStart.Shown(HudType.WinActivityPicsPop) != null), "no event picture, " + GameStart.State + " in " + Application.loadedLevelName);
+				Transform pic = GameStart.Shown(HudType.WinActivityPicsPop).transform.Find("Pic0");
+				Assert.True(RunUntil(() => pic.Find("Title").GetComponent<UILabel>().text == "Task week"), "the picture is not shown");
 			}
 			finally
 			{
