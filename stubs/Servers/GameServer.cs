@@ -1,7 +1,8 @@
 // Stand-in for the game's TCP game server: answers the login 7001 (the account of the uid it names) with 7002 (flag 0),
-// then pushes 7102 (has a role), 7004 (role data, the country flag) and 7008 (data complete); answers the heartbeat 7021 with 7022. It asks for an activation code
-// (7002 flag 5) only when AskActivationCode is set, and DropClient resets the connection. Fields as the NetReceive*
-// classes read them. The answers of each part of the game live in a file of their own (GameServer.<Part>.cs, a partial class):
+// then pushes 7102 (has a role), 7004 (role data, the country flag) and 7008 (data complete); answers the heartbeat
+// 7021 with 7022. It asks for an activation code (7002 flag 5) only when AskActivationCode is set, and DropClient resets
+// the connection. Fields as the NetReceive* classes read them. The answers of each part of the game live in a file of
+// their own (GameServer.<Part>.cs, a partial class):
 // a method marked [Answers(id)] answers that message id, from what was sent and the account's state (Account), which is
 // then written to its file where it has changed (Accounts.cs).
 using System;
