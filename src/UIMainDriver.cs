@@ -288,7 +288,6 @@ public class UIMainDriver : MonoBehaviour
             {
                 //普通模式，天梯娱乐之后执行
                 UIManager.GetInstance().ShowWindow(HudType.winCreateRoom_v1);
-                return false;
             }
         }
 
