@@ -3,5 +3,5 @@
 /// </summary>
 public class INotifyPProtoc
 {
-    public const int MSG_DYNAMIC_BULLET = 21800;
+    public const int MSG_DYNAMIC_BULLET = EventNotifyType.RefreshFightRunData;
 }

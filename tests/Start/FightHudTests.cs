@@ -2,7 +2,8 @@
 // buttons act on the local player (crouch, jump, the next weapon); the settings over the fight edit the HUD layout,
 // which is kept, and leave the match early. In a team deathmatch from a room (as MatchTests starts it, the other side's
 // client joining) the fight's list from the HUD reports the other player once and refuses a kick of the other side
-// without VIP, a tactic sent from the HUD comes back in the fight's chat lines, and the settings leave that match early.
+// without VIP, a tactic sent from the HUD comes back in the fight's chat lines, the HUD layout is edited there too, and
+// the settings leave that match early.
 using System;
 using Combat;
 using Combat.Controller;
@@ -229,6 +230,16 @@ namespace Tests.Start
 				Assert.False(fight.Find("Part-Tactic/Group").gameObject.activeSelf);
 				UILabel[] lines = fight.Find("Join").GetComponentsInChildren<UILabel>();
 				Assert.True(Until(() => Array.Exists(lines, l => l.text.Contains("Tester:Cover me")), 300), "the tactic is not in the fight's chat");
+
+				// The HUD layout editor from the settings in the room's fight; its save gives the controls back.
+				GameStart.Press(OpenSettings(hud).transform.Find("Operation/CustomBtn").gameObject);
+				Assert.NotNull(GameObject.Find("winCustomUI"));
+				GameStart.Press(GameObject.Find("winCustomUI").transform.Find("Root/winCustomUI/CustomPVPRoot/Btns").GetChild(0).gameObject);
+				Assert.True(Until(() => GameObject.Find("winCustomUI") == null, 10), "the editor stays open after the save");
+				GameStart.Press(GameStart.Shown(HudType.WinSetting).transform.Find("CloseBtn").gameObject);
+				Assert.True(Until(() => GameStart.Shown(HudType.WinSetting) == null, 10), "the settings do not close");
+				Assert.True(hud.Find("CtrlRoot/UIFightController(Clone)").gameObject.activeInHierarchy, "the controls are gone");
+				Assert.Equal(0f, hud.Find("CtrlRoot").localPosition.x);
 			}
 			finally
 			{

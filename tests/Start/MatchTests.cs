@@ -63,6 +63,13 @@ namespace Tests.Start
 			// Cid's next hit kills the player, whom the mode brings back while the round goes on.
 			cid.RPC(me.view.viewID, "Sync_DoDamage", PhotonTargets.AllViaServer, Hit(me.ID, 100));
 			Assert.True(Until(() => mine.isDead, 200), "the player is not killed: " + mine.curHp);
+			// The HUD's kill feed names both, the round time counts down from the mode's 5 minutes.
+			Transform hud = GameStart.Shown(HudType.winFightUIManage).transform;
+			Assert.Contains("Cid", hud.Find("UIFightBase(Clone)/WhoKillWho/Kill0/Left").GetComponent<UILabel>().text);
+			Assert.Contains("Tester", hud.Find("UIFightBase(Clone)/WhoKillWho/Kill0/Right").GetComponent<UILabel>().text);
+			UILabel minutes = hud.Find("UIFightModeATH(Clone)/FightProgress/RoundInfo/Label-RoundTime1").GetComponent<UILabel>();
+			// (the mode's timer runs on the clock: a second passes in the frames while the player is down)
+			Assert.True(Until(() => { System.Threading.Thread.Sleep(10); return minutes.text == "04"; }, 200), "the round time stays at " + minutes.text);
 			Assert.Equal(CtrlMode.Third, me.ctrlMode);
 			Assert.True(Until(() => !mine.isDead && CombatTool.first != null, 1500), "the player is not brought back");
 			Assert.Equal(RoundState.Playing, PhotonTool.roundState);
@@ -77,6 +84,9 @@ namespace Tests.Start
 			UICamera.Notify(fire, "OnPress", true);
 			Assert.True(Until(() => his.isDead, 600), "Cid is not killed: " + his.curHp);
 			UICamera.Notify(fire, "OnPress", false);
+			// The HUD's ammo: the rounds the rifle has left in its clip.
+			Assert.Equal("[ffde00]" + CombatTool.firstCache.curWeaponItem.curForm.Primary.dyn.cartridge + "[-]", hud.Find("CtrlRoot/UIFightController(Clone)/ChangeGun/BtnCurGun/BigNum").GetComponent<UILabel>().text);
+			Assert.NotEqual("[ffde00]30[-]", hud.Find("CtrlRoot/UIFightController(Clone)/ChangeGun/BtnCurGun/BigNum").GetComponent<UILabel>().text);
 			Assert.Equal(1, mine.killNum);
 			Assert.Equal(1, his.deaths);
 			Assert.Equal(new[] { 1, 1 }, new[] { PhotonTool.round.aTeamNum, PhotonTool.round.bTeamNum });

@@ -57,6 +57,8 @@ namespace Tests.Start
 			Assert.IsType<CombatModePve>(CombatManager.Inst.mode);
 			Assert.Equal(201, PveMissionManager.CurMissionId);
 			Assert.True(Until(() => GameStart.Shown(HudType.winFightUIManage) != null && PveAIManager.Instance.MainRole != null, 3000), "the fight HUD or the player is not there");
+			Transform controls = GameStart.Shown(HudType.winFightUIManage).transform.Find("CtrlRoot");
+			Assert.True(controls.Find("UIFightController(Clone)").gameObject.activeInHierarchy && controls.localPosition.x == 0f, "the controls are not shown at the reborn");
 		}
 
 		[Fact]
