@@ -5,7 +5,7 @@ public enum EventKey
 {
     GetBlend1stData = 22,
     GetRecoil = 4,
-    RefreshCurWponCount = 24102,
+    RefreshCurWponCount = EventNotifyType.RefreshFightRunData,
     PlayerDamage = 24103,
     Hited = 24104,
     PlayerSound = 24105,

@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using Combat.Other;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Combat
+{
+    public class WeaponAdditionTests : IDisposable
+    {
+        public void Dispose()
+        {
+            EngineHost.DataPath = null;
+        }
+
+        // The bonuses on a rifle (BufferTotalAddition.AdditionByType, which a weapon's refresh runs on its row as
+        // Equipattribute.CopyTo lays it out): the damage bonus is added to the damage, the clip bonus to the clip, and
+        // the reserve keeps its clips at the new size; the name and the other slots stay as they are.
+        [Fact]
+        public void ARiflesBonusesChangeItsDamageAndClipInItsRow()
+        {
+            EngineHost.DataPath = Path.Combine(Path.GetTempPath(), "WeaponAdditionTests-" + Guid.NewGuid().ToString("N"));
+            PathTool.Init();
+            __MonoEvent.Init();
+            XmlsManager.Xml = AssetCache.Inst.LoadAsset(AssetType.SCRIPT, "xmlscriptbale") as XmlScriptable;
+            XmlsManager.Inst.Initialization();
+            EquipTool.Init();
+            Equipattribute m4 = EquipTool.GetEquipattributeDataByID(1010101);
+            Equipui ui = EquipTool.GetEquipuiDataByEquipForm(1010101);
+            BufferTotalAddition.BufferAddition add = BufferTotalAddition.Instance.Add;
+            add.DamageRifle = 5;
+            add.BulletClipRifle = 10;
+            try
+            {
+                object[] row = m4.CopyTo();
+                BufferTotalAddition.Instance.AdditionByType(ui, ref row);
+                Assert.Equal(m4.damage + 5, (int)row[2]);
+                Assert.Equal(m4.sclipbnum + 10, (int)row[9]);
+                Assert.Equal((m4.sclipbnum + 10) * (m4.iniclipnum / m4.sclipbnum), (int)row[8]);
+                Assert.Equal(row[8], row[10]);
+                Assert.Equal(m4.name, (string)row[1]);
+                Assert.Equal(m4.fspeed, (int)row[6]);
+            }
+            finally
+            {
+                add.DamageRifle = 0;
+                add.BulletClipRifle = 0;
+            }
+        }
+    }
+}
