@@ -1,9 +1,10 @@
 // The bomb mode from a room (modes 4101, Trb): the room's start picks CombatModeTRB with its HUD; the player defends (the
 // host's side; the wait room refuses a start with one side empty). Another player's client, the attacker, is handed the
-// bomb by the room server and plants it at the level's site (BombSiteA); the player goes there, the HUD's defuse button
-// shows and, held for the mode's defuse time, defuses it: the room server ends the fight as the defenders' win, the
-// result is shown and its return goes back to the main menu. The player attacks when swapped to the other account's side
-// with the sides' balance off (6133): the room server hands it the bomb and its hold of the plant button plants it.
+// bomb by the room server and plants it at the level's site (BombSiteA); the player walks there (the HUD's joystick),
+// the HUD's defuse button shows and, held for the mode's defuse time, defuses it: the room server ends the fight as the
+// defenders' win, the result is shown and its return goes back to the main menu. The player attacks when swapped to the
+// other account's side with the sides' balance off (6133): the room server hands it the bomb and its hold of the plant
+// button plants it.
 using System;
 using Combat;
 using Combat.Controller;
@@ -29,6 +30,13 @@ namespace Tests.Start
 			Assert.True(game.Reached, "the start stopped at " + game.StoppedAt);
 		}
 
+		// The HUD's joystick pushed forward (way 1) or back (-1) until seen holds, as the start's drag from it.
+		static bool Walk(float way, Func<bool> seen)
+		{
+			Vector2 joystick = ModeNotify.BroadcastmsgFun<Vector3>(ModeEvent.GetMoveAnchor);
+			return FightInputsTests.Finger(joystick + new Vector2(0f, way * 60f), joystick + new Vector2(0f, way * 240f), seen, 600);
+		}
+
 		[Fact]
 		public void TheDefenderDefusesTheBombPlantedByTheAttacker()
 		{
@@ -48,20 +56,19 @@ namespace Tests.Start
 			FightController me = (FightController)CombatTool.first;
 
 			// Cid, the attacker, carries the bomb once the round starts, and plants it at the level's site.
-			RoomPeer cid = MatchTests.Fighter("Cid", "20003", FightTeam.TeamB, 1);
+			Peer cid = Peer.Join("Cid", "20003", FightTeam.TeamB, 1);
 			Assert.True(Until(() => PhotonTool.roundState == RoundState.Playing && PhotonTool.round.c4Owner == cid.ID, 3000), "the attacker carries no bomb: " + PhotonTool.round.c4Owner);
-			Vector3 site = GameObject.Find("BombSiteA").transform.position;
-			cid.RaiseEvent(109, new object[] { (byte)1, site, Quaternion.identity, 1 });
+			cid.Plant();
 			Assert.True(Until(() => PhotonTool.round.C4InstallArea == 1, 200), "the bomb is not planted");
 
-			// The player goes to the site: the HUD's defuse button shows, and held it defuses the bomb: the defenders win.
+			// The player walks to the site ahead: the HUD's defuse button shows, and held it defuses the bomb: the defenders win.
 			GameObject button = ((UIFightModeTRB)PhotonTool.pvp.uimode).indisbomb.root;
 			Assert.False(button.activeInHierarchy);
-			me.transform.position = new Vector3(site.x, 0f, site.z);
-			Assert.True(Until(() => button.activeInHierarchy, 100), "the defuse button is not shown");
-			UICamera.Notify(button, "OnPress", true);
+			Assert.True(Until(() => me.motor.grounded, 1000), "the player is not on the ground");
+			Assert.True(Walk(1f, () => button.activeInHierarchy), "the defuse button is not shown: " + me.transform.position);
+			Touches.Down(button);
 			Assert.True(Until(() => GameRunningData.Instance.fightState == FightState.Finish, 3000), "the bomb is not defused: " + PhotonTool.roundState);
-			UICamera.Notify(button, "OnPress", false);
+			Touches.Up(button);
 			Assert.Equal(FightTeam.TeamA, PhotonTool.round.winTeam);
 			Assert.True(GameStaticData.PVPIsWin);
 			Assert.True(Until(() => UIFightBatlleReport.Inst != null && UIFightBatlleReport.Inst.gameObject.activeInHierarchy), "the fight's result is not shown");
@@ -101,30 +108,28 @@ namespace Tests.Start
 
 			// A defender's client joins: the round starts and the player carries the bomb; at the site, the HUD's plant
 			// button held for the mode's time plants it, and the room server tells all.
-			RoomPeer cid = MatchTests.Fighter("Cid", "20003", FightTeam.TeamA, 1);
+			Peer cid = Peer.Join("Cid", "20003", FightTeam.TeamA, 1);
 			Assert.True(Until(() => PhotonTool.roundState == RoundState.Playing && PhotonTool.round.c4Owner == PhotonNetwork.player.ID, 3000), "the player carries no bomb: " + PhotonTool.round.c4Owner);
 			GameObject button = ((UIFightModeTRB)PhotonTool.pvp.uimode).indisbomb.root;
 			Assert.False(button.activeInHierarchy);
-			Vector3 site = GameObject.Find("BombSiteA").transform.position;
-			me.transform.position = new Vector3(site.x, 0f, site.z);
-			Assert.True(Until(() => button.activeInHierarchy, 100), "the plant button is not shown");
+			// The site is behind the attackers' spawn: the player walks back to it.
+			Assert.True(Until(() => me.motor.grounded, 1000), "the player is not on the ground");
+			Assert.True(Walk(-1f, () => button.activeInHierarchy), "the plant button is not shown: " + me.transform.position);
 			// The site is taken only when the player enters it with the bomb in hand, which the button's press takes out:
 			// pressed and let go, the player steps out and in again.
-			UICamera.Notify(button, "OnPress", true);
+			Touches.Down(button);
 			Until(() => false, 5);
-			UICamera.Notify(button, "OnPress", false);
+			Touches.Up(button);
 			Assert.Equal(BattleNormalConst.C4BurstID, CombatTool.firstCache.curWponSID);
-			me.transform.position = new Vector3(site.x + 30f, 0f, site.z);
-			Assert.True(Until(() => !button.activeInHierarchy, 100), "the plant button is still shown");
-			me.transform.position = new Vector3(site.x, 0f, site.z);
-			Assert.True(Until(() => button.activeInHierarchy, 100), "the plant button is not shown again");
-			UICamera.Notify(button, "OnPress", true);
+			Assert.True(Walk(1f, () => !button.activeInHierarchy), "the plant button is still shown");
+			Assert.True(Walk(-1f, () => button.activeInHierarchy), "the plant button is not shown again");
+			Touches.Down(button);
 			Assert.True(Until(() => PhotonTool.round.C4InstallArea == 1, 3000), "the bomb is not planted: " + PhotonTool.round.C4InstallArea);
-			UICamera.Notify(button, "OnPress", false);
+			Touches.Up(button);
 			Assert.Equal(-1, PhotonTool.round.c4Owner);
 
 			// The peer defuses it: the defenders win; the result's return goes back to the main menu.
-			cid.RaiseEvent(109, (byte)3);
+			cid.Defuse();
 			Assert.True(Until(() => GameRunningData.Instance.fightState == FightState.Finish, 3000), "the fight does not end: " + PhotonTool.roundState);
 			Assert.Equal(FightTeam.TeamA, PhotonTool.round.winTeam);
 			Assert.False(GameStaticData.PVPIsWin);

@@ -29,14 +29,14 @@ namespace Tests.Start
 			m_Map = map;
 		}
 
-		// One finger put down at from, moved to to until seen holds (or a while), then lifted.
-		static bool Finger(Vector2 from, Vector2 to, Func<bool> seen)
+		// One finger put down at from, moved to to until seen holds (or a while), then lifted, as the start's drag.
+		internal static bool Finger(Vector2 from, Vector2 to, Func<bool> seen, int frames = 60)
 		{
-			Input.SetTouches(new Touch { fingerId = 3, position = from, phase = TouchPhase.Began });
+			Input.PutFinger(3, from);
 			Until(() => false, 2);
-			Input.SetTouches(new Touch { fingerId = 3, position = to, phase = TouchPhase.Moved });
-			bool ok = Until(seen, 60);
-			Input.SetTouches();
+			Input.PutFinger(3, to);
+			bool ok = Until(seen, frames);
+			Input.LiftFinger(3);
 			Until(() => false, 3);
 			return ok;
 		}

@@ -49,19 +49,20 @@ namespace Tests.Start
 			FightPlayerData mine = FightPlayerDataManager.Inst.GetPlayer(me.ID);
 			int gold = GameProData.Inst().player.me.gameGold;
 
-			RoomPeer cid = Fighter("Cid", "20003", FightTeam.TeamB, 1);
-			Assert.Contains(cid.Received, r => (string)r[0] == "Instantiate" && (string)r[1] == "FPSNet");
+			Peer cid = Peer.Join("Cid", "20003", FightTeam.TeamB, 1);
+			Assert.Contains(cid.Client.Received, r => (string)r[0] == "Instantiate" && (string)r[1] == "FPSNet");
 			Assert.True(Until(() => PhotonTool.roundState == RoundState.Playing && BasicController.Get(cid.ID) != null && !mine.god, 3000), "no round against the other player: " + PhotonTool.roundState);
 			Assert.Equal(CtrlMode.Third, ((FightController)BasicController.Get(cid.ID)).ctrlMode);
 			Assert.Equal("Cid", FightPlayerDataManager.Inst.GetPlayer(cid.ID).playerName);
 
 			int hp = mine.curHp;
-			cid.RPC(me.view.viewID, "Sync_DoDamage", PhotonTargets.AllViaServer, Hit(me.ID, 30));
+			Assert.False(cid.Hit(30));
 			Assert.True(Until(() => mine.curHp == hp - 30, 200), "the hit is not taken: " + mine.curHp);
 
 			Assert.True(Until(() => me.skinMgr.GetCurWeapon() != null, 2000), "the rifle is not in hand");
-			// Cid's next hit kills the player, whom the mode brings back while the round goes on.
-			cid.RPC(me.view.viewID, "Sync_DoDamage", PhotonTargets.AllViaServer, Hit(me.ID, 100));
+			// Cid's next hit kills the player, whom the mode brings back while the round goes on (its kill not reported,
+			// as Peer.Hit would: the report would end this round of one kill).
+			cid.Client.RPC(me.view.viewID, "Sync_DoDamage", PhotonTargets.AllViaServer, Hit(me.ID, 100));
 			Assert.True(Until(() => mine.isDead, 200), "the player is not killed: " + mine.curHp);
 			Assert.Equal(CtrlMode.Third, me.ctrlMode);
 			Assert.True(Until(() => !mine.isDead && CombatTool.first != null, 1500), "the player is not brought back");
@@ -112,8 +113,8 @@ namespace Tests.Start
 			At(Judge + "PlayerId").GetComponent<UIInput>().value = "20001";
 			Tap(Judge + "BtnPlayer");
 			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && CombatManager.Inst != null && PhotonTool.pvp != null && PhotonTool.pvp.judge != null, 8000), "the map level is not loaded: " + Application.loadedLevelName);
-			RoomPeer ann = Fighter("Ann", "20001", FightTeam.TeamB, 1);
-			RoomPeer bob = Fighter("Bob", "20002", FightTeam.TeamA, 2);
+			Peer ann = Peer.Join("Ann", "20001", FightTeam.TeamB, 1);
+			Peer bob = Peer.Join("Bob", "20002", FightTeam.TeamA, 2);
 			Assert.True(Until(() => CombatViewerManager.Instance.targert != null, 500), "the referee watches nobody");
 			Assert.Equal(ann.ID, CombatViewerManager.Instance.targert.ID);
 			Assert.Equal(ViewerType.Third, CombatViewerManager.Instance.ViewType);
@@ -137,23 +138,6 @@ namespace Tests.Start
 			new NetSendLeaveRoom();
 			Assert.True(Until(() => GameStart.Game.Account.RoomId == 0), "still in the room");
 			ann.Leave();
-		}
-
-		const int Rifle = 1010101, Skin = 5010101;
-
-		// Another player's client in the fight's room: it joins, enters on its side, gets ready and is born at a spawn point.
-		internal static RoomPeer Fighter(string name, string userId, FightTeam team, int point)
-		{
-			RoomPeer peer = RoomPeer.Join(PhotonNetwork.room.name, name, userId);
-			peer.RaiseEvent(103, new object[] { (byte)team, name, 0, 1, (byte)0, 0, (byte)0, 0, 0, (byte)0 });
-			peer.RaiseEvent(121, null);
-			Transform spawn = GameObject.Find("RoomSpawnPoints").GetComponentsInChildren<BattleSpawnPoint>()[point].transform;
-			int view = peer.Instantiate("FPSNet", spawn.position, spawn.rotation);
-			object[] reborn = { spawn.position, spawn.eulerAngles, Skin, (byte)team, 100, 100, 0, new int[3], -1, -1, -1, -1, (byte)RebornState.PLAYER_REBORN };
-			peer.RPC(view, "Sync_Reborn", PhotonTargets.ReplaceCacheOther, reborn);
-			object[] weapon = { Rifle, Skin, (int)EquipformType.Form1, (byte)team, 0, new int[3], (int)EInfType.HumanNormal, (byte)0 };
-			peer.RPC(view, "Sync_SelectWpon", PhotonTargets.ReplaceCacheOther, weapon);
-			return peer;
 		}
 
 		// A hit as the shooter's client sends it (CombatTool.Rpc_DoDamage): damage, the target's armour, head shot, form,

@@ -251,9 +251,9 @@ namespace Tests.Start
 
 			// Ann's place pressed, the kick button shows where the finger lifts.
 			RaidInviteFriendItem ann = Array.Find(At(RaidTeam + "Team/ScrollView/Grid").GetComponentsInChildren<RaidInviteFriendItem>(), i => i.PlayerName.text.TrimEnd('\0') == "Ann");
-			GameStart.Press(ann.gameObject);
-			Input.SetMouseButton(0, true);
-			Input.SetMouseButton(0, false);
+			Touches.Down(ann.gameObject);
+			Until(() => false, 1);
+			Touches.Up(ann.gameObject);
 			Assert.True(Until(() => GameStart.Shown(HudType.WinRaidTeam).transform.Find("Team/BtnKick").gameObject.activeSelf, 5), "no kick button");
 			Tap(RaidTeam + "Team/BtnKick");
 			Assert.True(Until(() => RaidMembers() == "Tester(ready)"), "the team: " + RaidMembers());
