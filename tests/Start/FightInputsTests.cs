@@ -41,6 +41,36 @@ namespace Tests.Start
 			return ok;
 		}
 
+		// The player turned by drags on the right of the screen until it faces the point, as the start's drags turn it.
+		internal static void TurnTo(Vector3 point)
+		{
+			FightController player = (FightController)CombatTool.first;
+			Vector2 right = new Vector2(Screen.width * 0.7f, Screen.height * 0.5f);
+			for (int i = 0; i < 10; i++)
+			{
+				Vector3 to = point - player.transform.position;
+				float turn = ((Mathf.Atan2(to.x, to.z) * Mathf.Rad2Deg - player.recoil.rotate.touchEuler.y) % 360f + 540f) % 360f - 180f;
+				if (Math.Abs(turn) < 2f)
+					return;
+				Finger(right, right + new Vector2(Mathf.Clamp(turn * 4f, -300f, 300f), 0f), () => false, 2);
+			}
+		}
+
+		// The HUD's fire button held in short bursts (the aim settling between them) until done holds, or that many,
+		// as the start's holds.
+		internal static bool HoldFire(Func<bool> done, int bursts)
+		{
+			GameObject fire = GameStart.Shown(HudType.winFightUIManage).transform.Find("CtrlRoot/UIFightController(Clone)/Part-Controller/BtnShoot").gameObject;
+			for (int i = 0; i < bursts && !done(); i++)
+			{
+				Touches.Down(fire);
+				Until(done, 6);
+				Touches.Up(fire);
+				Until(done, 20);
+			}
+			return done();
+		}
+
 		[Fact]
 		public void TheJoystickMovesThePlayerAndADragOnTheScreenTurnsIt()
 		{

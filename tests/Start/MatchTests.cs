@@ -71,13 +71,8 @@ namespace Tests.Start
 			// The player turns to Cid and holds the HUD's fire button until Cid falls: the kill counts for the player's side,
 			// and the player's client reports it, which ends the fight.
 			FightPlayerData his = FightPlayerDataManager.Inst.GetPlayer(cid.ID);
-			Vector3 to = BasicController.Get(cid.ID).transform.position - me.transform.position;
-			me.recoil.rotate.touchEuler = new Vector3(0f, Mathf.Atan2(to.x, to.z) * Mathf.Rad2Deg, 0f);
-			Until(() => false, 5);
-			GameObject fire = GameStart.Shown(HudType.winFightUIManage).transform.Find("CtrlRoot/UIFightController(Clone)/Part-Controller/BtnShoot").gameObject;
-			UICamera.Notify(fire, "OnPress", true);
-			Assert.True(Until(() => his.isDead, 600), "Cid is not killed: " + his.curHp);
-			UICamera.Notify(fire, "OnPress", false);
+			FightInputsTests.TurnTo(BasicController.Get(cid.ID).transform.position);
+			Assert.True(FightInputsTests.HoldFire(() => his.isDead, 30), "Cid is not killed: " + his.curHp);
 			Assert.Equal(1, mine.killNum);
 			Assert.Equal(1, his.deaths);
 			Assert.Equal(new[] { 1, 1 }, new[] { PhotonTool.round.aTeamNum, PhotonTool.round.bTeamNum });

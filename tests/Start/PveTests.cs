@@ -139,12 +139,13 @@ namespace Tests.Start
 		// The raid alone from the co-op window's start (as RoomsTests starts it) loads the raid's map in the raid's room:
 		// the raid mode (CombatModeRaid) with its fight HUD; the room server starts the round with the level's two
 		// monsters (RaidMonController, raidmonster 501, the golem's view), one charges at the player and its touch takes
-		// the player's hp as the room server answers, the hurt showing where the monster struck from; the player's shot on the other (the hit entry the weapon calls)
-		// takes its hp as the room server answers; both shot down (the second the level's boss, raidmonster 502), the raid
-		// is won: the boss's death camera, the win effect, the chests (WinRaidTC) with the grade and prices the game server
-		// reported at the end (16204): the free chest gives its prize into the bag, all the others at once are refused while
-		// the diamonds are short; closed, they open the raid's result (UIFightBatllePveReport, the gold the game server paid,
-		// 2026), whose return goes back to the raids, then to the menu.
+		// the player's hp as the room server answers, the hurt showing where the monster struck from; the player steps back,
+		// turns to each and holds the fire button: its hits take the monster's hp as the room server answers; both shot down
+		// (the second the level's boss, raidmonster 502), the raid is won: the boss's death camera, the win effect, the
+		// chests (WinRaidTC) with the grade and prices the game server reported at the end (16204): the free chest gives its
+		// prize into the bag, all the others at once are refused while the diamonds are short; closed, they open the raid's
+		// result (UIFightBatllePveReport, the gold the game server paid, 2026), whose return goes back to the raids, then to
+		// the menu.
 		[Fact]
 		public void ARaidModeLoadsAndItsMonstersFightToTheEnd()
 		{
@@ -169,29 +170,19 @@ namespace Tests.Start
 			EventNotify.Release<float>((ushort)EventKey.PlayerDamage, hurt);
 			Assert.True(shown, "the hurt does not show where the monster struck from");
 
-			RaidMonController target = Array.Find(monsters, m => m.ID == 1002);
-			int monsterHp = target.GetData().curHp;
-			Vector3 eye = CombatTool.first.transform.position + Vector3.up * 1.5f;
-			RaycastHit hit;
-			Assert.True(Physics.Raycast(eye, target.transform.position + Vector3.up - eye, out hit, 100f, 1 << 18), "the shot misses the monster");
-			CombatForm.CombatFormUnit unit = CombatTool.firstCache.curWeaponItem.curForm.units[0];
-			unit.dyn.InitPenetration();
-			CombatTool.first.notify.broadcast<RaycastHit, CombatForm.CombatFormUnit>((ushort)NTDefine.DoDamage, hit, unit);
-			Assert.True(Until(() => target.GetData().curHp < monsterHp, 2000), "the shot takes no hp of the monster");
-
-			// Both monsters shot down (from in front of each, where the charging one stands on the player): the room server
-			// ends the round as won and the fight; the boss's death camera, the win effect, then the chests.
+			// The player steps back from the charging monster (the HUD's joystick pulled down), turns to each monster, the
+			// nearer first (drags on the right of the screen), and holds the fire button until it falls, the room server
+			// taking the hp of each hit; both down, it ends the round as won and the fight: the boss's death camera, the win
+			// effect, then the chests.
+			FightController me = (FightController)CombatTool.first;
+			Vector2 joystick = ModeNotify.BroadcastmsgFun<Vector3>(ModeEvent.GetMoveAnchor);
+			Vector3 from = me.transform.position;
+			Assert.True(FightInputsTests.Finger(joystick + new Vector2(0f, -60f), joystick + new Vector2(0f, -240f), () => Vector3.Distance(me.transform.position, from) > 3f, 600), "the player does not step back");
+			Array.Sort(monsters, (a, b) => Vector3.Distance(a.transform.position, from).CompareTo(Vector3.Distance(b.transform.position, from)));
 			foreach (RaidMonController m in monsters)
 			{
-				for (int i = 0; i < 30 && !m.IsDie(); i++)
-				{
-					int before = m.GetData().curHp;
-					Assert.True(Physics.Raycast(m.transform.position + Vector3.up + Vector3.back * 4f, Vector3.forward, out hit, 100f, 1 << 18), "the shot misses " + m.name);
-					unit.dyn.InitPenetration();
-					CombatTool.first.notify.broadcast<RaycastHit, CombatForm.CombatFormUnit>((ushort)NTDefine.DoDamage, hit, unit);
-					Until(() => m.GetData().curHp < before, 300);
-				}
-				Assert.True(m.IsDie(), m.name + " does not die");
+				FightInputsTests.TurnTo(m.transform.position);
+				Assert.True(FightInputsTests.HoldFire(m.IsDie, 30), m.name + " does not die: " + m.GetData().curHp);
 			}
 			Assert.True(Until(() => PhotonTool.roundState == RoundState.TotalEnded, 1000), "the raid does not end");
 			Assert.True(GameProData.Inst().raidDataManager.raidIsSuccess);
