@@ -106,7 +106,7 @@ public class WinFriend : CSUI.Core.UIBaseWindow
         Pvp = 3, 	        //pvp
         Pve = 4, 	        //pve
         Challenge = 5, 	    //挑战
-        All,
+        All = OnLine,
     }
 
     private Dictionary<int, GameObject> friendGameObjectList = new Dictionary<int, GameObject>();

@@ -185,7 +185,9 @@ namespace Servers
 			frame.Int();
 			int id = frame.Int();
 			OtherAccount p = Account.Other(id);
-			bool ok = p != null && !Account.Blacklist.Contains(id);
+			// Customer service (ids 100 to 200, as the client's friend list counts them) is not blacklisted.
+			bool ok = p != null && !Account.Blacklist.Contains(id) && (id < 100 || id > 200);
+			Say("4115 blacklist " + id + ": " + (ok ? "done" : "refused"));
 			Send(stream, new FrameWriter(4116).Int(Account.UserId).Int(ok ? 0 : 1).Int(id));
 			if (!ok)
 				return;

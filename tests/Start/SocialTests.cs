@@ -203,6 +203,21 @@ namespace Tests.Start
 			Transform single = chat.Find("Info/Single/Scroll/Grid");
 			Say(chat, "I need help");
 			Assert.True(Until(delegate { return Lines(single) == "[Tester]: I need help;[Customer Service]: I need help;"; }), "private: " + Lines(single));
+			// Customer service's line offers the blacklist; the server refuses it and the friend list keeps it.
+			GameStart.Press(single.GetChild(1).gameObject);
+			Frames(2);
+			foreach (Transform entry in chat.Find("Menu"))
+				if (entry.gameObject.activeSelf && entry.GetComponent<NewChat.part.ChatMenuItem>() != null && entry.name == LanguageManager.GetText(LanguageKey.WINNEWCHAT_MANAGER_1))
+				{
+					GameStart.Press(entry.gameObject);
+					break;
+				}
+			Transform dialog = TipSystem.Inst.transform.Find("DialogBox");
+			Assert.True(Until(delegate { return dialog.gameObject.activeInHierarchy; }), "no dialog");
+			GameStart.Press(dialog.Find("OKButton").gameObject);
+			Pause();
+			Assert.True(GameProData.Inst().mFriendManager.mFriendList.ContainsKey(100));
+			Assert.DoesNotContain(100, GameStart.Game.Account.Blacklist);
 
 			Tap(chat, "Tabs/TabAll");
 			Transform all = chat.Find("Info/Multy/Scroll/Grid");
