@@ -181,10 +181,10 @@ public class WeaponsPanel : MonoBehaviour
 
     void InitShowArmor()
     {
-        // Group 7 stores the helmet at index 0 and the vest at index 1; a missing key 7 throws
-        // here.
-        int helmetid = GameProData.Inst().equipList.weaponsDictionary[7][0];
-        int armorid = GameProData.Inst().equipList.weaponsDictionary[7][1];
+        // Group 7 stores the vest at index 0 (slot 49) and the helmet at index 1 (slot 50); a
+        // missing key 7 throws here.
+        int helmetid = GameProData.Inst().equipList.weaponsDictionary[7][1];
+        int armorid = GameProData.Inst().equipList.weaponsDictionary[7][0];
         CSEquipData helmetdata = ServerEquipData.Inst().GetCsEquipDataById(helmetid);
         CSEquipData armordata = ServerEquipData.Inst().GetCsEquipDataById(armorid);
 

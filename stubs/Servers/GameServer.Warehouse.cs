@@ -1,9 +1,9 @@
-// Stand-in for the game's TCP game server, the warehouse part: three more rifles in the bag and the warehouse's
-// screening tabs (7902, menu group 101) sent at the login, and equipping (7303): the item goes into the slot of the
-// role's loadouts (slot id = group * 7 + place; out of any other slot of that group), the loadouts are sent again
-// (7302) and 7304 tells the result (0 done, 3 no such slot, 5 already in that slot, 6 no such item). The drones:
-// blueprints, parts and skill stones in the props (7222 at the login); making drones from a blueprint (7127): the
-// blueprint and its parts go out of the props (7222), the drones come into the bag (7206) and 7128 tells the result
+// Stand-in for the game's TCP game server, the warehouse part: three more rifles, a vest and a helmet in the bag and
+// the warehouse's screening tabs (7902, menu group 101) sent at the login, and equipping (7303): the item goes into
+// the slot of the role's loadouts (slot id = group * 7 + place; out of any other slot of that group), the loadouts are
+// sent again (7302) and 7304 tells the result (0 done, 3 no such slot, 5 already in that slot, 6 no such item). The
+// drones: blueprints, parts and skill stones in the props (7222 at the login); making drones from a blueprint (7127):
+// the blueprint and its parts go out of the props (7222), the drones come into the bag (7206) and 7128 tells the result
 // (0 made, 1 no such blueprint or not enough of it, 2 not enough parts); merging skill stones (7131): three of a stone
 // make one of the next (7222 for both, then 7132: 0 made, 2 not enough stones). Strengthening a drone (7121): the
 // experience items fed go out of the props (7222), their experience raises the drone's level up to its advance level
@@ -32,8 +32,9 @@ namespace Servers
 	public sealed partial class GameServer
 	{
 		const int WarehouseMenuGroup = 101;
-		// More rifles in the bag: server id, table id (a second M4, an AK and a better AK to compare).
-		static readonly int[][] MoreRifles = { new[] { 9001, 1010101 }, new[] { 9002, 1009001 }, new[] { 9003, 1009002 } };
+		// More in the bag: server id, table id (a second M4, an AK and a better AK to compare, a vest, a helmet).
+		static readonly int[][] MoreEquips = { new[] { 9001, 1010101 }, new[] { 9002, 1009001 }, new[] { 9003, 1009002 },
+			new[] { 9004, 4009001 }, new[] { 9005, 4009002 } };
 		const int GuardBlueprint = 8009001, DroneParts = 8009002, Guard = 7009001;
 		const int StrikeStone = 8009011, StrikeStoneII = 8009012, StonesMerged = 3;
 
@@ -55,11 +56,11 @@ namespace Servers
 		[AtLogin]
 		void WarehouseBag(NetworkStream stream)
 		{
-			foreach (int[] rifle in MoreRifles)
+			foreach (int[] equip in MoreEquips)
 			{
-				if (Owned(rifle[0]) == 0)
-					Account.Equips.Add(rifle);
-				Send(stream, EquipFrame(rifle[0], rifle[1]));
+				if (Owned(equip[0]) == 0)
+					Account.Equips.Add(equip);
+				Send(stream, EquipFrame(equip[0], equip[1]));
 			}
 			// The screening tabs: all the weapons, then the rifles (subclass 1) and the melee weapons (subclass 3).
 			string[,] menus = { { "All", "101" }, { "Rifles", "1" }, { "Melee", "3" } };

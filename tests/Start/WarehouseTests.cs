@@ -1,7 +1,7 @@
 // The warehouse's jobs from the main menu: the bag the game server sent is listed, a weapon is equipped into the
 // loadout (the server puts it in the slot, the list marks it equipped) and equipping it again is refused; a rifle's
-// details compare it with a better one of the bag, row by row; the vest and helmet that the loadout panel offers to
-// buy where none is owned are those of the tables; a drone is made from a blueprint and its parts (the server takes
+// details compare it with a better one of the bag, row by row; the loadout's vest slot takes the vest of the bag and
+// shows it; a drone is made from a blueprint and its parts (the server takes
 // them and adds the drone), and a second one is refused for want of parts; three skill stones are merged into one of
 // the next kind, and the one left is too few to merge again; a drone fed the experience items goes up a level as the
 // server answers, and with nothing to feed it is refused; a drone at its advance level takes another of its kind and
@@ -78,6 +78,13 @@ namespace Tests.Start
 			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
 			Assert.True(Equipped(rifle));
 			Assert.Equal(9001, group[0]);
+
+			// The vest's slot (49, the looks' first) is chosen and takes the vest of the bag, which it then shows.
+			GameStart.Press(loadout.transform.Find("Armor/49").gameObject);
+			Assert.Equal(49, loadout.curSelectClickPos);
+			GameStart.Press(Item(9004).btncolor.gameObject);
+			Assert.True(Until(() => GameStart.Game.Account.Loadouts[7][0] == 9004 && loadout.ArmorItem.image.gameObject.activeSelf), "the vest is not in its slot");
+			Assert.False(loadout.HelmetItem.image.gameObject.activeSelf);
 
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
 			Assert.True(Until(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
