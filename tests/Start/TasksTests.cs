@@ -192,9 +192,10 @@ namespace Tests.Start
 		[Fact]
 		public void TheStoryChaptersOpenAsFarAsTheAccountsClearedStagesLead()
 		{
-			// Opened as the mode list's story button does (GameModeManager; the main menu holds no such button).
+			// The main menu's story button (GameModeManager's).
 			Assert.True(Until(() => GameStart.Shown(HudType.WinMainMenu) != null), "the main menu is not shown");
-			HudManager.Instance.OpenHud(HudType.winPVEPlotTask, HudLoadType.Loader, true, false);
+			GameStart.Press(GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/MiddlePanel/GameModes/comm_1_word_mode_single").gameObject);
+			Assert.True(Until(() => HudManager.Instance.GetHud(HudType.winPVEPlotTask) != null), "no chapters window");
 			Transform window = HudManager.Instance.GetHud(HudType.winPVEPlotTask).transform;
 			Transform chapters = window.Find("Panel/Big/Grid");
 			Assert.True(Until(() => chapters.childCount == 3 && !chapters.Find("51/Lock").gameObject.activeSelf), "the chapters are not listed");
