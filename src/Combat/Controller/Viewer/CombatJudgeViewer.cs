@@ -54,8 +54,8 @@ namespace Combat.Controller.Viewer
         {
             if (target != null)
             {
-                // Acts on the stored previous target rather than the argument, and only when its
-                // control type is All.
+                // Acts on the stored previous target rather than the argument, and only when it is
+                // a player's controller, the FightController it is taken for.
                 if (_perTarget.ctrlType == ECtrlType.Player)
                 {
                     FightController fc = _perTarget as FightController;
