@@ -365,6 +365,11 @@ namespace Start
 				if (notices.popInfoList != null)
 					Window("notices " + notices.popInfoList.popupType, notices.popInfoList.gameObject);
 			}
+			if (VRManager._Mode != EVRMode.Normal)
+			{
+				UICardboard headset = UnityEngine.Object.FindObjectOfType<UICardboard>();
+				Say("VR " + VRManager._Mode + (headset != null ? ", the headset's field of view " + headset.cameraMain.fieldOfView : ""));
+			}
 			ShowFight();
 		}
 
@@ -379,7 +384,8 @@ namespace Start
 			float yaw = player != null && player.recoil != null ? player.recoil.rotate.touchEuler.y : me.transform.eulerAngles.y;
 			Say("fight: the player at " + me.transform.position + " facing " + Mathf.RoundToInt((yaw % 360f + 360f) % 360f) + ", hp "
 				+ Fighting.FightPlayerDataManager.Inst.GetSelf().curHp + ", the joystick at "
-				+ (Vector2)ModeNotify.BroadcastmsgFun<Vector3>(ModeEvent.GetMoveAnchor) + " on a screen of " + Screen.width + "x" + Screen.height);
+				+ (Vector2)ModeNotify.BroadcastmsgFun<Vector3>(ModeEvent.GetMoveAnchor) + " on a screen of " + Screen.width + "x" + Screen.height
+				+ (player != null ? ", field of view " + player.look.scenecamera.fieldOfView : ""));
 			foreach (BasicController other in BasicController.allPlayer)
 			{
 				if (other == null || other == me || !other.gameObject.activeInHierarchy)
@@ -404,10 +410,13 @@ namespace Start
 			UILabel label = t.GetComponent<UILabel>();
 			UIInput input = t.GetComponent<UIInput>();
 			UIToggle toggle = t.GetComponent<UIToggle>();
+			UISlider slider = t.GetComponent<UISlider>();
 			if (input != null)
 				line += " [input \"" + Escape(input.value) + "\"]";
 			else if (toggle != null)
 				line += " [toggle " + (toggle.value ? "on" : "off") + "]";
+			else if (slider != null)
+				line += " [slider " + slider.value.ToString("0.###", CultureInfo.InvariantCulture) + "]";
 			else if (IsButton(t.gameObject))
 				line += " [button]";
 			if (label != null)
