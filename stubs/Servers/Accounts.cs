@@ -1,7 +1,8 @@
 // Stand-in for the game server's account store: each account (by the uid the SDK signed in) in a file of its own under
 // the data folder (Account-<uid>.xml, each field of Account as DataContractSerializer writes it), read when the uid logs
 // in and written when it changes, so a restart with the same folder goes on with it. A uid it doesn't hold gets a new
-// account (the forced tutorial at step 0, level 1, the first loadout); the room and the raid team last a session.
+// account (the forced tutorial at step 0, the drone guide not seen, level 1, the first loadout); the room and the raid
+// team last a session.
 using System;
 using System.IO;
 using System.Reflection;
@@ -14,6 +15,7 @@ namespace Servers
 	public static class Accounts
 	{
 		const int GuideStep = 7;
+		const int UavGuideStep = 9;
 		static readonly string[] SessionOnly = { "RoomId", "RaidTeam", "RaidReady", "RaidTeamLevel", "RaidFighting", "RaidRecruited", "RaidChestPrices" };
 
 		static string PathOf(string folder, string uid)
@@ -34,6 +36,7 @@ namespace Servers
 				account.UserId = int.TryParse(uid, out id) ? id : TestAccount.UserId;
 				account.Name = "Player" + uid;
 				account.ServerValues[GuideStep] = 0;
+				account.ServerValues[UavGuideStep] = 0;
 				account.Level = 1;
 				return account;
 			}

@@ -9,7 +9,7 @@ namespace Servers
 		// Server values by slot (1-10, as 7642 lists them): 1-5 the part guides, 6 the step a skipped guide was left
 		// at, 7 the forced guide's step reached (1000 and above: played to its end), 8 the first fight, 9 the UAV guide,
 		// 10 the adverts seen. The test account has played the forced guide and the UAV guide (2); a new account sets
-		// slot 7 to 0.
+		// slots 7 and 9 to 0.
 		public readonly int[] ServerValues = { 0, 0, 0, 0, 0, 0, 0, 1000, 0, 2, 0 };
 	}
 
