@@ -65,14 +65,16 @@ namespace Tests.Start
 		}
 
 		// Taps the guide's talk until it closes (a tap ends the typing, the next one turns the page), as the player does
-		// at a player's pace; the text of each page is kept.
+		// at a player's pace (the talk shown then, a step may show it anew); the text of each page is kept.
 		static string TalkThrough(Func<bool> until = null)
 		{
 			string said = "";
 			for (int taps = 0; taps < 8 && GameStart.Shown(HudType.winGuideTalk) != null && (until == null || !until()); taps++)
 			{
-				UIBaseWindow talk = GameStart.Shown(HudType.winGuideTalk);
 				EngineHost.RunFrames(20);
+				UIBaseWindow talk = GameStart.Shown(HudType.winGuideTalk);
+				if (talk == null)
+					continue;
 				string page = talk.transform.Find("Des").GetComponent<UILabel>().text;
 				if (!said.EndsWith(page))
 					said += page;
@@ -80,6 +82,12 @@ namespace Tests.Start
 				EngineHost.RunFrames(20);
 			}
 			return said;
+		}
+
+		// Back in the lobby from a level, where the lobby's return shows the mode and map window alone.
+		internal static bool InModeWindow()
+		{
+			return Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.Hud_TopBar) != null && GameStart.Shown(HudType.winCreateRoom_v1) != null;
 		}
 
 		// The guide's mark (GuideClientManager's icon) shown on the button.
@@ -357,11 +365,11 @@ namespace Tests.Start
 				UICamera.Notify(gun.Find("BtnGunRight").gameObject, "OnPress", true);
 				UICamera.Notify(gun.Find("BtnGunRight").gameObject, "OnPress", false);
 				Assert.True(RunUntil(() => CombatTool.firstCache.curWponSID != 1010101), "the weapon is not switched");
-				for (int talks = 0; talks < 12 && RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null || GameStart.InMainMenu()) && !GameStart.InMainMenu(); talks++)
+				for (int talks = 0; talks < 12 && RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null || InModeWindow()) && !InModeWindow(); talks++)
 					said += TalkThrough();
 				Assert.Contains("grenades", said);
 				Assert.Contains("training is over", said);
-				Assert.True(RunUntil(GameStart.InMainMenu), "not back in the main menu: " + Application.loadedLevelName);
+				Assert.True(RunUntil(InModeWindow), "not back in the mode window: " + Application.loadedLevelName);
 				Assert.Equal(1, GameStart.Game.Account.ServerValues[8]);
 			}
 			finally
@@ -394,6 +402,15 @@ namespace Tests.Start
 			EngineHost.RunFrames(8);
 		}
 
+		// Back in the lobby from a fight; the top bar's Return leaves the mode window the lobby may show for the main menu.
+		static void BackToMenu()
+		{
+			Assert.True(MainMenuFixture.Until(() => GameStart.InMainMenu() || GuideTests.InModeWindow(), 8000), "not back in the lobby: " + Application.loadedLevelName);
+			if (!GameStart.InMainMenu())
+				GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
+			Assert.True(MainMenuFixture.Until(GameStart.InMainMenu, 100), "not back in the menu");
+		}
+
 		// A bot map started in Cardboard VR, as the battle starts one: the player's fighter is the Cardboard one, aiming by
 		// the headset's reticle, its camera at the field of view kept in the settings (read at the start, 90 where none is
 		// kept), the fight HUD drawn for the headset; back in the main menu the lobby is in VR again until the headset's back
@@ -419,8 +436,7 @@ namespace Tests.Start
 				Assert.True(Cardboard.SDK.VRModeEnabled);
 
 				CombatManager.LeftRoom();
-				Assert.True(MainMenuFixture.Until(GameStart.InMainMenu, 8000), "not back in the menu: " + Application.loadedLevelName);
-				EngineHost.RunFrames(2);
+				BackToMenu();
 				Assert.NotNull(GameObject.Find("_CardboardUI"));
 			}
 			finally
@@ -463,7 +479,7 @@ namespace Tests.Start
 				Input.SetButton("BtnRT", false);
 				Assert.True(MainMenuFixture.Until(() => GameRunningData.Instance.fightState == FightState.Finish, 1000), "the fight does not end");
 				Assert.Equal(FightTeam.TeamA, PhotonTool.round.winTeam);
-				Assert.True(MainMenuFixture.Until(GameStart.InMainMenu, 8000), "not back in the menu: " + Application.loadedLevelName);
+				BackToMenu();
 				cid.Leave();
 			}
 			finally
