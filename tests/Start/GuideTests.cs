@@ -468,7 +468,7 @@ namespace Tests.Start
 				FightController me = (FightController)CombatTool.first;
 				Assert.NotNull(me.GetComponentInChildren<CardboardHead>());
 				Fighting.FightPlayerData mine = Fighting.FightPlayerDataManager.Inst.GetPlayer(me.ID);
-				RoomPeer cid = MatchTests.Fighter("Cid", "20003", FightTeam.TeamB, 2);
+				Peer cid = Peer.Join("Cid", "20003", FightTeam.TeamB, 2);
 				Fighting.FightPlayerData his = Fighting.FightPlayerDataManager.Inst.GetPlayer(cid.ID);
 				Assert.True(MainMenuFixture.Until(() => PhotonTool.roundState == RoundState.Playing && !mine.god, 3000), "no round: " + PhotonTool.roundState);
 				Assert.Equal(PlayerPrefs.GetInt("fov", 90), me.look.scenecamera.fieldOfView);

@@ -169,7 +169,7 @@ namespace Tests.Start
 		// shooter (the room fills it), target, ...
 		static object[] Hit(int target, int damage)
 		{
-			return new object[] { damage, 0, 0, 0, false, Rifle, -1, target, -1, (byte)0, (byte)0, 0, DeadType.Normal, false };
+			return new object[] { damage, 0, 0, 0, false, 1010101, -1, target, -1, (byte)0, (byte)0, 0, DeadType.Normal, false };
 		}
 	}
 }
