@@ -14,7 +14,7 @@ namespace Servers
 	{
 		// What the role owns: server id, table id (a rifle, a knife, a skin, a grenade).
 		public readonly List<int[]> Equips = new List<int[]> { new[] { 1, 1010101 }, new[] { 2, 2010101 }, new[] { 3, 5010101 }, new[] { 4, 3010101 } };
-		// The loadouts by server id: seven weapon groups of six weapons and a drone, then the looks (the skin fifth).
+		// The loadouts by server id: seven weapon groups of six weapons and a drone, then the looks (the skin third).
 		public readonly int[][] Loadouts =
 		{
 			new[] { 1, 2, 0, 4, 0, 0, 0 }, new int[7], new int[7], new int[7], new int[7], new int[7], new int[7],
