@@ -380,7 +380,8 @@ namespace Start
 				if (other == null || other == me || !other.gameObject.activeInHierarchy)
 					continue;
 				Vector3 to = other.transform.position - me.transform.position;
-				Say("  " + other.name + " " + other.ID + " at " + other.transform.position + ", faced at " + Mathf.RoundToInt((Mathf.Atan2(to.x, to.z) * Mathf.Rad2Deg + 360f) % 360f)
+				FightController fighter = other as FightController;
+				Say("  " + (fighter != null && fighter.view != null && fighter.view.owner != null ? fighter.view.owner.name : other.name) + " " + other.ID + " at " + other.transform.position + ", faced at " + Mathf.RoundToInt((Mathf.Atan2(to.x, to.z) * Mathf.Rad2Deg + 360f) % 360f)
 					+ ", " + Mathf.RoundToInt(to.magnitude) + " m away" + (other is RaidMonController ? ", hp " + ((RaidMonController)other).GetData().curHp : ""));
 			}
 		}

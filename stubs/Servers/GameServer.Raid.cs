@@ -183,7 +183,7 @@ namespace Servers
 				Send(stream, RaidTeamInfo());
 		}
 
-		// A friend leading a team of the team chapter invites the player (16104), at a test's call.
+		// A friend leading a team of the team chapter invites the player (16104), at a test's or the start's call (invite raid).
 		public void InviteToRaidTeam()
 		{
 			OtherAccount friend = Account.Others.Find(p => p.Online && Account.Friends.Contains(p.Id));

@@ -172,7 +172,8 @@ namespace Servers
 			Send(stream, RoomChange(room));
 		}
 
-		// A test's own call: the account's first online friend waits in a room of its own and invites the player to it (6014).
+		// At a test's or the start's call (invite room): the account's first online friend waits in a room of its own and
+		// invites the player to it (6014).
 		public void InviteFromFriend()
 		{
 			OthersRoom();
