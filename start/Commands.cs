@@ -229,7 +229,7 @@ namespace Start
 					Say("gamepad " + w[0] + " pressed");
 				}, true);
 			}
-			else if (w.Length <= 3 && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out value)
+			else if (w.Length >= 2 && w.Length <= 3 && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out value)
 				&& (w.Length == 2 || float.TryParse(w[2], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)))
 			{
 				Input.SetAxis(w[0], value);
