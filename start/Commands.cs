@@ -229,7 +229,7 @@ namespace Start
 					Say("gamepad " + w[0] + " pressed");
 				}, true);
 			}
-			else if (w.Length <= 3 && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out value)
+			else if (w.Length >= 2 && w.Length <= 3 && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out value)
 				&& (w.Length == 2 || float.TryParse(w[2], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)))
 			{
 				Input.SetAxis(w[0], value);
@@ -391,7 +391,8 @@ namespace Start
 				if (other == null || other == me || !other.gameObject.activeInHierarchy)
 					continue;
 				Vector3 to = other.transform.position - me.transform.position;
-				Say("  " + other.name + " " + other.ID + " at " + other.transform.position + ", faced at " + Mathf.RoundToInt((Mathf.Atan2(to.x, to.z) * Mathf.Rad2Deg + 360f) % 360f)
+				FightController fighter = other as FightController;
+				Say("  " + (fighter != null && fighter.view != null && fighter.view.owner != null ? fighter.view.owner.name : other.name) + " " + other.ID + " at " + other.transform.position + ", faced at " + Mathf.RoundToInt((Mathf.Atan2(to.x, to.z) * Mathf.Rad2Deg + 360f) % 360f)
 					+ ", " + Mathf.RoundToInt(to.magnitude) + " m away" + (other is RaidMonController ? ", hp " + ((RaidMonController)other).GetData().curHp : ""));
 			}
 		}
