@@ -258,7 +258,7 @@ namespace Tests.Start
 			// Nothing is left to feed: the server refuses and the drone stays.
 			int[] level = (int[])account.UavLevels[9100].Clone();
 			GameStart.Press(strengthen.Find("ConfirmBtn").gameObject);
-			Assert.True(Noticed("Nothing to feed the drone"), "the refusal is not told");
+			Assert.True(Noticed("Choose something to feed the drone"), "the refusal is not told");
 			Assert.Equal(level, account.UavLevels[9100]);
 
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
