@@ -321,8 +321,9 @@ namespace Tests.Start
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			Transform chat = OpenChat();
 			Transform horn = chat.Find("Horn");
+			Frames(10);
 			Tap(horn, "HornButton");
-			Frames(3);
+			Assert.True(Noticed("Your level is too low for the loudspeaker"), "the level limit is not told");
 			Assert.Null(horn.Find("HornInput(Clone)"));
 
 			int level = GameStart.Game.Account.Level;
