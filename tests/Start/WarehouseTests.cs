@@ -75,7 +75,7 @@ namespace Tests.Start
 
 			// Equipping it again into the same slot is refused (5) and the loadout stays.
 			GameStart.Press(rifle.btncolor.gameObject);
-			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
+			Assert.True(Noticed("That is in this slot already"), "the refusal is not told");
 			Assert.True(Equipped(rifle));
 			Assert.Equal(9001, group[0]);
 
