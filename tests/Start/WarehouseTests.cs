@@ -75,7 +75,7 @@ namespace Tests.Start
 
 			// Equipping it again into the same slot is refused (5) and the loadout stays.
 			GameStart.Press(rifle.btncolor.gameObject);
-			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
+			Assert.True(Noticed("That is in this slot already"), "the refusal is not told");
 			Assert.True(Equipped(rifle));
 			Assert.Equal(9001, group[0]);
 
@@ -265,7 +265,7 @@ namespace Tests.Start
 			// Nothing is left to feed: the server refuses and the drone stays.
 			int[] level = (int[])account.UavLevels[9100].Clone();
 			GameStart.Press(strengthen.Find("ConfirmBtn").gameObject);
-			Assert.True(Noticed("Nothing to feed the drone"), "the refusal is not told");
+			Assert.True(Noticed("Choose something to feed the drone"), "the refusal is not told");
 			Assert.Equal(level, account.UavLevels[9100]);
 
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
