@@ -2,7 +2,8 @@
 // map picked (CreateAndFastJoinManager.Invoke_EnterModeBtn, map 201) starts the PVE map as the code starts it
 // (ConnectMenu.Invoke_StarPveMap, offline): the level "Map Dust2_Pve" with its content, the PVE mode (CombatModePve)
 // with its mission (PveMissionManager, pvemission 201) whose wave (pvemissioncomp 201: kill 2) spawns two monsters
-// (pvemonsterdis 201, PveAIManager, the monster view Prefabs/model/ModelBase with its skin monster_raider). Each
+// (pvemonsterdis 201, PveAIManager, the monster view Prefabs/model/ModelBase with its skin monster_raider). The HUD's
+// grenade thrown where a monster walks into it hurts the monster (the blast's Rpc_DoDamage, which PveAIBase hears). Each
 // monster is shot through the hit entry the weapon calls (the player's RAYCAST_LOGIC with the rifle's form unit, on a
 // ray that hits the monster's body): its HP falls by the code's damage rules until it dies; two kills clear the wave,
 // the mission is won, the result shows and the mode's GameOver reports it (7575): the game server pays the mode's
@@ -73,6 +74,22 @@ namespace Tests.Start
 
 			List<PveAIBase> monsters = new List<PveAIBase>(PveAIManager.Instance.GetTeamList(FightTeam.TeamB));
 			Assert.Equal(2, monsters.Count);
+			// The HUD's grenade, thrown where a monster walks into it: its blast hurts the monster.
+			Transform controls = GameStart.Shown(HudType.winFightUIManage).transform.Find("CtrlRoot/UIFightController(Clone)");
+			GameStart.Press(controls.Find("BtnGrenade").gameObject);
+			Assert.True(Until(() => CombatTool.firstCache.curWponSID == 3010101, 300), "the grenade is not in hand");
+			GameObject fire = controls.Find("Part-Controller/BtnShoot").gameObject;
+			Until(() => false, 20);
+			UICamera.Notify(fire, "OnPress", true);
+			Until(() => false, 10);
+			UICamera.Notify(fire, "OnPress", false);
+			Projectile thrown = null;
+			Assert.True(Until(() => (thrown = UnityEngine.Object.FindObjectOfType<Projectile>()) != null, 300), "no grenade thrown");
+			int whole = monsters[1].FightData.curHp;
+			Assert.True(Until(() => { if (thrown != null) monsters[1].transform.position = thrown.transform.position; return thrown == null; }, 300), "the grenade does not explode");
+			Assert.True(Until(() => monsters[1].FightData.curHp < whole, 30), "the blast does not hurt the monster");
+			GameStart.Press(controls.Find("Part-Controller/BtnQuickChange").gameObject);
+			Assert.True(Until(() => CombatTool.firstCache.curWponSID != 3010101, 300), "the rifle is not back in hand");
 			CombatForm.CombatFormUnit unit = CombatTool.firstCache.curWeaponItem.curForm.units[0];
 			int hp = monsters[0].FightData.curHp;
 			Shoot(monsters[0], unit);
