@@ -41,6 +41,21 @@ namespace Tests.Start
 			GameStart.Press(At(path).gameObject);
 		}
 
+		// The settings from the top bar; at the test account's level their guide shows on the first tap, tapped through.
+		static UIBaseWindow OpenSettings()
+		{
+			Tap("UIRoot/UIFixedWindowRoot/UITopBar/RightTop/SettingBtn");
+			EngineHost.RunFrames(2);
+			for (int taps = 0; taps < 8 && GameStart.Shown(HudType.WinGuideSetting) != null; taps++)
+			{
+				EngineHost.RunFrames(40);
+				GameStart.Press(GameStart.Shown(HudType.WinGuideSetting).gameObject);
+				if (GameStart.Shown(HudType.WinGuideSetting) == null)
+					Tap("UIRoot/UIFixedWindowRoot/UITopBar/RightTop/SettingBtn");
+			}
+			return Opened(HudType.WinSetting);
+		}
+
 		static UIBaseWindow Opened(HudType window)
 		{
 			Assert.True(Until(() => GameStart.Shown(window) != null), window + " is not shown");
@@ -59,8 +74,7 @@ namespace Tests.Start
 		[Fact]
 		public void TheTopBarAndMenuBarButtonsOpenTheirWindows()
 		{
-			Tap("UIRoot/UIFixedWindowRoot/UITopBar/RightTop/SettingBtn");
-			Opened(HudType.WinSetting);
+			OpenSettings();
 			UIManager.GetInstance().HideWindow(HudType.WinSetting);
 			Tap("UIRoot/UIFixedWindowRoot/UITopBar/PlayerInfo/Head");
 			Opened(HudType.winPerInfo);
@@ -84,6 +98,7 @@ namespace Tests.Start
 			Account account = GameStart.Game.Account;
 			// A free-for-all record: 12 kills, 3 head shots, 1 knife kill, 0 throw kills, 4 deaths, 3 wins of 5 fights;
 			// a qualifying one: 9 kills, 2 head shots, 3 deaths, 4 wins, no escape, 6 fights.
+			account.FightRecords.Clear();
 			account.FightRecords.Add(new[] { 2, 12, 3, 1, 0, 4, 3, 5, 300 });
 			account.QualifyingRecords.Add(new[] { 1, 9, 2, 3, 4, 0, 6, 120 });
 			try
@@ -142,6 +157,20 @@ namespace Tests.Start
 			Tap("UIRoot/UIPopUpWindowRoot/OtherPlayerInfo/Root/CloseBtn");
 		}
 
+		// The share switch the login sent (7854) shows my profile's share button, which shares a picture of the profile.
+		[Fact]
+		public void MyProfileIsSharedFromItsShareButton()
+		{
+			UIBaseWindow profile = OpenMyProfile();
+			Transform share = profile.transform.Find("ShareBtn");
+			Assert.True(share.gameObject.activeSelf);
+			string picture = System.IO.Path.Combine(Application.persistentDataPath, "ScreenShot.png");
+			System.IO.File.Delete(picture);
+			GameStart.Press(share.gameObject);
+			Assert.True(Until(() => System.IO.File.Exists(picture)), "no picture shared");
+			BackToMenu();
+		}
+
 		static UIBaseWindow OpenMyProfile()
 		{
 			Tap("UIRoot/UIFixedWindowRoot/UITopBar/PlayerInfo/Head");
@@ -196,8 +225,7 @@ namespace Tests.Start
 		[Fact]
 		public void SettingsAreKeptInThePlayersPrefsAndFriendPrivacyByTheServer()
 		{
-			Tap("UIRoot/UIFixedWindowRoot/UITopBar/RightTop/SettingBtn");
-			UIBaseWindow settings = Opened(HudType.WinSetting);
+			UIBaseWindow settings = OpenSettings();
 			Assert.True(Until(() => settings.transform.Find("Basic/Friends").GetComponent<UIToggle>().value), "friends toggle");
 
 			settings.transform.Find("Basic/Music").GetComponent<UISlider>().value = 0.3f;
@@ -213,34 +241,52 @@ namespace Tests.Start
 
 			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Basic/Friends");
 			Assert.True(Until(() => GameStart.Game.Account.AcceptsFriends), "friend requests not opened again");
+
+			// The tabs show one panel at a time; the move mode is one of its two options, kept in the prefs.
+			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Menu/Operation");
+			EngineHost.RunFrames(2);
+			Assert.False(settings.transform.Find("Basic").gameObject.activeSelf);
+			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Operation/MoveMode/Option1");
+			Assert.False(settings.transform.Find("Operation/MoveMode/Option2").GetComponent<UIToggle>().value);
+			Assert.Contains("i\t49000\t0\n", System.IO.File.ReadAllText(System.IO.Path.Combine(EngineHost.DataPath, "PlayerPrefs.txt")));
+			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Operation/MoveMode/Option2");
+			Assert.Equal(MoveMode.Fixed, GameOption.Inst.moveMode);
 			UIManager.GetInstance().HideWindow(HudType.WinSetting);
 		}
 
-		// Types the code and presses submit; returns the tip the window queued, if any.
+		// Types the code and presses submit; returns the notice shown, if any.
 		static string Redeem(string code)
 		{
-			InfoQueue.I.infos.Clear();
+			Assert.True(NoNotices(), "notices still shown");
 			UIInput input = At("UIRoot/UIPopUpWindowRoot/WinSetting/Exchange/CodeInput").GetComponent<UIInput>();
 			input.value = code;
 			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Exchange/SubmitBtn");
-			Until(() => InfoQueue.I.infos.Count > 0 || input.value == "");
-			return InfoQueue.I.infos.Count > 0 ? InfoQueue.I.infos.Peek() : null;
+			Until(() => Notices().Count > 0 || input.value == "");
+			return Notices().Count > 0 ? Notices()[0] : null;
 		}
 
 		[Fact]
 		public void AGiftCodeTheServerHoldsIsAcceptedOnce()
 		{
-			Tap("UIRoot/UIFixedWindowRoot/UITopBar/RightTop/SettingBtn");
-			UIBaseWindow settings = Opened(HudType.WinSetting);
+			UIBaseWindow settings = OpenSettings();
+			// The gift code tab, opened by the server at the login (7454).
+			Assert.True(settings.transform.Find("Menu/Exchange").gameObject.activeSelf);
+			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Menu/Exchange");
 			UIInput input = settings.transform.Find("Exchange/CodeInput").GetComponent<UIInput>();
 
 			Assert.Equal(LanguageManager.GetText(LanguageKey.WINSETTING_TIP_EXCHANGE_NUll), Redeem(" "));
 			Assert.Equal(LanguageManager.GetText(LanguageKey.WINSETTING_TIP_EXCHANGE_ERROR_1), Redeem("NOPE"));
 			Assert.Equal("NOPE", input.value);
 
+			CsItemData had = ServerItemData.Inst().GetPropItemData(8000001);
+			int count = had != null ? had.Num : 0;
 			Assert.Null(Redeem("WELCOME2026"));
 			Assert.Equal("", input.value);
 			Assert.Contains("WELCOME2026", GameStart.Game.Account.UsedGiftCodes);
+			// Its items go into the bag (7222).
+			Assert.True(Until(() => ServerItemData.Inst().GetPropItemData(8000001) != null && ServerItemData.Inst().GetPropItemData(8000001).Num == count + 2),
+				"the code's items are not in the bag");
+			Assert.Equal("[0cff00]Exp Card[-] x2", Reward());
 
 			Assert.Equal(LanguageManager.GetText(LanguageKey.WINSETTING_TIP_EXCHANGE_ERROR_2), Redeem("WELCOME2026"));
 			// The tips are the texts of the game's language, loaded at the start, one for each refusal.
@@ -256,11 +302,9 @@ namespace Tests.Start
 			// As the top bar's VR button opens it for a player whose VR is not activated.
 			UIManager.GetInstance().ShowWindow(HudType.winActivationcode);
 			UIBaseWindow window = Opened(HudType.winActivationcode);
-			InfoQueue.I.infos.Clear();
 			window.transform.Find("CodeInput").GetComponent<UIInput>().value = "VR-2026-0001";
 			Tap("UIRoot/UIPopUpWindowRoot/winActivationcode/OkBtn");
-			Assert.True(Until(() => InfoQueue.I.infos.Count > 0), "no answer shown");
-			Assert.Equal(LanguageManager.GetText(LanguageKey.VR_TIP_ACTIVEVRFAIL), InfoQueue.I.infos.Peek());
+			Assert.True(Noticed(LanguageManager.GetText(LanguageKey.VR_TIP_ACTIVEVRFAIL)), "no answer shown");
 			Assert.False(GameProData.Inst().player.me.activeVR);
 			Assert.NotNull(GameStart.Shown(HudType.winActivationcode));
 			Tap("UIRoot/UIPopUpWindowRoot/winActivationcode/CancelBtn");
@@ -300,10 +344,8 @@ namespace Tests.Start
 			Tap("UIRoot/UINormalWindowRoot/winPerInfo/PerArchives/Head");
 			UIBaseWindow portraits = Opened(HudType.WinHeadPortrait);
 
-			InfoQueue.I.infos.Clear();
 			BuyPortrait(portraits, 7001);
-			Assert.True(Until(() => InfoQueue.I.infos.Count > 0), "no refusal told");
-			Assert.Equal(LanguageManager.GetText(LanguageKey.WINLUCK_TEXT_GOLD), InfoQueue.I.infos.Peek());
+			Assert.True(Noticed(LanguageManager.GetText(LanguageKey.WINLUCK_TEXT_GOLD)), "no refusal told");
 			Assert.Equal(gold, account.Gold);
 
 			BuyPortrait(portraits, 7002);
@@ -311,7 +353,11 @@ namespace Tests.Start
 			Assert.Equal(gold - 300, account.Gold);
 			Assert.True(Until(() => Text(GameStart.Shown(HudType.Hud_TopBar), "RightTop/Gold/Label") == account.Gold.ToString()), "gold shown");
 			Assert.Null(ServerEquipData.Inst().GetCurClickEquipDataByBaseId(7001));
-			Tap("UIRoot/UIPopUpWindowRoot/WinHeadPortrait/btnClose");
+			PortraitItem bought = System.Array.Find(portraits.GetComponentsInChildren<PortraitItem>(), item => item.Data != null && item.Data.id == 7002);
+			Assert.True(Until(() => !bought.IsLocking), "the portrait stays locked");
+			GameStart.Press(bought.gameObject);
+			Tap("UIRoot/UIPopUpWindowRoot/WinHeadPortrait/btnUse");
+			Assert.True(Until(() => account.Loadouts[7][4] == bought.ServerId && GameStart.Shown(HudType.WinHeadPortrait) == null), "the portrait is not used");
 			BackToMenu();
 		}
 

@@ -92,9 +92,13 @@ namespace Tests.Start
 			int cards = Held(8000001);
 
 			Buy(shop, 8001);
+			Assert.Equal("[0cff00]Exp Card[-] x1", Reward());
 			Assert.True(Until(() => Held(8000001) == cards + 1), "the item is not in the bag");
 			Assert.Equal(gold - 100, GameProData.Inst().player.me.gameGold);
 			Assert.Equal(gold - 100, GameStart.Game.Account.Gold);
+			// The legendary goods' page opens with its tabs' template set aside.
+			GameStart.Press(shop.LegenoShopBtn);
+			Assert.True(Until(() => shop.UIShopLegendPanel.Lab.transform.localPosition.x == -10000f), "the legendary page did not start");
 			Return();
 		}
 
@@ -109,7 +113,7 @@ namespace Tests.Start
 			Buy(shop, 8004);
 			TipSystem.Elem tip = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DEFAULT);
 			Assert.True(Until(() => tip.win.gameObject.activeInHierarchy), "no tip");
-			Assert.Equal(LanguageManager.GetText(LanguageKey.NEWWINSHOP_TIP_BUYGOODS_4), ((TipDefualt)tip.win).label.text);
+			Assert.Equal("You don't have enough to pay for this", ((TipDefualt)tip.win).label.text);
 			Assert.Equal(gold, GameStart.Game.Account.Gold);
 			Assert.Equal(fragments, Held(6000001));
 			GameStart.Press(((TipDefualt)tip.win).btn);
@@ -120,12 +124,20 @@ namespace Tests.Start
 		public void ACashCouponTheWindowListsIsUsedForAPriceInDiamonds()
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
-			GameStart.Game.Account.Diamonds = 30;
+			GameStart.Game.Account.Diamonds = 50;
 			UIShopManager shop = OpenShop();
 
+			// Declined, the coupon stays and the full price is paid.
 			Buy(shop, 8001, 1);
 			Assert.True(Until(() => GameStart.Shown(HudType.winCashCoupon) != null), "no coupon window");
 			UIBaseWindow coupons = GameStart.Shown(HudType.winCashCoupon);
+			GameStart.Press(coupons.transform.Find("NoCouponBtn").gameObject);
+			Assert.True(Until(() => GameStart.Game.Account.Diamonds == 30), "not bought at the full price");
+			Assert.Null(GameStart.Shown(HudType.winCashCoupon));
+			Assert.Single(ServerEquipData.Inst().GetCashCouponList());
+
+			GameStart.Press(shop.UIShopRightPanel.UIDetailsPanel.GetComponentsInChildren<BuyPriceItem>()[1].btn.gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.winCashCoupon) != null), "no coupon window");
 			Transform coupon = coupons.transform.Find("Grid").GetChild(0);
 			Assert.Equal("Diamond Coupon", coupon.Find("Name").GetComponent<UILabel>().text);
 			GameStart.Press(coupon.Find("UseBtn").gameObject);
@@ -158,7 +170,7 @@ namespace Tests.Start
 			GameStart.Press(((TipDefualt)tip.win).btn);
 
 			GameStart.Press(slot.SlotButton);
-			Assert.Equal(LanguageManager.GetText("WINSLOTMACHINE_TIPS_01"), slot.descLbl.text);
+			Assert.Equal("Today's free pull is used up", slot.descLbl.text);
 			Assert.Equal(diamonds + drawn, GameStart.Game.Account.Diamonds);
 			GameStart.Press(slot.CloseButton);
 			Assert.Null(GameStart.Shown(HudType.WinSlotMachine));
@@ -278,6 +290,7 @@ namespace Tests.Start
 			Assert.True(Until(() => GameProData.Inst().questionResult == 3), "the wrong answer was not refused");
 			Assert.True(market.winQuestion.btnFinish.activeSelf);
 			Assert.Equal(0, GameStart.Game.Account.QuizAnswer);
+			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 100);
 
 			// The right one is kept, and its reward claimed once.
 			GameStart.Press(answers.GetChild(0).gameObject);
@@ -306,9 +319,7 @@ namespace Tests.Start
 		public void TheFirstRechargeWindowLeadsToTheRechargeWindow()
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
-			MenuButton("Root");
-			// As the mode panel's first-recharge button does (Invoke_FirstRechargeBtn).
-			UIManager.GetInstance().ShowWindow(HudType.WinFirstRecharge);
+			GameStart.Press(MenuButton("Root/MiddlePanel/FightModeSelect/FightBtnObject/FirstRechargeBtn"));
 			WinFirstRecharge first = (WinFirstRecharge)GameStart.Shown(HudType.WinFirstRecharge);
 			GameStart.Press(first.LinkBtn);
 			Assert.Null(GameStart.Shown(HudType.WinFirstRecharge));
@@ -369,11 +380,23 @@ namespace Tests.Start
 			GameStart.Press(offer.btnBuy);
 			Assert.True(Until(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
 			GameStart.Press(((TipSelectionDialog)dialog.win).CallbackBtn);
+			Assert.Equal("[0cff00]Exp Card[-] x1", Reward());
+			Assert.True(Noticed("You got 1000 gold"), "the gold is not told");
 			Assert.True(Until(() => Held(8000001) == cards + 1), "the item is not in the bag");
 			Assert.Equal(5, GameProData.Inst().player.me.gameIngot);
 			Assert.Equal(gold + 1000, GameProData.Inst().player.me.gameGold);
 			UILabel goldLabel = GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/Gold/Label").GetComponent<UILabel>();
 			Assert.True(Until(() => goldLabel.text == (gold + 1000).ToString()), "the top bar shows " + goldLabel.text + " gold");
+
+			// The table's offer 1 is paid in gold (currencytype 1): 1 gold goes, its two Exp Cards come.
+			ESExchangeItem goldOffer = Array.Find(exchange.GetComponentsInChildren<ESExchangeItem>(), e => e.GetData().id == 1);
+			gold = GameStart.Game.Account.Gold;
+			cards = Held(8000001);
+			GameStart.Press(goldOffer.btnBuy);
+			Assert.True(Until(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
+			GameStart.Press(((TipSelectionDialog)dialog.win).CallbackBtn);
+			Assert.True(Until(() => Held(8000001) == cards + 2), "the items are not in the bag");
+			Assert.True(Until(() => GameProData.Inst().player.me.gameGold == gold - 1), "the gold is not paid");
 
 			// 5 diamonds: the server refuses, the dialog offers a recharge, nothing changes.
 			GameStart.Game.Account.Diamonds = 5;
@@ -440,6 +463,10 @@ namespace Tests.Start
 			LuckSuperArmsPanel armory = GameStart.Shown(HudType.WinLuckRangePanel).GetComponentInChildren<LuckSuperArmsPanel>(true);
 			Assert.True(Until(() => armory.ranageItemList.Count == 12 && armory.ranageItemList[11].data != null), "no prizes");
 			Assert.Equal("200", armory.buyTypcPirce.text);
+			// The pool's name in the draws' menu, as the catalog (7894) sent it: no NULs of its fixed field.
+			WinLuckRanageCell named = Array.Find(GameStart.Shown(HudType.WinLuckRangePanel).GetComponentsInChildren<WinLuckRanageCell>(), c => c.Type == 1 && c.Name.text.Trim() == "Armory");
+			Assert.True(named != null, "the armory is not named in the menu");
+			Assert.DoesNotContain("\0", named.Name.text);
 			Dictionary<int, int> pool = new Dictionary<int, int>();
 			foreach (RanageItem slot in armory.ranageItemList)
 				pool.Add(slot.data.id, slot.data.num);

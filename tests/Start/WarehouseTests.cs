@@ -211,6 +211,7 @@ namespace Tests.Start
 			Assert.True(Until(() => uav.Find("SynthesisPanel") != null && uav.Find("SynthesisPanel").gameObject.activeSelf), "no merge panel");
 
 			GameStart.Press(uav.Find("SynthesisPanel/ConfirmBtn").gameObject);
+			Assert.Contains("Strike Stone II[-] x1", Reward());
 			Assert.True(Until(() => Prop(uav, 8009012) != null), "no stone of the next kind");
 			Assert.Equal("x1", Label(Prop(uav, 8009012).transform, "Count"));
 			Assert.Equal("x1", Label(Prop(uav, 8009011).transform, "Count"));
@@ -257,7 +258,7 @@ namespace Tests.Start
 			// Nothing is left to feed: the server refuses and the drone stays.
 			int[] level = (int[])account.UavLevels[9100].Clone();
 			GameStart.Press(strengthen.Find("ConfirmBtn").gameObject);
-			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
+			Assert.True(Noticed("Nothing to feed the drone"), "the refusal is not told");
 			Assert.Equal(level, account.UavLevels[9100]);
 
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
@@ -334,12 +335,17 @@ namespace Tests.Start
 			// The Scout's class unlocks the first attribute only.
 			Assert.False(uav.Find("Operation/Special/Group/1/Active").gameObject.activeSelf);
 
+			// The roll draws one of the itemparameter rows.
 			GameStart.Press(slot.Find("Active/Buttons/RefreshBtn").gameObject);
-			Assert.True(Until(() => Label(slot, "Active/NewAttr") == "[0cff00]Reload -5%"), "nothing rolled");
+			Assert.True(Until(() => account.UavRolled != null && Label(slot, "Active/NewAttr") != ""), "nothing rolled");
+			int rolled = account.UavRolled[2];
+			string attribute = rolled == 1 ? "[0cff00]Damage +5%" : "[0cff00]Reload -5%";
+			Assert.Equal(attribute, Label(slot, "Active/NewAttr"));
 			Assert.Equal(0, account.Diamonds);
 			GameStart.Press(slot.Find("Active/Buttons/ReplaceBtn").gameObject);
-			Assert.True(Until(() => Label(slot, "OldAttr") == "[0cff00]Reload -5%"), "the attribute is not replaced");
-			Assert.Equal(2, account.UavSlots[9100][0]);
+			Assert.True(Until(() => account.UavRolled == null && account.UavSlots.ContainsKey(9100) && account.UavSlots[9100][0] == rolled),
+				"the attribute is not replaced");
+			Assert.True(Until(() => Label(slot, "OldAttr") == attribute), "the attribute is not shown");
 
 			// No diamonds are left: the roll is refused before anything is sent.
 			Assert.True(Until(() => GameProData.Inst().player.me.gameIngot == 0), "the diamonds paid are not told");
