@@ -75,7 +75,7 @@ public class EventID
     public const int EvWarning = 35569;
     public const int EvItemCount = EventConst.UpdateItemCount;
     public const int EvHPRecover = 35571;
-    public const int RoundOver = 35572;
+    public const int RoundOver = EventDefineing.OpenResultWindowFromServer;
     public const int EvSelfOwnerID = 35573;
     public const int EvAutoReborn = 35574;
     public const int TRB_C4Progress = 35575;

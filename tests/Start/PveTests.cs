@@ -244,7 +244,8 @@ namespace Tests.Start
 		}
 
 		// A raid alone (its second level) whose player stands still: the monsters' charges take its hp until it falls, and
-		// with every player down the room server ends the raid as lost; the player leaves for the raids.
+		// with every player down the room server ends the raid as lost: the HUD's fail effect, then the raid's result; the
+		// player leaves for the raids.
 		[Fact]
 		public void ARaidIsLostWhenItsMonstersKillThePlayer()
 		{
@@ -260,6 +261,9 @@ namespace Tests.Start
 			Assert.True(Fighting.FightPlayerDataManager.Inst.GetSelf().isDead, "the player is not killed");
 			Assert.False(GameProData.Inst().raidDataManager.raidIsSuccess);
 			Assert.Equal(FightTeam.TeamB, PhotonTool.round.winTeam);
+			// The HUD's fail effect (EventConst.ShowRaidLostTui, the HUD's EventID.RaidFailed), then the raid's result.
+			Transform hud = GameStart.Shown(HudType.winFightUIManage).transform;
+			Assert.True(Until(() => UIFightBatlleReport.Inst is UIFightBatllePveReport && UIFightBatlleReport.Inst.transform.IsChildOf(hud) && UIFightBatlleReport.Inst.gameObject.activeInHierarchy, 500), "the lost raid's result is not shown");
 			PhotonNetwork.LeaveRoom();
 			CombatManager.LeftRoom();
 			Assert.True(Until(() => Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.winCreateRoomRaid) != null, 8000), "the raids are not shown again");
