@@ -248,12 +248,11 @@ namespace Start
 		{
 			if (what == "")
 			{
-				PlayerData other = GameProData.Inst().playerDataList.Find(p => p.id != GameProData.Inst().player.me.playerID);
-				m_Peer = other == null ? null : Peer.Join(other.name.Trim('\0', ' '), other.id.ToString(), (FightTeam)other.troops);
+				m_Peer = Peer.JoinOther();
 				if (m_Peer == null)
 					Say("no room's fight with another account to join");
 				else
-					Say(m_Peer.Client.Player.name + " (" + other.id + ") joins the fight as player " + m_Peer.ID + " on side " + m_Peer.Team);
+					Say(m_Peer.Client.Player.name + " (" + m_Peer.Client.Player.UserId + ") joins the fight as player " + m_Peer.ID + " on side " + m_Peer.Team);
 			}
 			else if (m_Peer == null)
 				Say("no peer: peer first");

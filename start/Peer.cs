@@ -50,6 +50,17 @@ namespace Start
 			return new Peer(client, team, point >= 0 ? points[point].transform : Array.Find(points, p => p.targetTeam == side).transform);
 		}
 
+		// The room's other account joins on its side in the room; where that is the player's own (the sides' balance off, the
+		// wait room starts with one side empty), on the other side.
+		public static Peer JoinOther()
+		{
+			PlayerData other = GameProData.Inst().playerDataList.Find(p => p.id != GameProData.Inst().player.me.playerID);
+			if (other == null)
+				return null;
+			FightTeam side = (FightTeam)other.troops == PhotonTool.round.selfTeam ? (FightTeam)(3 - other.troops) : (FightTeam)other.troops;
+			return Join(other.name.Trim('\0', ' '), other.id.ToString(), side);
+		}
+
 		public void Reborn()
 		{
 			Client.RPC(m_View, "Sync_Reborn", PhotonTargets.ReplaceCacheOther, m_Spawn.position, m_Spawn.eulerAngles, Skin, (byte)Team, 100, 100, 0,

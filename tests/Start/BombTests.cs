@@ -3,8 +3,8 @@
 // bomb by the room server and plants it at the level's site (BombSiteA); the player walks there (the HUD's joystick),
 // the HUD's defuse button shows and, held for the mode's defuse time, defuses it: the room server ends the fight as the
 // defenders' win, the result is shown and its return goes back to the main menu. The player attacks when swapped to the
-// other account's side with the sides' balance off (6133): the room server hands it the bomb and its hold of the plant
-// button plants it. The bomb left planted explodes and kills the defender; a side all dead loses.
+// other account's side with the sides' balance off (6133), the other account joining on the side left empty (the start's
+// peer): the room server hands the player the bomb and its hold of the plant button plants it. The bomb left planted explodes and kills the defender; a side all dead loses.
 using System;
 using Combat;
 using Combat.Controller;
@@ -147,9 +147,11 @@ namespace Tests.Start
 			Assert.Equal(FightTeam.TeamB, PhotonTool.round.selfTeam);
 			FightController me = (FightController)CombatTool.first;
 
-			// A defender's client joins: the round starts and the player carries the bomb; at the site, the HUD's plant
-			// button held for the mode's time plants it, and the room server tells all.
-			Peer cid = Peer.Join("Cid", "20003", FightTeam.TeamA, 1);
+			// The room's other account joins as the start's peer does, on the side left empty: the round starts and the
+			// player carries the bomb; at the site, the HUD's plant button held for the mode's time plants it, and the
+			// room server tells all.
+			Peer cid = Peer.JoinOther();
+			Assert.Equal(FightTeam.TeamA, cid.Team);
 			Assert.True(Until(() => PhotonTool.roundState == RoundState.Playing && PhotonTool.round.c4Owner == PhotonNetwork.player.ID, 3000), "the player carries no bomb: " + PhotonTool.round.c4Owner);
 			GameObject button = ((UIFightModeTRB)PhotonTool.pvp.uimode).indisbomb.root;
 			Assert.False(button.activeInHierarchy);
