@@ -4,7 +4,8 @@
 // the HUD's defuse button shows and, held for the mode's defuse time, defuses it: the room server ends the fight as the
 // defenders' win, the result is shown and its return goes back to the main menu. The player attacks when swapped to the
 // other account's side with the sides' balance off (6133), the other account joining on the side left empty (the start's
-// peer): the room server hands the player the bomb and its hold of the plant button plants it. The bomb left planted explodes and kills the defender; a side all dead loses.
+// peer): the room server hands the player the bomb and its hold of the plant button plants it. The bomb left planted
+// explodes and kills the defender; a side all dead loses.
 using System;
 using Combat;
 using Combat.Controller;
