@@ -393,7 +393,8 @@ namespace Start
 				Vector3 to = other.transform.position - me.transform.position;
 				FightController fighter = other as FightController;
 				Say("  " + (fighter != null && fighter.view != null && fighter.view.owner != null ? fighter.view.owner.name : other.name) + " " + other.ID + " at " + other.transform.position + ", faced at " + Mathf.RoundToInt((Mathf.Atan2(to.x, to.z) * Mathf.Rad2Deg + 360f) % 360f)
-					+ ", " + Mathf.RoundToInt(to.magnitude) + " m away" + (other is RaidMonController ? ", hp " + ((RaidMonController)other).GetData().curHp : ""));
+					+ ", " + Mathf.RoundToInt(to.magnitude) + " m away" + (other is RaidMonController ? ", hp " + ((RaidMonController)other).GetData().curHp : "")
+					+ (other is PveAIBase ? ", hp " + ((PveAIBase)other).FightData.curHp : ""));
 			}
 		}
 

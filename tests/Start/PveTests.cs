@@ -4,8 +4,8 @@
 // with its mission (PveMissionManager, pvemission 201) whose wave (pvemissioncomp 201: kill 2) spawns two monsters
 // (pvemonsterdis 201, PveAIManager, the monster view Prefabs/model/ModelBase with its skin monster_raider). The HUD's
 // grenade thrown where a monster walks into it hurts the monster (the blast's Rpc_DoDamage, which PveAIBase hears). Each
-// monster is shot through the hit entry the weapon calls (the player's RAYCAST_LOGIC with the rifle's form unit, on a
-// ray that hits the monster's body): its HP falls by the code's damage rules until it dies; two kills clear the wave,
+// monster is shot with the HUD's fire button, the player turned to it by drags (the rifle's ray at the eye's height
+// hits its head): its HP falls by the code's damage rules until it dies; two kills clear the wave,
 // the mission is won, the result shows and the mode's GameOver reports it (7575): the game server pays the mode's
 // rewards into the bag and the gold; back through BattleToMainMenu to the mode window (the team battle picked again, as
 // others find it) and the main menu. Then a raid won and a raid lost (see below).
@@ -30,16 +30,6 @@ namespace Tests.Start
 		public PveTests(MainMenuFixture game)
 		{
 			Assert.True(game.Reached, "the start stopped at " + game.StoppedAt);
-		}
-
-		// One shot of the player's weapon that hits the monster's body, through the hit entry the weapon calls.
-		static void Shoot(PveAIBase monster, CombatForm.CombatFormUnit unit)
-		{
-			Vector3 eye = CombatTool.first.transform.position + Vector3.up * 1.5f;
-			RaycastHit hit;
-			Assert.True(Physics.Raycast(eye, monster.transform.position + Vector3.up - eye, out hit, 100f, 1 << 18), "the shot misses " + monster.name);
-			unit.dyn.InitPenetration();
-			CombatTool.first.notify.broadcast<RaycastHit, CombatForm.CombatFormUnit>((ushort)ModelEvent.RAYCAST_LOGIC, hit, unit);
 		}
 
 		// The story mode's map 201 from the main menu's PVE entry, as the mode window's enter button starts it.
@@ -90,15 +80,15 @@ namespace Tests.Start
 			Assert.True(Until(() => monsters[1].FightData.curHp < whole, 30), "the blast does not hurt the monster");
 			GameStart.Press(controls.Find("Part-Controller/BtnQuickChange").gameObject);
 			Assert.True(Until(() => CombatTool.firstCache.curWponSID != 3010101, 300), "the rifle is not back in hand");
-			CombatForm.CombatFormUnit unit = CombatTool.firstCache.curWeaponItem.curForm.units[0];
-			int hp = monsters[0].FightData.curHp;
-			Shoot(monsters[0], unit);
-			Assert.True(monsters[0].FightData.curHp < hp, "the hit takes no HP");
+			// Each monster shot with the HUD's fire button, the player turned to its head (at the eye's height) by drags.
 			foreach (PveAIBase monster in monsters)
 			{
-				for (int i = 0; i < 20 && !monster.IsDie(); i++)
-					Shoot(monster, unit);
-				Assert.True(monster.IsDie(), "monster " + monster.name + " does not die");
+				for (int i = 0; i < 10 && !monster.IsDie(); i++)
+				{
+					FightInputsTests.TurnTo(monster.transform.position);
+					FightInputsTests.HoldFire(monster.IsDie, 1);
+				}
+				Assert.True(monster.IsDie(), "monster " + monster.name + " does not die: " + monster.FightData.curHp);
 			}
 			Assert.Equal(2, PhotonTool.round.aTeamNum);
 			Assert.Equal(2, PveAIManager.Instance.MainRole.FightData.killNum);
