@@ -388,13 +388,14 @@ namespace Tests.Start
 			UILabel goldLabel = GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/Gold/Label").GetComponent<UILabel>();
 			Assert.True(Until(() => goldLabel.text == (gold + 1000).ToString()), "the top bar shows " + goldLabel.text + " gold");
 
-			// The table's offer 1 is paid in gold (currencytype 1): 1 gold goes, its two Exp Cards come.
+			// The table's offer 1 is paid in gold (currencytype 1): 1 gold goes, its two Exp Cards come (the tip shows the second).
 			ESExchangeItem goldOffer = Array.Find(exchange.GetComponentsInChildren<ESExchangeItem>(), e => e.GetData().id == 1);
 			gold = GameStart.Game.Account.Gold;
 			cards = Held(8000001);
 			GameStart.Press(goldOffer.btnBuy);
 			Assert.True(Until(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
 			GameStart.Press(((TipSelectionDialog)dialog.win).CallbackBtn);
+			Assert.Equal("[0cff00]Exp Card[-] x1", Reward());
 			Assert.True(Until(() => Held(8000001) == cards + 2), "the items are not in the bag");
 			Assert.True(Until(() => GameProData.Inst().player.me.gameGold == gold - 1), "the gold is not paid");
 

@@ -349,14 +349,15 @@ namespace Tests.Start
 			Transform chat = OpenChat();
 			Transform horn = chat.Find("Horn");
 			Frames(10);
-			Tap(horn, "HornButton");
-			Assert.True(Noticed("Your level is too low for the loudspeaker"), "the level limit is not told");
-			Assert.Null(horn.Find("HornInput(Clone)"));
-
 			int level = GameStart.Game.Account.Level;
-			GameStart.Game.LevelUp(10);
+			GameStart.Game.LevelUp(9);
 			try
 			{
+				Assert.True(Until(delegate { return GameProData.Inst().player.me.level == 9; }), "no level 9");
+				Tap(horn, "HornButton");
+				Assert.True(Noticed("Your level is too low for the loudspeaker"), "the level limit is not told");
+				Assert.Null(horn.Find("HornInput(Clone)"));
+				GameStart.Game.LevelUp(10);
 				Assert.True(Until(delegate { return GameProData.Inst().player.me.level == 10; }), "no level 10");
 				new NetGetMailReward(6004);
 				Assert.True(Until(delegate
