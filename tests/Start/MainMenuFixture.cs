@@ -1,7 +1,8 @@
 // The game started once, as the player starts it, to the main menu: the start's own code (start/GameStart.cs) against
-// the local server stand-ins, the first server picked and Join pressed on the login UI, frames run until the start flow
-// reaches TotalFinish in level MainMenu with the top bar and the main menu shown, and one more frame (the views shown
-// start). Test classes of the collection "MainMenu" share it and leave it in the menu.
+// the local server stand-ins, the first server picked and Join pressed on the login UI, frames run (each as long as the
+// engine's step, so that the start's waits last their time, as the 2 s it gives the notice's download) until the start
+// flow reaches TotalFinish in level MainMenu with the top bar and the main menu shown, and one more frame (the views
+// shown start). Test classes of the collection "MainMenu" share it and leave it in the menu.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,7 +26,7 @@ namespace Tests.Start
 			bool joined = false;
 			Reached = EngineHost.RunUntil(delegate
 			{
-				Thread.Sleep(2);
+				Thread.Sleep((int)(Time.FrameStep * 1000));
 				if (!joined)
 					joined = GameStart.TapToJoin();
 				return GameStart.InMainMenu();
