@@ -14,7 +14,8 @@
 // monster (38, the damage the shooter's client reckoned) takes its hp, sent back to all (38); with every monster down
 // the raid is won: the round ends (2, won) and the fight (4, each player's damage), and the game server reports the fight
 // with its grade (16204, GameServer.FightItems.cs) and pays it (2026: the level's gold, 7110). With every player down,
-// or the round's time run out, the raid is lost: the round ends (2, lost) and the fight (4), nothing paid.
+// or the round's time run out, the raid is lost: the round ends (2, lost), the game server tells the fight lost, nothing
+// paid (2026, 0), and the fight ends (4).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -161,6 +162,7 @@ namespace Servers
 			if (!won)
 			{
 				s_RaidServer.Say("room server: the raid is lost");
+				s_RaidServer.Push(new FrameWriter(2026).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).UShort(0));
 				LocalRoomServer.SendEvent(FightEnds, results.ToArray(), 0);
 				return;
 			}
