@@ -352,7 +352,7 @@ namespace Tests.Start
 			GameStart.Press(slot.Find("Active/Buttons/ReplaceBtn").gameObject);
 			Assert.True(Until(() => account.UavRolled == null && account.UavSlots.ContainsKey(9100) && account.UavSlots[9100][0] == rolled),
 				"the attribute is not replaced");
-			Assert.True(Until(() => Label(slot, "OldAttr") == attribute), "the attribute is not shown");
+			Assert.True(Until(() => Label(slot, "OldAttr") == attribute && Label(slot, "Active/NewAttr") == ""), "the attribute is not shown");
 
 			// No diamonds are left: the roll is refused before anything is sent.
 			Assert.True(Until(() => GameProData.Inst().player.me.gameIngot == 0), "the diamonds paid are not told");
