@@ -7,7 +7,7 @@ namespace CSUI.Core
     /// <summary>
     /// Opens the windows by HudType. A window's view is loaded once from Resources
     /// (UIResourceDefine.UIPrefabPath + windowPrefabPath[id]) under the root of its window type and
-    /// kept; hiding only deactivates it, Return destroys it. A normal window whose show mode is HideOther or NeedBack
+    /// kept; hiding only deactivates it, Return destroys it. A normal or nest window (Nest: titled in the top bar) whose show mode is HideOther or NeedBack
     /// hides the windows shown before it (not the fixed or locked ones) and records them in the back
     /// sequence; Return, or hiding it, shows them again. A popup stays over what is shown.
     /// </summary>
@@ -154,7 +154,7 @@ namespace CSUI.Core
 
         private static bool IsNormal(UIBaseWindow window)
         {
-            return window.windowData.windowType == UIWindowType.Normal;
+            return window.windowData.windowType == UIWindowType.Normal || window.windowData.windowType == UIWindowType.Nest;
         }
 
         private void HideOthers(UIBaseWindow window)

@@ -122,6 +122,7 @@ namespace CSUI.Core
     /// Per-window settings: window type, show mode and collider mode, plus the background texture
     /// path.
     /// </summary>
+    [System.Serializable]
     public class WindowData
     {
         public string HudName = string.Empty;
