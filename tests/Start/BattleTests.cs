@@ -148,14 +148,11 @@ namespace Tests.Start
 			return bot;
 		}
 
-		// Back from a map in the main menu, where the lobby's return opens the mode and map window the map was chosen in;
-		// the top bar's Return leaves it, as the player does.
+		// Back from a map the lobby's return shows the mode and map window alone; the top bar's Return leaves it for the
+		// main menu, as the player does.
 		static void BackToMenu()
 		{
-			Assert.True(Until(() => GameStart.InMainMenu(), 8000), "not back in the menu: " + Application.loadedLevelName);
-			if (UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu)
-				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
-			Assert.True(Until(() => UIManager.GetInstance().curShownNormalWindow.GetID == HudType.WinMainMenu, 100), "the menu is not the window shown");
+			BackFromFight();
 		}
 
 		static void HoldFire(bool press)

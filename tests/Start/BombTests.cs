@@ -64,7 +64,7 @@ namespace Tests.Start
 		{
 			Assert.True(Until(() => UIFightBatlleReport.Inst != null && UIFightBatlleReport.Inst.gameObject.activeInHierarchy), "the fight's result is not shown");
 			GameStart.Press(UIFightBatlleReport.Inst.transform.Find("ReturnGameButton").gameObject);
-			Assert.True(Until(() => GameStart.InMainMenu() && UIManager.GetInstance().curShownNormalWindow != null, 8000), "not back in the menu");
+			BackFromFight();
 			Assert.Equal(0, GameStart.Game.Account.RoomId);
 			cid.Leave();
 		}
@@ -176,7 +176,7 @@ namespace Tests.Start
 			Assert.False(GameStaticData.PVPIsWin);
 			Assert.True(Until(() => UIFightBatlleReport.Inst != null && UIFightBatlleReport.Inst.gameObject.activeInHierarchy), "the fight's result is not shown");
 			GameStart.Press(UIFightBatlleReport.Inst.transform.Find("ReturnGameButton").gameObject);
-			Assert.True(Until(() => GameStart.InMainMenu() && UIManager.GetInstance().curShownNormalWindow != null, 8000), "not back in the menu");
+			BackFromFight();
 			cid.Leave();
 		}
 	}

@@ -38,7 +38,7 @@ namespace Tests.Start
 			if (Application.loadedLevelName == "CombatScene")
 			{
 				CombatManager.LeftRoom();
-				Until(() => GameStart.InMainMenu(), 8000);
+				BackFromFight();
 			}
 		}
 	}
@@ -140,7 +140,7 @@ namespace Tests.Start
 			UIBaseWindow setting = OpenSettings(hud);
 			GameStart.Press(setting.transform.Find("Operation/ExitGameBtn").gameObject);
 			Assert.Equal(RoundState.Logout, PhotonTool.roundState);
-			Assert.True(Until(() => GameStart.InMainMenu(), 8000), "not back in the menu: " + Application.loadedLevelName);
+			BackFromFight();
 			Assert.Null(GameStart.Shown(HudType.WinSetting));
 		}
 
@@ -246,7 +246,7 @@ namespace Tests.Start
 				cid.Leave();
 				UIBaseWindow setting = OpenSettings(GameStart.Shown(HudType.winFightUIManage).transform);
 				GameStart.Press(setting.transform.Find("Operation/ExitGameBtn").gameObject);
-				Assert.True(Until(() => GameStart.InMainMenu(), 8000), "not back in the menu: " + Application.loadedLevelName + " " + GameStart.State);
+				BackFromFight();
 			}
 		}
 	}

@@ -63,7 +63,7 @@ namespace Tests.Start
 			Assert.Contains(GameProData.Inst().ItemsDataManager.propList, p => p.id == 8050101);
 
 			CombatManager.LeftRoom();
-			Assert.True(Until(() => GameStart.InMainMenu(), 8000), "not back in the menu: " + Application.loadedLevelName);
+			BackFromFight();
 			ToMenu();
 		}
 

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Threading;
+using CSUI.Core;
 using Start;
 using UnityEngine;
 using Xunit;
@@ -47,6 +48,32 @@ namespace Tests.Start
 				Thread.Sleep(2);
 				return done();
 			}, frames);
+		}
+
+		// Back in the lobby from a fight: the mode and map window (or, with the room kept, the wait room) shown alone, not
+		// the main menu, with the top bar's Return.
+		public static bool InModeWindow()
+		{
+			UIBaseWindow top = GameStart.Shown(HudType.Hud_TopBar);
+			return Application.loadedLevelName == "MainMenu" && (GameStart.Shown(HudType.winCreateRoom_v1) != null || GameStart.Shown(HudType.winWaitRoom_v1) != null)
+				&& GameStart.Shown(HudType.WinMainMenu) == null
+				&& top != null && top.transform.Find("ReturnPanel/BtnReturn").gameObject.activeInHierarchy;
+		}
+
+		// Back from a fight in the mode and map window, whose top bar's Return the player taps for the main menu (from the
+		// wait room, a first Return to the mode window).
+		public static void BackFromFight(int returns = 1)
+		{
+			Assert.True(Until(() => InModeWindow(), 8000), "not back in the mode window alone: " + Application.loadedLevelName);
+			for (int i = 0; i < returns; i++)
+			{
+				Assert.False(GameStart.InMainMenu(), "the main menu after " + i + " returns");
+				GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
+				Until(GameStart.InMainMenu, 100);
+			}
+			Assert.True(GameStart.InMainMenu(), "the Return does not lead to the main menu");
+			// The main menu made by the Return starts (binds its buttons) with the next frame.
+			EngineHost.RunFrames(2);
 		}
 
 		// The texts of the notices on the screen (the info list of the notice view, Hud/PopUpInfo), without the colour

@@ -106,7 +106,7 @@ namespace Tests.Start
 			Assert.Contains("[f7a0a0]0/1[-]", rows);
 
 			GameStart.Press(UIFightBatlleReport.Inst.transform.Find("ReturnGameButton").gameObject);
-			Assert.True(Until(() => GameStart.InMainMenu() && UIManager.GetInstance().curShownNormalWindow != null, 8000), "not back in the menu");
+			BackFromFight();
 			Assert.Equal(HudType.WinMainMenu, UIManager.GetInstance().curShownNormalWindow.GetID);
 			Assert.Equal(0, GameStart.Game.Account.RoomId);
 			Assert.Null(GameStart.Shown(HudType.winWaitRoom_v1));
@@ -158,9 +158,8 @@ namespace Tests.Start
 
 			PhotonNetwork.LeaveRoom();
 			CombatManager.LeftRoom();
-			Assert.True(Until(() => GameStart.InMainMenu() && UIManager.GetInstance().curShownNormalWindow != null, 8000), "not back in the menu");
+			BackFromFight(2);
 			Combat.Data.JudgePlayer.Inst.mode = Combat.Enum.Judge.None;
-			new NetSendLeaveRoom();
 			Assert.True(Until(() => GameStart.Game.Account.RoomId == 0), "still in the room");
 			ann.Leave();
 		}

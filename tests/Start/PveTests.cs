@@ -101,7 +101,7 @@ namespace Tests.Start
 		static void BackToTheMenu()
 		{
 			CombatManager.LeftRoom();
-			Assert.True(Until(() => GameStart.InMainMenu() && GameStart.Shown(HudType.winCreateRoom_v1) != null, 8000), "not back in the mode window: " + Application.loadedLevelName);
+			Assert.True(Until(() => InModeWindow(), 8000), "not back in the mode window alone: " + Application.loadedLevelName);
 			// The mode window keeps the mode picked: the team battle picked again, as the window opens for others.
 			Transform window = GameStart.Shown(HudType.winCreateRoom_v1).transform;
 			WinRoomCell team = null;

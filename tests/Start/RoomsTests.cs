@@ -140,7 +140,7 @@ namespace Tests.Start
 		{
 			PhotonNetwork.LeaveRoom();
 			Combat.CombatManager.LeftRoom();
-			Assert.True(Until(() => GameStart.InMainMenu() && UIManager.GetInstance().curShownNormalWindow != null, 8000), "not back in the menu");
+			Assert.True(Until(() => InModeWindow(), 8000), "not back in the wait room or the mode window alone");
 			new NetSendLeaveRoom();
 			Assert.True(Until(() => GameProData.Inst().curSelectRoom == null), "still in the room");
 			Until(() => false, 500);
