@@ -317,11 +317,12 @@ namespace Tests.Start
 				}
 				Assert.Contains("co-op raid", said);
 				Assert.NotNull(GameStart.Shown(HudType.WinGuideRaidMask));
-				UIBaseWindow mask = GameStart.Shown(HudType.WinGuideRaidMask);
-				for (int taps = 0; taps < 2; taps++)
+				// Tapped through (a level's details coming late may show it again).
+				for (int taps = 0; taps < 6 && GameStart.Shown(HudType.WinGuideRaidMask) != null; taps++)
 				{
 					EngineHost.RunFrames(20);
-					GameStart.Press(mask.gameObject);
+					if (GameStart.Shown(HudType.WinGuideRaidMask) != null)
+						GameStart.Press(GameStart.Shown(HudType.WinGuideRaidMask).gameObject);
 				}
 				Assert.True(RunUntil(() => GameStart.Shown(HudType.WinGuideRaidMask) == null), "the raid mask stays");
 				Assert.Equal(1, PlayerPrefs.GetInt("GuideRaid"));
