@@ -82,9 +82,11 @@ namespace Servers
 			public string Room;
 			public byte State;
 			public DateTime Started;
-			// On the room's clock: when the round's time runs out and when the next monster charges, which one.
+			// On the room's clock: when the round's time runs out and when the next monster charges, which one, and where to
+			// (the player's spawn).
 			public DateTime Ends, NextCharge;
 			public int Charger;
+			public byte[] Spawn;
 			public readonly List<Fighter> Fighters = new List<Fighter>();
 			// The monsters' hp by their number.
 			public readonly Dictionary<int, int> Monsters = new Dictionary<int, int>();
@@ -225,11 +227,11 @@ namespace Servers
 				LocalRoomServer.SendEvent(RoundStarts, new object[] { RaidSeconds }, 0);
 				List<object> monsters = new List<object>();
 				List<float[]> places = RaidLevelPlaces(true);
-				byte[] spawn = Vector(RaidLevelPlaces(false)[0]);
+				fight.Spawn = Vector(RaidLevelPlaces(false)[0]);
 				for (int i = 0; i < RaidMonsterTypes.Length && i < places.Count; i++)
 				{
 					fight.Monsters[1001 + i] = RaidMonsterHp;
-					monsters.Add(new object[] { 1001 + i, NpcAdd, RaidMonsterTypes[i], RaidMonsterHp, RaidMonsterHp, 2, Vector(places[i]), spawn, (byte)0, 2f });
+					monsters.Add(new object[] { 1001 + i, NpcAdd, RaidMonsterTypes[i], RaidMonsterHp, RaidMonsterHp, 2, Vector(places[i]), fight.Spawn, (byte)0, 2f });
 				}
 				s_RaidServer.Say("room server: the raid's round starts with " + monsters.Count + " monsters");
 				LocalRoomServer.SendEvent(SyncNpc, monsters.ToArray(), 0);
@@ -282,7 +284,7 @@ namespace Servers
 			int monster = standing[fight.Charger++ % standing.Count];
 			fight.NextCharge = now.AddSeconds(RaidChargeEvery);
 			s_RaidServer.Say("room server: monster " + monster + " charges");
-			LocalRoomServer.SendEvent(SyncNpc, new object[] { new object[] { monster, NpcChargeTo, RaidChargeSkill, 1, Vector(RaidLevelPlaces(false)[0]), 800 } }, 0);
+			LocalRoomServer.SendEvent(SyncNpc, new object[] { new object[] { monster, NpcChargeTo, RaidChargeSkill, 1, fight.Spawn, 800 } }, 0);
 		}
 	}
 }
