@@ -5,7 +5,6 @@
 using System;
 using System.IO;
 using System.Threading;
-using Broadcast;
 using CSUI.Core;
 using Servers;
 using Start;
@@ -18,7 +17,7 @@ namespace Tests.Start
 	{
 		static void Open(string folder, string uid)
 		{
-			Forget();
+			GuideTests.Forget();
 			TestAccount.SignedIn = uid;
 			GameStart.Log = null;
 			GameStart.Open(folder);
@@ -26,32 +25,13 @@ namespace Tests.Start
 
 		static void Close()
 		{
-			Application.Quit();
-			GameStart.Close();
-			Forget();
+			GuideTests.Close();
 			TestAccount.SignedIn = TestAccount.Uid;
-		}
-
-		// As a new process: the guide's static state begins anew.
-		static void Forget()
-		{
-			MainMenuFixture.NewProcess();
-			GameProData.ReplaceGameProData(null);
-			CheckGuideTypeDelegate.OnCheckGuideType = null;
-			BroadcastMsg.Instance.ReleaseListener(GUIDE_MSG.GUIDE_STEP_START.ToString());
-			BroadcastMsg.Instance.ReleaseListener(GUIDE_MSG.GUIDE_STEP_END.ToString());
 		}
 
 		static bool RunUntil(Func<bool> done)
 		{
-			bool joined = false;
-			return EngineHost.RunUntil(delegate
-			{
-				Thread.Sleep(2);
-				if (!joined)
-					joined = GameStart.TapToJoin();
-				return done();
-			}, 3000);
+			return GuideTests.RunUntil(done);
 		}
 
 		static UIToggle FriendsToggle()

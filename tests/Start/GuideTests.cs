@@ -36,14 +36,15 @@ namespace Tests.Start
 			GameStart.Game.Account.Level = level;
 		}
 
-		static void Close()
+		internal static void Close()
 		{
 			Application.Quit();
 			GameStart.Close();
 			Forget();
 		}
 
-		static void Forget()
+		// As a new process: the guide's static state begins anew.
+		internal static void Forget()
 		{
 			MainMenuFixture.NewProcess();
 			GameProData.ReplaceGameProData(null);
@@ -52,7 +53,7 @@ namespace Tests.Start
 			BroadcastMsg.Instance.ReleaseListener(GUIDE_MSG.GUIDE_STEP_END.ToString());
 		}
 
-		static bool RunUntil(Func<bool> done)
+		internal static bool RunUntil(Func<bool> done)
 		{
 			bool joined = false;
 			return EngineHost.RunUntil(delegate
@@ -84,11 +85,6 @@ namespace Tests.Start
 			return said;
 		}
 
-		// Back in the lobby from a level, where the lobby's return shows the mode and map window alone.
-		internal static bool InModeWindow()
-		{
-			return Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.Hud_TopBar) != null && GameStart.Shown(HudType.winCreateRoom_v1) != null;
-		}
 
 		// The guide's mark (GuideClientManager's icon) shown on the button.
 		static bool Marked(Transform button)
@@ -366,11 +362,11 @@ namespace Tests.Start
 				UICamera.Notify(gun.Find("BtnGunRight").gameObject, "OnPress", true);
 				UICamera.Notify(gun.Find("BtnGunRight").gameObject, "OnPress", false);
 				Assert.True(RunUntil(() => CombatTool.firstCache.curWponSID != 1010101), "the weapon is not switched");
-				for (int talks = 0; talks < 12 && RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null || InModeWindow()) && !InModeWindow(); talks++)
+				for (int talks = 0; talks < 12 && RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null || MainMenuFixture.InModeWindow()) && !MainMenuFixture.InModeWindow(); talks++)
 					said += TalkThrough();
 				Assert.Contains("grenades", said);
 				Assert.Contains("training is over", said);
-				Assert.True(RunUntil(InModeWindow), "not back in the mode window: " + Application.loadedLevelName);
+				Assert.True(RunUntil(MainMenuFixture.InModeWindow), "not back in the mode window: " + Application.loadedLevelName);
 				Assert.Equal(1, GameStart.Game.Account.ServerValues[8]);
 			}
 			finally
@@ -406,7 +402,7 @@ namespace Tests.Start
 		// Back in the lobby from a fight; the top bar's Return leaves the mode window the lobby may show for the main menu.
 		static void BackToMenu()
 		{
-			Assert.True(MainMenuFixture.Until(() => GameStart.InMainMenu() || GuideTests.InModeWindow(), 8000), "not back in the lobby: " + Application.loadedLevelName);
+			Assert.True(MainMenuFixture.Until(() => GameStart.InMainMenu() || MainMenuFixture.InModeWindow(), 8000), "not back in the lobby: " + Application.loadedLevelName);
 			if (!GameStart.InMainMenu())
 				GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
 			Assert.True(MainMenuFixture.Until(GameStart.InMainMenu, 100), "not back in the menu");
