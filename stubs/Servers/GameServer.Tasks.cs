@@ -1,7 +1,8 @@
 // Stand-in for the game's TCP game server, the tasks part: the account's daily and growth tasks and achievements,
 // sent at the login (7502 each: progress and state), and the claim of a task's prize (7505): a finished task (progress
 // at its goal, not yet claimed) pays its gold (7110), is marked claimed (7502, state 10) and 7506 tells the result (0,
-// with the items paid); a task unknown, unfinished or claimed already gets 7506 with result 1 and nothing changes.
+// with the items paid); a task unknown, unfinished or claimed already gets 7506 with result 1 and nothing changes. The
+// growth chapter's progress (its tasks claimed) is sent again with each claim of one of its tasks.
 // Events: the monthly sign-in (activity 30) is added at the login (7740) with the account's sign-in calendar (7462:
 // month, the days signed as bits, today); signing in (7463) marks today, pays today's gold (day x 100, as the
 // checkins rows 201805xx say) and answers 7464 with 0; a second sign-in the same day answers 7464 with 2.
@@ -57,8 +58,9 @@ namespace Servers
 			}
 		}
 
-		// The tasks (mission rows 5001-5006): two daily ones (win 3 fights, kill 20 enemies), two growth ones (level 5,
-		// 10 kills in the weekly list) and two achievements (1 and 100 kills).
+		// The tasks (mission rows 5001-5007): two daily ones (win 3 fights, kill 20 enemies), two growth ones (level 5,
+		// 10 kills in the weekly list), two achievements (1 and 100 kills) and the growth chapter, done when its row's
+		// tasks (data1-data7) are claimed.
 		readonly TaskRule[] m_Tasks =
 		{
 			new TaskRule(5001, 3, 100, null),
@@ -67,7 +69,20 @@ namespace Servers
 			new TaskRule(5004, 1, 50, null),
 			new TaskRule(5005, 100, 1000, null),
 			new TaskRule(5006, 10, 300, a => a.WeekRecords[201][0]),
+			new TaskRule(GrowChapter, ChapterTasks().Count, 1000, a => ChapterTasks().FindAll(a.TasksClaimed.Contains).Count),
 		};
+
+		const int GrowChapter = 5007;
+
+		static List<int> ChapterTasks()
+		{
+			Dictionary<string, string> row = Tables.Row("mission", "id", GrowChapter);
+			List<int> tasks = new List<int>();
+			for (int i = 1; i <= 7; i++)
+				if (Tables.Int(row, "data" + i) != 0)
+					tasks.Add(Tables.Int(row, "data" + i));
+			return tasks;
+		}
 
 		int TaskCount(TaskRule t)
 		{
@@ -114,6 +129,8 @@ namespace Servers
 			Account.Gold += task.Gold;
 			Send(stream, new FrameWriter(7110).Int(userId).Int(Account.Gold).Int(TaskIn));
 			Send(stream, TaskData(task));
+			if (ChapterTasks().Contains(taskId))
+				Send(stream, TaskData(Array.Find(m_Tasks, t => t.Id == GrowChapter)));
 			Send(stream, new FrameWriter(7506).Int(userId).Int(0).Int(taskId).UShort(1).Int(GoldItem).Int(task.Gold));
 		}
 

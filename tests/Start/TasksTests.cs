@@ -75,6 +75,24 @@ namespace Tests.Start
 			Return();
 		}
 
+		// The growth tab is headed by its chapter (mission 5007: its tasks 5003 and 5006), its progress the tasks claimed.
+		[Fact]
+		public void TheGrowthTabShowsItsChapterAndItsTasksClaimed()
+		{
+			UIBaseWindow window = Open("TaskButton", HudType.winTaskPanel);
+			GameStart.Press(window.transform.Find("Tabs/GrowTab").gameObject);
+			Transform grow = window.transform.Find("Grow");
+			Assert.True(Until(() => grow.Find("Title").GetComponent<UILabel>().text == "Chapter 1: Recruit"), "the chapter is not shown");
+			Assert.Equal("Not done", grow.Find("Chapter/RewardBtn/Label").GetComponent<UILabel>().text);
+			Assert.True(Until(() => Row(window, 5003, "Grow") != null), "the growth tasks are not listed");
+			Assert.Equal("0%", grow.Find("Chapter/Progress/Label").GetComponent<UILabel>().text);
+			GameStart.Press(Row(window, 5003, "Grow").PickBtn);
+			Assert.Equal("gold x500", Reward());
+			Assert.True(Until(() => grow.Find("Chapter/Progress/Label").GetComponent<UILabel>().text == "50%"), "the chapter's progress is not shown");
+			Assert.Equal("Not done", grow.Find("Chapter/RewardBtn/Label").GetComponent<UILabel>().text);
+			Return();
+		}
+
 		[Fact]
 		public void TheAchievementTabListsTheAchievementsWithTheirProgress()
 		{
