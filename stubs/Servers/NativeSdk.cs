@@ -1,5 +1,5 @@
 // Stand-in for the native (Java) side of the platform SDK: init succeeds, sign-in answers as the uid it signs in
-// (TestAccount.SignedIn), a share (PlatformShare) answers its result (1: the picture named was shared), a payment
+// (TestAccount.SignedIn), a share (PlatformShare) is taken with no answer (the game has no receiver for one), a payment
 // is refused, the device keeps the flag the game sets (setDeviceId, in a file under the data folder, so
 // across starts; unset: 0) and getDeviceId answers it, the string pass-through calls (PlatFormGet*) return their
 // argument; everything else does nothing. Its answers reach the named GameObject by SendMessage on a later frame, as
@@ -49,8 +49,8 @@ namespace Servers
 						TestAccount.SignedIn, TestAccount.Channel, TestAccount.Token, TestAccount.GameId));
 					return null;
 				case "PlatformShare":
-					Post("PlatformShareCallback", string.Format("{{\"result\":\"{0}\",\"value\":\"{1}\"}}",
-						string.IsNullOrEmpty(Convert.ToString(args[0])) ? 0 : 1, Convert.ToString(args[0]).Replace("\\", "/")));
+					if (Log != null)
+						Log("[NativeSdk] shared " + Convert.ToString(args[0]).Replace("\\", "/"));
 					return null;
 				case "PlatformExitGame":
 					Post("PlatformExitGameCallback", "");

@@ -157,7 +157,8 @@ namespace Tests.Start
 			Tap("UIRoot/UIPopUpWindowRoot/OtherPlayerInfo/Root/CloseBtn");
 		}
 
-		// The share switch the login sent (7854) shows my profile's share button, which shares a picture of the profile.
+		// The share switch the login sent (7854) shows my profile's share button, which hands a picture of the profile to the
+		// SDK (the game listens for no answer to it).
 		[Fact]
 		public void MyProfileIsSharedFromItsShareButton()
 		{
