@@ -1,7 +1,7 @@
 // The tasks' jobs from the main menu: the task window lists the daily tasks with the progress the game server sent;
 // a finished one is claimed (its gold is paid, it shows as done), an unfinished one offers no claim; its achievement
 // tab lists the achievements with their progress. The events window shows the monthly sign-in calendar; today is
-// signed in once (its gold is paid), a second tap is not taken. The weekly leaderboard lists the server's players, the
+// signed in once (its gold is paid, the reward tip shows it), a second tap is not taken. The weekly leaderboard lists the server's players, the
 // highest score first, for the score chosen (the menu's rank button is hidden: the weekly task's link opens it); its
 // arena tab lists them by their records of all match types.
 // The login-days prize (the old HudManager's window, under the scene's HudRoot) pays today's prize once. The story
@@ -118,6 +118,7 @@ namespace Tests.Start
 
 			int gold = GameProData.Inst().player.me.gameGold;
 			GameStart.Press(signIn.mBtn);
+			Assert.Equal("gold x300", Reward());
 			Assert.True(Until(() => today.hook.gameObject.activeSelf), "today is not shown as signed");
 			Assert.Equal(gold + 300, GameProData.Inst().player.me.gameGold);
 			Assert.False(signIn.mBtn.GetComponent<BoxCollider>().enabled);
