@@ -11,8 +11,8 @@
 // The arena list (11005) of a score is made the same way from the players' records of all match types together (11006,
 // the score named by its code: 1 kills, 2 head shots, 3 kills per death).
 // The login-days prize: open (7278) and the account's login days with today's prize unclaimed (7272, 1) at the login;
-// the claim (7273) puts the day's loadreward item in the bag (7222), marks today claimed (7272, 0) and answers 7274
-// with 0; a second claim the same day answers 7274 with 1.
+// the claim (7273) pays the day's loadreward row (its diamonds, 7108, or its item into the bag, 7222), marks today
+// claimed (7272, 0) and answers 7274 with 0; a second claim the same day answers 7274 with 1.
 // The personalised event list (7750): the events' picture pop-ups, each with its picture's address and the window its
 // button links to, sent at the login and when an event is added (PushEventPictures).
 // The story chapters: the stages the account has cleared, each with its score, stars and times cleared (7602 each).
@@ -241,8 +241,7 @@ namespace Servers
 			Send(stream, list);
 		}
 
-		// The login-days prizes by day (loadreward rows): item and count; past the last day, the last day's.
-		static readonly int[][] LoginPrizes = { new[] { 8000001, 1 }, new[] { 6000001, 1 } };
+		const int DiamondsItem = 2;
 
 		FrameWriter LoginDaysState()
 		{
@@ -266,10 +265,18 @@ namespace Servers
 				Send(stream, new FrameWriter(7274).Int(userId).Int(1));
 				return;
 			}
-			int[] prize = LoginPrizes[Math.Min(Account.LoginDays, LoginPrizes.Length) - 1];
+			// The day's loadreward row; past the last day, the last day's.
+			Dictionary<string, string> prize = Tables.Row("loadreward", "order", Math.Min(Account.LoginDays, Tables.Rows("loadreward").Count));
+			int item = Tables.Int(prize, "itemid"), count = Tables.Int(prize, "num");
 			Account.LoginPrizeClaimed = true;
-			Say("7273 login-days prize of day " + Account.LoginDays + ": item " + prize[0] + " x" + prize[1]);
-			AddProp(stream, userId, prize[0], prize[1]);
+			Say("7273 login-days prize of day " + Account.LoginDays + ": item " + item + " x" + count);
+			if (item == DiamondsItem)
+			{
+				Account.Diamonds += count;
+				Send(stream, new FrameWriter(7108).Int(userId).Int(Account.Diamonds).Int(0));
+			}
+			else
+				AddProp(stream, userId, item, count);
 			Send(stream, LoginDaysState());
 			Send(stream, new FrameWriter(7274).Int(userId).Int(0));
 		}

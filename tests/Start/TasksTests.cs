@@ -4,7 +4,7 @@
 // signed in once (its gold is paid, the reward tip shows it), a second tap is not taken. The weekly leaderboard lists the server's players, the
 // highest score first, for the score chosen (the menu's rank button is hidden: the weekly task's link opens it); its
 // arena tab lists them by their records of all match types.
-// The login-days prize (the old HudManager's window, under the scene's HudRoot) pays today's prize once. The story
+// The login-days prize (the old HudManager's window, under the scene's HudRoot) pays today's diamonds once. The story
 // chapters open where the account's cleared stages lead, with their stages and the challenges' rewards. The event
 // list the server sends (only when this test asks) pops up its picture over the main menu; its button opens the window
 // it links.
@@ -195,15 +195,18 @@ namespace Tests.Start
 			Activity05PanelItem today = window.Find("Panel/Grid").GetChild(2).GetComponent<Activity05PanelItem>();
 			Assert.False(today.hookLogo.gameObject.activeSelf);
 
-			int had;
-			GameStart.Game.Account.Props.TryGetValue(6000001, out had);
+			// Day 2's row (loadreward): 20 diamonds, shown by the diamond tip.
+			int had = GameProData.Inst().player.me.gameIngot;
 			GameStart.Press(today.gameObject);
 			Assert.True(Until(() => today.hookLogo.gameObject.activeSelf), "today's prize is not shown as claimed");
-			Assert.Equal(had + 1, GameStart.Game.Account.Props[6000001]);
+			Transform tip = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DiamondEffect).win.transform;
+			Assert.True(Until(() => tip.gameObject.activeInHierarchy && GameProData.Inst().player.me.gameIngot == had + 20), "the diamonds are not paid");
+			Assert.Contains("20", tip.Find("Diamond").GetComponent<UILabel>().text);
+			GameStart.Press(tip.Find("CloseBtn").gameObject);
 			Assert.Equal(0, ProxyLandingPrize.Instance.IsLanding);
 			GameStart.Press(today.gameObject);
 			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
-			Assert.Equal(had + 1, GameStart.Game.Account.Props[6000001]);
+			Assert.Equal(had + 20, GameStart.Game.Account.Diamonds);
 
 			GameStart.Press(window.Find("Panel/CloseBtn").gameObject);
 			Assert.True(Until(() => HudManager.Instance.GetHud(HudType.Win05Landing) == null), "the login-days window is still shown");
