@@ -35,7 +35,7 @@ namespace Servers
 		public int LoginDays = 2;
 		public bool LoginPrizeClaimed;
 		// The story stages cleared by pvedate id: score, stars, times cleared.
-		public readonly Dictionary<int, int[]> PveStages = new Dictionary<int, int[]> { { 1, new[] { 1200, 3, 2 } }, { 2, new[] { 800, 2, 1 } } };
+		public readonly Dictionary<int, int[]> PveStages = new Dictionary<int, int[]> { { 10001, new[] { 1200, 3, 2 } } };
 	}
 
 	public sealed partial class GameServer

@@ -5,7 +5,8 @@
 // highest score first, for the score chosen (the menu's rank button is hidden: the weekly task's link opens it); its
 // arena tab lists them by their records of all match types.
 // The login-days prize (the old HudManager's window, under the scene's HudRoot) pays today's diamonds once. The story
-// chapters open where the account's cleared stages lead, with their stages and the challenges' rewards. The event
+// chapters open where the account's cleared stages lead, with their stages and the challenges' rewards; a stage open
+// is started. The event
 // list the server sends (only when this test asks) pops up its picture over the main menu; its button opens the window
 // it links.
 using System;
@@ -212,6 +213,8 @@ namespace Tests.Start
 			Assert.True(Until(() => HudManager.Instance.GetHud(HudType.Win05Landing) == null), "the login-days window is still shown");
 		}
 
+		// The chapters (pvedate 10001-10003, chapter 0 shown as 1; 10101, chapter 1): the cleared stage opens the next, whose
+		// start asks the game server to enter it (7605 -> 7606); a locked stage is not asked for.
 		[Fact]
 		public void TheStoryChaptersOpenAsFarAsTheAccountsClearedStagesLead()
 		{
@@ -221,22 +224,29 @@ namespace Tests.Start
 			Assert.True(Until(() => HudManager.Instance.GetHud(HudType.winPVEPlotTask) != null), "no chapters window");
 			Transform window = HudManager.Instance.GetHud(HudType.winPVEPlotTask).transform;
 			Transform chapters = window.Find("Panel/Big/Grid");
-			Assert.True(Until(() => chapters.childCount == 3 && !chapters.Find("51/Lock").gameObject.activeSelf), "the chapters are not listed");
-			Assert.True(chapters.Find("52/Lock").gameObject.activeSelf);
-			Assert.Equal(3, GameProData.Inst().pvePlotManager.GetDataById(1).star);
+			Assert.True(Until(() => chapters.childCount == 2 && !chapters.Find("0/Lock").gameObject.activeSelf), "the chapters are not listed");
+			Assert.True(chapters.Find("1/Lock").gameObject.activeSelf);
+			Assert.Equal(3, GameProData.Inst().pvePlotManager.GetDataById(10001).star);
 
-			GameStart.Press(chapters.Find("51").gameObject);
+			GameStart.Press(chapters.Find("0").gameObject);
 			Transform stages = window.Find("Panel/Small/Grid");
-			Assert.True(Until(() => stages.Find("5102") != null && stages.Find("5101/Lock").gameObject.activeSelf == false), "the chapter's stages are not listed");
-			Assert.True(stages.Find("5102/Lock").gameObject.activeSelf);
-			Assert.Contains("Harbour", window.Find("Panel/Big/TitleLabel").GetComponent<UILabel>().text);
+			Assert.True(Until(() => stages.Find("10003") != null && !stages.Find("10002/Lock").gameObject.activeSelf), "the chapter's stages are not listed");
+			Assert.True(stages.Find("10003/Lock").gameObject.activeSelf);
+			Assert.Equal("Chapter 1: Harbour", window.Find("Panel/Big/TitleLabel").GetComponent<UILabel>().text);
 			Assert.Equal("Win within 5 minutes([feef00]GoldX100[-])", window.Find("Panel/Small/ExTasks/1").GetComponent<UILabel>().text);
 			Assert.Equal("Lose no more than 2 lives([feef00]ExpX50[-])", window.Find("Panel/Small/ExTasks/2").GetComponent<UILabel>().text);
 			Assert.False(window.Find("Panel/Small/ExTasks/3").gameObject.activeSelf);
 
-			GameStart.Press(chapters.Find("52").gameObject);
+			GameStart.Press(stages.Find("10003").gameObject);
+			GameStart.Press(window.Find("Panel/Small/StartBtn").gameObject);
+			GameStart.Press(stages.Find("10002").gameObject);
+			GameStart.Press(window.Find("Panel/Small/StartBtn").gameObject);
+			Assert.True(Until(() => GameStaticData.IntoPveId != 0), "the stage is not entered");
+			Assert.Equal(10002, GameStaticData.IntoPveId);
+
+			GameStart.Press(chapters.Find("1").gameObject);
 			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 100);
-			Assert.Equal(51, GameProData.Inst().pvePlotManager.curBigId);
+			Assert.Equal(0, GameProData.Inst().pvePlotManager.curBigId);
 			GameStart.Press(window.Find("Panel/CloseBtn").gameObject);
 			Assert.True(Until(() => HudManager.Instance.GetHud(HudType.winPVEPlotTask) == null), "the chapters are still shown");
 		}
