@@ -5,7 +5,8 @@
 // active child so named). In a room's fight, the room's other account plays through the room server stand-in's RoomPeer:
 // peer (it joins, enters on its side, gets ready and is born), peer reborn, peer hit <damage> (on the player), peer
 // plant, peer defuse, peer leave. The game server stand-in plays the other accounts and the network: invite room,
-// invite raid (a friend's invitation), drop (the connection dropped).
+// invite raid (a friend's invitation), event <window> <title> (an event's picture pop-up added, linking the window), drop
+// (the connection dropped).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -113,6 +114,11 @@ namespace Start
 						GameStart.Game.InviteToRaidTeam();
 					Say("a friend invites the player to its " + rest);
 				}
+				else if (verb == "event" && rest.Contains(" "))
+				{
+					string[] linkAndTitle = rest.Split(new[] { ' ' }, 2);
+					GameStart.Game.PushEventPictures("http://" + GameStart.Http.Address + "/eventpic.png", linkAndTitle[1], linkAndTitle[0]);
+				}
 				else if (verb == "drop")
 				{
 					GameStart.Game.DropClient();
@@ -123,7 +129,7 @@ namespace Start
 				else
 					Say("unknown command; commands: tap <path>, hold <path> <seconds>, drag <x1> <y1> <x2> <y2> <seconds>, release, "
 						+ "pad link|unlink|<button>|<axis> <value> [<seconds>], type <path> <text>, screen, wait <seconds>, "
-						+ "peer [reborn|hit <damage>|plant|defuse|leave], invite room|raid, drop, quit");
+						+ "peer [reborn|hit <damage>|plant|defuse|leave], invite room|raid, event <window> <title>, drop, quit");
 			}
 			catch (Exception e)
 			{
