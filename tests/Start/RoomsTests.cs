@@ -416,11 +416,17 @@ namespace Tests.Start
 			Tap(CreateRoom + "NoticePanel/Mask/BtnSearch");
 			Tap(CreateRoom + "SearchRoomPanel/BtnEnter");
 			Assert.True(Noticed("Enter a room number"), "no number asked for");
+			Tap(CreateRoom + "Buttons/btnCreatRoom");
+			Tap(CreateRoom + "NoticePanel/Mask/BtnSearch");
+			foreach (string key in new[] { "clear", "9", "9", "9", "9" })
+				Tap(CreateRoom + "SearchRoomPanel/Keys/" + key);
+			Tap(CreateRoom + "SearchRoomPanel/BtnEnter");
+			Assert.True(Noticed("There is no room with that number"), "not told there is no such room");
 
 			// The other accounts' room, 1001, has its two places taken.
 			Tap(CreateRoom + "Buttons/btnCreatRoom");
 			Tap(CreateRoom + "NoticePanel/Mask/BtnSearch");
-			foreach (string key in new[] { "1", "0", "0", "1" })
+			foreach (string key in new[] { "clear", "1", "0", "0", "1" })
 				Tap(CreateRoom + "SearchRoomPanel/Keys/" + key);
 			Assert.Equal("1001", string.Concat(Array.ConvertAll(At(CreateRoom + "SearchRoomPanel/Digits").GetComponentsInChildren<UILabel>(), l => l.text)));
 			Tap(CreateRoom + "SearchRoomPanel/BtnEnter");

@@ -287,7 +287,8 @@ namespace Tests.Start
 			// The wrong answer is refused; the question stays open.
 			GameStart.Press(answers.GetChild(1).gameObject);
 			GameStart.Press(market.winQuestion.btnFinish);
-			Assert.True(Until(() => GameProData.Inst().questionResult == 3), "the wrong answer was not refused");
+			Assert.True(Noticed("Wrong answer: try again"), "the wrong answer was not refused");
+			Assert.Equal(3, GameProData.Inst().questionResult);
 			Assert.True(market.winQuestion.btnFinish.activeSelf);
 			Assert.Equal(0, GameStart.Game.Account.QuizAnswer);
 			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 100);

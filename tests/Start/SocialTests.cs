@@ -128,10 +128,17 @@ namespace Tests.Start
 			Assert.Contains(10012, GameStart.Game.Account.Friends);
 			Assert.Contains(10013, GameStart.Game.Account.Friends);
 
+			// Bob's row: online and idle (state 0), its button offering what the follow state switches to.
+			Transform bob = null;
 			foreach (Transform row in friends)
 				if (row.gameObject.activeSelf && row.Find("Name").GetComponent<UILabel>().text == "Bob")
-					Tap(row, "Follow");
+					bob = row;
+			Assert.Equal("Online", bob.Find("Online").GetComponent<UILabel>().text);
+			Assert.Equal("Idle", bob.Find("State").GetComponent<UILabel>().text);
+			Assert.Equal("Follow", bob.Find("Follow/Label").GetComponent<UILabel>().text);
+			Tap(bob, "Follow");
 			Assert.True(Until(delegate { return GameProData.Inst().mFriendManager.mFriendList[10013].isfollow == 1; }), "Bob is not followed");
+			Assert.True(Until(delegate { return bob.Find("Follow/Label").GetComponent<UILabel>().text == "Unfollow"; }), "the button still offers the follow");
 			Assert.Contains(10013, GameStart.Game.Account.Followed);
 			BackToMenu();
 		}
