@@ -133,6 +133,8 @@ namespace Tests.Start
 				// Nothing aimed at, the crosshair check adds the shooting steps: the rifle shown, the aim and the fire freed,
 				// the fire tip over the controls, and a step the player's tap on the fire button passes.
 				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideFire) != null), "no fire tip in " + Application.loadedLevelName);
+				// Its texts are GuideConfig row 4's, the one the tip reads before the kill count is reached.
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideFire).transform.Find("TopFrame/Label").GetComponent<UILabel>().text == "Find the target"), "the fire tip has no text");
 				Assert.False(player.logicMgr.pause || player.lookMgr.pause);
 				Assert.True(player.look.wponcamera.enabled);
 				GameObject fire = PhotonTool.pvp.uimode.uictrl.baseGroup.btnShoot;
