@@ -61,14 +61,27 @@ namespace Servers
 			}
 		}
 
-		// The goods on sale: page 1 is the shop's home page; 8002 is a second price of 8001's item.
+		// The goods on sale: page 1 is the shop's home page; 8002 is a second price of 8001's item; page 45 is the
+		// legendary page (two rifles).
 		readonly Goods[] m_Goods =
 		{
 			new Goods(8001, 8000001, 1, 1, Gold, 100, "8001|8002"),
 			new Goods(8002, 8000001, 5, 0, Diamonds, 20, "8002"),
 			new Goods(8003, 6000001, 1, 1, Gold, 300, "8003"),
 			new Goods(8004, 6000001, 10, 1, Gold, 5000, "8004"),
+			new Goods(8005, 1009002, 1, LegendPage, Gold, 800, "8005"),
+			new Goods(8006, 1009001, 1, LegendPage, Gold, 600, "8006"),
 		};
+
+		// The legendary page's menus (group 45, SaleType.SuperWeapon): one tab of type 1, the goods of its page.
+		const int LegendPage = 45;
+
+		[AtLogin]
+		void LegendMenus(NetworkStream stream)
+		{
+			Send(stream, new FrameWriter(7902).Int(Account.UserId).UShort(1).Int(LegendPage).Int(1)
+				.String("").String("Legendary rifles").String("Rifles of legend, for gold").String(LegendPage.ToString()));
+		}
 
 		Goods FindGoods(int shopId)
 		{
@@ -136,7 +149,7 @@ namespace Servers
 
 		FrameWriter VipInfo()
 		{
-			int active = Math.Max(0, (int)Math.Ceiling((Account.VipActiveUntil - DateTime.UtcNow).TotalSeconds));
+			int active = SecondsLeft(Account.VipActiveUntil);
 			return new FrameWriter(7036).Int(Account.UserId).Int(Account.VipExp >= VipLevelExp ? 1 : 0).Int(Account.VipExp).Int(VipLevelExp).Int(active);
 		}
 
@@ -249,7 +262,8 @@ namespace Servers
 
 		void SendMarket(NetworkStream stream)
 		{
-			Send(stream, new FrameWriter(7060).Int(0).Int(MarketId).Int(0).Int(Account.MarketBought ? 1 : 0));
+			// the diamonds recharged, the offer, its second offer claimed, its diamond offer bought
+			Send(stream, new FrameWriter(7060).Int(Account.VipExp).Int(MarketId).Int(Account.MarketClaimed ? 1 : 0).Int(Account.MarketBought ? 1 : 0));
 		}
 
 		[Answers(7063)]
@@ -375,7 +389,7 @@ namespace Servers
 					Account.Diamonds -= cost;
 					Send(stream, new FrameWriter(7108).Int(userId).Int(Account.Diamonds).Int(ShopOut));
 				}
-				AddProp(stream, userId, g.ItemId, g.ItemCount * count);
+				Give(stream, userId, g.ItemId, g.ItemCount * count);
 			}
 			Send(stream, new FrameWriter(7402).Int(userId).Int(result).Int(shopId).Int(count).Int(0).Int(price));
 		}

@@ -5,7 +5,10 @@
 // card) at the login; a card's payment, confirmed by the payment side (only on a test's call), adds its time (7038).
 // The armory draw (luck draw): its catalog (7894) and the 12 prizes of its pool with the price of a draw (7896) at the
 // login; a draw (7897) takes the gold (7110) and gives a prize drawn with a random number (7110, 7108 or 7222; 7898:
-// 0 and the prize, 3 when the gold is short).
+// 0 and the prize, 3 when the gold is short). The weapons draw: its gold and diamond pools (7890) at the login; one
+// draw or ten (7891) take the price (7110 or 7108) and give prizes drawn with a random number, ten draws also their
+// bonus (7222; 7892: 0 and the prizes, 2 or 3 when the diamonds or gold are short). The black market's second offer
+// (market row 1's rmbwepon), claimed once when the diamonds recharged reach its money (7061: 7206, 7062, 7060).
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -17,6 +20,8 @@ namespace Servers
 		// When the month and half-year cards end; the lifetime card is held.
 		public DateTime MonthCardUntil, HalfYearCardUntil;
 		public bool LifetimeCard;
+		// The black market's second offer is claimed.
+		public bool MarketClaimed;
 	}
 
 	public sealed partial class GameServer
@@ -140,6 +145,102 @@ namespace Servers
 			else if (prize[0] != GoldItem)
 				AddProp(stream, userId, prize[0], prize[1]);
 			Send(stream, new FrameWriter(7898).Int(userId).Int(0).Int(prize[0]).Int(prize[1]));
+		}
+
+		// Gives an item: gold, diamonds, a prop (an item row) or as many pieces of equipment, each with a server id of its own.
+		void Give(NetworkStream stream, int userId, int item, int count)
+		{
+			if (item == GoldItem)
+			{
+				Account.Gold += count;
+				Send(stream, new FrameWriter(7110).Int(userId).Int(Account.Gold).Int(ShopOut));
+			}
+			else if (item == DiamondItem)
+			{
+				Account.Diamonds += count;
+				Send(stream, new FrameWriter(7108).Int(userId).Int(Account.Diamonds).Int(ShopOut));
+			}
+			else if (Tables.Row("item", "id", item) != null)
+				AddProp(stream, userId, item, count);
+			else
+			{
+				for (int i = 0; i < count; i++)
+				{
+					int serverId = 1;
+					foreach (int[] e in Account.Equips)
+						serverId = Math.Max(serverId, e[0] + 1);
+					Account.Equips.Add(new[] { serverId, item });
+					Send(stream, EquipFrame(serverId, item));
+				}
+			}
+		}
+
+		[Answers(7061)]
+		void MarketClaim(NetworkStream stream, FrameReader frame)
+		{
+			int userId = frame.Int();
+			Dictionary<string, string> offer = Tables.Row("market", "id", MarketId);
+			int result = Account.MarketClaimed ? 1 : Account.VipExp / 100 < Tables.Int(offer, "money") / 100 ? 2 : 0;
+			Say("7061 black market claim: result " + result);
+			if (result == 0)
+			{
+				Account.MarketClaimed = true;
+				Give(stream, userId, Tables.Int(offer, "rmbwepon"), Tables.Int(offer, "rmbweponnum"));
+			}
+			Send(stream, new FrameWriter(7062).Int(userId).Int(result));
+			SendMarket(stream);
+		}
+
+		// The weapons draw's pools (1 gold, 2 diamonds): the price of one draw and of ten, the ten draws' bonus, the prizes.
+		static readonly int[][] WeaponPoolPrices = { null, new[] { GoldItem, 100, 1000, 8000001, 1 }, new[] { DiamondItem, 10, 100, 8501, 1 } };
+		static readonly int[][][] WeaponPoolPrizes =
+		{
+			null,
+			new[] { new[] { 6000001, 1 }, new[] { 8000001, 1 }, new[] { 8009011, 1 } },
+			new[] { new[] { 6000001, 5 }, new[] { 8009012, 1 }, new[] { 8501, 1 } },
+		};
+
+		[AtLogin]
+		void WeaponPools(NetworkStream stream)
+		{
+			for (int type = 1; type <= 2; type++)
+			{
+				int[] p = WeaponPoolPrices[type];
+				// no free draws; one draw, ten draws, the ten's bonus; no discount (the ten's price again)
+				Send(stream, new FrameWriter(7890).Int(Account.UserId).Int(type).Int(0).UShort(0).UShort(0)
+					.Int(p[0]).Int(p[1]).Int(p[0]).Int(p[2]).Int(p[3]).Int(p[4]).Int(0).Int(0).Int(p[1]).Int(p[2]));
+			}
+		}
+
+		[Answers(7891)]
+		void WeaponDraw(NetworkStream stream, FrameReader frame)
+		{
+			int userId = frame.Int();
+			int type = frame.Int();
+			int ten = frame.Short();
+			if (type != 1 && type != 2)
+				return;
+			int[] p = WeaponPoolPrices[type];
+			int price = ten != 0 ? p[2] : p[1], draws = ten != 0 ? 10 : 1;
+			if ((type == 1 ? Account.Gold : Account.Diamonds) < price)
+			{
+				Say("7891 weapons draw: " + (type == 1 ? "gold" : "diamonds") + " short");
+				Send(stream, new FrameWriter(7892).Int(userId).Int(type == 1 ? 3 : 2).Int(type).Int(0).Int(0).Int(0).Int(0).Int(0).UShort(0));
+				return;
+			}
+			Give(stream, userId, p[0], -price);
+			FrameWriter result = new FrameWriter(7892).Int(userId).Int(0).Int(type).Int(ten != 0 ? 1 : 0)
+				.Int(ten != 0 ? p[3] : 0).Int(ten != 0 ? p[4] : 0).Int(0).Int(0).UShort((ushort)draws);
+			for (int i = 0; i < draws; i++)
+			{
+				int[] prize = WeaponPoolPrizes[type][m_Random.Next(WeaponPoolPrizes[type].Length)];
+				Give(stream, userId, prize[0], prize[1]);
+				result.Int(prize[0]).Int(prize[1]);
+			}
+			if (ten != 0)
+				Give(stream, userId, p[3], p[4]);
+			Say("7891 weapons draw " + type + ": " + draws + " prizes");
+			Send(stream, result);
 		}
 	}
 }
