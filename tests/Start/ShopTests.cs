@@ -6,14 +6,16 @@
 // The recharge window of the top bar lists the packs; the SDK refuses the payment; the first-recharge window leads
 // to it. A VIP activation is refused below
 // VIP level 1 and bought with diamonds from it on. The black market's quiz refuses a wrong answer and keeps the right
-// one, whose reward is claimed once; its offer is bought with diamonds. A turn of the capsule machine spends a token
-// for a prize drawn by the server; without tokens it offers the shop. The top bar's gold opens the coin exchange: an
+// one, whose reward is claimed once; its offer is bought with diamonds and its second offer claimed. A turn of the
+// capsule machine spends a token for a prize drawn by the server; without tokens it offers the shop. The top bar's gold opens the coin exchange: an
 // offer gives its gold and item for diamonds and is refused with too few (the dialog offers a recharge). The main menu's
 // month card button (shown by the server's switch) lists the cards with their prices; a card bought through the recharge
 // window (paid on the test's call) shows its time left. The luck draw's armory pool spins to one of its prizes for gold
-// and is refused without the gold.
+// and is refused without the gold; the weapons page lists its draws' prices and makes ten draws for gold. The legendary
+// page lists its goods, and a rifle is bought from its details.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using CSUI.Core;
 using Servers;
@@ -96,9 +98,40 @@ namespace Tests.Start
 			Assert.True(Until(() => Held(8000001) == cards + 1), "the item is not in the bag");
 			Assert.Equal(gold - 100, GameProData.Inst().player.me.gameGold);
 			Assert.Equal(gold - 100, GameStart.Game.Account.Gold);
-			// The legendary goods' page opens with its tabs' template set aside.
+			Return();
+		}
+
+		// How many pieces of the equipment the bag holds.
+		static int Pieces(int item)
+		{
+			return new List<CSEquipData>(ServerEquipData.Inst().ServerDataDic.Values).FindAll(e => e.vXmlId == item).Count;
+		}
+
+		[Fact]
+		public void TheLegendaryPageListsItsGoodsAndOneIsBought()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			UIShopManager shop = OpenShop();
+			// The page opens with its tabs' template set aside, its first tab's title and goods.
 			GameStart.Press(shop.LegenoShopBtn);
-			Assert.True(Until(() => shop.UIShopLegendPanel.Lab.transform.localPosition.x == -10000f), "the legendary page did not start");
+			UIShopLegendPanel legend = shop.UIShopLegendPanel;
+			Assert.True(Until(() => legend.Lab.transform.localPosition.x == -10000f && Goods(8006) != null), "the legendary page lists no goods");
+			Assert.Equal("Legendary rifles", legend.Title.text);
+			Assert.NotEmpty(legend.Desc.text);
+			Assert.Equal("600", Goods(8006).curPrice.text);
+
+			GameStart.Game.Account.Gold += 600;
+			int gold = GameStart.Game.Account.Gold;
+			int rifles = Pieces(1009001);
+			GameStart.Press(Goods(8006).gameObject);
+			UIDetailsSuperPanel details = legend.DetailPanel;
+			Assert.True(details.gameObject.activeInHierarchy, "no details of the rifle");
+			Assert.Equal("AK", details.SuperGunName.text);
+			GameStart.Press(details.GetComponentsInChildren<BuyPriceItem>()[0].btn.gameObject);
+			Assert.True(Until(() => Pieces(1009001) == rifles + 1), "the rifle is not in the bag");
+			Assert.Equal(gold - 600, GameStart.Game.Account.Gold);
+			Assert.True(Until(() => GameProData.Inst().player.me.gameGold == gold - 600), "the gold is not paid");
+			GameStart.Press(details.btnReturn);
 			Return();
 		}
 
@@ -228,6 +261,8 @@ namespace Tests.Start
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("PlayerInfo/VipIcon").gameObject);
 			Assert.True(Until(() => GameStart.Shown(HudType.winVip) != null), "no VIP window");
 			WinVipPanel vip = (WinVipPanel)GameStart.Shown(HudType.winVip);
+			// No activation bought yet: not activated (no days left of an unset date).
+			Assert.False(vip.DataPanel.ActivationRoot.activeSelf);
 
 			// VIP level 0: the activation is refused on the spot.
 			Assert.Equal(0, ProxyVip.Instance.CurVipLevel);
@@ -311,6 +346,12 @@ namespace Tests.Start
 			Assert.True(Until(() => GameProData.Inst().marketServerData.isDiamond == 1), "the offer was not bought");
 			Assert.Equal(diamonds - 1, GameStart.Game.Account.Diamonds);
 			Assert.Equal(count + 3, ServerItemData.Inst().GetPropItemData(8000001).Num);
+
+			// Its second offer (market row 1: an M4, no recharge needed) is claimed once.
+			int rifles = Pieces(1010101);
+			GameStart.Press(market.winMarket._rmbItem.buyBtn);
+			Assert.True(Until(() => GameProData.Inst().marketServerData.isBuyRmb == 1), "the offer was not claimed");
+			Assert.True(Until(() => Pieces(1010101) == rifles + 1), "the M4 is not in the bag");
 			GameStart.Press(market.btnClose);
 			Assert.Null(GameStart.Shown(HudType.WinBlackMarket));
 		}
@@ -373,8 +414,8 @@ namespace Tests.Start
 			TipSystem.Elem dialog = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DialogBox);
 			UILabel text = ((TipSelectionDialog)dialog.win).label;
 
-			// 15 diamonds: 10 go, 1000 gold and an Exp Card come.
-			GameStart.Game.Account.Diamonds = 15;
+			// 17 diamonds: 10 go, 1000 gold and an Exp Card come.
+			GameStart.Game.Account.Diamonds = 17;
 			int gold = GameStart.Game.Account.Gold;
 			int cards = Held(8000001);
 			GameStart.Press(offer.btnBuy);
@@ -383,24 +424,27 @@ namespace Tests.Start
 			Assert.Equal("[0cff00]Exp Card[-] x1", Reward());
 			Assert.True(Noticed("You got 1000 gold"), "the gold is not told");
 			Assert.True(Until(() => Held(8000001) == cards + 1), "the item is not in the bag");
-			Assert.Equal(5, GameProData.Inst().player.me.gameIngot);
+			Assert.Equal(7, GameProData.Inst().player.me.gameIngot);
 			Assert.Equal(gold + 1000, GameProData.Inst().player.me.gameGold);
 			UILabel goldLabel = GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/Gold/Label").GetComponent<UILabel>();
 			Assert.True(Until(() => goldLabel.text == (gold + 1000).ToString()), "the top bar shows " + goldLabel.text + " gold");
 
-			// The table's offer 1 is paid in gold (currencytype 1): 1 gold goes, its two Exp Cards come (the tip shows the second).
-			ESExchangeItem goldOffer = Array.Find(exchange.GetComponentsInChildren<ESExchangeItem>(), e => e.GetData().id == 1);
+			// The table's offer 1, as the dialog and the notice tell it: 2 diamonds go, 100 gold and an Exp Card come.
+			ESExchangeItem second = Array.Find(exchange.GetComponentsInChildren<ESExchangeItem>(), e => e.GetData().id == 1);
 			gold = GameStart.Game.Account.Gold;
 			cards = Held(8000001);
-			GameStart.Press(goldOffer.btnBuy);
+			GameStart.Press(second.btnBuy);
 			Assert.True(Until(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
+			Assert.StartsWith("Exchange 2 diamonds", text.text);
 			GameStart.Press(((TipSelectionDialog)dialog.win).CallbackBtn);
 			Assert.Equal("[0cff00]Exp Card[-] x1", Reward());
-			Assert.True(Until(() => Held(8000001) == cards + 2), "the items are not in the bag");
-			Assert.True(Until(() => GameProData.Inst().player.me.gameGold == gold - 1), "the gold is not paid");
+			Assert.True(Noticed("You got 100 gold"), "the gold is not told");
+			Assert.True(Until(() => Held(8000001) == cards + 1), "the item is not in the bag");
+			Assert.True(Until(() => GameProData.Inst().player.me.gameGold == gold + 100), "the gold is not given");
+			Assert.True(Until(() => GameProData.Inst().player.me.gameIngot == 5), "the diamonds are not paid");
+			Assert.Equal(5, GameStart.Game.Account.Diamonds);
 
 			// 5 diamonds: the server refuses, the dialog offers a recharge, nothing changes.
-			GameStart.Game.Account.Diamonds = 5;
 			gold = GameStart.Game.Account.Gold;
 			GameStart.Press(offer.btnBuy);
 			Assert.True(Until(() => dialog.win.gameObject.activeInHierarchy), "no dialog");
@@ -504,6 +548,42 @@ namespace Tests.Start
 				Assert.Equal(GameStart.Game.Account.Props[won[0]], Held(won[0]));
 			Return();
 			// The luck draw set the shared details mode on its first show; the shop (cached) sets it only on its own.
+			WarehouseUtility.conType = ContrastPanelType.SHOPTYPE;
+		}
+
+		[Fact]
+		public void TheWeaponsPageListsItsDrawsAndMakesTenDrawsForGold()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			GameStart.Press(MenuButton("Root/BarPanel/Grid/LuckyRangeButton"));
+			Assert.True(Until(() => GameStart.Shown(HudType.WinLuckRangePanel) != null), "no luck draw");
+			UIBaseWindow luck = GameStart.Shown(HudType.WinLuckRangePanel);
+			WinLuckRanageCell weapons = null;
+			Assert.True(Until(() => (weapons = Array.Find(luck.GetComponentsInChildren<WinLuckRanageCell>(), c => c.Name.text == "Weapons")) != null), "no weapons page in the menu");
+			GameStart.Press(weapons.gameObject);
+			RanageArmsPanel arms = luck.GetComponentInChildren<RanageArmsPanel>(true);
+			// The pools as the server sent them (7890): the prices of one draw and of ten, the ten draws' bonus.
+			Assert.True(Until(() => arms.gameObject.activeInHierarchy && arms.goldTenPrice.text == "1000"), "no weapons page");
+			Assert.Equal("100", arms.goldOnePrice.text);
+			Assert.Equal("100", arms.diamondTenPrice.text);
+			Assert.Equal("Ten draws bring Exp Card x1", arms.GoldTenDes.text);
+
+			// Ten draws: 1000 gold go, ten prizes of the pool (one each) and the bonus come.
+			GameStart.Game.Account.Gold += 1000;
+			int gold = GameStart.Game.Account.Gold;
+			GameStart.Game.Push(new FrameWriter(7110).Int(GameStart.Game.Account.UserId).Int(gold).Int(0));
+			Assert.True(Until(() => GameProData.Inst().player.me.gameGold == gold), "the gold is not pushed");
+			int[] pool = { 6000001, 8000001, 8009011 };
+			Func<int> held = () => Array.ConvertAll(pool, Held).Sum();
+			int had = held();
+			GameStart.Press(arms.GoldTenButton);
+			Assert.True(Until(() => held() == had + 11), "the prizes are not in the bag: " + (held() - had));
+			// The reward window shows ten a page: the ten prizes, then the bonus.
+			Assert.NotNull(Reward());
+			Assert.Equal("[0cff00]Exp Card[-] x1", Reward());
+			Assert.Equal(gold - 1000, GameProData.Inst().player.me.gameGold);
+			Assert.True(Until(() => arms.isClick), "the draws stay locked");
+			Return();
 			WarehouseUtility.conType = ContrastPanelType.SHOPTYPE;
 		}
 	}
