@@ -187,7 +187,7 @@ using Broadcast;
         /// <summary>
         /// 检查是不是第一次跳转到主场景
         /// </summary>
-        bool _loadMainMenu = false;
+        internal bool _loadMainMenu = false;
             public void GotoMainScene()
             {
                 LoginFinishCallback();
@@ -207,8 +207,8 @@ using Broadcast;
                 }
                 else
                 {
-                    // MainMenu is loaded only once per session; LogoutToLoginScene clears the
-                    // flag.
+                    // MainMenu is loaded only once per session; LogoutToLoginScene and the server
+                    // switch (TcpReceive.ReconnectionCallback) clear the flag.
                     if (!_loadMainMenu)
                     {                    
                         GameRunningData.Instance.LoadLevelAsync("MainMenu");

@@ -1,6 +1,7 @@
 // The lobby jobs from the main menu the shared start reached: the top bar's and the menu bar's buttons open their
 // windows, and each window of the lobby shows what the game server stand-in answers from the test account's state.
 using System.Threading;
+using AppStart;
 using CSUI.Core;
 using Servers;
 using Start;
@@ -252,6 +253,25 @@ namespace Tests.Start
 			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Operation/MoveMode/Option2");
 			Assert.Equal(MoveMode.Fixed, GameOption.Inst.moveMode);
 			UIManager.GetInstance().HideWindow(HudType.WinSetting);
+		}
+
+		[Fact]
+		public void TheServerSwitchLogsInToTheServerPicked()
+		{
+			OpenSettings();
+			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Menu/Basic");
+			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Basic/ChangeServerBtn");
+			GameStart.Press(Tip("DialogBox").Find("OKButton").gameObject);
+			// Back at the login UI's server list, the lobby's windows gone.
+			Assert.True(Until(() => GameStart.FirstServer() != null), "no server list");
+			Assert.Null(GameStart.Shown(HudType.WinMainMenu));
+			AppServerItem[] servers = AppStartManager.Inst.login.ServerLst.regioncontainer.GetComponentsInChildren<AppServerItem>();
+			GameStart.Press(servers[1].gameObject);
+			Assert.True(Until(() => GameStart.ShownButton("BtnJoin") != null), "no join button");
+			GameStart.Press(GameStart.ShownButton("BtnJoin"));
+			Assert.True(Until(GameStart.InMainMenu, 8000), "not logged in again: " + GameStart.State + " in " + Application.loadedLevelName);
+			Assert.Equal(2, AppStartManager.Inst.remote.curRemote.id);
+			EngineHost.RunFrames(2);
 		}
 
 		// Types the code and presses submit; returns the notice shown, if any.

@@ -239,7 +239,10 @@ namespace CS.Net.Reveive
             GameRunningData.Instance.Logout();
             GameRunningData.Instance.LoadLevelAsync("LoginScence");
             // Server selection starts again after logout, so the player picks a game server
-            // afresh.
+            // afresh: the windows, the main menu's flag and the state are reset as at a logout.
+            CSUI.Core.UIManager.GetInstance().ClearAllWindow();
+            AppStart.AppStartManager.Inst.reconnect._loadMainMenu = false;
+            AppStart.AppStartManager.Inst.state = AppStart.AppState.StartSelectGameServer;
             AppStart.AppStartManager.Inst.OnStartRunningSelevtGameServer();
         }
 
