@@ -89,6 +89,9 @@ namespace Tests.Start
 			}
 			Tap(GameStart.Shown(HudType.Hud_TopBar).transform, "ReturnPanel/BtnReturn");
 			Assert.True(Until(delegate { return GameStart.Shown(HudType.WinMainMenu) != null; }), "not back in the main menu");
+			// The window left goes at the frame's end, before the player's next tap (its OnDestroy releases the
+			// listeners of its keys, a new one's too).
+			Frames(1);
 		}
 
 		// The names on the shown rows under the grid.
@@ -133,6 +136,47 @@ namespace Tests.Start
 					Tap(row, "Follow");
 			Assert.True(Until(delegate { return GameProData.Inst().mFriendManager.mFriendList[10013].isfollow == 1; }), "Bob is not followed");
 			Assert.Contains(10013, GameStart.Game.Account.Followed);
+			BackToMenu();
+		}
+
+		// The sort list opens on a tap with its items, and the item picked shows on it and orders the friends after
+		// customer service (by level: each row's level not above the one before).
+		[Fact]
+		public void TheFriendsAreOrderedByTheItemPickedFromTheSortList()
+		{
+			Transform win = Open("FriendButton", HudType.winFriend);
+			Tap(win, "Sort/PopupList");
+			Transform list = win.Find("Sort/Drop-down List");
+			Assert.True(list != null, "the sort list does not open");
+			string items = "";
+			foreach (Transform item in list)
+				items += item.GetComponent<UILabel>().text + ";";
+			Assert.Equal(LanguageManager.GetText(LanguageKey.WINFRIEND_POPUPLIST_0) + ";" + LanguageManager.GetText(LanguageKey.WINFRIEND_POPUPLIST_1) + ";"
+				+ LanguageManager.GetText(LanguageKey.WINFRIEND_POPUPLIST_2) + ";" + LanguageManager.GetText(LanguageKey.WINFRIEND_POPUPLIST_3) + ";", items);
+			GameStart.Press(list.GetChild(1).gameObject);
+			Assert.Equal(LanguageManager.GetText(LanguageKey.WINFRIEND_POPUPLIST_1), win.Find("Sort/PopupList/Label").GetComponent<UILabel>().text);
+			Assert.Equal(WinFriend.EFriendSort.Level, WinFriend.currEFriendSort);
+			Assert.True(Until(delegate { return win.Find("Sort/Drop-down List") == null; }), "the sort list stays open");
+			FriendManager friends = GameProData.Inst().mFriendManager;
+			Transform grid = win.Find("LoopScrollView/Grid");
+			Assert.True(Until(delegate
+			{
+				int shown = 0, last = int.MaxValue;
+				foreach (Transform row in grid)
+				{
+					if (!row.gameObject.activeSelf || row.Find("Name") == null || shown++ < friends.mServiceFriendList.Count)
+						continue;
+					int level = int.Parse(row.Find("Level").GetComponent<UILabel>().text.Substring("LV.".Length));
+					if (level > last)
+						return false;
+					last = level;
+				}
+				return shown == friends.mFriendList.Count;
+			}), "not ordered by level: " + Names(grid));
+
+			Tap(win, "Sort/PopupList");
+			GameStart.Press(win.Find("Sort/Drop-down List").GetChild(0).gameObject);
+			Assert.Equal(WinFriend.EFriendSort.OnLine, WinFriend.currEFriendSort);
 			BackToMenu();
 		}
 

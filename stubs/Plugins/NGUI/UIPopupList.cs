@@ -1,4 +1,6 @@
-// Replaces NGUI: UIPopupList and UITextList; a popup list keeps its items and selection, a text list its lines.
+// Replaces NGUI: UIPopupList and UITextList; a popup list keeps its items and selection, shows the selection on its
+// label, opens on a click (its list: a "Drop-down List" beside it, a label with a collider for each item) and picks the
+// item clicked, closing the list; a text list keeps its lines.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,9 +10,12 @@ public class UIPopupList : UIWidgetContainer
 
 	public List<string> items = new List<string>();
 	public List<EventDelegate> onChange = new List<EventDelegate>();
+	public UILabel textLabel;
 
 	[SerializeField]
 	protected string mSelectedItem;
+
+	GameObject mChild;
 
 	public string value
 	{
@@ -19,6 +24,7 @@ public class UIPopupList : UIWidgetContainer
 		{
 			if (mSelectedItem == value) return;
 			mSelectedItem = value;
+			if (textLabel != null) textLabel.text = value;
 			if (current == null)
 			{
 				current = this;
@@ -26,6 +32,39 @@ public class UIPopupList : UIWidgetContainer
 				current = null;
 			}
 		}
+	}
+
+	public bool isOpen { get { return mChild != null; } }
+
+	void OnClick()
+	{
+		if (!enabled) return;
+		if (isOpen) Close();
+		else Show();
+	}
+
+	public void Show()
+	{
+		mChild = new GameObject("Drop-down List");
+		mChild.layer = gameObject.layer;
+		mChild.transform.parent = transform.parent;
+		for (int i = 0; i < items.Count; ++i)
+		{
+			string item = items[i];
+			GameObject go = new GameObject("Label");
+			go.layer = gameObject.layer;
+			go.transform.parent = mChild.transform;
+			go.AddComponent<UILabel>().text = item;
+			go.AddComponent<BoxCollider>();
+			UIEventListener.Get(go).onClick = delegate { value = item; Close(); };
+		}
+	}
+
+	public void Close()
+	{
+		if (mChild == null) return;
+		Destroy(mChild);
+		mChild = null;
 	}
 }
 
