@@ -63,8 +63,8 @@ namespace Servers
 					Account.Equips.Add(equip);
 				Send(stream, EquipFrame(equip[0], equip[1]));
 			}
-			// The screening tabs: all the weapons, then the rifles (subclass 1) and the melee weapons (subclass 3).
-			string[,] menus = { { "All", "101" }, { "Rifles", "1" }, { "Melee", "3" } };
+			// The screening tabs: all the weapons, then the rifles (subclass 1) and the melee weapons (subclass 5, WponType.Melee).
+			string[,] menus = { { "All", "101" }, { "Rifles", "1" }, { "Melee", "5" } };
 			for (int i = 0; i < menus.GetLength(0); i++)
 			{
 				Send(stream, new FrameWriter(7902).Int(Account.UserId).UShort((ushort)menus.GetLength(0)).Int(WarehouseMenuGroup)

@@ -9,6 +9,7 @@
 // is rolled for diamonds and the new one replaces it, then with no diamonds left the roll is refused; a
 // skill stone is set into a drone's open skill slot and taken off again, and a locked slot is refused for diamonds.
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using CSUI.Core;
 using Start;
@@ -141,6 +142,40 @@ namespace Tests.Start
 			GameStart.Press(details.btnReturn);
 			Assert.True(Until(() => GameStart.Shown(HudType.UIContrastPanel) == null && !details.gameObject.activeSelf), "the details stay");
 			ReturnToMainMenu();
+		}
+
+		// The weapons tab's screening menu as the server sent it (7902): its rifles (WponType.RifleGun) list the bag's rifles,
+		// not the knife, vest or helmet; its melee weapons (WponType.Melee) the knife.
+		[Fact]
+		public void TheScreeningMenuListsTheRiflesAndTheKnifeApart()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			UIBaseWindow warehouse = Open("WarehouseButton", HudType.NewWinWarehouse);
+			Assert.True(Until(() => Item(9001) != null), "the bag is not listed");
+			List<int> rifles = Screened(warehouse, "Rifles");
+			Assert.Subset(new HashSet<int>(rifles), new HashSet<int> { 1, 9001, 9002, 9003 });
+			Assert.DoesNotContain(2, rifles);
+			Assert.DoesNotContain(9004, rifles);
+			Assert.DoesNotContain(9005, rifles);
+			List<int> melee = Screened(warehouse, "Melee");
+			Assert.Contains(2, melee);
+			Assert.DoesNotContain(1, melee);
+			Assert.DoesNotContain(9004, melee);
+			ReturnToMainMenu();
+		}
+
+		// Taps the screening menu's entry of that name; the server ids then listed.
+		static List<int> Screened(UIBaseWindow warehouse, string entry)
+		{
+			foreach (UIItemelement menu in warehouse.transform.Find("UINormalWindowRoot/RightPanel/Menu").GetComponentsInChildren<UIItemelement>())
+				if (menu.lab.text == entry)
+					GameStart.Press(menu.gameObject);
+			EngineHost.RunFrames(2);
+			List<int> ids = new List<int>();
+			foreach (UIWarehouseDetailsItem item in warehouse.GetComponentsInChildren<UIWarehouseDetailsItem>())
+				if (item.gameObject.activeInHierarchy && item.basedata is CSEquipData)
+					ids.Add(((CSEquipData)item.basedata).ServerId);
+			return ids;
 		}
 
 		static string Label(Transform root, string path)
