@@ -130,6 +130,9 @@ namespace Tests.Start
 			Assert.True(Until(() => GameStart.Shown(HudType.UIContrastPanel) != null && Item(9003, HudType.UIContrastPanel) != null),
 				"no rifles to compare");
 			Transform compare = GameStart.Shown(HudType.UIContrastPanel).transform;
+			// It offers the bag's weapons of the AK's kind (weaponsoft 1) alone, no drone (12) or skin (0).
+			foreach (UIWarehouseDetailsItem item in compare.GetComponentsInChildren<UIWarehouseDetailsItem>())
+				Assert.Equal(CUSTOMTYPE.EQUIP, ((CSEquipData)item.basedata).type);
 			GameStart.Press(Item(9003, HudType.UIContrastPanel).gameObject);
 			Assert.True(Until(() => compare.Find("Attributes/Weapons/Down").gameObject.activeSelf), "nothing compared");
 			Assert.Equal("[d700ff]AK Gold[-]", Label(compare, "Attributes/Weapons/Down/Title"));
