@@ -1,6 +1,6 @@
 // Stand-in for the game's Photon room server, its part in a room's fight (the room's own logic, which answers the
 // players' events; the game server's room handed out the fight): a player entering the fight (event 103: side, name,
-// level, VR, icon, referee, ..., flag) is listed, and the list (23, fifteen values a player) goes to it with its own
+// score, level, VR, icon, referee, ..., flag) is listed, and the list (23, fifteen values a player) goes to it with its own
 // record last, the new record to the others; ready (121) answers the round's state (27, the round's seconds left) and,
 // once both sides have a player, the round starts for all (1, its seconds, the mode's limitTime). The players' RPCs pass through the room: a reborn (Sync_Reborn)
 // sets the player's hp, a hit (Sync_DoDamage, the damage the shooter's client reckoned) goes on with the hp left to the
@@ -19,7 +19,7 @@ namespace Servers
 	{
 		sealed class Fighter
 		{
-			public int Actor, UserId, Hp, Kills, Deaths, Score, Icon, Flag, Judge;
+			public int Actor, UserId, Hp, Kills, Deaths, Score, Icon, Flag, Judge, Level;
 			public byte Team;
 			public string Name;
 			public bool Ready;
@@ -94,7 +94,7 @@ namespace Servers
 			{
 				PhotonPlayer player = Array.Find(PhotonNetwork.playerList, p => p.ID == sender);
 				int userId;
-				fighter = new Fighter { Actor = sender, Team = Convert.ToByte(data[0]), Name = (string)data[1], Icon = (int)data[5],
+				fighter = new Fighter { Actor = sender, Team = Convert.ToByte(data[0]), Name = (string)data[1], Level = (int)data[3], Icon = (int)data[5],
 					Judge = Convert.ToInt32(data[6]), Flag = (int)data[8], Hp = rules[2] };
 				fighter.UserId = player != null && int.TryParse(player.UserId, out userId) ? userId : 0;
 				match.Fighters.Add(fighter);
@@ -136,11 +136,11 @@ namespace Servers
 			}
 		}
 
-		// The fifteen values of a player in the list: number, side, name, user id, kills, deaths, score, hp, rank, VR,
+		// The fifteen values of a player in the list: number, side, name, user id, kills, deaths, score, hp, rank (its level), VR,
 		// icon, head shots, referee, flag, GM; and the mode's own values past them (the rules' sixth: how many, each 0).
 		static object[] Record(Fighter f, int[] rules = null)
 		{
-			object[] record = { f.Actor, (int)f.Team, f.Name, f.UserId, f.Kills, f.Deaths, f.Score, f.Hp, 0, (byte)0, f.Icon, 0, f.Judge, f.Flag, (byte)0 };
+			object[] record = { f.Actor, (int)f.Team, f.Name, f.UserId, f.Kills, f.Deaths, f.Score, f.Hp, f.Level, (byte)0, f.Icon, 0, f.Judge, f.Flag, (byte)0 };
 			if (rules != null && rules.Length > 5)
 				Array.Resize(ref record, record.Length + rules[5]);
 			for (int i = 15; i < record.Length; i++)
@@ -195,15 +195,15 @@ namespace Servers
 			foreach (Fighter f in match.Fighters)
 			{
 				results.Add(new Hashtable { { "Kills", f.Kills }, { "Deaths", f.Deaths }, { "Score", f.Score }, { "TeamName", f.Team },
-					{ "uName", f.Name }, { "playerID", f.UserId }, { "icon", f.Icon }, { "CountryFlagId", f.Flag } });
+					{ "uName", f.Name }, { "playerID", f.UserId }, { "rank", f.Level }, { "icon", f.Icon }, { "CountryFlagId", f.Flag } });
 			}
 			LocalRoomServer.SendEvent(FightEnds, results.ToArray(), 0);
 			s_RoomServerOf.Say("room server: side " + winner + " wins room " + match.Room + " " + a + ":" + b);
 			s_RoomServerOf.PayFight(match, winner, rules);
 		}
 
-		// The game server pays the test account's fight: the mode's gold and a kill's gold for each of its kills (2026, 7110),
-		// and writes it into the account's records; the fight's room is over.
+		// The game server pays the test account's fight: the mode's gold and a kill's gold for each of its kills (2026: no
+		// bonus, the gold among the rewards; 7110), and writes it into the account's records; the fight's room is over.
 		void PayFight(Match match, byte winner, int[] rules)
 		{
 			Fighter me = match.Fighters.Find(f => f.UserId == Account.UserId);
@@ -215,7 +215,7 @@ namespace Servers
 			int gold = rules[3] + rules[4] * me.Kills;
 			Account.Gold += gold;
 			RecordFight(match.Mode, me.Kills, me.Deaths, me.Team == winner, me.Score);
-			Push(new FrameWriter(2026).Int(me.Team == winner ? 1 : 0).Int(gold).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).UShort(0));
+			Push(new FrameWriter(2026).Int(me.Team == winner ? 1 : 0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).UShort(1).Int(GoldItem).Int(gold));
 			Push(new FrameWriter(7110).Int(Account.UserId).Int(Account.Gold).Int(FightIn));
 		}
 	}
