@@ -35,14 +35,11 @@ public class UIFightBatlleReport : UIFightBattleResult
     }
 
     /// <summary>
-    /// Shows the rewards of the fight.
+    /// Shows the rewards of the fight beside the result (the PVE report's totals); the win/lost part lists them itself
+    /// once the fight's reward arrives (showWinLost), so they are not added to it here a second time.
     /// </summary>
     protected virtual void ShowReward(List<RewardPropData> rewardPropDatalist)
     {
-        if (winlost != null && rewardPropDatalist != null)
-        {
-            winlost.ShowReward(rewardPropDatalist);
-        }
     }
 
     /// <summary>

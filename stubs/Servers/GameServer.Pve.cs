@@ -13,9 +13,9 @@
 // (138, RaidUseItem, once the game server took it) gives the player its full hp back (45, RaidSetPlayerHP). A hit on a
 // monster (38, the damage the shooter's client reckoned) takes its hp, sent back to all (38); with every monster down
 // the raid is won: the round ends (2, won) and the fight (4, each player's damage), and the game server reports the fight
-// with its grade (16204, GameServer.FightItems.cs) and pays it (2026: the level's gold, 7110). With every player down,
-// or the round's time run out, the raid is lost: the round ends (2, lost), the game server tells the fight lost, nothing
-// paid (2026, 0), and the fight ends (4).
+// with its grade (16204, GameServer.FightItems.cs), pays it (2026: the level's gold, 7110) and keeps the level cleared
+// (16006, GameServer.Raid.cs). With every player down, or the round's time run out, the raid is lost: the round ends
+// (2, lost), the game server tells the fight lost, nothing paid (2026, 0), and the fight ends (4).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -159,7 +159,7 @@ namespace Servers
 			foreach (Fighter f in fight.Fighters)
 			{
 				results.Add(new Hashtable { { "Kills", f.Kills }, { "Deaths", f.Deaths }, { "Score", f.Score }, { "TeamName", f.Team },
-					{ "uName", f.Name }, { "playerID", f.UserId }, { "icon", f.Icon }, { "CountryFlagId", f.Flag }, { "DmgInRaid", f.Score } });
+					{ "uName", f.Name }, { "playerID", f.UserId }, { "rank", f.Level }, { "icon", f.Icon }, { "CountryFlagId", f.Flag }, { "DmgInRaid", f.Score } });
 			}
 			if (!won)
 			{
@@ -173,12 +173,13 @@ namespace Servers
 			// time for each grade, scoretime0-4): SS within a fifth of the round's seconds, a grade less for each fifth more.
 			int grade = Math.Max(1, 5 - (int)(DateTime.UtcNow - fight.Started).TotalSeconds * 5 / RaidSeconds);
 			s_RaidServer.RaidFightReported(grade);
-			s_RaidServer.PayRaid();
+			s_RaidServer.PayRaid(grade);
 			LocalRoomServer.SendEvent(FightEnds, results.ToArray(), 0);
 		}
 
-		// The game server pays the raid won as a room's fight (2026): the level's gold (its details, 16004) into the gold (7110).
-		void PayRaid()
+		// The game server pays the raid won as a room's fight (2026: no bonus, the level's gold, its details' 16004, among the
+		// rewards) into the gold (7110), and keeps the level cleared with its best grade (16006).
+		void PayRaid(int grade)
 		{
 			object[] chapter = RaidChapterOf(m_RaidFightLevel);
 			if (chapter == null)
@@ -186,8 +187,12 @@ namespace Servers
 			int[] levels = (int[])chapter[4];
 			int gold = 200 * levels[Array.IndexOf(levels, m_RaidFightLevel) + 1];
 			Account.Gold += gold;
-			Push(new FrameWriter(2026).Int(1).Int(gold).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).UShort(1).Int(GoldItem).Int(gold));
+			Push(new FrameWriter(2026).Int(1).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).UShort(1).Int(GoldItem).Int(gold));
 			Push(new FrameWriter(7110).Int(Account.UserId).Int(Account.Gold).Int(FightIn));
+			int best;
+			Account.RaidCleared.TryGetValue(m_RaidFightLevel, out best);
+			Account.RaidCleared[m_RaidFightLevel] = Math.Max(best, grade);
+			Push(RaidPass(m_RaidFightLevel));
 		}
 
 		static void RaidFightEvent(byte code, object content, int sender)
@@ -201,7 +206,7 @@ namespace Servers
 			{
 				PhotonPlayer player = Array.Find(PhotonNetwork.playerList, p => p.ID == sender);
 				int userId;
-				fighter = new Fighter { Actor = sender, Team = Convert.ToByte(data[0]), Name = (string)data[1], Icon = (int)data[5],
+				fighter = new Fighter { Actor = sender, Team = Convert.ToByte(data[0]), Name = (string)data[1], Level = (int)data[3], Icon = (int)data[5],
 					Judge = Convert.ToInt32(data[6]), Flag = (int)data[8], Hp = RaidPlayerHp };
 				fighter.UserId = player != null && int.TryParse(player.UserId, out userId) ? userId : 0;
 				fight.Fighters.Add(fighter);

@@ -4,8 +4,9 @@
 // a team joins it at once, not ready; the player ready (16141 -> 16102), letting others in or not (16139 -> 16102),
 // kicking one (16135 -> 16102), inviting a friend (16127 -> 16128, 8 not online; the friend joins at once, ready, 16102),
 // calling for team-mates in the world chat (7715 -> 7716, 9 within a minute of the last call; 7708), leaving (16125 ->
-// 16126: the team is gone). At a test's call, a friend leading a team invites the player (16104), who joins it (16123
-// -> 16124, 16102), and kicks the player (16110). The team's start (16129 -> 16130, 9 when no fight is left) takes one
+// 16126: the team is gone). A level cleared, with its best grade (16006), is kept and sent again at the login. At a
+// test's call, a friend leading a team invites the player (16104), who joins it (16123 -> 16124, 16102), and kicks
+// the player (16110). The team's start (16129 -> 16130, 9 when no fight is left) takes one
 // of the chapter's fights; the match found a moment later, the fight's room (16106) and the fight to enter (16108: the
 // room server's room is its number, the map the raid's). A start alone (16131 -> 16132, 8 when the player's fighting
 // power is below the level's, 9 when no fight is left) is matched the same way. The room server's part: once the
@@ -30,6 +31,8 @@ namespace Servers
 		public int RaidFighting;
 		// When the player last called for team-mates.
 		public DateTime RaidRecruited;
+		// The raid levels cleared, each with its best grade.
+		public readonly Dictionary<int, int> RaidCleared = new Dictionary<int, int>();
 	}
 
 	public sealed partial class GameServer
@@ -99,6 +102,21 @@ namespace Servers
 			for (int i = 0; i < 6; i++)
 				level.Int(0);
 			Send(stream, level);
+		}
+
+		// A level cleared (16006): its best grade, the chapter's fights left, no sweeps; sent when a raid is won and, for
+		// the levels kept, at the login.
+		FrameWriter RaidPass(int level)
+		{
+			int chapterId = (int)RaidChapterOf(level)[0];
+			return new FrameWriter(16006).Int(0).Int(level).Int(Account.RaidCleared[level]).Int(RaidFightsLeft(chapterId)).Int(0).Int(chapterId);
+		}
+
+		[AtLogin]
+		void RaidPasses(NetworkStream stream)
+		{
+			foreach (int level in Account.RaidCleared.Keys)
+				Send(stream, RaidPass(level));
 		}
 
 		// The fighting power a level asks: a team's levels none, the others 1000 for each step of difficulty past the first.
