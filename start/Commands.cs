@@ -421,7 +421,7 @@ namespace Start
 			else if (IsButton(t.gameObject))
 				line += " [button]";
 			if (label != null)
-				line += " \"" + Escape(label.text) + "\"";
+				line += " \"" + Escape(label.text) + "\"" + (label.isVisible ? "" : " [hidden]");
 			Say(line);
 			Dictionary<string, int> seen = new Dictionary<string, int>();
 			foreach (Transform child in t)
