@@ -184,6 +184,7 @@ namespace Combat.Game
             fightData.score = 0;
             fightData.team = FightTeam.TeamA;
             fightData.playerID = GameProData.Inst().player.me.playerID;
+            fightData.rank = GameProData.Inst().player.me.level;
             fightData.skinID = GameProData.Inst().player.me.modelId;
             Fighting.FightPlayerDataManager.Inst.AddPlayerData(fightData);
         }
