@@ -91,7 +91,7 @@ namespace Start
 
 		public void Defuse()
 		{
-			Client.RaiseEvent(SetBoomState, (byte)NormalEnumClass.BoomState.BS_REMOVED);
+			Client.RaiseEvent(SetBoomState, new object[] { (byte)NormalEnumClass.BoomState.BS_REMOVED });
 		}
 
 		public void Leave()
