@@ -173,8 +173,15 @@ namespace Tests.Start
 			Touches.Up(button);
 			Assert.Equal(-1, PhotonTool.round.c4Owner);
 
-			// The peer defuses it: the defenders win; the result's return goes back to the main menu.
+			// The peer defuses it: its 109 reaches the player's client as the client's code reads it (the state in an array),
+			// the defenders win; the result's return goes back to the main menu.
+			object[] heard = null;
+			Callback<object[]> defused = d => heard = d;
+			FightEventManager.Instance.AddListener("109", defused);
 			cid.Defuse();
+			Assert.True(Until(() => heard != null, 300), "the defuse does not reach the player's client");
+			FightEventManager.Instance.ReleaseListener("109", defused);
+			Assert.Equal((object)(byte)NormalEnumClass.BoomState.BS_REMOVED, heard[0]);
 			Assert.True(Until(() => GameRunningData.Instance.fightState == FightState.Finish, 3000), "the fight does not end: " + PhotonTool.roundState);
 			Assert.Equal(FightTeam.TeamA, PhotonTool.round.winTeam);
 			Assert.False(GameStaticData.PVPIsWin);

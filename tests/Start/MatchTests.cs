@@ -5,7 +5,7 @@
 // lowers the player's hp, its next kills the player (seen in the third person), whom the mode brings back while the
 // round goes on; the player's shots from the HUD's fire button kill it, which counts for the player's side by
 // the mode's rules, and the player's kill report ends the fight (the mode's kills reached): won, the fight's gold paid,
-// the result lists both sides; its return button goes back through BattleToMainMenu to the main menu, the room closed
+// the result lists both sides (the player's level, the gold); its return button goes back through BattleToMainMenu to the main menu, the room closed
 // (not the wait room again), and my profile's records hold the fight.
 using System;
 using Combat;
@@ -104,6 +104,12 @@ namespace Tests.Start
 			string rows = string.Join("|", Array.ConvertAll(result.Find("List/Grid").GetComponentsInChildren<UILabel>(), l => l.text));
 			Assert.Contains("[f7a0a0]Cid[-]", rows);
 			Assert.Contains("[f7a0a0]0/1[-]", rows);
+			// The player's row shows its level (the rank the room server keeps from its entry), the fight's gold once.
+			Assert.Contains("[89ccfb]LV." + GameProData.Inst().player.me.level + "[-]", rows);
+			Transform rewards = result.Find("WinLost/Rewards");
+			Assert.True(Until(() => rewards.childCount > 0), "the fight's rewards are not shown");
+			Assert.Equal(1, rewards.childCount);
+			Assert.Equal("x11 [0cff00][-]", rewards.Find("RewardItem(Clone)/value").GetComponent<UILabel>().text);
 
 			GameStart.Press(UIFightBatlleReport.Inst.transform.Find("ReturnGameButton").gameObject);
 			BackFromFight();

@@ -97,10 +97,17 @@ namespace Tests.Start
 			Assert.Equal(FightTeam.TeamA, PhotonTool.round.winTeam);
 			Assert.True(GameStaticData.PVPIsWin);
 			Assert.True(Until(() => UIFightBatlleReport.Inst != null && UIFightBatlleReport.Inst.gameObject.activeInHierarchy), "the fight's result is not shown");
+			Assert.Contains("[89ccfb]LV." + GameProData.Inst().player.me.level + "[-]", Rows(UIFightBatlleReport.Inst.transform));
 			Assert.True(Until(() => GameProData.Inst().player.me.gameGold == gold + 30, 3000), "the mission's gold is not paid");
 			Assert.Equal(badges + 1, ServerItemData.Inst().GetPropItemData(2201).Num);
 
 			BackToTheMenu();
+		}
+
+		// The result's rows, their labels' texts.
+		static string Rows(Transform result)
+		{
+			return string.Join("|", Array.ConvertAll(result.Find("List/Grid").GetComponentsInChildren<UILabel>(), l => l.text));
 		}
 
 		// Out of the PVE map through BattleToMainMenu to the mode window (the team battle picked again, as others find it)
@@ -153,8 +160,8 @@ namespace Tests.Start
 		// (the second the level's boss, raidmonster 502), the raid is won: the boss's death camera, the win effect, the
 		// chests (WinRaidTC) with the grade and prices the game server reported at the end (16204): the free chest gives its
 		// prize into the bag, all the others at once are refused while the diamonds are short; closed, they open the raid's
-		// result (UIFightBatllePveReport, the gold the game server paid, 2026), whose return goes back to the raids, then to
-		// the menu.
+		// result (UIFightBatllePveReport, the player's level, the gold the game server paid, 2026), whose return goes back to
+		// the raids, the level shown cleared with its grade, then to the menu.
 		[Fact]
 		public void ARaidModeLoadsAndItsMonstersFightToTheEnd()
 		{
@@ -222,8 +229,16 @@ namespace Tests.Start
 			Assert.Equal("+200", result.Find("Raid/Coin").GetComponent<UILabel>().text);
 			Assert.Equal("1", result.Find("Raid/MyRank").GetComponent<UILabel>().text);
 			Assert.Equal(1, result.Find("Raid/TCGrid").childCount);
+			Assert.Contains("[89ccfb]LV." + GameProData.Inst().player.me.level + "[-]", Rows(result));
+			Transform rewards = result.Find("WinLost/Rewards");
+			Assert.True(Until(() => rewards.childCount > 0), "the raid's rewards are not shown");
+			Assert.Equal(new[] { "x200 [0cff00][-]" }, Array.ConvertAll(rewards.GetComponentsInChildren<UILabel>(), l => l.text));
 			GameStart.Press(result.Find("ReturnGameButton").gameObject);
 			Assert.True(Until(() => Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.winCreateRoomRaid) != null, 8000), "the raids are not shown again");
+			// The level won shows cleared, with its grade (16006).
+			Transform raids = GameStart.Shown(HudType.winCreateRoomRaid).transform;
+			Assert.True(Until(() => raids.Find("BestScore/TipNone").GetComponent<UILabel>().alpha == 0f), "the level won is not shown cleared");
+			Assert.Equal(UITools.PVEGradeToSpriteName(ERaidGrade.SS), raids.Find("BestScore/IconScore").GetComponent<UISprite>().spriteName);
 			for (int i = 0; i < 3 && UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu; i++)
 			{
 				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
