@@ -33,6 +33,7 @@ namespace Start
 			new[] { "MainMenu", "UIMainDriver", "UIMainDriver" },
 			new[] { "MainMenu", "HudRoot", "HudRoot" },
 			new[] { "MainMenu", "_VRUIMainMenu", "VRUIMainMenu" },
+			new[] { "LoadingScenceProgressScence", "SceneProgressBar", "SceneProgressBar" },
 			new[] { "BattleToMainMenu", "WinBattleToMainMenu", "WinBattleToMainMenu" },
 		};
 

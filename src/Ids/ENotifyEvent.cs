@@ -10,7 +10,7 @@ public enum ENotifyEvent
     AI_StandUp = 28204,
     BeAttack = 28205,
     FightSound = 28206,
-    OnRefreshPublicRank = 28207,
+    OnRefreshPublicRank = (int)UIFightEvent.REFRESH_RoundData,
     RefreshPlayerRank = 28208,
     OpenOrCloseMoveCamera = 28209,
     LockCamera = 28210,
