@@ -166,6 +166,7 @@ namespace Tests.Start
 			Until(() => false, 5);
 			Touches.Up(button);
 			Assert.Equal(BattleNormalConst.C4BurstID, CombatTool.firstCache.curWponSID);
+			Assert.True(Until(() => me.skinMgr.GetCurWeapon() != null && me.skinMgr.GetCurWeapon().name == "wpon_c4_f", 100), "the bomb's view is not in hand");
 			Assert.True(Walk(1f, () => !button.activeInHierarchy), "the plant button is still shown");
 			Assert.True(Walk(-1f, () => button.activeInHierarchy), "the plant button is not shown again");
 			Touches.Down(button);

@@ -133,6 +133,7 @@ namespace Tests.Start
 				// Nothing aimed at, the crosshair check adds the shooting steps: the rifle shown, the aim and the fire freed,
 				// the fire tip over the controls, and a step the player's tap on the fire button passes.
 				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideFire) != null), "no fire tip in " + Application.loadedLevelName);
+				Assert.True(player.motor.grounded && player.transform.position.y > -0.1f, "the player is not on the level's ground: " + player.transform.position);
 				Assert.False(player.logicMgr.pause || player.lookMgr.pause);
 				Assert.True(player.look.wponcamera.enabled);
 				GameObject fire = PhotonTool.pvp.uimode.uictrl.baseGroup.btnShoot;

@@ -52,6 +52,9 @@ namespace Tests.Start
 			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && CombatManager.Inst != null, 8000), "the map level is not loaded: " + Application.loadedLevelName);
 			Assert.IsType<CombatModeAth>(CombatManager.Inst.mode);
 			Assert.True(Until(() => CombatTool.first != null, 3000), "the player is not born");
+			// The loading level's SceneProgressBar cleared the lobby's windows: none stays over the fight.
+			Assert.Null(GameStart.Shown(HudType.Hud_TopBar));
+			Assert.Null(GameStart.Shown(HudType.winWaitRoom_v1));
 			FightController me = (FightController)CombatTool.first;
 			FightPlayerData mine = FightPlayerDataManager.Inst.GetPlayer(me.ID);
 			int gold = GameProData.Inst().player.me.gameGold;
@@ -61,6 +64,7 @@ namespace Tests.Start
 			Assert.True(Until(() => PhotonTool.roundState == RoundState.Playing && BasicController.Get(cid.ID) != null && !mine.god, 3000), "no round against the other player: " + PhotonTool.roundState);
 			Assert.Equal(CtrlMode.Third, ((FightController)BasicController.Get(cid.ID)).ctrlMode);
 			Assert.Equal("Cid", FightPlayerDataManager.Inst.GetPlayer(cid.ID).playerName);
+			Assert.True(Until(() => ((FightController)BasicController.Get(cid.ID)).skinMgr.GetCurWeapon() != null, 200), "Cid holds no rifle");
 
 			int hp = mine.curHp;
 			Assert.False(cid.Hit(30));
@@ -71,8 +75,11 @@ namespace Tests.Start
 			// as Peer.Hit would: the report would end this round of one kill).
 			cid.Client.RPC(me.view.viewID, "Sync_DoDamage", PhotonTargets.AllViaServer, Hit(me.ID, 100));
 			Assert.True(Until(() => mine.isDead, 200), "the player is not killed: " + mine.curHp);
-			// The HUD's kill feed names both, the round time counts down from the mode's 5 minutes.
+			// The HUD's kill feed names both, its sides' kills count Cid's, the round time counts down from the mode's 5 minutes.
 			Transform hud = GameStart.Shown(HudType.winFightUIManage).transform;
+			UILabel sideB = hud.Find("UIFightModeATH(Clone)/FightProgress/RoundInfo/Label-TeamB").GetComponent<UILabel>();
+			Assert.True(Until(() => sideB.text == "1", 100), "the HUD counts Cid's side " + sideB.text);
+			Assert.Equal("0", hud.Find("UIFightModeATH(Clone)/FightProgress/RoundInfo/Label-TeamA").GetComponent<UILabel>().text);
 			Assert.Contains("Cid", hud.Find("UIFightBase(Clone)/WhoKillWho/Kill0/Left").GetComponent<UILabel>().text);
 			Assert.Contains("Tester", hud.Find("UIFightBase(Clone)/WhoKillWho/Kill0/Right").GetComponent<UILabel>().text);
 			UILabel minutes = hud.Find("UIFightModeATH(Clone)/FightProgress/RoundInfo/Label-RoundTime1").GetComponent<UILabel>();
