@@ -378,9 +378,18 @@ namespace Tests.Start
 		{
 			OpenCreateRoom();
 			Tap(CreateRoom + "Buttons/btnFastJoin");
+			// The match window shows both sides until the loading level clears the lobby's windows.
+			string[] sides = null;
+			Assert.True(Until(() =>
+			{
+				UIBaseWindow match = GameStart.Shown(HudType.WinMatch);
+				PlayerItemByRoom[] items = match != null ? Array.ConvertAll(match.GetComponentsInChildren<MatchVsTeamPanel>(), p => p.GetComponentInChildren<PlayerItemByRoom>()) : null;
+				if (items != null && items.Length == 2 && Array.TrueForAll(items, i => i != null && i.Data != null))
+					sides = Array.ConvertAll(items, i => i.Data.name.TrimEnd('\0'));
+				return sides != null;
+			}, 8000), "the match does not show both sides");
 			Assert.True(Until(MapLoaded, 8000), "the map level is not loaded: " + Application.loadedLevelName);
-			MatchVsTeamPanel[] sides = GameStart.Shown(HudType.WinMatch).GetComponentsInChildren<MatchVsTeamPanel>();
-			Assert.Equal(new[] { GameStart.Game.Account.Name, "Ben" }, Array.ConvertAll(sides, p => p.GetComponentInChildren<PlayerItemByRoom>().Data.name.TrimEnd('\0')));
+			Assert.Equal(new[] { GameStart.Game.Account.Name, "Ben" }, sides);
 			Assert.Equal(GameStart.Game.Account.RoomId.ToString(), PhotonNetwork.room.name);
 			BackFromTheFight();
 		}
