@@ -33,6 +33,9 @@ namespace Tests.Start
 				return GameStart.InMainMenu();
 			}, 20000);
 			EngineHost.RunFrames(1);
+			// The co-op raid's guide passed on this device (GuideTests takes it): left running under the tests' presses, which
+			// a player's taps on its talk would not reach, it would make a later room's exit a guide's (no leave sent).
+			PlayerPrefs.SetInt("GuideRaid", 1);
 			StoppedAt = GameStart.State + " in " + Application.loadedLevelName;
 		}
 
