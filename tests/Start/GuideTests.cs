@@ -135,6 +135,7 @@ namespace Tests.Start
 				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideFire) != null), "no fire tip in " + Application.loadedLevelName);
 				// Its texts are GuideConfig row 4's, the one the tip reads before the kill count is reached.
 				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideFire).transform.Find("TopFrame/Label").GetComponent<UILabel>().text == "Find the target"), "the fire tip has no text");
+				Assert.True(player.motor.grounded && player.transform.position.y > -0.1f, "the player is not on the level's ground: " + player.transform.position);
 				Assert.False(player.logicMgr.pause || player.lookMgr.pause);
 				Assert.True(player.look.wponcamera.enabled);
 				GameObject fire = PhotonTool.pvp.uimode.uictrl.baseGroup.btnShoot;
