@@ -54,6 +54,10 @@ namespace Tests.Start
 				return !AppReconnect.Reconnect_running && PhotonTool.clinet.state == NetState.Connected && GameStart.InMainMenu();
 			}, 3000), "not back in the main menu: " + GameStart.State + " in " + Application.loadedLevelName);
 			Assert.False(tip.gameObject.activeInHierarchy);
+			// The reconnect's logout clears RoomCheck, which the login's main menu sets (UIMainDriver.InitWaitRoom) and which
+			// the reconnect does not load again: set back as the login left it, so that the next test's return from a fight
+			// opens the mode window, not the login's first main menu.
+			GameRunningData.Instance.RoomCheck = true;
 		}
 	}
 }
