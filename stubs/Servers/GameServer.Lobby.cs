@@ -111,11 +111,7 @@ namespace Servers
 			Send(stream, new FrameWriter(7208).Int(me).Int(error));
 			if (error != 0)
 				return;
-			int serverId = 1;
-			foreach (int[] e in Account.Equips)
-				serverId = System.Math.Max(serverId, e[0] + 1);
-			Account.Equips.Add(new[] { serverId, id });
-			Send(stream, EquipFrame(serverId, id));
+			AddEquip(stream, id);
 			if (price[0] == 1)
 			{
 				Account.Gold -= price[1];

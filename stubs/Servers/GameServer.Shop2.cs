@@ -165,14 +165,18 @@ namespace Servers
 			else
 			{
 				for (int i = 0; i < count; i++)
-				{
-					int serverId = 1;
-					foreach (int[] e in Account.Equips)
-						serverId = Math.Max(serverId, e[0] + 1);
-					Account.Equips.Add(new[] { serverId, item });
-					Send(stream, EquipFrame(serverId, item));
-				}
+					AddEquip(stream, item);
 			}
+		}
+
+		// Adds a piece of equipment with a server id past the account's others and sends it (7206).
+		void AddEquip(NetworkStream stream, int item)
+		{
+			int serverId = 1;
+			foreach (int[] e in Account.Equips)
+				serverId = Math.Max(serverId, e[0] + 1);
+			Account.Equips.Add(new[] { serverId, item });
+			Send(stream, EquipFrame(serverId, item));
 		}
 
 		[Answers(7061)]

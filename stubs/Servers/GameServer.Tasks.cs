@@ -241,8 +241,6 @@ namespace Servers
 			Send(stream, list);
 		}
 
-		const int DiamondsItem = 2;
-
 		FrameWriter LoginDaysState()
 		{
 			return new FrameWriter(7272).Int(Account.UserId).Int(Account.LoginDays).Int(Account.LoginPrizeClaimed ? 0 : 1);
@@ -270,13 +268,7 @@ namespace Servers
 			int item = Tables.Int(prize, "itemid"), count = Tables.Int(prize, "num");
 			Account.LoginPrizeClaimed = true;
 			Say("7273 login-days prize of day " + Account.LoginDays + ": item " + item + " x" + count);
-			if (item == DiamondsItem)
-			{
-				Account.Diamonds += count;
-				Send(stream, new FrameWriter(7108).Int(userId).Int(Account.Diamonds).Int(0));
-			}
-			else
-				AddProp(stream, userId, item, count);
+			Give(stream, userId, item, count);
 			Send(stream, LoginDaysState());
 			Send(stream, new FrameWriter(7274).Int(userId).Int(0));
 		}
