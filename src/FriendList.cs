@@ -77,7 +77,7 @@ public class FriendList : ScrollDragListBase
                     }
                     else
                     {
-                        return 0;
+                        return s1.Value.addtime < s2.Value.addtime ? 1 : 0;
                     }
                 }
                 else

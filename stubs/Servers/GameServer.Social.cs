@@ -86,8 +86,8 @@ namespace Servers
 		FrameWriter FriendData(OtherAccount p)
 		{
 			return new FrameWriter(4002).Int(Account.UserId).Int(p.Id).Int(p.Icon).Int(p.Level).Int(0).Int(p.Online ? 1 : 0)
-				.FixString(p.Name, 32).Int(0).Int(p.Vip).Int(0).Int(0)
-				.Int((int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds).Int(0).Int(0).Int(0)
+				.FixString(p.Name, 32).Int(0).Int(p.Vip).Int(0).Int(p.Pvp[3])
+				.Int((int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds).Int(p.Rank[0]).Int(0).Int(0)
 				.Byte((byte)(Account.Followed.Contains(p.Id) ? 1 : 0)).Int(Account.Friends.IndexOf(p.Id)).Int(0).Int(0).Int(0);
 		}
 

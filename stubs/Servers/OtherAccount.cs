@@ -30,7 +30,7 @@ namespace Servers
 		{
 			new OtherAccount { Id = 100, Name = "Customer Service", Level = 1, AcceptsFriends = false },
 			new OtherAccount { Id = 10012, Name = "Alice", Level = 12, Vip = 1 },
-			new OtherAccount { Id = 10013, Name = "Bob", Level = 8, AsksTester = true },
+			new OtherAccount { Id = 10013, Name = "Bob", Level = 8, AsksTester = true, Pvp = new[] { 2, 18, 9, 6, 10, 0 }, Rank = new[] { 2, 1, 7, 5, 3, 6 } },
 			new OtherAccount { Id = 10014, Name = "Carol", Level = 20, Online = false, AcceptsFriends = false },
 			new OtherAccount { Id = 10002, Name = "Alpha", Level = 12, CountryId = 1, Pvp = new[] { 9, 40, 16, 11, 20, 1 }, Rank = new[] { 3, 2, 8, 4, 3, 6 },
 				Records = new Dictionary<int, int[]> { { 201, new[] { 30, 10, 9 } }, { 601, new[] { 12, 4, 1 } } } },

@@ -1,5 +1,5 @@
 // The social jobs from the main menu, as the player taps them, against the game server stand-in's other players:
-// friends (search, a search for no name, ask, accept, follow); chat (a private line to customer service, answered, its
+// friends (search, a search for no name, ask, accept, follow, sorted by records and online first); chat (a private line to customer service, answered, its
 // player muted from the line's menu,
 // a world line, an empty line, a muted account, the all-chat window opening on a player); mail (read, claim one and
 // all: the gold on the top bar, the item in the bag; a customer-service mail without a title, then one answered);
@@ -143,6 +143,22 @@ namespace Tests.Start
 			Assert.True(Until(delegate { return GameProData.Inst().mFriendManager.mFriendList[10013].isfollow == 1; }), "Bob is not followed");
 			Assert.True(Until(delegate { return bob.Find("Follow/Label").GetComponent<UILabel>().text == "Unfollow"; }), "the button still offers the follow");
 			Assert.Contains(10013, GameStart.Game.Account.Followed);
+
+			// Sorted by rank, by PVP record and online first, Bob (his records on his row; added after Alice) is above her.
+			foreach (string[] sort in new[] { new[] { "2", "Rank: 2" }, new[] { "3", "Wins: 6" }, new[] { "0", "" } })
+			{
+				Tap(win, "Sort/PopupList");
+				GameStart.Press(win.Find("Sort/Drop-down List").GetChild(int.Parse(sort[0])).gameObject);
+				string rows = "";
+				Assert.True(Until(delegate
+				{
+					rows = "";
+					foreach (Transform row in friends)
+						if (row.gameObject.activeSelf && row.Find("Info") != null)
+							rows += row.Find("Name").GetComponent<UILabel>().text + " " + row.Find("Info").GetComponent<UILabel>().text + ";";
+					return rows.Contains("Bob " + sort[1] + ";") && rows.IndexOf("Bob ") < rows.IndexOf("Alice ");
+				}), "sort " + sort[0] + ": " + rows);
+			}
 			BackToMenu();
 		}
 
