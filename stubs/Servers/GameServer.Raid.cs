@@ -38,12 +38,12 @@ namespace Servers
 	public sealed partial class GameServer
 	{
 		// The co-op raids the server holds: chapter id, its group (mark), name, level name, its levels (id, difficulty,
-		// unlocked) and its kind (1 alone, 2 as a team).
+		// unlocked), its kind (1 alone, 2 as a team) and its levels' boss description.
 		static readonly object[][] RaidChapters =
 		{
-			new object[] { 4001, 1, "Outpost", "Harbour", new[] { 4101, 1, 1, 4102, 2, 0, 4103, 3, 0 }, 1 },
-			new object[] { 4002, 1, "Outpost", "Depot", new[] { 4201, 1, 1, 4202, 2, 0, 4203, 3, 0 }, 1 },
-			new object[] { 4003, 2, "Team", "Bridge", new[] { 4301, 1, 1 }, 2 },
+			new object[] { 4001, 1, "Outpost", "Harbour", new[] { 4101, 1, 1, 4102, 2, 0, 4103, 3, 0 }, 1, "A golem guards the harbour's docks" },
+			new object[] { 4002, 1, "Outpost", "Depot", new[] { 4201, 1, 1, 4202, 2, 0, 4203, 3, 0 }, 1, "A golem holds the depot's gate" },
+			new object[] { 4003, 2, "Team", "Bridge", new[] { 4301, 1, 1 }, 2, "A golem blocks the bridge: bring a team" },
 		};
 		const int RaidFightsADay = 3;
 		// The raids' map (xmlMap) and mode; the account that looks for a team.
@@ -81,7 +81,8 @@ namespace Servers
 			Send(stream, list);
 		}
 
-		// A level's details (16003 -> 16004): its chapter, difficulty, the fighting power it asks, and the fights left.
+		// A level's details (16003 -> 16004): its chapter, difficulty, the fighting power it asks, its boss's description
+		// and the fights left.
 		[Answers(16003)]
 		void RaidLevel(NetworkStream stream, FrameReader frame)
 		{
@@ -98,7 +99,7 @@ namespace Servers
 			for (int i = 0; i < 12; i++)
 				level.Int(0);
 			level.Int((int)chapter[5]).Int(0).Int(RaidFightingNeeded(id)).Int(1).String("").String((string)chapter[3]).String("").String("").String("").String("")
-				.String("").String("").Int(RaidFightsLeft(chapterId)).Int(RaidFightsADay).Int(10);
+				.String("").String((string)chapter[6]).Int(RaidFightsLeft(chapterId)).Int(RaidFightsADay).Int(10);
 			for (int i = 0; i < 6; i++)
 				level.Int(0);
 			Send(stream, level);

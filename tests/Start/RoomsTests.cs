@@ -236,6 +236,7 @@ namespace Tests.Start
 		{
 			CreateRaidTeam();
 			Assert.True(Until(() => RaidMembers() == "Tester(ready) Ann"), "the team: " + RaidMembers());
+			Assert.Equal("A golem blocks the bridge: bring a team", At(RaidTeam + "Boss/Desc").GetComponent<UILabel>().text);
 			Assert.Equal(GameStart.Game.Account.UserId.ToString(), At(RaidTeam + "Team/TeamId").GetComponent<UILabel>().text);
 			Tap(RaidTeam + "Buttons/BtnStart");
 			Assert.True(Noticed("Not every member is ready"), "the start is not refused");
