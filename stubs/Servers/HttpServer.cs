@@ -107,7 +107,7 @@ namespace Servers
 						read += n;
 					}
 					int status = 200;
-					byte[] content = Bundle(method, target) ?? LanguagePackage(method, target);
+					byte[] content = Bundle(method, target) ?? LanguagePackage(method, target) ?? EventPicture(method, target);
 					string type = content != null ? "application/octet-stream" : "text/plain; charset=utf-8";
 					if (content == null)
 						content = Encoding.UTF8.GetBytes(Answer(method, target, Encoding.UTF8.GetString(body, 0, read), out status));
