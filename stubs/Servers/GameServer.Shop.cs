@@ -6,13 +6,13 @@
 // its state at the login (7446: running, one free pull a day), and the pull (7447): diamonds drawn with a random
 // number (7448, 7108) and the day's pull used (7446). VIP: the account's VIP data at the login (7036, from the
 // diamonds recharged); a recharge the payment side confirms (Recharge, only on a test's call: the SDK stand-in refuses
-// every payment) adds the pack's diamonds (7108) and VIP experience (7036); a VIP activation (7039), for VIP level 1
-// on, costs diamonds and adds its time (7108, 7040, 7036). The black market: the quiz of the day (7048), answered
-// (7049: a wrong answer is refused with 3 (7050) and may be tried again, the right one is kept, 7050 and 7048) and its reward
-// claimed once after the right answer (7051: 7222, 7052); the market's offer (7060) bought with diamonds (7063: 7108,
-// 7222, 7064, 7060; 3 when the diamonds are short). The capsule machine: open (7908), its pool (7440) and the tokens held
-// (7222) at the login; a turn (7441) spends a token and draws a prize from the pool with a random number (7222, 7442;
-// 1 without a token).
+// every payment) adds the pack's diamonds (7108), VIP experience (7036) and the black market's recharged amount
+// (7060); a VIP activation (7039), for VIP level 1 on, costs diamonds and adds its time (7108, 7040, 7036). The black
+// market: the quiz of the day (7048), answered (7049: a wrong answer is refused with 3 (7050) and may be tried again,
+// the right one is kept, 7050 and 7048) and its reward claimed once after the right answer (7051: 7222, 7052); the
+// market's offer (7060) bought with diamonds (7063: 7108, 7222, 7064, 7060; 3 when the diamonds are short). The capsule
+// machine: open (7908), its pool (7440) and the tokens held (7222) at the login; a turn (7441) spends a token and draws
+// a prize from the pool with a random number (7222, 7442; 1 without a token).
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -62,15 +62,16 @@ namespace Servers
 		}
 
 		// The goods on sale: page 1 is the shop's home page; 8002 is a second price of 8001's item; page 45 is the
-		// legendary page (two rifles).
+		// legendary page (two rifles). A prop's count is how many come; equipment's is its time in seconds (0 for ever),
+		// one piece a purchase.
 		readonly Goods[] m_Goods =
 		{
 			new Goods(8001, 8000001, 1, 1, Gold, 100, "8001|8002"),
 			new Goods(8002, 8000001, 5, 0, Diamonds, 20, "8002"),
 			new Goods(8003, 6000001, 1, 1, Gold, 300, "8003"),
 			new Goods(8004, 6000001, 10, 1, Gold, 5000, "8004"),
-			new Goods(8005, 1009002, 1, LegendPage, Gold, 800, "8005"),
-			new Goods(8006, 1009001, 1, LegendPage, Gold, 600, "8006"),
+			new Goods(8005, 1009002, 0, LegendPage, Gold, 800, "8005"),
+			new Goods(8006, 1009001, 0, LegendPage, Gold, 600, "8006"),
 		};
 
 		// The legendary page's menus (group 45, SaleType.SuperWeapon): one tab of type 1, the goods of its page.
@@ -197,6 +198,7 @@ namespace Servers
 			Say("recharge of pack " + payId + ": " + diamonds + " diamonds");
 			Push(new FrameWriter(7108).Int(Account.UserId).Int(Account.Diamonds).Int(RechargeIn));
 			Push(VipInfo());
+			Push(MarketInfo());
 		}
 
 		// The quiz of the day: the questioner, the question, the options and their replies; the first option is right.
@@ -260,10 +262,15 @@ namespace Servers
 		// The market's offer (market row 1): its diamond price and item.
 		const int MarketId = 1, MarketPrice = 1, MarketItem = 8000001, MarketItemCount = 1;
 
-		void SendMarket(NetworkStream stream)
+		FrameWriter MarketInfo()
 		{
 			// the diamonds recharged, the offer, its second offer claimed, its diamond offer bought
-			Send(stream, new FrameWriter(7060).Int(Account.VipExp).Int(MarketId).Int(Account.MarketClaimed ? 1 : 0).Int(Account.MarketBought ? 1 : 0));
+			return new FrameWriter(7060).Int(Account.VipExp).Int(MarketId).Int(Account.MarketClaimed ? 1 : 0).Int(Account.MarketBought ? 1 : 0);
+		}
+
+		void SendMarket(NetworkStream stream)
+		{
+			Send(stream, MarketInfo());
 		}
 
 		[Answers(7063)]
@@ -389,7 +396,8 @@ namespace Servers
 					Account.Diamonds -= cost;
 					Send(stream, new FrameWriter(7108).Int(userId).Int(Account.Diamonds).Int(ShopOut));
 				}
-				Give(stream, userId, g.ItemId, g.ItemCount * count);
+				bool equipment = g.ItemId != GoldItem && g.ItemId != DiamondItem && Tables.Row("item", "id", g.ItemId) == null;
+				Give(stream, userId, g.ItemId, equipment ? count : g.ItemCount * count);
 			}
 			Send(stream, new FrameWriter(7402).Int(userId).Int(result).Int(shopId).Int(count).Int(0).Int(price));
 		}

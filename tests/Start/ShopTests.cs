@@ -6,13 +6,14 @@
 // The recharge window of the top bar lists the packs; the SDK refuses the payment; the first-recharge window leads
 // to it. A VIP activation is refused below
 // VIP level 1 and bought with diamonds from it on. The black market's quiz refuses a wrong answer and keeps the right
-// one, whose reward is claimed once; its offer is bought with diamonds and its second offer claimed. A turn of the
+// one, whose reward is claimed once; its offer is bought with diamonds and its second offer, refused until a recharge
+// reaches its amount, claimed. A turn of the
 // capsule machine spends a token for a prize drawn by the server; without tokens it offers the shop. The top bar's gold opens the coin exchange: an
 // offer gives its gold and item for diamonds and is refused with too few (the dialog offers a recharge). The main menu's
 // month card button (shown by the server's switch) lists the cards with their prices; a card bought through the recharge
 // window (paid on the test's call) shows its time left. The luck draw's armory pool spins to one of its prizes for gold
 // and is refused without the gold; the weapons page lists its draws' prices and makes ten draws for gold. The legendary
-// page lists its goods, and a rifle is bought from its details.
+// page lists its goods, and a rifle, for ever, is bought from its details.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -127,6 +128,8 @@ namespace Tests.Start
 			UIDetailsSuperPanel details = legend.DetailPanel;
 			Assert.True(details.gameObject.activeInHierarchy, "no details of the rifle");
 			Assert.Equal("AK", details.SuperGunName.text);
+			// A rifle's goods last for ever (their count, for equipment, is its time).
+			Assert.Equal("[ffb300]Permanent", details.GetComponentsInChildren<BuyPriceItem>()[0].BuyTimeLbl.text);
 			GameStart.Press(details.GetComponentsInChildren<BuyPriceItem>()[0].btn.gameObject);
 			Assert.True(Until(() => Pieces(1009001) == rifles + 1), "the rifle is not in the bag");
 			Assert.Equal(gold - 600, GameStart.Game.Account.Gold);
@@ -257,6 +260,10 @@ namespace Tests.Start
 		public void AVipActivationIsBoughtFromVipLevelOne()
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			// From VIP level 0: the experience of the recharges paid before this test taken back (7036).
+			GameStart.Game.Account.VipExp = 0;
+			GameStart.Game.Push(new FrameWriter(7036).Int(GameStart.Game.Account.UserId).Int(0).Int(0).Int(100).Int(0));
+			Assert.True(Until(() => ProxyVip.Instance.CurVipLevel == 0), "not at VIP level 0");
 			MenuButton("Root");
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("PlayerInfo/VipIcon").gameObject);
 			Assert.True(Until(() => GameStart.Shown(HudType.winVip) != null), "no VIP window");
@@ -265,7 +272,6 @@ namespace Tests.Start
 			Assert.False(vip.DataPanel.ActivationRoot.activeSelf);
 
 			// VIP level 0: the activation is refused on the spot.
-			Assert.Equal(0, ProxyVip.Instance.CurVipLevel);
 			GameStart.Press(vip.ActivationTwoBtn.gameObject);
 			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
 			Assert.False(vip.ExchangePanel.gameObject.activeSelf);
@@ -348,9 +354,18 @@ namespace Tests.Start
 			Assert.Equal(diamonds - 1, GameStart.Game.Account.Diamonds);
 			Assert.Equal(count + 3, ServerItemData.Inst().GetPropItemData(8000001).Num);
 
-			// Its second offer (market row 1: an M4, no recharge needed) is claimed once.
+			// Its second offer (market row 1: an M4 for 3 recharged): unpaid, the card tells what is missing and its button
+			// leads to the recharge window; claimed once a recharge is paid (on this test's call).
+			MarketItem second = market.winMarket._rmbItem;
+			Assert.Equal("Recharge 3 more to buy this", second.infoLab.text);
+			GameStart.Press(second.buyBtn);
+			Assert.True(Until(() => GameStart.Shown(HudType.winRecharge) != null), "no recharge window");
+			GameStart.Press(((winRecharge)GameStart.Shown(HudType.winRecharge)).CloseBtn);
+			Assert.Equal(0, GameProData.Inst().marketServerData.isBuyRmb);
+			GameStart.Game.Recharge(2);
+			Assert.True(Until(() => second.buyLab.text == "Claim"), "the recharge is not counted");
 			int rifles = Pieces(1010101);
-			GameStart.Press(market.winMarket._rmbItem.buyBtn);
+			GameStart.Press(second.buyBtn);
 			Assert.True(Until(() => GameProData.Inst().marketServerData.isBuyRmb == 1), "the offer was not claimed");
 			Assert.True(Until(() => Pieces(1010101) == rifles + 1), "the M4 is not in the bag");
 			GameStart.Press(market.btnClose);
@@ -546,7 +561,11 @@ namespace Tests.Start
 			Assert.Single(won);
 			Assert.Equal(GameStart.Game.Account.Gold, GameProData.Inst().player.me.gameGold);
 			if (won[0] > 2)
+			{
 				Assert.Equal(GameStart.Game.Account.Props[won[0]], Held(won[0]));
+				// The prize's reward tip closed (left open, the next test's reward would be read from it).
+				Assert.NotNull(Reward());
+			}
 			Return();
 			// The luck draw set the shared details mode on its first show; the shop (cached) sets it only on its own.
 			WarehouseUtility.conType = ContrastPanelType.SHOPTYPE;
