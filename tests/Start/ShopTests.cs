@@ -347,6 +347,11 @@ namespace Tests.Start
 			Assert.True(Until(() => GameProData.Inst().marketServerData.isDiamond == 1), "the offer was not bought");
 			Assert.Equal(diamonds - 1, GameStart.Game.Account.Diamonds);
 			Assert.Equal(count + 3, ServerItemData.Inst().GetPropItemData(8000001).Num);
+			// Tapped again, it is told as bought and not bought twice.
+			Assert.True(Until(() => market.winMarket._dimondItem.buyLab.text == "Purchased"), "the offer is not shown as bought");
+			GameStart.Press(market.winMarket._dimondItem.buyBtn);
+			Assert.True(Noticed("Purchased"), "no notice of the offer bought");
+			Assert.Equal(diamonds - 1, GameStart.Game.Account.Diamonds);
 
 			// Its second offer (market row 1: an M4, no recharge needed) is claimed once.
 			int rifles = Pieces(1010101);
