@@ -1,4 +1,4 @@
-// Replaces NGUI: UIInput and UIInputOnGUI; an input keeps its value shown on its label, with change and submit events.
+// Replaces NGUI: UIInput and UIInputOnGUI; an input keeps its value shown on its label (its default text, the label's own, while empty), with change and submit events.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -15,12 +15,14 @@ public class UIInput : MonoBehaviour
 	[SerializeField]
 	protected string mValue = "";
 	protected string mDefaultText = "";
+	protected bool mDoInit = true;
 
 	public string defaultText
 	{
 		get { return mDefaultText; }
 		set
 		{
+			Init();
 			mDefaultText = value ?? "";
 			UpdateLabel();
 		}
@@ -70,9 +72,20 @@ public class UIInput : MonoBehaviour
 		}
 	}
 
+	// As NGUI's: the label's text in the view is the default (hint) text, shown again when the value is emptied.
+	protected void Init()
+	{
+		if (mDoInit && label != null)
+		{
+			mDoInit = false;
+			mDefaultText = label.text;
+		}
+	}
+
 	public void UpdateLabel()
 	{
 		if (label == null) return;
+		Init();
 		label.text = string.IsNullOrEmpty(mValue) ? mDefaultText : mValue;
 	}
 }
