@@ -3,7 +3,8 @@
 // (ConnectMenu.Invoke_StarPveMap, offline): the level "Map Dust2_Pve" with its content, the PVE mode (CombatModePve)
 // with its mission (PveMissionManager, pvemission 201) whose wave (pvemissioncomp 201: kill 2) spawns two monsters
 // (pvemonsterdis 201, PveAIManager, the monster view Prefabs/model/ModelBase with its skin monster_raider). The HUD's
-// grenade thrown where a monster walks into it hurts the monster (the blast's Rpc_DoDamage, which PveAIBase hears). Each
+// grenade thrown down lands on the level's ground, and a monster walking to it is hurt by its blast (the blast's
+// Rpc_DoDamage, which PveAIBase hears). Each
 // monster is shot with the HUD's fire button, the player turned to it by drags (the rifle's ray at the eye's height
 // hits its head): its HP falls by the code's damage rules until it dies; two kills clear the wave,
 // the mission is won, the result shows and the mode's GameOver reports it (7575): the game server pays the mode's
@@ -14,6 +15,8 @@ using System.Collections.Generic;
 using Combat;
 using Combat.Controller;
 using Combat.Data;
+using Combat.Enum;
+using Combat.SkinMgr.Model;
 using Combat.Game;
 using CSUI.Core;
 using Start;
@@ -64,10 +67,14 @@ namespace Tests.Start
 
 			List<PveAIBase> monsters = new List<PveAIBase>(PveAIManager.Instance.GetTeamList(FightTeam.TeamB));
 			Assert.Equal(2, monsters.Count);
-			// The HUD's grenade, thrown where a monster walks into it: its blast hurts the monster.
+			// The HUD's grenade, thrown with the look turned down (a drag down on the right of the screen): it lands on the
+			// level's ground and rests there (the ground's layer, which its fall tests) until its fuse ends, and its blast
+			// hurts a monster that walks to it.
 			Transform controls = GameStart.Shown(HudType.winFightUIManage).transform.Find("CtrlRoot/UIFightController(Clone)");
 			GameStart.Press(controls.Find("BtnGrenade").gameObject);
 			Assert.True(Until(() => CombatTool.firstCache.curWponSID == 3010101, 300), "the grenade is not in hand");
+			Vector2 right = new Vector2(Screen.width * 0.7f, Screen.height * 0.8f), down = new Vector2(0f, -400f);
+			FightInputsTests.Finger(right, right + down, () => false, 2);
 			GameObject fire = controls.Find("Part-Controller/BtnShoot").gameObject;
 			Until(() => false, 20);
 			UICamera.Notify(fire, "OnPress", true);
@@ -75,9 +82,20 @@ namespace Tests.Start
 			UICamera.Notify(fire, "OnPress", false);
 			Projectile thrown = null;
 			Assert.True(Until(() => (thrown = UnityEngine.Object.FindObjectOfType<Projectile>()) != null, 300), "no grenade thrown");
-			int whole = monsters[1].FightData.curHp;
-			Assert.True(Until(() => { if (thrown != null) monsters[1].transform.position = thrown.transform.position; return thrown == null; }, 300), "the grenade does not explode");
+			int whole = monsters[1].FightData.curHp, still = 0;
+			Vector3 at = thrown.transform.position;
+			Assert.True(Until(() =>
+			{
+				if (thrown == null)
+					return true;
+				still = thrown.transform.position == at ? still + 1 : 0;
+				at = thrown.transform.position;
+				monsters[1].transform.position = new Vector3(at.x, 0f, at.z);
+				return false;
+			}, 300), "the grenade does not explode");
+			Assert.True(at.y >= 0f && at.y < 0.5f && still > 2, "the grenade does not come to rest on the ground: " + at + ", still for " + still);
 			Assert.True(Until(() => monsters[1].FightData.curHp < whole, 30), "the blast does not hurt the monster");
+			FightInputsTests.Finger(right + down, right, () => false, 2);
 			GameStart.Press(controls.Find("Part-Controller/BtnQuickChange").gameObject);
 			Assert.True(Until(() => CombatTool.firstCache.curWponSID != 3010101, 300), "the rifle is not back in hand");
 			// Each monster shot with the HUD's fire button, the player turned to its head (at the eye's height) by drags.
@@ -132,18 +150,23 @@ namespace Tests.Start
 
 		// The wave's monsters walk to the player and strike (pveskilldata 201, 250 a blow, on the animation's Trigger1):
 		// each blow takes the player's HP (Sync_DoDamage) until the player dies; the mission's kill condition fails on the
-		// player's death (no reborn in this mission): the mission is lost, the result shows, nothing is paid.
+		// player's death (no reborn in this mission): the mission is lost, the result shows, nothing is paid. The player
+		// dies with the grenade in hand: the death view in the third person holds the grenade's third-person view.
 		[Fact]
 		public void PveMonstersKillThePlayerAndTheMissionIsLost()
 		{
 			int gold = GameProData.Inst().player.me.gameGold;
 			EnterThePveMap();
+			GameStart.Press(GameStart.Shown(HudType.winFightUIManage).transform.Find("CtrlRoot/UIFightController(Clone)/BtnGrenade").gameObject);
 			Fighting.FightPlayerData self = PveAIManager.Instance.MainRole.FightData;
 			int hp = self.curHp;
 			Assert.True(Until(() => self.curHp < hp, 3000), "the monsters do not hurt the player");
 			Assert.Equal(0, (hp - self.curHp) % 250);
 			Assert.True(Until(() => self.isDead, 3000), "the player does not die");
 			Assert.Equal(1, self.deaths);
+			FightController player = (FightController)CombatTool.first;
+			Assert.Equal(CtrlMode.Third, player.ctrlMode);
+			Assert.Equal("grenade_t", Assert.IsType<CombatSkinWponThird>(player.skinMgr.GetCurWeapon()).name);
 			Assert.True(Until(() => PhotonTool.roundState == RoundState.TotalEnded, 3000), "the mission does not end");
 			Assert.Equal(FightTeam.TeamB, PhotonTool.round.winTeam);
 			Assert.False(GameStaticData.PVPIsWin);
