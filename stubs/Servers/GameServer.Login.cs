@@ -82,7 +82,7 @@ namespace Servers
 			Send(stream, Records(new FrameWriter(11012).Int(Account.UserId).Int(matchType).Int(0), Account.QualifyingRecords));
 		}
 
-		// Writes a fight into the account's record of its mode.
+		// Writes a fight into the account's record of its mode, and counts it toward the tasks (GameServer.Tasks.cs).
 		void RecordFight(int mode, int kills, int deaths, bool won, int score)
 		{
 			int[] record = Account.FightRecords.Find(r => r[0] == mode);
@@ -97,6 +97,7 @@ namespace Servers
 			record[6] += won ? 1 : 0;
 			record[7]++;
 			record[8] += score;
+			CountFight(mode, kills, deaths, won);
 		}
 
 		static FrameWriter Records(FrameWriter frame, List<int[]> records)

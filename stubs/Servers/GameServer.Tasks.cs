@@ -2,7 +2,9 @@
 // sent at the login (7502 each: progress and state), and the claim of a task's prize (7505): a finished task (progress
 // at its goal, not yet claimed) pays its gold (7110), is marked claimed (7502, state 10) and 7506 tells the result (0,
 // with the items paid); a task unknown, unfinished or claimed already gets 7506 with result 1 and nothing changes. The
-// growth chapter's progress (its tasks claimed) is sent again with each claim of one of its tasks.
+// growth chapter's progress (its tasks claimed) is sent again with each claim of one of its tasks. A room's fight paid
+// counts toward the tasks that count it (the mission row's behavior: 1 fights won, 2 kills) and into the weekly record
+// of its mode; the tasks moved are sent again (7502).
 // Events: the monthly sign-in (activity 30) is added at the login (7740) with the account's sign-in calendar (7462:
 // month, the days signed as bits, today); signing in (7463) marks today, pays today's gold (day x 100, as the
 // checkins rows 201805xx say) and answers 7464 with 0; a second sign-in the same day answers 7464 with 2.
@@ -82,6 +84,37 @@ namespace Servers
 				if (Tables.Int(row, "data" + i) != 0)
 					tasks.Add(Tables.Int(row, "data" + i));
 			return tasks;
+		}
+
+		// What a task counts, by its mission row's behavior: fights won, kills.
+		const int WinsTask = 1, KillsTask = 2;
+
+		// The weekly list's match type of a room's mode (E_RANKMATCHTYPE MODETR, "Team battle"; MODETRB, "Bomb").
+		static readonly Dictionary<int, int> s_WeekListOfMode = new Dictionary<int, int> { { 4001, 201 }, { BombMode, 102 } };
+
+		// A fight's kills and win counted toward each task that counts them and into its mode's weekly record (kills,
+		// deaths); each task moved is sent again (7502).
+		void CountFight(int mode, int kills, int deaths, bool won)
+		{
+			int[] before = Array.ConvertAll(m_Tasks, TaskCount);
+			int matchType;
+			if (s_WeekListOfMode.TryGetValue(mode, out matchType))
+			{
+				if (!Account.WeekRecords.ContainsKey(matchType))
+					Account.WeekRecords[matchType] = new int[3];
+				Account.WeekRecords[matchType][0] += kills;
+				Account.WeekRecords[matchType][1] += deaths;
+			}
+			for (int i = 0; i < m_Tasks.Length; i++)
+			{
+				int behavior = Tables.Int(Tables.Row("mission", "id", m_Tasks[i].Id), "behavior");
+				int count = behavior == WinsTask ? (won ? 1 : 0) : behavior == KillsTask ? kills : 0;
+				if (m_Tasks[i].Count == null && count > 0)
+					Account.TaskProgress[m_Tasks[i].Id] = TaskCount(m_Tasks[i]) + count;
+				if (TaskCount(m_Tasks[i]) != before[i])
+					Push(TaskData(m_Tasks[i]));
+			}
+			Say("the fight counted toward the tasks: " + kills + " kills" + (won ? ", won" : ""));
 		}
 
 		int TaskCount(TaskRule t)

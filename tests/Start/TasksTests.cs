@@ -31,7 +31,7 @@ namespace Tests.Start
 		}
 
 		// The main menu's left panel button, as the player taps it.
-		static UIBaseWindow Open(string button, HudType window)
+		internal static UIBaseWindow Open(string button, HudType window)
 		{
 			Assert.True(Until(() => GameStart.Shown(HudType.WinMainMenu) != null), "the main menu is not shown");
 			UIBaseWindow menu = GameStart.Shown(HudType.WinMainMenu);
@@ -41,13 +41,13 @@ namespace Tests.Start
 		}
 
 		// The top bar's return, back to the window before (the main menu unless said).
-		static void Return(HudType back = HudType.WinMainMenu)
+		internal static void Return(HudType back = HudType.WinMainMenu)
 		{
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
 			Assert.True(Until(() => GameStart.Shown(back) != null), "not back in " + back);
 		}
 
-		static TaskItem Row(UIBaseWindow window, int taskId, string panel = "Daily")
+		internal static TaskItem Row(UIBaseWindow window, int taskId, string panel = "Daily")
 		{
 			foreach (TaskItem item in window.transform.Find(panel + "/Scroll/Grid").GetComponentsInChildren<TaskItem>())
 				if (item.DataTask.id == taskId)
