@@ -203,20 +203,25 @@ namespace Servers
 		}
 
 		// The game server pays the test account's fight: the mode's gold and a kill's gold for each of its kills (2026: no
-		// bonus, the gold among the rewards; 7110), and writes it into the account's records; the fight's room is over.
+		// bonus, the gold among the rewards; 7110), and writes it into the account's records and its file, on the room
+		// server's thread under the account's lock; the fight's room is over.
 		void PayFight(Match match, byte winner, int[] rules)
 		{
-			Fighter me = match.Fighters.Find(f => f.UserId == Account.UserId);
-			if (me == null)
-				return;
-			m_Rooms.Remove(m_FightRoom.Id);
-			Account.RoomId = 0;
-			Push(new FrameWriter(6010).Int(Account.UserId));
-			int gold = rules[3] + rules[4] * me.Kills;
-			Account.Gold += gold;
-			RecordFight(match.Mode, me.Kills, me.Deaths, me.Team == winner, me.Score);
-			Push(new FrameWriter(2026).Int(me.Team == winner ? 1 : 0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).UShort(1).Int(GoldItem).Int(gold));
-			Push(new FrameWriter(7110).Int(Account.UserId).Int(Account.Gold).Int(FightIn));
+			lock (m_AccountLock)
+			{
+				Fighter me = match.Fighters.Find(f => f.UserId == Account.UserId);
+				if (me == null)
+					return;
+				m_Rooms.Remove(m_FightRoom.Id);
+				Account.RoomId = 0;
+				Push(new FrameWriter(6010).Int(Account.UserId));
+				int gold = rules[3] + rules[4] * me.Kills;
+				Account.Gold += gold;
+				RecordFight(match.Mode, me.Kills, me.Deaths, me.Team == winner, me.Score);
+				Push(new FrameWriter(2026).Int(me.Team == winner ? 1 : 0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).UShort(1).Int(GoldItem).Int(gold));
+				Push(new FrameWriter(7110).Int(Account.UserId).Int(Account.Gold).Int(FightIn));
+				Keep();
+			}
 		}
 	}
 }

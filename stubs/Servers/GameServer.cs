@@ -50,6 +50,9 @@ namespace Servers
 		volatile NetworkStream m_Client;
 		readonly string m_Folder = UnityEngine.EngineHost.DataPath;
 		string m_Kept;
+		// Held while the account is changed and written: by the game server's thread answering, the room server's paying
+		// a fight (GameServer.Match.cs).
+		readonly object m_AccountLock = new object();
 
 		// The account of the uid that logs in (the SDK's, until one does).
 		public Account Account;
@@ -80,22 +83,25 @@ namespace Servers
 			MethodInfo answer;
 			if (m_Answers.TryGetValue(frame.Id, out answer))
 			{
-				try
+				lock (m_AccountLock)
 				{
-					answer.Invoke(this, new object[] { stream, frame });
+					try
+					{
+						answer.Invoke(this, new object[] { stream, frame });
+					}
+					catch (TargetInvocationException e)
+					{
+						Say("message " + frame.Id + " failed: " + e.InnerException);
+					}
+					Keep();
 				}
-				catch (TargetInvocationException e)
-				{
-					Say("message " + frame.Id + " failed: " + e.InnerException);
-				}
-				Keep();
 			}
 			else
 				Say("ignored message " + frame.Id);
 		}
 
-		// Writes the account to its file where it has changed; where another thread (the room server's, a test's) changes
-		// it meanwhile, the next frame writes it.
+		// Writes the account to its file where it has changed (under m_AccountLock); where another thread (a test's, the
+		// raid's room server) changes it meanwhile, the next frame writes it.
 		void Keep()
 		{
 			string text;

@@ -3,10 +3,11 @@
 // account (Cid, the other side) joins the room server's room as a client does: it enters the fight, gets ready, and its
 // player is made here from its instantiation, reborn and weapon RPCs, the room server starting the round. Its hit
 // lowers the player's hp, its next kills the player (seen in the third person), whom the mode brings back while the
-// round goes on; the player's shots from the HUD's fire button kill it, which counts for the player's side by
-// the mode's rules, and the player's kill report ends the fight (the mode's kills reached): won, the fight's gold paid,
-// the result lists both sides (the player's level, the gold); its return button goes back through BattleToMainMenu to the main menu, the room closed
-// (not the wait room again), and my profile's records hold the fight.
+// round goes on; the player's shots from the HUD's fire button kill it, which counts for the player's side by the
+// mode's rules, and the player's kill report ends the fight (the mode's kills reached): won, the fight's gold paid (and
+// kept in the account's file), the result lists both sides (the player's level, the gold); its return button goes back
+// through BattleToMainMenu to the main menu, the room closed (not the wait room again), and my profile's records hold
+// the fight and the task window its kill.
 using System;
 using Combat;
 using Combat.Controller;
@@ -43,6 +44,7 @@ namespace Tests.Start
 				kills += record[1];
 				deaths += record[5];
 			}
+			int killTask = GameStart.Game.Account.TaskProgress[5002];
 			RoomsTests.OpenCreateRoom();
 			Tap(CreateRoom + "Maps/Grid/1");
 			Tap(CreateRoom + "Buttons/btnCreatRoom");
@@ -102,6 +104,8 @@ namespace Tests.Start
 			Assert.Equal(new[] { 1, 1 }, new[] { PhotonTool.round.aTeamNum, PhotonTool.round.bTeamNum });
 
 			Assert.True(Until(() => GameRunningData.Instance.fightState == FightState.Finish && GameProData.Inst().player.me.gameGold == gold + 11, 1000), "the fight does not end with its gold: " + PhotonTool.roundState);
+			// The fight's gold is in the account's file as it is paid (the program closed on the result keeps it).
+			Assert.Equal(gold + 11, Servers.Accounts.Load(EngineHost.DataPath, GameStart.Game.Account.Uid).Gold);
 			Assert.Equal(RoundState.TotalEnded, PhotonTool.roundState);
 			Assert.Equal(FightTeam.TeamA, PhotonTool.round.winTeam);
 			Assert.True(GameStaticData.PVPIsWin);
@@ -136,6 +140,12 @@ namespace Tests.Start
 				"kills/deaths: " + profile.Find("SportArchives/Kills").GetComponent<UILabel>().text);
 			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
 			Assert.True(Until(() => UIManager.GetInstance().curShownNormalWindow.GetID == HudType.WinMainMenu), "not back in the menu");
+
+			// The kill moved the daily kill task (its mission row counts kills).
+			UIBaseWindow tasks = TasksTests.Open("TaskButton", HudType.winTaskPanel);
+			Assert.True(Until(() => TasksTests.Row(tasks, 5002) != null), "the daily tasks are not listed");
+			Assert.Contains((killTask + 1) + "[-][ffffff]/20", TasksTests.Row(tasks, 5002).ScheduleLbl.text);
+			TasksTests.Return();
 		}
 
 		// The referee finds Ann (20001) in the other accounts' fight and watches it: Ann and Bob's clients join the room
