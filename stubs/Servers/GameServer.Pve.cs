@@ -178,21 +178,25 @@ namespace Servers
 		}
 
 		// The game server pays the raid won as a room's fight (2026: no bonus, the level's gold, its details' 16004, among the
-		// rewards) into the gold (7110), and keeps the level cleared with its best grade (16006).
+		// rewards) into the gold (7110), and keeps the level cleared with its best grade (16006); the account is written as it pays.
 		void PayRaid(int grade)
 		{
-			object[] chapter = RaidChapterOf(m_RaidFightLevel);
-			if (chapter == null)
-				return;
-			int[] levels = (int[])chapter[4];
-			int gold = 200 * levels[Array.IndexOf(levels, m_RaidFightLevel) + 1];
-			Account.Gold += gold;
-			Push(new FrameWriter(2026).Int(1).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).UShort(1).Int(GoldItem).Int(gold));
-			Push(new FrameWriter(7110).Int(Account.UserId).Int(Account.Gold).Int(FightIn));
-			int best;
-			Account.RaidCleared.TryGetValue(m_RaidFightLevel, out best);
-			Account.RaidCleared[m_RaidFightLevel] = Math.Max(best, grade);
-			Push(RaidPass(m_RaidFightLevel));
+			lock (m_AccountLock)
+			{
+				object[] chapter = RaidChapterOf(m_RaidFightLevel);
+				if (chapter == null)
+					return;
+				int[] levels = (int[])chapter[4];
+				int gold = 200 * levels[Array.IndexOf(levels, m_RaidFightLevel) + 1];
+				Account.Gold += gold;
+				Push(new FrameWriter(2026).Int(1).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).UShort(1).Int(GoldItem).Int(gold));
+				Push(new FrameWriter(7110).Int(Account.UserId).Int(Account.Gold).Int(FightIn));
+				int best;
+				Account.RaidCleared.TryGetValue(m_RaidFightLevel, out best);
+				Account.RaidCleared[m_RaidFightLevel] = Math.Max(best, grade);
+				Push(RaidPass(m_RaidFightLevel));
+				Keep();
+			}
 		}
 
 		static void RaidFightEvent(byte code, object content, int sender)

@@ -378,8 +378,9 @@ namespace Tests.Start
 		public void AQuickMatchShowsBothSidesAndLoadsTheMap()
 		{
 			OpenCreateRoom();
-			Tap(CreateRoom + "Buttons/btnFastJoin");
-			// The match window shows both sides until the loading level clears the lobby's windows.
+			// Pressed without Tap's 100 frames: the match window shows both sides for 2.5 s, until the loading level clears the
+			// lobby's windows.
+			GameStart.Press(At(CreateRoom + "Buttons/btnFastJoin").gameObject);
 			string[] sides = null;
 			Assert.True(Until(() =>
 			{
