@@ -80,13 +80,16 @@ public class TaskPanel : MonoBehaviour {
     }
 
     /// <summary>
-    /// Leaves _mainChap unchanged when nothing matches, so an earlier chapter can stay selected.
+    /// When nothing matches, the chapter chosen before stays selected, in its state as last sent
+    /// (a claimed chapter shows as claimed).
     /// For MissionS the first entry with sgroup 4 is taken whatever its state; other types take the
     /// first one not yet complete.
     /// </summary>
     void GetMainChap(TaskType type) {
         if (ProxyTask.Instance.TaskDict == null || ProxyTask.Instance.TaskDict.Count == 0)
             return;
+        if (_mainChap != null)
+            ProxyTask.Instance.TaskDict.TryGetValue(_mainChap.id, out _mainChap);
         foreach (DataTask item in ProxyTask.Instance.TaskDict.Values) {
             if (item == null||item.mission==null)
                 continue;

@@ -7,7 +7,7 @@
 // mode's rules, and the player's kill report ends the fight (the mode's kills reached): won, the fight's gold paid (and
 // kept in the account's file), the result lists both sides (the player's level, the gold); its return button goes back
 // through BattleToMainMenu to the main menu, the room closed (not the wait room again), and my profile's records hold
-// the fight and the task window its kill.
+// the fight and the task window its kill, which finishes the growth chapter, whose prize is claimed once.
 using System;
 using Combat;
 using Combat.Controller;
@@ -45,6 +45,8 @@ namespace Tests.Start
 				deaths += record[5];
 			}
 			int killTask = GameStart.Game.Account.TaskProgress[5002];
+			// One kill short of the growth chapter's weekly ten (the team battles' weekly record).
+			GameStart.Game.Account.WeekRecords[201][0] = 9;
 			RoomsTests.OpenCreateRoom();
 			Tap(CreateRoom + "Maps/Grid/1");
 			Tap(CreateRoom + "Buttons/btnCreatRoom");
@@ -145,6 +147,24 @@ namespace Tests.Start
 			UIBaseWindow tasks = TasksTests.Open("TaskButton", HudType.winTaskPanel);
 			Assert.True(Until(() => TasksTests.Row(tasks, 5002) != null), "the daily tasks are not listed");
 			Assert.Contains((killTask + 1) + "[-][ffffff]/20", TasksTests.Row(tasks, 5002).ScheduleLbl.text);
+			// It finished the weekly ten: with the growth tasks claimed, the chapter's prize is claimed once, its button gone.
+			GameStart.Press(tasks.transform.Find("Tabs/GrowTab").gameObject);
+			Assert.True(Until(() => TasksTests.Row(tasks, 5006, "Grow") != null && TasksTests.Row(tasks, 5006, "Grow").PickBtn.activeSelf), "the weekly ten is not claimable");
+			GameStart.Press(TasksTests.Row(tasks, 5006, "Grow").PickBtn);
+			Assert.Equal("gold x300", Reward());
+			if (!GameStart.Game.Account.TasksClaimed.Contains(5003))
+			{
+				GameStart.Press(TasksTests.Row(tasks, 5003, "Grow").PickBtn);
+				Assert.Equal("gold x500", Reward());
+			}
+			Transform chapter = tasks.transform.Find("Grow/Chapter");
+			Assert.True(Until(() => chapter.Find("RewardBtn/Label").GetComponent<UILabel>().text == "Claim"), "the chapter's prize is not offered");
+			gold = GameProData.Inst().player.me.gameGold;
+			GameStart.Press(chapter.Find("RewardBtn").gameObject);
+			Assert.Equal("gold x1000", Reward());
+			Assert.True(Until(() => chapter.Find("Complete").gameObject.activeSelf), "the chapter is not shown claimed");
+			Assert.False(chapter.Find("RewardBtn").gameObject.activeSelf);
+			Assert.Equal(new[] { gold + 1000, gold + 1000 }, new[] { GameProData.Inst().player.me.gameGold, GameStart.Game.Account.Gold });
 			TasksTests.Return();
 		}
 
