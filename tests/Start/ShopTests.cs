@@ -59,9 +59,10 @@ namespace Tests.Start
 			return data != null ? data.Num : 0;
 		}
 
-		// The top bar's return, back to the main menu.
+		// The top bar's return, back to the main menu; no tip left open (a later test's reward would be read from it).
 		static void Return()
 		{
+			Assert.Equal(0, TipQueue.Inst.Count);
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
 			Assert.True(Until(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
 		}
@@ -171,6 +172,7 @@ namespace Tests.Start
 			Assert.True(Until(() => GameStart.Game.Account.Diamonds == 30), "not bought at the full price");
 			Assert.Null(GameStart.Shown(HudType.winCashCoupon));
 			Assert.Single(ServerEquipData.Inst().GetCashCouponList());
+			Assert.Equal("[0cff00]Exp Card[-] x5", Reward());
 
 			GameStart.Press(shop.UIShopRightPanel.UIDetailsPanel.GetComponentsInChildren<BuyPriceItem>()[1].btn.gameObject);
 			Assert.True(Until(() => GameStart.Shown(HudType.winCashCoupon) != null), "no coupon window");
@@ -181,6 +183,7 @@ namespace Tests.Start
 			Assert.True(Until(() => GameProData.Inst().player.me.gameIngot == 15), "not 5 diamonds off");
 			Assert.Equal(15, GameStart.Game.Account.Diamonds);
 			Assert.Null(GameStart.Shown(HudType.winCashCoupon));
+			Assert.Equal("[0cff00]Exp Card[-] x5", Reward());
 			GameStart.Press(shop.UIShopRightPanel.UIDetailsPanel.btnReturn);
 			Return();
 		}
@@ -343,6 +346,7 @@ namespace Tests.Start
 			GameStart.Press(market.winQuestion.btnGetReward);
 			Assert.True(Until(() => ServerItemData.Inst().GetPropItemData(8000001) != null && ServerItemData.Inst().GetPropItemData(8000001).Num == count + 2), "no reward");
 			Assert.True(Until(() => !market.winQuestion.btnGetReward.GetComponent<BoxCollider>().enabled), "the reward can be claimed again");
+			Assert.Equal("[0cff00]Exp Card[-] x2", Reward());
 
 			// The market's offer, for 1 diamond.
 			GameStart.Game.Account.Diamonds += 1;
@@ -353,6 +357,7 @@ namespace Tests.Start
 			Assert.True(Until(() => GameProData.Inst().marketServerData.isDiamond == 1), "the offer was not bought");
 			Assert.Equal(diamonds - 1, GameStart.Game.Account.Diamonds);
 			Assert.Equal(count + 3, ServerItemData.Inst().GetPropItemData(8000001).Num);
+			Assert.Equal("[0cff00]Exp Card[-] x1", Reward());
 			// Tapped again, it is told as bought and not bought twice.
 			Assert.True(Until(() => market.winMarket._dimondItem.buyLab.text == "Purchased"), "the offer is not shown as bought");
 			GameStart.Press(market.winMarket._dimondItem.buyBtn);
@@ -566,10 +571,16 @@ namespace Tests.Start
 			Assert.Single(won);
 			Assert.Equal(GameStart.Game.Account.Gold, GameProData.Inst().player.me.gameGold);
 			if (won[0] > 2)
-			{
 				Assert.Equal(GameStart.Game.Account.Props[won[0]], Held(won[0]));
-				// The prize's reward tip closed (left open, the next test's reward would be read from it).
+			// The prize's tip closed (left open, the next test's reward would be read from it): 10 diamonds or more
+			// alone show the diamond tip, any other prize the reward tip.
+			if (won[0] != 2)
 				Assert.NotNull(Reward());
+			else
+			{
+				GameObject tip = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DiamondEffect).win.gameObject;
+				Assert.True(Until(() => tip.activeInHierarchy), "no diamond tip");
+				GameStart.Press(tip.transform.Find("CloseBtn").gameObject);
 			}
 			Return();
 			// The luck draw set the shared details mode on its first show; the shop (cached) sets it only on its own.
@@ -603,9 +614,9 @@ namespace Tests.Start
 			int had = held();
 			GameStart.Press(arms.GoldTenButton);
 			Assert.True(Until(() => held() == had + 11), "the prizes are not in the bag: " + (held() - had));
-			// The reward window shows ten a page: the ten prizes, then the bonus.
-			Assert.NotNull(Reward());
+			// The reward window shows ten a page, the pages stacked (the last queued shows first): the bonus, then the ten prizes.
 			Assert.Equal("[0cff00]Exp Card[-] x1", Reward());
+			Assert.NotNull(Reward());
 			Assert.Equal(gold - 1000, GameProData.Inst().player.me.gameGold);
 			Assert.True(Until(() => arms.isClick), "the draws stay locked");
 			Return();

@@ -237,6 +237,7 @@ namespace Tests.Start
 				CsItemData medals = ServerItemData.Inst().GetPropItemData(6001);
 				return medals != null && medals.Num == before + 2 && MailRow(grid, "Supplies") == null;
 			}), "the medals are not in the bag");
+			Assert.Equal("[0cff00]Medal[-] x2", Reward());
 			Assert.NotNull(MailRow(grid, "News"));
 			BackToMenu();
 		}
