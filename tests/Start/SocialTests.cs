@@ -372,6 +372,13 @@ namespace Tests.Start
 			Assert.Equal("Alice", Shown(members, "Scroll/Grid/1/Name").GetComponent<UILabel>().text);
 			Assert.True(Until(delegate { return win.Find("Panels/MyTeam/root/Info/MemberCount").GetComponent<UILabel>().text == "2/30"; }),
 				"the member count is " + win.Find("Panels/MyTeam/root/Info/MemberCount").GetComponent<UILabel>().text);
+			// The member search lists Alice alone; the box emptied puts the whole list back.
+			UIInput search = members.Find("Search").GetComponent<UIInput>();
+			search.value = "Ali";
+			Tap(members, "BtnSearch");
+			Assert.True(Until(delegate { return Shown(members, "Scroll/Grid/0/Name").GetComponent<UILabel>().text == "Alice" && !Shown(members, "Scroll/Grid/1").gameObject.activeSelf; }), "the search does not list Alice alone");
+			search.value = "";
+			Assert.True(Until(delegate { return Shown(members, "Scroll/Grid/1").gameObject.activeSelf && Shown(members, "Scroll/Grid/1/Name").GetComponent<UILabel>().text == "Alice"; }), "the whole list is not back");
 			Frames(3);
 			Tap(members, "Scroll/Grid/1/BtnOperate");
 			Frames(3);
