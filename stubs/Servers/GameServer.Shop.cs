@@ -396,8 +396,7 @@ namespace Servers
 					Account.Diamonds -= cost;
 					Send(stream, new FrameWriter(7108).Int(userId).Int(Account.Diamonds).Int(ShopOut));
 				}
-				bool equipment = g.ItemId != GoldItem && g.ItemId != DiamondItem && Tables.Row("item", "id", g.ItemId) == null;
-				Give(stream, userId, g.ItemId, equipment ? count : g.ItemCount * count);
+				Give(stream, userId, g.ItemId, IsEquipment(g.ItemId) ? count : g.ItemCount * count);
 			}
 			Send(stream, new FrameWriter(7402).Int(userId).Int(result).Int(shopId).Int(count).Int(0).Int(price));
 		}

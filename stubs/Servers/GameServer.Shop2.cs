@@ -160,13 +160,19 @@ namespace Servers
 				Account.Diamonds += count;
 				Send(stream, new FrameWriter(7108).Int(userId).Int(Account.Diamonds).Int(ShopOut));
 			}
-			else if (Tables.Row("item", "id", item) != null)
+			else if (!IsEquipment(item))
 				AddProp(stream, userId, item, count);
 			else
 			{
 				for (int i = 0; i < count; i++)
 					AddEquip(stream, item);
 			}
+		}
+
+		// Equipment: an item that is neither gold, diamonds nor a prop (an item row).
+		static bool IsEquipment(int item)
+		{
+			return item != GoldItem && item != DiamondItem && Tables.Row("item", "id", item) == null;
 		}
 
 		// Adds a piece of equipment with a server id past the account's others and sends it (7206).

@@ -51,7 +51,7 @@ namespace Servers
 		readonly string m_Folder = UnityEngine.EngineHost.DataPath;
 		string m_Kept;
 		// Held while the account is changed and written: by the game server's thread answering, the room server's paying
-		// a fight (GameServer.Match.cs).
+		// a fight or a raid (GameServer.Match.cs, GameServer.Pve.cs).
 		readonly object m_AccountLock = new object();
 
 		// The account of the uid that logs in (the SDK's, until one does).
@@ -100,8 +100,8 @@ namespace Servers
 				Say("ignored message " + frame.Id);
 		}
 
-		// Writes the account to its file where it has changed (under m_AccountLock); where another thread (a test's, the
-		// raid's room server) changes it meanwhile, the next frame writes it.
+		// Writes the account to its file where it has changed (under m_AccountLock); where another thread (a test's) changes
+		// it meanwhile, the next frame writes it.
 		void Keep()
 		{
 			string text;
