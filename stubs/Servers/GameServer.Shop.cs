@@ -10,9 +10,9 @@
 // (7060); a VIP activation (7039), for VIP level 1 on, costs diamonds and adds its time (7108, 7040, 7036). The black
 // market: the quiz of the day (7048), answered (7049: a wrong answer is refused with 3 (7050) and may be tried again,
 // the right one is kept, 7050 and 7048) and its reward claimed once after the right answer (7051: 7222, 7052); the
-// market's offer (7060) bought with diamonds (7063: 7108, 7222, 7064, 7060; 3 when the diamonds are short). The capsule
-// machine: open (7908), its pool (7440) and the tokens held (7222) at the login; a turn (7441) spends a token and draws
-// a prize from the pool with a random number (7222, 7442; 1 without a token).
+// market's offer (7060, market row 1: a weapon for a time) bought with diamonds (7063: 7108, 7206, 7064, 7060; 3 when
+// the diamonds are short). The capsule machine: open (7908), its pool (7440) and the tokens held (7222) at the login;
+// a turn (7441) spends a token and draws a prize from the pool with a random number (7222, 7442; 1 without a token).
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -259,8 +259,8 @@ namespace Servers
 			SendQuiz(stream);
 		}
 
-		// The market's offer (market row 1): its diamond price and item.
-		const int MarketId = 1, MarketPrice = 1, MarketItem = 8000001, MarketItemCount = 1;
+		// The market's offer: market row 1, its diamond price (dimprice) and its weapon for dimerponnum seconds (dimerpon).
+		const int MarketId = 1;
 
 		FrameWriter MarketInfo()
 		{
@@ -277,14 +277,16 @@ namespace Servers
 		void MarketBuy(NetworkStream stream, FrameReader frame)
 		{
 			int userId = frame.Int();
-			int result = Account.MarketBought ? 1 : Account.Diamonds < MarketPrice ? 3 : 0;
+			Dictionary<string, string> offer = Tables.Row("market", "id", MarketId);
+			int price = Tables.Int(offer, "dimprice");
+			int result = Account.MarketBought ? 1 : Account.Diamonds < price ? 3 : 0;
 			Say("7063 black market: result " + result);
 			if (result == 0)
 			{
 				Account.MarketBought = true;
-				Account.Diamonds -= MarketPrice;
+				Account.Diamonds -= price;
 				Send(stream, new FrameWriter(7108).Int(userId).Int(Account.Diamonds).Int(ShopOut));
-				AddProp(stream, userId, MarketItem, MarketItemCount);
+				GiveOffer(stream, userId, Tables.Int(offer, "dimerpon"), Tables.Int(offer, "dimerponnum"));
 			}
 			Send(stream, new FrameWriter(7064).Int(0).Int(result));
 			SendMarket(stream);

@@ -8,7 +8,8 @@
 // 0 and the prize, 3 when the gold is short). The weapons draw: its gold and diamond pools (7890) at the login; one
 // draw or ten (7891) take the price (7110 or 7108) and give prizes drawn with a random number, ten draws also their
 // bonus (7222; 7892: 0 and the prizes, 2 or 3 when the diamonds or gold are short). The black market's second offer
-// (market row 1's rmbwepon), claimed once when the diamonds recharged reach its money (7061: 7206, 7062, 7060).
+// (market row 1's rmbwepon, a weapon for rmbweponnum seconds), claimed once when the diamonds recharged reach its money
+// (7061: 7206, 7062, 7060). Equipment held for a time keeps its end; its 7206 tells the seconds left.
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -22,6 +23,8 @@ namespace Servers
 		public bool LifetimeCard;
 		// The black market's second offer is claimed.
 		public bool MarketClaimed;
+		// When each piece of equipment held for a time ends, by server id.
+		public readonly Dictionary<int, DateTime> EquipUntil = new Dictionary<int, DateTime>();
 	}
 
 	public sealed partial class GameServer
@@ -175,13 +178,24 @@ namespace Servers
 			return item != GoldItem && item != DiamondItem && Tables.Row("item", "id", item) == null;
 		}
 
-		// Adds a piece of equipment with a server id past the account's others and sends it (7206).
-		void AddEquip(NetworkStream stream, int item)
+		// An offer's item and number: equipment is one piece for the number as its time in seconds (0 for ever), a prop as many.
+		void GiveOffer(NetworkStream stream, int userId, int item, int number)
+		{
+			if (IsEquipment(item))
+				AddEquip(stream, item, number);
+			else
+				Give(stream, userId, item, number);
+		}
+
+		// Adds a piece of equipment with a server id past the account's others, for the seconds (0 for ever), and sends it (7206).
+		void AddEquip(NetworkStream stream, int item, int seconds = 0)
 		{
 			int serverId = 1;
 			foreach (int[] e in Account.Equips)
 				serverId = Math.Max(serverId, e[0] + 1);
 			Account.Equips.Add(new[] { serverId, item });
+			if (seconds > 0)
+				Account.EquipUntil[serverId] = DateTime.UtcNow.AddSeconds(seconds);
 			Send(stream, EquipFrame(serverId, item));
 		}
 
@@ -195,7 +209,7 @@ namespace Servers
 			if (result == 0)
 			{
 				Account.MarketClaimed = true;
-				Give(stream, userId, Tables.Int(offer, "rmbwepon"), Tables.Int(offer, "rmbweponnum"));
+				GiveOffer(stream, userId, Tables.Int(offer, "rmbwepon"), Tables.Int(offer, "rmbweponnum"));
 			}
 			Send(stream, new FrameWriter(7062).Int(userId).Int(result));
 			SendMarket(stream);

@@ -261,6 +261,9 @@ namespace Servers
 			int[] level = UavLevel(serverId), slots;
 			if (!Account.UavSlots.TryGetValue(serverId, out slots))
 				slots = new int[7];
+			DateTime until;
+			if (timeLeft == -1 && Account.EquipUntil.TryGetValue(serverId, out until))
+				timeLeft = SecondsLeft(until);
 			return new FrameWriter(7206).Int(Account.UserId).Int(xmlId)
 				.Int(durability).Int(level[0]).Int(level[1]) // durability, level, experience
 				.Int(0).Int(timeLeft).Int(1)   // finish time, time left (-1 for ever, 0 run out), activated

@@ -6,8 +6,8 @@
 // The recharge window of the top bar lists the packs; the SDK refuses the payment; the first-recharge window leads
 // to it. A VIP activation is refused below
 // VIP level 1 and bought with diamonds from it on. The black market's quiz refuses a wrong answer and keeps the right
-// one, whose reward is claimed once; its offer is bought with diamonds and its second offer, refused until a recharge
-// reaches its amount, claimed. A turn of the
+// one, whose reward is claimed once; its offer, a weapon for the days its card reads, is bought with diamonds and its
+// second offer, refused until a recharge reaches its amount, claimed for its days. A turn of the
 // capsule machine spends a token for a prize drawn by the server; without tokens it offers the shop. The top bar's gold opens the coin exchange: an
 // offer gives its gold and item for diamonds and is refused with too few (the dialog offers a recharge). The main menu's
 // month card button (shown by the server's switch) lists the cards with their prices; a card bought through the recharge
@@ -107,6 +107,12 @@ namespace Tests.Start
 		static int Pieces(int item)
 		{
 			return new List<CSEquipData>(ServerEquipData.Inst().ServerDataDic.Values).FindAll(e => e.vXmlId == item).Count;
+		}
+
+		// The piece of the item that came last (the highest server id).
+		static CSEquipData Newest(int item)
+		{
+			return ServerEquipData.Inst().ServerDataDic.Values.Where(e => e.vXmlId == item).OrderBy(e => e.ServerId).Last();
 		}
 
 		[Fact]
@@ -348,16 +354,19 @@ namespace Tests.Start
 			Assert.True(Until(() => !market.winQuestion.btnGetReward.GetComponent<BoxCollider>().enabled), "the reward can be claimed again");
 			Assert.Equal("[0cff00]Exp Card[-] x2", Reward());
 
-			// The market's offer, for 1 diamond.
+			// The market's offer, for 1 diamond: an AK for 3 days, its second offer an M4 for 7 (the cards read the days).
 			GameStart.Game.Account.Diamonds += 1;
 			int diamonds = GameStart.Game.Account.Diamonds;
 			GameStart.Press(market.bmTab.tabMarket.gameObject);
 			Assert.True(Until(() => market.winMarket._dimondItem.buyBtn.GetComponent<UIEventListener>() != null), "no market tab");
+			Assert.Equal("03", market.winMarket._dimondItem.discountTimeLab.text);
+			Assert.Equal("07", market.winMarket._rmbItem.discountTimeLab.text);
+			int aks = Pieces(1009001);
 			GameStart.Press(market.winMarket._dimondItem.buyBtn);
 			Assert.True(Until(() => GameProData.Inst().marketServerData.isDiamond == 1), "the offer was not bought");
 			Assert.Equal(diamonds - 1, GameStart.Game.Account.Diamonds);
-			Assert.Equal(count + 3, ServerItemData.Inst().GetPropItemData(8000001).Num);
-			Assert.Equal("[0cff00]Exp Card[-] x1", Reward());
+			Assert.True(Until(() => Pieces(1009001) == aks + 1), "the AK is not in the bag");
+			Assert.InRange(Newest(1009001).surplusTime, 3 * 86400 - 60, 3 * 86400);
 			// Tapped again, it is told as bought and not bought twice.
 			Assert.True(Until(() => market.winMarket._dimondItem.buyLab.text == "Purchased"), "the offer is not shown as bought");
 			GameStart.Press(market.winMarket._dimondItem.buyBtn);
@@ -378,6 +387,7 @@ namespace Tests.Start
 			GameStart.Press(second.buyBtn);
 			Assert.True(Until(() => GameProData.Inst().marketServerData.isBuyRmb == 1), "the offer was not claimed");
 			Assert.True(Until(() => Pieces(1010101) == rifles + 1), "the M4 is not in the bag");
+			Assert.InRange(Newest(1010101).surplusTime, 7 * 86400 - 60, 7 * 86400);
 			GameStart.Press(market.btnClose);
 			Assert.Null(GameStart.Shown(HudType.WinBlackMarket));
 		}
