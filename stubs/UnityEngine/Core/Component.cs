@@ -8,6 +8,8 @@ namespace UnityEngine
 	{
 		internal GameObject m_GameObject;
 		internal bool m_Awoken;
+		// Destroy (no delay) marked it: it does no more work on this frame, and goes at its end.
+		internal bool m_Marked;
 
 		public GameObject gameObject
 		{

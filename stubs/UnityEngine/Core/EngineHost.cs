@@ -157,7 +157,7 @@ namespace UnityEngine
 
 		static bool Live(Behaviour b)
 		{
-			return !b.m_Destroyed && b.m_Enabled && b.m_GameObject.m_InScene && b.m_GameObject.activeInHierarchy;
+			return !b.m_Destroyed && !b.m_Marked && b.m_Enabled && b.m_GameObject.m_InScene && b.m_GameObject.activeInHierarchy;
 		}
 
 		static void CallStarts()
@@ -237,7 +237,7 @@ namespace UnityEngine
 		internal static void UpdateState(Component c)
 		{
 			MonoBehaviour mb = c as MonoBehaviour;
-			if (ReferenceEquals(mb, null) || mb.m_Destroyed)
+			if (ReferenceEquals(mb, null) || mb.m_Destroyed || mb.m_Marked)
 				return;
 			GameObject go = mb.m_GameObject;
 			bool live = go.m_InScene && go.activeInHierarchy;
@@ -299,6 +299,9 @@ namespace UnityEngine
 			p.Target = obj;
 			p.Time = Time.time + Math.Max(0f, delay);
 			s_Pending.Add(p);
+			Component c = obj as Component;
+			if (delay <= 0f && !ReferenceEquals(c, null))
+				c.m_Marked = true;
 		}
 
 		static void RunDestroys()
