@@ -110,8 +110,9 @@ namespace Tests.Start
 				EngineHost.RunFrames(35);
 				GameStart.Press(plot.gameObject);
 				Assert.True(Marked(button("FriendButton")));
-				Assert.Contains("friends", plot.transform.Find("Des").GetComponent<UILabel>().text);
-				EngineHost.RunFrames(35);
+				// Its text types out in full.
+				EngineHost.RunFrames(120);
+				Assert.Equal("Here you find your friends.", plot.transform.Find("Des").GetComponent<UILabel>().text);
 				GameStart.Press(plot.gameObject);
 				Assert.Null(GameStart.Shown(HudType.winGuideTalkByPlot));
 				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null), "no guide talk, " + GameStart.State + " in " + Application.loadedLevelName);
