@@ -28,6 +28,7 @@ namespace Start
 			bool joined = false;
 			bool menu = false;
 			DateTime end = DateTime.UtcNow.AddSeconds(seconds);
+			DateTime next = DateTime.UtcNow.AddSeconds(Time.FrameStep);
 			try
 			{
 				EngineHost.RunUntil(delegate
@@ -40,7 +41,12 @@ namespace Start
 					}
 					if (!joined)
 						joined = GameStart.TapToJoin();
-					Thread.Sleep(5);
+					// A frame each 1/30 s of the clock, as the engine runs them, never ahead of it: one that took longer (a
+					// load) puts the next ones later.
+					DateTime now = DateTime.UtcNow;
+					if (now < next)
+						Thread.Sleep(next - now);
+					next = (now > next ? now : next).AddSeconds(Time.FrameStep);
 					menu |= state == AppState.TotalFinish && Application.loadedLevelName == "MainMenu" && Shown(HudType.Hud_TopBar) && Shown(HudType.WinMainMenu);
 					if (DateTime.UtcNow > end)
 						return true;
