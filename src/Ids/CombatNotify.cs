@@ -3,7 +3,7 @@
 /// </summary>
 public class CombatNotify
 {
-    public const int CLI_CX_GETSKIN = 20900;
+    public const int CLI_CX_GETSKIN = 21;
     public const int CLI_CX_AUDIO_CHANGESOUND = 211;
     public const int CLI_CX_BULLET_CREAT = 200;
     public const int CLI_CX_NETWORK_FIREWEAPON = 20903;

@@ -164,6 +164,7 @@ namespace Servers
 				owner.Hp = Math.Max(0, owner.Hp - damage);
 				if (damage > 0 && owner.Hp == 0)
 					owner.Deaths++;
+				s_RoomServerOf.Say("room server: " + owner.Name + " hit for " + damage + ", hp " + owner.Hp + " left");
 				data[0] = owner.Hp;
 				data[6] = sender;
 			}

@@ -4,13 +4,16 @@
 // scope (its scoped unit's attributes in use) and, tapped again, back. The bot's weapon dropped at the player's feet
 // (as a bot drops it at its death) shows the HUD's pick button, whose press puts it in the player's hand. The grenade
 // button puts the loadout's grenade in hand; the fire button pressed and let go throws it (one grenade spent), and it
-// explodes, hurting the bot within its range.
+// explodes, hurting the bot within its range. In a team deathmatch from a room, the knife's stabs from the fire button
+// hurt and kill the other player.
 using System;
 using Combat;
 using Combat.Controller;
 using Combat.Controller.Logic;
 using Combat.Data;
+using Combat.Enum;
 using Combat.Game;
+using CSUI.Core;
 using Start;
 using UnityEngine;
 using Xunit;
@@ -165,6 +168,57 @@ namespace Tests.Start
 			GameStart.Press(controls.Find("Part-Controller/BtnQuickChange").gameObject);
 			Assert.True(Until(() => weapons.curWponSID == rifle && !(player.currLogic.frist is GrenadeLogicFirst), 300), "the rifle is not back in hand");
 			Until(() => false, 60);
+		}
+
+		// In a team deathmatch from a room, the knife (the next weapon) in hand, walked up to 2 m of the other player and
+		// facing his body: a press of the fire button stabs him (MeleeLogicFirst, its hit sent as a bullet's through the room
+		// server) for the knife's damage, and the next stabs kill him, which ends the fight.
+		[Fact]
+		public void TheKnifesStabHurtsAndKillsTheOtherPlayerInARoomsFight()
+		{
+			m_Map.Dispose();
+			Until(() => false, 20);
+			RoomsTests.OpenCreateRoom();
+			const string CreateRoom = "UIRoot/UINormalWindowRoot/winCreateRoom_v1/";
+			RoomsTests.Tap(CreateRoom + "Maps/Grid/1");
+			RoomsTests.Tap(CreateRoom + "Buttons/btnCreatRoom");
+			RoomsTests.Tap(CreateRoom + "NoticePanel/Mask/BtnCreate");
+			Assert.True(Until(() => GameStart.Shown(HudType.winWaitRoom_v1) != null), "the wait room is not shown");
+			RoomsTests.Tap("UIRoot/UINormalWindowRoot/winWaitRoom_v1/Root/StartPanel/BtnStart");
+			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && CombatTool.first != null, 8000), "the match is not loaded: " + Application.loadedLevelName);
+			Fighting.FightPlayerData mine = Fighting.FightPlayerDataManager.Inst.GetPlayer(CombatTool.first.ID);
+			Peer cid = Peer.Join("Cid", "20003", FightTeam.TeamB);
+			Assert.True(Until(() => PhotonTool.roundState == RoundState.Playing && BasicController.Get(cid.ID) != null && !mine.god, 3000), "no round against the other player");
+			Fighting.FightPlayerData his = Fighting.FightPlayerDataManager.Inst.GetPlayer(cid.ID);
+			Transform him = BasicController.Get(cid.ID).transform;
+			Transform controls = GameStart.Shown(HudType.winFightUIManage).transform.Find("CtrlRoot/UIFightController(Clone)");
+			FightController player = (FightController)CombatTool.first;
+			Assert.True(Until(() => player.skinMgr.GetCurWeapon() != null, 2000), "the rifle is not in hand");
+			GameStart.Press(controls.Find("ChangeGun/BtnGunRight").gameObject);
+			Assert.True(Until(() => player.currLogic.frist is MeleeLogicFirst && player.skinMgr.GetCurWeapon() != null, 300), "the knife is not in hand: " + CombatTool.firstCache.curWponSID);
+			Assert.Equal(2010101, CombatTool.firstCache.curWponSID);
+
+			Vector2 joystick = ModeNotify.BroadcastmsgFun<Vector3>(ModeEvent.GetMoveAnchor);
+			Assert.True(Finger(joystick, joystick + new Vector2(0f, 180f), () => Vector3.Distance(player.transform.position, him.position) < 2.3f, 3000), "the player does not reach the other player");
+			TurnTo(him.position);
+			// The look lowered to his body (a stab at the eyes' height meets his head, four times the damage).
+			Vector2 right = new Vector2(Screen.width * 0.7f, Screen.height * 0.5f);
+			Finger(right, right - new Vector2(0f, 70f), () => false, 2);
+			Until(() => false, 40);
+			GameObject fire = controls.Find("Part-Controller/BtnShoot").gameObject;
+			GameStart.Press(fire);
+			Assert.True(Until(() => his.curHp < 100, 100), "the stab does not hurt the other player");
+			// The knife's damage (equipattribute 2010101: 50) less its fall-off over the distance, as the shooter's client
+			// reckons it.
+			Assert.InRange(his.curHp, 50, 52);
+			Assert.False(his.isDead);
+			Assert.True(HoldFire(() => his.isDead, 60), "the stabs do not kill the other player: " + his.curHp);
+			Assert.Equal(1, mine.killNum);
+			Assert.True(Until(() => UIFightBatlleReport.Inst != null && UIFightBatlleReport.Inst.gameObject.activeInHierarchy), "the fight's result is not shown");
+			Assert.Equal(FightTeam.TeamA, PhotonTool.round.winTeam);
+			GameStart.Press(UIFightBatlleReport.Inst.transform.Find("ReturnGameButton").gameObject);
+			BackFromFight();
+			cid.Leave();
 		}
 	}
 }

@@ -162,7 +162,7 @@ namespace Combat.Data
 
         public Equipballistic GetCurrentBallistic(CombatMotorState state)
         {
-            if (state == CombatMotorState.Idle)
+            if (state == CombatMotorState.Idle || state == CombatMotorState.Idling)
             {
                 return _balIdle;
             }
