@@ -9,7 +9,8 @@
 // claim one 7325 -> 7326 or all 7329 -> 7330; a customer-service mail 7331 -> 7332 and the mail with customer
 // service's answer 7338 (also at login), read 7333 -> 7334; the gold of an attachment then comes as 7110 and an item's new count in
 // the bag as 7222. Guild: create 3101 -> 3102 with the guild's data 3004 and its member 3044 (also at login), leave
-// 3303 -> 3304 and 3006; the statement 3121 -> 3122, the icon 3123 -> 3124 and the name 3129 -> 3130, each followed by
+// 3303 -> 3304 and 3006; the statement 3121 -> 3122, the icon 3123 -> 3124 and the name 3129 -> 3130 (refused, 3, to a
+// member of another player's guild, GameServer.Guild.cs, whose data and members the account is sent), each followed by
 // the guild's data 3004; a player asks to join a new guild (3022), accepted 3203 -> 3204, 3024, the member 3044 and the
 // guild's data 3004 (its member count, the members and the captain), or
 // refused 3205 -> 3206 and 3024; a member appointed 3305 -> 3306 and 3044. Loudspeaker: a line 7693 takes a loudspeaker from the bag (7222) and 7697 takes diamonds
@@ -351,6 +352,18 @@ namespace Servers
 		void SendGuild(NetworkStream stream)
 		{
 			SendGuildData(stream);
+			OtherGuild joined = JoinedGuild();
+			if (joined != null)
+			{
+				OtherAccount captain = Account.Other(joined.Captain);
+				Send(stream, GuildMember(captain.Id, TeamCaptainJob, captain.Name, captain.Icon, captain.Level));
+				foreach (int id in joined.Members)
+				{
+					OtherAccount p = Account.Other(id);
+					Send(stream, p != null ? GuildMember(id, 0, p.Name, p.Icon, p.Level) : GuildMember(id, 0, Account.Name, 1, Account.Level));
+				}
+				return;
+			}
 			Send(stream, GuildMember(Account.UserId, TeamCaptainJob, Account.Name, 1, Account.Level));
 			foreach (KeyValuePair<int, int> m in Account.GuildMembers)
 			{
@@ -412,6 +425,9 @@ namespace Servers
 			if (result != 0)
 				return;
 			Send(stream, new FrameWriter(3006).Int(Account.UserId).Int(Account.GuildId));
+			OtherGuild joined = JoinedGuild();
+			if (joined != null)
+				joined.Members.Remove(Account.UserId);
 			Account.GuildId = 0;
 			Account.GuildName = string.Empty;
 			Account.GuildStatement = string.Empty;
@@ -463,12 +479,16 @@ namespace Servers
 			Send(stream, GuildMember(id, job, p.Name, p.Icon, p.Level));
 		}
 
-		// Sends the guild's data again after a setting changed it, as the server does.
+		// Sends the guild's data again after a setting changed it, as the server does; the experience it needs is the next
+		// level's (corpsinfo), at the top level its own.
 		void SendGuildData(NetworkStream stream)
 		{
-			Send(stream, new FrameWriter(3004).Int(Account.UserId).Int(Account.GuildId).Int(Account.GuildIcon).Int(1).Int(0).Int(100)
-				.Int(1 + Account.GuildMembers.Count).Int(30).FixString(Account.GuildName, 32).FixString(Account.Name, 32).Int(0).Int(0).Int(0)
-				.FixString(Account.GuildStatement, 64).Int(100));
+			OtherGuild g = MyGuild();
+			OtherAccount captain = Account.Other(g.Captain);
+			Dictionary<string, string> next = Tables.Row("corpsinfo", "level", g.Level + 1);
+			Send(stream, new FrameWriter(3004).Int(Account.UserId).Int(g.Id).Int(g.Icon).Int(g.Level).Int(g.Exp).Int(next != null ? Tables.Int(next, "exp") : g.Exp)
+				.Int(1 + g.Members.Count).Int(g.MaxCount).FixString(g.Name, 32).FixString(captain != null ? captain.Name : Account.Name, 32)
+				.Int(g.JoinTerm).Int(g.JoinValue).Int(g.JoinAble).FixString(g.Statement, 64).Int(100));
 		}
 
 		[Answers(3121)]
@@ -476,7 +496,7 @@ namespace Servers
 		{
 			frame.Int();
 			string statement = frame.FixString(64);
-			int state = Account.GuildId == 0 ? 1 : 0;
+			int state = Account.GuildId == 0 ? 1 : JoinedGuild() != null ? 3 : 0;
 			Say("3121 guild statement '" + statement + "': " + state);
 			Send(stream, new FrameWriter(3122).Int(Account.UserId).Int(state).FixString(statement, 64));
 			if (state != 0)
@@ -490,7 +510,7 @@ namespace Servers
 		{
 			frame.Int();
 			int icon = frame.Int();
-			int state = Account.GuildId == 0 ? 1 : 0;
+			int state = Account.GuildId == 0 ? 1 : JoinedGuild() != null ? 3 : 0;
 			Send(stream, new FrameWriter(3124).Int(Account.UserId).Int(state).Int(icon));
 			if (state != 0)
 				return;
@@ -503,7 +523,7 @@ namespace Servers
 		{
 			frame.Int();
 			string name = frame.String();
-			int state = Account.GuildId == 0 ? 1 : name.Length == 0 ? 2 : 0;
+			int state = Account.GuildId == 0 ? 1 : JoinedGuild() != null ? 3 : name.Length == 0 ? 2 : 0;
 			Send(stream, new FrameWriter(3130).Int(Account.UserId).Int(state));
 			if (state != 0)
 				return;

@@ -5,7 +5,8 @@
 // all: the gold on the top bar, the item in the bag; a customer-service mail without a title, then one answered);
 // guild (created and left on the server, its data refreshing the guild panels through ProxyGuild; the guild window
 // creating one, its help (table guildhelp), a player's request to join accepted, the member appointed, its
-// statement set, leaving it); loudspeaker (not below level 10; a line that takes a loudspeaker from the bag and runs
+// statement set, leaving it; another player's guild asked to join from the recommended guilds, one whose level the
+// player lacks refused); loudspeaker (not below level 10; a line that takes a loudspeaker from the bag and runs
 // on the top bar's marquee).
 using System;
 using System.Collections.Generic;
@@ -401,6 +402,32 @@ namespace Tests.Start
 			Assert.True(Until(delegate { return dialog.win.gameObject.activeInHierarchy; }), "no question before leaving");
 			GameStart.Press(dialog.win.transform.Find("OKButton").gameObject);
 			Assert.True(Until(delegate { return !win.Find("Panels/MyTeam/root").gameObject.activeSelf && ProxyGuild.Instance.MyGuildData.GuildId == 0; }), "the guild window did not leave the guild");
+			BackToMenu();
+		}
+
+		[Fact]
+		public void AnotherPlayersGuildIsAskedToJoinFromTheRecommendedGuilds()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			GameStart.Press(GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/BarPanel/Grid/GuildButton").gameObject);
+			Assert.True(Until(delegate { return GameStart.Shown(HudType.WinGuild) != null; }), "no guild window");
+			Transform win = GameStart.Shown(HudType.WinGuild).transform;
+			Transform owls = win.Find("Panels/Recommend/root/Grid/0");
+			Assert.True(Until(delegate { return owls.gameObject.activeInHierarchy && owls.Find("Name").GetComponent<UILabel>().text == "Night Owls"; }), "no guild recommended");
+			Frames(3);
+			Tap(owls, "BtnAskJoin");
+			Assert.True(Until(delegate { return ProxyGuild.Instance.HasReqJoinTeamList.Contains(6002); }), "the guild asked is not kept");
+			Assert.True(owls.Find("Asked").gameObject.activeSelf && !owls.Find("BtnAskJoin").gameObject.activeSelf, "the row does not show it asked");
+
+			// Iron Wolves takes players from level 20, the tester is at 10.
+			Tap(win, "Switches/2");
+			Transform wolves = win.Find("Panels/TeamList/root/Scroll/Grid/0");
+			Assert.True(Until(delegate { return wolves.gameObject.activeInHierarchy && wolves.Find("Name").GetComponent<UILabel>().text == "Iron Wolves"; }), "no guild listed");
+			Tap(wolves, "BtnAskJoin");
+			TipSystem.Elem tip = Array.Find(TipSystem.Inst.winList, delegate(TipSystem.Elem e) { return e.type == TipType.DEFAULT; });
+			Assert.True(Until(delegate { return tip.win.gameObject.activeInHierarchy; }), "no tip");
+			Assert.Equal("This guild takes players from level 20", ((TipDefualt)tip.win).label.text);
+			Assert.DoesNotContain(6003, ProxyGuild.Instance.HasReqJoinTeamList);
 			BackToMenu();
 		}
 
