@@ -13,7 +13,8 @@
 // month card button (shown by the server's switch) lists the cards with their prices; a card bought through the recharge
 // window (paid on the test's call) shows its time left. The luck draw's armory pool spins to one of its prizes for gold
 // and is refused without the gold; the weapons page lists its draws' prices and makes ten draws for gold. The legendary
-// page lists its goods, and a rifle, for ever, is bought from its details.
+// page lists its goods, and a rifle, for ever, is bought from its details. A weapon bought shows the new gun's tip with
+// its name and time until it is closed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -65,6 +66,19 @@ namespace Tests.Start
 			Assert.Equal(0, TipQueue.Inst.Count);
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
 			Assert.True(Until(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+		}
+
+		// The new gun's tip (ShopWeapons in the shop, WeaponsMode elsewhere): runs frames until it shows, returns the gun's
+		// name and presses its close button.
+		static string NewGun(TipType type)
+		{
+			TipSystem.Elem tip = Array.Find(TipSystem.Inst.winList, e => e.type == type);
+			if (!Until(() => tip.win.gameObject.activeInHierarchy))
+				return null;
+			string name = tip.win.transform.Find("Name").GetComponent<UILabel>().text;
+			GameStart.Press(tip.win.transform.Find("CloseBtn").gameObject);
+			Assert.True(Until(() => !tip.win.gameObject.activeSelf), "the new gun's tip stays");
+			return name;
 		}
 
 		static UIShopDetailsItem Goods(int shopId)
@@ -139,6 +153,7 @@ namespace Tests.Start
 			Assert.Equal("[ffb300]Permanent", details.GetComponentsInChildren<BuyPriceItem>()[0].BuyTimeLbl.text);
 			GameStart.Press(details.GetComponentsInChildren<BuyPriceItem>()[0].btn.gameObject);
 			Assert.True(Until(() => Pieces(1009001) == rifles + 1), "the rifle is not in the bag");
+			Assert.Equal("[009cff]AK[-]Permanent", NewGun(TipType.ShopWeapons));
 			Assert.Equal(gold - 600, GameStart.Game.Account.Gold);
 			Assert.True(Until(() => GameProData.Inst().player.me.gameGold == gold - 600), "the gold is not paid");
 			GameStart.Press(details.btnReturn);
@@ -367,6 +382,7 @@ namespace Tests.Start
 			Assert.Equal(diamonds - 1, GameStart.Game.Account.Diamonds);
 			Assert.True(Until(() => Pieces(1009001) == aks + 1), "the AK is not in the bag");
 			Assert.InRange(Newest(1009001).surplusTime, 3 * 86400 - 60, 3 * 86400);
+			Assert.Equal("[009cff]AK[-] 3 days", NewGun(TipType.WeaponsMode));
 			// Tapped again, it is told as bought and not bought twice.
 			Assert.True(Until(() => market.winMarket._dimondItem.buyLab.text == "Purchased"), "the offer is not shown as bought");
 			GameStart.Press(market.winMarket._dimondItem.buyBtn);
@@ -388,6 +404,8 @@ namespace Tests.Start
 			Assert.True(Until(() => GameProData.Inst().marketServerData.isBuyRmb == 1), "the offer was not claimed");
 			Assert.True(Until(() => Pieces(1010101) == rifles + 1), "the M4 is not in the bag");
 			Assert.InRange(Newest(1010101).surplusTime, 7 * 86400 - 60, 7 * 86400);
+			Assert.Equal("[009cff]M4[-] 7 days", NewGun(TipType.WeaponsMode));
+			Assert.Equal(0, TipQueue.Inst.Count);
 			GameStart.Press(market.btnClose);
 			Assert.Null(GameStart.Shown(HudType.WinBlackMarket));
 		}
