@@ -1,7 +1,8 @@
 // Stand-in for the game's TCP game server, the shop part: the goods on sale, sent at the login (7806, and 7904 for each
 // goods with the shop ids of its price choices), and the purchase (7401): the price is checked against the goods, the
-// gold (7110) or diamonds (7108) go down, the item in the bag goes up (7222), and 7402 tells the result (0 bought,
-// 1 no such goods or coupon, 4 not enough gold, 7 not enough diamonds, 8 a wrong price). A cash coupon the account holds
+// gold (7110) or diamonds (7108) go down, the item in the bag goes up (7222; equipment 7206), and 7402 tells the result
+// (0 bought, 1 no such goods or coupon, 4 not enough gold, 7 not enough diamonds, 8 a wrong price) and the server id
+// of the piece of equipment bought (0 for a prop). A cash coupon the account holds
 // (sent at the login as equipment, 7206) takes its value off the price once and is removed (7126). The slot machine:
 // its state at the login (7446: running, one free pull a day), and the pull (7447): diamonds drawn with a random
 // number (7448, 7108) and the day's pull used (7446). VIP: the account's VIP data at the login (7036, from the
@@ -368,7 +369,7 @@ namespace Servers
 			int coupon = frame.Int();
 			int price = frame.Int();
 			Goods g = FindGoods(shopId);
-			int result = 0;
+			int result = 0, serverId = 0;
 			int cost = g == null ? 0 : price * count;
 			if (coupon != 0 && Account.Coupons.ContainsKey(coupon) && price > CouponLowestPrice)
 				cost -= CouponValue;
@@ -398,9 +399,9 @@ namespace Servers
 					Account.Diamonds -= cost;
 					Send(stream, new FrameWriter(7108).Int(userId).Int(Account.Diamonds).Int(ShopOut));
 				}
-				Give(stream, userId, g.ItemId, IsEquipment(g.ItemId) ? count : g.ItemCount * count);
+				serverId = Give(stream, userId, g.ItemId, IsEquipment(g.ItemId) ? count : g.ItemCount * count);
 			}
-			Send(stream, new FrameWriter(7402).Int(userId).Int(result).Int(shopId).Int(count).Int(0).Int(price));
+			Send(stream, new FrameWriter(7402).Int(userId).Int(result).Int(shopId).Int(count).Int(serverId).Int(price));
 		}
 	}
 }

@@ -150,9 +150,11 @@ namespace Servers
 			Send(stream, new FrameWriter(7898).Int(userId).Int(0).Int(prize[0]).Int(prize[1]));
 		}
 
-		// Gives an item: gold, diamonds, a prop (an item row) or as many pieces of equipment, each with a server id of its own.
-		void Give(NetworkStream stream, int userId, int item, int count)
+		// Gives an item: gold, diamonds, a prop (an item row) or as many pieces of equipment, each with a server id of its own;
+		// returns the last piece's server id (0 for no equipment).
+		int Give(NetworkStream stream, int userId, int item, int count)
 		{
+			int serverId = 0;
 			if (item == GoldItem)
 			{
 				Account.Gold += count;
@@ -168,8 +170,9 @@ namespace Servers
 			else
 			{
 				for (int i = 0; i < count; i++)
-					AddEquip(stream, item);
+					serverId = AddEquip(stream, item);
 			}
+			return serverId;
 		}
 
 		// Equipment: an item that is neither gold, diamonds nor a prop (an item row).
@@ -187,8 +190,9 @@ namespace Servers
 				Give(stream, userId, item, number);
 		}
 
-		// Adds a piece of equipment with a server id past the account's others, for the seconds (0 for ever), and sends it (7206).
-		void AddEquip(NetworkStream stream, int item, int seconds = 0)
+		// Adds a piece of equipment with a server id past the account's others, for the seconds (0 for ever), sends it (7206)
+		// and returns its server id.
+		int AddEquip(NetworkStream stream, int item, int seconds = 0)
 		{
 			int serverId = 1;
 			foreach (int[] e in Account.Equips)
@@ -197,6 +201,7 @@ namespace Servers
 			if (seconds > 0)
 				Account.EquipUntil[serverId] = DateTime.UtcNow.AddSeconds(seconds);
 			Send(stream, EquipFrame(serverId, item));
+			return serverId;
 		}
 
 		[Answers(7061)]

@@ -14,7 +14,8 @@
 // window (paid on the test's call) shows its time left. The luck draw's armory pool spins to one of its prizes for gold
 // and is refused without the gold; the weapons page lists its draws' prices and makes ten draws for gold. The legendary
 // page lists its goods, and a rifle, for ever, is bought from its details. A weapon bought shows the new gun's tip with
-// its name and time until it is closed.
+// its name and time until it is closed; the legendary rifle's goes into the loadout group chosen in it (the M4 is then
+// put back from the warehouse).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -69,13 +70,15 @@ namespace Tests.Start
 		}
 
 		// The new gun's tip (ShopWeapons in the shop, WeaponsMode elsewhere): runs frames until it shows, returns the gun's
-		// name and presses its close button.
-		static string NewGun(TipType type)
+		// name, presses the loadout group's tab where one is given (ShopWeapons) and its close button.
+		static string NewGun(TipType type, int group = -1)
 		{
 			TipSystem.Elem tip = Array.Find(TipSystem.Inst.winList, e => e.type == type);
 			if (!Until(() => tip.win.gameObject.activeInHierarchy))
 				return null;
 			string name = tip.win.transform.Find("Name").GetComponent<UILabel>().text;
+			if (group >= 0)
+				GameStart.Press(tip.win.GetComponentsInChildren<TipShopWeaponsItem>().First(t => t.Index == group).gameObject);
 			GameStart.Press(tip.win.transform.Find("CloseBtn").gameObject);
 			Assert.True(Until(() => !tip.win.gameObject.activeSelf), "the new gun's tip stays");
 			return name;
@@ -145,6 +148,8 @@ namespace Tests.Start
 			GameStart.Game.Account.Gold += 600;
 			int gold = GameStart.Game.Account.Gold;
 			int rifles = Pieces(1009001);
+			int[] group = GameStart.Game.Account.Loadouts[0];
+			int m4 = group[0];
 			GameStart.Press(Goods(8006).gameObject);
 			UIDetailsSuperPanel details = legend.DetailPanel;
 			Assert.True(details.gameObject.activeInHierarchy, "no details of the rifle");
@@ -153,10 +158,23 @@ namespace Tests.Start
 			Assert.Equal("[ffb300]Permanent", details.GetComponentsInChildren<BuyPriceItem>()[0].BuyTimeLbl.text);
 			GameStart.Press(details.GetComponentsInChildren<BuyPriceItem>()[0].btn.gameObject);
 			Assert.True(Until(() => Pieces(1009001) == rifles + 1), "the rifle is not in the bag");
-			Assert.Equal("[009cff]AK[-]Permanent", NewGun(TipType.ShopWeapons));
+			// The tip's first group, chosen, takes the rifle bought (the purchase's answer names its piece) as it closes.
+			Assert.Equal("[009cff]AK[-]Permanent", NewGun(TipType.ShopWeapons, 0));
+			int ak = Newest(1009001).ServerId;
+			Assert.True(Until(() => group[0] == ak && GameProData.Inst().equipList.CheckIsInWeapons(ak) == 0), "the rifle is not in the first group");
 			Assert.Equal(gold - 600, GameStart.Game.Account.Gold);
 			Assert.True(Until(() => GameProData.Inst().player.me.gameGold == gold - 600), "the gold is not paid");
 			GameStart.Press(details.btnReturn);
+			Return();
+
+			// The M4 back into the first group from the warehouse, for the later tests' fights.
+			GameStart.Press(MenuButton("Root/BarPanel/Grid/WarehouseButton"));
+			UIWarehouseDetailsItem item = null;
+			Assert.True(Until(() => GameStart.Shown(HudType.NewWinWarehouse) != null && (item = GameStart.Shown(HudType.NewWinWarehouse)
+				.GetComponentsInChildren<UIWarehouseDetailsItem>().FirstOrDefault(i => (i.basedata as CSEquipData)?.ServerId == m4)) != null), "the M4 is not listed");
+			Assert.True(Until(() => GameStart.Shown(HudType.NewWinWarehouse).GetComponentInChildren<WeaponsPanel>().curSelectTab == 0), "no group chosen");
+			GameStart.Press(item.btncolor.gameObject);
+			Assert.True(Until(() => group[0] == m4 && GameProData.Inst().equipList.CheckIsInWeapons(m4) == 0), "the M4 is not back in the first group");
 			Return();
 		}
 
