@@ -128,18 +128,19 @@ namespace Tests.Start
 		// The engine's objects destroyed and the game's static fields of the types that have no static initializer
 		// (the singletons made on first use, flags) back at their defaults, as a new process holds them, so a start
 		// after another in this process does not use the first's (a loader bound to a destroyed object starts no
-		// coroutine).
+		// coroutine); of the types with one, the singletons alone (ProxyGuild's, kept, would listen to the first
+		// start's messages only).
 		public static void NewProcess()
 		{
 			EngineHost.Reset();
 			const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 			foreach (Type type in typeof(GameProData).Assembly.GetTypes())
 			{
-				if (type.ContainsGenericParameters || type.TypeInitializer != null)
+				if (type.ContainsGenericParameters)
 					continue;
 				foreach (FieldInfo field in type.GetFields(statics))
 				{
-					if (!field.IsLiteral)
+					if (!field.IsLiteral && (type.TypeInitializer == null || field.FieldType == type && !field.IsInitOnly))
 						field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
 				}
 			}

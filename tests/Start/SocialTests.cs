@@ -232,13 +232,15 @@ namespace Tests.Start
 
 			CsItemData held = ServerItemData.Inst().GetPropItemData(6001);
 			int before = held != null ? held.Num : 0;
+			// The loudspeakers' mail, where the loudspeaker's test has not claimed it yet, comes with the medals.
+			string horns = MailRow(grid, "Loudspeakers") != null ? ", [0cff00]Loudspeaker[-] x2" : "";
 			Tap(win, "System/BtnGetAll");
 			Assert.True(Until(delegate
 			{
 				CsItemData medals = ServerItemData.Inst().GetPropItemData(6001);
 				return medals != null && medals.Num == before + 2 && MailRow(grid, "Supplies") == null;
 			}), "the medals are not in the bag");
-			Assert.Equal("[0cff00]Medal[-] x2", Reward());
+			Assert.Equal("[0cff00]Medal[-] x2" + horns, Reward());
 			Assert.NotNull(MailRow(grid, "News"));
 			BackToMenu();
 		}
