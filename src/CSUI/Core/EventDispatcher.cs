@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace CSUI.Core
 {
     /// <summary>
-    /// Event bus of the UI framework. UIManager raises "event_open_HudType" after it shows a window
+    /// Event bus of the UI framework. UIManager raises "event_open_HudType" after it shows a window that was not shown
     /// and "event_closen_HudType" after it hides one, each with the window's HudType.
     /// </summary>
     public class EventDispatcher

@@ -212,6 +212,7 @@ namespace CSUI.Core
         {
             WilType = id;
             window.SetBaseWindowContextData(contextData);
+            bool opened = !shownWindows.ContainsKey(id);
             shownWindows[id] = window;
             window.ShowWindow();
             if (window.windowData.colliderMode == UIWindowColliderMode.TextureBg)
@@ -219,7 +220,10 @@ namespace CSUI.Core
                 SetUITxuBG(window.windowData.TxbgName);
             }
             ShowTextureBg();
-            EventDispatcher.GetInstance().MainEventManager.TriggerEvent("event_open_HudType", id);
+            if (opened)
+            {
+                EventDispatcher.GetInstance().MainEventManager.TriggerEvent("event_open_HudType", id);
+            }
         }
 
         private void RealHideWindow(HudType id, UIBaseWindow window, Action onComplete)
