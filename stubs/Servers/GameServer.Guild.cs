@@ -3,7 +3,9 @@
 // search by name 3113 -> 3012, the guild list 3117 -> 3016 (every guild, the account's own too, by experience), and
 // asking to join 3201 -> 3202, which follows the guild's join setting: on approval the request is kept (3032, also at
 // login), open to all the account joins at once (the guild's data 3004 and its members 3044, GameServer.Social.cs),
-// closed, a level the account lacks, asked already or full refused.
+// closed, a level the account lacks, asked already or full refused. The guild's log (3321 -> 3322, when its Manage tab
+// opens), newest first: what happened to the account's guild as the server kept it (founded, a member joined, left,
+// appointed, the statement changed; GameServer.Social.cs writes it as it answers), each entry with its players' names.
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -32,6 +34,10 @@ namespace Servers
 
 	public sealed partial class Account
 	{
+		// The guilds' logs: guild, what happened (GuildLogBook.EFTLID), when (seconds since 1970), who did it, to whom, the
+		// job given.
+		public readonly List<int[]> GuildLog = new List<int[]>();
+
 		public readonly List<OtherGuild> Guilds = new List<OtherGuild>
 		{
 			new OtherGuild { Id = 6002, Name = "Night Owls", Icon = 33, Level = 2, Exp = 1500, MaxCount = 30, Statement = "Friendly players, all welcome",
@@ -48,6 +54,46 @@ namespace Servers
 		const int GuildOpenToAll = 1;
 		const int GuildClosed = 2;
 		const int GuildLevelTerm = 1;
+		// What happened, as GuildLogBook.EFTLID numbers it.
+		const int GuildLogJoined = 1, GuildLogLeft = 2, GuildLogAppointed = 4, GuildLogStatement = 6, GuildLogFounded = 7;
+
+		// Writes what happened into the log of the account's guild.
+		void LogGuild(int what, int player, int other = 0, int job = 0)
+		{
+			Account.GuildLog.Add(new[] { Account.GuildId, what, (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds, player, other, job });
+		}
+
+		// The account leaves its guild: a guild of others logs it, its own is gone with its log.
+		void LogGuildLeft()
+		{
+			if (JoinedGuild() != null)
+				LogGuild(GuildLogLeft, Account.UserId);
+			else
+				Account.GuildLog.RemoveAll(e => e[0] == Account.GuildId);
+		}
+
+		string PlayerName(int id)
+		{
+			OtherAccount p = Account.Other(id);
+			return id == Account.UserId ? Account.Name : p != null ? p.Name : string.Empty;
+		}
+
+		[Answers(3321)]
+		void GuildLog(NetworkStream stream, FrameReader frame)
+		{
+			List<int> entries = new List<int>();
+			for (int i = Account.GuildLog.Count - 1; i >= 0; i--)
+				if (Account.GuildId != 0 && Account.GuildLog[i][0] == Account.GuildId)
+					entries.Add(i);
+			FrameWriter answer = new FrameWriter(3322).Int(Account.UserId).UShort((ushort)entries.Count);
+			foreach (int i in entries)
+			{
+				int[] e = Account.GuildLog[i];
+				answer.Int(i + 1).Int(e[0]).Int(e[1]).Int(e[2]).Int(e[3]).FixString(PlayerName(e[3]), 32).Int(e[4]).FixString(PlayerName(e[4]), 32).Int(e[5]);
+			}
+			Say("3321 guild log of " + Account.GuildId + ": " + entries.Count + " entries");
+			Send(stream, answer);
+		}
 
 		// The other player's guild the account joined; null when it is in none or in its own.
 		OtherGuild JoinedGuild()
@@ -137,6 +183,7 @@ namespace Servers
 			{
 				g.Members.Add(Account.UserId);
 				Account.GuildId = g.Id;
+				LogGuild(GuildLogJoined, Account.UserId);
 				SendGuild(stream);
 				return;
 			}

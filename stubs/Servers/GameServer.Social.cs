@@ -13,7 +13,8 @@
 // member of another player's guild, GameServer.Guild.cs, whose data and members the account is sent), each followed by
 // the guild's data 3004; a player asks to join a new guild (3022), accepted 3203 -> 3204, 3024, the member 3044 and the
 // guild's data 3004 (its member count, the members and the captain), or
-// refused 3205 -> 3206 and 3024; a member appointed 3305 -> 3306 and 3044. Loudspeaker: a line 7693 takes a loudspeaker from the bag (7222) and 7697 takes diamonds
+// refused 3205 -> 3206 and 3024; a member appointed 3305 -> 3306 and 3044; what they do is written into the guild's log
+// (GameServer.Guild.cs). Loudspeaker: a line 7693 takes a loudspeaker from the bag (7222) and 7697 takes diamonds
 // (7108); each is answered 7694/7698 and the line goes out to every player as 7696/7700.
 using System;
 using System.Collections.Generic;
@@ -410,6 +411,7 @@ namespace Servers
 			Account.GuildId = 6001;
 			Account.GuildName = name;
 			Account.GuildIcon = icon;
+			LogGuild(GuildLogFounded, Account.UserId);
 			// A player who accepts friends asks to join the new guild, as the server relays it.
 			OtherAccount asker = Account.Others.Find(delegate(OtherAccount p) { return p.AcceptsFriends && p.Id >= 10000; });
 			if (asker != null)
@@ -425,6 +427,7 @@ namespace Servers
 			if (result != 0)
 				return;
 			Send(stream, new FrameWriter(3006).Int(Account.UserId).Int(Account.GuildId));
+			LogGuildLeft();
 			OtherGuild joined = JoinedGuild();
 			if (joined != null)
 				joined.Members.Remove(Account.UserId);
@@ -447,6 +450,7 @@ namespace Servers
 			if (!asked)
 				return;
 			Account.GuildMembers[id] = 0;
+			LogGuild(GuildLogJoined, id, Account.UserId);
 			Send(stream, new FrameWriter(3024).Int(id));
 			Send(stream, GuildMember(id, 0, p.Name, p.Icon, p.Level));
 			SendGuildData(stream);
@@ -475,6 +479,7 @@ namespace Servers
 			if (!member)
 				return;
 			Account.GuildMembers[id] = job;
+			LogGuild(GuildLogAppointed, Account.UserId, id, job);
 			OtherAccount p = Account.Other(id);
 			Send(stream, GuildMember(id, job, p.Name, p.Icon, p.Level));
 		}
@@ -502,6 +507,7 @@ namespace Servers
 			if (state != 0)
 				return;
 			Account.GuildStatement = statement;
+			LogGuild(GuildLogStatement, Account.UserId);
 			SendGuildData(stream);
 		}
 
