@@ -4,7 +4,10 @@
 // with the items paid); a task unknown, unfinished or claimed already gets 7506 with result 1 and nothing changes. The
 // growth chapter's progress (its tasks claimed) is sent again with each claim of one of its tasks. A room's fight paid
 // counts toward the tasks that count it (the mission row's behavior: 1 fights won, 2 kills) and into the weekly record
-// of its mode; the tasks moved are sent again (7502).
+// of its mode; the tasks moved are sent again (7502). The kills the client reports in a mode (7553, a head kill 7555: the
+// mode's name, the weapon, the map) come from the room fights, whose kills the fight's pay counts; a head kill, which the
+// room server does not tell, counts toward the tasks of head kills (behavior 4) and into the mode's weekly record (7502
+// for each task moved). The client waits for no answer.
 // Events: the monthly sign-in (activity 30) is added at the login (7740) with the account's sign-in calendar (7462:
 // month, the days signed as bits, today); signing in (7463) marks today, pays today's gold (day x 100, as the
 // checkins rows 201805xx say) and answers 7464 with 0; a second sign-in the same day answers 7464 with 2.
@@ -60,13 +63,14 @@ namespace Servers
 			}
 		}
 
-		// The tasks (mission rows 5001-5007): two daily ones (win 3 fights, kill 20 enemies), two growth ones (level 5,
-		// 10 kills in the weekly list), two achievements (1 and 100 kills) and the growth chapter, done when its row's
-		// tasks (data1-data7) are claimed.
+		// The tasks (mission rows 5001-5008): three daily ones (win 3 fights, kill 20 enemies, 5 head kills), two growth
+		// ones (level 5, 10 kills in the weekly list), two achievements (1 and 100 kills) and the growth chapter, done when
+		// its row's tasks (data1-data7) are claimed.
 		readonly TaskRule[] m_Tasks =
 		{
 			new TaskRule(5001, 3, 100, null),
 			new TaskRule(5002, 20, 200, null),
+			new TaskRule(5008, 5, 150, null),
 			new TaskRule(5003, 5, 500, a => a.Level),
 			new TaskRule(5004, 1, 50, null),
 			new TaskRule(5005, 100, 1000, null),
@@ -86,8 +90,8 @@ namespace Servers
 			return tasks;
 		}
 
-		// What a task counts, by its mission row's behavior: fights won, kills.
-		const int WinsTask = 1, KillsTask = 2;
+		// What a task counts, by its mission row's behavior: fights won, kills, head kills.
+		const int WinsTask = 1, KillsTask = 2, HeadKillsTask = 4;
 
 		// The weekly list's match type of a room's mode (E_RANKMATCHTYPE MODETR, "Team battle"; MODETRB, "Bomb").
 		static readonly Dictionary<int, int> s_WeekListOfMode = new Dictionary<int, int> { { 4001, 201 }, { BombMode, 102 } };
@@ -115,6 +119,34 @@ namespace Servers
 					Push(TaskData(m_Tasks[i]));
 			}
 			Say("the fight counted toward the tasks: " + kills + " kills" + (won ? ", won" : ""));
+		}
+
+		[Answers(7553)]
+		[Answers(7555)]
+		void ModeKill(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			string mode = frame.FixString(8);
+			bool head = frame.Id == 7555;
+			Say(frame.Id + " " + (head ? "head kill" : "kill") + " in " + mode + ": the kill counted with the fight's pay" + (head ? ", the head kill now" : ""));
+			if (!head)
+				return;
+			Dictionary<string, string> row = Tables.Rows("modes").Find(r => r["modeStr"] == mode && s_WeekListOfMode.ContainsKey(Tables.Int(r, "id")));
+			if (row != null)
+			{
+				int matchType = s_WeekListOfMode[Tables.Int(row, "id")];
+				if (!Account.WeekRecords.ContainsKey(matchType))
+					Account.WeekRecords[matchType] = new int[3];
+				Account.WeekRecords[matchType][2]++;
+			}
+			foreach (TaskRule t in m_Tasks)
+			{
+				if (t.Count == null && Tables.Int(Tables.Row("mission", "id", t.Id), "behavior") == HeadKillsTask)
+				{
+					Account.TaskProgress[t.Id] = TaskCount(t) + 1;
+					Send(stream, TaskData(t));
+				}
+			}
 		}
 
 		int TaskCount(TaskRule t)

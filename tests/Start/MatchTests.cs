@@ -45,6 +45,8 @@ namespace Tests.Start
 				deaths += record[5];
 			}
 			int killTask = GameStart.Game.Account.TaskProgress[5002];
+			int headTask;
+			GameStart.Game.Account.TaskProgress.TryGetValue(5008, out headTask);
 			// One kill short of the growth chapter's weekly ten (the team battles' weekly record).
 			GameStart.Game.Account.WeekRecords[201][0] = 9;
 			RoomsTests.OpenCreateRoom();
@@ -143,10 +145,12 @@ namespace Tests.Start
 			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
 			Assert.True(Until(() => UIManager.GetInstance().curShownNormalWindow.GetID == HudType.WinMainMenu), "not back in the menu");
 
-			// The kill moved the daily kill task (its mission row counts kills).
+			// The kill moved the daily kill task (its mission row counts kills) once.
 			UIBaseWindow tasks = TasksTests.Open("TaskButton", HudType.winTaskPanel);
 			Assert.True(Until(() => TasksTests.Row(tasks, 5002) != null), "the daily tasks are not listed");
 			Assert.Contains((killTask + 1) + "[-][ffffff]/20", TasksTests.Row(tasks, 5002).ScheduleLbl.text);
+			// The shot at the eye's height took Cid's head: the head kill the player's client reports (7555) moved the head kills' task.
+			Assert.Contains((headTask + 1) + "[-][ffffff]/5", TasksTests.Row(tasks, 5008).ScheduleLbl.text);
 			// It finished the weekly ten: with the growth tasks claimed, the chapter's prize is claimed once, its button gone.
 			GameStart.Press(tasks.transform.Find("Tabs/GrowTab").gameObject);
 			Assert.True(Until(() => TasksTests.Row(tasks, 5006, "Grow") != null && TasksTests.Row(tasks, 5006, "Grow").PickBtn.activeSelf), "the weekly ten is not claimable");
