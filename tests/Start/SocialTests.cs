@@ -398,7 +398,12 @@ namespace Tests.Start
 			Tap(win, "Switches/0");
 			Assert.Equal("We play at night", GameStaticData.GetNormalName(win.Find("Panels/MyTeam/root/Notice/Label").GetComponent<UILabel>().text));
 
+			// The guild's log (3322), newest first.
 			Tap(win, "Switches/1");
+			Assert.True(Until(delegate { return ProxyGuild.Instance.MyGuildLogBook.Count == 4; }), "no guild log");
+			Tap(manage, "GuildTips");
+			Assert.Equal("Tester changed the statement", manage.Find("Tips/Scroll/Grid/0/Value").GetComponent<UILabel>().text);
+			Assert.Equal("Tester founded the guild", manage.Find("Tips/Scroll/Grid/3/Value").GetComponent<UILabel>().text);
 			Tap(manage, "BtnExit");
 			TipSystem.Elem dialog = Array.Find(TipSystem.Inst.winList, delegate(TipSystem.Elem e) { return e.type == TipType.DialogBox; });
 			Assert.True(Until(delegate { return dialog.win.gameObject.activeInHierarchy; }), "no question before leaving");
