@@ -12,7 +12,7 @@ public class EventKeyS
     public const int PVPCommontData = 29106;
     public const int PVP_END = 29107;
     public const int UI_TRB_C4INSTALL_AREA = EventID.TRB_C4_OnArea;
-    public const int WPON_CHANGE_HAND = 29109;
+    public const int WPON_CHANGE_HAND = (int)EventBroadcast.TransitionWeapon;
     public const int UI_TRB_C4_COUNTDOWN = 29110;
     public const int UI_TRB_C4_FINISH = 29111;
     public const int UI_TRB_C4_PROGRESS = EventID.TRB_C4Progress;

@@ -173,6 +173,7 @@ namespace Tests.Start
 			Assert.True(Until(() => PhotonTool.round.C4InstallArea == 1, 3000), "the bomb is not planted: " + PhotonTool.round.C4InstallArea);
 			Touches.Up(button);
 			Assert.Equal(-1, PhotonTool.round.c4Owner);
+			Assert.True(Until(() => me.skinMgr.GetCurWeapon() != null && me.skinMgr.GetCurWeapon().name == "wpon_m4_f", 100), "the rifle's view is not in hand again");
 
 			// The peer defuses it: its 109 reaches the player's client as the client's code reads it (the state in an array),
 			// the defenders win; the result's return goes back to the main menu.
