@@ -48,7 +48,8 @@ public class FightEvent
     public const int FIGHTER_ACTOR_DIE = 161;
     public const int EVENT_END_GAME = 162;
     /// <summary>
-    /// Photon event the lobby server sends (after ESP_GAMEOVER 26) when the fight map is to be loaded.
+    /// Photon event the lobby server sends (after ESP_GAMEOVER 26) when the fight map is to be loaded; a code the room's
+    /// events (PhotonNetR) leave unused, as EESServerMsg's (28 is the bomb's state, SetBoomState_R).
     /// </summary>
-    public const byte PLAYER_CHBEFCRABOX = 28;
+    public const byte PLAYER_CHBEFCRABOX = 43;
 }

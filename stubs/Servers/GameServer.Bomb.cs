@@ -1,12 +1,14 @@
-// Stand-in for the game's Photon room server, its part in a room's bomb match (the rooms' mode 4101, Trb): the fight runs
-// as the team deathmatch's (GameServer.Match.cs: entering, ready, the round, hits, kills), a player's record in the list
-// with the mode's viewer flag after the fifteen values. Once the round starts, the first attacker (side 2) carries the
-// bomb (14, its number). The carrier's plant (109: planted, where, which way, the site) goes to all (28) and lights the
-// fuse (the client's forty seconds, the round's time from then on): the bomb explodes (15), kills the defenders left
-// standing (12: a direct kill at the bomb, by the planter with the C4) and the attackers win the round (2) and the fight
-// (4); a defender's defuse (109: removed) goes to all (28) and the defenders win. A side all dead loses (the attackers,
-// once the bomb is planted, only by its defuse or fuse), and the round's time run out with no bomb planted is the
-// defenders' win.
+// Stand-in for the game's Photon room server, its part in a room's bomb match (the rooms' mode 4101, Trb): the fight
+// runs as the team deathmatch's (GameServer.Match.cs: entering, ready, the round, hits, kills), a player's record in
+// the list with the mode's viewer flag after the fifteen values. Once the round starts, the first attacker (side 2)
+// carries the bomb (14, its number). The carrier's plant (109: planted, where, which way, the site; the client raises
+// it with no receivers, for the room server) goes to all, the planter too, as the bomb's state the mode reads (28,
+// SetBoomState_R: the planted bomb, its site, the defenders' defuse button and the countdown) and lights the fuse (the
+// client's forty seconds, the round's time from then on): the bomb explodes (15), kills the defenders left standing
+// (12: a direct kill at the bomb, by the planter with the C4) and the attackers win the round (2) and the fight (4); a
+// defender's defuse (109: removed) goes to all (28: removed, the countdown stopped) and the defenders win. A side all
+// dead loses (the attackers, once the bomb is planted, only by its defuse or fuse), and the round's time run out with
+// no bomb planted is the defenders' win.
 using System;
 using System.Collections.Generic;
 

@@ -10,7 +10,7 @@
 // of the chapter's fights; the match found a moment later, the fight's room (16106) and the fight to enter (16108: the
 // room server's room is its number, the map the raid's). A start alone (16131 -> 16132, 8 when the player's fighting
 // power is below the level's, 9 when no fight is left) is matched the same way. The room server's part: once the
-// player, in that room, says its lobby is done (event 26), it tells it to load the map (event 28).
+// player, in that room, says its lobby is done (event 26), it tells it to load the map (event 43).
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -50,7 +50,7 @@ namespace Servers
 		const int RaidMap = 5001;
 		const string RaidMode = "Mpe";
 		const int RaidTeamSeeker = 20001;
-		const byte RaidLobbyDone = 26, RaidLoadMap = 28;
+		const byte RaidLobbyDone = 26, RaidLoadMap = 43;
 		const int RaidRecruitPause = 60;
 
 		static GameServer s_RaidServer;

@@ -12,7 +12,7 @@
 // 6145 -> 6146: 0 found, then the room with the referee in it, 6006, and its fight, 6022; 1 none) and ban an account (7887).
 // The eSports league's next match (14067 -> 14068): matches begin on the hour.
 // The room server's part before the fight (the Photon stand-in's room logic): once the player, in the room of the fight
-// the game server handed out, says its lobby is done (event 26), the room server tells it to load the map (event 28).
+// the game server handed out, says its lobby is done (event 26), the room server tells it to load the map (event 43).
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -48,7 +48,7 @@ namespace Servers
 		// The other accounts that meet the player in rooms.
 		static readonly int[] Others = { 20001, 20002, 20003, 20004 };
 
-		const byte LobbyDone = 26, LoadMap = 28;
+		const byte LobbyDone = 26, LoadMap = 43;
 
 		// The game server whose fights the room server knows of: the last one started.
 		static GameServer s_RoomServerOf;
