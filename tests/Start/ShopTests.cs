@@ -13,9 +13,9 @@
 // month card button (shown by the server's switch) lists the cards with their prices; a card bought through the recharge
 // window (paid on the test's call) shows its time left. The luck draw's armory pool spins to one of its prizes for gold
 // and is refused without the gold; the weapons page lists its draws' prices and makes ten draws for gold. The legendary
-// page lists its goods, and a rifle, for ever, is bought from its details. A weapon bought shows the new gun's tip with
-// its name and time until it is closed; the legendary rifle's goes into the loadout group chosen in it (the M4 is then
-// put back from the warehouse).
+// page lists its goods, and a rifle, for ever, is bought from its details, which show its attributes. A weapon bought
+// shows the new gun's tip with its name and time until it is closed; the legendary rifle's goes into the loadout group
+// chosen in it (the M4 is then put back from the warehouse).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -154,6 +154,10 @@ namespace Tests.Start
 			UIDetailsSuperPanel details = legend.DetailPanel;
 			Assert.True(details.gameObject.activeInHierarchy, "no details of the rifle");
 			Assert.Equal("AK", details.SuperGunName.text);
+			// Its attributes (the rifle's rows of the equipment table), the first its damage.
+			ContrastAttributeItem damage = details.PartList[0].GetComponentsInChildren<ContrastAttributeItem>()[0];
+			Assert.Equal("Damage", damage.Title.text);
+			Assert.Equal("31", damage.Attribute.text);
 			// A rifle's goods last for ever (their count, for equipment, is its time).
 			Assert.Equal("[ffb300]Permanent", details.GetComponentsInChildren<BuyPriceItem>()[0].BuyTimeLbl.text);
 			GameStart.Press(details.GetComponentsInChildren<BuyPriceItem>()[0].btn.gameObject);
