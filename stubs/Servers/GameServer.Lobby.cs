@@ -1,5 +1,6 @@
 // Stand-in for the game's TCP game server, the lobby's part: another player's profile (7667 -> 7668) from the other
-// accounts (OtherAccount.cs; those with no fights yet show no records), buying a portrait (7207 -> 7208, the portrait 7206 and the gold or
+// accounts (OtherAccount.cs; those with no fights yet show no records), a change of the player's name (7013 -> 7014:
+// refused, 3, where another account has the name), buying a portrait (7207 -> 7208, the portrait 7206 and the gold or
 // diamonds left, 7110 or 7108; refused when the price is not there), the country flag (7877 -> 7878: the first choice is free, each later
 // change costs diamonds), the gift codes (7451 -> 7452: a code the server holds gives its items once, into the bag
 // (7222); any other is refused), the activation code (7843 -> 7844: refused, since the check it stands in for stays in force) and the
@@ -92,6 +93,17 @@ namespace Servers
 			foreach (int v in p.Pvp)
 				w.Int(v);
 			Send(stream, w.Int(1).Int(p.CountryId).Int(0));
+		}
+
+		[Answers(7013)]
+		void ChangeName(NetworkStream stream, FrameReader frame)
+		{
+			string name = frame.FixString(32);
+			int result = Account.Others.Exists(delegate(OtherAccount p) { return p.Name == name; }) ? 3 : 0;
+			if (result == 0)
+				Account.Name = name;
+			Say("7013 name '" + name + "': " + (result == 0 ? "changed" : "taken"));
+			Send(stream, new FrameWriter(7014).Int(Account.UserId).Int(result).FixString(Account.Name, 32));
 		}
 
 		[Answers(7207)]

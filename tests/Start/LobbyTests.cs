@@ -173,6 +173,55 @@ namespace Tests.Start
 			BackToMenu();
 		}
 
+		// The name's change (7013 -> 7014): one another player has is refused, a new one is kept by the server and shown.
+		[Fact]
+		public void MyNameIsChangedAndANameTakenIsRefused()
+		{
+			Account account = GameStart.Game.Account;
+			string name = account.Name;
+			try
+			{
+				UIBaseWindow profile = OpenMyProfile();
+				Assert.True(NoNotices(), "notices still shown");
+				Rename(account.Others[1].Name);
+				Assert.True(Until(() => Notices().Contains("That name is taken")), "no refusal shown");
+				Assert.Equal(name, account.Name);
+
+				Rename("Hero");
+				Assert.True(Until(() => Text(profile, "PerArchives/Name").TrimEnd('\0') == "Hero"), "name: " + Text(profile, "PerArchives/Name"));
+				Assert.Equal("Hero", account.Name);
+				BackToMenu();
+			}
+			finally
+			{
+				account.Name = name;
+				GameProData.Inst().player.me.playerName = name;
+			}
+		}
+
+		// The VIP window's notice button shows its notice, which a tap closes.
+		[Fact]
+		public void TheVipNoticeShowsAndATapClosesIt()
+		{
+			Tap("UIRoot/UIFixedWindowRoot/UITopBar/PlayerInfo/VipIcon");
+			UIBaseWindow vip = Opened(HudType.winVip);
+			Transform notice = vip.transform.Find("NoticePanel/Root");
+			Tap("UIRoot/UIPopUpWindowRoot/WinVIP/BtnNotice");
+			Assert.True(Until(() => notice.localScale == Vector3.one), "the notice is not shown");
+			Assert.Equal(LanguageManager.GetText(LanguageKey.WINVIP_NOTICE_PM_NOTICE1), Text(vip, "NoticePanel/Root/Tip1"));
+			Tap("UIRoot/UIPopUpWindowRoot/WinVIP/NoticePanel/Root");
+			Assert.True(Until(() => notice.localScale == Vector3.zero), "the notice stays");
+			Tap("UIRoot/UIPopUpWindowRoot/WinVIP/CloseBtn");
+			Assert.True(Until(() => GameStart.Shown(HudType.winVip) == null), "the VIP window stays");
+		}
+
+		static void Rename(string name)
+		{
+			Tap("UIRoot/UINormalWindowRoot/winPerInfo/PerArchives/ChangeNameBtn");
+			At("UIRoot/UINormalWindowRoot/winPerInfo/PerArchives/ChangeName/Input").GetComponent<UIInput>().value = name;
+			Tap("UIRoot/UINormalWindowRoot/winPerInfo/PerArchives/ChangeName/OkBtn");
+		}
+
 		static UIBaseWindow OpenMyProfile()
 		{
 			Tap("UIRoot/UIFixedWindowRoot/UITopBar/PlayerInfo/Head");
