@@ -199,11 +199,11 @@ namespace Tests.Start
 			}
 		}
 
-		// The VIP window's notice button shows its notice, which a tap closes.
+		// The top bar's VIP activation button opens the VIP window, whose notice button shows its notice, which a tap closes.
 		[Fact]
 		public void TheVipNoticeShowsAndATapClosesIt()
 		{
-			Tap("UIRoot/UIFixedWindowRoot/UITopBar/PlayerInfo/VipIcon");
+			Tap("UIRoot/UIFixedWindowRoot/UITopBar/PlayerInfo/VipActivationBtn");
 			UIBaseWindow vip = Opened(HudType.winVip);
 			Transform notice = vip.transform.Find("NoticePanel/Root");
 			Tap("UIRoot/UIPopUpWindowRoot/WinVIP/BtnNotice");
