@@ -312,7 +312,7 @@ public class Activity30Panel : ActivityPanelBase
 
             string str = LanguageManager.GetText(LanguageKey.WINACTIVITY_30DAY);
 
-            string strs = string.Format(str, days);
+            string strs = string.Format(str, ContinuousRegistration);
 
             Daily.text = strs;
 

@@ -121,6 +121,7 @@ namespace Tests.Start
 			GameStart.Press(signIn.mBtn);
 			Assert.Equal("gold x300", Reward());
 			Assert.True(Until(() => today.hook.gameObject.activeSelf), "today is not shown as signed");
+			Assert.Equal("Signed in 3 days in a row", signIn.Daily.text);
 			Assert.Equal(gold + 300, GameProData.Inst().player.me.gameGold);
 			Assert.False(signIn.mBtn.GetComponent<BoxCollider>().enabled);
 			GameStart.Press(signIn.mBtn);
