@@ -5,7 +5,7 @@ public enum NotifyID
 {
     ANIMATION_SELECT_MODEL = 20600,
     DAMAGE_MSG = 20601,
-    FT_SKADA_BTN_INIT = 20602,
+    FT_SKADA_BTN_INIT = EventNotifyType.RefreshFightRunData,
     ON_TARGETING_SYSTEM_CHANGE = 20603,
     UPDATE_CUSTOMUI = 20604,
     Player_Fire = 20605,

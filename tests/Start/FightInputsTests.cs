@@ -160,6 +160,8 @@ namespace Tests.Start
 			Projectile thrown = null;
 			Assert.True(Until(() => (thrown = UnityEngine.Object.FindObjectOfType<Projectile>()) != null, 300), "no grenade thrown");
 			Assert.Equal(left - 1, (int)grenades.leaveCartridge);
+			UILabel count = controls.Find("BtnGrenade/Num").GetComponent<UILabel>();
+			Assert.True(Until(() => count.text == (left - 1).ToString(), 30), "the grenade button's count reads \"" + count.text + "\"");
 			Vector3 blast = thrown.transform.position;
 			Assert.True(Until(() => { if (thrown != null) blast = thrown.transform.position; return thrown == null && UnityEngine.Object.FindObjectOfType<ExplosionDamage>() != null; }, 300), "the grenade does not explode");
 			// Within the blast's range (equipattribute 3010101: 5 m) the bot is hurt.
