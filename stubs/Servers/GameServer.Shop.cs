@@ -13,7 +13,9 @@
 // the right one is kept, 7050 and 7048) and its reward claimed once after the right answer (7051: 7222, 7052); the
 // market's offer (7060, market row 1: a weapon for a time) bought with diamonds (7063: 7108, 7206, 7064, 7060; 3 when
 // the diamonds are short). The capsule machine: open (7908), its pool (7440) and the tokens held (7222) at the login;
-// a turn (7441) spends a token and draws a prize from the pool with a random number (7222, 7442; 1 without a token).
+// the pool runs to the end of the week (its seconds left) and each prize has a stock, the count drawn sent (7450);
+// a turn (7441) spends a token and draws a prize with stock left with a random number (7222, 7450, 7442; 1 without a
+// token or stock).
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -37,6 +39,8 @@ namespace Servers
 		public bool QuizRewardClaimed;
 		// The black market's diamond offer of the day is bought.
 		public bool MarketBought;
+		// The capsule machine's prizes drawn from their stock: item id, count drawn.
+		public readonly Dictionary<int, int> CapsulesDrawn = new Dictionary<int, int>();
 	}
 
 	public sealed partial class GameServer
@@ -156,7 +160,7 @@ namespace Servers
 		}
 
 		// The VIP activations on sale (the vipactivation rows): diamonds, seconds.
-		static readonly Dictionary<int, int[]> Activations = new Dictionary<int, int[]> { { 1, new[] { 1, 1 } }, { 2, new[] { 1, 1 } } };
+		static readonly Dictionary<int, int[]> Activations = new Dictionary<int, int[]> { { 1, new[] { 50, 604800 } }, { 2, new[] { 200, 2592000 } } };
 		const int VipActivationOut = 0x426a;
 
 		[Answers(7039)]
@@ -315,25 +319,38 @@ namespace Servers
 			Send(stream, new FrameWriter(7222).Int(userId).Int(item).Int(Account.Props[item]));
 		}
 
-		// The capsule machine's pool (type 92, blue): the token a turn costs and the prizes, item and count.
-		const int CapsulePool = 9201, CapsuleToken = 8008002, CapsuleTokensAtStart = 3;
+		// The capsule machine's pool (type 92, blue): the token a turn costs and the prizes, item and count, each with a
+		// stock of turns that draw it; the pool runs to the end of the week.
+		const int CapsulePool = 9201, CapsuleToken = 8008002, CapsuleTokensAtStart = 3, CapsuleStock = 20;
 		static readonly int[][] CapsulePrizes = { new[] { 8000001, 1 }, new[] { 6000001, 2 } };
 
 		[AtLogin]
 		void CapsuleMachine(NetworkStream stream)
 		{
 			Send(stream, new FrameWriter(7908).Int(Account.UserId).Int(1));
+			DateTime now = DateTime.Now;
+			int weekEnd = (int)(now.Date.AddDays(7 - ((int)now.DayOfWeek + 6) % 7) - now).TotalSeconds;
 			FrameWriter pool = new FrameWriter(7440).Int(0).Int(0).Int(0).Int(0).Byte(0).Byte(0).Byte(0).Byte(0)
 				.Int(0).Int(0).Int(0).Int(0).UShort(1).UShort(0)
-				.Int(CapsulePool).Int(92).Int(1).Int(0);
-			for (int i = 0; i < 10; i++)
-				pool.Int(i == 0 ? CapsuleToken : 0).Int(i == 0 ? 1 : 0);
+				.Int(CapsulePool).Int(92).Int(1).Int(weekEnd);
+			pool.Int(CapsuleToken).Int(1);
+			for (int i = 0; i < 9; i++)
+				pool.Int(i < CapsulePrizes.Length ? CapsulePrizes[i][0] : 0).Int(i < CapsulePrizes.Length ? CapsuleStock : 0);
 			for (int i = 0; i < 12; i++)
 				pool.Int(i < CapsulePrizes.Length ? CapsulePrizes[i][0] : 0).Int(i < CapsulePrizes.Length ? CapsulePrizes[i][1] : 0);
 			Send(stream, pool.String("Blue capsules").String("icon_capsule").String("Two prizes"));
+			foreach (int[] prize in CapsulePrizes)
+				Send(stream, new FrameWriter(7450).Int(Account.UserId).Int(CapsulePool).Int(prize[0]).Int(CapsuleDrawn(prize[0])));
 			if (!Account.Props.ContainsKey(CapsuleToken))
 				Account.Props[CapsuleToken] = CapsuleTokensAtStart;
 			SendProp(stream, CapsuleToken);
+		}
+
+		int CapsuleDrawn(int item)
+		{
+			int drawn;
+			Account.CapsulesDrawn.TryGetValue(item, out drawn);
+			return drawn;
 		}
 
 		[Answers(7441)]
@@ -343,15 +360,18 @@ namespace Servers
 			int turns = frame.Int();
 			int tokens;
 			Account.Props.TryGetValue(CapsuleToken, out tokens);
-			if (pool != CapsulePool || turns != 1 || tokens < 1)
+			int[][] left = Array.FindAll(CapsulePrizes, p => CapsuleDrawn(p[0]) < CapsuleStock);
+			if (pool != CapsulePool || turns != 1 || tokens < 1 || left.Length == 0)
 			{
 				Send(stream, new FrameWriter(7442).Int(1).Int(CapsuleToken).Int(turns));
 				return;
 			}
-			int[] prize = CapsulePrizes[m_Random.Next(CapsulePrizes.Length)];
+			int[] prize = left[m_Random.Next(left.Length)];
 			Say("7441 capsule turn: " + prize[1] + " of " + prize[0]);
 			AddProp(stream, Account.UserId, CapsuleToken, -1);
 			AddProp(stream, Account.UserId, prize[0], prize[1]);
+			Account.CapsulesDrawn[prize[0]] = CapsuleDrawn(prize[0]) + 1;
+			Send(stream, new FrameWriter(7450).Int(Account.UserId).Int(CapsulePool).Int(prize[0]).Int(CapsuleDrawn(prize[0])));
 			FrameWriter result = new FrameWriter(7442).Int(0).Int(CapsuleToken).Int(turns).Int(CapsuleToken).Int(1);
 			for (int i = 0; i < 10; i++)
 				result.Int(i == 0 ? prize[0] : 0);

@@ -329,9 +329,9 @@ namespace Tests.Start
 			GameStart.Press(vip.ActivationTwoBtn.gameObject);
 			Assert.True(vip.ExchangePanel.gameObject.activeSelf, "no activation to confirm");
 			GameStart.Press(vip.ExchangePanel.ActicationRoot.transform.Find("OkBtn").gameObject);
-			Assert.True(Until(() => GameProData.Inst().player.me.gameIngot == diamonds - 1), "no diamonds paid");
+			Assert.True(Until(() => GameProData.Inst().player.me.gameIngot == diamonds - 200), "no diamonds paid");
 			Assert.True(Until(() => vip.DataPanel.ActivationRoot.activeSelf), "not activated");
-			Assert.Equal(diamonds - 1, GameStart.Game.Account.Diamonds);
+			Assert.Equal(diamonds - 200, GameStart.Game.Account.Diamonds);
 			GameStart.Press(vip.CloseBtn.gameObject);
 			Assert.True(Until(() => GameStart.Shown(HudType.winVip) == null), "the VIP window stays");
 		}
@@ -455,6 +455,9 @@ namespace Tests.Start
 			GashaponPanel panel = GameStart.Shown(HudType.WinGashapon).GetComponentInChildren<GashaponPanel>();
 			GameObject start = panel.transform.Find("StartBtn").gameObject;
 			Assert.True(Until(() => start.GetComponent<UIEventListener>() != null), "the machine did not start");
+			// The pool runs to the end of the week; its two stocked prizes show the turns left that draw them.
+			Assert.NotEqual("00:00:00", panel.transform.Find("ActivityTime").GetComponent<UILabel>().text);
+			RanageItem[] stock = panel.transform.Find("OtherBase").GetComponentsInChildren<RanageItem>();
 
 			while (Held(8008002) > 0)
 			{
@@ -467,6 +470,8 @@ namespace Tests.Start
 				int had;
 				bag.TryGetValue(prize, out had);
 				Assert.Equal(had + panel.RewardItem.data.num, Held(prize));
+				UILabel left = Array.Find(stock, e => e.data.id == prize).transform.Find("Sum").GetComponent<UILabel>();
+				Assert.True(Until(() => left.text == (20 - GameStart.Game.Account.CapsulesDrawn[prize]) + " left"), "the stock shows " + left.text);
 			}
 
 			// No token left: no turn, the dialog offers the shop.
