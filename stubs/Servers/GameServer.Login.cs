@@ -97,7 +97,7 @@ namespace Servers
 			record[6] += won ? 1 : 0;
 			record[7]++;
 			record[8] += score;
-			CountFight(mode, kills, deaths, won);
+			CountFight(mode, kills, deaths, 0, won);
 		}
 
 		static FrameWriter Records(FrameWriter frame, List<int[]> records)

@@ -340,7 +340,7 @@ namespace Servers
 				pool.Int(i < CapsulePrizes.Length ? CapsulePrizes[i][0] : 0).Int(i < CapsulePrizes.Length ? CapsulePrizes[i][1] : 0);
 			Send(stream, pool.String("Blue capsules").String("icon_capsule").String("Two prizes"));
 			foreach (int[] prize in CapsulePrizes)
-				Send(stream, new FrameWriter(7450).Int(Account.UserId).Int(CapsulePool).Int(prize[0]).Int(CapsuleDrawn(prize[0])));
+				SendCapsuleDrawn(stream, prize[0]);
 			if (!Account.Props.ContainsKey(CapsuleToken))
 				Account.Props[CapsuleToken] = CapsuleTokensAtStart;
 			SendProp(stream, CapsuleToken);
@@ -351,6 +351,11 @@ namespace Servers
 			int drawn;
 			Account.CapsulesDrawn.TryGetValue(item, out drawn);
 			return drawn;
+		}
+
+		void SendCapsuleDrawn(NetworkStream stream, int item)
+		{
+			Send(stream, new FrameWriter(7450).Int(Account.UserId).Int(CapsulePool).Int(item).Int(CapsuleDrawn(item)));
 		}
 
 		[Answers(7441)]
@@ -371,7 +376,7 @@ namespace Servers
 			AddProp(stream, Account.UserId, CapsuleToken, -1);
 			AddProp(stream, Account.UserId, prize[0], prize[1]);
 			Account.CapsulesDrawn[prize[0]] = CapsuleDrawn(prize[0]) + 1;
-			Send(stream, new FrameWriter(7450).Int(Account.UserId).Int(CapsulePool).Int(prize[0]).Int(CapsuleDrawn(prize[0])));
+			SendCapsuleDrawn(stream, prize[0]);
 			FrameWriter result = new FrameWriter(7442).Int(0).Int(CapsuleToken).Int(turns).Int(CapsuleToken).Int(1);
 			for (int i = 0; i < 10; i++)
 				result.Int(i == 0 ? prize[0] : 0);

@@ -96,9 +96,9 @@ namespace Servers
 		// The weekly list's match type of a room's mode (E_RANKMATCHTYPE MODETR, "Team battle"; MODETRB, "Bomb").
 		static readonly Dictionary<int, int> s_WeekListOfMode = new Dictionary<int, int> { { 4001, 201 }, { BombMode, 102 } };
 
-		// A fight's kills and win counted toward each task that counts them and into its mode's weekly record (kills,
-		// deaths); each task moved is sent again (7502).
-		void CountFight(int mode, int kills, int deaths, bool won)
+		// A fight's kills, head kills and win counted toward each task that counts them and into its mode's weekly record
+		// (kills, deaths, head kills); each task moved is sent again (7502).
+		void CountFight(int mode, int kills, int deaths, int headKills, bool won)
 		{
 			int[] before = Array.ConvertAll(m_Tasks, TaskCount);
 			int matchType;
@@ -108,17 +108,18 @@ namespace Servers
 					Account.WeekRecords[matchType] = new int[3];
 				Account.WeekRecords[matchType][0] += kills;
 				Account.WeekRecords[matchType][1] += deaths;
+				Account.WeekRecords[matchType][2] += headKills;
 			}
 			for (int i = 0; i < m_Tasks.Length; i++)
 			{
 				int behavior = Tables.Int(Tables.Row("mission", "id", m_Tasks[i].Id), "behavior");
-				int count = behavior == WinsTask ? (won ? 1 : 0) : behavior == KillsTask ? kills : 0;
+				int count = behavior == WinsTask ? (won ? 1 : 0) : behavior == KillsTask ? kills : behavior == HeadKillsTask ? headKills : 0;
 				if (m_Tasks[i].Count == null && count > 0)
 					Account.TaskProgress[m_Tasks[i].Id] = TaskCount(m_Tasks[i]) + count;
 				if (TaskCount(m_Tasks[i]) != before[i])
 					Push(TaskData(m_Tasks[i]));
 			}
-			Say("the fight counted toward the tasks: " + kills + " kills" + (won ? ", won" : ""));
+			Say("counted toward the tasks: " + kills + " kills, " + headKills + " head kills" + (won ? ", won" : ""));
 		}
 
 		[Answers(7553)]
@@ -132,21 +133,7 @@ namespace Servers
 			if (!head)
 				return;
 			Dictionary<string, string> row = Tables.Rows("modes").Find(r => r["modeStr"] == mode && s_WeekListOfMode.ContainsKey(Tables.Int(r, "id")));
-			if (row != null)
-			{
-				int matchType = s_WeekListOfMode[Tables.Int(row, "id")];
-				if (!Account.WeekRecords.ContainsKey(matchType))
-					Account.WeekRecords[matchType] = new int[3];
-				Account.WeekRecords[matchType][2]++;
-			}
-			foreach (TaskRule t in m_Tasks)
-			{
-				if (t.Count == null && Tables.Int(Tables.Row("mission", "id", t.Id), "behavior") == HeadKillsTask)
-				{
-					Account.TaskProgress[t.Id] = TaskCount(t) + 1;
-					Send(stream, TaskData(t));
-				}
-			}
+			CountFight(row == null ? 0 : Tables.Int(row, "id"), 0, 0, 1, false);
 		}
 
 		int TaskCount(TaskRule t)
