@@ -409,7 +409,10 @@ namespace Tests.Start
 		public void APortraitIsBoughtWithGoldAndRefusedWhenTheGoldLacks()
 		{
 			Account account = GameStart.Game.Account;
-			int gold = account.Gold;
+			// The gold held set below the first portrait's price (5000), whatever earlier tests' prizes paid in (the armory's
+			// draws may give gold); put back at the end.
+			int held = account.Gold, gold = 1000;
+			account.Gold = gold;
 			UIBaseWindow profile = OpenMyProfile();
 			Tap("UIRoot/UINormalWindowRoot/winPerInfo/PerArchives/Head");
 			UIBaseWindow portraits = Opened(HudType.WinHeadPortrait);
@@ -428,6 +431,9 @@ namespace Tests.Start
 			GameStart.Press(bought.gameObject);
 			Tap("UIRoot/UIPopUpWindowRoot/WinHeadPortrait/btnUse");
 			Assert.True(Until(() => account.Loadouts[7][4] == bought.ServerId && GameStart.Shown(HudType.WinHeadPortrait) == null), "the portrait is not used");
+			account.Gold = held - 300;
+			GameStart.Game.Push(new FrameWriter(7110).Int(account.UserId).Int(account.Gold).Int(0));
+			Assert.True(Until(() => GameProData.Inst().player.me.gameGold == account.Gold), "the gold is not put back");
 			BackToMenu();
 		}
 
