@@ -1,6 +1,7 @@
 // Stand-in for the game's TCP game server, the shop part: the goods on sale, sent at the login (7806, and 7904 for each
-// goods with the shop ids of its price choices), and the purchase (7401): the price is checked against the goods, the
-// gold (7110) or diamonds (7108) go down, the item in the bag goes up (7222; equipment 7206), and 7402 tells the result
+// goods with the shop ids of its price choices) with the daily page's refresh (7426, the seconds left today), and the
+// purchase (7401): the price is checked against the goods, the gold (7110) or diamonds (7108) go down, the item in the
+// bag goes up (7222; equipment 7206), and 7402 tells the result
 // (0 bought, 1 no such goods or coupon, 4 not enough gold, 7 not enough diamonds, 8 a wrong price) and the server id
 // of the piece of equipment bought (0 for a prop). A cash coupon the account holds
 // (sent at the login as equipment, 7206) takes its value off the price once and is removed (7126). The slot machine:
@@ -51,10 +52,10 @@ namespace Servers
 
 		sealed class Goods
 		{
-			public int ShopId, ItemId, ItemCount, Page, BuyType, Price;
+			public int ShopId, ItemId, ItemCount, Page, BuyType, Price, LimitType, LimitParam;
 			public string Choices;
 
-			public Goods(int shopId, int itemId, int itemCount, int page, int buyType, int price, string choices)
+			public Goods(int shopId, int itemId, int itemCount, int page, int buyType, int price, string choices, int limitType = 0, int limitParam = 0)
 			{
 				ShopId = shopId;
 				ItemId = itemId;
@@ -63,12 +64,15 @@ namespace Servers
 				BuyType = buyType;
 				Price = price;
 				Choices = choices;
+				LimitType = limitType;
+				LimitParam = limitParam;
 			}
 		}
 
 		// The goods on sale: page 1 is the shop's home page; 8002 is a second price of 8001's item; page 45 is the
-		// legendary page (two rifles). A prop's count is how many come; equipment's is its time in seconds (0 for ever),
-		// one piece a purchase.
+		// legendary page (two rifles); page 2 the awakening page, whose goods (limit type 6, its parameter the cap shown,
+		// which the purchase does not count) are on sale to the end of the week, their time left. A prop's count is how
+		// many come; equipment's is its time in seconds (0 for ever), one piece a purchase.
 		readonly Goods[] m_Goods =
 		{
 			new Goods(8001, 8000001, 1, 1, Gold, 100, "8001|8002"),
@@ -77,7 +81,17 @@ namespace Servers
 			new Goods(8004, 6000001, 10, 1, Gold, 5000, "8004"),
 			new Goods(8005, 1009002, 0, LegendPage, Gold, 800, "8005"),
 			new Goods(8006, 1009001, 0, LegendPage, Gold, 600, "8006"),
+			new Goods(8007, 6000001, 5, AwakenPage, Diamonds, 50, "8007", AwakenLimit, 3),
 		};
+
+		const int AwakenPage = 2, AwakenLimit = 6;
+
+		// The seconds to the end of the week (Monday's midnight), local time.
+		static int WeekEnd()
+		{
+			DateTime now = DateTime.Now;
+			return (int)(now.Date.AddDays(7 - ((int)now.DayOfWeek + 6) % 7) - now).TotalSeconds;
+		}
 
 		// The legendary page's menus (group 45, SaleType.SuperWeapon): one tab of type 1, the goods of its page.
 		const int LegendPage = 45;
@@ -105,19 +119,23 @@ namespace Servers
 			{
 				list.UShort((ushort)g.ShopId).Int(g.ItemId).Int(g.ItemCount).Byte((byte)g.Page).Byte(0).Byte((byte)g.BuyType)
 					.Int(g.Price).Int(g.Price).Int(0)   // price, current price, coefficient
-					.Byte(0).Int(0)                     // limit type and its parameter
+					.Byte((byte)g.LimitType).Int(g.LimitParam) // limit type and its parameter
 					.Byte(0).Byte(1).Byte(0)            // identify, can buy, hot sell
-					.Int(0).Int(0).Int(0).Int(0).Int(0) // remain time, VIP discount, menu type and parameter, time left
+					.Int(0).Int(0).Int(0).Int(0)        // remain time, VIP discount, menu type and parameter
+					.Int(g.LimitType == AwakenLimit ? WeekEnd() : 0) // time left
 					.String("0");                       // source
 			}
 			Send(stream, list);
+			// The daily page's refresh: the seconds left today.
+			DateTime now = DateTime.Now;
+			Send(stream, new FrameWriter(7426).Int(Account.UserId).Int((int)(now.Date.AddDays(1) - now).TotalSeconds));
 			foreach (Goods g in m_Goods)
 				Send(stream, new FrameWriter(7904).Int(Account.UserId).Int(g.Page).Int(g.ShopId).String(g.Choices));
 			foreach (KeyValuePair<int, int> c in Account.Coupons)
 			{
 				Send(stream, EquipFrame(c.Key, c.Value, 3600, 86400)); // in effect for an hour
 			}
-			Say("sent the goods on sale (7806, 7904) and the coupons held (7206)");
+			Say("sent the goods on sale (7806, 7904), the daily page's refresh (7426) and the coupons held (7206)");
 		}
 
 		readonly Random m_Random = new Random();
@@ -328,8 +346,7 @@ namespace Servers
 		void CapsuleMachine(NetworkStream stream)
 		{
 			Send(stream, new FrameWriter(7908).Int(Account.UserId).Int(1));
-			DateTime now = DateTime.Now;
-			int weekEnd = (int)(now.Date.AddDays(7 - ((int)now.DayOfWeek + 6) % 7) - now).TotalSeconds;
+			int weekEnd = WeekEnd();
 			FrameWriter pool = new FrameWriter(7440).Int(0).Int(0).Int(0).Int(0).Byte(0).Byte(0).Byte(0).Byte(0)
 				.Int(0).Int(0).Int(0).Int(0).UShort(1).UShort(0)
 				.Int(CapsulePool).Int(92).Int(1).Int(weekEnd);
