@@ -15,7 +15,8 @@
 // and is refused without the gold; the weapons page lists its draws' prices and makes ten draws for gold. The legendary
 // page lists its goods, and a rifle, for ever, is bought from its details, which show its attributes. A weapon bought
 // shows the new gun's tip with its name and time until it is closed; the legendary rifle's goes into the loadout group
-// chosen in it (the M4 is then put back from the warehouse).
+// chosen in it (the M4 is then put back from the warehouse). A tab tapped is the only one of its set on; the daily and
+// awakening pages show their title and time to their refresh, the home page no title.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -179,6 +180,75 @@ namespace Tests.Start
 			Assert.True(Until(() => GameStart.Shown(HudType.NewWinWarehouse).GetComponentInChildren<WeaponsPanel>().curSelectTab == 0), "no group chosen");
 			GameStart.Press(item.btncolor.gameObject);
 			Assert.True(Until(() => group[0] == m4 && GameProData.Inst().equipList.CheckIsInWeapons(m4) == 0), "the M4 is not back in the first group");
+			Return();
+		}
+
+		// The indexes (a tab's page, a node's shop id) of a set's toggles that are on.
+		static string[] On(Transform set)
+		{
+			return set.Cast<Transform>().Where(t => t.GetComponent<UIToggle>().value)
+				.Select(t => t.GetComponent<UIItemelement>().Index.ToString()).ToArray();
+		}
+
+		// A tab tapped turns the others of its set off (each set of the shop's toggles is a group of its own).
+		[Fact]
+		public void ATabTappedIsTheOnlyOneOfItsSetOn()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			UIShopManager shop = OpenShop();
+			Transform tabs = shop.UIShopRightPanel.GoodsType.transform;
+			GameStart.Press(tabs.Find("4").gameObject);
+			GameStart.Press(tabs.Find("6").gameObject);
+			Assert.Equal(new[] { "6" }, On(tabs));
+			GameStart.Press(tabs.Find("1").gameObject);
+			Assert.Equal(new[] { "1" }, On(tabs));
+
+			// The legendary details' nodes: the rifle shown, then the other one tapped.
+			GameStart.Press(shop.LegenoShopBtn);
+			Assert.True(Until(() => Goods(8006) != null), "the legendary page lists no goods");
+			GameStart.Press(Goods(8006).gameObject);
+			UIDetailsSuperPanel details = shop.UIShopLegendPanel.DetailPanel;
+			Transform nodes = details.Grid.transform;
+			Until(() => false, 2); // a tap comes frames after the details open
+			Assert.Equal(2, nodes.childCount);
+			Assert.Equal(new[] { "8006" }, On(nodes));
+			GameStart.Press(nodes.Cast<Transform>().First(t => t.GetComponent<UIItemelement>().Index == 8005).gameObject);
+			Assert.Equal(new[] { "8005" }, On(nodes));
+			GameStart.Press(details.btnReturn);
+			Return();
+		}
+
+		// The daily and awakening pages show their title and the time to their refresh (the rest of today, the rest of the
+		// awakening goods' week).
+		[Fact]
+		public void TheDailyAndAwakeningPagesShowTheirRefreshTime()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			UIShopRightPanel right = OpenShop().UIShopRightPanel;
+			GameStart.Press(right.DailyDealBtn);
+			Assert.Equal("Daily shop", right.titlePart.tileName.text);
+			UILabel time = right.titlePart.dailyRefreshTime;
+			Assert.True(Until(() => time.text != "" && time.text == GTool.FormatTimeDes((int)ProxyShopStore.Instance.dailyleftime)),
+				"no refresh time on the daily page");
+			GameStart.Press(right.AwakenBtn);
+			Assert.Equal("Awakening shop", right.titlePart.tileName.text);
+			Assert.True(Until(() => time.text != "" && time.text == GTool.FormatTimeDes((int)ProxyShopStore.Instance.awakenleftime)),
+				"no refresh time on the awakening page");
+			GameStart.Press(right.StoreShopBtn);
+			Return();
+		}
+
+		// The title shows with the daily page only, not on the home page.
+		[Fact]
+		public void TheHomePageShowsNoTitle()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			UIShopRightPanel right = OpenShop().UIShopRightPanel;
+			Assert.False(right.titlePart.tileName.gameObject.activeInHierarchy, "a title on the home page");
+			GameStart.Press(right.DailyDealBtn);
+			Assert.True(right.titlePart.tileName.gameObject.activeInHierarchy, "no title on the daily page");
+			GameStart.Press(right.StoreShopBtn);
+			Assert.False(right.titlePart.tileName.gameObject.activeInHierarchy, "a title on the home page");
 			Return();
 		}
 
