@@ -98,6 +98,8 @@ namespace Tests.Start
 			UIFightBatlleReport report = null;
 			Assert.True(Until(() => (report = UIFightBatlleReport.Inst) != null && report.transform.localPosition == Vector3.zero, 300), "the result is not shown");
 			Assert.Equal("[89ccfb]1/0[-]", report.transform.Find("List/Grid/1/Left/Result").GetComponent<UILabel>().text);
+			// The player's rank and the next one, by the levelup rows of the player's level.
+			Assert.NotEqual(report.transform.Find("Exp/CurRankLabel").GetComponent<UILabel>().text, report.transform.Find("Exp/NextRankLabel").GetComponent<UILabel>().text);
 
 			UICamera.Click(report.transform.Find("ReturnGameButton").gameObject);
 			BackToMenu();
