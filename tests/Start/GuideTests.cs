@@ -350,7 +350,7 @@ namespace Tests.Start
 				Assert.Equal("AdvancedGuideScene", Application.loadedLevelName);
 				Assert.IsType<Combat.Game.CombatModeGuide>(GuideCombatManager.Inst.mode);
 				Assert.NotNull(GameStart.Shown(HudType.winFightUIManage));
-				Assert.Contains("advanced training", TalkThrough(() => GuideManager.Inst.AdvancedGuideScenceManager.ctrl != null));
+				Assert.Contains("Listen up, soldier.", TalkThrough(() => GuideManager.Inst.AdvancedGuideScenceManager.ctrl != null));
 				Assert.True(RunUntil(() => GuideManager.Inst.AdvancedGuideScenceManager.ctrl != null), "the advanced guide's player is not made");
 				Assert.Equal(1010101, CombatTool.firstCache.curWponSID);
 				// Its steps free the look, the move and the fire between the talks, then show the weapon switch and wait
