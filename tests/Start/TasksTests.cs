@@ -201,6 +201,7 @@ namespace Tests.Start
 			int had = GameProData.Inst().player.me.gameIngot;
 			GameStart.Press(today.gameObject);
 			Assert.True(Until(() => today.hookLogo.gameObject.activeSelf), "today's prize is not shown as claimed");
+			Assert.DoesNotContain("Claim", window.Find("Panel/LandinsLab").GetComponent<UILabel>().text);
 			Transform tip = Array.Find(TipSystem.Inst.winList, e => e.type == TipType.DiamondEffect).win.transform;
 			Assert.True(Until(() => tip.gameObject.activeInHierarchy && GameProData.Inst().player.me.gameIngot == had + 20), "the diamonds are not paid");
 			Assert.Contains("20", tip.Find("Diamond").GetComponent<UILabel>().text);
