@@ -26,7 +26,8 @@ namespace Start
 			Client = client;
 			Team = team;
 			m_Spawn = spawn;
-			client.RaiseEvent(EnterBattle, new object[] { (byte)team, client.Player.name, 0, 1, (byte)0, 0, (byte)0, 0, 0, (byte)0 });
+			Servers.OtherAccount other = GameStart.Game.Account.Other(int.Parse(client.Player.UserId));
+			client.RaiseEvent(EnterBattle, new object[] { (byte)team, client.Player.name, 0, other != null ? other.Level : 1, (byte)0, 0, (byte)0, 0, 0, (byte)0 });
 			client.RaiseEvent(ReadyToFight, null);
 			m_View = client.Instantiate("FPSNet", spawn.position, spawn.rotation);
 			Reborn();

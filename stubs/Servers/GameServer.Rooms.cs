@@ -516,9 +516,10 @@ namespace Servers
 
 		// A member as 6006 and 6008 list it: id, name, position, icon, level, vip, host, team, guild icon, state, side,
 		// country, drone, drone level, skin, GM, referee.
-		static FrameWriter User(FrameWriter frame, RoomMember m)
+		FrameWriter User(FrameWriter frame, RoomMember m)
 		{
-			return frame.Int(m.Id).FixString(m.Name, 32).Byte(0).Int(1).Byte(1).Byte(0).Byte(m.Host).Int(0).Int(0)
+			OtherAccount other = Account.Other(m.Id);
+			return frame.Int(m.Id).FixString(m.Name, 32).Byte(0).Int(1).Byte((byte)(other != null ? other.Level : Account.Level)).Byte(0).Byte(m.Host).Int(0).Int(0)
 				.Byte(m.State).Byte(m.Troops).Int(0).Int(0).Int(0).Int(0).Byte(0).Byte(m.Judge);
 		}
 	}

@@ -36,10 +36,10 @@ namespace Servers
 				Records = new Dictionary<int, int[]> { { 201, new[] { 30, 10, 9 } }, { 601, new[] { 12, 4, 1 } } } },
 			new OtherAccount { Id = 10003, Name = "Bravo", Level = 8, CountryId = 2, Records = new Dictionary<int, int[]> { { 201, new[] { 4, 1, 3 } } } },
 			new OtherAccount { Id = 10004, Name = "Charlie", Level = 5, CountryId = 1, Records = new Dictionary<int, int[]> { { 201, new[] { 15, 15, 0 } } } },
-			new OtherAccount { Id = 20001, Name = "Ann" },
-			new OtherAccount { Id = 20002, Name = "Ben" },
-			new OtherAccount { Id = 20003, Name = "Cid" },
-			new OtherAccount { Id = 20004, Name = "Dan" },
+			new OtherAccount { Id = 20001, Name = "Ann", Level = 14 },
+			new OtherAccount { Id = 20002, Name = "Ben", Level = 9 },
+			new OtherAccount { Id = 20003, Name = "Cid", Level = 11 },
+			new OtherAccount { Id = 20004, Name = "Dan", Level = 6 },
 		};
 
 		public OtherAccount Other(int id)

@@ -112,6 +112,11 @@ namespace Tests.Start
 			Transform win = Open("FriendButton", HudType.winFriend);
 			Transform found = win.Find("OtherScrollView/Grid");
 			Tap(win, "Tabs/TabSearch");
+			// Dan, one of the players the rooms bring, found at its level.
+			win.Find("InputText").GetComponent<UIInput>().value = "dan";
+			Tap(win, "BtnSearch");
+			Assert.True(Until(delegate { return Names(found) == "Dan;"; }), "search: " + Names(found));
+			Assert.NotEqual("LV.0", found.Find("FriendAddItem/Level").GetComponent<UILabel>().text);
 			win.Find("InputText").GetComponent<UIInput>().value = "ali";
 			Tap(win, "BtnSearch");
 			Assert.True(Until(delegate { return Names(found) == "Alice;"; }), "search: " + Names(found));
