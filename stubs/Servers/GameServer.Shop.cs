@@ -1,8 +1,9 @@
 // Stand-in for the game's TCP game server, the shop part: the goods on sale, sent at the login (7806, and 7904 for each
-// goods with the shop ids of its price choices) with the daily page's refresh (7426, the seconds left today), and the
-// purchase (7401): the price is checked against the goods, the gold (7110) or diamonds (7108) go down, the item in the
-// bag goes up (7222; equipment 7206), and 7402 tells the result
-// (0 bought, 1 no such goods or coupon, 4 not enough gold, 7 not enough diamonds, 8 a wrong price) and the server id
+// goods with the shop ids of its price choices, and 7420, the awakening goods bought) with the daily page's refresh
+// (7426, the seconds left today), and the purchase (7401): the price is checked against the goods, the gold (7110) or
+// diamonds (7108) go down, the item in the bag goes up (7222; equipment 7206), an awakening goods' count bought (7420),
+// and 7402 tells the result (0 bought, 1 no such goods or coupon, 3 the awakening goods' cap bought, 4 not enough gold,
+// 7 not enough diamonds, 8 a wrong price) and the server id
 // of the piece of equipment bought (0 for a prop). A cash coupon the account holds
 // (sent at the login as equipment, 7206) takes its value off the price once and is removed (7126). The slot machine:
 // its state at the login (7446: running, one free pull a day), and the pull (7447): diamonds drawn with a random
@@ -42,6 +43,8 @@ namespace Servers
 		public bool MarketBought;
 		// The capsule machine's prizes drawn from their stock: item id, count drawn.
 		public readonly Dictionary<int, int> CapsulesDrawn = new Dictionary<int, int>();
+		// The awakening goods bought: shop id, count bought.
+		public readonly Dictionary<int, int> GoodsBought = new Dictionary<int, int>();
 	}
 
 	public sealed partial class GameServer
@@ -69,10 +72,10 @@ namespace Servers
 			}
 		}
 
-		// The goods on sale: page 1 is the shop's home page; 8002 is a second price of 8001's item; page 45 is the
-		// legendary page (two rifles); page 2 the awakening page, whose goods (limit type 6, its parameter the cap shown,
-		// which the purchase does not count) are on sale to the end of the week, their time left. A prop's count is how
-		// many come; equipment's is its time in seconds (0 for ever), one piece a purchase.
+		// The goods on sale: page 1 is the shop's home page; 8002 is a second price of 8001's item and the daily page's
+		// (page 0) goods; page 45 is the legendary page (two rifles); page 2 the awakening page, whose goods (limit type 6,
+		// its parameter the cap, which the purchases count, 7420) are on sale to the end of the week, their time left. A
+		// prop's count is how many come; equipment's is its time in seconds (0 for ever), one piece a purchase.
 		readonly Goods[] m_Goods =
 		{
 			new Goods(8001, 8000001, 1, 1, Gold, 100, "8001|8002"),
@@ -130,12 +133,29 @@ namespace Servers
 			DateTime now = DateTime.Now;
 			Send(stream, new FrameWriter(7426).Int(Account.UserId).Int((int)(now.Date.AddDays(1) - now).TotalSeconds));
 			foreach (Goods g in m_Goods)
+			{
 				Send(stream, new FrameWriter(7904).Int(Account.UserId).Int(g.Page).Int(g.ShopId).String(g.Choices));
+				if (g.LimitType == AwakenLimit)
+					SendBought(stream, g);
+			}
 			foreach (KeyValuePair<int, int> c in Account.Coupons)
 			{
 				Send(stream, EquipFrame(c.Key, c.Value, 3600, 86400)); // in effect for an hour
 			}
-			Say("sent the goods on sale (7806, 7904), the daily page's refresh (7426) and the coupons held (7206)");
+			Say("sent the goods on sale (7806, 7904, 7420), the daily page's refresh (7426) and the coupons held (7206)");
+		}
+
+		int Bought(Goods g)
+		{
+			int bought;
+			Account.GoodsBought.TryGetValue(g.ShopId, out bought);
+			return bought;
+		}
+
+		// How many of the goods are bought against their cap (7420).
+		void SendBought(NetworkStream stream, Goods g)
+		{
+			Send(stream, new FrameWriter(7420).Int(Account.UserId).UShort((ushort)g.ShopId).Int(Bought(g)));
 		}
 
 		readonly Random m_Random = new Random();
@@ -419,6 +439,8 @@ namespace Servers
 				result = 1;
 			else if (price != g.Price)
 				result = 8;
+			else if (g.LimitType == AwakenLimit && Bought(g) + count > g.LimitParam)
+				result = 3;
 			else if (g.BuyType == Gold && Account.Gold < cost)
 				result = 4;
 			else if (g.BuyType == Diamonds && Account.Diamonds < cost)
@@ -442,6 +464,11 @@ namespace Servers
 					Send(stream, new FrameWriter(7108).Int(userId).Int(Account.Diamonds).Int(ShopOut));
 				}
 				serverId = Give(stream, userId, g.ItemId, IsEquipment(g.ItemId) ? count : g.ItemCount * count);
+				if (g.LimitType == AwakenLimit)
+				{
+					Account.GoodsBought[shopId] = Bought(g) + count;
+					SendBought(stream, g);
+				}
 			}
 			Send(stream, new FrameWriter(7402).Int(userId).Int(result).Int(shopId).Int(count).Int(serverId).Int(price));
 		}
