@@ -16,7 +16,8 @@
 // page lists its goods, and a rifle, for ever, is bought from its details, which show its attributes. A weapon bought
 // shows the new gun's tip with its name and time until it is closed; the legendary rifle's goes into the loadout group
 // chosen in it (the M4 is then put back from the warehouse). A tab tapped is the only one of its set on; the daily and
-// awakening pages show their title and time to their refresh, the home page no title.
+// awakening pages show their title and time to their refresh, the home page no title; the awakening page's goods are
+// bought from its list, the count left of their cap goes down.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -235,6 +236,35 @@ namespace Tests.Start
 			Assert.True(Until(() => time.text != "" && time.text == GTool.FormatTimeDes((int)ProxyShopStore.Instance.awakenleftime)),
 				"no refresh time on the awakening page");
 			GameStart.Press(right.StoreShopBtn);
+			Return();
+		}
+
+		// The awakening page lists its goods; one is bought from the list with diamonds, its cap's count left goes down.
+		[Fact]
+		public void TheAwakeningPagesGoodsAreBoughtFromItsList()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			UIShopManager shop = OpenShop();
+			GameStart.Press(shop.UIShopRightPanel.AwakenBtn);
+			Assert.True(Until(() => Goods(8007) != null), "the awakening page lists no goods");
+			Assert.Equal("50", Goods(8007).curPrice.text);
+			int left = int.Parse(Goods(8007).dailyLal.text.Substring("Left: ".Length));
+			GameStart.Game.Account.Diamonds += 50;
+			int diamonds = GameStart.Game.Account.Diamonds;
+			int fragments = Held(6000001);
+
+			Buy(shop, 8007);
+			if (ServerEquipData.Inst().GetCashCouponList().Count > 0)
+			{
+				Assert.True(Until(() => GameStart.Shown(HudType.winCashCoupon) != null), "no coupon window");
+				GameStart.Press(GameStart.Shown(HudType.winCashCoupon).transform.Find("NoCouponBtn").gameObject);
+			}
+			Assert.Equal("[009cff]Rifle Fragment[-] x5", Reward());
+			Assert.Equal(fragments + 5, Held(6000001));
+			Assert.Equal(diamonds - 50, GameProData.Inst().player.me.gameIngot);
+			GameStart.Press(shop.UIShopRightPanel.UIDetailsPanel.btnReturn);
+			Assert.True(Until(() => Goods(8007)?.dailyLal.text == "Left: " + (left - 1)), "the count left stays");
+			GameStart.Press(shop.UIShopRightPanel.StoreShopBtn);
 			Return();
 		}
 
