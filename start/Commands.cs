@@ -378,8 +378,8 @@ namespace Start
 			ShowFight();
 		}
 
-		// In a fight, what its view shows of the places: the player's and its heading, the joystick's centre on the screen,
-		// the others' places and the heading that faces each.
+		// In a fight, what its view shows of the places: the player's and its heading, the joystick's centre on the screen
+		// (and its body's death animation, seen in the third person), the others' places and the heading that faces each.
 		void ShowFight()
 		{
 			BasicController me = CombatTool.first;
@@ -387,10 +387,13 @@ namespace Start
 				return;
 			FightController player = me as FightController;
 			float yaw = player != null && player.recoil != null ? player.recoil.rotate.touchEuler.y : me.transform.eulerAngles.y;
+			MonoBehaviour person = player != null ? player.skinMgr.GetCurPerson() : null;
+			ThirdAnimatorManager body = person != null ? person.GetComponent<ThirdAnimatorManager>() : null;
 			Say("fight: the player at " + me.transform.position + " facing " + Mathf.RoundToInt((yaw % 360f + 360f) % 360f) + ", hp "
 				+ Fighting.FightPlayerDataManager.Inst.GetSelf().curHp + ", the joystick at "
 				+ (Vector2)ModeNotify.BroadcastmsgFun<Vector3>(ModeEvent.GetMoveAnchor) + " on a screen of " + Screen.width + "x" + Screen.height
-				+ (player != null ? ", field of view " + player.look.scenecamera.fieldOfView : ""));
+				+ (player != null ? ", field of view " + player.look.scenecamera.fieldOfView : "")
+				+ (body != null && body.IsDieing() ? ", its body playing the death animation" : ""));
 			foreach (BasicController other in BasicController.allPlayer)
 			{
 				if (other == null || other == me || !other.gameObject.activeInHierarchy)

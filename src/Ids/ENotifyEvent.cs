@@ -23,7 +23,7 @@ public enum ENotifyEvent
     ResetFaceAndPrivacyView = EventDefineing.SelfReborn,
     SetFirstPerspective = (int)UIFightEvent.REFRESH_ObserverPerspectiveBy,
     DieAnim = 28219,
-    GetThird = 28220,
+    GetThird = (int)CombatEvent.SKIN_PERSON_THIRD,
     TimeNotice = 28221,
     SetPlayerGod = 28222,
     AddBuff = 28223,
