@@ -4,5 +4,5 @@
 public enum CombatEvent
 {
     SKIN_PERSON_THIRD = 21,
-    REFRESH_WPON = 26501,
+    REFRESH_WPON = EventNotifyType.RefreshFightRunData,
 }
