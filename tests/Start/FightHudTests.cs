@@ -1,9 +1,9 @@
 // The fight HUD (winFightUIManage) in the bot map, started once for the class as BattleTests starts it: the HUD's
 // buttons act on the local player (crouch, jump, the next weapon); the settings over the fight edit the HUD layout,
 // which is kept, and leave the match early. In a team deathmatch from a room (as MatchTests starts it, the other side's
-// client joining) the fight's list from the HUD reports the other player once and refuses a kick of the other side
-// without VIP, a tactic sent from the HUD comes back in the fight's chat lines, the HUD layout is edited there too, and
-// the settings leave that match early.
+// client joining) the grenade button counts the VIP's grenade from the birth, the fight's list from the HUD reports the
+// other player once and refuses a kick of the other side without VIP, a tactic sent from the HUD comes back in the
+// fight's chat lines, the HUD layout is edited there too, and the settings leave that match early.
 using System;
 using Combat;
 using Combat.Controller;
@@ -187,6 +187,10 @@ namespace Tests.Start
 			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && GameStart.Shown(HudType.winFightUIManage) != null && CombatTool.first != null, 8000), "the match is not loaded: " + Application.loadedLevelName);
 			Transform hud = GameStart.Shown(HudType.winFightUIManage).transform;
 			Transform fight = hud.Find("UIFightBase(Clone)");
+			// The grenade count from the birth: the loadout's grenade and the VIP's one (vipprivilege's vipgrenades).
+			UILabel grenades = hud.Find("CtrlRoot/UIFightController(Clone)/BtnGrenade/Num").GetComponent<UILabel>();
+			Assert.True(Until(() => grenades.text != "", 100), "the grenade button shows no count");
+			Assert.Equal("1[0cff00]+1[-]", grenades.text);
 			RoomPeer cid = RoomPeer.Join(PhotonNetwork.room.name, "Cid", "20003");
 			try
 			{

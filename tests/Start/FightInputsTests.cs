@@ -5,7 +5,7 @@
 // (as a bot drops it at its death) shows the HUD's pick button, whose press puts it in the player's hand. The grenade
 // button puts the loadout's grenade in hand; the fire button pressed and let go throws it (one grenade spent), and it
 // explodes, hurting the bot within its range. In a team deathmatch from a room, the knife's stabs from the fire button
-// hurt and kill the other player.
+// hurt and kill the other player, and after a turn right and back the rifle's shot at his eyes takes his head.
 using System;
 using Combat;
 using Combat.Controller;
@@ -172,11 +172,8 @@ namespace Tests.Start
 			Until(() => false, 60);
 		}
 
-		// In a team deathmatch from a room, the knife (the next weapon) in hand, walked up to 2 m of the other player and
-		// facing his body: a press of the fire button stabs him (MeleeLogicFirst, its hit sent as a bullet's through the room
-		// server) for the knife's damage, and the next stabs kill him, which ends the fight.
-		[Fact]
-		public void TheKnifesStabHurtsAndKillsTheOtherPlayerInARoomsFight()
+		// A team deathmatch from a room, the other player's client (Cid, the other side) joined and the round playing.
+		Peer RoomFight()
 		{
 			m_Map.Dispose();
 			Until(() => false, 20);
@@ -191,6 +188,17 @@ namespace Tests.Start
 			Fighting.FightPlayerData mine = Fighting.FightPlayerDataManager.Inst.GetPlayer(CombatTool.first.ID);
 			Peer cid = Peer.Join("Cid", "20003", FightTeam.TeamB);
 			Assert.True(Until(() => PhotonTool.roundState == RoundState.Playing && BasicController.Get(cid.ID) != null && !mine.god, 3000), "no round against the other player");
+			return cid;
+		}
+
+		// In a team deathmatch from a room, the knife (the next weapon) in hand, walked up to 2 m of the other player and
+		// facing his body: a press of the fire button stabs him (MeleeLogicFirst, its hit sent as a bullet's through the room
+		// server) for the knife's damage, and the next stabs kill him, which ends the fight.
+		[Fact]
+		public void TheKnifesStabHurtsAndKillsTheOtherPlayerInARoomsFight()
+		{
+			Peer cid = RoomFight();
+			Fighting.FightPlayerData mine = Fighting.FightPlayerDataManager.Inst.GetPlayer(CombatTool.first.ID);
 			Fighting.FightPlayerData his = Fighting.FightPlayerDataManager.Inst.GetPlayer(cid.ID);
 			Transform him = BasicController.Get(cid.ID).transform;
 			Transform controls = GameStart.Shown(HudType.winFightUIManage).transform.Find("CtrlRoot/UIFightController(Clone)");
@@ -218,6 +226,28 @@ namespace Tests.Start
 			Assert.Equal(1, mine.killNum);
 			Assert.True(Until(() => UIFightBatlleReport.Inst != null && UIFightBatlleReport.Inst.gameObject.activeInHierarchy), "the fight's result is not shown");
 			Assert.Equal(FightTeam.TeamA, PhotonTool.round.winTeam);
+			GameStart.Press(UIFightBatlleReport.Inst.transform.Find("ReturnGameButton").gameObject);
+			BackFromFight();
+			cid.Leave();
+		}
+
+		// In a room's fight the player turned right and back and facing the other player: the rifle's shot at his eyes
+		// (aimed from the player's own camera, which the mode's birth gives the fight's aim) takes his head, his 100 hp in
+		// the first hit, as the room server carries it back (a body hit takes 29).
+		[Fact]
+		public void AfterATurnRightAndBackTheRiflesShotTakesTheOtherPlayersHead()
+		{
+			Peer cid = RoomFight();
+			FightController player = (FightController)CombatTool.first;
+			Assert.True(Until(() => player.skinMgr.GetCurWeapon() != null, 2000), "the rifle is not in hand");
+			Vector2 right = new Vector2(Screen.width * 0.7f, Screen.height * 0.5f);
+			Finger(right, right + new Vector2(200f, 0f), () => false, 10);
+			Finger(right + new Vector2(200f, 0f), right, () => false, 10);
+			Fighting.FightPlayerData his = Fighting.FightPlayerDataManager.Inst.GetPlayer(cid.ID);
+			Assert.True(HoldFire(() => his.isDead, 30), "the other player is not killed: " + his.curHp);
+			object[] hit = cid.Client.Received.Find(r => (string)r[0] == "RPC" && (string)r[2] == "Sync_DoDamage");
+			Assert.Equal(0, (int)((object[])hit[3])[0]);
+			Assert.True(Until(() => UIFightBatlleReport.Inst != null && UIFightBatlleReport.Inst.gameObject.activeInHierarchy), "the fight's result is not shown");
 			GameStart.Press(UIFightBatlleReport.Inst.transform.Find("ReturnGameButton").gameObject);
 			BackFromFight();
 			cid.Leave();

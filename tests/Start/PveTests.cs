@@ -151,7 +151,8 @@ namespace Tests.Start
 		// The wave's monsters walk to the player and strike (pveskilldata 201, 250 a blow, on the animation's Trigger1):
 		// each blow takes the player's HP (Sync_DoDamage) until the player dies; the mission's kill condition fails on the
 		// player's death (no reborn in this mission): the mission is lost, the result shows, nothing is paid. The player
-		// dies with the grenade in hand: the death view in the third person holds the grenade's third-person view.
+		// dies with the grenade in hand: the death view in the third person holds the grenade's third-person view, the
+		// body playing the death animation.
 		[Fact]
 		public void PveMonstersKillThePlayerAndTheMissionIsLost()
 		{
@@ -166,6 +167,7 @@ namespace Tests.Start
 			Assert.Equal(1, self.deaths);
 			FightController player = (FightController)CombatTool.first;
 			Assert.Equal(CtrlMode.Third, player.ctrlMode);
+			Assert.True(player.skinMgr.GetCurPerson().GetComponent<ThirdAnimatorManager>().IsDieing(), "the body does not play the death animation");
 			Assert.Equal("grenade_t", Assert.IsType<CombatSkinWponThird>(player.skinMgr.GetCurWeapon()).name);
 			Assert.True(Until(() => PhotonTool.roundState == RoundState.TotalEnded, 3000), "the mission does not end");
 			Assert.Equal(FightTeam.TeamB, PhotonTool.round.winTeam);
