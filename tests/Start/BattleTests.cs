@@ -129,9 +129,24 @@ namespace Tests.Start
 			BackToMenu();
 		}
 
+		// The rifle fires by its fspeed, the milliseconds between shots (equipattribute: the M4's 100, ten a second): held a
+		// second, turned away from the bot, it spends 8 to 11 of its clip's 30 rounds (a shot each third or fourth of the
+		// 30 frames), as the HUD's ammo shows.
+		[Fact]
+		public void TheRifleHeldASecondFiresAboutTenRounds()
+		{
+			StartBotMapAndFireAtTheBot(2001, 180f);
+			Until(() => false, 30);
+			HoldFire(false);
+			string ammo = GameStart.Shown(HudType.winFightUIManage).transform.Find("CtrlRoot/UIFightController(Clone)/ChangeGun/BtnCurGun/BigNum").GetComponent<UILabel>().text;
+			Assert.InRange(int.Parse(ammo.Replace("[ffde00]", "").Replace("[-]", "")), 19, 22);
+			CombatManager.LeftRoom();
+			BackToMenu();
+		}
+
 		// Starts the bot map as the first test does, waits for the round to be played, turns the player to the bot's head
-		// and holds the HUD's fire button.
-		static BOTBase StartBotMapAndFireAtTheBot(int id)
+		// (or that many degrees away) and holds the HUD's fire button.
+		static BOTBase StartBotMapAndFireAtTheBot(int id, float away = 0f)
 		{
 			Aimap map = XmlsManager.Inst.aimap.getDataById(id);
 			GameProData.Inst().equipList.BattleSelectWeaponByMode(XmlsManager.Inst.modes.getDataById(map.modes.ToString()).weapons);
@@ -142,7 +157,7 @@ namespace Tests.Start
 			Assert.True(Until(() => player.skinMgr.GetCurWeapon() != null, 2000), "the rifle is not in hand");
 			BOTBase bot = BOTManager.Instance.TeamBList[0];
 			Vector3 to = bot.transform.position - player.transform.position;
-			player.recoil.rotate.touchEuler = new Vector3(0f, Mathf.Atan2(to.x, to.z) * Mathf.Rad2Deg, 0f);
+			player.recoil.rotate.touchEuler = new Vector3(0f, Mathf.Atan2(to.x, to.z) * Mathf.Rad2Deg + away, 0f);
 			Until(() => false, 5);
 			HoldFire(true);
 			return bot;
