@@ -71,7 +71,8 @@ namespace Tests.Start
 			Assert.False(player.motor.inputCrouch, "the jump does not stand the player up");
 			float ground = player.transform.position.y, top = ground;
 			Until(() => { top = Math.Max(top, player.transform.position.y); return false; }, 30);
-			Assert.True(top > ground + 0.05f, "the jump does not lift the player: " + top);
+			// A jump's height is the character's jump (character.xml) in tenths of a metre: 10, a metre.
+			Assert.True(top > ground + 0.8f, "the jump does not lift the player a metre: " + (top - ground));
 
 			// A bot match offers no tactics and no chat bar.
 			Assert.False(hud.Find("UIFightBase(Clone)/Part-Tactic/BtnTacticOpen").gameObject.activeSelf);
