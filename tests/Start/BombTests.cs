@@ -83,7 +83,12 @@ namespace Tests.Start
 			GameObject button = ((UIFightModeTRB)PhotonTool.pvp.uimode).indisbomb.root;
 			Assert.False(button.activeInHierarchy);
 			Assert.True(Until(() => me.motor.grounded, 1000), "the player is not on the ground");
+			float ground = me.transform.position.y;
 			Assert.True(Walk(1f, () => button.activeInHierarchy), "the defuse button is not shown: " + me.transform.position);
+			// On to the site's middle: the player stands on the ground there (a trigger, the HUD's buttons' too, holds no one).
+			Assert.True(Walk(1f, () => me.transform.position.z > 0f), "the player does not reach the site's middle: " + me.transform.position);
+			Until(() => false, 10);
+			Assert.True(Math.Abs(me.transform.position.y - ground) < 0.05f && button.activeInHierarchy, "the player does not stand on the ground in the site: " + me.transform.position);
 			Touches.Down(button);
 			Assert.True(Until(() => GameRunningData.Instance.fightState == FightState.Finish, 3000), "the bomb is not defused: " + PhotonTool.roundState);
 			Touches.Up(button);

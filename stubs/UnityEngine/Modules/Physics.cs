@@ -2,8 +2,8 @@
 // colliders of active objects in the scene (box, sphere, capsule, character controller; a mesh collider is never hit)
 // on the layers of the mask, as Unity does (a ray starting inside a collider does not hit it; a sphere cast tests the
 // colliders grown by its radius); nothing else is simulated: bodies keep the values set on them, capsule casts hit
-// nothing, CharacterController.Move moves its transform and stops a move down on the floor, and tells the enabled trigger
-// colliders it enters or leaves (OnTriggerEnter/OnTriggerExit, with the controller).
+// nothing, CharacterController.Move moves its transform and stops a move down on the floor (a trigger is no floor),
+// and tells the enabled trigger colliders it enters or leaves (OnTriggerEnter/OnTriggerExit, with the controller).
 using System;
 using System.Collections.Generic;
 
@@ -486,9 +486,9 @@ namespace UnityEngine
 		public float height { get { return m_Height; } set { m_Height = value; } }
 		public float stepOffset { get { return m_StepOffset; } set { m_StepOffset = value; } }
 
-		// A move down stops on the first enabled collider under the capsule (the floor): then the controller is grounded;
-		// nothing else blocks it, and the object's scripts hear OnControllerColliderHit of the floor. Its velocity is the
-		// last move over its time.
+		// A move down stops on the first enabled collider under the capsule that is not a trigger (the floor): then the
+		// controller is grounded; nothing else blocks it, and the object's scripts hear OnControllerColliderHit of the
+		// floor. Its velocity is the last move over its time.
 		public bool isGrounded { get { return (collisionFlags & CollisionFlags.Below) != 0; } }
 		public CollisionFlags collisionFlags { get; private set; }
 		public Vector3 velocity { get; private set; }
@@ -498,7 +498,11 @@ namespace UnityEngine
 			collisionFlags = CollisionFlags.None;
 			RaycastHit floor = default(RaycastHit);
 			Vector3 direction = motion.normalized;
-			if (transform != null && motion.y < 0f && Physics.Raycast(transform.position + center - new Vector3(0f, height / 2f - radius, 0f), Vector3.down, out floor, radius - motion.y))
+			if (transform != null && motion.y < 0f)
+				foreach (RaycastHit hit in Physics.RaycastAll(transform.position + center - new Vector3(0f, height / 2f - radius, 0f), Vector3.down, radius - motion.y))
+					if (!hit.collider.isTrigger && floor.collider == null)
+						floor = hit;
+			if (floor.collider != null)
 			{
 				motion.y = floor.point.y - (transform.position.y + center.y - height / 2f);
 				collisionFlags = CollisionFlags.Below;
