@@ -336,13 +336,15 @@ namespace Start
 			Say("typed \"" + text + "\" into " + GameStart.PathOf(go));
 		}
 
-		// The login UI, then UIManager's shown windows, the old HudManager's, the tips, then the notices, each with its active objects.
+		// The login UI, the loading screen, then UIManager's shown windows, the old HudManager's, the tips, then the notices, each with its active objects.
 		void ShowScreen()
 		{
 			Say("screen: level " + Application.loadedLevelName + ", AppState " + GameStart.State + ", frame " + Time.frameCount);
 			AppStartManager start = AppStartManager.Inst;
 			if (start != null && start.login != null && start.login.transform.parent != null)
 				Window("login UI", start.login.transform.parent.gameObject);
+			if (LoadingScenceProgressManager.Inst != null)
+				Window("loading screen", LoadingScenceProgressManager.Inst.gameObject);
 			UIManager manager = UnityEngine.Object.FindObjectOfType<UIManager>();
 			if (manager != null)
 			{
@@ -378,8 +380,8 @@ namespace Start
 			ShowFight();
 		}
 
-		// In a fight, what its view shows of the places: the player's and its heading, the joystick's centre on the screen
-		// (and its body's death animation, seen in the third person), the others' places and the heading that faces each.
+		// In a fight, what its view shows of the places: the player's and its heading, the joystick's centre on the screen,
+		// the camera its aim is taken from (and its body's death animation, seen in the third person), the others' places and the heading that faces each.
 		void ShowFight()
 		{
 			BasicController me = CombatTool.first;
@@ -393,6 +395,7 @@ namespace Start
 				+ Fighting.FightPlayerDataManager.Inst.GetSelf().curHp + ", the joystick at "
 				+ (Vector2)ModeNotify.BroadcastmsgFun<Vector3>(ModeEvent.GetMoveAnchor) + " on a screen of " + Screen.width + "x" + Screen.height
 				+ (player != null ? ", field of view " + player.look.scenecamera.fieldOfView : "")
+				+ (CombatManager.Inst != null && CombatManager.Inst.other._Camera != null ? ", aiming from " + GameStart.PathOf(CombatManager.Inst.other._Camera.gameObject) : "")
 				+ (body != null && body.IsDieing() ? ", its body playing the death animation" : ""));
 			foreach (BasicController other in BasicController.allPlayer)
 			{
