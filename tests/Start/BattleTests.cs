@@ -50,6 +50,9 @@ namespace Tests.Start
 			Assert.NotNull(CombatTool.firstCache.curWeaponItem);
 			FightController player = (FightController)CombatTool.first;
 			Assert.True(Until(() => player.GetComponent<CharacterController>().isGrounded, 2000), "the player does not stand on the ground: " + player.transform.position);
+			// The birth's camera (ChangeCamera) is the aim's, and the birth closes the loading screen.
+			Assert.Same(player.look.scenecamera, CombatManager.Inst.other._Camera);
+			Assert.False(LoadingScenceProgressManager.Inst.gameObject.activeSelf, "the loading screen stays over the fight");
 			Assert.True(Until(() => player.skinMgr.GetCurWeapon() != null, 2000), "the rifle's first-person view is not loaded");
 			Assert.True(Until(() => BOTManager.Instance != null && BOTManager.Instance.TeamBList != null && BOTManager.Instance.TeamBList.Count == map.player - 1, 2000), "the map's bot is not made");
 			BOTBase bot = BOTManager.Instance.TeamBList[0];

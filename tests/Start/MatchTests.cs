@@ -58,9 +58,10 @@ namespace Tests.Start
 			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && CombatManager.Inst != null, 8000), "the map level is not loaded: " + Application.loadedLevelName);
 			Assert.IsType<CombatModeAth>(CombatManager.Inst.mode);
 			Assert.True(Until(() => CombatTool.first != null, 3000), "the player is not born");
-			// The loading level's SceneProgressBar cleared the lobby's windows: none stays over the fight.
+			// The loading level's SceneProgressBar cleared the lobby's windows and the birth the loading screen: none stays over the fight.
 			Assert.Null(GameStart.Shown(HudType.Hud_TopBar));
 			Assert.Null(GameStart.Shown(HudType.winWaitRoom_v1));
+			Assert.False(LoadingScenceProgressManager.Inst.gameObject.activeSelf, "the loading screen stays over the fight");
 			FightController me = (FightController)CombatTool.first;
 			FightPlayerData mine = FightPlayerDataManager.Inst.GetPlayer(me.ID);
 			int gold = GameProData.Inst().player.me.gameGold;

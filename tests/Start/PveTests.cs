@@ -53,6 +53,9 @@ namespace Tests.Start
 			Assert.True(Until(() => GameStart.Shown(HudType.winFightUIManage) != null && PveAIManager.Instance.MainRole != null, 3000), "the fight HUD or the player is not there");
 			Transform controls = GameStart.Shown(HudType.winFightUIManage).transform.Find("CtrlRoot");
 			Assert.True(controls.Find("UIFightController(Clone)").gameObject.activeInHierarchy && controls.localPosition.x == 0f, "the controls are not shown at the reborn");
+			// The birth's camera (ON_FIRST_VIEW_CAMERA_READY) is the aim's, and the birth closes the loading screen.
+			Assert.Same(((FightController)CombatTool.first).look.scenecamera, CombatManager.Inst.other._Camera);
+			Assert.False(LoadingScenceProgressManager.Inst.gameObject.activeSelf, "the loading screen stays over the fight");
 		}
 
 		[Fact]
