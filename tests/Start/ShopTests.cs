@@ -115,6 +115,7 @@ namespace Tests.Start
 			int cards = Held(8000001);
 
 			Buy(shop, 8001);
+			Assert.Equal("Gives experience", shop.UIShopRightPanel.UIDetailsPanel.transform.Find("Root/desPart/Label").GetComponent<UILabel>().text);
 			Assert.Equal("[0cff00]Exp Card[-] x1", Reward());
 			Assert.True(Until(() => Held(8000001) == cards + 1), "the item is not in the bag");
 			Assert.Equal(gold - 100, GameProData.Inst().player.me.gameGold);
