@@ -1,13 +1,13 @@
 // The warehouse's jobs from the main menu: the bag the game server sent is listed, a weapon is equipped into the
 // loadout (the server puts it in the slot, the list marks it equipped) and equipping it again is refused; a rifle's
 // details compare it with a better one of the bag, row by row; the loadout's vest slot takes the vest of the bag and
-// shows it; a drone is made from a blueprint and its parts (the server takes
-// them and adds the drone), and a second one is refused for want of parts; three skill stones are merged into one of
-// the next kind, and the one left is too few to merge again; a drone fed the experience items goes up a level as the
-// server answers, and with nothing to feed it is refused; a drone at its advance level takes another of its kind and
-// gold and becomes the next kind, and the one left, with none of its kind to take, sends nothing; a drone's attribute
-// is rolled for diamonds and the new one replaces it, then with no diamonds left the roll is refused; a
-// skill stone is set into a drone's open skill slot and taken off again, and a locked slot is refused for diamonds.
+// shows it; a drone is made from a blueprint and its parts (the server takes them and adds the drone), and a second
+// one is refused for want of parts; three skill stones are merged into one of the next kind, and the one left is too
+// few to merge again; a drone shows its fight power and, fed the experience items, goes up a level as the server
+// answers, and with nothing to feed it is refused; a drone at its advance level takes another of its kind and gold
+// and becomes the next kind, and the one left, with none of its kind to take, sends nothing; a drone's attribute is
+// rolled for diamonds and the new one replaces it, then with no diamonds left the roll is refused; a skill stone is
+// set into a drone's open skill slot and taken off again, and a locked slot is refused for diamonds.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -288,6 +288,10 @@ namespace Tests.Start
 				"no strengthen panel");
 			Transform strengthen = uav.Find("Operation/Strengthen");
 			Assert.Equal("LV [ffffff]1/3", Label(strengthen, "Level"));
+			// Its fight power is in the raids' range (they ask a thousand a step): the row's fire interval and reload are in ms.
+			int fight = UavTool.GetUavFight(scout.data.ServerId, scout.data.vXmlId, scout.data.gunLevel);
+			Assert.True(Until(() => Label(uav, "Info/Fight") == fight.ToString()), "the fight power is not shown");
+			Assert.InRange(fight, 100, 9999);
 
 			// The chips fill a slot; the server takes them and the drone's 250 experience make level 2.
 			GameStart.Press(strengthen.Find("FastAddBtn").gameObject);
