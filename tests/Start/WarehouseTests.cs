@@ -303,6 +303,8 @@ namespace Tests.Start
 			GameStart.Press(uav.Find("Result/CloseBtn").gameObject);
 			Assert.True(Until(() => Label(strengthen, "Level") == "LV [ffffff]2/3" && Label(uav, "Info/Level") == "LV.2"),
 				"the level is not shown");
+			// The level makes it stronger: the row's "up" columns add to its stats a level.
+			Assert.True(Until(() => int.Parse(Label(uav, "Info/Fight")) > fight), "the fight power does not rise with the level");
 
 			// Nothing is left to feed: the server refuses and the drone stays.
 			int[] level = (int[])account.UavLevels[9100].Clone();
