@@ -148,7 +148,7 @@ namespace Tests.Start
 		}
 
 		// The weapons tab's screening menu as the server sent it (7902): its rifles (WponType.RifleGun) list the bag's rifles,
-		// not the knife, vest or helmet; its melee weapons (WponType.Melee) the knife.
+		// not the knife, vest or helmet; its melee weapons (WponType.Melee) the knife, the entry tapped the only one on.
 		[Fact]
 		public void TheScreeningMenuListsTheRiflesAndTheKnifeApart()
 		{
@@ -164,6 +164,8 @@ namespace Tests.Start
 			Assert.Contains(2, melee);
 			Assert.DoesNotContain(1, melee);
 			Assert.DoesNotContain(9004, melee);
+			foreach (UIItemelement menu in warehouse.transform.Find("UINormalWindowRoot/RightPanel/Menu").GetComponentsInChildren<UIItemelement>())
+				Assert.Equal(menu.lab.text == "Melee", menu.GetComponent<UIToggle>().value);
 			ReturnToMainMenu();
 		}
 
