@@ -156,6 +156,8 @@ namespace Tests.Start
 			Transform window = GameStart.Shown(HudType.winRankList).transform;
 			Transform rows = window.Find("Members/ScrollTwo/Grid");
 			Assert.Equal(new[] { "Alpha 30", "Charlie 15", "Tester 7", "Bravo 4" }, Rows(rows, 4));
+			foreach (Transform match in window.Find("ModePanel/Scroll/0/Matches"))
+				Assert.NotEqual(match.Find("Sel").gameObject.activeSelf, match.Find("Unsel").gameObject.activeSelf);
 			RankMemberItem self = window.Find("Members/SelfTwo").GetComponent<RankMemberItem>();
 			Assert.Equal("comm_1_icon_3rd_phb", self.PlayerRankSprite.spriteName);
 			// Another player's head opens the row's operations, whose details show the profile.
