@@ -362,6 +362,7 @@ namespace Tests.Start
 			Transform help = GameStart.Shown(HudType.WinGuildExplain).transform;
 			Frames(3);
 			Assert.Equal("Create a team", help.Find("HelpTitle").GetComponent<UILabel>().text);
+			Assert.False(help.Find("Scroll/Grid/1/Selected").gameObject.activeSelf, "a topic not chosen is marked");
 			Tap(help, "Scroll/Grid/1");
 			Assert.Equal("Teams level up with experience.", help.Find("HelpValue").GetComponent<UILabel>().text);
 			Tap(help, "BtnClose");
