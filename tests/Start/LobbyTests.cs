@@ -278,6 +278,7 @@ namespace Tests.Start
 		{
 			UIBaseWindow settings = OpenSettings();
 			Assert.True(Until(() => settings.transform.Find("Basic/Friends").GetComponent<UIToggle>().value), "friends toggle");
+			Assert.Equal("High", settings.transform.Find("Basic/Quality/PopupList/Label").GetComponent<UILabel>().text);
 
 			settings.transform.Find("Basic/Music").GetComponent<UISlider>().value = 0.3f;
 			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Basic/Voice");
