@@ -256,6 +256,7 @@ namespace Tests.Start
 			Assert.Equal("x4", Label(Prop(uav, 8009011).transform, "Count"));
 			GameStart.Press(Prop(uav, 8009011).transform.Find("Button").gameObject);
 			Assert.True(Until(() => uav.Find("SynthesisPanel") != null && uav.Find("SynthesisPanel").gameObject.activeSelf), "no merge panel");
+			Assert.Equal("All qualities", Label(uav, "SynthesisPanel/Quality/Label"));
 
 			GameStart.Press(uav.Find("SynthesisPanel/ConfirmBtn").gameObject);
 			Assert.Contains("Strike Stone II[-] x1", Reward());
