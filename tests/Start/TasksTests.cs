@@ -244,6 +244,7 @@ namespace Tests.Start
 			GameStart.Press(stages.Find("10003").gameObject);
 			GameStart.Press(window.Find("Panel/Small/StartBtn").gameObject);
 			GameStart.Press(stages.Find("10002").gameObject);
+			Assert.False(stages.Find("10001").GetComponent<UIToggle>().value, "the stage before is still chosen");
 			GameStart.Press(window.Find("Panel/Small/StartBtn").gameObject);
 			Assert.True(Until(() => GameStaticData.IntoPveId != 0), "the stage is not entered");
 			Assert.Equal(10002, GameStaticData.IntoPveId);
