@@ -149,6 +149,9 @@ namespace Tests.Start
 			Assert.True(Until(delegate { return GameProData.Inst().mFriendManager.mFriendList[10013].isfollow == 1; }), "Bob is not followed");
 			Assert.True(Until(delegate { return bob.Find("Follow/Label").GetComponent<UILabel>().text == "Unfollow"; }), "the button still offers the follow");
 			Assert.Contains(10013, GameStart.Game.Account.Followed);
+			Tap(friends, "0");
+			GameStart.Press(bob.gameObject);
+			Assert.False(friends.Find("0").GetComponent<UIToggle>().value, "the row tapped before is still chosen");
 
 			// Sorted by rank, by PVP record and online first, Bob (his records on his row; added after Alice) is above her.
 			foreach (string[] sort in new[] { new[] { "2", "Rank: 2" }, new[] { "3", "Wins: 6" }, new[] { "0", "" } })
