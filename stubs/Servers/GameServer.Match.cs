@@ -191,6 +191,12 @@ namespace Servers
 		{
 			match.State = TotalEnded;
 			int a = Math.Min(match.SideKills[1], 255), b = Math.Min(match.SideKills[2], 255);
+			// The bomb mode counts the rounds won (its one round), not the kills.
+			if (match.Mode == BombMode)
+			{
+				a = winner == 1 ? 1 : 0;
+				b = winner == 2 ? 1 : 0;
+			}
 			LocalRoomServer.SendEvent(RoundEnds, new object[] { winner << 16 | a << 8 | b }, 0);
 			List<object> results = new List<object>();
 			foreach (Fighter f in match.Fighters)

@@ -93,6 +93,8 @@ namespace Tests.Start
 			Assert.True(Until(() => GameRunningData.Instance.fightState == FightState.Finish, 3000), "the bomb is not defused: " + PhotonTool.roundState);
 			Touches.Up(button);
 			Assert.Equal(FightTeam.TeamA, PhotonTool.round.winTeam);
+			// The round won counts for the defenders (the HUD's and the result's score), no kill made.
+			Assert.Equal(new[] { 1, 0 }, new[] { PhotonTool.round.aTeamNum, PhotonTool.round.bTeamNum });
 			// The game server's report of the fight (2026) comes on its own connection, after the room's end.
 			Assert.True(Until(() => GameStaticData.PVPIsWin), "the fight is not reported won");
 			Return(cid);
