@@ -50,6 +50,7 @@ namespace Tests.Start
 			Tap(CreateRoom + "Buttons/btnCreatRoom");
 			Tap(CreateRoom + "NoticePanel/Mask/BtnCreate");
 			Assert.True(Until(() => GameStart.Shown(HudType.winWaitRoom_v1) != null), "the wait room is not shown");
+			Assert.Equal("Rounds won: 1", At(WaitRoom + "MapInfo/SucceedSingle").GetComponent<UILabel>().text);
 			Tap(WaitRoom + "StartPanel/BtnStart");
 			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && CombatManager.Inst != null, 8000), "the map level is not loaded: " + Application.loadedLevelName);
 			Assert.IsType<CombatModeTRB>(CombatManager.Inst.mode);
