@@ -204,6 +204,13 @@ namespace Tests.Start
 			Assert.Equal(new[] { "6" }, On(tabs));
 			GameStart.Press(tabs.Find("1").gameObject);
 			Assert.Equal(new[] { "1" }, On(tabs));
+			// The price list shows the price chosen (all prices again at the end).
+			foreach (int price in new[] { 2, 0 })
+			{
+				GameStart.Press(shop.UIShopRightPanel.mBuyTypePopup.gameObject);
+				GameStart.Press(shop.UIShopRightPanel.transform.Find("Drop-down List").GetChild(price).gameObject);
+			}
+			Assert.Equal("All prices", shop.UIShopRightPanel.transform.Find("BuyTypePopup/Label")?.GetComponent<UILabel>().text);
 
 			// The legendary details' nodes: the rifle shown, then the other one tapped.
 			GameStart.Press(shop.LegenoShopBtn);
@@ -216,6 +223,10 @@ namespace Tests.Start
 			Assert.Equal(new[] { "8006" }, On(nodes));
 			GameStart.Press(nodes.Cast<Transform>().First(t => t.GetComponent<UIItemelement>().Index == 8005).gameObject);
 			Assert.Equal(new[] { "8005" }, On(nodes));
+			// Its labs: the buff tab tapped turns the recommend tab off.
+			Transform labs = details.transform.Find("Root/Labs");
+			GameStart.Press(labs.Find("buff").gameObject);
+			Assert.False(labs.Find("recommend").GetComponent<UIToggle>().value, "the recommend tab stays on");
 			GameStart.Press(details.btnReturn);
 			Return();
 		}
