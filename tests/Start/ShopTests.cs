@@ -204,11 +204,13 @@ namespace Tests.Start
 			Assert.Equal(new[] { "6" }, On(tabs));
 			GameStart.Press(tabs.Find("1").gameObject);
 			Assert.Equal(new[] { "1" }, On(tabs));
-			// The price list shows the price chosen (all prices again at the end).
+			// The price list shows the price chosen (all prices again at the end); the first pick, diamonds, already
+			// takes the gold goods off the list.
 			foreach (int price in new[] { 2, 0 })
 			{
 				GameStart.Press(shop.UIShopRightPanel.mBuyTypePopup.gameObject);
 				GameStart.Press(shop.UIShopRightPanel.transform.Find("Drop-down List").GetChild(price).gameObject);
+				Assert.True((price == 0) == (Goods(8001) != null), "the gold goods are not filtered by price " + price);
 			}
 			Assert.Equal("All prices", shop.UIShopRightPanel.transform.Find("BuyTypePopup/Label")?.GetComponent<UILabel>().text);
 

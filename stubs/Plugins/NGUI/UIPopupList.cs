@@ -1,6 +1,7 @@
 // Replaces NGUI: UIPopupList and UITextList; a popup list keeps its items and selection, shows the selection on its
 // label, opens on a click (its list: a "Drop-down List" beside it, a label with a collider for each item) and picks the
-// item clicked, closing the list; a text list keeps its lines.
+// item clicked, closing the list; at its start, with none chosen, it chooses its first item (raising the change); a text
+// list keeps its lines.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -35,6 +36,11 @@ public class UIPopupList : UIWidgetContainer
 	}
 
 	public bool isOpen { get { return mChild != null; } }
+
+	void Start()
+	{
+		if (string.IsNullOrEmpty(mSelectedItem) && items.Count > 0) value = items[0];
+	}
 
 	void OnClick()
 	{
