@@ -7,8 +7,8 @@
 // target and the shooter's number. The killer's client reports its kill (21, its score): the kill counts for its side,
 // and the side that reaches the mode's kills ends the round (2: the winner and both sides' kills) and the fight (4: each
 // player's kills, deaths and score); so does the round's time run out on the room's clock (the side with more kills
-// wins, none on a draw). The game server pays the player (2026, the gold 7110) and closes the room, which it tells the
-// player (6010, as its leaving).
+// wins, none on a draw). The game server pays the player (2026, the experience 7492 and the gold 7110) and closes the
+// room, which it tells the player (6010, as its leaving).
 using System;
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
@@ -46,6 +46,8 @@ namespace Servers
 		const byte EnterBattle = 103, ReadyToFight = 121, KillReport = 21;
 		const byte PlayerList = 23, RoundState = 27, RoundStarts = 1, RoundEnds = 2, FightEnds = 4;
 		const byte WaitForPlayer = 0, Playing = 2, TotalEnded = 4;
+		// The rewards' experience (RewardType.EXP).
+		const int ExpItem = 4;
 
 		// The modes the room server plays, as the modes table has them: kills a side needs (parameter), the round's seconds
 		// (limitTime), the players' hp (maxHp), the gold of a fight and of a kill (baseGold, killGold).
@@ -209,9 +211,11 @@ namespace Servers
 			s_RoomServerOf.PayFight(match, winner, rules);
 		}
 
-		// The game server pays the test account's fight: the mode's gold and a kill's gold for each of its kills (2026: no
-		// bonus, the gold among the rewards; 7110), and writes it into the account's records and its file, on the room
-		// server's thread under the account's lock; the fight's room is over.
+		// The game server pays the test account's fight: the mode's gold and a kill's gold for each of its kills, and the
+		// mode's experience (modes.xml's winExp or loseExp), the account's level going up while its experience passes the
+		// level's need (levelup.xml's needexp, the rest kept) (2026: no bonus, the experience and the gold among the
+		// rewards; 7110; 7492: the experience and level, what changed), and writes it into the account's records and its
+		// file, on the room server's thread under the account's lock; the fight's room is over.
 		void PayFight(Match match, byte winner, int[] rules)
 		{
 			lock (m_AccountLock)
@@ -224,9 +228,21 @@ namespace Servers
 				Push(new FrameWriter(6010).Int(Account.UserId));
 				int gold = rules[3] + rules[4] * me.Kills;
 				Account.Gold += gold;
+				int exp = Tables.Int(Tables.Row("modes", "id", match.Mode), me.Team == winner ? "winExp" : "loseExp");
+				int level = Account.Level;
+				Account.Exp += exp;
+				Dictionary<string, string> need;
+				while ((need = Tables.Row("levelup", "level", Account.Level)) != null && Account.Exp > Tables.Int(need, "needexp")
+					&& Tables.Row("levelup", "level", Account.Level + 1) != null)
+				{
+					Account.Exp -= Tables.Int(need, "needexp");
+					Account.Level++;
+				}
 				RecordFight(match.Mode, me.Kills, me.Deaths, me.Team == winner, me.Score);
-				Push(new FrameWriter(2026).Int(me.Team == winner ? 1 : 0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).UShort(1).Int(GoldItem).Int(gold));
+				Push(new FrameWriter(2026).Int(me.Team == winner ? 1 : 0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).UShort(2).Int(ExpItem).Int(exp)
+					.Int(GoldItem).Int(gold));
 				Push(new FrameWriter(7110).Int(Account.UserId).Int(Account.Gold).Int(FightIn));
+				Push(new FrameWriter(7492).Int(Account.UserId).Int(Account.Exp).Int(Account.Level).Int(exp).Int(Account.Level - level));
 				Keep();
 			}
 		}

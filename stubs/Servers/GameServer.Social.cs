@@ -542,7 +542,7 @@ namespace Servers
 		{
 			int change = level - Account.Level;
 			Account.Level = level;
-			Push(new FrameWriter(7492).Int(Account.UserId).Int(0).Int(level).Int(0).Int(change));
+			Push(new FrameWriter(7492).Int(Account.UserId).Int(Account.Exp).Int(level).Int(0).Int(change));
 		}
 
 		FrameWriter LoudspeakerLine(ushort id, string text)

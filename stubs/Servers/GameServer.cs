@@ -41,6 +41,7 @@ namespace Servers
 		public int Gold = 1000;
 		public int Diamonds = 0;
 		public int Level = 10;
+		public int Exp;
 	}
 
 	public sealed partial class GameServer : TcpServer
@@ -186,7 +187,7 @@ namespace Servers
 				.Int(Account.Diamonds)     // diamonds
 				.Int(0)                    // honor
 				.Int(Account.Level)        // level
-				.Int(0)                    // exp
+				.Int(Account.Exp)          // exp
 				.Int(0)                    // unused
 				.Int(0)                    // praised
 				.Int(0)                    // kicked to blacklist
