@@ -5,9 +5,10 @@
 // lowers the player's hp, its next kills the player (seen in the third person), whom the mode brings back while the
 // round goes on; the player's shots from the HUD's fire button kill it, which counts for the player's side by the
 // mode's rules, and the player's kill report ends the fight (the mode's kills reached): won, the fight's gold paid (and
-// kept in the account's file), the result lists both sides (the player's level, the gold); its return button goes back
-// through BattleToMainMenu to the main menu, the room closed (not the wait room again), and my profile's records hold
-// the fight and the task window its kill, which finishes the growth chapter, whose prize is claimed once.
+// kept in the account's file) and its experience (the top bar's), the result lists both sides (the player's level, the
+// gold, the experience); its return button goes back through BattleToMainMenu to the main menu, the room closed (not the
+// wait room again), and my profile's records hold the fight and the task window its kill, which finishes the growth
+// chapter, whose prize is claimed once.
 using System;
 using Combat;
 using Combat.Controller;
@@ -66,7 +67,7 @@ namespace Tests.Start
 			Assert.False(LoadingScenceProgressManager.Inst.gameObject.activeSelf, "the loading screen stays over the fight");
 			FightController me = (FightController)CombatTool.first;
 			FightPlayerData mine = FightPlayerDataManager.Inst.GetPlayer(me.ID);
-			int gold = GameProData.Inst().player.me.gameGold;
+			int gold = GameProData.Inst().player.me.gameGold, exp = GameProData.Inst().player.me.exp;
 
 			Peer cid = Peer.Join("Cid", "20003", FightTeam.TeamB, 1);
 			Assert.Contains(cid.Client.Received, r => (string)r[0] == "Instantiate" && (string)r[1] == "FPSNet");
@@ -122,16 +123,20 @@ namespace Tests.Start
 			string rows = string.Join("|", Array.ConvertAll(result.Find("List/Grid").GetComponentsInChildren<UILabel>(), l => l.text));
 			Assert.Contains("[f7a0a0]Cid[-]", rows);
 			Assert.Contains("[f7a0a0]0/1[-]", rows);
-			// The player's row shows its level (the rank the room server keeps from its entry), the fight's gold once.
+			// The player's row shows its level (the rank the room server keeps from its entry), the fight's gold and experience
+			// once each.
 			Assert.Contains("[89ccfb]LV." + GameProData.Inst().player.me.level + "[-]", rows);
 			Transform rewards = result.Find("WinLost/Rewards");
 			Assert.True(Until(() => rewards.childCount > 0), "the fight's rewards are not shown");
-			Assert.Equal(1, rewards.childCount);
+			Assert.Equal(2, rewards.childCount);
 			Assert.Equal("x11 [0cff00][-]", rewards.Find("RewardItem(Clone)/value").GetComponent<UILabel>().text);
 
 			GameStart.Press(UIFightBatlleReport.Inst.transform.Find("ReturnGameButton").gameObject);
 			BackFromFight();
 			Assert.Equal(HudType.WinMainMenu, UIManager.GetInstance().curShownNormalWindow.GetID);
+			// The mode's experience of a win (10) is the top bar's (7492).
+			Assert.Equal((exp + 10) + "/" + XmlsManager.Inst.levelup.GetHonorLvDataByLevel(GameProData.Inst().player.me.level).needexp,
+				GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/PlayerInfo/Exp/Label").GetComponent<UILabel>().text);
 			Assert.Equal(0, GameStart.Game.Account.RoomId);
 			Assert.Null(GameStart.Shown(HudType.winWaitRoom_v1));
 			cid.Leave();
