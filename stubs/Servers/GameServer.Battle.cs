@@ -1,6 +1,7 @@
 // Stand-in for the game's TCP game server, the battle part: the end of a bot mission (7571, sent by the bot mode's
 // GameOver with the mission's id, the aimap row): a mission the server knows pays its rewards (the aimap row's items
-// into the bag, 7222 each, its gold, 7110) and 7572 answers 0; an unknown mission answers 7572 with 1 and pays nothing.
+// into the bag, 7222 each, its gold, 7110, its exp, which the result shows, 7492) and 7572 answers 0; an unknown
+// mission answers 7572 with 1 and pays nothing.
 // The kills the bot mode reports during a mission (7573: the mission and the weapon) are counted by mission; the client
 // waits for no answer.
 using System.Collections.Generic;
@@ -49,8 +50,9 @@ namespace Servers
 				}
 				AddProp(stream, userId, item, count);
 			}
+			Send(stream, GainExp(Tables.Int(row, "exp")));
 			Send(stream, new FrameWriter(7572).Int(userId).Int(MissionDone));
-			Say("mission " + mission + " completed: rewards paid (7222, 7110), 7572");
+			Say("mission " + mission + " completed: rewards paid (7222, 7110, the row's experience 7492), 7572");
 		}
 
 		[Answers(7573)]

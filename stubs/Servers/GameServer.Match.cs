@@ -212,9 +212,8 @@ namespace Servers
 		}
 
 		// The game server pays the test account's fight: the mode's gold and a kill's gold for each of its kills, and the
-		// mode's experience (modes.xml's winExp or loseExp), the account's level going up while its experience passes the
-		// level's need (levelup.xml's needexp, the rest kept) (2026: no bonus, the experience and the gold among the
-		// rewards; 7110; 7492: the experience and level, what changed), and writes it into the account's records and its
+		// mode's experience (modes.xml's winExp or loseExp; GainExp) (2026: no bonus, the experience and the gold among the
+		// rewards; 7110; 7492), and writes it into the account's records and its
 		// file, on the room server's thread under the account's lock; the fight's room is over.
 		void PayFight(Match match, byte winner, int[] rules)
 		{
@@ -229,22 +228,30 @@ namespace Servers
 				int gold = rules[3] + rules[4] * me.Kills;
 				Account.Gold += gold;
 				int exp = Tables.Int(Tables.Row("modes", "id", match.Mode), me.Team == winner ? "winExp" : "loseExp");
-				int level = Account.Level;
-				Account.Exp += exp;
-				Dictionary<string, string> need;
-				while ((need = Tables.Row("levelup", "level", Account.Level)) != null && Account.Exp > Tables.Int(need, "needexp")
-					&& Tables.Row("levelup", "level", Account.Level + 1) != null)
-				{
-					Account.Exp -= Tables.Int(need, "needexp");
-					Account.Level++;
-				}
+				FrameWriter gained = GainExp(exp);
 				RecordFight(match.Mode, me.Kills, me.Deaths, me.Team == winner, me.Score);
 				Push(new FrameWriter(2026).Int(me.Team == winner ? 1 : 0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).UShort(2).Int(ExpItem).Int(exp)
 					.Int(GoldItem).Int(gold));
 				Push(new FrameWriter(7110).Int(Account.UserId).Int(Account.Gold).Int(FightIn));
-				Push(new FrameWriter(7492).Int(Account.UserId).Int(Account.Exp).Int(Account.Level).Int(exp).Int(Account.Level - level));
+				Push(gained);
 				Keep();
 			}
+		}
+
+		// The account gains the experience, its level going up while its experience passes the level's need (levelup.xml's
+		// needexp, the rest kept); the answer is 7492: the experience and level, what changed.
+		FrameWriter GainExp(int exp)
+		{
+			int level = Account.Level;
+			Account.Exp += exp;
+			Dictionary<string, string> need;
+			while ((need = Tables.Row("levelup", "level", Account.Level)) != null && Account.Exp > Tables.Int(need, "needexp")
+				&& Tables.Row("levelup", "level", Account.Level + 1) != null)
+			{
+				Account.Exp -= Tables.Int(need, "needexp");
+				Account.Level++;
+			}
+			return new FrameWriter(7492).Int(Account.UserId).Int(Account.Exp).Int(Account.Level).Int(exp).Int(Account.Level - level);
 		}
 	}
 }

@@ -1,8 +1,8 @@
 // Stand-in for the game's TCP game server, the PVE part: a story stage asked to be entered (7605, the chapters window's
 // start) is let in (7606, 0, the stage) when the account has cleared it or the stage before it, else refused (1); a
 // PVE mission won (7575, sent by the PVE mode's GameOver with the mode's id) pays the mode's rewards (items into the
-// bag, 7222 each; gold, 7110) and is counted; a mode that is no Pve mode of the modes table, or that the server holds no
-// rewards for, pays nothing.
+// bag, 7222 each; gold, 7110; the modes row's winExp, 7492) and is counted; a mode that is no Pve mode of the modes
+// table, or that the server holds no rewards for, pays nothing.
 // The Photon room server's part in a raid's fight (the room the raid's match handed out): a player entering (event 103)
 // is listed (23, a player's fifteen values and its raid damage), ready (121) is answered with the round's state (27)
 // and the round starts (1) with the level's monsters (25, SyncNPC: one AddPlayer each, raidmonster 501 and the boss
@@ -13,9 +13,10 @@
 // (138, RaidUseItem, once the game server took it) gives the player its full hp back (45, RaidSetPlayerHP). A hit on a
 // monster (38, the damage the shooter's client reckoned) takes its hp, sent back to all (38); with every monster down
 // the raid is won: the round ends (2, won) and the fight (4, each player's damage), and the game server reports the fight
-// with its grade (16204, GameServer.FightItems.cs), pays it (2026: the level's gold, 7110) and keeps the level cleared
-// (16006, GameServer.Raid.cs). With every player down, or the round's time run out, the raid is lost: the round ends
-// (2, lost), the game server tells the fight lost, nothing paid (2026, 0), and the fight ends (4).
+// with its grade (16204, GameServer.FightItems.cs), pays it (2026: the level's experience and gold, 7110, 7492) and
+// keeps the level cleared (16006, GameServer.Raid.cs). With every player down, or the round's time run out, the raid
+// is lost: the round ends (2, lost), the game server tells the fight lost, nothing paid (2026, 0), and the fight ends
+// (4).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -74,7 +75,8 @@ namespace Servers
 				}
 				AddProp(stream, userId, r[0], r[1]);
 			}
-			Say("7575 PVE mode " + mode + " won: rewards paid (7222, 7110)");
+			Send(stream, GainExp(Tables.Int(row, "winExp")));
+			Say("7575 PVE mode " + mode + " won: rewards paid (7222, 7110, the mode's experience 7492)");
 		}
 
 		sealed class RaidFight
@@ -177,8 +179,9 @@ namespace Servers
 			LocalRoomServer.SendEvent(FightEnds, results.ToArray(), 0);
 		}
 
-		// The game server pays the raid won as a room's fight (2026: no bonus, the level's gold, its details' 16004, among the
-		// rewards) into the gold (7110), and keeps the level cleared with its best grade (16006); the account is written as it pays.
+		// The game server pays the raid won as a room's fight (2026: no bonus, the level's experience and gold, its details'
+		// 16004, among the rewards) into the gold (7110) and the experience (7492), and keeps the level cleared with its best
+		// grade (16006); the account is written as it pays.
 		void PayRaid(int grade)
 		{
 			lock (m_AccountLock)
@@ -188,9 +191,13 @@ namespace Servers
 					return;
 				int[] levels = (int[])chapter[4];
 				int gold = 200 * levels[Array.IndexOf(levels, m_RaidFightLevel) + 1];
+				int exp = 100 * levels[Array.IndexOf(levels, m_RaidFightLevel) + 1];
 				Account.Gold += gold;
-				Push(new FrameWriter(2026).Int(1).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).UShort(1).Int(GoldItem).Int(gold));
+				FrameWriter gained = GainExp(exp);
+				Push(new FrameWriter(2026).Int(1).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).UShort(2).Int(ExpItem).Int(exp)
+					.Int(GoldItem).Int(gold));
 				Push(new FrameWriter(7110).Int(Account.UserId).Int(Account.Gold).Int(FightIn));
+				Push(gained);
 				int best;
 				Account.RaidCleared.TryGetValue(m_RaidFightLevel, out best);
 				Account.RaidCleared[m_RaidFightLevel] = Math.Max(best, grade);

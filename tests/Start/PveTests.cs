@@ -8,8 +8,8 @@
 // monster is shot with the HUD's fire button, the player turned to it by drags (the rifle's ray at the eye's height
 // hits its head): its HP falls by the code's damage rules until it dies; two kills clear the wave,
 // the mission is won, the result shows and the mode's GameOver reports it (7575): the game server pays the mode's
-// rewards into the bag and the gold; back through BattleToMainMenu to the mode window (the team battle picked again, as
-// others find it) and the main menu. Then a raid won and a raid lost (see below).
+// rewards into the bag, the gold and the experience (7492); back through BattleToMainMenu to the mode window (the team
+// battle picked again, as others find it) and the main menu. Then a raid won and a raid lost (see below).
 using System;
 using System.Collections.Generic;
 using Combat;
@@ -62,7 +62,7 @@ namespace Tests.Start
 		public void APveWaveIsClearedAndTheMissionsRewardsArePaid()
 		{
 			Assert.True(GameStart.InMainMenu(), "not in the menu: " + Application.loadedLevelName);
-			int gold = GameProData.Inst().player.me.gameGold;
+			int gold = GameProData.Inst().player.me.gameGold, exp = GameProData.Inst().player.me.exp;
 			CsItemData had = ServerItemData.Inst().GetPropItemData(2201);
 			int badges = had != null ? had.Num : 0;
 
@@ -120,6 +120,7 @@ namespace Tests.Start
 			Assert.True(Until(() => UIFightBatlleReport.Inst != null && UIFightBatlleReport.Inst.gameObject.activeInHierarchy), "the fight's result is not shown");
 			Assert.Contains("[89ccfb]LV." + GameProData.Inst().player.me.level + "[-]", Rows(UIFightBatlleReport.Inst.transform));
 			Assert.True(Until(() => GameProData.Inst().player.me.gameGold == gold + 30, 3000), "the mission's gold is not paid");
+			Assert.True(Until(() => GameProData.Inst().player.me.exp == exp + 10, 3000), "the mode's experience (winExp) is not paid");
 			Assert.Equal(badges + 1, ServerItemData.Inst().GetPropItemData(2201).Num);
 
 			BackToTheMenu();
@@ -188,7 +189,7 @@ namespace Tests.Start
 		// (the second the level's boss, raidmonster 502), the raid is won: the boss's death camera, the win effect, the
 		// chests (WinRaidTC) with the grade and prices the game server reported at the end (16204): the free chest gives its
 		// prize into the bag, all the others at once are refused while the diamonds are short; closed, they open the raid's
-		// result (UIFightBatllePveReport, the player's level, the gold the game server paid, 2026), whose return goes back to
+		// result (UIFightBatllePveReport, the player's level, the gold and experience the game server paid, 2026), whose return goes back to
 		// the raids, the level shown cleared with its grade, then to the menu.
 		[Fact]
 		public void ARaidModeLoadsAndItsMonstersFightToTheEnd()
@@ -260,7 +261,7 @@ namespace Tests.Start
 			Assert.Contains("[89ccfb]LV." + GameProData.Inst().player.me.level + "[-]", Rows(result));
 			Transform rewards = result.Find("WinLost/Rewards");
 			Assert.True(Until(() => rewards.childCount > 0), "the raid's rewards are not shown");
-			Assert.Equal(new[] { "x200 [0cff00][-]" }, Array.ConvertAll(rewards.GetComponentsInChildren<UILabel>(), l => l.text));
+			Assert.Equal(new[] { "x200 [0cff00][-]", "x100 [0cff00][-]" }, Array.ConvertAll(rewards.GetComponentsInChildren<UILabel>(), l => l.text));
 			GameStart.Press(result.Find("ReturnGameButton").gameObject);
 			Assert.True(Until(() => Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.winCreateRoomRaid) != null, 8000), "the raids are not shown again");
 			// The level won shows cleared, with its grade (16006).
