@@ -343,7 +343,7 @@ namespace Start
 			AppStartManager start = AppStartManager.Inst;
 			if (start != null && start.login != null && start.login.transform.parent != null)
 				Window("login UI", start.login.transform.parent.gameObject);
-			if (LoadingScenceProgressManager.Inst != null)
+			if (LoadingScenceProgressManager.Inst != null && LoadingScenceProgressManager.Inst.enabled)
 				Window("loading screen", LoadingScenceProgressManager.Inst.gameObject);
 			UIManager manager = UnityEngine.Object.FindObjectOfType<UIManager>();
 			if (manager != null)

@@ -1,6 +1,6 @@
 // The start job: from the first scene through the notice, SDK sign-in, update, language package, server list and
-// Join to the main menu, where the top bar shows the name and gold the game server sent; and a connection that the
-// game server drops is made again from the tip the player taps, back in the main menu.
+// Join to the main menu, where the top bar shows the name and gold the game server sent (no loading screen over it);
+// and a connection that the game server drops is made again from the tip the player taps, back in the main menu.
 using System.Threading;
 using AppStart;
 using CS.Net;
@@ -33,6 +33,8 @@ namespace Tests.Start
 			UIBaseWindow topBar = GameStart.Shown(HudType.Hud_TopBar);
 			Assert.Equal(GameStart.Game.Account.Name, Label(topBar, "PlayerInfo/Name"));
 			Assert.Equal(GameStart.Game.Account.Gold.ToString(), Label(topBar, "RightTop/Gold/Label"));
+			LoadingScenceProgressManager loading = LoadingScenceProgressManager.Inst;
+			Assert.False(loading.enabled && loading.gameObject.activeInHierarchy, "the loading screen shows over the main menu");
 		}
 
 		[Fact]
