@@ -593,7 +593,7 @@ namespace Servers
 			int id = 6101 + index;
 			int time = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
 			OtherAccount service = Account.Other(100);
-			return new FrameWriter(7338).Int(Account.UserId).Int(id).Int(Account.ServiceMailsRead.Contains(id) ? 1 : 0).Int(int.Parse(m[0]))
+			return new FrameWriter(7338).Int(Account.UserId).Int(id).Int(Account.ServiceMailsRead.Contains(id) ? 0 : 1).Int(int.Parse(m[0]))
 				.FixString(m[1], 128).FixString(Account.Name, 32).FixString(m[2], 256).Int(time).Int(service.Id).FixString(service.Name, 32)
 				.FixString("Thank you, we are looking into \"" + m[1] + "\".", 256).Int(time);
 		}

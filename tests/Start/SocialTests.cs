@@ -530,6 +530,10 @@ namespace Tests.Start
 				return reply != null && reply.gameObject.activeInHierarchy;
 			}), "no answer");
 			Assert.Equal("Thank you, we are looking into \"Lost item\".", reply.GetComponent<UILabel>().text.Trim());
+			UILabel title = service.Find("Scroll/Table/ItemPfb(Clone)/Title").GetComponent<UILabel>();
+			Assert.EndsWith("Lost item New reply", title.text);
+			Tap(service, "Scroll/Table/ItemPfb(Clone)");
+			Assert.True(Until(delegate { return title.text.EndsWith("Lost item Read"); }), "not read: " + title.text);
 			Tap(win, "Tabs/TabSystem");
 			BackToMenu();
 		}
