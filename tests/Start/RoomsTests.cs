@@ -240,6 +240,12 @@ namespace Tests.Start
 			Assert.Equal(GameStart.Game.Account.UserId.ToString(), At(RaidTeam + "Team/TeamId").GetComponent<UILabel>().text);
 			Tap(RaidTeam + "Buttons/BtnStart");
 			Assert.True(Noticed("Not every member is ready"), "the start is not refused");
+			// The leader's level list opens (none of the hard raids the code asks for) and closes.
+			Tap(RaidTeam + "Buttons/BtnSelectLevel");
+			Transform levels = GameStart.Shown(HudType.WinRaidTeam).transform.Find("RaidLevels");
+			Assert.True(Until(() => levels.gameObject.activeSelf && levels.Find("BtnClose") != null), "the level list is not shown");
+			Tap(RaidTeam + "RaidLevels/BtnClose");
+			Assert.True(Until(() => !levels.gameObject.activeSelf), "the level list stays");
 
 			// A call for a tank goes to the world chat; a second one so soon is refused.
 			Tap(RaidTeam + "Buttons/BtnRecruit");
