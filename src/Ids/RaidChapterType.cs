@@ -3,7 +3,7 @@
 /// </summary>
 public enum RaidChapterType
 {
-    HARD = 0,
+    HARD = 2,
     NORMAL = 1,
-    HELL = 2,
+    HELL = 3,
 }
