@@ -20,6 +20,8 @@ namespace Servers
 			new[] { 1, 2, 0, 4, 0, 0, 0 }, new int[7], new int[7], new int[7], new int[7], new int[7], new int[7],
 			new[] { 0, 0, 3, 0, 0, 0, 0 },
 		};
+		// The skin the role wears (its table id; 0 for none): the looks' third.
+		public int Skin { get { int[] skin = Equips.Find(e => e[0] == Loadouts[7][2]); return skin != null ? skin[1] : 0; } }
 		// Fight records, one per mode: mode, kills, head shots, knife kills, throw kills, deaths, wins, fights, score.
 		public readonly List<int[]> FightRecords = new List<int[]>();
 		// Qualifying records, one per mode: mode, kills, head shots, deaths, wins, escapes, fights, score.

@@ -174,7 +174,7 @@ namespace Servers
 			{
 				int id = Account.RaidTeam[i];
 				OtherAccount other = Account.Other(id);
-				team.Int(id).FixString(other == null ? Account.Name : other.Name, 32).Byte((byte)(i + 1)).Int(0)
+				team.Int(id).FixString(other == null ? Account.Name : other.Name, 32).Byte((byte)(i + 1)).Int(other == null ? Account.Skin : other.Skin)
 					.Byte((byte)(other == null ? Account.Level : other.Level)).Byte((byte)(other == null ? 0 : other.Vip)).Byte((byte)(i == 0 ? 1 : 0))
 					.Int(1).Int(0).Byte(1).Byte(1).Int(other == null ? 0 : other.CountryId).Int(0).Int(0)
 					.Int(other == null ? Account.RaidFighting : 0).Int(1).Int(Account.RaidReady.Contains(id) ? 1 : 0);
@@ -342,7 +342,7 @@ namespace Servers
 			foreach (int id in members)
 			{
 				OtherAccount other = Account.Other(id);
-				roomInfo.Int(id).FixString(other == null ? Account.Name : other.Name, 32).Byte(1).Int(0).Byte((byte)(other == null ? Account.Level : other.Level))
+				roomInfo.Int(id).FixString(other == null ? Account.Name : other.Name, 32).Byte(1).Int(other == null ? Account.Skin : other.Skin).Byte((byte)(other == null ? Account.Level : other.Level))
 					.Byte(0).Byte((byte)(id == Account.UserId ? 1 : 0)).Int(1).Int(0).Byte(1).Byte(1).Int(0).Int(0).Int(0);
 			}
 			FrameWriter fight = new FrameWriter(16108).Int(Account.UserId).Int(level).Int(room).Int(RaidMap).FixString(RaidMode, 8).Int(0);

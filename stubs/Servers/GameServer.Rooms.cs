@@ -520,7 +520,7 @@ namespace Servers
 		{
 			OtherAccount other = Account.Other(m.Id);
 			return frame.Int(m.Id).FixString(m.Name, 32).Byte(0).Int(1).Byte((byte)(other != null ? other.Level : Account.Level)).Byte(0).Byte(m.Host).Int(0).Int(0)
-				.Byte(m.State).Byte(m.Troops).Int(0).Int(0).Int(0).Int(0).Byte(0).Byte(m.Judge);
+				.Byte(m.State).Byte(m.Troops).Int(0).Int(0).Int(0).Int(other != null ? other.Skin : Account.Skin).Byte(0).Byte(m.Judge);
 		}
 	}
 }

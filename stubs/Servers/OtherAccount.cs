@@ -10,6 +10,8 @@ namespace Servers
 		public int Id;
 		public string Name;
 		public int Icon = 1;
+		// The skin it wears (skin.xml): the one every new account has (Account.Equips).
+		public int Skin = 5010101;
 		public int Level;
 		public int Vip;
 		public bool Online = true;

@@ -240,11 +240,13 @@ namespace Tests.Start
 			Assert.Equal(GameStart.Game.Account.UserId.ToString(), At(RaidTeam + "Team/TeamId").GetComponent<UILabel>().text);
 			Tap(RaidTeam + "Buttons/BtnStart");
 			Assert.True(Noticed("Not every member is ready"), "the start is not refused");
-			// The leader's level list opens (none of the hard raids the code asks for) and closes.
+			// The leader's level list lists the team raids (kind 2, the code's RaidChapterType.HARD), the first picked; confirmed,
+			// it closes.
 			Tap(RaidTeam + "Buttons/BtnSelectLevel");
 			Transform levels = GameStart.Shown(HudType.WinRaidTeam).transform.Find("RaidLevels");
-			Assert.True(Until(() => levels.gameObject.activeSelf && levels.Find("BtnClose") != null), "the level list is not shown");
-			Tap(RaidTeam + "RaidLevels/BtnClose");
+			Assert.True(Until(() => levels.gameObject.activeSelf && levels.Find("Maps/Grid/4003/Label") != null), "the level list lists no team raid");
+			Assert.Equal("Bridge", levels.Find("Maps/Grid/4003/Label").GetComponent<UILabel>().text);
+			Tap(RaidTeam + "RaidLevels/BtnConfirm");
 			Assert.True(Until(() => !levels.gameObject.activeSelf), "the level list stays");
 
 			// A call for a tank goes to the world chat; a second one so soon is refused.
@@ -258,6 +260,7 @@ namespace Tests.Start
 
 			// Ann's place pressed, the kick button shows where the finger lifts.
 			RaidInviteFriendItem ann = Array.Find(At(RaidTeam + "Team/ScrollView/Grid").GetComponentsInChildren<RaidInviteFriendItem>(), i => i.PlayerName.text.TrimEnd('\0') == "Ann");
+			Assert.Contains("Desert Skin", ann.SkinLbl.text);
 			Touches.Down(ann.gameObject);
 			Until(() => false, 1);
 			Touches.Up(ann.gameObject);
