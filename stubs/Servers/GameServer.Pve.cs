@@ -190,8 +190,8 @@ namespace Servers
 				if (chapter == null)
 					return;
 				int[] levels = (int[])chapter[4];
-				int gold = 200 * levels[Array.IndexOf(levels, m_RaidFightLevel) + 1];
-				int exp = 100 * levels[Array.IndexOf(levels, m_RaidFightLevel) + 1];
+				int difficulty = levels[Array.IndexOf(levels, m_RaidFightLevel) + 1];
+				int gold = 200 * difficulty, exp = 100 * difficulty;
 				Account.Gold += gold;
 				FrameWriter gained = GainExp(exp);
 				Push(new FrameWriter(2026).Int(1).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).UShort(2).Int(ExpItem).Int(exp)
