@@ -500,8 +500,11 @@ namespace UnityEngine
 			Vector3 direction = motion.normalized;
 			if (transform != null && motion.y < 0f)
 				foreach (RaycastHit hit in Physics.RaycastAll(transform.position + center - new Vector3(0f, height / 2f - radius, 0f), Vector3.down, radius - motion.y))
-					if (!hit.collider.isTrigger && floor.collider == null)
+					if (!hit.collider.isTrigger)
+					{
 						floor = hit;
+						break;
+					}
 			if (floor.collider != null)
 			{
 				motion.y = floor.point.y - (transform.position.y + center.y - height / 2f);
