@@ -320,6 +320,52 @@ namespace Tests.Start
 			ReturnToMainMenu();
 		}
 
+		// The Scout's strengthen page, opened from the drone list.
+		static Transform OpenScout(Transform uav, out UIUAVItem scout)
+		{
+			UIUAVItem item = null;
+			Assert.True(Until(() => (item = Array.Find(uav.GetComponentsInChildren<UIUAVItem>(), i => i.data.ServerId == 9100)) != null),
+				"the drone is not listed");
+			scout = item;
+			GameStart.Press(scout.transform.Find("UavBtn").gameObject);
+			Assert.True(Until(() => uav.Find("Operation/Strengthen") != null && uav.Find("Operation/Strengthen").gameObject.activeSelf),
+				"no strengthen panel");
+			return uav.Find("Operation/Strengthen");
+		}
+
+		// The strengthen page's figures are the fight's (UavFightData reads uavcontainer): health and damage a tenth,
+		// the damage bonus in thousandths, each higher at the next level.
+		[Fact]
+		public void ADronesStrengthenPageShowsTheFightsFiguresGrowingWithItsLevel()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			UIUAVItem scout;
+			Transform uav = OpenDrones(0);
+			Transform strengthen = OpenScout(uav, out scout);
+			Uavcontainer fight = UavTool.GetUavcontainerById(scout.data.vXmlId);
+			int level = scout.data.gunLevel;
+			Func<string, Transform> row = name =>
+			{
+				UILabel found = Array.Find(strengthen.Find("Pve").GetComponentsInChildren<UILabel>(), l => l.name == "Name" && l.text == name);
+				return found == null ? null : found.transform.parent;
+			};
+			Func<int, int, int, string> tenth = (at, b, up) => Mathf.RoundToInt(UavTool.GetAttrValue(at, b, up) / 10f).ToString("0.0");
+			string hp = LanguageManager.GetText(LanguageKey.WINUAV_ATTR_HP), hurt = LanguageManager.GetText(LanguageKey.WINUAV_ATTR_HURT),
+				hurtplus = LanguageManager.GetText(LanguageKey.WINUAV_ATTR_HURTPLUS);
+			Assert.True(Until(() => row(hp) != null), "no health row");
+			Assert.Equal(tenth(level, fight.hp, fight.hpup), Label(row(hp), "curValue"));
+			Assert.Equal(tenth(level + 1, fight.hp, fight.hpup), Label(row(hp), "nextValue"));
+			Assert.Equal(tenth(level, fight.hurt, fight.hurtup), Label(row(hurt), "curValue"));
+			Assert.Equal(tenth(level + 1, fight.hurt, fight.hurtup), Label(row(hurt), "nextValue"));
+			Assert.NotEqual(Label(row(hurt), "curValue"), Label(row(hurt), "nextValue"));
+			Assert.Equal((UavTool.GetAttrValue(level, fight.hurtplus, fight.hurtplusup) / 1000f).ToString("P"), Label(row(hurtplus), "curValue"));
+			Assert.NotEqual(Label(row(hurtplus), "curValue"), Label(row(hurtplus), "nextValue"));
+
+			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
+			Assert.True(Until(() => uav.Find("Manager").gameObject.activeSelf), "the drone list is not back");
+			ReturnToMainMenu();
+		}
+
 		[Fact]
 		public void ADroneAdvancesTakingAnotherOfItsKindThenNoneIsLeft()
 		{
