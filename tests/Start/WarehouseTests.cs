@@ -366,6 +366,33 @@ namespace Tests.Start
 			ReturnToMainMenu();
 		}
 
+		// The strengthen and advance pages' info buttons pop their help up, which a tap closes.
+		[Fact]
+		public void TheStrengthenAndAdvancePagesInfoButtonsShowTheirHelpAndATapClosesIt()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Transform uav = OpenDrones(0);
+			OpenScout(uav, out _);
+			foreach (string page in new[] { "Strengthen", "Advanced" })
+			{
+				if (page == "Advanced")
+					GameStart.Press(uav.Find("Operation/Tabs/1").gameObject);
+				Transform panel = uav.Find("Operation/" + page);
+				Assert.True(Until(() => panel.gameObject.activeSelf), "no " + page + " page");
+				Transform help = panel.Find("InfoPanel/Root");
+				GameStart.Press(panel.Find("InfoBtn").gameObject);
+				Assert.True(Until(() => help.localScale == Vector3.one), page + "'s help is not shown");
+				Assert.StartsWith(page == "Strengthen" ? "Feed the drone" : "Advance a drone", Label(help, "Tip1"));
+				Assert.Equal(LanguageManager.GetText(LanguageKey.WINVIP_NOTICE_PM_NOTICE0), Label(help, "Tip2"));
+				GameStart.Press(help.gameObject);
+				Assert.True(Until(() => help.localScale == Vector3.zero), page + "'s help stays");
+			}
+
+			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
+			Assert.True(Until(() => uav.Find("Manager").gameObject.activeSelf), "the drone list is not back");
+			ReturnToMainMenu();
+		}
+
 		[Fact]
 		public void ADroneAdvancesTakingAnotherOfItsKindThenNoneIsLeft()
 		{
