@@ -1,5 +1,5 @@
 // Stand-in for the game's TCP game server, the co-op raids part: the chapters and their levels (16001 -> 16002; a team
-// chapter is open from an hour ago to an hour from now), a level's details with the fights left (16003 -> 16004), its
+// chapter is open from an hour ago to an hour from now; a level open once the one before it in its chapter is cleared), a level's details with the fights left (16003 -> 16004), its
 // best drops (7577 -> 7578). A raid team: created (16121 -> 16122, then the team, 16102), another account looking for
 // a team joins it at once, not ready; the player ready (16141 -> 16102), letting others in or not (16139 -> 16102),
 // kicking one (16135 -> 16102), inviting a friend (16127 -> 16128, 8 not online; the friend joins at once, ready, 16102),
@@ -37,13 +37,13 @@ namespace Servers
 
 	public sealed partial class GameServer
 	{
-		// The co-op raids the server holds: chapter id, its group (mark), name, level name, its levels (id, difficulty,
-		// unlocked), its kind (1 alone, 2 as a team) and its levels' boss description.
+		// The co-op raids the server holds: chapter id, its group (mark), name, level name, its levels (id, difficulty),
+		// its kind (1 alone, 2 as a team) and its levels' boss description.
 		static readonly object[][] RaidChapters =
 		{
-			new object[] { 4001, 1, "Outpost", "Harbour", new[] { 4101, 1, 1, 4102, 2, 0, 4103, 3, 0 }, 1, "A golem guards the harbour's docks" },
-			new object[] { 4002, 1, "Outpost", "Depot", new[] { 4201, 1, 1, 4202, 2, 0, 4203, 3, 0 }, 1, "A golem holds the depot's gate" },
-			new object[] { 4003, 2, "Team", "Bridge", new[] { 4301, 1, 1 }, 2, "A golem blocks the bridge: bring a team" },
+			new object[] { 4001, 1, "Outpost", "Harbour", new[] { 4101, 1, 4102, 2, 4103, 3 }, 1, "A golem guards the harbour's docks" },
+			new object[] { 4002, 1, "Outpost", "Depot", new[] { 4201, 1, 4202, 2, 4203, 3 }, 1, "A golem holds the depot's gate" },
+			new object[] { 4003, 2, "Team", "Bridge", new[] { 4301, 1 }, 2, "A golem blocks the bridge: bring a team" },
 		};
 		const int RaidFightsADay = 3;
 		// The raids' map (xmlMap) and mode; the account that looks for a team.
@@ -60,7 +60,7 @@ namespace Servers
 
 		static object[] RaidChapterOf(int level)
 		{
-			return Array.Find(RaidChapters, c => Array.IndexOf((int[])c[4], level) >= 0 && Array.IndexOf((int[])c[4], level) % 3 == 0);
+			return Array.Find(RaidChapters, c => Array.IndexOf((int[])c[4], level) >= 0 && Array.IndexOf((int[])c[4], level) % 2 == 0);
 		}
 
 		[Answers(16001)]
@@ -74,11 +74,19 @@ namespace Servers
 				bool team = (int)c[5] == 2;
 				list.Int((int)c[0]).Int((int)c[1]).Int(levels[0]).Int(0).Int(1).Int((int)c[5])
 					.String(team ? now.AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss") : "").String(team ? now.AddHours(1).ToString("yyyy-MM-dd HH:mm:ss") : "")
-					.String("mult_mode").String((string)c[3]).String((string)c[2]).String("").Int(levels.Length / 3);
-				for (int i = 0; i < levels.Length; i += 3)
-					list.Int(levels[i]).Int(levels[i + 1]).Int(levels[i + 2]).String("");
+					.String("mult_mode").String((string)c[3]).String((string)c[2]).String("").Int(levels.Length / 2);
+				for (int i = 0; i < levels.Length; i += 2)
+					list.Int(levels[i]).Int(levels[i + 1]).Int(RaidOpen(levels[i]) ? 1 : 0).String("");
 			}
 			Send(stream, list);
+		}
+
+		// A level is open when it is its chapter's first or the one before it is cleared.
+		bool RaidOpen(int level)
+		{
+			int[] levels = (int[])RaidChapterOf(level)[4];
+			int at = Array.IndexOf(levels, level);
+			return at == 0 || Account.RaidCleared.ContainsKey(levels[at - 2]);
 		}
 
 		// A level's details (16003 -> 16004): its chapter, difficulty, the fighting power it asks, its boss's description

@@ -190,7 +190,7 @@ namespace Tests.Start
 		// chests (WinRaidTC) with the grade and prices the game server reported at the end (16204): the free chest gives its
 		// prize into the bag, all the others at once are refused while the diamonds are short; closed, they open the raid's
 		// result (UIFightBatllePveReport, the player's level, the gold and experience the game server paid, 2026), whose return goes back to
-		// the raids, the level shown cleared with its grade, then to the menu.
+		// the raids, the level shown cleared with its grade and the next level open, then to the menu.
 		[Fact]
 		public void ARaidModeLoadsAndItsMonstersFightToTheEnd()
 		{
@@ -268,6 +268,11 @@ namespace Tests.Start
 			Transform raids = GameStart.Shown(HudType.winCreateRoomRaid).transform;
 			Assert.True(Until(() => raids.Find("BestScore/TipNone").GetComponent<UILabel>().alpha == 0f), "the level won is not shown cleared");
 			Assert.Equal(UITools.PVEGradeToSpriteName(ERaidGrade.SS), raids.Find("BestScore/IconScore").GetComponent<UISprite>().spriteName);
+			// The Normal level cleared opens its chapter's Hard level (16002), whose button picks it; the Hell level stays shut.
+			Assert.True(Until(() => !raids.Find("Hard/Grid/KL/lock").gameObject.activeSelf), "the hard level is not open");
+			Assert.True(raids.Find("Hard/Grid/LY/lock").gameObject.activeSelf, "the hell level is open");
+			GameStart.Press(raids.Find("Hard/Grid/KL").gameObject);
+			Assert.True(Until(() => WinCreateRoomRaid.currRaidLevelDetails.id == 4102), "the hard level is not shown");
 			for (int i = 0; i < 3 && UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu; i++)
 			{
 				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
