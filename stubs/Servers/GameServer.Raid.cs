@@ -1,5 +1,6 @@
 // Stand-in for the game's TCP game server, the co-op raids part: the chapters and their levels (16001 -> 16002; a team
-// chapter is open from an hour ago to an hour from now; a level open once the one before it in its chapter is cleared), a level's details with the fights left (16003 -> 16004), its
+// chapter is open from an hour ago to an hour from now; a level open once the one before it in its chapter is cleared;
+// its rewards the gold and experience a clear pays), a level's details with the fights left (16003 -> 16004), its
 // best drops (7577 -> 7578). A raid team: created (16121 -> 16122, then the team, 16102), another account looking for
 // a team joins it at once, not ready; the player ready (16141 -> 16102), letting others in or not (16139 -> 16102),
 // kicking one (16135 -> 16102), inviting a friend (16127 -> 16128, 8 not online; the friend joins at once, ready, 16102),
@@ -76,7 +77,7 @@ namespace Servers
 					.String(team ? now.AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss") : "").String(team ? now.AddHours(1).ToString("yyyy-MM-dd HH:mm:ss") : "")
 					.String("mult_mode").String((string)c[3]).String((string)c[2]).String("").Int(levels.Length / 2);
 				for (int i = 0; i < levels.Length; i += 2)
-					list.Int(levels[i]).Int(levels[i + 1]).Int(RaidOpen(levels[i]) ? 1 : 0).String("");
+					list.Int(levels[i]).Int(levels[i + 1]).Int(RaidOpen(levels[i]) ? 1 : 0).String(RaidRewards(levels[i + 1]));
 			}
 			Send(stream, list);
 		}
@@ -87,6 +88,13 @@ namespace Servers
 			int[] levels = (int[])RaidChapterOf(level)[4];
 			int at = Array.IndexOf(levels, level);
 			return at == 0 || Account.RaidCleared.ContainsKey(levels[at - 2]);
+		}
+
+		// A level's rewards as the client's drop list reads them (gold 1, experience 11): what a clear pays (PayRaid), 200 gold
+		// and 100 experience for each step of difficulty.
+		static string RaidRewards(int difficulty)
+		{
+			return "1," + 200 * difficulty + "|11," + 100 * difficulty;
 		}
 
 		// A level's details (16003 -> 16004): its chapter, difficulty, the fighting power it asks, its boss's description

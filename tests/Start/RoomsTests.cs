@@ -200,6 +200,40 @@ namespace Tests.Start
 			BackToMenu();
 		}
 
+		static string[] Pay(Transform grid)
+		{
+			return Array.ConvertAll(grid.GetComponentsInChildren<RewardItem>(), r => r.TitleName.text + " " + r.TimeLbl.text);
+		}
+
+		// The co-op window's rewards button lists the levels' pay (16002's rewards, what a clear pays) by the chapter's kind:
+		// alone each difficulty's, as a team its level's; the close button hides the list.
+		[Fact]
+		public void TheCoOpWindowsRewardsListTheLevelsPay()
+		{
+			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj");
+			const string Raid = "UIRoot/UINormalWindowRoot/winCreateRoomRaid/";
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null && At(Raid + "Buttons/BtnReward").gameObject.activeSelf), "no rewards button");
+			Tap(Raid + "Buttons/BtnReward");
+			Transform drops = At(Raid + "PveDropPanel");
+			Assert.Equal("Drops (Normal)", drops.Find("Title").GetComponent<UILabel>().text);
+			Assert.Equal(new[] { "gold X200", "EXP X100" }, Pay(drops.Find("Single/Normal/Grid")));
+			Assert.Equal(new[] { "gold X400", "EXP X200" }, Pay(drops.Find("Single/Difficulty/Grid")));
+			Assert.Equal(new[] { "gold X600", "EXP X300" }, Pay(drops.Find("Single/Purgatory/Grid")));
+			Assert.False(drops.Find("Multi").gameObject.activeSelf);
+			Tap(Raid + "PveDropPanel/BtnClose");
+			Assert.False(drops.gameObject.activeSelf);
+
+			GameStart.Press(Array.Find(At(Raid + "RaidList").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text == "Team").gameObject);
+			Assert.True(Until(() => At(Raid + "windowOther/topRightTitle/Title").GetComponent<UILabel>().text == "Team-Bridge"), "the team level is not shown");
+			Tap(Raid + "Buttons/BtnReward");
+			Assert.True(Until(() => drops.Find("Multi").gameObject.activeSelf && !drops.Find("Single").gameObject.activeSelf), "the team's list is not shown");
+			Assert.Equal("Normal", drops.Find("Multi/Title/Title").GetComponent<UILabel>().text);
+			Assert.Equal(new[] { "gold X200", "EXP X100" }, Pay(drops.Find("Multi/ScrollView/Grid")));
+			Tap(Raid + "PveDropPanel/BtnClose");
+			Assert.False(drops.gameObject.activeSelf);
+			BackToMenu();
+		}
+
 		const string RaidTeam = "UIRoot/UINormalWindowRoot/WinRaidTeam/";
 
 		// The co-op window with the team chapter chosen (its header's cell), and a team created for its level.
