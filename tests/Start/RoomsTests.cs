@@ -215,7 +215,7 @@ namespace Tests.Start
 			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null && At(Raid + "Buttons/BtnReward").gameObject.activeSelf), "no rewards button");
 			Tap(Raid + "Buttons/BtnReward");
 			Transform drops = At(Raid + "PveDropPanel");
-			Assert.Equal("Drops (Normal)", drops.Find("Title").GetComponent<UILabel>().text);
+			Assert.Equal("Drops (Solo)", drops.Find("Title").GetComponent<UILabel>().text);
 			Assert.Equal(new[] { "gold X200", "EXP X100" }, Pay(drops.Find("Single/Normal/Grid")));
 			Assert.Equal(new[] { "gold X400", "EXP X200" }, Pay(drops.Find("Single/Difficulty/Grid")));
 			Assert.Equal(new[] { "gold X600", "EXP X300" }, Pay(drops.Find("Single/Purgatory/Grid")));
@@ -227,6 +227,7 @@ namespace Tests.Start
 			Assert.True(Until(() => At(Raid + "windowOther/topRightTitle/Title").GetComponent<UILabel>().text == "Team-Bridge"), "the team level is not shown");
 			Tap(Raid + "Buttons/BtnReward");
 			Assert.True(Until(() => drops.Find("Multi").gameObject.activeSelf && !drops.Find("Single").gameObject.activeSelf), "the team's list is not shown");
+			Assert.Equal("Drops (Team)", drops.Find("Title").GetComponent<UILabel>().text);
 			Assert.Equal("Normal", drops.Find("Multi/Title/Title").GetComponent<UILabel>().text);
 			Assert.Equal(new[] { "gold X200", "EXP X100" }, Pay(drops.Find("Multi/ScrollView/Grid")));
 			Tap(Raid + "PveDropPanel/BtnClose");
