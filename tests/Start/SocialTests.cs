@@ -7,7 +7,7 @@
 // creating one, its help (table guildhelp), a player's request to join accepted, the member appointed, its
 // statement set, leaving it; another player's guild asked to join from the recommended guilds, one whose level the
 // player lacks refused); loudspeaker (not below level 10; a line that takes a loudspeaker from the bag and runs
-// on the top bar's marquee).
+// on the top bar's marquee, which closes and opens again for a second line).
 using System;
 using System.Collections.Generic;
 using Broadcast;
@@ -460,6 +460,18 @@ namespace Tests.Start
 			return GameStart.Shown(HudType.WinNewChat).transform;
 		}
 
+		// The marquee's lines, each from the sender's name's end.
+		static string Marquee(Transform grid)
+		{
+			string lines = "";
+			foreach (Transform item in grid)
+			{
+				string text = item.Find("Label").GetComponent<UILabel>().text;
+				lines += text.Substring(text.IndexOf(':')) + ";";
+			}
+			return lines;
+		}
+
 		[Fact]
 		public void ALoudspeakerLineRunsOnTheMarqueeFromLevelTen()
 		{
@@ -498,6 +510,15 @@ namespace Tests.Start
 					return false;
 				}), "the line is not on the marquee: " + ServerItemData.Inst().GetPropItemData(AllChatStatic.HornItemId).Num + " " + MarqueeManager.Instance.MarqueeList.Count + " " + marquee.childCount + " " + MarqueeManager.Instance.Panel.GetViewSize());
 				Assert.Equal(1, ServerItemData.Inst().GetPropItemData(AllChatStatic.HornItemId).Num);
+
+				// The banner closes (its panel clips, shrunk to the closed width); a second line opens it again, alone.
+				Assert.True(Until(delegate { return !MarqueeManager.Instance.Panel.gameObject.activeSelf; }), "the marquee does not close: " + MarqueeManager.Instance.Panel.GetViewSize());
+				Tap(horn, "HornButton");
+				Frames(3);
+				horn.Find("HornInput(Clone)/Input").GetComponent<UIInput>().value = "Hello again";
+				Tap(horn, "HornInput(Clone)/SendButton");
+				Assert.True(Until(delegate { return Marquee(marquee) == ":Hello again;"; }), "the second line is not on the marquee: " + Marquee(marquee));
+				Assert.True(Until(delegate { return !MarqueeManager.Instance.Panel.gameObject.activeSelf; }), "the marquee does not close again");
 			}
 			finally
 			{
