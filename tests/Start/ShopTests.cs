@@ -253,6 +253,22 @@ namespace Tests.Start
 			Return();
 		}
 
+		// The awakening page's notice tells the week its goods run, as its time to their refresh does.
+		[Fact]
+		public void TheAwakeningPagesNoticeTellsItsGoodsChangeEachWeek()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			UIShopRightPanel right = OpenShop().UIShopRightPanel;
+			GameStart.Press(right.AwakenBtn);
+			GameStart.Press(right.titlePart.BtnNotice.gameObject);
+			WinVipNoticePanel notice = right.titlePart.NoticePanel;
+			Assert.Equal("The awakening shop sells awakening items.", notice.tipOne.text);
+			Assert.Equal("Its goods change every week.", notice.tipThree.text);
+			GameStart.Press(notice.tweenObj);
+			GameStart.Press(right.StoreShopBtn);
+			Return();
+		}
+
 		// The awakening page lists its goods; one is bought from the list with diamonds, its cap's count left goes down.
 		[Fact]
 		public void TheAwakeningPagesGoodsAreBoughtFromItsList()
