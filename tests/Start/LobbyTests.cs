@@ -1,5 +1,6 @@
 // The lobby jobs from the main menu the shared start reached: the top bar's and the menu bar's buttons open their
-// windows, and each window of the lobby shows what the game server stand-in answers from the test account's state.
+// windows, and each window of the lobby shows what the game server stand-in answers from the test account's state;
+// a level gained shows the level-up tip.
 using System.Threading;
 using AppStart;
 using CSUI.Core;
@@ -70,6 +71,43 @@ namespace Tests.Start
 		{
 			Tap("UIRoot/UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn");
 			Until(() => UIManager.GetInstance().curShownNormalWindow == null || UIManager.GetInstance().curShownNormalWindow.GetID == HudType.WinMainMenu);
+		}
+
+		// The level-up tip (TipType.LevelUpEffect), once shown; its close is not taken in its first two seconds.
+		internal static void CloseLevelUpTip()
+		{
+			TipsLevelup tip = (TipsLevelup)System.Array.Find(TipSystem.Inst.winList, e => e.type == TipType.LevelUpEffect).win;
+			Assert.True(Until(() => tip.gameObject.activeInHierarchy), "no level-up tip");
+			GameStart.Press(tip.CloseBtn);
+			EngineHost.RunFrames(2);
+			Assert.True(tip.gameObject.activeSelf, "the level-up tip closed at once");
+			EngineHost.RunFrames(60);
+			GameStart.Press(tip.CloseBtn);
+			Assert.True(Until(() => !tip.gameObject.activeInHierarchy), "the level-up tip does not close");
+		}
+
+		// A level gained in the lobby (7492, as a fight's pay sends it; back from a fight the lobby asks again) shows the
+		// level-up tip: the rank before and after, the new rank's name and level.
+		[Fact]
+		public void ALevelGainedShowsTheLevelUpTip()
+		{
+			Assert.Equal(10, GameStart.Game.Account.Level);
+			TipsLevelup tip = (TipsLevelup)System.Array.Find(TipSystem.Inst.winList, e => e.type == TipType.LevelUpEffect).win;
+			GameStart.Game.LevelUp(11);
+			try
+			{
+				Assert.True(Until(() => tip.gameObject.activeInHierarchy), "no level-up tip");
+				Assert.Equal("rank_10", tip.PreIcon.spriteName);
+				Assert.Equal("rank_11", tip.NextIcon.spriteName);
+				Assert.Equal("Captain", tip.LevelName.text);
+				Assert.Equal("LV.11", tip.LevelLbl.text);
+				CloseLevelUpTip();
+			}
+			finally
+			{
+				GameStart.Game.LevelUp(10);
+				Until(() => GameProData.Inst().player.me.level == 10);
+			}
 		}
 
 		[Fact]

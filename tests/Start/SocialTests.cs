@@ -489,6 +489,7 @@ namespace Tests.Start
 				Assert.Null(horn.Find("HornInput(Clone)"));
 				GameStart.Game.LevelUp(10);
 				Assert.True(Until(delegate { return GameProData.Inst().player.me.level == 10; }), "no level 10");
+				LobbyTests.CloseLevelUpTip();
 				new NetGetMailReward(6004);
 				Assert.True(Until(delegate
 				{
