@@ -1,7 +1,8 @@
 // Stand-in for the game's TCP game server, the warehouse part: three more rifles, a vest and a helmet in the bag and
 // the warehouse's screening tabs (7902, menu group 101) sent at the login, and equipping (7303): the item goes into
-// the slot of the role's loadouts (slot id = group * 7 + place; out of any other slot of that group), the loadouts are
-// sent again (7302) and 7304 tells the result (0 done, 3 no such slot, 5 already in that slot, 6 no such item). The
+// the slot of the role's loadouts (slot id = group * 7 + place; out of any other slot of that group; a drone's slot, 52,
+// is the seventh place of every weapon group), the loadouts are sent again (7302) and 7304 tells the result (0 done,
+// 2 not a drone for the drone's slot, 3 no such slot, 5 already in that slot, 6 no such item). The
 // drones: blueprints, parts and skill stones in the props (7222 at the login); making drones from a blueprint (7127):
 // the blueprint and its parts go out of the props (7222), the drones come into the bag (7206) and 7128 tells the result
 // (0 made, 1 no such blueprint or not enough of it, 2 not enough parts); merging skill stones (7131): the stones its
@@ -293,28 +294,40 @@ namespace Servers
 			return frame;
 		}
 
+		// The warehouse's drone slot (the looks' fourth, 52) stands for the drone of every weapon group: the drone goes
+		// into each group's seventh place, where the client reads it (UavTool.GetCurrentMaxUavFight).
+		const int DroneSlot = 52, DronePlace = 6, WeaponGroups = 7;
+
 		[Answers(7303)]
 		void Equip(NetworkStream stream, FrameReader frame)
 		{
 			frame.Int();
 			int slot = frame.Int();
 			int serverId = frame.Int();
-			int error = 0;
-			int[] group = slot >= 0 && slot / 7 < Account.Loadouts.Length ? Account.Loadouts[slot / 7] : null;
+			int error = 0, place = slot == DroneSlot ? DronePlace : slot % 7;
+			// The groups the slot is in: every weapon group for the drone slot, else the slot's own (none past the last).
+			int first = slot == DroneSlot ? 0 : Math.Max(slot, 0) / 7;
+			int[][] groups = new int[slot == DroneSlot ? WeaponGroups : slot >= 0 && first < Account.Loadouts.Length ? 1 : 0][];
+			Array.Copy(Account.Loadouts, first, groups, 0, groups.Length);
 			if (Owned(serverId) == 0)
 				error = 6;
-			else if (group == null || slot % 7 >= group.Length)
+			else if (groups.Length == 0 || place >= groups[0].Length)
 				error = 3;
-			else if (group[slot % 7] == serverId)
+			else if (slot == DroneSlot && Tables.Row("uavui", "id", Owned(serverId)) == null)
+				error = 2;
+			else if (Array.TrueForAll(groups, g => g[place] == serverId))
 				error = 5;
 			else
 			{
-				for (int i = 0; i < group.Length; i++)
+				foreach (int[] group in groups)
 				{
-					if (group[i] == serverId)
-						group[i] = 0;
+					for (int i = 0; i < group.Length; i++)
+					{
+						if (group[i] == serverId)
+							group[i] = 0;
+					}
+					group[place] = serverId;
 				}
-				group[slot % 7] = serverId;
 				Send(stream, LoadoutFrame());
 			}
 			Send(stream, new FrameWriter(7304).Int(Account.UserId).Int(error).Int(slot).Int(serverId));

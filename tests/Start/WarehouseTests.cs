@@ -111,6 +111,43 @@ namespace Tests.Start
 			ReturnToMainMenu();
 		}
 
+		// The drones tab's Scout equipped (the drone's slot, 52) goes into every weapon group's seventh place, where the
+		// client reads the drones' fight power: the co-op window shows the Scout's. Taken off again by the test's own call.
+		[Fact]
+		public void ADroneEquippedGivesTheFightPowerTheRaidReads()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Servers.Account account = GameStart.Game.Account;
+			UIBaseWindow warehouse = Open("WarehouseButton", HudType.NewWinWarehouse);
+			Assert.True(Until(() => Item(1) != null), "the bag is not listed");
+			GameStart.Press(warehouse.transform.Find("UINormalWindowRoot/RightPanel/Tabs/1").gameObject);
+			Assert.True(Until(() => Item(9100) != null), "the drones are not listed");
+			Assert.Equal(0, UavTool.GetCurrentMaxUavFight());
+			GameStart.Press(Item(9100).btncolor.gameObject);
+			Assert.True(Until(() => UavTool.GetCurrentMaxUavFight() > 0 && Equipped(Item(9100))), "the drone's fight power is not read");
+			Assert.All(account.Loadouts, g => Assert.Equal(g == account.Loadouts[7] ? 0 : 9100, g[6]));
+			CSEquipData scout = ServerEquipData.Inst().GetCsEquipDataById(9100);
+			int fight = UavTool.GetUavFight(9100, scout.vXmlId, scout.gunLevel);
+			Assert.Equal(fight, UavTool.GetCurrentMaxUavFight());
+			ReturnToMainMenu();
+
+			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj").gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
+			Transform raid = GameStart.Shown(HudType.winCreateRoomRaid).transform;
+			Assert.True(Until(() => Label(raid, "FP/FPCur") == "Your fighting power: " + fight), "the raid shows " + Label(raid, "FP/FPCur"));
+			ReturnToMainMenu();
+
+			Servers.FrameWriter loadouts = new Servers.FrameWriter(7302).Int(account.UserId);
+			foreach (int[] group in account.Loadouts)
+			{
+				group[6] = 0;
+				foreach (int serverId in group)
+					loadouts.Int(serverId);
+			}
+			GameStart.Game.Push(loadouts);
+			Assert.True(Until(() => UavTool.GetCurrentMaxUavFight() == 0), "the drone is not taken off");
+		}
+
 		[Fact]
 		public void ARiflesDetailsCompareItWithABetterOne()
 		{
