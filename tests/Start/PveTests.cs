@@ -190,7 +190,8 @@ namespace Tests.Start
 		// chests (WinRaidTC) with the grade and prices the game server reported at the end (16204): the free chest gives its
 		// prize into the bag, all the others at once are refused while the diamonds are short; closed, they open the raid's
 		// result (UIFightBatllePveReport, the player's level, the gold and experience the game server paid, 2026), whose return goes back to
-		// the raids, the level shown cleared with its grade and the next level open, then to the menu.
+		// the raids, the level shown cleared with its grade and the next level open (refused while the loadout, with no
+		// drone, is too weak for it: the tip leads to the warehouse), then to the menu.
 		[Fact]
 		public void ARaidModeLoadsAndItsMonstersFightToTheEnd()
 		{
@@ -273,6 +274,13 @@ namespace Tests.Start
 			Assert.True(raids.Find("Hard/Grid/LY/lock").gameObject.activeSelf, "the hell level is open");
 			GameStart.Press(raids.Find("Hard/Grid/KL").gameObject);
 			Assert.True(Until(() => WinCreateRoomRaid.currRaidLevelDetails.id == 4102), "the hard level is not shown");
+			// Without a drone the loadout's fighting power (0) is short of Hard's: refused (8), the tip leads to the warehouse.
+			GameStart.Press(raids.Find("Buttons/BtnFastJoin").gameObject);
+			Transform weak = TipSystem.Inst.transform.Find("DialogBox");
+			Assert.True(Until(() => weak.gameObject.activeInHierarchy), "the weak loadout is not told");
+			Assert.StartsWith("Your loadout is weak", weak.Find("Label").GetComponent<UILabel>().text);
+			GameStart.Press(weak.Find("CancelButton").gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.NewWinWarehouse) != null), "the warehouse is not shown");
 			for (int i = 0; i < 3 && UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu; i++)
 			{
 				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
