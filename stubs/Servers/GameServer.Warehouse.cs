@@ -2,7 +2,7 @@
 // the warehouse's screening tabs (7902, menu group 101) sent at the login, and equipping (7303): the item goes into
 // the slot of the role's loadouts (slot id = group * 7 + place; out of any other slot of that group; a drone's slot, 52,
 // is the seventh place of every weapon group), the loadouts are sent again (7302) and 7304 tells the result (0 done,
-// 2 not a drone for the drone's slot, 3 no such slot, 5 already in that slot, 6 no such item). The
+// 3 no such slot, 5 already in that slot, 6 no such item). The
 // drones: blueprints, parts and skill stones in the props (7222 at the login); making drones from a blueprint (7127):
 // the blueprint and its parts go out of the props (7222), the drones come into the bag (7206) and 7128 tells the result
 // (0 made, 1 no such blueprint or not enough of it, 2 not enough parts); merging skill stones (7131): the stones its
@@ -313,8 +313,6 @@ namespace Servers
 				error = 6;
 			else if (groups.Length == 0 || place >= groups[0].Length)
 				error = 3;
-			else if (slot == DroneSlot && Tables.Row("uavui", "id", Owned(serverId)) == null)
-				error = 2;
 			else if (Array.TrueForAll(groups, g => g[place] == serverId))
 				error = 5;
 			else
