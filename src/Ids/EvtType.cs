@@ -6,6 +6,6 @@ public enum EvtType
     CombatCtrlState_ChannelingBreak = 28800,
     CombatCtrlState_DeadStatue = 28801,
     CombatCtrlState_Dead_BackFalseAsTrue = 28802,
-    FindCurrentModelObj = 28803,
+    FindCurrentModelObj = (int)CombatEvent.SKIN_PERSON_THIRD,
     AddGodTime = 28804,
 }

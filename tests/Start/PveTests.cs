@@ -277,9 +277,9 @@ namespace Tests.Start
 			Assert.Equal(HudType.WinMainMenu, UIManager.GetInstance().curShownNormalWindow.GetID);
 		}
 
-		// A raid alone (its second level) whose player stands still: the monsters' charges take its hp until it falls, and
-		// with every player down the room server ends the raid as lost: the HUD's fail effect, then the raid's result; the
-		// player leaves for the raids.
+		// A raid alone (its second level) whose player stands still: the monsters' charges take its hp until it falls, its
+		// body playing the death animation; with every player down the room server ends the raid as lost: the HUD's fail
+		// effect, then the raid's result; the player leaves for the raids.
 		[Fact]
 		public void ARaidIsLostWhenItsMonstersKillThePlayer()
 		{
@@ -293,6 +293,7 @@ namespace Tests.Start
 			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && PhotonTool.roundState == RoundState.Playing, 8000), "the raid is not played");
 			Assert.True(Until(() => PhotonTool.roundState == RoundState.TotalEnded, 30000), "the raid does not end");
 			Assert.True(Fighting.FightPlayerDataManager.Inst.GetSelf().isDead, "the player is not killed");
+			Assert.True(((FightController)CombatTool.first).skinMgr.GetCurPerson().GetComponent<ThirdAnimatorManager>().IsDieing(), "the body does not play the death animation");
 			Assert.False(GameProData.Inst().raidDataManager.raidIsSuccess);
 			Assert.Equal(FightTeam.TeamB, PhotonTool.round.winTeam);
 			// The HUD's fail effect (EventConst.ShowRaidLostTui, the HUD's EventID.RaidFailed), then the raid's result.
