@@ -1,8 +1,9 @@
 // Stand-in for the game's TCP game server, the PVE part: a story stage asked to be entered (7605, the chapters window's
 // start) is let in (7606, 0, the stage) when the account has cleared it or the stage before it, else refused (1); a
-// PVE mission won (7575, sent by the PVE mode's GameOver with the mode's id) pays the mode's rewards (items into the
-// bag, 7222 each; gold, 7110; the modes row's winExp, 7492) and is counted; a mode that is no Pve mode of the modes
-// table, or that the server holds no rewards for, pays nothing.
+// PVE mission won (7575, sent by the PVE mode's GameOver with the mode's id) pays the mode's rewards as a fight's pay
+// (2026: a win, no bonus, the experience and the rewards listed; items into the bag, 7222 each; gold, 7110; the modes
+// row's winExp, 7492) and is counted; a mode that is no Pve mode of the modes table, or that the server holds no
+// rewards for, pays nothing.
 // The Photon room server's part in a raid's fight (the room the raid's match handed out): a player entering (event 103)
 // is listed (23, a player's fifteen values and its raid damage), ready (121) is answered with the round's state (27)
 // and the round starts (1) with the level's monsters (25, SyncNPC: one AddPlayer each, raidmonster 501 and the boss
@@ -65,6 +66,12 @@ namespace Servers
 			int won;
 			Account.PveWon.TryGetValue(mode, out won);
 			Account.PveWon[mode] = won + 1;
+			int exp = Tables.Int(row, "winExp");
+			FrameWriter paid = new FrameWriter(2026).Int(1).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).UShort((ushort)(rewards.Length + 1))
+				.Int(ExpItem).Int(exp);
+			foreach (int[] r in rewards)
+				paid.Int(r[0]).Int(r[1]);
+			Send(stream, paid);
 			foreach (int[] r in rewards)
 			{
 				if (r[0] == GoldItem)
@@ -75,8 +82,8 @@ namespace Servers
 				}
 				AddProp(stream, userId, r[0], r[1]);
 			}
-			Send(stream, GainExp(Tables.Int(row, "winExp")));
-			Say("7575 PVE mode " + mode + " won: rewards paid (7222, 7110, the mode's experience 7492)");
+			Send(stream, GainExp(exp));
+			Say("7575 PVE mode " + mode + " won: rewards paid (2026, 7222, 7110, the mode's experience 7492)");
 		}
 
 		sealed class RaidFight

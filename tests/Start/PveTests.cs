@@ -121,6 +121,11 @@ namespace Tests.Start
 			Assert.Contains("[89ccfb]LV." + GameProData.Inst().player.me.level + "[-]", Rows(UIFightBatlleReport.Inst.transform));
 			Assert.True(Until(() => GameProData.Inst().player.me.gameGold == gold + 30, 3000), "the mission's gold is not paid");
 			Assert.True(Until(() => GameProData.Inst().player.me.exp == exp + 10, 3000), "the mode's experience (winExp) is not paid");
+			// The result lists the pay (2026: the gold and the experience) and its experience bar the experience after it.
+			Transform rewards = UIFightBatlleReport.Inst.transform.Find("WinLost/Rewards");
+			Assert.True(Until(() => rewards.childCount > 0), "the mission's rewards are not shown");
+			Assert.Equal(new[] { "x30 [0cff00][-]", "x10 [0cff00][-]" }, Array.ConvertAll(rewards.GetComponentsInChildren<UILabel>(), l => l.text));
+			Assert.Equal((exp + 10).ToString(), UIFightBatlleReport.Inst.transform.Find("Exp/CurLabel").GetComponent<UILabel>().text);
 			Assert.Equal(badges + 1, ServerItemData.Inst().GetPropItemData(2201).Num);
 
 			BackToTheMenu();
