@@ -90,6 +90,14 @@ namespace Tests.Start
 			Assert.True(Walk(1f, () => me.transform.position.z > 0f), "the player does not reach the site's middle: " + me.transform.position);
 			Until(() => false, 10);
 			Assert.True(Math.Abs(me.transform.position.y - ground) < 0.05f && button.activeInHierarchy, "the player does not stand on the ground in the site: " + me.transform.position);
+			// The fight's list open (from the mode's progress bar, its colliders at the world's origin too): still on the ground.
+			Transform hud = GameStart.Shown(HudType.winFightUIManage).transform;
+			GameStart.Press(hud.Find("UIFightModeTRB(Clone)/FightProgress").gameObject);
+			Transform list = hud.Find("UIFightModeTRB(Clone)/UIFightBatlleInfo(Clone)");
+			Assert.True(list != null && list.gameObject.activeInHierarchy, "the fight's list is not shown");
+			Until(() => false, 10);
+			Assert.True(Math.Abs(me.transform.position.y - ground) < 0.05f, "the player does not stand on the ground with the fight's list open: " + me.transform.position);
+			GameStart.Press(list.Find("ReturnGameButton").gameObject);
 			Touches.Down(button);
 			Assert.True(Until(() => GameRunningData.Instance.fightState == FightState.Finish, 3000), "the bomb is not defused: " + PhotonTool.roundState);
 			Touches.Up(button);
