@@ -22,9 +22,9 @@ public enum ENotifyEvent
     DieCameraAnim = 28216,
     ResetFaceAndPrivacyView = EventDefineing.SelfReborn,
     SetFirstPerspective = (int)UIFightEvent.REFRESH_ObserverPerspectiveBy,
-    DieAnim = 28219,
+    DieAnim = EventEnum.PLAYER_DIE,
     GetThird = (int)CombatEvent.SKIN_PERSON_THIRD,
     TimeNotice = 28221,
     SetPlayerGod = 28222,
-    AddBuff = 28223,
+    AddBuff = 178,
 }
