@@ -121,6 +121,11 @@ namespace Tests.Start
 			Assert.Contains("[89ccfb]LV." + GameProData.Inst().player.me.level + "[-]", Rows(UIFightBatlleReport.Inst.transform));
 			Assert.True(Until(() => GameProData.Inst().player.me.gameGold == gold + 30, 3000), "the mission's gold is not paid");
 			Assert.True(Until(() => GameProData.Inst().player.me.exp == exp + 10, 3000), "the mode's experience (winExp) is not paid");
+			// The result lists the pay (2026: the gold and the experience) and its experience bar the experience after it.
+			Transform rewards = UIFightBatlleReport.Inst.transform.Find("WinLost/Rewards");
+			Assert.True(Until(() => rewards.childCount > 0), "the mission's rewards are not shown");
+			Assert.Equal(new[] { "x30 [0cff00][-]", "x10 [0cff00][-]" }, Array.ConvertAll(rewards.GetComponentsInChildren<UILabel>(), l => l.text));
+			Assert.Equal((exp + 10).ToString(), UIFightBatlleReport.Inst.transform.Find("Exp/CurLabel").GetComponent<UILabel>().text);
 			Assert.Equal(badges + 1, ServerItemData.Inst().GetPropItemData(2201).Num);
 
 			BackToTheMenu();
@@ -290,9 +295,9 @@ namespace Tests.Start
 			Assert.Equal(HudType.WinMainMenu, UIManager.GetInstance().curShownNormalWindow.GetID);
 		}
 
-		// A raid alone (its second level) whose player stands still: the monsters' charges take its hp until it falls, and
-		// with every player down the room server ends the raid as lost: the HUD's fail effect, then the raid's result; the
-		// player leaves for the raids.
+		// A raid alone (its second level) whose player stands still: the monsters' charges take its hp until it falls, its
+		// body playing the death animation; with every player down the room server ends the raid as lost: the HUD's fail
+		// effect, then the raid's result; the player leaves for the raids.
 		[Fact]
 		public void ARaidIsLostWhenItsMonstersKillThePlayer()
 		{
@@ -306,6 +311,7 @@ namespace Tests.Start
 			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && PhotonTool.roundState == RoundState.Playing, 8000), "the raid is not played");
 			Assert.True(Until(() => PhotonTool.roundState == RoundState.TotalEnded, 30000), "the raid does not end");
 			Assert.True(Fighting.FightPlayerDataManager.Inst.GetSelf().isDead, "the player is not killed");
+			Assert.True(((FightController)CombatTool.first).skinMgr.GetCurPerson().GetComponent<ThirdAnimatorManager>().IsDieing(), "the body does not play the death animation");
 			Assert.False(GameProData.Inst().raidDataManager.raidIsSuccess);
 			Assert.Equal(FightTeam.TeamB, PhotonTool.round.winTeam);
 			// The HUD's fail effect (EventConst.ShowRaidLostTui, the HUD's EventID.RaidFailed), then the raid's result.
