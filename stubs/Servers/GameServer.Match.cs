@@ -245,7 +245,7 @@ namespace Servers
 			int level = Account.Level;
 			Account.Exp += exp;
 			Dictionary<string, string> need;
-			while ((need = Tables.Row("levelup", "level", Account.Level)) != null && Account.Exp > Tables.Int(need, "needexp")
+			while ((need = Tables.Row("levelup", "level", Account.Level)) != null && Account.Exp >= Tables.Int(need, "needexp")
 				&& Tables.Row("levelup", "level", Account.Level + 1) != null)
 			{
 				Account.Exp -= Tables.Int(need, "needexp");
