@@ -1,6 +1,6 @@
 // Stand-in for the game's TCP game server, the part between the login and the main menu: the role's equipment sent
-// at the login (7206 for each thing it owns, then 7302 its loadouts), the activation code (7011, refused: the test
-// account needs none, and no code is valid), and the requests the main menu sends as it opens, the fight records
+// at the login (7206 for each thing it owns, then 7302 its loadouts and 7046 the weapon groups open), the activation
+// code (7011, refused: the test account needs none, and no code is valid), and the requests the main menu sends as it opens, the fight records
 // (11003, each fight's end writes its mode's) and the qualifying records (11011) of the account. The login also sends
 // the switches the windows read: friend privacy (4000), the share reward open (7854, while unclaimed), the first
 // recharge made (7836: 1 once the account has recharged), the settings' gift code tab (7454, open), the right to mute
@@ -59,6 +59,8 @@ namespace Servers
 				foreach (int serverId in group)
 					loadouts.Int(serverId);
 			Send(stream, loadouts);
+			// The weapon groups opened past the first two (none bought: groups 3 to 7 shut, no time left on them).
+			Send(stream, new FrameWriter(7046).Int(Account.UserId).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0));
 		}
 
 		[Answers(7011)]
