@@ -191,7 +191,8 @@ namespace Tests.Start
 		// prize into the bag, all the others at once are refused while the diamonds are short; closed, they open the raid's
 		// result (UIFightBatllePveReport, the player's level, the gold and experience the game server paid, 2026), whose return goes back to
 		// the raids, the level shown cleared with its grade and the next level open (refused while the loadout, with no
-		// drone, is too weak for it: the tip leads to the warehouse), then to the menu.
+		// drone, is too weak for it: the tip leads to the warehouse), then to the menu; with the Scout equipped from the
+		// drone window the drone is born beside the player and the next level is won, opening the last.
 		[Fact]
 		public void ARaidModeLoadsAndItsMonstersFightToTheEnd()
 		{
@@ -216,23 +217,8 @@ namespace Tests.Start
 			EventNotify.Release<float>((ushort)EventKey.PlayerDamage, hurt);
 			Assert.True(shown, "the hurt does not show where the monster struck from");
 
-			// The player steps back from the charging monster (the HUD's joystick pulled down), turns to each monster, the
-			// nearer first (drags on the right of the screen), and holds the fire button until it falls, the room server
-			// taking the hp of each hit; both down, it ends the round as won and the fight: the boss's death camera, the win
-			// effect, then the chests.
-			FightController me = (FightController)CombatTool.first;
-			Vector2 joystick = ModeNotify.BroadcastmsgFun<Vector3>(ModeEvent.GetMoveAnchor);
-			Vector3 from = me.transform.position;
-			Assert.True(FightInputsTests.Finger(joystick + new Vector2(0f, -60f), joystick + new Vector2(0f, -240f), () => Vector3.Distance(me.transform.position, from) > 3f, 600), "the player does not step back");
-			Array.Sort(monsters, (a, b) => Vector3.Distance(a.transform.position, from).CompareTo(Vector3.Distance(b.transform.position, from)));
-			foreach (RaidMonController m in monsters)
-			{
-				FightInputsTests.TurnTo(m.transform.position);
-				Assert.True(FightInputsTests.HoldFire(m.IsDie, 30), m.name + " does not die: " + m.GetData().curHp);
-			}
-			Assert.True(Until(() => PhotonTool.roundState == RoundState.TotalEnded, 1000), "the raid does not end");
-			Assert.True(GameProData.Inst().raidDataManager.raidIsSuccess);
-			Assert.Equal(PhotonTool.round.selfTeam, PhotonTool.round.winTeam);
+			// Both shot down: the boss's death camera, the win effect, then the chests.
+			WinTheRaid(monsters);
 			UIBaseWindow chests = null;
 			Assert.True(Until(() => (chests = GameStart.Shown(HudType.WinRaidTC)) != null, 6000), "the chests are not shown after the win");
 			Assert.Equal(UITools.PVEGradeToSpriteName(ERaidGrade.SS), chests.transform.Find("IconGrade").GetComponent<UISprite>().spriteName);
@@ -288,6 +274,91 @@ namespace Tests.Start
 			}
 			Assert.Null(GameStart.Shown(HudType.WinRaidTC));
 			Assert.Equal(HudType.WinMainMenu, UIManager.GetInstance().curShownNormalWindow.GetID);
+
+			// The Scout equipped from the drone window's Equip (a shut weapon group refused, then the first group's seventh
+			// place, 7303) gives Hard its fighting power: the drone is born with the player (the uav view, the Scout's
+			// model) and Hard is won; the drone is taken off after (the loadouts pushed, as the warehouse's test does).
+			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UINormalWindowRoot/UIMainMenu/Root/BarPanel/Grid/UAVButton").gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.WinUAV) != null), "the drone window is not shown");
+			Transform uav = GameStart.Shown(HudType.WinUAV).transform;
+			UIUAVItem scout = null;
+			Assert.True(Until(() => (scout = Array.Find(uav.GetComponentsInChildren<UIUAVItem>(), i => i.data.ServerId == 9100)) != null), "the Scout is not listed");
+			GameStart.Press(scout.transform.Find("UavBtn").gameObject);
+			Assert.True(Until(() => uav.Find("Info/EquipBtn").gameObject.activeInHierarchy), "no equip button");
+			GameStart.Press(uav.Find("Info/EquipBtn").gameObject);
+			Assert.True(Until(() => uav.Find("EquipPanel") != null && uav.Find("EquipPanel").gameObject.activeSelf), "the equip panel is not shown");
+			Servers.Account account = GameStart.Game.Account;
+			Until(() => false, 100);
+			GameStart.Press(uav.Find("EquipPanel/Groups/3").gameObject);
+			GameStart.Press(uav.Find("EquipPanel/ConfirmBtn").gameObject);
+			Transform shut = TipSystem.Inst.transform.Find("Default");
+			Assert.True(Until(() => shut.gameObject.activeInHierarchy), "the shut group is not told");
+			Assert.Equal("Open loadout 3 first", shut.Find("Label").GetComponent<UILabel>().text);
+			GameStart.Press(shut.Find("OKButton").gameObject);
+			GameStart.Press(uav.Find("EquipPanel/Groups/1").gameObject);
+			GameStart.Press(uav.Find("EquipPanel/ConfirmBtn").gameObject);
+			Assert.True(Until(() => account.Loadouts[0][6] == 9100 && UavTool.GetCurrentMaxUavFight() > 0), "the Scout is not equipped");
+			Assert.Equal(0, account.Loadouts[2][6]);
+			for (int i = 0; i < 3 && UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu; i++)
+			{
+				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
+				Until(() => false, 100);
+			}
+			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj").gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
+			raids = GameStart.Shown(HudType.winCreateRoomRaid).transform;
+			Assert.True(Until(() => raids.Find("windowOther/topRightTitle/Title").GetComponent<UILabel>().text == "Outpost-Harbour"), "no level shown");
+			GameStart.Press(raids.Find("Hard/Grid/KL").gameObject);
+			Assert.True(Until(() => raids.Find("FP/FPReq").GetComponent<UILabel>().text == "Fighting power needed: 1000"), "the hard level is not shown");
+			GameStart.Press(raids.Find("Buttons/BtnFastJoin").gameObject);
+			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && PhotonTool.roundState == RoundState.Playing
+				&& (monsters = UnityEngine.Object.FindObjectsOfType<RaidMonController>()).Length == 2, 8000), "the hard raid is not played");
+			UavController[] drones = UnityEngine.Object.FindObjectsOfType<UavController>();
+			Assert.True(drones.Length == 1 && drones[0].isInit && drones[0].anim != null, "the drone is not born with the player");
+			Assert.Same(CombatTool.first, drones[0].BasicCtrl);
+			WinTheRaid(monsters);
+			Assert.True(Until(() => (chests = GameStart.Shown(HudType.WinRaidTC)) != null, 6000), "the chests are not shown after the win");
+			GameStart.Press(chests.transform.Find("BtnExit").gameObject);
+			Assert.True(Until(() => UIFightBatlleReport.Inst is UIFightBatllePveReport && UIFightBatlleReport.Inst.gameObject.activeInHierarchy, 500), "the raid's result is not shown");
+			GameStart.Press(UIFightBatlleReport.Inst.transform.Find("ReturnGameButton").gameObject);
+			Assert.True(Until(() => Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.winCreateRoomRaid) != null, 8000), "the raids are not shown again");
+			raids = GameStart.Shown(HudType.winCreateRoomRaid).transform;
+			Assert.True(Until(() => !raids.Find("Hard/Grid/LY/lock").gameObject.activeSelf), "the hell level is not open");
+			for (int i = 0; i < 3 && UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu; i++)
+			{
+				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
+				Until(() => false, 100);
+			}
+			Servers.FrameWriter loadouts = new Servers.FrameWriter(7302).Int(account.UserId);
+			foreach (int[] group in account.Loadouts)
+			{
+				group[6] = 0;
+				foreach (int serverId in group)
+					loadouts.Int(serverId);
+			}
+			GameStart.Game.Push(loadouts);
+			Assert.True(Until(() => UavTool.GetCurrentMaxUavFight() == 0), "the drone is not taken off");
+			Assert.Equal(HudType.WinMainMenu, UIManager.GetInstance().curShownNormalWindow.GetID);
+		}
+
+		// The player steps back from the charging monster (the HUD's joystick pulled down), turns to each monster, the
+		// nearer first (drags on the right of the screen), and holds the fire button until it falls, the room server
+		// taking the hp of each hit; both down, it ends the round as won.
+		static void WinTheRaid(RaidMonController[] monsters)
+		{
+			FightController me = (FightController)CombatTool.first;
+			Vector2 joystick = ModeNotify.BroadcastmsgFun<Vector3>(ModeEvent.GetMoveAnchor);
+			Vector3 from = me.transform.position;
+			Assert.True(FightInputsTests.Finger(joystick + new Vector2(0f, -60f), joystick + new Vector2(0f, -240f), () => Vector3.Distance(me.transform.position, from) > 3f, 600), "the player does not step back");
+			Array.Sort(monsters, (a, b) => Vector3.Distance(a.transform.position, from).CompareTo(Vector3.Distance(b.transform.position, from)));
+			foreach (RaidMonController m in monsters)
+			{
+				FightInputsTests.TurnTo(m.transform.position);
+				Assert.True(FightInputsTests.HoldFire(m.IsDie, 30), m.name + " does not die: " + m.GetData().curHp);
+			}
+			Assert.True(Until(() => PhotonTool.roundState == RoundState.TotalEnded, 1000), "the raid does not end");
+			Assert.True(GameProData.Inst().raidDataManager.raidIsSuccess);
+			Assert.Equal(PhotonTool.round.selfTeam, PhotonTool.round.winTeam);
 		}
 
 		// A raid alone (its second level) whose player stands still: the monsters' charges take its hp until it falls, and
