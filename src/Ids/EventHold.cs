@@ -10,7 +10,7 @@ public class EventHold
     public const int Anima_Walk = 23304;
     public const int Anima_Idle = 23305;
     public const int Anima_Skill = 23306;
-    public const int GetBC = 23307;
+    public const int GetBC = 10;
     public const int GetContainerBC = 11;
     public const int GetModelPos = 14;
     public const int GetTeam = 16;
