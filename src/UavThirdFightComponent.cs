@@ -22,7 +22,7 @@ public class UavThirdFightComponent
     protected bool _reloading;                            //正在装弹(计时)
     public int EnemyLayer;
 
-    protected List<UavSkill> SkillList = new List<UavSkill>();                 //非被动
+    protected List<UavSkill> SkillList;                 //非被动
     protected List<UavSkill> PassiveActionList;         //被动
 
     protected UavSkill _curSkill;

@@ -321,6 +321,9 @@ namespace Tests.Start
 			UavController[] drones = UnityEngine.Object.FindObjectsOfType<UavController>();
 			Assert.True(drones.Length == 1 && drones[0].isInit && drones[0].anim != null, "the drone is not born with the player");
 			Assert.Same(CombatTool.first, drones[0].BasicCtrl);
+			// Its AI skill (uavcontainer's skill ids, uavskilldata type 3): Strike, used on the nearest monster.
+			Assert.Equal("Strike", drones[0].sync.GetSkill(903).SkillData.name);
+			Assert.True(Until(() => drones[0].sync.CurSkill != null && drones[0].sync.CurSkill.IsInCd(), 3000), "the drone does not strike");
 			WinTheRaid(monsters);
 			Assert.True(Until(() => (chests = GameStart.Shown(HudType.WinRaidTC)) != null, 6000), "the chests are not shown after the win");
 			GameStart.Press(chests.transform.Find("BtnExit").gameObject);
