@@ -255,10 +255,10 @@ public class UIUAVEquipController : MonoBehaviour
 			curUavUI.pvpfspeed, nextUavUI.pvpfspeed);
 		attrArray[8] = GetAttr(2, LanguageManager.GetText(LanguageKey.WINUAV_ATTR_PVPHP), 1, 
 			curUavUI.pvphp, nextUavUI.pvphp);
-		attrArray[9] = GetAttr(2, LanguageManager.GetText(LanguageKey.WINUAV_ATTR_HURT), 2,
+		attrArray[9] = GetAttr(2, LanguageManager.GetText(LanguageKey.WINUAV_ATTR_HP), 2,
 			UavTool.GetAttrValue(curLevel, curUavUI.pvpuavhp, curUavUI.pvpuavhpup), 
 			UavTool.GetAttrValue(nextLevel, nextUavUI.pvpuavhp, nextUavUI.pvpuavhpup));
-		attrArray[10] = GetAttr(2, LanguageManager.GetText(LanguageKey.WINUAV_ATTR_HP), 2,
+		attrArray[10] = GetAttr(2, LanguageManager.GetText(LanguageKey.WINUAV_ATTR_HURT), 2,
 			UavTool.GetAttrValue(curLevel, curUavUI.pvpuavhurt, curUavUI.pvpuavhurtup), 
 			UavTool.GetAttrValue(nextLevel, nextUavUI.pvpuavhurt, nextUavUI.pvpuavhurtup));
 		attrArray[11] = GetAttr(2, LanguageManager.GetText(LanguageKey.WINUAV_ATTR_MAXCLIPNUM), 2,

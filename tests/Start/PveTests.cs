@@ -292,6 +292,10 @@ namespace Tests.Start
 			Assert.True(Until(() => uav.Find("Info/EquipBtn").gameObject.activeInHierarchy), "no equip button");
 			GameStart.Press(uav.Find("Info/EquipBtn").gameObject);
 			Assert.True(Until(() => uav.Find("EquipPanel") != null && uav.Find("EquipPanel").gameObject.activeSelf), "the equip panel is not shown");
+			// Its PVP rows name the drone's PVP damage and health as the table holds them (the Scout's 100 and 2500, tenths shown).
+			Func<string, string> pvp = name => Array.Find(uav.Find("EquipPanel/Pvp").GetComponentsInChildren<UILabel>(true),
+				l => l.name == "Name" && l.text == name).transform.parent.Find("curValue").GetComponent<UILabel>().text;
+			Assert.Equal(new[] { "10.0", "250.0" }, new[] { pvp("Damage"), pvp("Health") });
 			Servers.Account account = GameStart.Game.Account;
 			Until(() => false, 100);
 			GameStart.Press(uav.Find("EquipPanel/Groups/3").gameObject);
