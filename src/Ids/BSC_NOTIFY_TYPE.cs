@@ -3,5 +3,5 @@
 /// </summary>
 public enum BSC_NOTIFY_TYPE
 {
-    SKIN = 30800,
+    SKIN = (int)Combat.Enum.InternalEvent.GetPersonSkin,
 }

@@ -5,7 +5,7 @@ public class NTDefine
 {
     public const int Die = 26600;
     public const int AddAndSelectWpon = 26601;
-    public const int UAVDoDamage = 26602;
+    public const int UAVDoDamage = (int)Combat.Enum.InternalEvent.Trig_UAVDamage;
     public const int DoDamage = Combat.CustomActionConst.GunFireHit;
     public const int SelectWeapon = 26604;
     public const int OnFall = 26605;

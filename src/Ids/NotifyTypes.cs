@@ -3,7 +3,7 @@
 /// </summary>
 public class NotifyTypes
 {
-    public const int UavPlayAnim = 25800;
+    public const int UavPlayAnim = EventHold.Anima_Skill;
     public const int CustomEvent = 25801;
     public const int GetCombatPlayer = 2;
     public const int SkinController = 25803;

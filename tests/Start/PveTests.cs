@@ -324,6 +324,8 @@ namespace Tests.Start
 			// Its AI skill (uavcontainer's skill ids, uavskilldata type 3): Strike, used on the nearest monster.
 			Assert.Equal("Strike", drones[0].sync.GetSkill(903).SkillData.name);
 			Assert.True(Until(() => drones[0].sync.CurSkill != null && drones[0].sync.CurSkill.IsInCd(), 3000), "the drone does not strike");
+			// Its clip's hit goes to the room server, which takes the monster's hp (the player has not fired yet).
+			Assert.True(Until(() => Array.Exists(monsters, m => m.GetData().curHp < m.GetData().maxHp), 3000), "the drone's strike takes no monster's hp");
 			WinTheRaid(monsters);
 			Assert.True(Until(() => (chests = GameStart.Shown(HudType.WinRaidTC)) != null, 6000), "the chests are not shown after the win");
 			GameStart.Press(chests.transform.Find("BtnExit").gameObject);

@@ -176,7 +176,6 @@ namespace Combat.Game
         HIT_DOKILL_DRAW,
         GAME_LOAD_START,
         DoWarp,
-        ON_AI_UAV_CHECK_HIT,
         CLOSE_SMOKEBOMB,
         ADD_SMOKEBOMB,
         SetMoveDirection,
@@ -209,6 +208,7 @@ namespace Combat.Game
         PVE_DOCOMBAT = DoWarp,
         OnReceiveDamageEvent = AI_DAMAGE,
         ON_AI_PLAYER_CHECK_HIT = ShootHit,
+        ON_AI_UAV_CHECK_HIT = UavShootHit,
     }
 
     /// <summary>
