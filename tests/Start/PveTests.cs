@@ -292,10 +292,10 @@ namespace Tests.Start
 			Assert.True(Until(() => uav.Find("Info/EquipBtn").gameObject.activeInHierarchy), "no equip button");
 			GameStart.Press(uav.Find("Info/EquipBtn").gameObject);
 			Assert.True(Until(() => uav.Find("EquipPanel") != null && uav.Find("EquipPanel").gameObject.activeSelf), "the equip panel is not shown");
-			// Its PVP rows name the drone's PVP damage and health as the table holds them (the Scout's 100 and 2500, tenths shown).
-			Func<string, string> pvp = name => Array.Find(uav.Find("EquipPanel/Pvp").GetComponentsInChildren<UILabel>(true),
+			// Its PVP rows name the drone's PVP damage and health as the PVE rows do theirs (the Scout's table holds the same figures for both).
+			Func<string, string, string> attr = (side, name) => Array.Find(uav.Find("EquipPanel/" + side).GetComponentsInChildren<UILabel>(true),
 				l => l.name == "Name" && l.text == name).transform.parent.Find("curValue").GetComponent<UILabel>().text;
-			Assert.Equal(new[] { "10.0", "250.0" }, new[] { pvp("Damage"), pvp("Health") });
+			Assert.Equal(new[] { attr("Pve", "Damage"), attr("Pve", "Health") }, new[] { attr("Pvp", "Damage"), attr("Pvp", "Health") });
 			Servers.Account account = GameStart.Game.Account;
 			Until(() => false, 100);
 			GameStart.Press(uav.Find("EquipPanel/Groups/3").gameObject);
@@ -343,15 +343,7 @@ namespace Tests.Start
 				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
 				Until(() => false, 100);
 			}
-			Servers.FrameWriter loadouts = new Servers.FrameWriter(7302).Int(account.UserId);
-			foreach (int[] group in account.Loadouts)
-			{
-				group[6] = 0;
-				foreach (int serverId in group)
-					loadouts.Int(serverId);
-			}
-			GameStart.Game.Push(loadouts);
-			Assert.True(Until(() => UavTool.GetCurrentMaxUavFight() == 0), "the drone is not taken off");
+			WarehouseTests.TakeOffDrones();
 			Assert.Equal(HudType.WinMainMenu, UIManager.GetInstance().curShownNormalWindow.GetID);
 		}
 

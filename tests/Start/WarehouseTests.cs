@@ -137,6 +137,13 @@ namespace Tests.Start
 			Assert.True(Until(() => Label(raid, "FP/FPCur") == "Your fighting power: " + fight), "the raid shows " + Label(raid, "FP/FPCur"));
 			ReturnToMainMenu();
 
+			TakeOffDrones();
+		}
+
+		// The drones taken off every weapon group (no tap does it): the loadouts pushed without them, as the server sends them.
+		internal static void TakeOffDrones()
+		{
+			Servers.Account account = GameStart.Game.Account;
 			Servers.FrameWriter loadouts = new Servers.FrameWriter(7302).Int(account.UserId);
 			foreach (int[] group in account.Loadouts)
 			{
