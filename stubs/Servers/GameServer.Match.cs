@@ -230,8 +230,7 @@ namespace Servers
 				int exp = Tables.Int(Tables.Row("modes", "id", match.Mode), me.Team == winner ? "winExp" : "loseExp");
 				FrameWriter gained = GainExp(exp);
 				RecordFight(match.Mode, me.Kills, me.Deaths, me.Team == winner, me.Score);
-				Push(new FrameWriter(2026).Int(me.Team == winner ? 1 : 0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).UShort(2).Int(ExpItem).Int(exp)
-					.Int(GoldItem).Int(gold));
+				Push(FightPay(me.Team == winner, ExpItem, exp, GoldItem, gold));
 				Push(new FrameWriter(7110).Int(Account.UserId).Int(Account.Gold).Int(FightIn));
 				Push(gained);
 				Keep();
@@ -240,6 +239,15 @@ namespace Servers
 
 		// The account gains the experience, its level going up while its experience passes the level's need (levelup.xml's
 		// needexp, the rest kept); the answer is 7492: the experience and level, what changed.
+		// The fight's pay (2026): won or not, no bonus, then each reward's id and count.
+		static FrameWriter FightPay(bool won, params int[] idCounts)
+		{
+			FrameWriter pay = new FrameWriter(2026).Int(won ? 1 : 0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).UShort((ushort)(idCounts.Length / 2));
+			foreach (int value in idCounts)
+				pay.Int(value);
+			return pay;
+		}
+
 		FrameWriter GainExp(int exp)
 		{
 			int level = Account.Level;

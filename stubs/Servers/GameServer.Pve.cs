@@ -67,11 +67,10 @@ namespace Servers
 			Account.PveWon.TryGetValue(mode, out won);
 			Account.PveWon[mode] = won + 1;
 			int exp = Tables.Int(row, "winExp");
-			FrameWriter paid = new FrameWriter(2026).Int(1).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).UShort((ushort)(rewards.Length + 1))
-				.Int(ExpItem).Int(exp);
+			List<int> paid = new List<int> { ExpItem, exp };
 			foreach (int[] r in rewards)
-				paid.Int(r[0]).Int(r[1]);
-			Send(stream, paid);
+				paid.AddRange(r);
+			Send(stream, FightPay(true, paid.ToArray()));
 			foreach (int[] r in rewards)
 			{
 				if (r[0] == GoldItem)
@@ -173,7 +172,7 @@ namespace Servers
 			if (!won)
 			{
 				s_RaidServer.Say("room server: the raid is lost");
-				s_RaidServer.Push(new FrameWriter(2026).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).UShort(0));
+				s_RaidServer.Push(FightPay(false));
 				LocalRoomServer.SendEvent(FightEnds, results.ToArray(), 0);
 				return;
 			}
@@ -198,11 +197,10 @@ namespace Servers
 					return;
 				int[] levels = (int[])chapter[4];
 				int difficulty = levels[Array.IndexOf(levels, m_RaidFightLevel) + 1];
-				int gold = 200 * difficulty, exp = 100 * difficulty;
+				int gold = RaidGoldAStep * difficulty, exp = RaidExpAStep * difficulty;
 				Account.Gold += gold;
 				FrameWriter gained = GainExp(exp);
-				Push(new FrameWriter(2026).Int(1).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0).UShort(2).Int(ExpItem).Int(exp)
-					.Int(GoldItem).Int(gold));
+				Push(FightPay(true, ExpItem, exp, GoldItem, gold));
 				Push(new FrameWriter(7110).Int(Account.UserId).Int(Account.Gold).Int(FightIn));
 				Push(gained);
 				int best;

@@ -90,11 +90,13 @@ namespace Servers
 			return at == 0 || Account.RaidCleared.ContainsKey(levels[at - 2]);
 		}
 
-		// A level's rewards as the client's drop list reads them (gold 1, experience 11): what a clear pays (PayRaid), 200 gold
-		// and 100 experience for each step of difficulty.
+		// What a clear pays (PayRaid) for each step of difficulty.
+		const int RaidGoldAStep = 200, RaidExpAStep = 100;
+
+		// A level's rewards as the client's drop list reads them (gold 1, experience 11): what a clear pays.
 		static string RaidRewards(int difficulty)
 		{
-			return "1," + 200 * difficulty + "|11," + 100 * difficulty;
+			return "1," + RaidGoldAStep * difficulty + "|11," + RaidExpAStep * difficulty;
 		}
 
 		// A level's details (16003 -> 16004): its chapter, difficulty, the fighting power it asks, its boss's description

@@ -15,6 +15,7 @@
 // kind (7206); 7124 tells the result (0 done, 1 no advance or below its level, 2 not the drones needed, 3 gold short).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net.Sockets;
 
 namespace Servers
@@ -306,9 +307,8 @@ namespace Servers
 			int serverId = frame.Int();
 			int error = 0, place = slot == DroneSlot ? DronePlace : slot % 7;
 			// The groups the slot is in: every weapon group for the drone slot, else the slot's own (none past the last).
-			int first = slot == DroneSlot ? 0 : Math.Max(slot, 0) / 7;
-			int[][] groups = new int[slot == DroneSlot ? WeaponGroups : slot >= 0 && first < Account.Loadouts.Length ? 1 : 0][];
-			Array.Copy(Account.Loadouts, first, groups, 0, groups.Length);
+			int[][] groups = slot == DroneSlot ? Account.Loadouts.Take(WeaponGroups).ToArray()
+				: slot >= 0 && slot / 7 < Account.Loadouts.Length ? new[] { Account.Loadouts[slot / 7] } : new int[0][];
 			if (Owned(serverId) == 0)
 				error = 6;
 			else if (groups.Length == 0 || place >= groups[0].Length)
