@@ -298,6 +298,11 @@ namespace Tests.Start
 			Assert.Equal(new[] { attr("Pve", "Damage"), attr("Pve", "Health") }, new[] { attr("Pvp", "Damage"), attr("Pvp", "Health") });
 			Servers.Account account = GameStart.Game.Account;
 			Until(() => false, 100);
+			// Its second menu previews the form the drone becomes on advance (uavui's preview): the Scout does not advance, it stays
+			// the Scout at its needlevel; a Hawk's (below, the Scout then in its group) is the Hawk II.
+			Func<string, string> equip = path => uav.Find("EquipPanel/" + path).GetComponent<UILabel>().text;
+			GameStart.Press(uav.Find("EquipPanel/Menu/2").gameObject);
+			Assert.Equal(new[] { "[ffffff]Scout", "LV.3" }, new[] { equip("UavName"), equip("Uav/Level") });
 			GameStart.Press(uav.Find("EquipPanel/Groups/3").gameObject);
 			GameStart.Press(uav.Find("EquipPanel/ConfirmBtn").gameObject);
 			Transform shut = TipSystem.Inst.transform.Find("Default");
@@ -308,6 +313,12 @@ namespace Tests.Start
 			GameStart.Press(uav.Find("EquipPanel/ConfirmBtn").gameObject);
 			Assert.True(Until(() => account.Loadouts[0][6] == 9100 && UavTool.GetCurrentMaxUavFight() > 0), "the Scout is not equipped");
 			Assert.Equal(0, account.Loadouts[2][6]);
+			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
+			GameStart.Press(Array.Find(uav.GetComponentsInChildren<UIUAVItem>(), i => i.data.vXmlId == 7009003).transform.Find("UavBtn").gameObject);
+			GameStart.Press(uav.Find("Info/EquipBtn").gameObject);
+			GameStart.Press(uav.Find("EquipPanel/Menu/2").gameObject);
+			Assert.Equal(new[] { "[ffffff]Hawk II", "LV.5", "[ffffff]Scout" }, new[] { equip("UavName"), equip("Uav/Level"), equip("NextUavName") });
+			GameStart.Press(uav.Find("EquipPanel/CloseBtn").gameObject);
 			for (int i = 0; i < 3 && UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu; i++)
 			{
 				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);

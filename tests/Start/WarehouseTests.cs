@@ -264,6 +264,12 @@ namespace Tests.Start
 			Transform uav = OpenDrones(1);
 			Func<UIUAVItemSkill> blueprint = () => Prop(uav, 8009001);
 			Assert.True(Until(() => blueprint() != null), "the blueprints are not listed");
+			// The blueprint's row tapped shows its details (the item table's); the top bar's Return leads back to the list.
+			GameStart.Press(blueprint().gameObject);
+			Assert.Equal(new[] { "[0cff00]Guard Blueprint[-]", "Makes a Guard drone", "shop" },
+				new[] { Label(uav, "DetailsPanel/Name"), Label(uav, "DetailsPanel/Desc"), Label(uav, "DetailsPanel/Source") });
+			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
+			Assert.True(uav.Find("Manager").gameObject.activeSelf && !uav.Find("DetailsPanel").gameObject.activeSelf, "the list is not shown again");
 			GameStart.Press(blueprint().transform.Find("Button").gameObject);
 			Assert.True(Until(() => uav.Find("MakePanel") != null && uav.Find("MakePanel").gameObject.activeSelf), "no make panel");
 			Assert.Equal("3/2", Label(uav, "MakePanel/Materials/1/Count"));
