@@ -30,6 +30,6 @@ public class DataManagerEvaluation
     public void Clear()
     {
         _isOpenWin = false;
-        HudManager.Instance.OpenHud(HudType.WinEvaluation, HudLoadType.Loader, true, false);
+        CSUI.Core.UIManager.GetInstance().ShowWindow(HudType.WinEvaluation);
     }
 }

@@ -1,9 +1,9 @@
 // Stand-in for the native (Java) side of the platform SDK: init succeeds, sign-in answers as the uid it signs in
-// (TestAccount.SignedIn), a share (PlatformShare) is taken with no answer (the game has no receiver for one), a payment
-// is refused, the device keeps the flag the game sets (setDeviceId, in a file under the data folder, so
-// across starts; unset: 0) and getDeviceId answers it, the string pass-through calls (PlatFormGet*) return their
-// argument; everything else does nothing. Its answers reach the named GameObject by SendMessage on a later frame, as
-// UnitySendMessage does.
+// (TestAccount.SignedIn), a share (PlatformShare) and a rating (PlatFormRate, the app store's prompt) are taken with no
+// answer (the game has no receiver for either), a payment is refused, the device keeps the flag the game sets
+// (setDeviceId, in a file under the data folder, so across starts; unset: 0) and getDeviceId answers it, the string
+// pass-through calls (PlatFormGet*) return their argument; everything else does nothing. Its answers reach the named
+// GameObject by SendMessage on a later frame, as UnitySendMessage does.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -51,6 +51,10 @@ namespace Servers
 				case "PlatformShare":
 					if (Log != null)
 						Log("[NativeSdk] shared " + Convert.ToString(args[0]).Replace("\\", "/"));
+					return null;
+				case "PlatFormRate":
+					if (Log != null)
+						Log("[NativeSdk] rating asked for");
 					return null;
 				case "PlatformExitGame":
 					Post("PlatformExitGameCallback", "");

@@ -73,7 +73,8 @@ namespace Tests.Start
 			Until(() => UIManager.GetInstance().curShownNormalWindow == null || UIManager.GetInstance().curShownNormalWindow.GetID == HudType.WinMainMenu);
 		}
 
-		// The level-up tip (TipType.LevelUpEffect), once shown; its close is not taken in its first two seconds.
+		// The level-up tip (TipType.LevelUpEffect), once shown; its close is not taken in its first two seconds. Closed, it
+		// opens the rating window, whose rate button hands the rating on to the SDK (PlatFormRate) and closes it.
 		internal static void CloseLevelUpTip()
 		{
 			TipsLevelup tip = (TipsLevelup)System.Array.Find(TipSystem.Inst.winList, e => e.type == TipType.LevelUpEffect).win;
@@ -84,10 +85,24 @@ namespace Tests.Start
 			EngineHost.RunFrames(60);
 			GameStart.Press(tip.CloseBtn);
 			Assert.True(Until(() => !tip.gameObject.activeInHierarchy), "the level-up tip does not close");
+			UIBaseWindow rating = Opened(HudType.WinEvaluation);
+			System.Func<string, string, object[], object> sdk = AndroidJavaObject.JavaSide;
+			bool rated = false;
+			AndroidJavaObject.JavaSide = (c, m, a) => { rated |= m == "PlatFormRate"; return sdk(c, m, a); };
+			try
+			{
+				GameStart.Press(rating.transform.Find("RateBtn").gameObject);
+			}
+			finally
+			{
+				AndroidJavaObject.JavaSide = sdk;
+			}
+			Assert.True(rated, "the rating is not handed to the SDK");
+			Assert.Null(GameStart.Shown(HudType.WinEvaluation));
 		}
 
 		// A level gained in the lobby (7492, as a fight's pay sends it; back from a fight the lobby asks again) shows the
-		// level-up tip: the rank before and after, the new rank's name and level.
+		// level-up tip: the rank before and after, the new rank's name and level; its close opens the rating window.
 		[Fact]
 		public void ALevelGainedShowsTheLevelUpTip()
 		{
