@@ -410,6 +410,39 @@ namespace Tests.Start
 			ReturnToMainMenu();
 		}
 
+		// An empty strengthen slot's picker lists the chip; the chip picked fills the slot and the strengthen takes it.
+		[Fact]
+		public void AStrengthenSlotsPickerFillsItWithAChipThatTheStrengthenTakes()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Servers.Account account = GameStart.Game.Account;
+			int chips = account.Props[8009021];
+			// One chip (50 experience, short of a level whatever the Scout was fed before); the count is put back after.
+			account.Props[8009021] = 1;
+			GameStart.Game.Push(new Servers.FrameWriter(7222).Int(account.UserId).Int(8009021).Int(1));
+			Assert.True(Until(() => ServerItemData.Inst().GetPropItemData(8009021)?.Num == 1), "the chip is not told");
+			Transform uav = OpenDrones(0);
+			Transform strengthen = OpenScout(uav, out UIUAVItem scout);
+			int exp = scout.data.gunExp;
+			GameStart.Press(strengthen.Find("Materials/UAVData(Clone)/Obj").gameObject);
+			Assert.True(Until(() => uav.Find("SelectPanel") != null && Prop(uav.Find("SelectPanel"), 8009021) != null), "the picker lists no chip");
+			GameStart.Press(Prop(uav.Find("SelectPanel"), 8009021).gameObject);
+			Assert.True(Until(() => Label(uav, "SelectPanel/Count") == "Chosen 1/6"), "the chip is not chosen");
+			GameStart.Press(uav.Find("SelectPanel/ConfirmBtn").gameObject);
+			Assert.True(Until(() => !uav.Find("SelectPanel").gameObject.activeSelf && strengthen.GetComponentInChildren<UIUAVData>().Count == 1),
+				"the chip is not in the slot");
+			GameStart.Press(strengthen.Find("ConfirmBtn").gameObject);
+			Assert.True(Until(() => account.Props[8009021] == 0 && ServerEquipData.Inst().GetCsEquipDataById(9100).gunExp == exp + 50
+				&& strengthen.GetComponentInChildren<UIUAVData>().Count == 0), "the chip is not fed");
+
+			account.Props[8009021] = chips;
+			GameStart.Game.Push(new Servers.FrameWriter(7222).Int(account.UserId).Int(8009021).Int(chips));
+			Assert.True(Until(() => (ServerItemData.Inst().GetPropItemData(8009021)?.Num ?? 0) == chips), "the chips are not put back");
+			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
+			Assert.True(Until(() => uav.Find("Manager").gameObject.activeSelf), "the drone list is not back");
+			ReturnToMainMenu();
+		}
+
 		// The strengthen and advance pages' info buttons pop their help up, which a tap closes.
 		[Fact]
 		public void TheStrengthenAndAdvancePagesInfoButtonsShowTheirHelpAndATapClosesIt()
@@ -431,6 +464,13 @@ namespace Tests.Start
 				GameStart.Press(help.gameObject);
 				Assert.True(Until(() => help.localScale == Vector3.zero), page + "'s help stays");
 			}
+			// The drone's own help (its rule rows, type 3), the first shown; its close closes it.
+			GameStart.Press(uav.Find("Info/HelpBtn").gameObject);
+			Assert.True(Until(() => uav.Find("ExplainPanel") != null && Label(uav, "ExplainPanel/Title") == "Strengthen"), "no drone help");
+			GameStart.Press(Array.Find(uav.Find("ExplainPanel/Grid").GetComponentsInChildren<UIUAVExplainItem>(), i => i.Data?.name == "Advance").gameObject);
+			Assert.True(Until(() => Label(uav, "ExplainPanel/Title") == "Advance"), "the row tapped is not shown");
+			GameStart.Press(uav.Find("ExplainPanel/CloseBtn").gameObject);
+			Assert.True(Until(() => !uav.Find("ExplainPanel").gameObject.activeSelf), "the drone help stays");
 
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
 			Assert.True(Until(() => uav.Find("Manager").gameObject.activeSelf), "the drone list is not back");
