@@ -353,7 +353,14 @@ namespace Tests.Start
 			// The level makes it stronger: the row's "up" columns add to its stats a level.
 			Assert.True(Until(() => int.Parse(Label(uav, "Info/Fight")) > fight), "the fight power does not rise with the level");
 
-			// Nothing is left to feed: the server refuses and the drone stays.
+			// Nothing is left to feed: quick add shows where to get more (the fixed 8020110's ways), whose close leaves
+			// the page answering; the server refuses and the drone stays.
+			GameStart.Press(strengthen.Find("FastAddBtn").gameObject);
+			Assert.True(Until(() => uav.Find("AccessPanel") != null && uav.Find("AccessPanel").gameObject.activeSelf), "no access panel");
+			Assert.Equal("Gives a drone 100 experience", Label(uav, "AccessPanel/Desc"));
+			Assert.Equal("Shop", Label(uav, "AccessPanel/Scroll/Grid/WayTemplate(Clone)/Title"));
+			GameStart.Press(uav.Find("AccessPanel/CloseBtn").gameObject);
+			Assert.False(uav.Find("AccessPanel").gameObject.activeSelf);
 			int[] level = (int[])account.UavLevels[9100].Clone();
 			GameStart.Press(strengthen.Find("ConfirmBtn").gameObject);
 			Assert.True(Noticed("Choose something to feed the drone"), "the refusal is not told");
@@ -473,6 +480,12 @@ namespace Tests.Start
 			GameStart.Press(uav.Find("Operation/Tabs/1").gameObject);
 			Assert.True(Until(() => advanced.gameObject.activeSelf
 				&& Label(advanced, "Materials/UAVData(Clone)/Obj/Data/Count") == "[FF0000]0/1"), "the missing drone is not shown");
+			// The short slot tapped shows the Hawk and where to get one; its close hides it.
+			GameStart.Press(advanced.Find("Materials/UAVData(Clone)/Obj").gameObject);
+			Assert.True(Until(() => uav.Find("AccessPanel") != null && uav.Find("AccessPanel").gameObject.activeSelf && uav.Find("AccessPanel/Uav").gameObject.activeSelf), "no access panel");
+			Assert.Equal("A fast attack drone", Label(uav, "AccessPanel/Desc"));
+			GameStart.Press(uav.Find("AccessPanel/CloseBtn").gameObject);
+			Assert.False(uav.Find("AccessPanel").gameObject.activeSelf);
 			GameStart.Press(advanced.Find("ConfirmBtn").gameObject);
 			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
 			Assert.Single(account.Equips.FindAll(e => e[1] == 7009003));
