@@ -285,6 +285,13 @@ namespace Tests.Start
 			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
 			Assert.Equal(1, account.Props[8009001]);
 			Assert.Equal(1, account.Props[8009002]);
+			// The short parts' slot tapped shows where to get them (item 8009002's ways: raids, tasks); its close hides it.
+			GameStart.Press(uav.Find("MakePanel/Materials/1").gameObject);
+			Assert.True(Until(() => uav.Find("AccessPanel") != null && uav.Find("AccessPanel").gameObject.activeSelf), "no access panel");
+			Assert.Equal("Parts to make a drone", Label(uav, "AccessPanel/Desc"));
+			Assert.Equal("Tasks", Label(uav.Find("AccessPanel/Scroll/Grid").GetChild(1), "Title"));
+			GameStart.Press(uav.Find("AccessPanel/CloseBtn").gameObject);
+			Assert.False(uav.Find("AccessPanel").gameObject.activeSelf);
 
 			GameStart.Press(uav.Find("MakePanel/CloseBtn").gameObject);
 			ReturnToMainMenu();
@@ -315,6 +322,12 @@ namespace Tests.Start
 			EngineHost.RunUntil(() => { Thread.Sleep(2); return false; }, 300);
 			Assert.Equal(1, account.Props[8009011]);
 			Assert.Equal(1, account.Props[8009012]);
+			// The short stone tapped in the list shows where to get more; its close hides it.
+			GameStart.Press(Array.Find(uav.Find("SynthesisPanel/Stones").GetComponentsInChildren<UavStuffItem>(), s => s._Id == 8009011).gameObject);
+			Assert.True(Until(() => uav.Find("AccessPanel") != null && uav.Find("AccessPanel").gameObject.activeSelf), "no access panel");
+			Assert.Equal("Teaches a drone Strike", Label(uav, "AccessPanel/Desc"));
+			GameStart.Press(uav.Find("AccessPanel/CloseBtn").gameObject);
+			Assert.False(uav.Find("AccessPanel").gameObject.activeSelf);
 
 			GameStart.Press(uav.Find("SynthesisPanel/CloseBtn").gameObject);
 			ReturnToMainMenu();
