@@ -8,11 +8,13 @@
 // (0 made, 1 no such blueprint or not enough of it, 2 not enough parts); merging skill stones (7131): the stones its
 // uavskillstone row takes make one of the stone the row names (7222 for both, then 7132: 0 made, 2 no row or not enough
 // stones). Strengthening a drone (7121): the
-// experience items fed go out of the props (7222), their experience raises the drone's level up to its advance level
-// (7206 with its level and experience), then 7122 tells the result and the levels gained (0 done, 1 at its advance
-// level already, 5 nothing fed or not enough of an item). Advancing a drone (7123): at its advance level, the drones
-// of the kind it needs go out of the bag (7126), the gold out of the account (7110), and the drone becomes the next
-// kind (7206); 7124 tells the result (0 done, 1 no advance or below its level, 2 not the drones needed, 3 gold short).
+// experience items fed go out of the props (7222) and the drones fed out of the bag (7126), their experience (a drone's
+// as the client reckons it, DroneExp) raises the drone's level up to its advance level (7206 with its level and
+// experience), then 7122 tells the result and the levels gained (0 done, 1 at its advance level already, 2 a drone fed
+// that is the drone itself, not owned or equipped, 5 nothing fed or not enough of an item). Advancing a drone (7123):
+// at its advance level, the drones of the kind it needs go out of the bag (7126), the gold out of the account (7110),
+// and the drone becomes the next kind (7206); 7124 tells the result (0 done, 1 no advance or below its level, 2 not the
+// drones needed, 3 gold short).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -103,10 +105,19 @@ namespace Servers
 		{
 			frame.Int();
 			int serverId = frame.Int();
-			for (int i = 0; i < 6; i++)
-				frame.Int();
-			var fed = new Dictionary<int, int>();
+			var drones = new List<int>();
 			int exp = 0, error = 0;
+			for (int i = 0; i < 6; i++)
+			{
+				int id = frame.Int();
+				if (id <= 0)
+					continue;
+				if (id == serverId || Owned(id) == 0 || Account.Loadouts.Any(g => g.Contains(id)))
+					error = 2;
+				drones.Add(id);
+				exp += DroneExp(id);
+			}
+			var fed = new Dictionary<int, int>();
 			for (int i = 0; i < 6; i++)
 			{
 				int id = frame.Int(), count = frame.Int();
@@ -126,6 +137,11 @@ namespace Servers
 			int gained = 0;
 			if (error == 0)
 			{
+				foreach (int id in drones)
+				{
+					Account.Equips.RemoveAll(e => e[0] == id);
+					Send(stream, new FrameWriter(7126).Int(Account.UserId).Int(id));
+				}
 				foreach (KeyValuePair<int, int> item in fed)
 				{
 					Account.Props[item.Key] -= item.Value;
@@ -141,7 +157,8 @@ namespace Servers
 				Account.UavLevels[serverId] = level;
 				Send(stream, EquipFrame(serverId, xmlId));
 			}
-			Say(string.Format("7121 strengthen drone {0} with {1} experience: {2}, level {3}", serverId, exp, error, level[0]));
+			Say(string.Format("7121 strengthen drone {0} feeding {1} drones, {2} experience: {3}, level {4}", serverId,
+				drones.Count, exp, error, level[0]));
 			Send(stream, new FrameWriter(7122).Int(Account.UserId).Int(error).Int(gained));
 		}
 
@@ -181,6 +198,19 @@ namespace Servers
 				Send(stream, EquipFrame(serverId, recipe[4]));
 			}
 			Send(stream, new FrameWriter(7124).Int(Account.UserId).Int(error));
+		}
+
+		// A drone's experience fed, as the client reckons it (UIUAVData): parameter 118 raised by its uavui quality times 119
+		// (thousandths), and the experience it holds, raised by its quality times 133, given back at 120 thousandths.
+		int DroneExp(int serverId)
+		{
+			Dictionary<string, string> row = Tables.Row("uavui", "id", Owned(serverId));
+			if (row == null)
+				return 0;
+			Func<int, float> param = id => Tables.Int(Tables.Row("parameter", "id", id), "num");
+			int quality = Tables.Int(row, "quality"), held = UavLevel(serverId)[1] + LevelExp.Take(UavLevel(serverId)[0] - 1).Sum();
+			return (int)(param(118) * (1f + quality * param(119) / 1000f))
+				+ (int)(held * (1f + quality * param(133) / 1000f) * param(120) / 1000f);
 		}
 
 		int[] UavLevel(int serverId)

@@ -416,31 +416,58 @@ namespace Tests.Start
 			ReturnToMainMenu();
 		}
 
-		// An empty strengthen slot's picker lists the chip; the chip picked fills the slot and the strengthen takes it.
+		// An empty strengthen slot's picker lists the chip and the other drones; the chip and a Hawk picked fill the slots and
+		// the strengthen takes them, the Hawk's experience as the slot reckons it.
 		[Fact]
 		public void AStrengthenSlotsPickerFillsItWithAChipThatTheStrengthenTakes()
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			Servers.Account account = GameStart.Game.Account;
 			int chips = account.Props[8009021];
-			// One chip (50 experience, short of a level whatever the Scout was fed before); the count is put back after.
+			// One chip (50 experience; with a Hawk's a level whatever the Scout was fed before); the count is put back after.
 			account.Props[8009021] = 1;
 			GameStart.Game.Push(new Servers.FrameWriter(7222).Int(account.UserId).Int(8009021).Int(1));
 			Assert.True(Until(() => ServerItemData.Inst().GetPropItemData(8009021)?.Num == 1), "the chip is not told");
 			Transform uav = OpenDrones(0);
 			Transform strengthen = OpenScout(uav, out UIUAVItem scout);
-			int exp = scout.data.gunExp;
+			int[] level = { scout.data.gunLevel, scout.data.gunExp };
 			GameStart.Press(strengthen.Find("Materials/UAVData(Clone)/Obj").gameObject);
 			Assert.True(Until(() => uav.Find("SelectPanel") != null && Prop(uav.Find("SelectPanel"), 8009021) != null), "the picker lists no chip");
 			GameStart.Press(Prop(uav.Find("SelectPanel"), 8009021).gameObject);
-			Assert.True(Until(() => Label(uav, "SelectPanel/Count") == "Chosen 1/6"), "the chip is not chosen");
+			// And a Hawk (put back after, and the Scout's level).
+			UIUAVItem hawk = Array.Find(uav.Find("SelectPanel").GetComponentsInChildren<UIUAVItem>(), i => i.data.vXmlId == 7009003);
+			int hawkId = hawk.data.ServerId;
+			GameStart.Press(hawk.gameObject);
+			Assert.True(Until(() => Label(uav, "SelectPanel/Count") == "Chosen 2/6"), "the chip and the Hawk are not chosen");
 			GameStart.Press(uav.Find("SelectPanel/ConfirmBtn").gameObject);
 			Assert.True(Until(() => !uav.Find("SelectPanel").gameObject.activeSelf && strengthen.GetComponentInChildren<UIUAVData>().Count == 1),
 				"the chip is not in the slot");
+			float fed = 0;
+			Array.ForEach(strengthen.GetComponentsInChildren<UIUAVData>(), d => fed += d.Exp);
+			Func<CSEquipData, int> total = d => XmlsManager.Inst.UavLevelData.GetExpTotal(d.gunLevel, d.gunExp);
+			int before = total(scout.data);
 			GameStart.Press(strengthen.Find("ConfirmBtn").gameObject);
-			Assert.True(Until(() => account.Props[8009021] == 0 && ServerEquipData.Inst().GetCsEquipDataById(9100).gunExp == exp + 50
-				&& strengthen.GetComponentInChildren<UIUAVData>().Count == 0), "the chip is not fed");
+			Assert.True(Until(() => uav.Find("Result") != null && uav.Find("Result").gameObject.activeSelf), "no level up");
+			GameStart.Press(uav.Find("Result/CloseBtn").gameObject);
+			Assert.True(Until(() => account.Props[8009021] == 0 && total(ServerEquipData.Inst().GetCsEquipDataById(9100)) == before + (int)fed
+				&& ServerEquipData.Inst().GetCsEquipDataById(hawkId) == null && strengthen.GetComponentInChildren<UIUAVData>().Count == 0),
+				"the chip and the Hawk are not fed");
+			Assert.True(fed > 50 && account.Equips.Find(e => e[0] == hawkId) == null);
 
+			// The drone as the server sends it (7206): table id, durability, level, experience, times, server id, slots, sort.
+			Func<int, int, int[], int[], Servers.FrameWriter> drone = (id, xmlId, lv, slots) =>
+			{
+				Servers.FrameWriter f = new Servers.FrameWriter(7206).Int(account.UserId).Int(xmlId).Int(100).Int(lv[0]).Int(lv[1])
+					.Int(0).Int(-1).Int(1).Int(id);
+				Array.ForEach(slots, i => f.Int(i));
+				return f.Int(0).Int(0);
+			};
+			account.Equips.Add(new[] { hawkId, 7009003 });
+			account.UavLevels[9100] = level;
+			GameStart.Game.Push(drone(hawkId, 7009003, new[] { 1, 0 }, new int[7]));
+			GameStart.Game.Push(drone(9100, 7009002, level, account.UavSlots.ContainsKey(9100) ? account.UavSlots[9100] : new int[7]));
+			Assert.True(Until(() => ServerEquipData.Inst().GetCsEquipDataById(hawkId) != null
+				&& ServerEquipData.Inst().GetCsEquipDataById(9100).gunLevel == level[0]), "the Hawk and the Scout's level are not put back");
 			account.Props[8009021] = chips;
 			GameStart.Game.Push(new Servers.FrameWriter(7222).Int(account.UserId).Int(8009021).Int(chips));
 			Assert.True(Until(() => (ServerItemData.Inst().GetPropItemData(8009021)?.Num ?? 0) == chips), "the chips are not put back");
