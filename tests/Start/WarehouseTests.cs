@@ -122,11 +122,29 @@ namespace Tests.Start
 			Assert.True(Until(() => Item(1) != null), "the bag is not listed");
 			GameStart.Press(warehouse.transform.Find("UINormalWindowRoot/RightPanel/Tabs/1").gameObject);
 			Assert.True(Until(() => Item(9100) != null), "the drones are not listed");
+			CSEquipData scout = ServerEquipData.Inst().GetCsEquipDataById(9100);
+
+			// Its row tapped, its details show its figures at its level (uavui hurt 100 and hp 2500, 10 and 50 more a level,
+			// tenths shown), in the part's PvpGrid, where the code puts the PVE rows.
+			GameStart.Press(Item(9100).gameObject);
+			UIDetailsPanel details = null;
+			Assert.True(Until(() => (details = warehouse.GetComponentInChildren<UIDetailsPanel>()) != null), "no details");
+			Func<string, string> figure = name =>
+			{
+				foreach (Transform row in details.transform.Find("Root/uavPart/Pvp"))
+					if (Label(row, "name") == name)
+						return Label(row, "curValue");
+				return null;
+			};
+			Assert.Equal(new[] { (9 + scout.gunLevel).ToString("0.0"), (245 + 5 * scout.gunLevel).ToString("0.0") },
+				new[] { figure("Damage"), figure("Health") });
+			GameStart.Press(details.btnReturn);
+			Assert.True(Until(() => !details.gameObject.activeSelf), "the details stay");
+
 			Assert.Equal(0, UavTool.GetCurrentMaxUavFight());
 			GameStart.Press(Item(9100).btncolor.gameObject);
 			Assert.True(Until(() => UavTool.GetCurrentMaxUavFight() > 0 && Equipped(Item(9100))), "the drone's fight power is not read");
 			Assert.All(account.Loadouts, g => Assert.Equal(g == account.Loadouts[7] ? 0 : 9100, g[6]));
-			CSEquipData scout = ServerEquipData.Inst().GetCsEquipDataById(9100);
 			int fight = UavTool.GetUavFight(9100, scout.vXmlId, scout.gunLevel);
 			Assert.Equal(fight, UavTool.GetCurrentMaxUavFight());
 			ReturnToMainMenu();
