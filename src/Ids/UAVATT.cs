@@ -9,8 +9,8 @@ public enum UAVATT
     MAXCLIP = 3,
     HPPLUSPVE = 4,
     HURTPLUSPVE = 5,
-    PVPDAMAGE = 6,
-    PVPWEIGHT = 7,
-    PVPFSPEED = 8,
-    PVPHP = 9,
+    PVPDAMAGE = 0,
+    PVPWEIGHT = 1,
+    PVPFSPEED = 2,
+    PVPHP = 3,
 }

@@ -138,6 +138,20 @@ namespace Tests.Start
 			};
 			Assert.Equal(new[] { (9 + scout.gunLevel).ToString("0.0"), (245 + 5 * scout.gunLevel).ToString("0.0") },
 				new[] { figure("Damage"), figure("Health") });
+			// Its compare shows it above and a Hawk tapped in the compare's list below, each with its own damage.
+			GameObject contrast = details.transform.Find("Root/uavPart/ContrastBtn").gameObject;
+			Assert.True(Until(() => contrast.GetComponent<UIEventListener>() != null), "the compare button takes no taps");
+			GameStart.Press(contrast);
+			UIWarehouseDetailsItem hawk = null;
+			Assert.True(Until(() => GameStart.Shown(HudType.UIContrastPanel) != null && (hawk = Array.Find(GameStart.Shown(HudType.UIContrastPanel)
+				.GetComponentsInChildren<UIWarehouseDetailsItem>(), i => (i.basedata as CSEquipData)?.vXmlId == 7009003)) != null), "no drones to compare");
+			Transform compare = GameStart.Shown(HudType.UIContrastPanel).transform;
+			GameStart.Press(hawk.gameObject);
+			Assert.True(Until(() => compare.Find("Attributes/Uavs/Down").gameObject.activeSelf), "nothing compared");
+			Assert.Equal(new[] { "[009cff]Scout[-]", (9 + scout.gunLevel).ToString(), "[0cff00]Hawk[-]", "12" },
+				Array.ConvertAll(new[] { "Up/Title", "Up/Attributes/0/Value", "Down/Title", "Down/Attributes/0/Value" }, l => Label(compare, "Attributes/Uavs/" + l)));
+			GameStart.Press(compare.Find("CloseBtn").gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.UIContrastPanel) == null), "the compare stays");
 			GameStart.Press(details.btnReturn);
 			Assert.True(Until(() => !details.gameObject.activeSelf), "the details stay");
 
@@ -147,6 +161,17 @@ namespace Tests.Start
 			Assert.All(account.Loadouts, g => Assert.Equal(g == account.Loadouts[7] ? 0 : 9100, g[6]));
 			int fight = UavTool.GetUavFight(9100, scout.vXmlId, scout.gunLevel);
 			Assert.Equal(fight, UavTool.GetCurrentMaxUavFight());
+			// The compare, hidden, still hears each equip (7304) and lists its kind again, the drones setting the warehouse's
+			// list kind (WarehouseUtility.tab): a rifle's compare leaves it as the rifle's test does.
+			GameStart.Press(warehouse.transform.Find("UINormalWindowRoot/RightPanel/Tabs/0").gameObject);
+			Assert.True(Until(() => Item(9002) != null), "the bag is not listed");
+			GameStart.Press(Item(9002).gameObject);
+			contrast = details.transform.Find("Root/attributePart/ContrastBtn").gameObject;
+			Assert.True(Until(() => details.gameObject.activeSelf && contrast.GetComponent<UIEventListener>() != null), "no rifle's details");
+			GameStart.Press(contrast);
+			Assert.True(Until(() => GameStart.Shown(HudType.UIContrastPanel) != null), "no rifle's compare");
+			GameStart.Press(compare.Find("CloseBtn").gameObject);
+			GameStart.Press(details.btnReturn);
 			ReturnToMainMenu();
 
 			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj").gameObject);
