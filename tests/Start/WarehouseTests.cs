@@ -482,7 +482,7 @@ namespace Tests.Start
 		// An empty strengthen slot's picker lists the chip and the other drones; the chip and a Hawk picked fill the slots and
 		// the strengthen takes them, the Hawk's experience as the slot reckons it.
 		[Fact]
-		public void AStrengthenSlotsPickerFillsItWithAChipThatTheStrengthenTakes()
+		public void AStrengthenSlotsPickerFillsItWithAChipAndADroneThatTheStrengthenTakes()
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			Servers.Account account = GameStart.Game.Account;
