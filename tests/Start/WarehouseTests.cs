@@ -487,13 +487,27 @@ namespace Tests.Start
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			Servers.Account account = GameStart.Game.Account;
 			int chips = account.Props[8009021];
-			// One chip (50 experience; with a Hawk's a level whatever the Scout was fed before); the count is put back after.
+			// The drone as the server sends it (7206): table id, durability, level, experience, times, server id, slots, sort.
+			Func<int, int, int[], int[], Servers.FrameWriter> drone = (id, xmlId, lv, slots) =>
+			{
+				Servers.FrameWriter f = new Servers.FrameWriter(7206).Int(account.UserId).Int(xmlId).Int(100).Int(lv[0]).Int(lv[1])
+					.Int(0).Int(-1).Int(1).Int(id);
+				Array.ForEach(slots, i => f.Int(i));
+				return f.Int(0).Int(0);
+			};
+			// The Scout at level 1 (fed with a chip and a Hawk, a level below its advance level, whatever it was fed before)
+			// and one chip; both put back after.
+			CSEquipData data = ServerEquipData.Inst().GetCsEquipDataById(9100);
+			int[] level = { data.gunLevel, data.gunExp };
+			int[] slotsHeld = account.UavSlots.ContainsKey(9100) ? account.UavSlots[9100] : new int[7];
+			account.UavLevels[9100] = new[] { 1, 0 };
+			GameStart.Game.Push(drone(9100, 7009002, new[] { 1, 0 }, slotsHeld));
 			account.Props[8009021] = 1;
 			GameStart.Game.Push(new Servers.FrameWriter(7222).Int(account.UserId).Int(8009021).Int(1));
-			Assert.True(Until(() => ServerItemData.Inst().GetPropItemData(8009021)?.Num == 1), "the chip is not told");
+			Assert.True(Until(() => ServerItemData.Inst().GetPropItemData(8009021)?.Num == 1
+				&& ServerEquipData.Inst().GetCsEquipDataById(9100).gunLevel == 1), "the chip and the Scout's level are not told");
 			Transform uav = OpenDrones(0);
 			Transform strengthen = OpenScout(uav, out UIUAVItem scout);
-			int[] level = { scout.data.gunLevel, scout.data.gunExp };
 			GameStart.Press(strengthen.Find("Materials/UAVData(Clone)/Obj").gameObject);
 			Assert.True(Until(() => uav.Find("SelectPanel") != null && Prop(uav.Find("SelectPanel"), 8009021) != null), "the picker lists no chip");
 			GameStart.Press(Prop(uav.Find("SelectPanel"), 8009021).gameObject);
@@ -517,18 +531,10 @@ namespace Tests.Start
 				"the chip and the Hawk are not fed");
 			Assert.True(fed > 50 && account.Equips.Find(e => e[0] == hawkId) == null);
 
-			// The drone as the server sends it (7206): table id, durability, level, experience, times, server id, slots, sort.
-			Func<int, int, int[], int[], Servers.FrameWriter> drone = (id, xmlId, lv, slots) =>
-			{
-				Servers.FrameWriter f = new Servers.FrameWriter(7206).Int(account.UserId).Int(xmlId).Int(100).Int(lv[0]).Int(lv[1])
-					.Int(0).Int(-1).Int(1).Int(id);
-				Array.ForEach(slots, i => f.Int(i));
-				return f.Int(0).Int(0);
-			};
 			account.Equips.Add(new[] { hawkId, 7009003 });
 			account.UavLevels[9100] = level;
 			GameStart.Game.Push(drone(hawkId, 7009003, new[] { 1, 0 }, new int[7]));
-			GameStart.Game.Push(drone(9100, 7009002, level, account.UavSlots.ContainsKey(9100) ? account.UavSlots[9100] : new int[7]));
+			GameStart.Game.Push(drone(9100, 7009002, level, slotsHeld));
 			Assert.True(Until(() => ServerEquipData.Inst().GetCsEquipDataById(hawkId) != null
 				&& ServerEquipData.Inst().GetCsEquipDataById(9100).gunLevel == level[0]), "the Hawk and the Scout's level are not put back");
 			account.Props[8009021] = chips;
