@@ -237,8 +237,6 @@ namespace Servers
 			}
 		}
 
-		// The account gains the experience, its level going up while its experience passes the level's need (levelup.xml's
-		// needexp, the rest kept); the answer is 7492: the experience and level, what changed.
 		// The fight's pay (2026): won or not, no bonus, then each reward's id and count.
 		static FrameWriter FightPay(bool won, params int[] idCounts)
 		{
@@ -248,6 +246,8 @@ namespace Servers
 			return pay;
 		}
 
+		// The account gains the experience, its level going up while its experience reaches the level's need (levelup.xml's
+		// needexp, the rest kept); the answer is 7492: the experience and level, what changed.
 		FrameWriter GainExp(int exp)
 		{
 			int level = Account.Level;

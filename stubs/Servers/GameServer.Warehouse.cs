@@ -137,11 +137,7 @@ namespace Servers
 			int gained = 0;
 			if (error == 0)
 			{
-				foreach (int id in drones)
-				{
-					Account.Equips.RemoveAll(e => e[0] == id);
-					Send(stream, new FrameWriter(7126).Int(Account.UserId).Int(id));
-				}
+				TakeDrones(stream, drones);
 				foreach (KeyValuePair<int, int> item in fed)
 				{
 					Account.Props[item.Key] -= item.Value;
@@ -187,11 +183,7 @@ namespace Servers
 			Say(string.Format("7123 advance drone {0} feeding {1} drones: {2}", serverId, fed.Count, error));
 			if (error == 0)
 			{
-				foreach (int id in fed)
-				{
-					Account.Equips.RemoveAll(e => e[0] == id);
-					Send(stream, new FrameWriter(7126).Int(Account.UserId).Int(id));
-				}
+				TakeDrones(stream, fed);
 				Account.Gold -= recipe[3];
 				Send(stream, new FrameWriter(7110).Int(Account.UserId).Int(Account.Gold).Int(0));
 				Account.Equips.Find(e => e[0] == serverId)[1] = recipe[4];
@@ -208,9 +200,20 @@ namespace Servers
 			if (row == null)
 				return 0;
 			Func<int, float> param = id => Tables.Int(Tables.Row("parameter", "id", id), "num");
-			int quality = Tables.Int(row, "quality"), held = UavLevel(serverId)[1] + LevelExp.Take(UavLevel(serverId)[0] - 1).Sum();
+			int[] level = UavLevel(serverId);
+			int quality = Tables.Int(row, "quality"), held = level[1] + LevelExp.Take(level[0] - 1).Sum();
 			return (int)(param(118) * (1f + quality * param(119) / 1000f))
 				+ (int)(held * (1f + quality * param(133) / 1000f) * param(120) / 1000f);
+		}
+
+		// The drones fed to a strengthen or an advance go out of the bag (7126).
+		void TakeDrones(NetworkStream stream, List<int> drones)
+		{
+			foreach (int id in drones)
+			{
+				Account.Equips.RemoveAll(e => e[0] == id);
+				Send(stream, new FrameWriter(7126).Int(Account.UserId).Int(id));
+			}
 		}
 
 		int[] UavLevel(int serverId)
@@ -288,7 +291,7 @@ namespace Servers
 				.Int(made).Int(error == 0 ? count : 0));
 		}
 
-		FrameWriter EquipFrame(int serverId, int xmlId, int durability = 100, int timeLeft = -1)
+		public FrameWriter EquipFrame(int serverId, int xmlId, int durability = 100, int timeLeft = -1)
 		{
 			int[] level = UavLevel(serverId), slots;
 			if (!Account.UavSlots.TryGetValue(serverId, out slots))

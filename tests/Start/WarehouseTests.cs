@@ -487,21 +487,12 @@ namespace Tests.Start
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			Servers.Account account = GameStart.Game.Account;
 			int chips = account.Props[8009021];
-			// The drone as the server sends it (7206): table id, durability, level, experience, times, server id, slots, sort.
-			Func<int, int, int[], int[], Servers.FrameWriter> drone = (id, xmlId, lv, slots) =>
-			{
-				Servers.FrameWriter f = new Servers.FrameWriter(7206).Int(account.UserId).Int(xmlId).Int(100).Int(lv[0]).Int(lv[1])
-					.Int(0).Int(-1).Int(1).Int(id);
-				Array.ForEach(slots, i => f.Int(i));
-				return f.Int(0).Int(0);
-			};
 			// The Scout at level 1 (fed with a chip and a Hawk, a level below its advance level, whatever it was fed before)
 			// and one chip; both put back after.
 			CSEquipData data = ServerEquipData.Inst().GetCsEquipDataById(9100);
 			int[] level = { data.gunLevel, data.gunExp };
-			int[] slotsHeld = account.UavSlots.ContainsKey(9100) ? account.UavSlots[9100] : new int[7];
 			account.UavLevels[9100] = new[] { 1, 0 };
-			GameStart.Game.Push(drone(9100, 7009002, new[] { 1, 0 }, slotsHeld));
+			GameStart.Game.Push(GameStart.Game.EquipFrame(9100, 7009002));
 			account.Props[8009021] = 1;
 			GameStart.Game.Push(new Servers.FrameWriter(7222).Int(account.UserId).Int(8009021).Int(1));
 			Assert.True(Until(() => ServerItemData.Inst().GetPropItemData(8009021)?.Num == 1
@@ -533,8 +524,8 @@ namespace Tests.Start
 
 			account.Equips.Add(new[] { hawkId, 7009003 });
 			account.UavLevels[9100] = level;
-			GameStart.Game.Push(drone(hawkId, 7009003, new[] { 1, 0 }, new int[7]));
-			GameStart.Game.Push(drone(9100, 7009002, level, slotsHeld));
+			GameStart.Game.Push(GameStart.Game.EquipFrame(hawkId, 7009003));
+			GameStart.Game.Push(GameStart.Game.EquipFrame(9100, 7009002));
 			Assert.True(Until(() => ServerEquipData.Inst().GetCsEquipDataById(hawkId) != null
 				&& ServerEquipData.Inst().GetCsEquipDataById(9100).gunLevel == level[0]), "the Hawk and the Scout's level are not put back");
 			account.Props[8009021] = chips;
