@@ -9,7 +9,7 @@ public class FightEvent
     public const string ROLE = "Role";
 
     /// <summary>
-    /// EventNotify ids of the fight (ushort keys); no sender or listener pins their values.
+    /// EventNotify ids of the fight (ushort keys).
     /// </summary>
     public const int KEY_ATTACK = 41001;
     public const int KEY_AIM = 41002;
@@ -26,14 +26,14 @@ public class FightEvent
     public const int SelectWpon = 41013;
     public const int NetIsBlind = 41014;
     public const int UpdateUavBtnState = 41015;
-    public const int TriggerSkill = 41016;
-    public const int TimelineTiggerSkill = 41017;
-    public const int SkillImg = 41018;
-    public const int SkillImgSkin = 41019;
-    public const int SkillImgClear = 41020;
-    public const int SkillImgSkinClear = 41021;
-    public const int SkillFairySeconds = 41022;
-    public const int SkillFairySecondsSkin = 41023;
+    public const int TriggerSkill = (int)UIFightEvent.REFRESH_PLAYER_TRIGGER_SKILL1;
+    public const int TimelineTiggerSkill = (int)UIFightEvent.REFRESH_PLAYER_TRIGGER_SKILL2;
+    public const int SkillImg = (int)UIFightEvent.REFRESH_PLAYER_BUILD_SKILL1;
+    public const int SkillImgSkin = (int)UIFightEvent.REFRESH_PLAYER_BUILD_SKILL2;
+    public const int SkillImgClear = (int)UIFightEvent.REFRESH_PLAYER_BUILD_SKILL1_CLOSE;
+    public const int SkillImgSkinClear = (int)UIFightEvent.REFRESH_PLAYER_BUILD_SKILL2_CLOSE;
+    public const int SkillFairySeconds = (int)UIFightEvent.REFRESH_PLAYER_SKILL1_CD;
+    public const int SkillFairySecondsSkin = (int)UIFightEvent.REFRESH_PLAYER_SKILL2_CD;
     public const int GlobalLastPlayers = 41024;
     public const int GlobalFirstBlood = 41025;
     public const int GlobalHolyShit = 41026;

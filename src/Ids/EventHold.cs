@@ -18,6 +18,6 @@ public class EventHold
     public const int GetSkillSource = 15;
     public const int MoveForUpdate = 23313;
     public const int UAVButtonState = 23314;
-    public const int ReceiveVUSkillList = 23315;
+    public const int ReceiveVUSkillList = (int)UIFightEvent.REFRESH_UAV_BUILD_SKILL;
     public const int DamageByRaycast = 23316;
 }

@@ -3,11 +3,11 @@
 /// </summary>
 public enum EventIDDefine
 {
-    CombatUAVSkillReadyEvent = 24800,
-    CombatSkillCD = 24801,
-    UAVSkillReadyEvent = 24802,
-    SkillCD = 24803,
-    UAVSkillBtnState = 24804,
+    CombatUAVSkillReadyEvent = (int)UIFightEvent.REFRESH_PLAYER_TRIGGER_CD_SKILL2,
+    CombatSkillCD = (int)UIFightEvent.REFRESH_PLAYER_SKILL2_CD,
+    UAVSkillReadyEvent = (int)UIFightEvent.REFRESH_PLAYER_TRIGGER_CD_SKILL1,
+    SkillCD = (int)UIFightEvent.REFRESH_PLAYER_SKILL1_CD,
+    UAVSkillBtnState = (int)UIFightEvent.REFRESH_PLAYER_BTN1_STATE,
     CombatWeaponOutEvent = 24805,
 }
 /// <summary>

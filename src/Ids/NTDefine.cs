@@ -11,7 +11,7 @@ public class NTDefine
     public const int OnFall = 26605;
     public const int addCrossHair = 26606;
     public const int TriggerBornSkill = 26607;
-    public const int InitUAV = 26608;
+    public const int InitUAV = (int)Combat.Enum.InternalEvent.GetSkillData;
     public const int SkillTriggerLogic = 26609;
     public const int SelectWeapon_Common = 1002;
     public const int Rpc_Pickup = 1011;

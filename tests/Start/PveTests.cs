@@ -409,5 +409,53 @@ namespace Tests.Start
 				Until(() => false, 100);
 			}
 		}
+
+		// The Scout equipped from the drone window, a raid alone (Depot): the drone's reborn lists its active skill, the
+		// Scout's Shield (uavskilldata type 1), to the HUD's drone skill button (EventHold.ReceiveVUSkillList, heard as 168),
+		// whose press hands the skill to the drone (169, UavFightComponent): Shield is the skill it uses next.
+		[Fact]
+		public void TheDronesShieldShowsOnTheHudsSkillButtonAndItsPressUsesIt()
+		{
+			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UINormalWindowRoot/UIMainMenu/Root/BarPanel/Grid/UAVButton").gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.WinUAV) != null), "the drone window is not shown");
+			Transform uav = GameStart.Shown(HudType.WinUAV).transform;
+			UIUAVItem scout = null;
+			Assert.True(Until(() => (scout = Array.Find(uav.GetComponentsInChildren<UIUAVItem>(), i => i.data.ServerId == 9100)) != null), "the Scout is not listed");
+			GameStart.Press(scout.transform.Find("UavBtn").gameObject);
+			GameStart.Press(uav.Find("Info/EquipBtn").gameObject);
+			Assert.True(Until(() => uav.Find("EquipPanel") != null && uav.Find("EquipPanel").gameObject.activeSelf), "the equip panel is not shown");
+			GameStart.Press(uav.Find("EquipPanel/Groups/1").gameObject);
+			GameStart.Press(uav.Find("EquipPanel/ConfirmBtn").gameObject);
+			Assert.True(Until(() => GameStart.Game.Account.Loadouts[0][6] == 9100), "the Scout is not equipped");
+			for (int i = 0; i < 3 && UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu; i++)
+			{
+				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
+				Until(() => false, 100);
+			}
+			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj").gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
+			Transform raid = GameStart.Shown(HudType.winCreateRoomRaid).transform;
+			Assert.True(Until(() => Array.Exists(raid.Find("RaidList").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text == "Depot")), "no second level");
+			GameStart.Press(Array.Find(raid.Find("RaidList").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text == "Depot").gameObject);
+			Assert.True(Until(() => raid.Find("windowOther/topRightTitle/Title").GetComponent<UILabel>().text == "Outpost-Depot"), "the second level is not shown");
+			GameStart.Press(raid.Find("Buttons/BtnFastJoin").gameObject);
+			UavController[] drones = null;
+			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && PhotonTool.roundState == RoundState.Playing
+				&& (drones = UnityEngine.Object.FindObjectsOfType<UavController>()).Length == 1, 8000), "the raid is not played with the drone");
+			Transform button = GameStart.Shown(HudType.winFightUIManage).transform.Find("CtrlRoot/UIFightController(Clone)/PartSkillBtnController");
+			Assert.True(Until(() => button.GetComponentInParent<UIFightController>().skillcontroller.CurSkillId == 902, 1000), "the drone's Shield is not on its button");
+			Assert.Equal("uavskilldata_spriteid1", button.Find("iconSkill").GetComponent<UISprite>().spriteName);
+			GameStart.Press(button.Find("iconSkill").gameObject);
+			Assert.Equal(902, drones[0].sync.CurSkill.SkillData.id);
+			PhotonNetwork.LeaveRoom();
+			CombatManager.LeftRoom();
+			Assert.True(Until(() => Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.winCreateRoomRaid) != null, 8000), "the raids are not shown again");
+			for (int i = 0; i < 3 && UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu; i++)
+			{
+				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
+				Until(() => false, 100);
+			}
+			WarehouseTests.TakeOffDrones();
+		}
 	}
 }
