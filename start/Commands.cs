@@ -434,6 +434,8 @@ namespace Start
 				line += " [button]";
 			if (label != null)
 				line += " \"" + Escape(label.text) + "\"" + (label.isVisible ? "" : " [hidden]");
+			if (OffScreen(t))
+				line += " [off screen]";
 			Say(line);
 			Dictionary<string, int> seen = new Dictionary<string, int>();
 			foreach (Transform child in t)
@@ -445,6 +447,15 @@ namespace Start
 				seen[child.name] = index + 1;
 				List(child, path + "/" + child.name + (index > 0 ? "[" + index + "]" : ""));
 			}
+		}
+
+		// Put out of the screen by its place in the UI's units (the fight HUD hides its prompts and marker 1000 or 10000 units to the right).
+		static bool OffScreen(Transform t)
+		{
+			Vector3 at = t.root.InverseTransformPoint(t.position);
+			UIRoot ui = t.root.GetComponent<UIRoot>();
+			float half = (ui != null ? ui.activeHeight : Screen.height) / 2f;
+			return Mathf.Abs(at.y) > half || Mathf.Abs(at.x) > half * Screen.width / Screen.height;
 		}
 
 		// A button takes a tap: one of its components has OnClick or OnPress (UIEventListener, UIButton, the game's own).

@@ -3,5 +3,5 @@
 /// </summary>
 public enum BroadcastEvent
 {
-    SHOW_C4 = 33900,
+    SHOW_C4 = (int)UIFightEvent.OTHER_FIGHT_C4,
 }

@@ -8,7 +8,7 @@ public class EventID
     public const int BeginSystemBattle = 35502;
     public const int IsInWatchMode = 35503;
     public const int WatchTarget = 35504;
-    public const int UI_COMBAT_SHOW_C4 = 35505;
+    public const int UI_COMBAT_SHOW_C4 = (int)UIFightEvent.OTHER_FIGHT_C4;
     public const int INPUT_ENABLED = 35506;
     public const int PLAYER_DOCOMBAT = 200;
     public const int UI_COMBAT_FIRETARGERTPLAYER = 35508;
@@ -82,7 +82,7 @@ public class EventID
     public const int TRB_C4_Button = 35576;
     public const int TRB_C4_OnArea = 35577;
     public const int TRB_C4_CountDown = 35578;
-    public const int TRB_C4_Fall = 35579;
+    public const int TRB_C4_Fall = (int)UIFightEvent.OTHER_FIGHT_C4;
     public const int FightController_Sure = 35580;
     public const int ServerReborn = 35581;
     public const int TRBC4PROMPT = 35582;

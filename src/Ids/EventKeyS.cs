@@ -8,12 +8,12 @@ public class EventKeyS
     public const int INIT_FRIENDSHIP_PLAYER = 29102;
     public const int VIEWER_CHANGE = 29103;
     public const int Action_PlayerFirstJoin = 29104;
-    public const int DTDS_ALARM = 29105;
+    public const int DTDS_ALARM = EventID.TRB_C4_CountDown;
     public const int PVPCommontData = 29106;
     public const int PVP_END = 29107;
     public const int UI_TRB_C4INSTALL_AREA = EventID.TRB_C4_OnArea;
     public const int WPON_CHANGE_HAND = (int)EventBroadcast.TransitionWeapon;
-    public const int UI_TRB_C4_COUNTDOWN = 29110;
-    public const int UI_TRB_C4_FINISH = 29111;
+    public const int UI_TRB_C4_COUNTDOWN = EventID.TRBC4PROMPT;
+    public const int UI_TRB_C4_FINISH = EventID.TRBC4PROMPTOFF;
     public const int UI_TRB_C4_PROGRESS = EventID.TRB_C4Progress;
 }

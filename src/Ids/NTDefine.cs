@@ -15,6 +15,6 @@ public class NTDefine
     public const int SkillTriggerLogic = 26609;
     public const int SelectWeapon_Common = 1002;
     public const int Rpc_Pickup = 1011;
-    public const int Rpc_ThrowWpon = 26612;
+    public const int Rpc_ThrowWpon = 1012;
     public const int Rpc_DoDamage = 1004;
 }

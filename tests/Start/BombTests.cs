@@ -5,7 +5,7 @@
 // defenders' win, the result is shown and its return goes back to the main menu. The player attacks when swapped to the
 // other account's side with the sides' balance off (6133), the other account joining on the side left empty (the start's
 // peer): the room server hands the player the bomb and its hold of the plant button plants it. The bomb left planted
-// explodes and kills the defender; a side all dead loses.
+// explodes and kills the defender; a side all dead loses. The planted bomb's prompt shows on the HUD until the round ends.
 using System;
 using Combat;
 using Combat.Controller;
@@ -134,6 +134,26 @@ namespace Tests.Start
 			Assert.True(Until(() => GameRunningData.Instance.fightState == FightState.Finish, 100), "a side all dead does not end the fight");
 			Assert.Equal(FightTeam.TeamB, PhotonTool.round.winTeam);
 			Assert.False(GameStaticData.PVPIsWin);
+			Return(cid);
+		}
+
+		// Planted, the bomb's prompt (its icon's colour by the fuse's time left) shows until the round ends: here the defender
+		// killed by the attacker, the attackers' win.
+		[Fact]
+		public void ThePlantedBombsPromptShowsUntilTheRoundEnds()
+		{
+			Peer cid = DefendAgainstCid();
+			UIFightModeTRB hud = (UIFightModeTRB)PhotonTool.pvp.uimode;
+			Transform prompt = hud.Prompt.Lbl.transform;
+			Assert.True(prompt.localPosition.x > 9000, "the bomb's prompt shows before the plant");
+			cid.Plant();
+			Assert.True(Until(() => prompt.localPosition == Vector3.zero, 300), "the bomb's prompt is not shown");
+			Assert.Equal("Find the bomb", hud.Prompt.Lbl.text);
+			Assert.Equal("batt_6_icon_c4_green", hud.Prompt.C4Icon.spriteName);
+			Assert.True(cid.Hit(100), "the attacker's hit does not kill the defender");
+			Assert.True(Until(() => GameRunningData.Instance.fightState == FightState.Finish, 300), "the fight does not end");
+			Assert.Equal(FightTeam.TeamB, PhotonTool.round.winTeam);
+			Assert.True(prompt.localPosition.x > 9000, "the bomb's prompt still shows");
 			Return(cid);
 		}
 

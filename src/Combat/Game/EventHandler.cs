@@ -177,7 +177,6 @@ namespace Combat.Game
         GAME_LOAD_START,
         DoWarp,
         CLOSE_SMOKEBOMB,
-        ADD_SMOKEBOMB,
         SetMoveDirection,
         showRebornPanel,
         TRB_PackMove,
@@ -209,6 +208,7 @@ namespace Combat.Game
         OnReceiveDamageEvent = AI_DAMAGE,
         ON_AI_PLAYER_CHECK_HIT = ShootHit,
         ON_AI_UAV_CHECK_HIT = UavShootHit,
+        ADD_SMOKEBOMB = SmokeEffectCreated,
     }
 
     /// <summary>
