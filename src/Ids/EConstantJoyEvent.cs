@@ -3,9 +3,9 @@
 /// </summary>
 public enum EConstantJoyEvent
 {
-    BtnA = 34400,
-    BtnB = 34401,
-    BtnY = 34402,
-    BtnLeftLeft = 34403,
-    BtnRightRight = 34404,
+    BtnA = (int)msg_event.VR_ABUTTON,
+    BtnB = (int)msg_event.VR_BBUTTON,
+    BtnY = (int)msg_event.VR_YBUTTON,
+    BtnLeftLeft = (int)msg_event.VR_JOYLEFT,
+    BtnRightRight = (int)msg_event.VR_JOYRIGHT,
 }

@@ -15,9 +15,9 @@ public class EventID
     public const int SYS_OPENAUTO_CALLBACK = 35509;
     public const int SHOWLOADINGSCENE_END = 35510;
     public const int FIGHT_READY_PACKAGE_CLOSE = 35511;
-    public const int JOY_CLICK_A = 35512;
-    public const int JOY_DRAG_UP = 35513;
-    public const int JOY_DRAG_DOWN = 35514;
+    public const int JOY_CLICK_A = (int)msg_event.VR_ABUTTON;
+    public const int JOY_DRAG_UP = (int)msg_event.VR_JOYUP;
+    public const int JOY_DRAG_DOWN = (int)msg_event.VR_JOYDOWN;
     public const int UPDATE_TEAM_LIST = 35515;
     public const int AddPlayerData_Kill_Message = 35516;
     public const int BOT_INIT = 35517;

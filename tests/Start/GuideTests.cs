@@ -493,6 +493,41 @@ namespace Tests.Start
 			}
 		}
 
+		// A room's fight in VR: the HUD's bag, tapped while the round's countdown runs, opens the ready window; the gamepad's
+		// A, which VRManager sends on as the pad's A (EEvent.JoyBtnA), takes the loadout and closes it.
+		[Fact]
+		public void TheGamepadsAClosesTheReadyWindowInARoomsFightInVR()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			GameObject.Find("PhonePlatform").SendMessage("IsLinkBluetoothHand", "1");
+			EngineHost.RunFrames(2);
+			try
+			{
+				RoomsTests.OpenCreateRoom();
+				RoomsTests.Tap("UIRoot/UINormalWindowRoot/winCreateRoom_v1/Maps/Grid/1");
+				RoomsTests.Tap("UIRoot/UINormalWindowRoot/winCreateRoom_v1/Buttons/btnCreatRoom");
+				RoomsTests.Tap("UIRoot/UINormalWindowRoot/winCreateRoom_v1/NoticePanel/Mask/BtnCreate");
+				RoomsTests.Tap("UIRoot/UINormalWindowRoot/winWaitRoom_v1/Root/StartPanel/BtnStart");
+				Assert.True(MainMenuFixture.Until(() => Application.loadedLevelName == "CombatScene" && GameStart.Shown(HudType.winFightUIManage) != null
+					&& PhotonTool.round.fightbeforetime > 0, 8000), "no fight's countdown: " + Application.loadedLevelName);
+				GameStart.Press(GameStart.Shown(HudType.winFightUIManage).transform.Find("UIFightBase(Clone)/Part-Bag").gameObject);
+				Assert.True(MainMenuFixture.Until(() => GameStart.Shown(HudType.winFightReadyPanel) != null, 100), "the ready window is not shown");
+				Input.SetButton("BtnA", true);
+				EngineHost.RunFrames(1);
+				Input.SetButton("BtnA", false);
+				Assert.True(MainMenuFixture.Until(() => GameStart.Shown(HudType.winFightReadyPanel) == null, 5), "the ready window stays open");
+				RoomsTests.BackFromTheFight();
+			}
+			finally
+			{
+				Input.SetButton("BtnA", false);
+				Input.SetKey(KeyCode.Escape, true);
+				EngineHost.RunFrames(1);
+				Input.SetKey(KeyCode.Escape, false);
+				EngineHost.RunFrames(1);
+			}
+		}
+
 		[Fact]
 		public void AGamepadSwitchesToCardboardVRWhoseSettingsSetTheHeadsetsFieldOfView()
 		{

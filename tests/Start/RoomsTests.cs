@@ -136,7 +136,7 @@ namespace Tests.Start
 
 		// Back from the fight as the game leaves it (out of the room server's room, CombatManager.LeftRoom: back through
 		// BattleToMainMenu), then out of the room as the wait room leaves one (WaitRoomManager.MainMenuReturn), to the menu.
-		static void BackFromTheFight()
+		internal static void BackFromTheFight()
 		{
 			PhotonNetwork.LeaveRoom();
 			Combat.CombatManager.LeftRoom();
