@@ -381,7 +381,8 @@ namespace Start
 		}
 
 		// In a fight, what its view shows of the places: the player's and its heading, the joystick's centre on the screen,
-		// the camera its aim is taken from (and its body's death animation, seen in the third person), the others' places and the heading that faces each.
+		// the camera its aim is taken from (and its body's death animation, seen in the third person), the others' places and the heading that faces each
+		// (a monster's hp and its animator's parameters), and a drone's animator.
 		void ShowFight()
 		{
 			BasicController me = CombatTool.first;
@@ -405,8 +406,32 @@ namespace Start
 				FightController fighter = other as FightController;
 				Say("  " + (fighter != null && fighter.view != null && fighter.view.owner != null ? fighter.view.owner.name : other.name) + " " + other.ID + " at " + other.transform.position + ", faced at " + Mathf.RoundToInt((Mathf.Atan2(to.x, to.z) * Mathf.Rad2Deg + 360f) % 360f)
 					+ ", " + Mathf.RoundToInt(to.magnitude) + " m away" + (other is RaidMonController ? ", hp " + ((RaidMonController)other).GetData().curHp : "")
-					+ (other is PveAIBase ? ", hp " + ((PveAIBase)other).FightData.curHp : ""));
+					+ (other is PveAIBase ? ", hp " + ((PveAIBase)other).FightData.curHp : "")
+					+ (other is AIBase && ((AIBase)other).AnimaCtrl != null ? Parameters(((AIBase)other).AnimaCtrl._animator) : ""));
 			}
+			foreach (UavAnimaComponent drone in UnityEngine.Object.FindObjectsOfType<UavAnimaComponent>())
+			{
+				if (drone._animator != null)
+					Say("  the drone " + drone.name + " at " + drone.transform.position + Parameters(drone._animator));
+			}
+		}
+
+		// An animator's integers and bools and the triggers set on it, not yet taken.
+		static string Parameters(Animator animator)
+		{
+			if (animator == null)
+				return "";
+			List<string> said = new List<string>();
+			foreach (AnimatorControllerParameter p in animator.parameters)
+			{
+				if (p.type == AnimatorControllerParameterType.Int)
+					said.Add(p.name + " " + animator.GetInteger(p.name));
+				else if (p.type == AnimatorControllerParameterType.Bool)
+					said.Add(p.name + " " + animator.GetBool(p.name));
+				else if (p.type == AnimatorControllerParameterType.Trigger && animator.GetBool(p.name))
+					said.Add(p.name + " triggered");
+			}
+			return ", its animator: " + (said.Count > 0 ? string.Join(", ", said.ToArray()) : "nothing set");
 		}
 
 		void Window(string title, GameObject root)

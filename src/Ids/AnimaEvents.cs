@@ -3,6 +3,6 @@
 /// </summary>
 public enum AnimaEvents
 {
-    ANIMA_RUN = 29400,
-    ANIMA_IDLE = 29401,
+    ANIMA_RUN = (int)AnimaName.Run,
+    ANIMA_IDLE = (int)AnimaName.Idle,
 }

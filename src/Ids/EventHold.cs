@@ -3,13 +3,13 @@
 /// </summary>
 public class EventHold
 {
-    public const int Anima_Cheer = 23300;
-    public const int Anima_Captive = 23301;
-    public const int Anima_NormalFire = 23302;
-    public const int Anima_Run = 23303;
-    public const int Anima_Walk = 23304;
-    public const int Anima_Idle = 23305;
-    public const int Anima_Skill = 23306;
+    public const int Anima_Cheer = (int)AnimaName.Cheer;
+    public const int Anima_Captive = (int)AnimaName.Captive;
+    public const int Anima_NormalFire = (int)AnimaName.Fire;
+    public const int Anima_Run = (int)AnimaName.Run;
+    public const int Anima_Walk = (int)AnimaName.Walk;
+    public const int Anima_Idle = (int)AnimaName.Idle;
+    public const int Anima_Skill = (int)AnimaName.Skill1;
     public const int GetBC = 10;
     public const int GetContainerBC = 11;
     public const int GetModelPos = 14;

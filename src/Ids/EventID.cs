@@ -25,7 +25,7 @@ public class EventID
     public const int BOT_DIE = 35519;
     public const int BT_HITED_DRAW = 35520;
     public const int ON_PROJECT_HIT = 35521;
-    public const int AI_STAND = 35522;
+    public const int AI_STAND = (int)ENotifyIndex.OnIdle;
     public const int GET_ATTACK_PLAYER = 10;
     public const int GET_NEAREST_ENEMY_PLAYER = 35524;
     public const int GET_MODEL_POS = 14;
@@ -38,10 +38,10 @@ public class EventID
     public const int MYCORE_TOWER_HP_CHANGE = 35532;
     public const int RAID_FIGHT_MODE_MON_UNDER_ATK = 35533;
     public const int RAIDMON_DIE_HP_SNAP_RELIVE = 35534;
-    public const int RAIDMON_FLYIN_ANIM = 35535;
-    public const int RAIDMON_FLYOUT_ANIM = 35536;
-    public const int ON_AIR_EVENT_FLYDOWN_END = 35537;
-    public const int AI_REMOVE_CONTROLLER = 35538;
+    public const int RAIDMON_FLYIN_ANIM = (int)ENotifyIndex.OnFlyUp;
+    public const int RAIDMON_FLYOUT_ANIM = (int)ENotifyIndex.OnFlyDown;
+    public const int ON_AIR_EVENT_FLYDOWN_END = (int)ENotifyIndex.OnFlyLand;
+    public const int AI_REMOVE_CONTROLLER = (int)ENotifyIndex.IsDie;
     public const int RAIDMON_SEALSTONE_OPEN = 35539;
     public const int TOWER_RAID_REMOVE = 35540;
     public const int RAIDMONGROL_ON_DIE_DESTROY = EventConst.MonDieByOwnerMethod;

@@ -470,6 +470,8 @@ namespace Tests.Start
 			UIBaseWindow profile = OpenMyProfile();
 			Tap("UIRoot/UINormalWindowRoot/winPerInfo/PerArchives/Head");
 			UIBaseWindow portraits = Opened(HudType.WinHeadPortrait);
+			// Before a pick Buy is hidden and Use takes no touch, as the window's code leaves them with nothing picked.
+			Assert.False(portraits.transform.Find("btnBuy").gameObject.activeSelf || portraits.transform.Find("btnUse").GetComponent<Collider>().enabled, "Buy or Use live before a pick");
 
 			BuyPortrait(portraits, 7001);
 			Assert.True(Noticed(LanguageManager.GetText(LanguageKey.WINLUCK_TEXT_GOLD)), "no refusal told");

@@ -409,5 +409,33 @@ namespace Tests.Start
 				Until(() => false, 100);
 			}
 		}
+
+		// The monsters' animators hear the fight's animation events by AnimaName's numbers: walking to the player
+		// (PatrolBase's run, 2005) their Speed is 2; one shot dead (PveAIBase.Die, 2009) gets its Death trigger; the other,
+		// stopped in reach (PatrolMoveState's idle, 2006, and its strike), is at Speed 0 until shot dead too.
+		[Fact]
+		public void PveMonstersAnimatorsShowTheirWalkAndDeath()
+		{
+			EnterThePveMap();
+			List<PveAIBase> monsters = new List<PveAIBase>(PveAIManager.Instance.GetTeamList(FightTeam.TeamB));
+			Assert.True(Until(() => monsters.TrueForAll(m => m.AnimaCtrl._animator.GetInteger("Speed") == 2), 300), "the monsters walk without their walk");
+			ShootDead(monsters[0]);
+			Assert.True(monsters[0].AnimaCtrl._animator.GetBool("Death"), "the monster dead gets no death trigger");
+			Assert.True(Until(() => monsters[1].AnimaCtrl._animator.GetInteger("Speed") == 0, 3000), "the monster in reach keeps its walk");
+			ShootDead(monsters[1]);
+			Assert.True(Until(() => UIFightBatlleReport.Inst != null && UIFightBatlleReport.Inst.gameObject.activeInHierarchy, 3000), "the fight's result is not shown");
+			BackToTheMenu();
+		}
+
+		// The player turned to the monster (it may walk) and the fire button held, again, until it dies.
+		static void ShootDead(PveAIBase monster)
+		{
+			for (int i = 0; i < 10 && !monster.IsDie(); i++)
+			{
+				FightInputsTests.TurnTo(monster.transform.position);
+				FightInputsTests.HoldFire(monster.IsDie, 1);
+			}
+			Assert.True(monster.IsDie(), "monster " + monster.name + " does not die: " + monster.FightData.curHp);
+		}
 	}
 }

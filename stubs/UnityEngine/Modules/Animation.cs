@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: Animator and the legacy Animation. Nothing is animated; parameters and settings keep
-// the values set on them; a legacy clip played once plays for its length (at the state's speed); an Animator's state
-// plays the controller's clip of its name for the clip's length and sends the clip's events to the object's scripts.
+// the values set on them (an Animator lists those set by name as its parameters); a legacy clip played once plays for its
+// length (at the state's speed); an Animator's state plays the controller's clip of its name for the clip's length and
+// sends the clip's events to the object's scripts.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -54,6 +55,21 @@ namespace UnityEngine
 		public WrapMode wrapMode { get; set; }
 	}
 
+	public enum AnimatorControllerParameterType
+	{
+		Float = 1,
+		Int = 3,
+		Bool = 4,
+		Trigger = 9
+	}
+
+	public class AnimatorControllerParameter
+	{
+		public string name { get; set; }
+		public int nameHash { get { return Animator.StringToHash(name); } }
+		public AnimatorControllerParameterType type { get; set; }
+	}
+
 	public struct AnimatorStateInfo
 	{
 		internal int m_Hash;
@@ -77,6 +93,7 @@ namespace UnityEngine
 		private readonly Dictionary<int, AnimationClip> m_LayerClip = new Dictionary<int, AnimationClip>();
 		private readonly Dictionary<int, float> m_LayerTime = new Dictionary<int, float>();
 		private static readonly List<Animator> s_Playing = new List<Animator>();
+		private readonly List<AnimatorControllerParameter> m_Parameters = new List<AnimatorControllerParameter>();
 		private float m_Speed = 1f;
 
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
@@ -96,7 +113,17 @@ namespace UnityEngine
 			}
 		}
 
-		public void SetFloat(string name, float value) { m_Floats[StringToHash(name)] = value; }
+		// The controller's parameters: those set by name so far (the stand-in's controller lists none of its own).
+		public AnimatorControllerParameter[] parameters { get { return m_Parameters.ToArray(); } }
+
+		private int Named(string name, AnimatorControllerParameterType type)
+		{
+			if (!m_Parameters.Exists(p => p.name == name))
+				m_Parameters.Add(new AnimatorControllerParameter { name = name, type = type });
+			return StringToHash(name);
+		}
+
+		public void SetFloat(string name, float value) { m_Floats[Named(name, AnimatorControllerParameterType.Float)] = value; }
 		public void SetFloat(int id, float value) { m_Floats[id] = value; }
 
 		// The damped form moves the parameter toward the value, by the share of the damp time that deltaTime covers.
@@ -109,15 +136,16 @@ namespace UnityEngine
 
 		public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
 		public float GetFloat(int id) { float v; return m_Floats.TryGetValue(id, out v) ? v : 0f; }
-		public void SetInteger(string name, int value) { m_Ints[StringToHash(name)] = value; }
+		public void SetInteger(string name, int value) { m_Ints[Named(name, AnimatorControllerParameterType.Int)] = value; }
 		public void SetInteger(int id, int value) { m_Ints[id] = value; }
 		public int GetInteger(string name) { return GetInteger(StringToHash(name)); }
 		public int GetInteger(int id) { int v; return m_Ints.TryGetValue(id, out v) ? v : 0; }
-		public void SetBool(string name, bool value) { m_Bools[StringToHash(name)] = value; }
+		public void SetBool(string name, bool value) { m_Bools[Named(name, AnimatorControllerParameterType.Bool)] = value; }
 		public void SetBool(int id, bool value) { m_Bools[id] = value; }
 		public bool GetBool(string name) { return GetBool(StringToHash(name)); }
-		public bool GetBool(int id) { bool v; return m_Bools.TryGetValue(id, out v) && v; }
-		public void SetTrigger(string name) { m_Triggers.Add(StringToHash(name)); }
+		// A trigger reads as a bool, as in Unity: set until ResetTrigger (no transitions run here to take it).
+		public bool GetBool(int id) { bool v; return m_Bools.TryGetValue(id, out v) ? v : m_Triggers.Contains(id); }
+		public void SetTrigger(string name) { m_Triggers.Add(Named(name, AnimatorControllerParameterType.Trigger)); }
 		public void SetTrigger(int id) { m_Triggers.Add(id); }
 		public void ResetTrigger(string name) { m_Triggers.Remove(StringToHash(name)); }
 		public void ResetTrigger(int id) { m_Triggers.Remove(id); }
