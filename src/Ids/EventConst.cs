@@ -3,10 +3,10 @@
 /// </summary>
 public class EventConst
 {
-    public const int InDangerChanged = 28900;
+    public const int InDangerChanged = (int)UIFightEvent.RaidInDanger;
     public const int UpdateItemCount = 28901;
     public const int ShowItemUsedEff = 28902;
-    public const int ShowFightMode = 28903;
+    public const int ShowFightMode = (int)UIFightEvent.RaidInitUIByMode;
     public const int RaidTotalEndRebornWithAuto = 28904;
     public const int PlayerHitedBySkill = 28905;
     public const int MonDieByOwnerMethod = 28906;

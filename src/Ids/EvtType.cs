@@ -7,5 +7,5 @@ public enum EvtType
     CombatCtrlState_DeadStatue = 28801,
     CombatCtrlState_Dead_BackFalseAsTrue = 28802,
     FindCurrentModelObj = (int)CombatEvent.SKIN_PERSON_THIRD,
-    AddGodTime = 28804,
+    AddGodTime = (int)Combat.Enum.InternalEvent.Trig_God,
 }

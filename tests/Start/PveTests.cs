@@ -409,5 +409,41 @@ namespace Tests.Start
 				Until(() => false, 100);
 			}
 		}
+
+		// A raid alone (its second level): the mode sets its HUD up for the raid (EventConst.ShowFightMode, the HUD's
+		// EvFightModeType: UIFightEvent.RaidInitUIByMode), the RaidTri3 level, cave and boss timer rows hidden; the
+		// player is born in its god time (ModeEvent.GodTimeStart, EvtType.AddGodTime: GOD_TIME, InternalEvent.Trig_God),
+		// which its bar (FightSubUIManager) ends two seconds later (WHO_UR_DADDY, the mode's GodTimeFinish:
+		// GOD_TIME_End); the boss made shows its panel (EventConst.LoadRaidBossHpUI, the HUD's BossIniting).
+		[Fact]
+		public void ARaidsHudIsSetUpForTheRaidAndItsPlayerIsBornInItsGodTime()
+		{
+			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj").gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
+			Transform raid = GameStart.Shown(HudType.winCreateRoomRaid).transform;
+			Assert.True(Until(() => Array.Exists(raid.Find("RaidList").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text == "Depot")), "no second level");
+			GameStart.Press(Array.Find(raid.Find("RaidList").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text == "Depot").gameObject);
+			Assert.True(Until(() => raid.Find("windowOther/topRightTitle/Title").GetComponent<UILabel>().text == "Outpost-Depot"), "the second level is not shown");
+			GameStart.Press(raid.Find("Buttons/BtnFastJoin").gameObject);
+			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && PhotonTool.roundState == RoundState.Playing, 8000), "the raid is not played");
+			Fighting.FightPlayerData self = Fighting.FightPlayerDataManager.Inst.GetSelf();
+			FightSubUIManager godBar = UnityEngine.Object.FindObjectOfType<FightSubUIManager>();
+			Assert.True(self.god && godBar.bartext.isVisible, "the player is not born in its god time");
+			Assert.True(Until(() => !self.god), "the god time does not end");
+			Assert.False(godBar.bartext.isVisible, "the god time's bar stays");
+			Transform hud = UIFightModeRaid.Inst.transform;
+			Assert.False(hud.Find("LevelInfo").gameObject.activeSelf || hud.Find("CaveTip").gameObject.activeSelf || hud.Find("BossCD").gameObject.activeSelf, "the HUD is not set up for the raid");
+			Assert.True(Until(() => hud.Find("BossInfo").gameObject.activeSelf), "the boss's panel is not shown");
+			Assert.Equal("Golem", hud.Find("BossInfo/Name").GetComponent<UILabel>().text);
+			Assert.Equal(1f, hud.Find("BossInfo/Hp").GetComponent<UISlider>().value);
+			PhotonNetwork.LeaveRoom();
+			CombatManager.LeftRoom();
+			Assert.True(Until(() => Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.winCreateRoomRaid) != null, 8000), "the raids are not shown again");
+			for (int i = 0; i < 3 && UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu; i++)
+			{
+				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
+				Until(() => false, 100);
+			}
+		}
 	}
 }
