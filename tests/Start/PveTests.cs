@@ -410,11 +410,16 @@ namespace Tests.Start
 			}
 		}
 
-		// The Scout equipped from the drone window, a raid alone (Depot): the drone's reborn lists its active skill, the
-		// Scout's Shield (uavskilldata type 1), to the HUD's drone skill button (EventHold.ReceiveVUSkillList, heard as 168),
-		// whose press hands the skill to the drone (169, UavFightComponent): Shield is the skill it uses next.
+		// The Scout equipped from the drone window, a raid alone (Depot; one fight of its three a day for both checks): the mode
+		// sets its HUD up for the raid (EventConst.ShowFightMode, the HUD's EvFightModeType: UIFightEvent.RaidInitUIByMode),
+		// the RaidTri3 level, cave and boss timer rows hidden; the player is born in its god time (ModeEvent.GodTimeStart,
+		// EvtType.AddGodTime: GOD_TIME, InternalEvent.Trig_God), which its bar (FightSubUIManager) ends two seconds later
+		// (WHO_UR_DADDY, the mode's GodTimeFinish: GOD_TIME_End); the boss made shows its panel (EventConst.LoadRaidBossHpUI,
+		// the HUD's BossIniting). The drone's reborn lists its active skill, the Scout's Shield (uavskilldata type 1), to the
+		// HUD's drone skill button (EventHold.ReceiveVUSkillList, heard as 168), whose press hands the skill to the drone
+		// (169, UavFightComponent): Shield is the skill it uses next.
 		[Fact]
-		public void TheDronesShieldShowsOnTheHudsSkillButtonAndItsPressUsesIt()
+		public void ARaidsHudGodTimeAndTheDronesShieldButton()
 		{
 			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UINormalWindowRoot/UIMainMenu/Root/BarPanel/Grid/UAVButton").gameObject);
 			Assert.True(Until(() => GameStart.Shown(HudType.WinUAV) != null), "the drone window is not shown");
@@ -442,6 +447,16 @@ namespace Tests.Start
 			UavController[] drones = null;
 			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && PhotonTool.roundState == RoundState.Playing
 				&& (drones = UnityEngine.Object.FindObjectsOfType<UavController>()).Length == 1, 8000), "the raid is not played with the drone");
+			Fighting.FightPlayerData self = Fighting.FightPlayerDataManager.Inst.GetSelf();
+			FightSubUIManager godBar = UnityEngine.Object.FindObjectOfType<FightSubUIManager>();
+			Assert.True(self.god && godBar.bartext.isVisible, "the player is not born in its god time");
+			Assert.True(Until(() => !self.god), "the god time does not end");
+			Assert.False(godBar.bartext.isVisible, "the god time's bar stays");
+			Transform hud = UIFightModeRaid.Inst.transform;
+			Assert.False(hud.Find("LevelInfo").gameObject.activeSelf || hud.Find("CaveTip").gameObject.activeSelf || hud.Find("BossCD").gameObject.activeSelf, "the HUD is not set up for the raid");
+			Assert.True(Until(() => hud.Find("BossInfo").gameObject.activeSelf), "the boss's panel is not shown");
+			Assert.Equal("Golem", hud.Find("BossInfo/Name").GetComponent<UILabel>().text);
+			Assert.Equal(1f, hud.Find("BossInfo/Hp").GetComponent<UISlider>().value);
 			Transform button = GameStart.Shown(HudType.winFightUIManage).transform.Find("CtrlRoot/UIFightController(Clone)/PartSkillBtnController");
 			Assert.True(Until(() => button.GetComponentInParent<UIFightController>().skillcontroller.CurSkillId == 902, 1000), "the drone's Shield is not on its button");
 			Assert.Equal("uavskilldata_spriteid1", button.Find("iconSkill").GetComponent<UISprite>().spriteName);
