@@ -12,9 +12,9 @@ public class EventConst
     public const int MonDieByOwnerMethod = 28906;
     public const int GameOverMoveTimeEnd = 28907;
     public const int RaidRevieSummonCave = 28908;
-    public const int UpdateCaveCount = 28909;
+    public const int UpdateCaveCount = (int)UIFightEvent.RaidRefreshCaveCountTip;
     public const int WinEffPlayEnd = 28910;
-    public const int ShowRaidTips = 28911;
+    public const int ShowRaidTips = (int)UIFightEvent.RaidShowSimpleTip;
     public const int OnChangeLifePop = 28912;
     public const int OnPopUpForTip = 28913;
     public const int LoadRaidBossHpUI = 28914;

@@ -68,11 +68,11 @@ public class EventID
     public const int CaveDie = RAIDMON_SEALSTONE_OPEN;
     public const int EvAttackOurTower = RAID_FIGHT_MODE_MON_UNDER_ATK;
     public const int InDangerAreaChanged = EventConst.InDangerChanged;
-    public const int EvPlayerLevelChanged = 35565;
+    public const int EvPlayerLevelChanged = (int)UIFightEvent.RaidRefreshPlayerLevel;
     public const int EvFightModeType = EventConst.ShowFightMode;
-    public const int EvCaveCount = 35567;
-    public const int EvBossOut = 35568;
-    public const int EvWarning = 35569;
+    public const int EvCaveCount = EventConst.UpdateCaveCount;
+    public const int EvBossOut = (int)UIFightEvent.RaidRefreshBossOutTime;
+    public const int EvWarning = EventConst.ShowRaidTips;
     public const int EvItemCount = EventConst.UpdateItemCount;
     public const int EvHPRecover = 35571;
     public const int RoundOver = EventDefineing.OpenResultWindowFromServer;
