@@ -52,6 +52,8 @@ public class CombatAudio : MonoBehaviour
         AddSound(SoundType.FIGHT_EFF, Vector3.zero);
         AddSound(SoundType.FIGHT_AUDIO_SCENE, Vector3.zero);
         AddSound(SoundType.Voice, Vector3.zero);
+        AddSound(SoundType.MediumSound, Vector3.zero);
+        AddSound(SoundType.KILLSOUND, Vector3.zero);
 
         // UI clips are indexed by asset name. With duplicate names, the first clip wins.
         int count = uiAudio == null ? 0 : uiAudio.Length;

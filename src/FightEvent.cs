@@ -9,7 +9,7 @@ public class FightEvent
     public const string ROLE = "Role";
 
     /// <summary>
-    /// EventNotify ids of the fight (ushort keys); no sender or listener pins their values.
+    /// EventNotify ids of the fight (ushort keys); the global banners' are UIFightEvent's, which their senders use.
     /// </summary>
     public const int KEY_ATTACK = 41001;
     public const int KEY_AIM = 41002;
@@ -35,9 +35,9 @@ public class FightEvent
     public const int SkillFairySeconds = 41022;
     public const int SkillFairySecondsSkin = 41023;
     public const int GlobalLastPlayers = 41024;
-    public const int GlobalFirstBlood = 41025;
-    public const int GlobalHolyShit = 41026;
-    public const int GlobalEndHolyShit = 41027;
+    public const int GlobalFirstBlood = (int)UIFightEvent.REFRESH_GlobalFirstBlood;
+    public const int GlobalHolyShit = (int)UIFightEvent.REFRESH_GlobalHolyShit;
+    public const int GlobalEndHolyShit = (int)UIFightEvent.REFRESH_GlobalEndHolyShit;
     public const int GlabalACE = 41028;
     public const int ShowGameOverResult = 41029;
 

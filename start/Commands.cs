@@ -414,13 +414,17 @@ namespace Start
 			if (!root.activeInHierarchy)
 				return;
 			Say(title);
-			List(root.transform, GameStart.PathOf(root));
+			List(root.transform, GameStart.PathOf(root), false);
 		}
 
-		void List(Transform t, string path)
+		// off: an object above it is put aside off the screen (10000 to the side, as the fight HUD hides a banner or a panel),
+		// where nothing of it is drawn.
+		void List(Transform t, string path, bool off)
 		{
 			string line = "  " + path;
+			bool offHere = !off && Mathf.Abs(t.localPosition.x) >= 10000f;
 			UILabel label = t.GetComponent<UILabel>();
+			UISprite sprite = t.GetComponent<UISprite>();
 			UIInput input = t.GetComponent<UIInput>();
 			UIToggle toggle = t.GetComponent<UIToggle>();
 			UISlider slider = t.GetComponent<UISlider>();
@@ -433,7 +437,11 @@ namespace Start
 			else if (IsButton(t.gameObject))
 				line += " [button]";
 			if (label != null)
-				line += " \"" + Escape(label.text) + "\"" + (label.isVisible ? "" : " [hidden]");
+				line += " \"" + Escape(label.text) + "\"" + (label.isVisible && !off && !offHere ? "" : " [hidden]");
+			if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName))
+				line += " [sprite " + sprite.spriteName + "]";
+			if (offHere)
+				line += " [off screen]";
 			Say(line);
 			Dictionary<string, int> seen = new Dictionary<string, int>();
 			foreach (Transform child in t)
@@ -443,7 +451,7 @@ namespace Start
 				int index;
 				seen.TryGetValue(child.name, out index);
 				seen[child.name] = index + 1;
-				List(child, path + "/" + child.name + (index > 0 ? "[" + index + "]" : ""));
+				List(child, path + "/" + child.name + (index > 0 ? "[" + index + "]" : ""), off || offHere);
 			}
 		}
 

@@ -6,7 +6,7 @@ public enum AppNotify
     RefreshAllInterface = 33200,
     RefreshBtnShoot = 33201,
     OnRefreshPicAndThrow = (int)HallEvent.PICK_AND_EQUIP,
-    RefreshBulletAddition = 33203,
+    RefreshBulletAddition = (int)UIFightEvent.REFRESH_BulletAddition,
     TouchBabenFirst = 33204,
     GetRedPacket = 33205,
     RefreshBtnPosition = (int)NotifyID.UPDATE_CUSTOMUI,

@@ -47,7 +47,7 @@ public class EventID
     public const int RAIDMONGROL_ON_DIE_DESTROY = EventConst.MonDieByOwnerMethod;
     public const int RAID_MON_HIT_PLAYER = EventConst.PlayerHitedBySkill;
     public const int GET_AI_PERSON_SKIN = 21;
-    public const int FIGHT_SHOW_ACHIEVE = 35544;
+    public const int FIGHT_SHOW_ACHIEVE = (int)UIFightEvent.REFRESH_KillAchieve;
     public const int FIGHT_PACKAGE_SHOWORHIDE = 35545;
     public const int VETOFIGHT_CHANGEMAP = 35546;
     public const int FIGHT_OBSERVE_PERSON_CHANGED = 35547;
@@ -92,7 +92,7 @@ public class EventID
     public const int BattleChangeWeaponRightClickinHud = 35586;
     public const int EventUIGainKillScore = 35587;
     public const int EventUIGainToMonster = 35588;
-    public const int FightMVPUIEvent = 35589;
+    public const int FightMVPUIEvent = (int)UIFightEvent.REFRESH_TACTICS_STATISTICE;
     public const int FightDisplaySkadaForJudge = 35590;
     public const int AddBuff = 39;
     public const int PlayerDie = 35592;

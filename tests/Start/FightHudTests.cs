@@ -164,12 +164,9 @@ namespace Tests.Start
 			Until(() => false, 20);
 		}
 
-		[Fact]
-		public void InATeamDeathmatchAnotherPlayerIsReportedOnceAndATacticSentComesBackInTheFightsChat()
+		// A room's team deathmatch started from the main menu's mode window: its fight HUD.
+		static Transform StartTeamDeathmatch()
 		{
-			m_Map.Dispose();
-			// The tactics follow the player's voice setting (another test may have left it off).
-			PlayerPrefs.SetInt(SystemSetStaticData.VoicePrefs, 1);
 			// The menu's mode buttons take taps once its panels have started (a frame after it shows).
 			Until(() => false, 20);
 			const string CreateRoom = "UIRoot/UINormalWindowRoot/winCreateRoom_v1/";
@@ -186,7 +183,16 @@ namespace Tests.Start
 			Assert.True(Until(() => GameStart.Shown(HudType.winWaitRoom_v1) != null), "the wait room is not shown");
 			Tap("UIRoot/UINormalWindowRoot/winWaitRoom_v1/Root/StartPanel/BtnStart");
 			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && GameStart.Shown(HudType.winFightUIManage) != null && CombatTool.first != null, 8000), "the match is not loaded: " + Application.loadedLevelName);
-			Transform hud = GameStart.Shown(HudType.winFightUIManage).transform;
+			return GameStart.Shown(HudType.winFightUIManage).transform;
+		}
+
+		[Fact]
+		public void InATeamDeathmatchAnotherPlayerIsReportedOnceAndATacticSentComesBackInTheFightsChat()
+		{
+			m_Map.Dispose();
+			// The tactics follow the player's voice setting (another test may have left it off).
+			PlayerPrefs.SetInt(SystemSetStaticData.VoicePrefs, 1);
+			Transform hud = StartTeamDeathmatch();
 			Transform fight = hud.Find("UIFightBase(Clone)");
 			// The grenade count from the birth: the loadout's grenade and the VIP's one (vipprivilege's vipgrenades).
 			UILabel grenades = hud.Find("CtrlRoot/UIFightController(Clone)/BtnGrenade/Num").GetComponent<UILabel>();
@@ -252,6 +258,56 @@ namespace Tests.Start
 				UIBaseWindow setting = OpenSettings(GameStart.Shown(HudType.winFightUIManage).transform);
 				GameStart.Press(setting.transform.Find("Operation/ExitGameBtn").gameObject);
 				BackFromFight();
+			}
+		}
+
+		// In a room's team deathmatch the other player's client kills the player (its kill not reported, which would end
+		// this round of one kill): the fight's first kill shows the first blood with the killer's name, and the panel of who
+		// killed the player. Brought back, the player shoots the other player: the kill achievement (a head shot), and the
+		// player's kill report ends the fight.
+		[Fact]
+		public void TheFightsBannersShowTheFirstBloodWhoKilledThePlayerAndTheKillAchievement()
+		{
+			m_Map.Dispose();
+			Transform hud = StartTeamDeathmatch();
+			Transform banners = hud.Find("UIFightGlobalBroadcast(Clone)");
+			Transform killer = hud.Find("UIFightModeATH(Clone)/UIFightSkada(Clone)");
+			Transform achieve = hud.Find("UIFightModeATH(Clone)/UIFightAchieve(Clone)");
+			Fighting.FightPlayerData mine = Fighting.FightPlayerDataManager.Inst.GetSelf();
+			Peer cid = Peer.Join("Cid", "20003", FightTeam.TeamB, 1);
+			try
+			{
+				FightController me = (FightController)CombatTool.first;
+				Assert.True(Until(() => PhotonTool.roundState == RoundState.Playing && BasicController.Get(cid.ID) != null && !mine.god, 3000), "no round against the other player");
+				// (the kill once the birth's weapon selection has loaded the player's body, which the death shows)
+				Assert.True(Until(() => me.skinMgr.GetCurWeapon() != null, 2000), "the rifle is not in hand");
+				Assert.False(banners.Find("itemFirstBlood").GetComponent<UIVisibleCtl>().Showing());
+				Assert.True(killer.localPosition.x >= 10000, "the panel of who killed the player shows before a death");
+				cid.Client.RPC(me.view.viewID, "Sync_DoDamage", PhotonTargets.AllViaServer, 100, 0, 0, 0, false, 1010101, -1, me.ID, -1, (byte)0, (byte)0, 0, DeadType.Normal, false);
+				Assert.True(Until(() => mine.isDead, 200), "the player is not killed");
+				Assert.True(banners.Find("itemFirstBlood").GetComponent<UIVisibleCtl>().Showing(), "no first blood");
+				Assert.Equal("[f97878]Cid[-]", banners.Find("itemFirstBlood/txt_name").GetComponent<UILabel>().text);
+				Assert.True(killer.localPosition.x < 10000, "the panel of who killed the player is not shown");
+				Assert.Equal("Cid", killer.Find("Killer/Name").GetComponent<UILabel>().text);
+				Assert.Equal("[009cff]M4[-]", killer.Find("Killer/WponName").GetComponent<UILabel>().text);
+				Assert.False(achieve.GetComponent<UIVisibleCtl>().Showing());
+
+				Assert.True(Until(() => { System.Threading.Thread.Sleep(10); return CombatTool.first != null && !mine.isDead; }, 1500), "the player is not brought back");
+				Fighting.FightPlayerData his = Fighting.FightPlayerDataManager.Inst.GetPlayer(cid.ID);
+				FightInputsTests.TurnTo(BasicController.Get(cid.ID).transform.position);
+				Assert.True(FightInputsTests.HoldFire(() => his.isDead, 30), "Cid is not killed: " + his.curHp);
+				// The kill achievement of the player's first kill, a head shot.
+				Assert.True(Until(() => achieve.GetComponent<UIVisibleCtl>().Showing(), 10), "the kill achievement is not shown");
+				Assert.Equal("batt_6_kill_shui_1", achieve.Find("Root/Bg").GetComponent<UISprite>().spriteName);
+				Assert.Equal(Vector3.zero, achieve.Find("Root/Rifleman").localPosition);
+
+				Assert.True(Until(() => UIFightBatlleReport.Inst != null && UIFightBatlleReport.Inst.gameObject.activeInHierarchy, 1000), "the fight does not end");
+				GameStart.Press(UIFightBatlleReport.Inst.transform.Find("ReturnGameButton").gameObject);
+				BackFromFight();
+			}
+			finally
+			{
+				cid.Leave();
 			}
 		}
 	}
