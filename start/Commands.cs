@@ -439,13 +439,17 @@ namespace Start
 			if (!root.activeInHierarchy)
 				return;
 			Say(title);
-			List(root.transform, GameStart.PathOf(root));
+			List(root.transform, GameStart.PathOf(root), false);
 		}
 
-		void List(Transform t, string path)
+		// off: an object above it is put out of the screen (as the fight HUD hides a banner, a panel or a prompt), where
+		// nothing of it is drawn.
+		void List(Transform t, string path, bool off)
 		{
 			string line = "  " + path;
+			bool offHere = !off && OffScreen(t);
 			UILabel label = t.GetComponent<UILabel>();
+			UISprite sprite = t.GetComponent<UISprite>();
 			UIInput input = t.GetComponent<UIInput>();
 			UIToggle toggle = t.GetComponent<UIToggle>();
 			UISlider slider = t.GetComponent<UISlider>();
@@ -458,8 +462,10 @@ namespace Start
 			else if (IsButton(t.gameObject))
 				line += " [button]";
 			if (label != null)
-				line += " \"" + Escape(label.text) + "\"" + (label.isVisible ? "" : " [hidden]");
-			if (OffScreen(t))
+				line += " \"" + Escape(label.text) + "\"" + (label.isVisible && !off && !offHere ? "" : " [hidden]");
+			if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName))
+				line += " [sprite " + sprite.spriteName + "]";
+			if (offHere)
 				line += " [off screen]";
 			Say(line);
 			Dictionary<string, int> seen = new Dictionary<string, int>();
@@ -470,7 +476,7 @@ namespace Start
 				int index;
 				seen.TryGetValue(child.name, out index);
 				seen[child.name] = index + 1;
-				List(child, path + "/" + child.name + (index > 0 ? "[" + index + "]" : ""));
+				List(child, path + "/" + child.name + (index > 0 ? "[" + index + "]" : ""), off || offHere);
 			}
 		}
 
