@@ -214,7 +214,10 @@ namespace CSUI.Core
             window.SetBaseWindowContextData(contextData);
             bool opened = !shownWindows.ContainsKey(id);
             shownWindows[id] = window;
-            window.ShowWindow();
+            if (opened)
+            {
+                window.ShowWindow();
+            }
             if (window.windowData.colliderMode == UIWindowColliderMode.TextureBg)
             {
                 SetUITxuBG(window.windowData.TxbgName);
