@@ -25,6 +25,6 @@ public enum ENotifyEvent
     DieAnim = EventEnum.PLAYER_DIE,
     GetThird = (int)CombatEvent.SKIN_PERSON_THIRD,
     TimeNotice = 28221,
-    SetPlayerGod = 28222,
+    SetPlayerGod = EventEnum.EFFECT_SET_GOD,
     AddBuff = 178,
 }

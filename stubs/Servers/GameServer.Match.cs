@@ -5,10 +5,10 @@
 // once both sides have a player, the round starts for all (1, its seconds, the mode's limitTime). The players' RPCs pass through the room: a reborn (Sync_Reborn)
 // sets the player's hp, a hit (Sync_DoDamage, the damage the shooter's client reckoned) goes on with the hp left to the
 // target and the shooter's number. The killer's client reports its kill (21, its score): the kill counts for its side,
-// and the side that reaches the mode's kills ends the round (2: the winner and both sides' kills) and the fight (4: each
-// player's kills, deaths and score); so does the round's time run out on the room's clock (the side with more kills
-// wins, none on a draw). The game server pays the player (2026, the experience 7492 and the gold 7110) and closes the
-// room, which it tells the player (6010, as its leaving).
+// and the side that reaches the mode's kills (or those the room's host chose) ends the round (2: the winner and both
+// sides' kills) and the fight (4: each player's kills, deaths and score); so does the round's time run out on the
+// room's clock (the side with more kills wins, none on a draw). The game server pays the player (2026, the experience
+// 7492 and the gold 7110) and closes the room, which it tells the player (6010, as its leaving).
 using System;
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
@@ -30,7 +30,7 @@ namespace Servers
 			// The client's room it is played in: a new one is a new fight.
 			public global::Room Client;
 			public string Room;
-			public int Mode;
+			public int Mode, Kills;
 			public byte State;
 			// When the round's time runs out, on the room's clock.
 			public DateTime Ends;
@@ -49,8 +49,9 @@ namespace Servers
 		// The rewards' experience (RewardType.EXP).
 		const int ExpItem = 4;
 
-		// The modes the room server plays, as the modes table has them: kills a side needs (parameter), the round's seconds
-		// (limitTime), the players' hp (maxHp), the gold of a fight and of a kill (baseGold, killGold).
+		// The modes the room server plays, as the modes table has them: kills a side needs (parameter, where the room's host
+		// chose none), the round's seconds (limitTime), the players' hp (maxHp), the gold of a fight and of a kill (baseGold,
+		// killGold).
 		static readonly Dictionary<int, int[]> s_MatchRules = new Dictionary<int, int[]>
 		{
 			{ 4001, new[] { 1, 300, 100, 10, 1 } },
@@ -80,7 +81,8 @@ namespace Servers
 			if (room == null || PhotonNetwork.room == null || PhotonNetwork.room.name != room.Id.ToString() || !s_MatchRules.ContainsKey(room.Mode))
 				return null;
 			if (s_Match == null || s_Match.Client != PhotonNetwork.room)
-				s_Match = new Match { Client = PhotonNetwork.room, Room = PhotonNetwork.room.name, Mode = room.Mode };
+				s_Match = new Match { Client = PhotonNetwork.room, Room = PhotonNetwork.room.name, Mode = room.Mode,
+					Kills = room.Succeeds > 0 ? room.Succeeds : s_MatchRules[room.Mode][0] };
 			return s_Match;
 		}
 
@@ -133,7 +135,7 @@ namespace Servers
 			{
 				fighter.Kills++;
 				fighter.Score = (int)data[0];
-				if (++match.SideKills[fighter.Team] >= rules[0])
+				if (++match.SideKills[fighter.Team] >= match.Kills)
 					EndMatch(match, fighter.Team, rules);
 			}
 		}

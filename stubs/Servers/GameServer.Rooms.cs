@@ -1,7 +1,7 @@
 // Stand-in for the game's TCP game server, the rooms part: the room server's address (7024 at the login), the Photon
 // channels (15001 -> 15002), the rooms it keeps (create 6101 -> 6006, 6102; join by number 6103 -> 6006,
 // 6104 with 3 full or 5 no such room; leave 6105 -> 6010, 6106; a friend's invitation to its room, 6014, at a test's call), and in a room: ready and not ready (6115, 6117 ->
-// 6116/6118 and 6012), swap team (6135 -> 6136, 6018), kick (6107 -> 6108, 6010), chat (6123 -> 6016) and start
+// 6116/6118 and 6012), swap team (6135 -> 6136, 6018), the kills to win (6163 -> 6164, 6018: one the mode offers), kick (6107 -> 6108, 6010), chat (6123 -> 6016) and start
 // (6119 -> 6120, then 6022 the fight to enter: the room server's room is the room's number); a room set to play as a
 // team against another (6139 -> 6140, 6018; the sides' balance, 6133 -> 6134, 6018) starts by queueing (6119 -> 6120, 6018), which no other team answers yet,
 // and leaves the queue on cancel (6129 -> 6130, 6018). Quick match (6221 ->
@@ -42,6 +42,8 @@ namespace Servers
 			public int Id, Mode, Map, Max;
 			public string Password = "";
 			public byte Balance = 1, State, Matching;
+			// The kills to win the host chose (6163), 0 the mode's own.
+			public int Succeeds;
 			public readonly List<RoomMember> Members = new List<RoomMember>();
 		}
 
@@ -277,6 +279,24 @@ namespace Servers
 			Send(stream, RoomInfo(room));
 		}
 
+		[Answers(6163)]
+		void ChangeSucceeds(NetworkStream stream, FrameReader frame)
+		{
+			frame.Int();
+			int count = frame.Int();
+			Room room = MyRoom();
+			RoomMember me = room != null ? Me(room) : null;
+			Dictionary<string, string> mode = room != null ? Tables.Row("modes", "id", room.Mode) : null;
+			// 0 done, 1 not in a room or a count the mode does not offer, 2 not the host
+			int error = mode == null || Array.IndexOf(mode["SucceedsCount"].Split(','), count.ToString()) < 0 ? 1 : me.Host != 1 ? 2 : 0;
+			Say("6163 kills to win " + count + ": " + error);
+			Send(stream, new FrameWriter(6164).Int(Account.UserId).Int(error));
+			if (error != 0)
+				return;
+			room.Succeeds = count;
+			Send(stream, RoomChange(room));
+		}
+
 		[Answers(6107)]
 		void KickOut(NetworkStream stream, FrameReader frame)
 		{
@@ -496,7 +516,7 @@ namespace Servers
 		{
 			FrameWriter info = new FrameWriter(6006).Int(0).Int(m_PhotonChannel).Int(room.Id).UShort((ushort)room.Mode)
 				.UShort((ushort)room.Map).Byte((byte)room.Members.Count).Byte((byte)room.Max).Byte((byte)(room.Password.Length > 0 ? 1 : 0))
-				.Byte(room.State).Byte(room.Balance).Byte(room.Matching).Int(0).Int(0).UShort((ushort)room.Members.Count);
+				.Byte(room.State).Byte(room.Balance).Byte(room.Matching).Int(0).Int(room.Succeeds).UShort((ushort)room.Members.Count);
 			foreach (RoomMember m in room.Members)
 				User(info, m);
 			return info;
@@ -506,7 +526,7 @@ namespace Servers
 		{
 			return new FrameWriter(6018).Int(0).Int(room.Id).UShort((ushort)room.Mode).UShort((ushort)room.Map)
 				.Byte((byte)room.Members.Count).Byte((byte)room.Max).Byte((byte)(room.Password.Length > 0 ? 1 : 0))
-				.Byte(room.State).Byte(room.Balance).Byte(room.Matching).Int(0).Int(0);
+				.Byte(room.State).Byte(room.Balance).Byte(room.Matching).Int(0).Int(room.Succeeds);
 		}
 
 		FrameWriter AddUser(RoomMember m)

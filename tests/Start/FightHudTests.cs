@@ -165,7 +165,7 @@ namespace Tests.Start
 		}
 
 		// A room's team deathmatch started from the main menu's mode window: its fight HUD.
-		static Transform StartTeamDeathmatch()
+		static Transform StartTeamDeathmatch(Action inWaitRoom = null)
 		{
 			// The menu's mode buttons take taps once its panels have started (a frame after it shows).
 			Until(() => false, 20);
@@ -181,6 +181,8 @@ namespace Tests.Start
 			Tap(CreateRoom + "Buttons/btnCreatRoom");
 			Tap(CreateRoom + "NoticePanel/Mask/BtnCreate");
 			Assert.True(Until(() => GameStart.Shown(HudType.winWaitRoom_v1) != null), "the wait room is not shown");
+			if (inWaitRoom != null)
+				inWaitRoom();
 			Tap("UIRoot/UINormalWindowRoot/winWaitRoom_v1/Root/StartPanel/BtnStart");
 			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && GameStart.Shown(HudType.winFightUIManage) != null && CombatTool.first != null, 8000), "the match is not loaded: " + Application.loadedLevelName);
 			return GameStart.Shown(HudType.winFightUIManage).transform;
@@ -308,6 +310,57 @@ namespace Tests.Start
 			finally
 			{
 				cid.Leave();
+			}
+		}
+
+		// The host raises the room's kills to win in the wait room's picker (its first pick after the room's refresh is
+		// skipped by the picker's own flag, the second is sent: 6163). The other player's client kills the player six
+		// times in a row, the player brought back and out of its god time between: its streak's banner; the player's
+		// kill of it: the streak's end.
+		[Fact]
+		public void SixKillsInARowShowTheStreakBannerAndTheStreakersDeathItsEnd()
+		{
+			m_Map.Dispose();
+			const string Succeeds = "UIRoot/UINormalWindowRoot/winWaitRoom_v1/Root/MapInfo/Succeeds/";
+			Transform hud = StartTeamDeathmatch(delegate
+			{
+				foreach (int pick in new[] { 1, 2 })
+				{
+					Tap(Succeeds + "List");
+					GameStart.Press(GameObject.Find("/UIRoot").transform.Find(Succeeds.Substring(7) + "Drop-down List").GetChild(pick).gameObject);
+					Until(() => false, 20);
+				}
+				Assert.Equal(20, GameProData.Inst().curSelectRoom.succedCount);
+			});
+			Transform banners = hud.Find("UIFightGlobalBroadcast(Clone)");
+			Fighting.FightPlayerData mine = Fighting.FightPlayerDataManager.Inst.GetSelf();
+			Peer cid = Peer.Join("Cid", "20003", FightTeam.TeamB, 1);
+			try
+			{
+				for (int kill = 1; kill <= 6; kill++)
+				{
+					Assert.True(Until(() => { System.Threading.Thread.Sleep(10); return PhotonTool.roundState == RoundState.Playing && CombatTool.first != null
+						&& ((FightController)CombatTool.first).skinMgr.GetCurWeapon() != null && !mine.isDead && !mine.god; }, 3000), "the player is still down or in its god time before kill " + kill);
+					Assert.False(banners.Find("itemHolyShit").GetComponent<UIVisibleCtl>().Showing(), "a streak banner before kill " + kill);
+					Assert.True(cid.Hit(100), "Cid's kill " + kill + " does not kill");
+					Assert.True(Until(() => mine.isDead, 200), "the player is not killed by kill " + kill);
+				}
+				Assert.True(banners.Find("itemHolyShit").GetComponent<UIVisibleCtl>().Showing(), "no streak banner");
+				Assert.Equal("[f97878]Cid[-] is unstoppable", banners.Find("itemHolyShit/txt").GetComponent<UILabel>().text);
+
+				Assert.True(Until(() => { System.Threading.Thread.Sleep(10); return CombatTool.first != null && !mine.isDead; }, 1500), "the player is not brought back");
+				Fighting.FightPlayerData his = Fighting.FightPlayerDataManager.Inst.GetPlayer(cid.ID);
+				FightInputsTests.TurnTo(BasicController.Get(cid.ID).transform.position);
+				Assert.True(FightInputsTests.HoldFire(() => his.isDead, 30), "Cid is not killed: " + his.curHp);
+				Assert.True(banners.Find("itemEndHolyShit").GetComponent<UIVisibleCtl>().Showing(), "no end of the streak");
+				Assert.Equal("[56c1ff]Tester[-] ended [f97878]Cid[-]'s streak", banners.Find("itemEndHolyShit/txt").GetComponent<UILabel>().text);
+			}
+			finally
+			{
+				cid.Leave();
+				UIBaseWindow setting = OpenSettings(GameStart.Shown(HudType.winFightUIManage).transform);
+				GameStart.Press(setting.transform.Find("Operation/ExitGameBtn").gameObject);
+				BackFromFight();
 			}
 		}
 	}

@@ -55,8 +55,8 @@ namespace Tests.Start
 			Tap(CreateRoom + "Buttons/btnCreatRoom");
 			Tap(CreateRoom + "NoticePanel/Mask/BtnCreate");
 			Assert.True(Until(() => GameStart.Shown(HudType.winWaitRoom_v1) != null), "the wait room is not shown");
-			// The wait room names the mode's kills to win (modes.xml's parameter).
-			Assert.Equal("Kills to win: 1", At(WaitRoom + "MapInfo/SucceedSingle").GetComponent<UILabel>().text);
+			// The wait room's picker names the mode's kills to win (modes.xml's parameter).
+			Assert.Equal("Kills to win: 1", At(WaitRoom + "MapInfo/Succeeds/List").GetComponent<UIPopupList_ND>().value);
 			Tap(WaitRoom + "StartPanel/BtnStart");
 			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && CombatManager.Inst != null, 8000), "the map level is not loaded: " + Application.loadedLevelName);
 			Assert.IsType<CombatModeAth>(CombatManager.Inst.mode);
