@@ -70,13 +70,7 @@ namespace Tests.Start
 		[Fact]
 		public void InARaidsFightTheMedKitIsRefusedWithTheHpFullAndUsedOnceHurt()
 		{
-			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj").gameObject);
-			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
-			Transform raid = GameStart.Shown(HudType.winCreateRoomRaid).transform;
-			Assert.True(Until(() => Array.Exists(raid.Find("RaidList").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text == "Depot")), "no second level");
-			GameStart.Press(Array.Find(raid.Find("RaidList").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text == "Depot").gameObject);
-			Assert.True(Until(() => raid.Find("windowOther/topRightTitle/Title").GetComponent<UILabel>().text == "Outpost-Depot"), "the second level is not shown");
-			GameStart.Press(raid.Find("Buttons/BtnFastJoin").gameObject);
+			PveTests.StartTheDepotRaidAlone();
 			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && UIFightModeRaid.Inst != null && GameStart.Shown(HudType.winFightUIManage) != null, 8000), "the raid's fight is not loaded: " + Application.loadedLevelName);
 
 			// The raid HUD's med kit: refused while the HP is full, used once a monster's charge has hurt the player.

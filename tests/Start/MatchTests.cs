@@ -96,7 +96,7 @@ namespace Tests.Start
 			// (the mode's timer runs on the clock: a second passes in the frames while the player is down)
 			Assert.True(Until(() => { System.Threading.Thread.Sleep(10); return minutes.text == "04"; }, 200), "the round time stays at " + minutes.text);
 			Assert.Equal(CtrlMode.Third, me.ctrlMode);
-			Assert.True(Until(() => !mine.isDead && CombatTool.first != null, 1500), "the player is not brought back");
+			Assert.True(Until(() => { System.Threading.Thread.Sleep(10); return !mine.isDead && CombatTool.first != null; }, 1500), "the player is not brought back");
 			Assert.Equal(RoundState.Playing, PhotonTool.roundState);
 			me = (FightController)CombatTool.first;
 			// The player turns to Cid and holds the HUD's fire button until Cid falls: the kill counts for the player's side,

@@ -384,13 +384,7 @@ namespace Tests.Start
 		[Fact]
 		public void ARaidIsLostWhenItsMonstersKillThePlayer()
 		{
-			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj").gameObject);
-			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
-			Transform raid = GameStart.Shown(HudType.winCreateRoomRaid).transform;
-			Assert.True(Until(() => Array.Exists(raid.Find("RaidList").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text == "Depot")), "no second level");
-			GameStart.Press(Array.Find(raid.Find("RaidList").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text == "Depot").gameObject);
-			Assert.True(Until(() => raid.Find("windowOther/topRightTitle/Title").GetComponent<UILabel>().text == "Outpost-Depot"), "the second level is not shown");
-			GameStart.Press(raid.Find("Buttons/BtnFastJoin").gameObject);
+			StartTheDepotRaidAlone();
 			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && PhotonTool.roundState == RoundState.Playing, 8000), "the raid is not played");
 			Assert.True(Until(() => PhotonTool.roundState == RoundState.TotalEnded, 30000), "the raid does not end");
 			Assert.True(Fighting.FightPlayerDataManager.Inst.GetSelf().isDead, "the player is not killed");
@@ -408,6 +402,18 @@ namespace Tests.Start
 				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
 				Until(() => false, 100);
 			}
+		}
+
+		// The co-op window's second level (Depot, three fights a day) tapped, then its quick start: a raid alone.
+		internal static void StartTheDepotRaidAlone()
+		{
+			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj").gameObject);
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
+			Transform raid = GameStart.Shown(HudType.winCreateRoomRaid).transform;
+			Assert.True(Until(() => Array.Exists(raid.Find("RaidList").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text == "Depot")), "no second level");
+			GameStart.Press(Array.Find(raid.Find("RaidList").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text == "Depot").gameObject);
+			Assert.True(Until(() => raid.Find("windowOther/topRightTitle/Title").GetComponent<UILabel>().text == "Outpost-Depot"), "the second level is not shown");
+			GameStart.Press(raid.Find("Buttons/BtnFastJoin").gameObject);
 		}
 
 		// The Scout equipped from the drone window, a raid alone (Depot; one fight of its three a day for both checks): the mode
@@ -437,13 +443,7 @@ namespace Tests.Start
 				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
 				Until(() => false, 100);
 			}
-			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj").gameObject);
-			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
-			Transform raid = GameStart.Shown(HudType.winCreateRoomRaid).transform;
-			Assert.True(Until(() => Array.Exists(raid.Find("RaidList").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text == "Depot")), "no second level");
-			GameStart.Press(Array.Find(raid.Find("RaidList").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text == "Depot").gameObject);
-			Assert.True(Until(() => raid.Find("windowOther/topRightTitle/Title").GetComponent<UILabel>().text == "Outpost-Depot"), "the second level is not shown");
-			GameStart.Press(raid.Find("Buttons/BtnFastJoin").gameObject);
+			StartTheDepotRaidAlone();
 			UavController[] drones = null;
 			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && PhotonTool.roundState == RoundState.Playing
 				&& (drones = UnityEngine.Object.FindObjectsOfType<UavController>()).Length == 1, 8000), "the raid is not played with the drone");
