@@ -460,11 +460,7 @@ namespace Tests.Start
 			EngineHost.RunFrames(2);
 			try
 			{
-				RoomsTests.OpenCreateRoom();
-				RoomsTests.Tap("UIRoot/UINormalWindowRoot/winCreateRoom_v1/Maps/Grid/1");
-				RoomsTests.Tap("UIRoot/UINormalWindowRoot/winCreateRoom_v1/Buttons/btnCreatRoom");
-				RoomsTests.Tap("UIRoot/UINormalWindowRoot/winCreateRoom_v1/NoticePanel/Mask/BtnCreate");
-				RoomsTests.Tap("UIRoot/UINormalWindowRoot/winWaitRoom_v1/Root/StartPanel/BtnStart");
+				StartATeamBattle();
 				Assert.True(MainMenuFixture.Until(() => Application.loadedLevelName == "CombatScene" && CombatTool.first != null, 8000), "the player is not born: " + Application.loadedLevelName);
 				FightController me = (FightController)CombatTool.first;
 				Assert.NotNull(me.GetComponentInChildren<CardboardHead>());
@@ -493,6 +489,16 @@ namespace Tests.Start
 			}
 		}
 
+		// A team battle's room created on its first map and started.
+		static void StartATeamBattle()
+		{
+			RoomsTests.OpenCreateRoom();
+			RoomsTests.Tap("UIRoot/UINormalWindowRoot/winCreateRoom_v1/Maps/Grid/1");
+			RoomsTests.Tap("UIRoot/UINormalWindowRoot/winCreateRoom_v1/Buttons/btnCreatRoom");
+			RoomsTests.Tap("UIRoot/UINormalWindowRoot/winCreateRoom_v1/NoticePanel/Mask/BtnCreate");
+			RoomsTests.Tap("UIRoot/UINormalWindowRoot/winWaitRoom_v1/Root/StartPanel/BtnStart");
+		}
+
 		// A room's fight in VR: the HUD's bag, tapped while the round's countdown runs, opens the ready window; the gamepad's
 		// A, which VRManager sends on as the pad's A (EEvent.JoyBtnA), takes the loadout and closes it.
 		[Fact]
@@ -503,11 +509,7 @@ namespace Tests.Start
 			EngineHost.RunFrames(2);
 			try
 			{
-				RoomsTests.OpenCreateRoom();
-				RoomsTests.Tap("UIRoot/UINormalWindowRoot/winCreateRoom_v1/Maps/Grid/1");
-				RoomsTests.Tap("UIRoot/UINormalWindowRoot/winCreateRoom_v1/Buttons/btnCreatRoom");
-				RoomsTests.Tap("UIRoot/UINormalWindowRoot/winCreateRoom_v1/NoticePanel/Mask/BtnCreate");
-				RoomsTests.Tap("UIRoot/UINormalWindowRoot/winWaitRoom_v1/Root/StartPanel/BtnStart");
+				StartATeamBattle();
 				Assert.True(MainMenuFixture.Until(() => Application.loadedLevelName == "CombatScene" && GameStart.Shown(HudType.winFightUIManage) != null
 					&& PhotonTool.round.fightbeforetime > 0, 8000), "no fight's countdown: " + Application.loadedLevelName);
 				GameStart.Press(GameStart.Shown(HudType.winFightUIManage).transform.Find("UIFightBase(Clone)/Part-Bag").gameObject);

@@ -149,11 +149,7 @@ namespace Tests.Start
 			Assert.True(Until(() => (team = Array.Find(window.Find("ModeList").GetComponentsInChildren<WinRoomCell>(), c => c.Mode != null && c.Mode.id == 4001)) != null), "the team battle is not listed");
 			GameStart.Press(team.gameObject);
 			Assert.True(Until(() => window.Find("Maps/Grid/1") != null && window.Find("Maps/Grid/1").gameObject.activeInHierarchy), "the team battle's maps are not offered");
-			for (int i = 0; i < 3 && UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu; i++)
-			{
-				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
-				Until(() => false, 100);
-			}
+			ReturnToTheMainMenu();
 			Assert.Equal(HudType.WinMainMenu, UIManager.GetInstance().curShownNormalWindow.GetID);
 		}
 
@@ -272,11 +268,7 @@ namespace Tests.Start
 			Assert.StartsWith("Your loadout is weak", weak.Find("Label").GetComponent<UILabel>().text);
 			GameStart.Press(weak.Find("CancelButton").gameObject);
 			Assert.True(Until(() => GameStart.Shown(HudType.NewWinWarehouse) != null), "the warehouse is not shown");
-			for (int i = 0; i < 3 && UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu; i++)
-			{
-				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
-				Until(() => false, 100);
-			}
+			ReturnToTheMainMenu();
 			Assert.Null(GameStart.Shown(HudType.WinRaidTC));
 			Assert.Equal(HudType.WinMainMenu, UIManager.GetInstance().curShownNormalWindow.GetID);
 
@@ -319,11 +311,7 @@ namespace Tests.Start
 			GameStart.Press(uav.Find("EquipPanel/Menu/2").gameObject);
 			Assert.Equal(new[] { "[ffffff]Hawk II", "LV.5", "[ffffff]Scout" }, new[] { equip("UavName"), equip("Uav/Level"), equip("NextUavName") });
 			GameStart.Press(uav.Find("EquipPanel/CloseBtn").gameObject);
-			for (int i = 0; i < 3 && UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu; i++)
-			{
-				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
-				Until(() => false, 100);
-			}
+			ReturnToTheMainMenu();
 			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj").gameObject);
 			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
 			raids = GameStart.Shown(HudType.winCreateRoomRaid).transform;
@@ -349,11 +337,7 @@ namespace Tests.Start
 			Assert.True(Until(() => Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.winCreateRoomRaid) != null, 8000), "the raids are not shown again");
 			raids = GameStart.Shown(HudType.winCreateRoomRaid).transform;
 			Assert.True(Until(() => !raids.Find("Hard/Grid/LY/lock").gameObject.activeSelf), "the hell level is not open");
-			for (int i = 0; i < 3 && UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu; i++)
-			{
-				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
-				Until(() => false, 100);
-			}
+			ReturnToTheMainMenu();
 			WarehouseTests.TakeOffDrones();
 			Assert.Equal(HudType.WinMainMenu, UIManager.GetInstance().curShownNormalWindow.GetID);
 		}
@@ -394,9 +378,21 @@ namespace Tests.Start
 			// The HUD's fail effect (EventConst.ShowRaidLostTui, the HUD's EventID.RaidFailed), then the raid's result.
 			Transform hud = GameStart.Shown(HudType.winFightUIManage).transform;
 			Assert.True(Until(() => UIFightBatlleReport.Inst is UIFightBatllePveReport && UIFightBatlleReport.Inst.transform.IsChildOf(hud) && UIFightBatlleReport.Inst.gameObject.activeInHierarchy, 500), "the lost raid's result is not shown");
+			LeaveTheRaid();
+		}
+
+		// The raid left (its room and the fight): back in the raids, then the main menu.
+		static void LeaveTheRaid()
+		{
 			PhotonNetwork.LeaveRoom();
 			CombatManager.LeftRoom();
 			Assert.True(Until(() => Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.winCreateRoomRaid) != null, 8000), "the raids are not shown again");
+			ReturnToTheMainMenu();
+		}
+
+		// The top bar's return until the main menu is the window shown.
+		static void ReturnToTheMainMenu()
+		{
 			for (int i = 0; i < 3 && UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu; i++)
 			{
 				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
@@ -438,11 +434,7 @@ namespace Tests.Start
 			GameStart.Press(uav.Find("EquipPanel/Groups/1").gameObject);
 			GameStart.Press(uav.Find("EquipPanel/ConfirmBtn").gameObject);
 			Assert.True(Until(() => GameStart.Game.Account.Loadouts[0][6] == 9100), "the Scout is not equipped");
-			for (int i = 0; i < 3 && UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu; i++)
-			{
-				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
-				Until(() => false, 100);
-			}
+			ReturnToTheMainMenu();
 			StartTheDepotRaidAlone();
 			UavController[] drones = null;
 			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && PhotonTool.roundState == RoundState.Playing
@@ -462,14 +454,7 @@ namespace Tests.Start
 			Assert.Equal("uavskilldata_spriteid1", button.Find("iconSkill").GetComponent<UISprite>().spriteName);
 			GameStart.Press(button.Find("iconSkill").gameObject);
 			Assert.Equal(902, drones[0].sync.CurSkill.SkillData.id);
-			PhotonNetwork.LeaveRoom();
-			CombatManager.LeftRoom();
-			Assert.True(Until(() => Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.winCreateRoomRaid) != null, 8000), "the raids are not shown again");
-			for (int i = 0; i < 3 && UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu; i++)
-			{
-				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
-				Until(() => false, 100);
-			}
+			LeaveTheRaid();
 			WarehouseTests.TakeOffDrones();
 		}
 
