@@ -305,8 +305,14 @@ namespace Tests.Start
 				// The co-op entry opens once the mode panel has started and the role's weapons have come.
 				Assert.True(RunUntil(() => GameStart.InMainMenu() && GameProData.Inst().equipList.CheckCondition(new int[1], false) != null), "no weapons in the main menu");
 				EngineHost.RunFrames(60);
+				// The window asks for the level's details twice (the chapter, then its difficulty), and each answer
+				// starts the guide again: both are waited for, as a player's first tap comes after them.
+				int details = 0;
+				Broadcast.Callback<MsgBase> counted = delegate { details++; };
+				BroadcastMsg.Instance.AddListener<MsgBase>("16004", counted);
 				GameStart.Press(GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj").gameObject);
-				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null), "no raid guide");
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null && details >= 2), "no raid guide");
+				BroadcastMsg.Instance.ReleaseListener<MsgBase>("16004", counted);
 				Assert.NotNull(GameStart.Shown(HudType.winCreateRoomRaid));
 				// The guide starts again as each level's details come (the window asks for them more than once).
 				string said = "";
