@@ -170,13 +170,7 @@ namespace Tests.Start
 			// The menu's mode buttons take taps once its panels have started (a frame after it shows).
 			Until(() => false, 20);
 			const string CreateRoom = "UIRoot/UINormalWindowRoot/winCreateRoom_v1/";
-			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pve/PveGobj");
-			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoom_v1) != null), "the mode and map window is not shown");
-			Transform window = GameStart.Shown(HudType.winCreateRoom_v1).transform;
-			WinRoomCell deathmatch = null;
-			Assert.True(Until(() => (deathmatch = Array.Find(window.Find("ModeList").GetComponentsInChildren<WinRoomCell>(), c => c.Mode != null && c.Mode.id == 4001)) != null), "the team deathmatch is not listed");
-			GameStart.Press(deathmatch.gameObject);
-			Assert.True(Until(() => window.Find("Maps/Grid/1") != null && window.Find("Maps/Grid/1").gameObject.activeInHierarchy), "the deathmatch's map is not offered");
+			RoomsTests.OpenCreateRoom();
 			Tap(CreateRoom + "Maps/Grid/1");
 			Tap(CreateRoom + "Buttons/btnCreatRoom");
 			Tap(CreateRoom + "NoticePanel/Mask/BtnCreate");

@@ -314,16 +314,11 @@ namespace Tests.Start
 				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null && details >= 2), "no raid guide");
 				BroadcastMsg.Instance.ReleaseListener<MsgBase>("16004", counted);
 				Assert.NotNull(GameStart.Shown(HudType.winCreateRoomRaid));
-				// The guide starts again as each level's details come (the window asks for them more than once).
-				string said = "";
-				for (int talks = 0; talks < 4 && GameStart.Shown(HudType.WinGuideRaidMask) == null; talks++)
-				{
-					said += TalkThrough();
-					RunUntil(() => GameStart.Shown(HudType.WinGuideRaidMask) != null || GameStart.Shown(HudType.winGuideTalk) != null);
-				}
+				string said = TalkThrough();
+				RunUntil(() => GameStart.Shown(HudType.WinGuideRaidMask) != null);
 				Assert.Contains("co-op raid", said);
 				Assert.NotNull(GameStart.Shown(HudType.WinGuideRaidMask));
-				// Tapped through (a level's details coming late may show it again).
+				// Tapped through, a step a tap.
 				for (int taps = 0; taps < 6 && GameStart.Shown(HudType.WinGuideRaidMask) != null; taps++)
 				{
 					EngineHost.RunFrames(20);

@@ -149,8 +149,7 @@ namespace Tests.Start
 			Assert.True(Until(() => (team = Array.Find(window.Find("ModeList").GetComponentsInChildren<WinRoomCell>(), c => c.Mode != null && c.Mode.id == 4001)) != null), "the team battle is not listed");
 			GameStart.Press(team.gameObject);
 			Assert.True(Until(() => window.Find("Maps/Grid/1") != null && window.Find("Maps/Grid/1").gameObject.activeInHierarchy), "the team battle's maps are not offered");
-			ReturnToTheMainMenu();
-			Assert.Equal(HudType.WinMainMenu, UIManager.GetInstance().curShownNormalWindow.GetID);
+			RoomsTests.BackToMenu();
 		}
 
 		// The wave's monsters walk to the player and strike (pveskilldata 201, 250 a blow, on the animation's Trigger1):
@@ -268,9 +267,8 @@ namespace Tests.Start
 			Assert.StartsWith("Your loadout is weak", weak.Find("Label").GetComponent<UILabel>().text);
 			GameStart.Press(weak.Find("CancelButton").gameObject);
 			Assert.True(Until(() => GameStart.Shown(HudType.NewWinWarehouse) != null), "the warehouse is not shown");
-			ReturnToTheMainMenu();
+			RoomsTests.BackToMenu();
 			Assert.Null(GameStart.Shown(HudType.WinRaidTC));
-			Assert.Equal(HudType.WinMainMenu, UIManager.GetInstance().curShownNormalWindow.GetID);
 
 			// The Scout equipped from the drone window's Equip (a shut weapon group refused, then the first group's seventh
 			// place, 7303) gives Hard its fighting power: the drone is born with the player (the uav view, the Scout's
@@ -311,7 +309,7 @@ namespace Tests.Start
 			GameStart.Press(uav.Find("EquipPanel/Menu/2").gameObject);
 			Assert.Equal(new[] { "[ffffff]Hawk II", "LV.5", "[ffffff]Scout" }, new[] { equip("UavName"), equip("Uav/Level"), equip("NextUavName") });
 			GameStart.Press(uav.Find("EquipPanel/CloseBtn").gameObject);
-			ReturnToTheMainMenu();
+			RoomsTests.BackToMenu();
 			GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj").gameObject);
 			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
 			raids = GameStart.Shown(HudType.winCreateRoomRaid).transform;
@@ -337,7 +335,7 @@ namespace Tests.Start
 			Assert.True(Until(() => Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.winCreateRoomRaid) != null, 8000), "the raids are not shown again");
 			raids = GameStart.Shown(HudType.winCreateRoomRaid).transform;
 			Assert.True(Until(() => !raids.Find("Hard/Grid/LY/lock").gameObject.activeSelf), "the hell level is not open");
-			ReturnToTheMainMenu();
+			RoomsTests.BackToMenu();
 			WarehouseTests.TakeOffDrones();
 			Assert.Equal(HudType.WinMainMenu, UIManager.GetInstance().curShownNormalWindow.GetID);
 		}
@@ -387,17 +385,7 @@ namespace Tests.Start
 			PhotonNetwork.LeaveRoom();
 			CombatManager.LeftRoom();
 			Assert.True(Until(() => Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.winCreateRoomRaid) != null, 8000), "the raids are not shown again");
-			ReturnToTheMainMenu();
-		}
-
-		// The top bar's return until the main menu is the window shown.
-		static void ReturnToTheMainMenu()
-		{
-			for (int i = 0; i < 3 && UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu; i++)
-			{
-				GameStart.Press(GameObject.Find("/UIRoot").transform.Find("UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn").gameObject);
-				Until(() => false, 100);
-			}
+			RoomsTests.BackToMenu();
 		}
 
 		// The co-op window's second level (Depot, three fights a day) tapped, then its quick start: a raid alone.
@@ -434,7 +422,7 @@ namespace Tests.Start
 			GameStart.Press(uav.Find("EquipPanel/Groups/1").gameObject);
 			GameStart.Press(uav.Find("EquipPanel/ConfirmBtn").gameObject);
 			Assert.True(Until(() => GameStart.Game.Account.Loadouts[0][6] == 9100), "the Scout is not equipped");
-			ReturnToTheMainMenu();
+			RoomsTests.BackToMenu();
 			StartTheDepotRaidAlone();
 			UavController[] drones = null;
 			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && PhotonTool.roundState == RoundState.Playing

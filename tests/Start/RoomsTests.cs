@@ -54,7 +54,7 @@ namespace Tests.Start
 		}
 
 		// The top bar's return button until the main menu is the window shown.
-		static void BackToMenu()
+		internal static void BackToMenu()
 		{
 			for (int i = 0; i < 3 && UIManager.GetInstance().curShownNormalWindow.GetID != HudType.WinMainMenu; i++)
 				Tap("UIRoot/UIFixedWindowRoot/UITopBar/ReturnPanel/BtnReturn");
