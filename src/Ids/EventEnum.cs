@@ -14,7 +14,7 @@ public class EventEnum
     public const int EFFECT_HIT_SOUND = 205;
     public const int COMBAT_GET_FIRE_POINT = 214;
     public const int PLAYER_DIE = 21510;
-    public const int COMBAT_PLAYER_INVINCIBLE = 21511;
+    public const int COMBAT_PLAYER_INVINCIBLE = 1006;
     public const int COMBAT_GET_FIRST_SM = 21512;
     public const int EFFECT_BULLET = 21513;
     public const int EFFECT_FALL_PLAY = 21514;

@@ -5,5 +5,5 @@ public enum PhotonSyncType
 {
     UAVFire = 27700,
     Fire = 27701,
-    ReplaceEvent = 27702,
+    ReplaceEvent = 204,
 }
