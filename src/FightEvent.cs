@@ -24,7 +24,7 @@ public class FightEvent
     public const int PICKUPITEM = 41011;
     public const int UPDATE_PM = 41012;
     public const int SelectWpon = 41013;
-    public const int NetIsBlind = 41014;
+    public const int NetIsBlind = (int)Combat.Enum.InternalNet.Rpc_FlashTime;
     public const int UpdateUavBtnState = 41015;
     public const int TriggerSkill = (int)UIFightEvent.REFRESH_PLAYER_TRIGGER_SKILL1;
     public const int TimelineTiggerSkill = (int)UIFightEvent.REFRESH_PLAYER_TRIGGER_SKILL2;

@@ -382,7 +382,7 @@ namespace Start
 
 		// In a fight, what its view shows of the places: the player's and its heading, the joystick's centre on the screen,
 		// the camera its aim is taken from (and its body's death animation, seen in the third person), the others' places and the heading that faces each
-		// (a monster's hp and its animator's parameters), and a drone's animator.
+		// (a monster's hp and its animator's parameters; the peer's, what its client received from the player), and a drone's animator.
 		void ShowFight()
 		{
 			BasicController me = CombatTool.first;
@@ -408,6 +408,9 @@ namespace Start
 					+ ", " + Mathf.RoundToInt(to.magnitude) + " m away" + (other is RaidMonController ? ", hp " + ((RaidMonController)other).GetData().curHp : "")
 					+ (other is PveAIBase ? ", hp " + ((PveAIBase)other).FightData.curHp : "")
 					+ (other is AIBase && ((AIBase)other).AnimaCtrl != null ? Parameters(((AIBase)other).AnimaCtrl._animator) : ""));
+				if (m_Peer != null && other.ID == m_Peer.ID)
+					foreach (string line in m_Peer.FromPlayer())
+						Say("    its client received from the player: " + line);
 			}
 			foreach (UavAnimaComponent drone in UnityEngine.Object.FindObjectsOfType<UavAnimaComponent>())
 			{

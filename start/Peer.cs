@@ -3,6 +3,7 @@
 // reborn; its hit on the player, and the kill report (21, its score) where the room server's answer says the hit
 // killed; the bomb planted at the level's site and defused (109); its leave.
 using System;
+using System.Collections.Generic;
 using Combat;
 using Combat.Controller;
 using Combat.Enum;
@@ -98,6 +99,59 @@ namespace Start
 		public void Leave()
 		{
 			Client.Leave();
+		}
+
+		// What its client received from the player, as a client reads it: each RPC by its name (InternalNet's Sync_ names)
+		// with its number, how many came and the last one's values; the realtime stream (the event of one byte stream, its
+		// code named as PhotonNetR reads it), how many came and the player's place in the last (after the view's byte and
+		// the four of its walk, weapon, stance and direction).
+		public List<string> FromPlayer()
+		{
+			List<string> names = new List<string>();
+			Dictionary<string, object[]> last = new Dictionary<string, object[]>();
+			Dictionary<string, int> count = new Dictionary<string, int>();
+			object[] stream = null;
+			int streams = 0;
+			foreach (object[] r in Client.Received)
+			{
+				object[] content = r[0] as string == "Event" ? r[2] as object[] : null;
+				if ((string)r[0] == "RPC" && (int)r[4] == PhotonNetwork.player.ID)
+				{
+					string name = (string)r[2];
+					if (!last.ContainsKey(name))
+						names.Add(name);
+					last[name] = (object[])r[3];
+					count[name] = count.ContainsKey(name) ? count[name] + 1 : 1;
+				}
+				else if (content != null && (int)r[3] == PhotonNetwork.player.ID && content.Length == 1 && content[0] is byte[])
+				{
+					stream = r;
+					streams++;
+				}
+			}
+			List<string> said = new List<string>();
+			said.Add(names.Count == 0 ? "no RPC" : string.Join("; ", names.ConvertAll(n => n + " " + (Enum.IsDefined(typeof(InternalNet), n) ? ((ushort)Enum.Parse(typeof(InternalNet), n)).ToString() : "?")
+				+ " x" + count[n] + " (" + string.Join(", ", Array.ConvertAll(last[n], Said)) + ")").ToArray()));
+			if (stream == null)
+				return said;
+			byte[] bytes = (byte[])((object[])stream[2])[0];
+			CombatStream read = new CombatStream();
+			read.Stream.Write(bytes, 0, bytes.Length);
+			read.ReceiveByte();
+			byte[] state = read.ReceiveBytes(4);
+			said.Add("the realtime stream " + (Combat.Game.PhotonNetR)(byte)stream[1] + " (" + (byte)stream[1] + ") x" + streams + ", the last: the player at " + read.ReceiveVector3() + ", " + (NewAnimBlend.EWalkType)state[0]);
+			return said;
+		}
+
+		static string Said(object value)
+		{
+			Array values = value as Array;
+			if (values == null)
+				return value == null ? "null" : value.ToString();
+			string[] each = new string[values.Length];
+			for (int i = 0; i < each.Length; i++)
+				each[i] = Said(values.GetValue(i));
+			return "[" + string.Join(" ", each) + "]";
 		}
 	}
 }

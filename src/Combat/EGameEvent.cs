@@ -11,7 +11,7 @@ namespace Combat
         RoleActionHide = 119,
         RoleActionFire2 = 116,
         SelectWponForm = 121,
-        PlayAnimation = 36206,
+        PlayAnimation = (int)Combat.Enum.InternalNet.Rpc_HandAnim,
         PlayRoleSoundNotLoop = 36207,
         ReloadFirst = 36208,
         ReloadSecond = 36209,

@@ -8,6 +8,6 @@ public enum BroadcastType
     Player = 2,
     Skin = PhotonMessageID.GetSkinData,
     Monobehaviour = 27604,
-    InfSpeedup = 27605,
+    InfSpeedup = EventEnum.EFFECT_INF_SPEED_UP,
     PhotonStream = 27606,
 }

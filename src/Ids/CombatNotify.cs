@@ -6,7 +6,7 @@ public class CombatNotify
     public const int CLI_CX_GETSKIN = 21;
     public const int CLI_CX_AUDIO_CHANGESOUND = 211;
     public const int CLI_CX_BULLET_CREAT = 200;
-    public const int CLI_CX_NETWORK_FIREWEAPON = 20903;
+    public const int CLI_CX_NETWORK_FIREWEAPON = EventEnum.EFFECT_WEAPON_MUZZLE;
     public const int CLI_CX_BULLET_IMPACT = 202;
     public const int CLI_CX_MSGFORM = 20905;
     public const int CLI_CX_NETWORK_SYNCMOTOR = 20906;

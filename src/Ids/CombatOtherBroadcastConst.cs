@@ -3,6 +3,6 @@
 /// </summary>
 public class CombatOtherBroadcastConst
 {
-    public const int SceneLoadObject = 27400;
+    public const int SceneLoadObject = (int)Combat.Enum.InternalNet.Rpc_UpperAnim;
     public const int FormOrBallAni = 27401;
 }

@@ -4,7 +4,7 @@
 public class ControllerEvent
 {
     public const int GetGunCore = 24;
-    public const int RPCInitWpon = 21201;
+    public const int RPCInitWpon = (int)Combat.Enum.InternalNet.Rpc_SelectWpon;
     public const int AddSkill = 7;
     public const int AddSkinSkill = 8;
     public const int GetAtkPlayer = 10;

@@ -3,5 +3,5 @@
 /// </summary>
 public enum ECmd
 {
-    Move = 19,
+    Move = (int)Combat.Game.PhotonNetR.RPCMove,
 }

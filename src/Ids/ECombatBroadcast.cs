@@ -5,8 +5,8 @@ public enum ECombatBroadcast
 {
     Walk = 5,
     LookParameter = 3,
-    UpdateMotionState = 22702,
-    SlowWalking = 22703,
+    UpdateMotionState = (int)Combat.Enum.InternalNet.Rpc_LowerAnim,
+    SlowWalking = (int)Combat.Enum.InternalNet.Rpc_SlowWalk,
     LookRecoil = 4,
     Motor = 18,
     UsefulZone = 20,

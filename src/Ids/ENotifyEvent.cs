@@ -3,7 +3,7 @@
 /// </summary>
 public enum ENotifyEvent
 {
-    OnHandlerFireBack = 28200,
+    OnHandlerFireBack = (int)Combat.Enum.SyncType.DoDamage,
     RefreshHpState = 28201,
     AI_Reload = 28202,
     AI_Crouch = 28203,

@@ -16,8 +16,8 @@ public class EventEnum
     public const int PLAYER_DIE = 21510;
     public const int COMBAT_PLAYER_INVINCIBLE = 1006;
     public const int COMBAT_GET_FIRST_SM = 21512;
-    public const int EFFECT_BULLET = 21513;
-    public const int EFFECT_FALL_PLAY = 21514;
+    public const int EFFECT_BULLET = (int)Combat.Enum.InternalNet.Rpc_Fire;
+    public const int EFFECT_FALL_PLAY = (int)Combat.Enum.InternalNet.Rpc_OtherEvent;
     public const int COMBAT_GET_WEAPON_SM = 21515;
     public const int REFRESH_JUDGE_CHANGE_VIEW = 21516;
     public const int SHOW_JUDGE_PLAYER_DAMGE_INFO = 21517;

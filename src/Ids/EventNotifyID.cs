@@ -16,13 +16,13 @@ public class EventNotifyID
     public const int RefreshCombatGunSight = 21310;
     public const int SubmachineCrossRecoil = 21311;
     public const int RefreshCombatEquipAmmo = 21312;
-    public const int FightStateMsg = 21313;
+    public const int FightStateMsg = (int)Combat.Enum.InternalNet.Rpc_UpperAnim;
     public const int SniperCloseMirror = 21314;
     public const int PlayFightSound = 211;
     public const int ChangeFireAnim = 21316;
     public const int CombatFirstFire = 21317;
     public const int GetCombatEntityModel = 21318;
-    public const int FightCreateBullet = 21319;
+    public const int FightCreateBullet = EventEnum.EFFECT_WEAPON_MUZZLE;
     public const int GetCombatReticle = 25;
     public const int CombatReloadUp = 21321;
     public const int CheckPlayerDuckDontMinusAmmo = 21322;

@@ -3,6 +3,6 @@
 /// </summary>
 public enum IntParaType
 {
-    UpperState = 27800,
-    LowerState = 27801,
+    UpperState = (int)Combat.Enum.InternalEvent.CALL_AnimationEUpperState,
+    LowerState = (int)Combat.Enum.InternalEvent.CALL_AnimationEWalkState,
 }

@@ -3,7 +3,7 @@
 /// </summary>
 public enum LocalEventDefine
 {
-    Le_UavUsedSkill = 21900,
+    Le_UavUsedSkill = (int)Combat.Enum.InternalNet.Rpc_Fire,
     Le_ToYungaiAndchi = 21901,
     Le_GetServer = 21902,
     Le_GetBasicController_Model = 21903,

@@ -11,13 +11,13 @@ public class ModelEvent
     public const int PLAY_SOUND = 211;
     public const int FIRE2START = 20306;
     public const int ACCURACY = 20307;
-    public const int ANIMATION_PLAY = 20308;
+    public const int ANIMATION_PLAY = (int)Combat.Enum.InternalNet.Rpc_UpperAnim;
     public const int RESET_ACCURACY = 20309;
     public const int FIRE = 109;
     public const int GET_HOLDSTATE = 20311;
     public const int RAYCAST_LOGIC = 200;
     public const int RAYCAST_LOGIC_EFFECT = 202;
-    public const int SHOOT_RECORRECT = 20314;
+    public const int SHOOT_RECORRECT = EventEnum.EFFECT_WEAPON_MUZZLE;
     public const int SHOOT = 20315;
     public const int FIRE2 = 113;
     public const int KICK_LEG = 114;

@@ -4,7 +4,7 @@
 public class NotifyTypes
 {
     public const int UavPlayAnim = EventHold.Anima_Skill;
-    public const int CustomEvent = 25801;
+    public const int CustomEvent = (int)Combat.Enum.InternalNet.Rpc_Fire;
     public const int GetCombatPlayer = 2;
     public const int SkinController = 25803;
     public const int GetCtrlSkin = 25804;

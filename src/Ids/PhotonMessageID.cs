@@ -3,7 +3,7 @@
 /// </summary>
 public enum PhotonMessageID
 {
-    PosSyncMove = 20800,
+    PosSyncMove = (int)Combat.Enum.InternalNet.Rpc_RealtimeSynchronization,
     GetCtrlLookZone = 19,
     GetCtrlMoveZone = 20,
     GetCombatMotor = 18,
@@ -17,9 +17,9 @@ public enum PhotonMessageID
     VoiceShow = 20811,
     Anim = 20812,
     Drop = 20813,
-    RifleState = 20814,
+    RifleState = (int)Combat.Enum.InternalNet.Rpc_UpperAnim,
     GetAnimator = 20815,
-    FlashSync = 20816,
+    FlashSync = (int)Combat.Enum.InternalNet.Rpc_FlashTime,
     GetCartridgeRange = 217,
-    Fire = 20818,
+    Fire = EventEnum.EFFECT_WEAPON_MUZZLE,
 }

@@ -3,7 +3,7 @@
 /// </summary>
 public enum PhotonSyncType
 {
-    UAVFire = 27700,
-    Fire = 27701,
+    UAVFire = ControllerEvent.syncSkill,
+    Fire = EventEnum.EFFECT_WEAPON_MUZZLE,
     ReplaceEvent = 204,
 }

@@ -4,6 +4,6 @@
 public class PlayerEvent
 {
     public const int RECOIL = 4;
-    public const int RPCPickUpWeapon = 23801;
+    public const int RPCPickUpWeapon = (int)Combat.Enum.InternalNet.Rpc_PickupWpon;
     public const int GetPlayer = 2;
 }

@@ -4,7 +4,7 @@
 public enum PlayerFSMMsg
 {
     BEGIN_IDLE = (int)Combat.Enum.InternalEvent.CTRL_ANIM_Fire,
-    SET_STATE = 21601,
+    SET_STATE = (int)Combat.Enum.InternalNet.Rpc_UpperAnim,
     SKIN = Combat.CustomActionConst.GetCombatSkin,
     PLAYER_EFFECT_SENARIO_PLAY = 21603,
     FIRE_START = (int)Combat.Enum.InternalEvent.CTRL_STATE_PLAY_NEXT,

@@ -3,5 +3,5 @@
 /// </summary>
 public class PlayerFSMState
 {
-    public const int UpState = 27300;
+    public const byte UpState = (byte)NewAnimBlend.EUpperState.Fire;
 }

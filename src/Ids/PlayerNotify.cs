@@ -3,5 +3,5 @@
 /// </summary>
 public enum PlayerNotify
 {
-    OnRecieveRPC = 28000,
+    OnRecieveRPC = (int)Combat.Enum.SyncType.RealtimeSync,
 }

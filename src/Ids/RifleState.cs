@@ -3,5 +3,5 @@
 /// </summary>
 public enum RifleState
 {
-    OnfireState = 1,
+    OnfireState = (int)NewAnimBlend.EUpperState.Fire,
 }

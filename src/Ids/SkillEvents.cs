@@ -3,5 +3,5 @@
 /// </summary>
 public enum SkillEvents
 {
-    ANIMA_SYNC_USE_SKILL = 33000,
+    ANIMA_SYNC_USE_SKILL = ControllerEvent.syncSkill,
 }

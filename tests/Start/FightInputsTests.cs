@@ -5,7 +5,8 @@
 // (as a bot drops it at its death) shows the HUD's pick button, whose press puts it in the player's hand. The grenade
 // button puts the loadout's grenade in hand; the fire button pressed and let go throws it (one grenade spent), and it
 // explodes, hurting the bot within its range. In a team deathmatch from a room, the knife's stabs from the fire button
-// hurt and kill the other player, and after a turn right and back the rifle's shot at his eyes takes his head.
+// hurt and kill the other player (whose client receives the player's knife, moves and stab), and after a turn right and
+// back the rifle's shot at his eyes takes his head.
 using System;
 using Combat;
 using Combat.Controller;
@@ -222,6 +223,16 @@ namespace Tests.Start
 			// reckons it.
 			Assert.InRange(his.curHp, 50, 52);
 			Assert.False(his.isDead);
+			// His client received the player's weapon (the knife), its moves (the realtime stream, whose last puts the
+			// player by him) and the stab.
+			Assert.Contains(cid.Client.Received, r => (string)r[0] == "RPC" && (string)r[2] == "Sync_SelectWpon" && (int)((object[])r[3])[0] == 2010101);
+			Assert.Contains(cid.Client.Received, r => (string)r[0] == "RPC" && (string)r[2] == "Sync_Fire");
+			byte[] moves = (byte[])((object[])cid.Client.Received.FindLast(r => (string)r[0] == "Event" && (byte)r[1] == (byte)PhotonNetR.RPCMove)[2])[0];
+			CombatStream stream = new CombatStream();
+			stream.Stream.Write(moves, 0, moves.Length);
+			Assert.Equal(player.ID, stream.ReceiveByte());
+			stream.ReceiveBytes(4);
+			Assert.InRange(Vector3.Distance(stream.ReceiveVector3(), him.position), 0f, 2.5f);
 			Assert.True(HoldFire(() => his.isDead, 60), "the stabs do not kill the other player: " + his.curHp);
 			Assert.Equal(1, mine.killNum);
 			Assert.True(Until(() => UIFightBatlleReport.Inst != null && UIFightBatlleReport.Inst.gameObject.activeInHierarchy), "the fight's result is not shown");
