@@ -382,7 +382,7 @@ namespace Start
 
 		// In a fight, what its view shows of the places: the player's and its heading, the joystick's centre on the screen,
 		// the camera its aim is taken from (and its body's death animation, seen in the third person), the others' places and the heading that faces each
-		// (a monster's hp and its animator's parameters), and a drone's animator.
+		// (a monster's hp and its animator's parameters), and a drone's animator (and the state, e.g. the skill's clip, played last).
 		void ShowFight()
 		{
 			BasicController me = CombatTool.first;
@@ -411,8 +411,9 @@ namespace Start
 			}
 			foreach (UavAnimaComponent drone in UnityEngine.Object.FindObjectsOfType<UavAnimaComponent>())
 			{
+				string state = drone._animator != null ? Array.Find(Enum.GetNames(typeof(AnimaName)), n => drone._animator.GetCurrentAnimatorStateInfo(0).IsName(n)) : null;
 				if (drone._animator != null)
-					Say("  the drone " + drone.name + " at " + drone.transform.position + Parameters(drone._animator));
+					Say("  the drone " + drone.name + " at " + drone.transform.position + Parameters(drone._animator) + (state != null ? ", its state " + state : ""));
 			}
 		}
 

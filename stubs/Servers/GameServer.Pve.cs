@@ -10,7 +10,8 @@
 // 502, where the level's file puts the monsters' side, its team B spawn points); on the room's clock the monsters standing
 // charge in turn at the player's spawn (the level's RaidRebornPoint; 25, ChargeTo with its charge skill). A monster
 // that touches the player reports it (139, BotAttack_client): the player loses the skill's damage (42,
-// RaidDamagePlayer: the monster, which the client puts in the hurt's attacker slot, and the hp left). The med kit used
+// RaidDamagePlayer: the monster, which the client puts in the hurt's attacker slot, and the hp left), none while its client
+// has announced its god time and not yet its end (the RPC Sync_ReplaceEvent: its number, on or off). The med kit used
 // (138, RaidUseItem, once the game server took it) gives the player its full hp back (45, RaidSetPlayerHP). A hit on a
 // monster (38, the damage the shooter's client reckoned) takes its hp, sent back to all (38); with every monster down
 // the raid is won: the round ends (2, won) and the fight (4, each player's damage), and the game server reports the fight
@@ -98,9 +99,11 @@ namespace Servers
 			public readonly List<Fighter> Fighters = new List<Fighter>();
 			// The monsters' hp by their number.
 			public readonly Dictionary<int, int> Monsters = new Dictionary<int, int>();
+			// The players whose clients announced their god time (Sync_ReplaceEvent) and not yet its end.
+			public readonly List<int> Gods = new List<int>();
 		}
 
-		const byte SyncNpc = 25, MonsterTouch = 139, DamagePlayer = 42, HitMonster = 38, UseItem = 138, SetPlayerHp = 45;
+		const byte SyncNpc = 25, MonsterTouch = 139, DamagePlayer = 42, HitMonster = 38, UseItem = 138, SetPlayerHp = 45, UseUavSkill = 34;
 		const byte NpcAdd = 1, NpcChargeTo = 18;
 		// The raid level's monsters (raidmonster type, hp), its level (the raid map's ScenceName), the charge skill
 		// (raidskillmon), its damage and the seconds between charges, the med kit, the player's hp, the round's seconds.
@@ -118,6 +121,7 @@ namespace Servers
 			if (!s_RaidFightListens)
 			{
 				LocalRoomServer.EventReceived += RaidFightEvent;
+				LocalRoomServer.RpcReceived += RaidFightRpc;
 				LocalRoomServer.Ticked += RaidFightTick;
 			}
 			s_RaidFightListens = true;
@@ -259,6 +263,11 @@ namespace Servers
 			}
 			else if (code == MonsterTouch && fighter != null && data != null && (int)data[0] == sender && fighter.Hp > 0 && fight.State == Playing)
 			{
+				if (fight.Gods.Contains(sender))
+				{
+					s_RaidServer.Say("room server: monster " + data[1] + " touches " + fighter.Name + " in its god time, hp " + fighter.Hp);
+					return;
+				}
 				fighter.Hp = Math.Max(0, fighter.Hp - RaidChargeDamage);
 				s_RaidServer.Say("room server: monster " + data[1] + " hits " + fighter.Name + ", hp " + fighter.Hp);
 				LocalRoomServer.SendEvent(DamagePlayer, new object[] { (int)data[1], new[] { sender }, new[] { fighter.Hp } }, 0);
@@ -271,6 +280,8 @@ namespace Servers
 				s_RaidServer.Say("room server: " + fighter.Name + " uses the med kit, hp " + fighter.Hp);
 				LocalRoomServer.SendEvent(SetPlayerHp, new object[] { sender, RaidPlayerHp, fighter.Hp }, 0);
 			}
+			else if (code == UseUavSkill && fighter != null && data != null)
+				s_RaidServer.Say("room server: " + fighter.Name + "'s drone uses skill " + data[0] + " on " + data[1]);
 			else if (code == HitMonster && data != null && data.Length > 7 && fight.Monsters.ContainsKey((int)data[7]))
 			{
 				int monster = (int)data[7];
@@ -284,6 +295,18 @@ namespace Servers
 				if (fight.State == Playing && new List<int>(fight.Monsters.Values).TrueForAll(h => h == 0))
 					EndRaid(fight, true);
 			}
+		}
+
+		// A player's client announces its god time and its end (Sync_ReplaceEvent: its number, on or off).
+		static void RaidFightRpc(int viewId, string method, object[] parameters, int sender)
+		{
+			RaidFight fight = CurrentRaidFight();
+			if (fight == null || method != "Sync_ReplaceEvent" || parameters.Length < 2 || (int)parameters[0] != sender)
+				return;
+			fight.Gods.Remove(sender);
+			if ((bool)parameters[1])
+				fight.Gods.Add(sender);
+			s_RaidServer.Say("room server: player " + sender + ((bool)parameters[1] ? " in" : " out of") + " its god time");
 		}
 
 		// The raid's clock: the monsters standing charge at the player's spawn in turn, every few seconds; the round's time

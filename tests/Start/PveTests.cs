@@ -345,10 +345,8 @@ namespace Tests.Start
 		// taking the hp of each hit; both down, it ends the round as won.
 		static void WinTheRaid(RaidMonController[] monsters)
 		{
-			FightController me = (FightController)CombatTool.first;
-			Vector2 joystick = ModeNotify.BroadcastmsgFun<Vector3>(ModeEvent.GetMoveAnchor);
-			Vector3 from = me.transform.position;
-			Assert.True(FightInputsTests.Finger(joystick + new Vector2(0f, -60f), joystick + new Vector2(0f, -240f), () => Vector3.Distance(me.transform.position, from) > 3f, 600), "the player does not step back");
+			Vector3 from = CombatTool.first.transform.position;
+			StepBack();
 			Array.Sort(monsters, (a, b) => Vector3.Distance(a.transform.position, from).CompareTo(Vector3.Distance(b.transform.position, from)));
 			foreach (RaidMonController m in monsters)
 			{
@@ -358,6 +356,15 @@ namespace Tests.Start
 			Assert.True(Until(() => PhotonTool.roundState == RoundState.TotalEnded, 1000), "the raid does not end");
 			Assert.True(GameProData.Inst().raidDataManager.raidIsSuccess);
 			Assert.Equal(PhotonTool.round.selfTeam, PhotonTool.round.winTeam);
+		}
+
+		// The player steps back three metres, the HUD's joystick pulled down.
+		static void StepBack()
+		{
+			FightController me = (FightController)CombatTool.first;
+			Vector2 joystick = ModeNotify.BroadcastmsgFun<Vector3>(ModeEvent.GetMoveAnchor);
+			Vector3 from = me.transform.position;
+			Assert.True(FightInputsTests.Finger(joystick + new Vector2(0f, -60f), joystick + new Vector2(0f, -240f), () => Vector3.Distance(me.transform.position, from) > 3f, 600), "the player does not step back");
 		}
 
 		// A raid alone (its second level) whose player stands still: the monsters' charges take its hp until it falls, its
@@ -404,10 +411,12 @@ namespace Tests.Start
 		// sets its HUD up for the raid (EventConst.ShowFightMode, the HUD's EvFightModeType: UIFightEvent.RaidInitUIByMode),
 		// the RaidTri3 level, cave and boss timer rows hidden; the player is born in its god time (ModeEvent.GodTimeStart,
 		// EvtType.AddGodTime: GOD_TIME, InternalEvent.Trig_God), which its bar (FightSubUIManager) ends two seconds later
-		// (WHO_UR_DADDY, the mode's GodTimeFinish: GOD_TIME_End); the boss made shows its panel (EventConst.LoadRaidBossHpUI,
+		// (WHO_UR_DADDY, the mode's GodTimeFinish: GOD_TIME_End); the client tells the room server both (Sync_ReplaceEvent), which
+		// takes no monster's touch in between: the first that lands takes one charge (25) off the 100 it holds. The boss made shows its panel (EventConst.LoadRaidBossHpUI,
 		// the HUD's BossIniting). The drone's reborn lists its active skill, the Scout's Shield (uavskilldata type 1), to the
 		// HUD's drone skill button (EventHold.ReceiveVUSkillList, heard as 168), whose press hands the skill to the drone
-		// (169, UavFightComponent): Shield is the skill it uses next.
+		// (169, UavFightComponent): beside the player (within its useSkillRange) the drone uses it (its clip Skill2, whose
+		// Trigger1 ends it), then strikes a monster again once the player steps back.
 		[Fact]
 		public void ARaidsHudGodTimeAndTheDronesShieldButton()
 		{
@@ -432,6 +441,8 @@ namespace Tests.Start
 			Assert.True(self.god && godBar.bartext.isVisible, "the player is not born in its god time");
 			Assert.True(Until(() => !self.god), "the god time does not end");
 			Assert.False(godBar.bartext.isVisible, "the god time's bar stays");
+			Assert.True(Until(() => self.curHp < 100), "no monster's touch lands after the god time");
+			Assert.Equal(75, self.curHp);
 			Transform hud = UIFightModeRaid.Inst.transform;
 			Assert.False(hud.Find("LevelInfo").gameObject.activeSelf || hud.Find("CaveTip").gameObject.activeSelf || hud.Find("BossCD").gameObject.activeSelf, "the HUD is not set up for the raid");
 			Assert.True(Until(() => hud.Find("BossInfo").gameObject.activeSelf), "the boss's panel is not shown");
@@ -442,6 +453,10 @@ namespace Tests.Start
 			Assert.Equal("uavskilldata_spriteid1", button.Find("iconSkill").GetComponent<UISprite>().spriteName);
 			GameStart.Press(button.Find("iconSkill").gameObject);
 			Assert.Equal(902, drones[0].sync.CurSkill.SkillData.id);
+			Assert.True(Until(() => drones[0].anim._animator.GetCurrentAnimatorStateInfo(0).IsName("Skill2"), 100), "the drone does not play the Shield");
+			Assert.True(Until(() => drones[0].sync.CurSkill == null || drones[0].sync.CurSkill.SkillData.id != 902, 200), "the drone's Shield does not end");
+			StepBack();
+			Assert.True(Until(() => Array.Exists(UnityEngine.Object.FindObjectsOfType<RaidMonController>(), m => m.GetData().curHp < 60), 600), "the drone does not strike again");
 			LeaveTheRaid();
 			WarehouseTests.TakeOffDrones();
 		}
