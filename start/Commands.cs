@@ -18,6 +18,7 @@ using System.Threading;
 using AppStart;
 using Combat;
 using Combat.Controller;
+using Combat.Drop.Wpon;
 using Combat.Enum;
 using Combat.Game;
 using CSUI.Core;
@@ -267,6 +268,8 @@ namespace Start
 				m_Peer.Reborn();
 				Say("peer reborn");
 			}
+			else if (what.StartsWith("hit ") && CombatTool.first != null && m_Peer.PlayerGod)
+				Say("peer sends no hit: the player is god on its side");
 			else if (what.StartsWith("hit ") && CombatTool.first != null)
 				Say("peer hits the player: " + what.Substring(4) + (m_Peer.Hit(int.Parse(what.Substring(4))) ? ", a kill, reported" : ""));
 			else if (what == "plant")
@@ -382,7 +385,7 @@ namespace Start
 
 		// In a fight, what its view shows of the places: the player's and its heading, the joystick's centre on the screen,
 		// the camera its aim is taken from (and its body's death animation, seen in the third person), the others' places and the heading that faces each
-		// (a monster's hp and its animator's parameters), and a drone's animator.
+		// (a monster's hp and its animator's parameters), a drone's animator, and the weapons dropped (a bomb too).
 		void ShowFight()
 		{
 			BasicController me = CombatTool.first;
@@ -413,6 +416,11 @@ namespace Start
 			{
 				if (drone._animator != null)
 					Say("  the drone " + drone.name + " at " + drone.transform.position + Parameters(drone._animator));
+			}
+			if (CombatManager.Inst != null && CombatManager.Inst.dropMgr != null)
+			{
+				foreach (DropWpon.Drop drop in (List<DropWpon.Drop>)typeof(DropWpon).GetField("_lst", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(CombatManager.Inst.dropMgr.wpon))
+					Say("  on the ground: weapon " + drop.baseID + (drop.go != null ? " (" + drop.go.name + ") at " + drop.go.transform.position : ""));
 			}
 		}
 

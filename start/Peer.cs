@@ -1,10 +1,15 @@
 // Another player's client in the room of the player's fight, played through the room server stand-in's RoomPeer as that
 // client plays: it enters the fight on its side, gets ready and is born at a spawn point of its side with the rifle; its
-// reborn; its hit on the player, and the kill report (21, its score) where the room server's answer says the hit
-// killed; the bomb planted at the level's site and defused (109); its leave.
+// reborn, each birth with its god time (FightSubUIManager's two seconds) sent as its client's CombatEffectManager.SetGodState
+// sends it (Sync_ReplaceEvent: its number, on; off at the end); its hit on the player, none while the player is god on its
+// side (its death, its god time's Sync_ReplaceEvent), and the kill report (21, its score) where the room server's answer
+// says the hit killed; killed while it carries the bomb (14), the C4 dropped at its body (Sync_ThrowWpon, as
+// CombatModeTRB's death drops it); the bomb planted at the level's site and defused (109); its leave.
 using System;
+using System.Reflection;
 using Combat;
 using Combat.Controller;
+using Combat.Data;
 using Combat.Enum;
 using UnityEngine;
 
@@ -14,18 +19,27 @@ namespace Start
 	{
 		const int Rifle = 1010101, Skin = 5010101;
 		const byte EnterBattle = 103, ReadyToFight = 121, KillReport = 21, SetBoomState = 109;
+		const byte RoundStarts = 1, RoundEnds = 2, SetBombCarrier = 14, SetBoomStateR = 28;
+		static readonly int GodSeconds = (int)typeof(FightSubUIManager).GetField("MAX_WHOUDDAY_TIME", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 
 		public readonly RoomPeer Client;
 		public readonly FightTeam Team;
 		readonly Transform m_Spawn;
 		readonly int m_View;
 		int m_Score;
+		// What it has heard of what reached it; the end of its god time; the bomb on it, its death, the player's god time.
+		int m_Heard;
+		DateTime m_GodEnds;
+		bool m_Carries, m_Dead, m_PlayerGod;
+		// Its client's CombatTool counts its drops from 10000.
+		int m_Drops = 10000;
 
 		Peer(RoomPeer client, FightTeam team, Transform spawn)
 		{
 			Client = client;
 			Team = team;
 			m_Spawn = spawn;
+			LocalRoomServer.Ticked += Tick;
 			Servers.OtherAccount other = GameStart.Game.Account.Other(int.Parse(client.Player.UserId));
 			client.RaiseEvent(EnterBattle, new object[] { (byte)team, client.Player.name, 0, other != null ? other.Level : 1, (byte)0, 0, (byte)0, 0, 0, (byte)0 });
 			client.RaiseEvent(ReadyToFight, null);
@@ -66,13 +80,77 @@ namespace Start
 		{
 			Client.RPC(m_View, "Sync_Reborn", PhotonTargets.ReplaceCacheOther, m_Spawn.position, m_Spawn.eulerAngles, Skin, (byte)Team, 100, 100, 0,
 				new int[3], -1, -1, -1, -1, (byte)RebornState.PLAYER_REBORN);
+			m_Dead = false;
+			Client.RPC(m_View, "Sync_ReplaceEvent", PhotonTargets.ReplaceCacheOther, ID, true);
+			m_GodEnds = DateTime.UtcNow.AddSeconds(GodSeconds);
+		}
+
+		// True while the player is god on its side.
+		public bool PlayerGod
+		{
+			get
+			{
+				Hear();
+				return m_PlayerGod;
+			}
+		}
+
+		// Its client's frames (the room's clock): what reached it heard, its god time ended.
+		void Tick()
+		{
+			Hear();
+			if (m_GodEnds != DateTime.MinValue && DateTime.UtcNow >= m_GodEnds)
+			{
+				m_GodEnds = DateTime.MinValue;
+				Client.RPC(m_View, "Sync_ReplaceEvent", PhotonTargets.ReplaceCacheOther, ID, false);
+			}
+		}
+
+		// What reached it since it last looked, in order, as its client takes it: the bomb handed to it (14), taken from
+		// all (28, a round's start or end); a hit that leaves no hp, on it (its death: the bomb it carries dropped) or on the
+		// player (its mode makes the dead god); the player's god time (Sync_ReplaceEvent).
+		void Hear()
+		{
+			for (; m_Heard < Client.Received.Count; m_Heard++)
+			{
+				object[] r = Client.Received[m_Heard];
+				object[] data = r.Length > 3 ? r[3] as object[] : null;
+				if ((string)r[0] == "Event" && (byte)r[1] == SetBombCarrier)
+					m_Carries = (int)((object[])r[2])[0] == ID;
+				else if ((string)r[0] == "Event" && ((byte)r[1] == SetBoomStateR || (byte)r[1] == RoundStarts || (byte)r[1] == RoundEnds))
+					m_Carries = false;
+				else if ((string)r[0] != "RPC" || data == null || data.Length < 2)
+					continue;
+				else if ((string)r[2] == "Sync_ReplaceEvent" && (int)data[0] == PhotonNetwork.player.ID)
+					m_PlayerGod = (bool)data[1];
+				else if ((string)r[2] == "Sync_DoDamage" && (int)data[0] <= 0 && (int)data[7] == PhotonNetwork.player.ID)
+					m_PlayerGod = true;
+				else if ((string)r[2] == "Sync_DoDamage" && (int)data[0] <= 0 && (int)data[7] == ID && !m_Dead)
+					Killed();
+			}
+		}
+
+		// Its death: the C4 it carries dropped at its body, as CombatBehaviourFirst.ThrowdownWpon sends it (the drop's number,
+		// the weapon's server number, owner, id and rounds, where, which way, not dead).
+		void Killed()
+		{
+			m_Dead = true;
+			if (!m_Carries)
+				return;
+			m_Carries = false;
+			FightRunData c4 = new FightRunData(BattleNormalConst.C4BurstID);
+			Client.RPC(m_View, "Sync_ThrowWpon", PhotonTargets.AllViaServer, ++m_Drops, c4.serverID, c4.ownerID, c4.baseID, c4.RPCParam(),
+				m_Spawn.position, m_Spawn.rotation * Vector3.forward, false, null, null);
 		}
 
 		// A hit on the player as the shooter's client sends it (CombatTool.Rpc_DoDamage: damage, the target's armour, head
-		// shot, form, shooter (the room fills it), target, ...); true where the hp left that comes back is none, and then
-		// the kill is reported with the score the mode gives it (15 a kill).
+		// shot, form, shooter (the room fills it), target, ...), none where the player is god on its side (its client skips
+		// god targets: CombatBehaviourFirst.DoDamage); true where the hp left that comes back is none, and then the kill is
+		// reported with the score the mode gives it (15 a kill).
 		public bool Hit(int damage)
 		{
+			if (PlayerGod)
+				return false;
 			FightController target = (FightController)CombatTool.first;
 			Client.RPC(target.view.viewID, "Sync_DoDamage", PhotonTargets.AllViaServer, damage, 0, 0, 0, false, 1010101, -1, target.ID, -1, (byte)0, (byte)0, 0, DeadType.Normal, false);
 			object[] back = Client.Received.FindLast(r => (string)r[0] == "RPC" && (string)r[2] == "Sync_DoDamage");
@@ -97,6 +175,7 @@ namespace Start
 
 		public void Leave()
 		{
+			LocalRoomServer.Ticked -= Tick;
 			Client.Leave();
 		}
 	}

@@ -150,6 +150,8 @@ namespace Tests.Start
 			Assert.True(Until(() => prompt.localPosition == Vector3.zero, 300), "the bomb's prompt is not shown");
 			Assert.Equal("Find the bomb", hud.Prompt.Lbl.text);
 			Assert.Equal("batt_6_icon_c4_green", hud.Prompt.C4Icon.spriteName);
+			// (Cid's client shoots the defender out of its god time)
+			Assert.True(Until(() => { System.Threading.Thread.Sleep(10); return !Fighting.FightPlayerDataManager.Inst.GetSelf().god; }, 300), "the defender stays in its god time");
 			Assert.True(cid.Hit(100), "the attacker's hit does not kill the defender");
 			Assert.True(Until(() => GameRunningData.Instance.fightState == FightState.Finish, 300), "the fight does not end");
 			Assert.Equal(FightTeam.TeamB, PhotonTool.round.winTeam);

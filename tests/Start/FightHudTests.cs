@@ -307,25 +307,23 @@ namespace Tests.Start
 			}
 		}
 
-		// The host raises the room's kills to win in the wait room's picker (its first pick after the room's refresh is
-		// skipped by the picker's own flag, the second is sent: 6163). The other player's client kills the player six
-		// times in a row, the player brought back and out of its god time between: its streak's banner; the player's
-		// kill of it: the streak's end.
+		// The host raises the room's kills to win to 20 in the wait room's picker: its first pick after the room's refresh
+		// is sent (6163).
+		static void TwentyKillsToWin()
+		{
+			const string Succeeds = "UIRoot/UINormalWindowRoot/winWaitRoom_v1/Root/MapInfo/Succeeds/";
+			Tap(Succeeds + "List");
+			GameStart.Press(GameObject.Find("/UIRoot").transform.Find(Succeeds.Substring(7) + "Drop-down List").GetChild(2).gameObject);
+			Assert.True(Until(() => GameProData.Inst().curSelectRoom.succedCount == 20, 100), "the pick is not sent: " + GameProData.Inst().curSelectRoom.succedCount);
+		}
+
+		// Kills to win 20: the other player's client kills the player six times in a row, the player brought back and out
+		// of its god time between: its streak's banner; the player's kill of it: the streak's end.
 		[Fact]
 		public void SixKillsInARowShowTheStreakBannerAndTheStreakersDeathItsEnd()
 		{
 			m_Map.Dispose();
-			const string Succeeds = "UIRoot/UINormalWindowRoot/winWaitRoom_v1/Root/MapInfo/Succeeds/";
-			Transform hud = StartTeamDeathmatch(delegate
-			{
-				foreach (int pick in new[] { 1, 2 })
-				{
-					Tap(Succeeds + "List");
-					GameStart.Press(GameObject.Find("/UIRoot").transform.Find(Succeeds.Substring(7) + "Drop-down List").GetChild(pick).gameObject);
-					Until(() => false, 20);
-				}
-				Assert.Equal(20, GameProData.Inst().curSelectRoom.succedCount);
-			});
+			Transform hud = StartTeamDeathmatch(TwentyKillsToWin);
 			Transform banners = hud.Find("UIFightGlobalBroadcast(Clone)");
 			Fighting.FightPlayerData mine = Fighting.FightPlayerDataManager.Inst.GetSelf();
 			Peer cid = Peer.Join("Cid", "20003", FightTeam.TeamB, 1);
@@ -348,6 +346,37 @@ namespace Tests.Start
 				Assert.True(FightInputsTests.HoldFire(() => his.isDead, 30), "Cid is not killed: " + his.curHp);
 				Assert.True(banners.Find("itemEndHolyShit").GetComponent<UIVisibleCtl>().Showing(), "no end of the streak");
 				Assert.Equal("[56c1ff]Tester[-] ended [f97878]Cid[-]'s streak", banners.Find("itemEndHolyShit/txt").GetComponent<UILabel>().text);
+			}
+			finally
+			{
+				cid.Leave();
+				UIBaseWindow setting = OpenSettings(GameStart.Shown(HudType.winFightUIManage).transform);
+				GameStart.Press(setting.transform.Find("Operation/ExitGameBtn").gameObject);
+				BackFromFight();
+			}
+		}
+
+		// Kills to win 20: the other player killed by the player's shots is god on its reborn (its client's Sync_ReplaceEvent)
+		// and, once its god time ends (the same, off), the player's shots kill it again.
+		[Fact]
+		public void TheOtherPlayerRebornIsKilledAgainOnceItsGodTimeEnds()
+		{
+			m_Map.Dispose();
+			StartTeamDeathmatch(TwentyKillsToWin);
+			Fighting.FightPlayerData mine = Fighting.FightPlayerDataManager.Inst.GetSelf();
+			Peer cid = Peer.Join("Cid", "20003", FightTeam.TeamB, 1);
+			try
+			{
+				Fighting.FightPlayerData his = Fighting.FightPlayerDataManager.Inst.GetPlayer(cid.ID);
+				Assert.True(Until(() => PhotonTool.roundState == RoundState.Playing && ((FightController)CombatTool.first).skinMgr.GetCurWeapon() != null
+					&& !mine.god && !his.god, 3000), "no round against the other player out of its god time");
+				FightInputsTests.TurnTo(BasicController.Get(cid.ID).transform.position);
+				Assert.True(FightInputsTests.HoldFire(() => his.isDead, 30), "Cid is not killed: " + his.curHp);
+				cid.Reborn();
+				Assert.True(Until(() => !his.isDead && his.god, 100), "Cid is not born again in its god time");
+				Assert.True(Until(() => { System.Threading.Thread.Sleep(10); return !his.god; }, 300), "Cid stays invincible");
+				Assert.True(FightInputsTests.HoldFire(() => his.isDead, 30), "Cid is not killed again: " + his.curHp);
+				Assert.Equal(2, mine.killNum);
 			}
 			finally
 			{

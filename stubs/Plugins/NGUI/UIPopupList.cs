@@ -1,7 +1,7 @@
 // Replaces NGUI: UIPopupList and UITextList; a popup list keeps its items and selection, shows the selection on its
 // label, opens on a click (its list: a "Drop-down List" beside it, a label with a collider for each item) and picks the
-// item clicked, closing the list; at its start, with none chosen, it chooses its first item (raising the change); a text
-// list keeps its lines.
+// item clicked, closing the list; each set of its value raises the change (the same value too, as NGUI 3's does; not
+// while a change runs); at its start, with none chosen, it chooses its first item; a text list keeps its lines.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -23,7 +23,6 @@ public class UIPopupList : UIWidgetContainer
 		get { return mSelectedItem; }
 		set
 		{
-			if (mSelectedItem == value) return;
 			mSelectedItem = value;
 			if (textLabel != null) textLabel.text = value;
 			if (current == null)
