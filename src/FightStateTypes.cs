@@ -112,7 +112,7 @@ public enum EPlayerSoundType
     Hited = 0,
     Die = 1,
     BeHit,
-    Hurt
+    Hurt = Hited
 }
 
 public enum EWatchStyle

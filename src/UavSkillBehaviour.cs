@@ -64,7 +64,7 @@ public class UavSkillBehaviour : UavBehaviourBase
         }
         else
         {
-            EventNotify.Broadcastmsg<Combat.UAV.UAVBtnState, int>(EventHold.UAVButtonState, Combat.UAV.UAVBtnState.Open, _skillData.id);
+            EventNotify.Broadcastmsg<Combat.UAV.UAVBtnState, int>((ushort)EventIDDefine.UAVSkillBtnState, Combat.UAV.UAVBtnState.Open, _skillData.id);
             Finish();
             return;
         }

@@ -397,7 +397,8 @@ namespace Start
 				+ (Vector2)ModeNotify.BroadcastmsgFun<Vector3>(ModeEvent.GetMoveAnchor) + " on a screen of " + Screen.width + "x" + Screen.height
 				+ (player != null ? ", field of view " + player.look.scenecamera.fieldOfView : "")
 				+ (CombatManager.Inst != null && CombatManager.Inst.other._Camera != null ? ", aiming from " + GameStart.PathOf(CombatManager.Inst.other._Camera.gameObject) : "")
-				+ (body != null && body.IsDieing() ? ", its body playing the death animation" : ""));
+				+ (body != null && body.IsDieing() ? ", its body playing the death animation" : "")
+				+ (player != null ? (player.motor != null && !player.motor.enabled ? ", its motor off" : "") + Body(player, false) + Sounds(player.effect) : ""));
 			foreach (BasicController other in BasicController.allPlayer)
 			{
 				if (other == null || other == me || !other.gameObject.activeInHierarchy)
@@ -407,13 +408,40 @@ namespace Start
 				Say("  " + (fighter != null && fighter.view != null && fighter.view.owner != null ? fighter.view.owner.name : other.name) + " " + other.ID + " at " + other.transform.position + ", faced at " + Mathf.RoundToInt((Mathf.Atan2(to.x, to.z) * Mathf.Rad2Deg + 360f) % 360f)
 					+ ", " + Mathf.RoundToInt(to.magnitude) + " m away" + (other is RaidMonController ? ", hp " + ((RaidMonController)other).GetData().curHp : "")
 					+ (other is PveAIBase ? ", hp " + ((PveAIBase)other).FightData.curHp : "")
-					+ (other is AIBase && ((AIBase)other).AnimaCtrl != null ? Parameters(((AIBase)other).AnimaCtrl._animator) : ""));
+					+ (other is AIBase && ((AIBase)other).AnimaCtrl != null ? Parameters(((AIBase)other).AnimaCtrl._animator) : "")
+					+ (fighter != null ? Body(fighter, true) : ""));
 			}
+			foreach (Bullet tracer in UnityEngine.Object.FindObjectsOfType<Bullet>())
+				Say("  the tracer " + tracer.name + " at " + tracer.transform.position);
+			foreach (MuzzleFlash muzzle in UnityEngine.Object.FindObjectsOfType<MuzzleFlash>())
+				Say("  the muzzle flash " + muzzle.name + " at " + muzzle.transform.position);
 			foreach (UavAnimaComponent drone in UnityEngine.Object.FindObjectsOfType<UavAnimaComponent>())
 			{
 				if (drone._animator != null)
 					Say("  the drone " + drone.name + " at " + drone.transform.position + Parameters(drone._animator));
 			}
+		}
+
+		// A fighter's weapon hidden and, for another fighter, its third-person body's upper state (as a hit's flinch sets it)
+		// and its death animation.
+		static string Body(FightController fighter, bool other)
+		{
+			MonoBehaviour weapon = fighter.skinMgr.GetCurWeapon();
+			MonoBehaviour person = fighter.ctrlMode == CtrlMode.Third ? fighter.skinMgr.GetCurPerson() : null;
+			Animator animator = person != null ? person.GetComponent<Animator>() : null;
+			ThirdAnimatorManager body = person != null ? person.GetComponent<ThirdAnimatorManager>() : null;
+			return (weapon != null && !weapon.gameObject.activeSelf ? ", its weapon hidden" : "")
+				+ (other && animator != null ? ", its upper body " + (NewAnimBlend.EUpperState)animator.GetInteger("UpperState") : "")
+				+ (other && body != null && body.IsDieing() ? ", its body playing the death animation" : "");
+		}
+
+		// The clips last given to the player's voice and effect source and to its foot source (the landing's).
+		static string Sounds(CombatEffectManager effect)
+		{
+			if (effect == null)
+				return "";
+			return (effect.effectAudio != null && effect.effectAudio.clip != null ? ", its last voice " + effect.effectAudio.clip.name : "")
+				+ (effect.footAudio != null && effect.footAudio.clip != null ? ", its last step " + effect.footAudio.clip.name : "");
 		}
 
 		// An animator's integers and bools and the triggers set on it, not yet taken.

@@ -17,6 +17,6 @@ namespace Combat
         public const ushort ActiveGunSight = 41409;
         public const ushort GunFireHit = 200;
         public const ushort GunFireHitResult = 202;
-        public const ushort GunFire = 41412;
+        public const ushort GunFire = EventEnum.EFFECT_WEAPON_MUZZLE;
     }
 }

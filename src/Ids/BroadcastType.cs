@@ -7,7 +7,7 @@ public enum BroadcastType
     Recoil = 4,
     Player = 2,
     Skin = PhotonMessageID.GetSkinData,
-    Monobehaviour = 27604,
+    Monobehaviour = (int)CombatEvent.SKIN_PERSON_THIRD,
     InfSpeedup = 27605,
     PhotonStream = 27606,
 }

@@ -4,5 +4,5 @@
 public enum CombatLookEvent
 {
     Parameter = 3,
-    Show = 24001,
+    Show = (int)Combat.Enum.InternalEvent.CTRL_Show,
 }

@@ -4,5 +4,5 @@
 public class CombatMsg
 {
     public const int GET_LOOK = 3;
-    public const int PHYSIC_COLLIDER = 28301;
+    public const int PHYSIC_COLLIDER = (int)Combat.Enum.InternalEvent.Trig_SkinInactive;
 }

@@ -4,5 +4,5 @@
 public class CombatOtherBroadcastConst
 {
     public const int SceneLoadObject = 27400;
-    public const int FormOrBallAni = 27401;
+    public const int FormOrBallAni = NTDefine.SelectWeapon;
 }

@@ -4,9 +4,9 @@
 public enum ECombatFunc
 {
     Reborn = 27500,
-    Kick = 27501,
+    Kick = (int)Combat.Enum.InternalEvent.CTRL_KickLeg,
     Crouch = 27502,
     Jump = 27503,
     Silent = 27504,
-    RoleFalling = 27505,
+    RoleFalling = NTDefine.OnFall,
 }

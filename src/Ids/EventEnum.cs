@@ -15,7 +15,7 @@ public class EventEnum
     public const int COMBAT_GET_FIRE_POINT = 214;
     public const int PLAYER_DIE = 21510;
     public const int COMBAT_PLAYER_INVINCIBLE = 1006;
-    public const int COMBAT_GET_FIRST_SM = 21512;
+    public const int COMBAT_GET_FIRST_SM = (int)Combat.Enum.InternalEvent.GetPersonSkin;
     public const int EFFECT_BULLET = 21513;
     public const int EFFECT_FALL_PLAY = 21514;
     public const int COMBAT_GET_WEAPON_SM = 21515;

@@ -17,7 +17,7 @@ public class EventHold
     public const int GetFirePoint = 214;
     public const int GetSkillSource = 15;
     public const int MoveForUpdate = 23313;
-    public const int UAVButtonState = 23314;
+    public const int UAVButtonState = (int)UIFightEvent.REFRESH_UAV_BTN_STATE;
     public const int ReceiveVUSkillList = (int)UIFightEvent.REFRESH_UAV_BUILD_SKILL;
-    public const int DamageByRaycast = 23316;
+    public const int DamageByRaycast = (int)Combat.Enum.InternalEvent.Trig_UAVDamage;
 }

@@ -90,7 +90,7 @@ public class EventID
     public const int TRBC4SETPROMPT = 35584;
     public const int C4PutDown = 35585;
     public const int BattleChangeWeaponRightClickinHud = 35586;
-    public const int EventUIGainKillScore = 35587;
+    public const int EventUIGainKillScore = (int)UIFightEvent.OLD_FIGHT_UI_FIGHTSCORE_KILL;
     public const int EventUIGainToMonster = 35588;
     public const int FightMVPUIEvent = (int)UIFightEvent.REFRESH_TACTICS_STATISTICE;
     public const int FightDisplaySkadaForJudge = 35590;
@@ -103,5 +103,5 @@ public class EventID
 /// </summary>
 public class EventId
 {
-    public const int Birthday_SkinPreview = 28700;
+    public const int Birthday_SkinPreview = (int)Combat.Enum.InternalEvent.Trig_SkinInactive;
 }

@@ -3,5 +3,5 @@
 /// </summary>
 public class EventName
 {
-    public const int onRecvFlashEvent = 30700;
+    public const int onRecvFlashEvent = (int)UIFightEvent.FlashBang;
 }

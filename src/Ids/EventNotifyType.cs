@@ -11,7 +11,7 @@ public class EventNotifyType
     public const int ActiveControlerState = 20505;
     public const int GunSpecialCDChanged = 20506;
     public const int FocusRefreshRoom = 20507;
-    public const int ReceiveFlashLight = 20508;
+    public const int ReceiveFlashLight = (int)UIFightEvent.FlashBang;
     public const int ReceiveResetFlashShader = 20509;
     public const int ResetFlash = 20510;
 }

@@ -3,6 +3,6 @@
 /// </summary>
 public class FC
 {
-    public const int EV_ADSVT = 30900;
+    public const int EV_ADSVT = (int)Combat.Enum.InternalEvent.Trig_SkinInactive;
     public const int EV_LOOKMGR_GET = 3;
 }

@@ -18,7 +18,7 @@ public enum MessageID
     ReqTeamRejectMemberJoin = 3205,
     ReqTeamSwapCaptain = 3307,
     ReqTeamUpdateNotice = 3107,
-    BeHitShow = 21015,
+    BeHitShow = (int)UIFightEvent.REFRESH_BEHIT_SHOW,
     PlayerACERank = 21016,
     AddText = 21017,
     ShowSYSInfo = 21018,

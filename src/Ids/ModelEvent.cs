@@ -4,7 +4,7 @@
 public class ModelEvent
 {
     public const int GetHeadData = 20300;
-    public const int DieSocket = 20301;
+    public const int DieSocket = (int)Combat.Enum.InternalEvent.CTRL_Die;
     public const int SyncAnimHand = 20302;
     public const int GetHeadModel = 21;
     public const int GunSound = 211;
@@ -26,5 +26,5 @@ public class ModelEvent
     public const int ANIMATOR_ON_STATE_END = 133;
     public const int ANIMATOR_ON_STATE_CENTER = 132;
     public const int ANIMATION_INIT_COMPELET = 130;
-    public const int EQUIP_CHANGE_FORM = 20323;
+    public const int EQUIP_CHANGE_FORM = NTDefine.SelectWeapon;
 }

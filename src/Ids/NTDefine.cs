@@ -3,7 +3,7 @@
 /// </summary>
 public class NTDefine
 {
-    public const int Die = 26600;
+    public const int Die = (int)Combat.Enum.InternalEvent.CTRL_Die;
     public const int AddAndSelectWpon = 26601;
     public const int UAVDoDamage = (int)Combat.Enum.InternalEvent.Trig_UAVDamage;
     public const int DoDamage = Combat.CustomActionConst.GunFireHit;
@@ -12,7 +12,7 @@ public class NTDefine
     public const int addCrossHair = 26606;
     public const int TriggerBornSkill = 26607;
     public const int InitUAV = (int)Combat.Enum.InternalEvent.GetSkillData;
-    public const int SkillTriggerLogic = 26609;
+    public const int SkillTriggerLogic = (int)Combat.Enum.InternalEvent.GetSkillAction;
     public const int SelectWeapon_Common = 1002;
     public const int Rpc_Pickup = 1011;
     public const int Rpc_ThrowWpon = 1012;

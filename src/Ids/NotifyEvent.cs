@@ -13,7 +13,7 @@ public class NotifyEvent
     public const int BroadLeaderGunPlayerName = 35807;
     public const int PLAYER_KILLED = 35808;
     public const int Other = 35809;
-    public const int OpenUAV = 35810;
+    public const int OpenUAV = (int)UIFightEvent.REFRESH_UAV_BTN_STATE;
     public const int UAVSkillUpdateCD = 35811;
     public const int UpdateKickLegPixel = 35812;
 }

@@ -4,7 +4,7 @@
 public enum NotifyID
 {
     ANIMATION_SELECT_MODEL = 20600,
-    DAMAGE_MSG = 20601,
+    DAMAGE_MSG = (int)Combat.Enum.InternalEvent.Trig_UAVDamage,
     FT_SKADA_BTN_INIT = EventNotifyType.RefreshFightRunData,
     ON_TARGETING_SYSTEM_CHANGE = 20603,
     UPDATE_CUSTOMUI = 20604,

@@ -9,7 +9,7 @@ public class NotifyTypes
     public const int SkinController = 25803;
     public const int GetCtrlSkin = 25804;
     public const int SkinPlayAudio = 25805;
-    public const int UavDamage = 25806;
+    public const int UavDamage = (int)Combat.Enum.InternalEvent.Trig_UAVDamage;
     public const int GetPosition = 25807;
     public const int GetNextTarget = 25808;
 }

@@ -257,10 +257,12 @@ namespace Tests.Start
 			}
 		}
 
-		// In a room's team deathmatch the other player's client kills the player (its kill not reported, which would end
-		// this round of one kill): the fight's first kill shows the first blood with the killer's name, and the panel of who
-		// killed the player. Brought back, the player shoots the other player: the kill achievement (a head shot), and the
-		// player's kill report ends the fight.
+		// In a room's team deathmatch the other player's client hurts the player: the HUD's hit-direction marker shows and the
+		// hurt voice plays (the controller's PlayerSound, EFFECT_HIT_SOUND). Then it kills the player (its kill not reported,
+		// which would end this round of one kill): the dead player's motor is off and its weapon hidden (the mode's death
+		// broadcasts, CTRL_Die and Trig_SkinInactive); the fight's first kill shows the first blood with the killer's name, and
+		// the panel of who killed the player. Brought back, the player shoots the other player: the kill achievement (a head
+		// shot), and the player's kill report ends the fight.
 		[Fact]
 		public void TheFightsBannersShowTheFirstBloodWhoKilledThePlayerAndTheKillAchievement()
 		{
@@ -279,8 +281,15 @@ namespace Tests.Start
 				Assert.True(Until(() => me.skinMgr.GetCurWeapon() != null, 2000), "the rifle is not in hand");
 				Assert.False(banners.Find("itemFirstBlood").GetComponent<UIVisibleCtl>().Showing());
 				Assert.True(killer.localPosition.x >= 10000, "the panel of who killed the player shows before a death");
+				Transform marker = hud.Find("UIFightBase(Clone)/BeHit");
+				Assert.True(marker.localPosition.x >= 10000, "the hit-direction marker shows before a hit");
+				Assert.False(cid.Hit(20));
+				Assert.True(Until(() => marker.localPosition == Vector3.zero, 200), "the hit-direction marker is not shown");
+				Assert.Equal("hit_1", me.effect.effectAudio.clip.name);
 				cid.Client.RPC(me.view.viewID, "Sync_DoDamage", PhotonTargets.AllViaServer, 100, 0, 0, 0, false, 1010101, -1, me.ID, -1, (byte)0, (byte)0, 0, DeadType.Normal, false);
 				Assert.True(Until(() => mine.isDead, 200), "the player is not killed");
+				Assert.False(me.motor.enabled, "the dead player's motor is on");
+				Assert.False(me.skinMgr.GetCurWeapon().gameObject.activeSelf, "the dead player's weapon is shown");
 				Assert.True(banners.Find("itemFirstBlood").GetComponent<UIVisibleCtl>().Showing(), "no first blood");
 				Assert.Equal("[f97878]Cid[-]", banners.Find("itemFirstBlood/txt_name").GetComponent<UILabel>().text);
 				Assert.True(killer.localPosition.x < 10000, "the panel of who killed the player is not shown");

@@ -97,17 +97,17 @@ namespace UIFight.Part
         }
 
         /// <summary>
-        /// Shows a cooldown of left out of total seconds for the skill this button holds; OnUpdate
-        /// runs it down.
+        /// Shows the cooldown of total seconds that ends at the game time end for the skill this
+        /// button holds; OnUpdate runs it down.
         /// </summary>
-        public void ShowCD(float left, float total, int skillId)
+        public void ShowCD(float total, float end, int skillId)
         {
             if (skillId != _curSkillId || cdSkill == null)
             {
                 return;
             }
             _cdTotal = total;
-            _cdLeft = total > 0f ? Mathf.Clamp(left, 0f, total) : 0f;
+            _cdLeft = total > 0f ? Mathf.Clamp(end - Time.time, 0f, total) : 0f;
             cdSkill.fillAmount = _cdTotal > 0f ? _cdLeft / _cdTotal : 0f;
         }
 

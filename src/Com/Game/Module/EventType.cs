@@ -5,12 +5,12 @@ namespace Com.Game.Module
     /// </summary>
     public enum EventType
     {
-        FlashTime = 37100,
+        FlashTime = (int)UIFightEvent.FlashBang,
         UpdateBolt = 37101,
-        SetBloodAngle = 37102,
+        SetBloodAngle = (int)UIFightEvent.REFRESH_BEHIT_SHOW,
         UpdateKill = 37103,
         RemoveNamePanel = 37104,
         ViewObSpeedUP = 37105,
-        KillEnemyEvent = 37106,
+        KillEnemyEvent = (int)UIFightEvent.OLD_FIGHT_UI_FIGHTSCORE_KILL,
     }
 }
