@@ -4,5 +4,5 @@
 public class CombatOtherBroadcastConst
 {
     public const int SceneLoadObject = (int)Combat.Enum.InternalNet.Rpc_UpperAnim;
-    public const int FormOrBallAni = 27401;
+    public const int FormOrBallAni = NTDefine.SelectWeapon;
 }
