@@ -24,8 +24,8 @@ public class EventConst
     public const int FightGameOver = 28918;
     public const int ShowRaidLostTui = 28919;
     public const int OnClearPreview = 28920;
-    public const int PlayDeadSound = 28921;
+    public const int PlayDeadSound = EventDefineing.SelfDie;
     public const int OpenViewerTarget = 28922;
-    public const int OnReborn = 28923;
+    public const int OnReborn = EventID.UpdateBossStats;
     public const int OnPlayerLeaveRoom_UpdateUI = 28924;
 }

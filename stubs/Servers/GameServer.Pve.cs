@@ -16,9 +16,12 @@
 // monster (38, the damage the shooter's client reckoned) takes its hp, sent back to all (38); with every monster down
 // the raid is won: the round ends (2, won) and the fight (4, each player's damage), and the game server reports the fight
 // with its grade (16204, GameServer.FightItems.cs), pays it (2026: the level's experience and gold, 7110, 7492) and
-// keeps the level cleared (16006, GameServer.Raid.cs). With every player down, or the round's time run out, the raid
+// keeps the level cleared (16006, GameServer.Raid.cs). With every player down for the reborn's wait (the client's
+// timeReborn) and none reborn (its Sync_Reborn RPC gives it its hp back), or the round's time run out, the raid
 // is lost: the round ends (2, lost), the game server tells the fight lost, nothing paid (2026, 0), and the fight ends
-// (4).
+// (4). The raid's reborn asked (7233, the player and the one to bring back) takes a reborn coin (8010324) out of the
+// bag where it holds one (7222), else the diamonds parameter 116 gives (7108), as the HUD's reborn button shows them:
+// 7234 with 0, or 2 with the diamonds short.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -101,6 +104,8 @@ namespace Servers
 			public readonly Dictionary<int, int> Monsters = new Dictionary<int, int>();
 			// The players whose clients announced their god time (Sync_ReplaceEvent) and not yet its end.
 			public readonly List<int> Gods = new List<int>();
+			// On the room's clock: when the raid is lost with every player down and none reborn.
+			public DateTime? Lost;
 		}
 
 		const byte SyncNpc = 25, MonsterTouch = 139, DamagePlayer = 42, HitMonster = 38, UseItem = 138, SetPlayerHp = 45, UseUavSkill = 34;
@@ -110,7 +115,7 @@ namespace Servers
 		static readonly int[] RaidMonsterTypes = { 501, 502 };
 		const string RaidScene = "CombatScene";
 		const int RaidMonsterHp = 60, RaidChargeSkill = 501, RaidChargeDamage = 25, RaidChargeEvery = 4, MedKit = 8050801, RaidPlayerHp = 100,
-			RaidSeconds = 300;
+			RaidSeconds = 300, RaidRebornSeconds = 20, RaidRebornCoin = 8010324, RaidRebornPrice = 116;
 
 		static RaidFight s_RaidFight;
 		static bool s_RaidFightListens;
@@ -272,7 +277,10 @@ namespace Servers
 				s_RaidServer.Say("room server: monster " + data[1] + " hits " + fighter.Name + ", hp " + fighter.Hp);
 				LocalRoomServer.SendEvent(DamagePlayer, new object[] { (int)data[1], new[] { sender }, new[] { fighter.Hp } }, 0);
 				if (fight.Fighters.TrueForAll(f => f.Hp == 0))
-					EndRaid(fight, false);
+				{
+					fight.Lost = DateTime.UtcNow.AddSeconds(RaidRebornSeconds);
+					s_RaidServer.Say("room server: every player is down, the raid is lost in " + RaidRebornSeconds + " s without a reborn");
+				}
 			}
 			else if (code == UseItem && fighter != null && data != null && (int)data[0] == MedKit && fighter.Hp > 0 && fight.State == Playing)
 			{
@@ -297,10 +305,38 @@ namespace Servers
 			}
 		}
 
-		// A player's client announces its god time and its end (Sync_ReplaceEvent: its number, on or off).
+		[Answers(7233)]
+		void RaidReborn(NetworkStream stream, FrameReader frame)
+		{
+			int userId = frame.Int(), owner = frame.Int();
+			int coins;
+			Account.Props.TryGetValue(RaidRebornCoin, out coins);
+			Dictionary<string, string> row = Tables.Row("parameter", "id", RaidRebornPrice);
+			int price = row == null ? 0 : int.Parse(row["num"].Split('|')[0]);
+			int result = coins > 0 || Account.Diamonds >= price ? 0 : 2;
+			if (coins > 0)
+				AddProp(stream, userId, RaidRebornCoin, -1);
+			else if (result == 0)
+			{
+				Account.Diamonds -= price;
+				Send(stream, new FrameWriter(7108).Int(userId).Int(Account.Diamonds).Int(0));
+			}
+			Say("7233 raid reborn of player " + owner + (result != 0 ? ": refused, diamonds " + Account.Diamonds : coins > 0 ? " for a reborn coin" : " for " + price + " diamonds"));
+			Send(stream, new FrameWriter(7234).Int(userId).Int(result));
+		}
+
+		// A player's client announces its god time and its end (Sync_ReplaceEvent: its number, on or off); its reborn
+		// (Sync_Reborn) after it was down gives it its hp back.
 		static void RaidFightRpc(int viewId, string method, object[] parameters, int sender)
 		{
 			RaidFight fight = CurrentRaidFight();
+			Fighter fighter = fight == null ? null : fight.Fighters.Find(f => f.Actor == sender);
+			if (fighter != null && method == "Sync_Reborn" && viewId / 1000 == sender && fighter.Hp == 0 && fight.State == Playing)
+			{
+				fighter.Hp = RaidPlayerHp;
+				fight.Lost = null;
+				s_RaidServer.Say("room server: " + fighter.Name + " is reborn, hp " + fighter.Hp);
+			}
 			if (fight == null || method != "Sync_ReplaceEvent" || parameters.Length < 2 || (int)parameters[0] != sender)
 				return;
 			fight.Gods.Remove(sender);
@@ -317,7 +353,7 @@ namespace Servers
 			DateTime now = DateTime.UtcNow;
 			if (fight == null || fight.State != Playing)
 				return;
-			if (now >= fight.Ends)
+			if (now >= fight.Ends || now >= fight.Lost)
 			{
 				EndRaid(fight, false);
 				return;

@@ -368,7 +368,7 @@ namespace Tests.Start
 		}
 
 		// A raid alone (its second level) whose player stands still: the monsters' charges take its hp until it falls, its
-		// body playing the death animation; with every player down the room server ends the raid as lost: the HUD's fail
+		// body playing the death animation; with every player down, none reborn in the reborn's 20 s, the room server ends the raid as lost: the HUD's fail
 		// effect, then the raid's result; the player leaves for the raids.
 		[Fact]
 		public void ARaidIsLostWhenItsMonstersKillThePlayer()
