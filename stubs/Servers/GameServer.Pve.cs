@@ -21,7 +21,7 @@
 // is lost: the round ends (2, lost), the game server tells the fight lost, nothing paid (2026, 0), and the fight ends
 // (4). The raid's reborn asked (7233, the player and the one to bring back) takes a reborn coin (8010324) out of the
 // bag where it holds one (7222), else the diamonds parameter 116 gives (7108), as the HUD's reborn button shows them:
-// 7234 with 0, or 2 with the diamonds short.
+// 7234 with 0, 2 with the diamonds short, or 1 where the one to bring back is not down.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -313,15 +313,17 @@ namespace Servers
 			Account.Props.TryGetValue(RaidRebornCoin, out coins);
 			Dictionary<string, string> row = Tables.Row("parameter", "id", RaidRebornPrice);
 			int price = row == null ? 0 : int.Parse(row["num"].Split('|')[0]);
-			int result = coins > 0 || Account.Diamonds >= price ? 0 : 2;
-			if (coins > 0)
+			RaidFight fight = s_RaidFight;
+			Fighter down = fight == null ? null : fight.Fighters.Find(f => f.Actor == owner);
+			int result = down != null && down.Hp > 0 ? 1 : coins > 0 || Account.Diamonds >= price ? 0 : 2;
+			if (result == 0 && coins > 0)
 				AddProp(stream, userId, RaidRebornCoin, -1);
 			else if (result == 0)
 			{
 				Account.Diamonds -= price;
 				Send(stream, new FrameWriter(7108).Int(userId).Int(Account.Diamonds).Int(0));
 			}
-			Say("7233 raid reborn of player " + owner + (result != 0 ? ": refused, diamonds " + Account.Diamonds : coins > 0 ? " for a reborn coin" : " for " + price + " diamonds"));
+			Say("7233 raid reborn of player " + owner + (result == 1 ? ": refused, not down" : result == 2 ? ": refused, diamonds " + Account.Diamonds : coins > 0 ? " for a reborn coin" : " for " + price + " diamonds"));
 			Send(stream, new FrameWriter(7234).Int(userId).Int(result));
 		}
 
