@@ -14,7 +14,7 @@ public class EventEnum
     public const int EFFECT_HIT_SOUND = 205;
     public const int COMBAT_GET_FIRE_POINT = 214;
     public const int PLAYER_DIE = 21510;
-    public const int COMBAT_PLAYER_INVINCIBLE = 1006;
+    public const int COMBAT_PLAYER_INVINCIBLE = (int)Combat.Enum.InternalNet.Rpc_ReplaceEvent;
     public const int COMBAT_GET_FIRST_SM = (int)Combat.Enum.InternalEvent.GetPersonSkin;
     public const int EFFECT_BULLET = (int)Combat.Enum.InternalNet.Rpc_Fire;
     public const int EFFECT_FALL_PLAY = (int)Combat.Enum.InternalNet.Rpc_OtherEvent;

@@ -5,5 +5,5 @@ public enum PhotonSyncType
 {
     UAVFire = ControllerEvent.syncSkill,
     Fire = EventEnum.EFFECT_WEAPON_MUZZLE,
-    ReplaceEvent = 204,
+    ReplaceEvent = EventEnum.EFFECT_SET_GOD,
 }
