@@ -126,7 +126,8 @@ namespace Tests.Start
 			Assert.True(Until(() => me.curHp < hp, 1500), "the bot's shots do not hurt the player");
 			Assert.True(Until(() => me.isDead, 3000), "the player is not killed: HP " + me.curHp);
 			Assert.Equal(UIPVPController.State.PLAYER_DIE, PhotonTool.pvp.GetCurState());
-			Assert.True(Until(() => !me.isDead && me.curHp == hp, 3000), "the player does not come back");
+			// (the mode brings the player back on the clock)
+			Assert.True(Until(() => { Thread.Sleep(10); return !me.isDead && me.curHp == hp; }, 1500), "the player does not come back");
 			Assert.Equal(UIPVPController.State.CAN_CTRL, PhotonTool.pvp.GetCurState());
 			Assert.Equal(RoundState.Playing, PhotonTool.roundState);
 

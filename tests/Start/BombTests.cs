@@ -147,12 +147,13 @@ namespace Tests.Start
 			Transform prompt = hud.Prompt.Lbl.transform;
 			Assert.True(prompt.localPosition.x > 9000, "the bomb's prompt shows before the plant");
 			cid.Plant();
-			Assert.True(Until(() => prompt.localPosition == Vector3.zero, 300), "the bomb's prompt is not shown");
+			// (the bomb's icon timer shows it on the clock)
+			Assert.True(Until(() => { System.Threading.Thread.Sleep(10); return prompt.localPosition == Vector3.zero; }, 300), "the bomb's prompt is not shown");
 			Assert.Equal("Find the bomb", hud.Prompt.Lbl.text);
 			Assert.Equal("batt_6_icon_c4_green", hud.Prompt.C4Icon.spriteName);
 			// (Cid's client shoots the defender out of its god time)
 			Assert.True(Until(() => { System.Threading.Thread.Sleep(10); return !Fighting.FightPlayerDataManager.Inst.GetSelf().god; }, 300), "the defender stays in its god time");
-			Assert.True(cid.Hit(100), "the attacker's hit does not kill the defender");
+			Assert.True(cid.Hit(100), "the attacker's hit does not kill the defender: god on his side " + cid.PlayerGod + ", hp " + Fighting.FightPlayerDataManager.Inst.GetSelf().curHp);
 			Assert.True(Until(() => GameRunningData.Instance.fightState == FightState.Finish, 300), "the fight does not end");
 			Assert.Equal(FightTeam.TeamB, PhotonTool.round.winTeam);
 			Assert.True(prompt.localPosition.x > 9000, "the bomb's prompt still shows");

@@ -323,7 +323,7 @@ namespace Tests.Start
 			const string Succeeds = "UIRoot/UINormalWindowRoot/winWaitRoom_v1/Root/MapInfo/Succeeds/";
 			Tap(Succeeds + "List");
 			GameStart.Press(GameObject.Find("/UIRoot").transform.Find(Succeeds.Substring(7) + "Drop-down List").GetChild(2).gameObject);
-			Assert.True(Until(() => GameProData.Inst().curSelectRoom.succedCount == 20, 100), "the pick is not sent: " + GameProData.Inst().curSelectRoom.succedCount);
+			Assert.True(Until(() => GameProData.Inst().curSelectRoom.succedCount == 20), "the pick is not sent: " + GameProData.Inst().curSelectRoom.succedCount);
 		}
 
 		// Kills to win 20: the other player's client kills the player six times in a row, the player brought back and out
@@ -343,7 +343,7 @@ namespace Tests.Start
 					Assert.True(Until(() => { System.Threading.Thread.Sleep(10); return PhotonTool.roundState == RoundState.Playing && CombatTool.first != null
 						&& ((FightController)CombatTool.first).skinMgr.GetCurWeapon() != null && !mine.isDead && !mine.god; }, 3000), "the player is still down or in its god time before kill " + kill);
 					Assert.False(banners.Find("itemHolyShit").GetComponent<UIVisibleCtl>().Showing(), "a streak banner before kill " + kill);
-					Assert.True(cid.Hit(100), "Cid's kill " + kill + " does not kill");
+					Assert.True(cid.Hit(100), "Cid's kill " + kill + " does not kill: the player god on his side " + cid.PlayerGod + ", hp " + mine.curHp);
 					Assert.True(Until(() => mine.isDead, 200), "the player is not killed by kill " + kill);
 				}
 				Assert.True(banners.Find("itemHolyShit").GetComponent<UIVisibleCtl>().Showing(), "no streak banner");

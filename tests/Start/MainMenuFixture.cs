@@ -14,6 +14,9 @@ using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+// The collections run in the order of their names: xunit's own order follows the assembly's path, so a clone elsewhere
+// (CI's) ran them in another order than here.
+[assembly: TestCollectionOrderer("Tests.Start.CollectionsByName", "StartTests")]
 
 namespace Tests.Start
 {
@@ -44,12 +47,16 @@ namespace Tests.Start
 		// Where the start flow stood when the fixture stopped running frames.
 		public string StoppedAt { get; private set; }
 
-		// Runs frames, giving the servers' threads time between them, until done or the frames run out.
+		static readonly System.Diagnostics.Stopwatch s_Frame = System.Diagnostics.Stopwatch.StartNew();
+
+		// Runs frames, giving the servers' threads time between them, until done or the frames run out. A frame lasts 3 ms
+		// at least, as here, so that on a faster machine the servers' answers come within as many frames.
 		public static bool Until(Func<bool> done, int frames = 3000)
 		{
 			return EngineHost.RunUntil(delegate
 			{
-				Thread.Sleep(2);
+				Thread.Sleep(Math.Max(2, 3 - (int)s_Frame.ElapsedMilliseconds));
+				s_Frame.Restart();
 				return done();
 			}, frames);
 		}
@@ -157,5 +164,13 @@ namespace Tests.Start
 	[CollectionDefinition("MainMenu")]
 	public sealed class MainMenuCollection : ICollectionFixture<MainMenuFixture>
 	{
+	}
+
+	public sealed class CollectionsByName : ITestCollectionOrderer
+	{
+		public IEnumerable<Xunit.Abstractions.ITestCollection> OrderTestCollections(IEnumerable<Xunit.Abstractions.ITestCollection> collections)
+		{
+			return System.Linq.Enumerable.OrderBy(collections, c => c.DisplayName, StringComparer.Ordinal);
+		}
 	}
 }

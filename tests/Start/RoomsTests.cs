@@ -32,10 +32,24 @@ namespace Tests.Start
 		// The shown object at a path from a root object; a tap on it and the frames its answer takes.
 		internal static Transform At(string path)
 		{
+			Transform t = Showing(path);
+			Assert.True(t != null, "no shown object at " + path);
+			return t;
+		}
+
+		// The object at that path where it is shown, else null.
+		static Transform Showing(string path)
+		{
 			int slash = path.IndexOf('/');
 			Transform t = GameObject.Find("/" + path.Substring(0, slash)).transform.Find(path.Substring(slash + 1));
-			Assert.True(t != null && t.gameObject.activeInHierarchy, "no shown object at " + path);
-			return t;
+			return t != null && t.gameObject.activeInHierarchy ? t : null;
+		}
+
+		// The text of the label at that path, null until it is shown (a window's part the server's answer shows).
+		static string Text(string path)
+		{
+			Transform t = Showing(path);
+			return t == null ? null : t.GetComponent<UILabel>().text;
 		}
 
 		internal static void Tap(string path)
@@ -212,7 +226,7 @@ namespace Tests.Start
 		{
 			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj");
 			const string Raid = "UIRoot/UINormalWindowRoot/winCreateRoomRaid/";
-			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null && At(Raid + "Buttons/BtnReward").gameObject.activeSelf), "no rewards button");
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null && Showing(Raid + "Buttons/BtnReward") != null), "no rewards button");
 			Tap(Raid + "Buttons/BtnReward");
 			Transform drops = At(Raid + "PveDropPanel");
 			Assert.Equal("Drops (Solo)", drops.Find("Title").GetComponent<UILabel>().text);
@@ -224,7 +238,7 @@ namespace Tests.Start
 			Assert.False(drops.gameObject.activeSelf);
 
 			GameStart.Press(Array.Find(At(Raid + "RaidList").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text == "Team").gameObject);
-			Assert.True(Until(() => At(Raid + "windowOther/topRightTitle/Title").GetComponent<UILabel>().text == "Team-Bridge"), "the team level is not shown");
+			Assert.True(Until(() => Text(Raid + "windowOther/topRightTitle/Title") == "Team-Bridge"), "the team level is not shown");
 			Tap(Raid + "Buttons/BtnReward");
 			Assert.True(Until(() => drops.Find("Multi").gameObject.activeSelf && !drops.Find("Single").gameObject.activeSelf), "the team's list is not shown");
 			Assert.Equal("Drops (Team)", drops.Find("Title").GetComponent<UILabel>().text);
@@ -245,7 +259,7 @@ namespace Tests.Start
 			const string Raid = "UIRoot/UINormalWindowRoot/winCreateRoomRaid/";
 			Assert.True(Until(() => Array.Exists(At(Raid + "RaidList").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text == "Team")), "no team chapter");
 			GameStart.Press(Array.Find(At(Raid + "RaidList").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text == "Team").gameObject);
-			Assert.True(Until(() => At(Raid + "windowOther/topRightTitle/Title").GetComponent<UILabel>().text == "Team-Bridge"
+			Assert.True(Until(() => Text(Raid + "windowOther/topRightTitle/Title") == "Team-Bridge"
 				&& GameStart.Shown(HudType.winCreateRoomRaid).transform.Find("Buttons/BtnTeamJoin").gameObject.activeInHierarchy), "the team level is not shown");
 			Tap(Raid + "Buttons/BtnTeamJoin");
 			Assert.True(Until(() => GameStart.Shown(HudType.WinRaidTeam) != null), "the raid team is not shown");
@@ -336,7 +350,7 @@ namespace Tests.Start
 			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj");
 			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
 			const string Raid = "UIRoot/UINormalWindowRoot/winCreateRoomRaid/";
-			Assert.True(Until(() => At(Raid + "windowOther/topRightTitle/Title").GetComponent<UILabel>().text == "Outpost-Harbour"), "no level shown");
+			Assert.True(Until(() => Text(Raid + "windowOther/topRightTitle/Title") == "Outpost-Harbour"), "no level shown");
 			Tap(Raid + "Buttons/BtnFightBefore");
 			Assert.True(Until(() => GameStart.Shown(HudType.FightBefore) != null), "the loadout is not shown");
 			const string Before = "UIRoot/UINormalWindowRoot/fightBefore/";
@@ -382,7 +396,7 @@ namespace Tests.Start
 			Tap(Item + "BtnAccept");
 			Assert.True(Until(() => GameStart.Shown(HudType.WinRaidTeam) != null), "the raid team is not shown");
 			Assert.True(Until(() => RaidMembers() == "Customer Service(ready) Tester(ready)"), "the team: " + RaidMembers());
-			Assert.True(Until(() => At(RaidTeam + "Title/Level").GetComponent<UILabel>().text == "Bridge"), "the team's level is not shown");
+			Assert.True(Until(() => Text(RaidTeam + "Title/Level") == "Bridge"), "the team's level is not shown");
 			Tap(RaidTeam + "Buttons/BtnStart");
 			Assert.True(Noticed("Only the leader can do that"), "the start is not refused");
 
@@ -400,7 +414,7 @@ namespace Tests.Start
 			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj");
 			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null), "the co-op window is not shown");
 			const string Raid = "UIRoot/UINormalWindowRoot/winCreateRoomRaid/";
-			Assert.True(Until(() => At(Raid + "windowOther/topRightTitle/Title").GetComponent<UILabel>().text == "Outpost-Harbour"), "no level shown");
+			Assert.True(Until(() => Text(Raid + "windowOther/topRightTitle/Title") == "Outpost-Harbour"), "no level shown");
 			int fights = GameStart.Game.Account.RaidFightsLeft[4001];
 			Tap(Raid + "Buttons/BtnFastJoin");
 			Assert.True(Until(() => GameStart.Shown(HudType.WinMatchPve) != null), "the match is not shown");
