@@ -3,10 +3,10 @@
 // pad link|unlink|<button>|<axis> <value> [<seconds>], type <path> <text>, screen, wait <seconds>, quit (or the end of
 // the input). A path is the hierarchy path of an active object: the root's name, then child names ("name[i]": the i-th
 // active child so named). In a room's fight, the room's other account plays through the room server stand-in's RoomPeer:
-// peer (it joins, enters on its side, gets ready and is born), peer reborn, peer hit <damage> (on the player), peer
-// plant, peer defuse, peer leave. The game server stand-in plays the other accounts and the network: invite room,
-// invite raid (a friend's invitation), event <window> <title> (an event's picture pop-up added, linking the window), drop
-// (the connection dropped).
+// peer (it joins, enters on its side, gets ready and is born), peer reborn, peer move <x> <z>, peer hit <damage> (its shot
+// at the player), peer plant, peer defuse, peer leave. The game server stand-in plays the other accounts and the
+// network: invite room, invite raid (a friend's invitation), event <window> <title> (an event's picture pop-up added,
+// linking the window), drop (the connection dropped).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -130,7 +130,7 @@ namespace Start
 				else
 					Say("unknown command; commands: tap <path>, hold <path> <seconds>, drag <x1> <y1> <x2> <y2> <seconds>, release, "
 						+ "pad link|unlink|<button>|<axis> <value> [<seconds>], type <path> <text>, screen, wait <seconds>, "
-						+ "peer [reborn|hit <damage>|plant|defuse|leave], invite room|raid, event <window> <title>, drop, quit");
+						+ "peer [reborn|move <x> <z>|hit <damage>|plant|defuse|leave], invite room|raid, event <window> <title>, drop, quit");
 			}
 			catch (Exception e)
 			{
@@ -268,6 +268,11 @@ namespace Start
 				m_Peer.Reborn();
 				Say("peer reborn");
 			}
+			else if (what.StartsWith("move ") && what.Split(' ').Length == 3)
+			{
+				m_Peer.Move(float.Parse(what.Split(' ')[1], CultureInfo.InvariantCulture), float.Parse(what.Split(' ')[2], CultureInfo.InvariantCulture));
+				Say("peer walks to " + what.Substring(5));
+			}
 			else if (what.StartsWith("hit ") && CombatTool.first != null && m_Peer.PlayerGod)
 				Say("peer sends no hit: the player is god on its side");
 			else if (what.StartsWith("hit ") && CombatTool.first != null)
@@ -289,7 +294,7 @@ namespace Start
 				Say("peer left");
 			}
 			else
-				Say("peer: peer, peer reborn, peer hit <damage>, peer plant, peer defuse, peer leave");
+				Say("peer: peer, peer reborn, peer move <x> <z>, peer hit <damage>, peer plant, peer defuse, peer leave");
 		}
 
 		// The active object at the path; "name[i]" is the i-th (from 0) of the active children that share that name.

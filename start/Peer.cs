@@ -1,10 +1,12 @@
 // Another player's client in the room of the player's fight, played through the room server stand-in's RoomPeer as that
-// client plays: it enters the fight on its side, gets ready and is born at a spawn point of its side with the rifle; its
-// reborn, each birth with its god time (FightSubUIManager's two seconds) sent as its client's CombatEffectManager.SetGodState
-// sends it (Sync_ReplaceEvent: its number, on; off at the end); its hit on the player, none while the player is god on its
-// side (its death, its god time's Sync_ReplaceEvent), and the kill report (21, its score) where the room server's answer
-// says the hit killed; killed while it carries the bomb (14), the C4 dropped at its body (Sync_ThrowWpon, as
-// CombatModeTRB's death drops it); the bomb planted at the level's site and defused (109); its leave.
+// client plays: it enters the fight on its side, gets ready and is born at a spawn point of its side with the rifle;
+// its reborn, each birth with its rifle (Sync_SelectWpon, as its client's weapon selection sends it at each birth) and
+// its god time (FightSubUIManager's two seconds) sent as its client's CombatEffectManager.SetGodState sends it
+// (Sync_ReplaceEvent: its number, on; off at the end); its walk (the realtime stream); its shot and hit on the player,
+// none while the player is god on its side (its death, its god time's Sync_ReplaceEvent), and the kill report (21, its
+// score) where the room server's answer says the hit killed; killed while it carries the bomb (14), the C4 dropped at
+// its body (Sync_ThrowWpon, as CombatModeTRB's death drops it); the bomb planted at the level's site and defused (109);
+// its leave.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -27,6 +29,8 @@ namespace Start
 		public readonly FightTeam Team;
 		readonly Transform m_Spawn;
 		readonly int m_View;
+		// Its place, as its client's own body has it.
+		Vector3 m_Place;
 		int m_Score;
 		// What it has heard of what reached it; the end of its god time; the bomb on it, its death, the player's god time.
 		int m_Heard;
@@ -46,7 +50,6 @@ namespace Start
 			client.RaiseEvent(ReadyToFight, null);
 			m_View = client.Instantiate("FPSNet", spawn.position, spawn.rotation);
 			Reborn();
-			client.RPC(m_View, "Sync_SelectWpon", PhotonTargets.ReplaceCacheOther, Rifle, Skin, (int)EquipformType.Form1, (byte)team, 0, new int[3], (int)EInfType.HumanNormal, (byte)0);
 		}
 
 		public int ID
@@ -81,9 +84,26 @@ namespace Start
 		{
 			Client.RPC(m_View, "Sync_Reborn", PhotonTargets.ReplaceCacheOther, m_Spawn.position, m_Spawn.eulerAngles, Skin, (byte)Team, 100, 100, 0,
 				new int[3], -1, -1, -1, -1, (byte)RebornState.PLAYER_REBORN);
+			Client.RPC(m_View, "Sync_SelectWpon", PhotonTargets.ReplaceCacheOther, Rifle, Skin, (int)EquipformType.Form1, (byte)Team, 0, new int[3], (int)EInfType.HumanNormal, (byte)0);
+			m_Place = m_Spawn.position;
 			m_Dead = false;
 			Client.RPC(m_View, "Sync_ReplaceEvent", PhotonTargets.ReplaceCacheOther, ID, true);
 			m_GodEnds = DateTime.UtcNow.AddSeconds(GodSeconds);
+		}
+
+		// Its walk to that place, streamed as its client's FightController streams its own (ECmd.Move: its number, its walk,
+		// weapon, stance and direction, where, its fall, which way, its frame).
+		public void Move(float x, float z)
+		{
+			m_Place = new Vector3(x, m_Place.y, z);
+			CombatStream stream = new CombatStream();
+			stream.SendNext((byte)ID);
+			stream.SendNext(new byte[] { (byte)NewAnimBlend.EWalkType.Walk, (byte)NewAnimBlend.EWeaponsType.LongGun, (byte)NewAnimBlend.EStandType.Stand, (byte)NewAnimBlend.EDir.Forward });
+			stream.SendNext(m_Place);
+			stream.SendNext(0f);
+			stream.SendNext(m_Spawn.eulerAngles);
+			stream.SendNext(0);
+			Client.RaiseEvent((byte)ECmd.Move, new object[] { stream.GetBuffer() });
 		}
 
 		// True while the player is god on its side.
@@ -141,7 +161,7 @@ namespace Start
 			m_Carries = false;
 			FightRunData c4 = new FightRunData(BattleNormalConst.C4BurstID);
 			Client.RPC(m_View, "Sync_ThrowWpon", PhotonTargets.AllViaServer, ++m_Drops, c4.serverID, c4.ownerID, c4.baseID, c4.RPCParam(),
-				m_Spawn.position, m_Spawn.rotation * Vector3.forward, false, null, null);
+				m_Place, m_Spawn.rotation * Vector3.forward, false, null, null);
 		}
 
 		// A hit on the player as the shooter's client sends it (CombatTool.Rpc_DoDamage: damage, the target's armour, head
@@ -153,6 +173,13 @@ namespace Start
 			if (PlayerGod)
 				return false;
 			FightController target = (FightController)CombatTool.first;
+			// Its shot first, as its client's rifle sends it (CombatNetRpcFirst): its upper body's Fire, then the tracer from its
+			// eyes to the player's (the rifle's form, where it hits, whence, the layer its client gives the player's side's body,
+			// the bullet, the hit's tag).
+			Vector3 eyes = target.look.scenecamera.transform.position;
+			Client.RPC(m_View, "Sync_UpperAnim", PhotonTargets.ReplaceCacheOther, (byte)NewAnimBlend.EUpperState.Fire, (byte)0);
+			Client.RPC(m_View, "Sync_Fire", PhotonTargets.UnreliableOthers, Rifle, eyes, m_Place + eyes - target.position, null, Team == FightTeam.TeamA ? 18 : 17,
+				Pool.PrefabType.BULLET, "bullet1", target.transform.root.tag);
 			Client.RPC(target.view.viewID, "Sync_DoDamage", PhotonTargets.AllViaServer, damage, 0, 0, 0, false, 1010101, -1, target.ID, -1, (byte)0, (byte)0, 0, DeadType.Normal, false);
 			object[] back = Client.Received.FindLast(r => (string)r[0] == "RPC" && (string)r[2] == "Sync_DoDamage");
 			if (back == null || damage <= 0 || (int)((object[])back[3])[0] > 0)

@@ -257,12 +257,13 @@ namespace Tests.Start
 			}
 		}
 
-		// In a room's team deathmatch the other player's client hurts the player: the HUD's hit-direction marker shows and the
-		// hurt voice plays (the controller's PlayerSound, EFFECT_HIT_SOUND). Then it kills the player (its kill not reported,
-		// which would end this round of one kill): the dead player's motor is off and its weapon hidden (the mode's death
-		// broadcasts, CTRL_Die and Trig_SkinInactive); the fight's first kill shows the first blood with the killer's name, and
-		// the panel of who killed the player. Brought back, the player shoots the other player: the kill achievement (a head
-		// shot), and the player's kill report ends the fight.
+		// In a room's team deathmatch the other player's client hurts the player: its shot seen (its upper body's Fire, its
+		// tracer), the HUD's hit-direction marker shows and the hurt voice plays (the controller's PlayerSound,
+		// EFFECT_HIT_SOUND). Then it kills the player (its kill not reported, which would end this round of one kill): the
+		// dead player's motor is off and its weapon hidden (the mode's death broadcasts, CTRL_Die and Trig_SkinInactive);
+		// the fight's first kill shows the first blood with the killer's name, and the panel of who killed the player.
+		// Brought back, the player shoots the other player: the kill achievement (a head shot), and the player's kill report
+		// ends the fight.
 		[Fact]
 		public void TheFightsBannersShowTheFirstBloodWhoKilledThePlayerAndTheKillAchievement()
 		{
@@ -284,6 +285,10 @@ namespace Tests.Start
 				Transform marker = hud.Find("UIFightBase(Clone)/BeHit");
 				Assert.True(marker.localPosition.x >= 10000, "the hit-direction marker shows before a hit");
 				Assert.False(cid.Hit(20));
+				// (his shot with it: his upper body's Fire and his tracer)
+				MonoBehaviour shooter = ((FightController)BasicController.Get(cid.ID)).skinMgr.GetCurPerson();
+				Assert.True(Until(() => shooter.GetComponent<Animator>().GetInteger("UpperState") == (int)NewAnimBlend.EUpperState.Fire
+					&& Array.Exists(UnityEngine.Object.FindObjectsOfType<Bullet>(), b => b.name == "bullet1"), 100), "Cid's shot is not seen");
 				Assert.True(Until(() => marker.localPosition == Vector3.zero, 200), "the hit-direction marker is not shown");
 				Assert.Equal("hit_1", me.effect.effectAudio.clip.name);
 				cid.Client.RPC(me.view.viewID, "Sync_DoDamage", PhotonTargets.AllViaServer, 100, 0, 0, 0, false, 1010101, -1, me.ID, -1, (byte)0, (byte)0, 0, DeadType.Normal, false);
@@ -365,8 +370,9 @@ namespace Tests.Start
 			}
 		}
 
-		// Kills to win 20: the other player killed by the player's shots is god on its reborn (its client's Sync_ReplaceEvent)
-		// and, once its god time ends (the same, off), the player's shots kill it again.
+		// Kills to win 20: the other player killed by the player's shots is god on its reborn (its client's Sync_ReplaceEvent),
+		// his rifle in hand again (its Sync_SelectWpon), and, once its god time ends (the same, off), walked elsewhere (its
+		// realtime stream), the player's shots kill it again.
 		[Fact]
 		public void TheOtherPlayerRebornIsKilledAgainOnceItsGodTimeEnds()
 		{
@@ -383,7 +389,14 @@ namespace Tests.Start
 				Assert.True(FightInputsTests.HoldFire(() => his.isDead, 30), "Cid is not killed: " + his.curHp);
 				cid.Reborn();
 				Assert.True(Until(() => !his.isDead && his.god, 100), "Cid is not born again in its god time");
+				FightController body = (FightController)BasicController.Get(cid.ID);
+				Assert.True(Until(() => body.skinMgr.GetCurWeapon() != null && body.skinMgr.GetCurWeapon().gameObject.activeSelf, 300), "Cid's rifle stays hidden after his reborn");
 				Assert.True(Until(() => { System.Threading.Thread.Sleep(10); return !his.god; }, 300), "Cid stays invincible");
+				// (he walks elsewhere, and is killed there)
+				cid.Move(3f, 4f);
+				Assert.True(Until(() => { System.Threading.Thread.Sleep(10); return body.blend.walkType == NewAnimBlend.EWalkType.Walk
+					&& Vector2.Distance(new Vector2(body.transform.position.x, body.transform.position.z), new Vector2(3f, 4f)) < 0.1f; }, 300), "Cid does not walk there: " + body.transform.position);
+				FightInputsTests.TurnTo(body.transform.position);
 				Assert.True(FightInputsTests.HoldFire(() => his.isDead, 30), "Cid is not killed again: " + his.curHp);
 				Assert.Equal(2, mine.killNum);
 			}
