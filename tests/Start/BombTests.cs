@@ -213,6 +213,11 @@ namespace Tests.Start
 			Touches.Up(button);
 			Assert.Equal(-1, PhotonTool.round.c4Owner);
 			Assert.True(Until(() => me.skinMgr.GetCurWeapon() != null && me.skinMgr.GetCurWeapon().name == "wpon_m4_f", 100), "the rifle's view is not in hand again");
+			// The planted bomb lies on the floor at the player's feet, where it was planted, for seconds of the game's clock.
+			Transform c4 = GameObject.Find("c4_t(Clone)").transform;
+			float plantedAt = Time.time;
+			Until(() => Time.time - plantedAt > 3f || Math.Abs(c4.position.y - me.transform.position.y) > 0.1f, 100000);
+			Assert.True(Math.Abs(c4.position.y - me.transform.position.y) <= 0.1f, "the planted bomb does not lie on the floor: " + c4.position + ", the player at " + me.transform.position);
 
 			// The peer defuses it: its 109 reaches the player's client as the client's code reads it (the state in an array),
 			// the defenders win; the result's return goes back to the main menu.

@@ -486,9 +486,10 @@ namespace UnityEngine
 		public float height { get { return m_Height; } set { m_Height = value; } }
 		public float stepOffset { get { return m_StepOffset; } set { m_StepOffset = value; } }
 
-		// A move down stops on the first enabled collider under the capsule that is not a trigger (the floor): then the
-		// controller is grounded; nothing else blocks it, and the object's scripts hear OnControllerColliderHit of the
-		// floor. Its velocity is the last move over its time.
+		// A move down stops on the first enabled collider under the capsule that is not a trigger (the floor), the capsule
+		// resting its skin width above it as Unity's (PhysX's contact offset): then the controller is grounded; nothing
+		// else blocks it, and the object's scripts hear OnControllerColliderHit of the floor. Its velocity is the last
+		// move over its time.
 		public bool isGrounded { get { return (collisionFlags & CollisionFlags.Below) != 0; } }
 		public CollisionFlags collisionFlags { get; private set; }
 		public Vector3 velocity { get; private set; }
@@ -499,7 +500,7 @@ namespace UnityEngine
 			RaycastHit floor = default(RaycastHit);
 			Vector3 direction = motion.normalized;
 			if (transform != null && motion.y < 0f)
-				foreach (RaycastHit hit in Physics.RaycastAll(transform.position + center - new Vector3(0f, height / 2f - radius, 0f), Vector3.down, radius - motion.y))
+				foreach (RaycastHit hit in Physics.RaycastAll(transform.position + center - new Vector3(0f, height / 2f - radius, 0f), Vector3.down, radius + m_SkinWidth - motion.y))
 					if (!hit.collider.isTrigger)
 					{
 						floor = hit;
@@ -507,7 +508,7 @@ namespace UnityEngine
 					}
 			if (floor.collider != null)
 			{
-				motion.y = floor.point.y - (transform.position.y + center.y - height / 2f);
+				motion.y = floor.point.y + m_SkinWidth - (transform.position.y + center.y - height / 2f);
 				collisionFlags = CollisionFlags.Below;
 			}
 			if (transform != null)
