@@ -25,7 +25,7 @@ public class EventConst
     public const int ShowRaidLostTui = 28919;
     public const int OnClearPreview = 28920;
     public const int PlayDeadSound = EventDefineing.SelfDie;
-    public const int OpenViewerTarget = 28922;
+    public const int OpenViewerTarget = (int)UIFightEvent.REFRESH_ObserverPerspectiveBy;
     public const int OnReborn = EventID.UpdateBossStats;
     public const int OnPlayerLeaveRoom_UpdateUI = 28924;
 }

@@ -8,7 +8,7 @@ public enum EventDefine
     onFootballStart = 28602,
     WALKTYPE_SET = 28603,
     InitPlayerForFallDownManager = 28604,
-    VIEW_OPEN = 28605,
+    VIEW_OPEN = (int)UIFightEvent.REFRESH_ObserverPerspectiveBy,
     WPON_UI_CLEAR = 28606,
     GameObjectIsSelf = 28607,
 }

@@ -77,7 +77,7 @@ public class EventID
     public const int EvHPRecover = 35571;
     public const int RoundOver = EventDefineing.OpenResultWindowFromServer;
     public const int EvSelfOwnerID = 35573;
-    public const int EvAutoReborn = 35574;
+    public const int EvAutoReborn = EventConst.RaidTotalEndRebornWithAuto;
     public const int TRB_C4Progress = 35575;
     public const int TRB_C4_Button = 35576;
     public const int TRB_C4_OnArea = 35577;

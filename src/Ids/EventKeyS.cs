@@ -6,7 +6,7 @@ public class EventKeyS
     public const int SHOW_TWO_CAMP_HP = 29100;
     public const int SELF_HPCHANGE = 29101;
     public const int INIT_FRIENDSHIP_PLAYER = 29102;
-    public const int VIEWER_CHANGE = 29103;
+    public const int VIEWER_CHANGE = (int)UIFightEvent.REFRESH_ObserverPerspectiveBy;
     public const int Action_PlayerFirstJoin = 29104;
     public const int DTDS_ALARM = EventID.TRB_C4_CountDown;
     public const int PVPCommontData = 29106;

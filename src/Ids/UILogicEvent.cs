@@ -20,7 +20,7 @@ public class UILogicEvent
     public const int SpellAddShow = 24414;
     public const int IConBoardShow = 24415;
     public const int FightPlayerInit = 24416;
-    public const int FightPlayerInfoShow = 24417;
+    public const int FightPlayerInfoShow = (int)UIFightEvent.REFRESH_ObserverPerspectiveBy;
     public const int UpdateOccTeam = 24418;
     public const int UpdateOccPrg = 24419;
     public const int UpdateOccPointTeam = 24420;

@@ -3,5 +3,5 @@
 /// </summary>
 public class ViewEvent
 {
-    public const int ChangeCamera = 31100;
+    public const int ChangeCamera = (int)UIFightEvent.REFRESH_ObserverPerspectiveBy;
 }

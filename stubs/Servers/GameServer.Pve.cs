@@ -16,12 +16,13 @@
 // monster (38, the damage the shooter's client reckoned) takes its hp, sent back to all (38); with every monster down
 // the raid is won: the round ends (2, won) and the fight (4, each player's damage), and the game server reports the fight
 // with its grade (16204, GameServer.FightItems.cs), pays it (2026: the level's experience and gold, 7110, 7492) and
-// keeps the level cleared (16006, GameServer.Raid.cs). With every player down for the reborn's wait (the client's
-// timeReborn) and none reborn (its Sync_Reborn RPC gives it its hp back), or the round's time run out, the raid
-// is lost: the round ends (2, lost), the game server tells the fight lost, nothing paid (2026, 0), and the fight ends
+// keeps the level cleared (16006, GameServer.Raid.cs). A player down is reborn by its client, paid or free at the end
+// of the reborn's countdown (its Sync_Reborn RPC gives it its hp back). With the round's time run out the raid is
+// lost: the round ends (2, lost), the game server tells the fight lost, nothing paid (2026, 0), and the fight ends
 // (4). The raid's reborn asked (7233, the player and the one to bring back) takes a reborn coin (8010324) out of the
 // bag where it holds one (7222), else the diamonds parameter 116 gives (7108), as the HUD's reborn button shows them:
-// 7234 with 0, 2 with the diamonds short, or 1 where the one to bring back is not down.
+// 7234 with 0, 2 with the diamonds short, or 1 where the one to bring back is not down or its reborn was granted and
+// its Sync_Reborn has not come yet.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -104,8 +105,8 @@ namespace Servers
 			public readonly Dictionary<int, int> Monsters = new Dictionary<int, int>();
 			// The players whose clients announced their god time (Sync_ReplaceEvent) and not yet its end.
 			public readonly List<int> Gods = new List<int>();
-			// On the room's clock: when the raid is lost with every player down and none reborn.
-			public DateTime? Lost;
+			// The players whose reborn the game server granted (7233) and whose Sync_Reborn has not come yet.
+			public readonly List<int> Granted = new List<int>();
 		}
 
 		const byte SyncNpc = 25, MonsterTouch = 139, DamagePlayer = 42, HitMonster = 38, UseItem = 138, SetPlayerHp = 45, UseUavSkill = 34;
@@ -115,7 +116,7 @@ namespace Servers
 		static readonly int[] RaidMonsterTypes = { 501, 502 };
 		const string RaidScene = "CombatScene";
 		const int RaidMonsterHp = 60, RaidChargeSkill = 501, RaidChargeDamage = 25, RaidChargeEvery = 4, MedKit = 8050801, RaidPlayerHp = 100,
-			RaidSeconds = 300, RaidRebornSeconds = 20, RaidRebornCoin = 8010324, RaidRebornPrice = 116;
+			RaidSeconds = 300, RaidRebornCoin = 8010324, RaidRebornPrice = 116;
 
 		static RaidFight s_RaidFight;
 		static bool s_RaidFightListens;
@@ -166,8 +167,8 @@ namespace Servers
 			return places;
 		}
 
-		// The raid's end: won once every monster is down (2, 1), lost once every player is or the round's time runs out
-		// (2, 0); the fight ends (4) with each player's damage to the monsters.
+		// The raid's end: won once every monster is down (2, 1), lost once the round's time runs out (2, 0); the fight ends
+		// (4) with each player's damage to the monsters.
 		static void EndRaid(RaidFight fight, bool won)
 		{
 			fight.State = TotalEnded;
@@ -276,11 +277,6 @@ namespace Servers
 				fighter.Hp = Math.Max(0, fighter.Hp - RaidChargeDamage);
 				s_RaidServer.Say("room server: monster " + data[1] + " hits " + fighter.Name + ", hp " + fighter.Hp);
 				LocalRoomServer.SendEvent(DamagePlayer, new object[] { (int)data[1], new[] { sender }, new[] { fighter.Hp } }, 0);
-				if (fight.Fighters.TrueForAll(f => f.Hp == 0))
-				{
-					fight.Lost = DateTime.UtcNow.AddSeconds(RaidRebornSeconds);
-					s_RaidServer.Say("room server: every player is down, the raid is lost in " + RaidRebornSeconds + " s without a reborn");
-				}
 			}
 			else if (code == UseItem && fighter != null && data != null && (int)data[0] == MedKit && fighter.Hp > 0 && fight.State == Playing)
 			{
@@ -315,7 +311,9 @@ namespace Servers
 			int price = row == null ? 0 : int.Parse(row["num"].Split('|')[0]);
 			RaidFight fight = s_RaidFight;
 			Fighter down = fight == null ? null : fight.Fighters.Find(f => f.Actor == owner);
-			int result = down != null && down.Hp > 0 ? 1 : coins > 0 || Account.Diamonds >= price ? 0 : 2;
+			int result = down != null && (down.Hp > 0 || fight.Granted.Contains(owner)) ? 1 : coins > 0 || Account.Diamonds >= price ? 0 : 2;
+			if (result == 0 && down != null)
+				fight.Granted.Add(owner);
 			if (result == 0 && coins > 0)
 				AddProp(stream, userId, RaidRebornCoin, -1);
 			else if (result == 0)
@@ -323,7 +321,7 @@ namespace Servers
 				Account.Diamonds -= price;
 				Send(stream, new FrameWriter(7108).Int(userId).Int(Account.Diamonds).Int(0));
 			}
-			Say("7233 raid reborn of player " + owner + (result == 1 ? ": refused, not down" : result == 2 ? ": refused, diamonds " + Account.Diamonds : coins > 0 ? " for a reborn coin" : " for " + price + " diamonds"));
+			Say("7233 raid reborn of player " + owner + (result == 1 ? ": refused, not down or already granted" : result == 2 ? ": refused, diamonds " + Account.Diamonds : coins > 0 ? " for a reborn coin" : " for " + price + " diamonds"));
 			Send(stream, new FrameWriter(7234).Int(userId).Int(result));
 		}
 
@@ -336,7 +334,7 @@ namespace Servers
 			if (fighter != null && method == "Sync_Reborn" && viewId / 1000 == sender && fighter.Hp == 0 && fight.State == Playing)
 			{
 				fighter.Hp = RaidPlayerHp;
-				fight.Lost = null;
+				fight.Granted.Remove(sender);
 				s_RaidServer.Say("room server: " + fighter.Name + " is reborn, hp " + fighter.Hp);
 			}
 			if (fight == null || method != "Sync_ReplaceEvent" || parameters.Length < 2 || (int)parameters[0] != sender)
@@ -355,7 +353,7 @@ namespace Servers
 			DateTime now = DateTime.UtcNow;
 			if (fight == null || fight.State != Playing)
 				return;
-			if (now >= fight.Ends || now >= fight.Lost)
+			if (now >= fight.Ends)
 			{
 				EndRaid(fight, false);
 				return;

@@ -9,7 +9,7 @@
 // hits its head): its HP falls by the code's damage rules until it dies; two kills clear the wave,
 // the mission is won, the result shows and the mode's GameOver reports it (7575): the game server pays the mode's
 // rewards into the bag, the gold and the experience (7492); back through BattleToMainMenu to the mode window (the team
-// battle picked again, as others find it) and the main menu. Then a raid won and a raid lost (see below).
+// battle picked again, as others find it) and the main menu. Then a raid won and a raid's automatic reborn (see below).
 using System;
 using System.Collections.Generic;
 using Combat;
@@ -368,21 +368,30 @@ namespace Tests.Start
 		}
 
 		// A raid alone (its second level) whose player stands still: the monsters' charges take its hp until it falls, its
-		// body playing the death animation; with every player down, none reborn in the reborn's 20 s, the room server ends the raid as lost: the HUD's fail
-		// effect, then the raid's result; the player leaves for the raids.
+		// body playing the death animation and the death view on it (the mode's EventConst.OpenViewerTarget, heard as
+		// UIFightEvent.REFRESH_ObserverPerspectiveBy: the third person, the one hurt). Not paying, at the reborn countdown's
+		// end (EventID.EvAutoReborn, the mode's EventConst.RaidTotalEndRebornWithAuto) it is reborn with its hp, in the first
+		// person again, and the raid goes on: the room server, which its Sync_Reborn gave the hp back, takes one charge (25)
+		// off the next touch after the god time; the player leaves for the raids.
 		[Fact]
-		public void ARaidIsLostWhenItsMonstersKillThePlayer()
+		public void ARaidsPlayerKilledIsRebornAtTheCountdownsEnd()
 		{
 			StartTheDepotRaidAlone();
 			Assert.True(Until(() => Application.loadedLevelName == "CombatScene" && PhotonTool.roundState == RoundState.Playing, 8000), "the raid is not played");
-			Assert.True(Until(() => PhotonTool.roundState == RoundState.TotalEnded, 30000), "the raid does not end");
-			Assert.True(Fighting.FightPlayerDataManager.Inst.GetSelf().isDead, "the player is not killed");
-			Assert.True(((FightController)CombatTool.first).skinMgr.GetCurPerson().GetComponent<ThirdAnimatorManager>().IsDieing(), "the body does not play the death animation");
-			Assert.False(GameProData.Inst().raidDataManager.raidIsSuccess);
-			Assert.Equal(FightTeam.TeamB, PhotonTool.round.winTeam);
-			// The HUD's fail effect (EventConst.ShowRaidLostTui, the HUD's EventID.RaidFailed), then the raid's result.
-			Transform hud = GameStart.Shown(HudType.winFightUIManage).transform;
-			Assert.True(Until(() => UIFightBatlleReport.Inst is UIFightBatllePveReport && UIFightBatlleReport.Inst.transform.IsChildOf(hud) && UIFightBatlleReport.Inst.gameObject.activeInHierarchy, 500), "the lost raid's result is not shown");
+			Fighting.FightPlayerData self = Fighting.FightPlayerDataManager.Inst.GetSelf();
+			Assert.True(Until(() => { System.Threading.Thread.Sleep(10); return self.isDead; }, 4000), "the player is not killed");
+			FightController me = (FightController)CombatTool.first;
+			Assert.True(me.skinMgr.GetCurPerson().GetComponent<ThirdAnimatorManager>().IsDieing(), "the body does not play the death animation");
+			CombatViewerManager viewer = CombatViewerManager.Instance;
+			Assert.True(Until(() => !viewer.pause && viewer.targert == me, 100), "the death view is not on the player: " + viewer.ViewType);
+			Assert.Equal(ViewerType.Third, viewer.ViewType);
+			Assert.True(Until(() => { System.Threading.Thread.Sleep(10); return !self.isDead; }, 3000), "the player is not reborn at the countdown's end");
+			Assert.Equal(100, self.curHp);
+			Assert.True(viewer.pause && viewer.ViewType == ViewerType.None, "the death view stays after the reborn");
+			Assert.Equal(CtrlMode.First, me.ctrlMode);
+			Assert.True(Until(() => { System.Threading.Thread.Sleep(10); return self.curHp < 100; }, 1500), "no monster's touch lands after the reborn");
+			Assert.Equal(75, self.curHp);
+			Assert.Equal(RoundState.Playing, PhotonTool.roundState);
 			LeaveTheRaid();
 		}
 
