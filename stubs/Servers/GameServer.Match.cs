@@ -19,7 +19,7 @@ namespace Servers
 	{
 		sealed class Fighter
 		{
-			public int Actor, UserId, Hp, Kills, Deaths, Score, Icon, Flag, Judge, Level;
+			public int Actor, UserId, Hp, MaxHp, Kills, Deaths, Score, Icon, Flag, Judge, Level;
 			public byte Team;
 			public string Name;
 			public bool Ready;

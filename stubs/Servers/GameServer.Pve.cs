@@ -5,14 +5,15 @@
 // row's winExp, 7492) and is counted; a mode that is no Pve mode of the modes table, or that the server holds no
 // rewards for, pays nothing.
 // The Photon room server's part in a raid's fight (the room the raid's match handed out): a player entering (event 103)
-// is listed (23, a player's fifteen values and its raid damage), ready (121) is answered with the round's state (27)
+// is listed (23, a player's fifteen values and its raid damage) and takes the hp and max its client's birth sends
+// (Sync_Reborn, a drone's hp added), ready (121) is answered with the round's state (27)
 // and the round starts (1) with the level's monsters (25, SyncNPC: one AddPlayer each, raidmonster 501 and the boss
 // 502, where the level's file puts the monsters' side, its team B spawn points); on the room's clock the monsters standing
-// charge in turn at the player's spawn (the level's RaidRebornPoint; 25, ChargeTo with its charge skill). A monster
-// that touches the player reports it (139, BotAttack_client): the player loses the skill's damage (42,
-// RaidDamagePlayer: the monster, which the client puts in the hurt's attacker slot, and the hp left), none while its client
+// charge in turn at the player's spawn (the level's RaidRebornPoint; 25, ChargeTo with its charge skill), each to its own
+// side of it, a metre away. A monster that touches the player reports it (139, BotAttack_client): the player loses the
+// skill's damage (42, RaidDamagePlayer: the monster, which the client puts in the hurt's attacker slot, and the hp left), none while its client
 // has announced its god time and not yet its end (the RPC Sync_ReplaceEvent: its number, on or off). The med kit used
-// (138, RaidUseItem, once the game server took it) gives the player its full hp back (45, RaidSetPlayerHP). A hit on a
+// (138, RaidUseItem, once the game server took it) gives the player its max hp back (45, RaidSetPlayerHP). A hit on a
 // monster (38, the damage the shooter's client reckoned) takes its hp, sent back to all (38); with every monster down
 // the raid is won: the round ends (2, won) and the fight (4, each player's damage), and the game server reports the fight
 // with its grade (16204, GameServer.FightItems.cs), pays it (2026: the level's experience and gold, 7110, 7492) and
@@ -94,11 +95,13 @@ namespace Servers
 			public string Room;
 			public byte State;
 			public DateTime Started;
-			// On the room's clock: when the round's time runs out and when the next monster charges, which one, and where to
-			// (the player's spawn).
+			// On the room's clock: when the round's time runs out and when the next monster charges, which one; the player's
+			// spawn, which the monsters face.
 			public DateTime Ends, NextCharge;
 			public int Charger;
 			public byte[] Spawn;
+			// Where each monster charges to, by its number: its own side of the player's spawn.
+			public readonly Dictionary<int, byte[]> ChargePoints = new Dictionary<int, byte[]>();
 			public readonly List<Fighter> Fighters = new List<Fighter>();
 			// The monsters' hp by their number.
 			public readonly Dictionary<int, int> Monsters = new Dictionary<int, int>();
@@ -111,10 +114,11 @@ namespace Servers
 		const byte SyncNpc = 25, MonsterTouch = 139, DamagePlayer = 42, HitMonster = 38, UseItem = 138, SetPlayerHp = 45, UseUavSkill = 34;
 		const byte NpcAdd = 1, NpcChargeTo = 18;
 		// The raid level's monsters (raidmonster type, hp), its level (the raid map's ScenceName), the charge skill
-		// (raidskillmon), its damage and the seconds between charges, the med kit, the player's hp, the round's seconds.
+		// (raidskillmon), its damage, the seconds between charges and the metres aside of the player's spawn each monster
+		// charges to (within a golem's touch, its modelradius 1.5), the med kit, the round's seconds.
 		static readonly int[] RaidMonsterTypes = { 501, 502 };
 		const string RaidScene = "CombatScene";
-		const int RaidMonsterHp = 60, RaidChargeSkill = 501, RaidChargeDamage = 25, RaidChargeEvery = 4, MedKit = 8050801, RaidPlayerHp = 100,
+		const int RaidMonsterHp = 60, RaidChargeSkill = 501, RaidChargeDamage = 25, RaidChargeEvery = 4, RaidChargeAside = 1, MedKit = 8050801,
 			RaidSeconds = 300, RaidRebornSeconds = 20, RaidRebornCoin = 8010324, RaidRebornPrice = 116;
 
 		static RaidFight s_RaidFight;
@@ -232,7 +236,7 @@ namespace Servers
 				PhotonPlayer player = Array.Find(PhotonNetwork.playerList, p => p.ID == sender);
 				int userId;
 				fighter = new Fighter { Actor = sender, Team = Convert.ToByte(data[0]), Name = (string)data[1], Level = (int)data[3], Icon = (int)data[5],
-					Judge = Convert.ToInt32(data[6]), Flag = (int)data[8], Hp = RaidPlayerHp };
+					Judge = Convert.ToInt32(data[6]), Flag = (int)data[8] };
 				fighter.UserId = player != null && int.TryParse(player.UserId, out userId) ? userId : 0;
 				fight.Fighters.Add(fighter);
 				List<object> all = new List<object>();
@@ -257,10 +261,12 @@ namespace Servers
 				LocalRoomServer.SendEvent(RoundStarts, new object[] { RaidSeconds }, 0);
 				List<object> monsters = new List<object>();
 				List<float[]> places = RaidLevelPlaces(true);
-				fight.Spawn = Vector(RaidLevelPlaces(false)[0]);
+				float[] spawn = RaidLevelPlaces(false)[0];
+				fight.Spawn = Vector(spawn);
 				for (int i = 0; i < RaidMonsterTypes.Length && i < places.Count; i++)
 				{
 					fight.Monsters[1001 + i] = RaidMonsterHp;
+					fight.ChargePoints[1001 + i] = Vector(new[] { spawn[0] + (2 * i - 1) * RaidChargeAside, spawn[1], spawn[2] });
 					monsters.Add(new object[] { 1001 + i, NpcAdd, RaidMonsterTypes[i], RaidMonsterHp, RaidMonsterHp, 2, Vector(places[i]), fight.Spawn, (byte)0, 2f });
 				}
 				s_RaidServer.Say("room server: the raid's round starts with " + monsters.Count + " monsters");
@@ -284,9 +290,9 @@ namespace Servers
 			}
 			else if (code == UseItem && fighter != null && data != null && (int)data[0] == MedKit && fighter.Hp > 0 && fight.State == Playing)
 			{
-				fighter.Hp = RaidPlayerHp;
+				fighter.Hp = fighter.MaxHp;
 				s_RaidServer.Say("room server: " + fighter.Name + " uses the med kit, hp " + fighter.Hp);
-				LocalRoomServer.SendEvent(SetPlayerHp, new object[] { sender, RaidPlayerHp, fighter.Hp }, 0);
+				LocalRoomServer.SendEvent(SetPlayerHp, new object[] { sender, fighter.MaxHp, fighter.Hp }, 0);
 			}
 			else if (code == UseUavSkill && fighter != null && data != null)
 				s_RaidServer.Say("room server: " + fighter.Name + "'s drone uses skill " + data[0] + " on " + data[1]);
@@ -328,14 +334,15 @@ namespace Servers
 		}
 
 		// A player's client announces its god time and its end (Sync_ReplaceEvent: its number, on or off); its reborn
-		// (Sync_Reborn) after it was down gives it its hp back.
+		// (Sync_Reborn) after it was down, as its birth, gives it the hp and max its client sends.
 		static void RaidFightRpc(int viewId, string method, object[] parameters, int sender)
 		{
 			RaidFight fight = CurrentRaidFight();
 			Fighter fighter = fight == null ? null : fight.Fighters.Find(f => f.Actor == sender);
 			if (fighter != null && method == "Sync_Reborn" && viewId / 1000 == sender && fighter.Hp == 0 && fight.State == Playing)
 			{
-				fighter.Hp = RaidPlayerHp;
+				fighter.Hp = (int)parameters[4];
+				fighter.MaxHp = (int)parameters[5];
 				fight.Lost = null;
 				s_RaidServer.Say("room server: " + fighter.Name + " is reborn, hp " + fighter.Hp);
 			}
@@ -347,8 +354,8 @@ namespace Servers
 			s_RaidServer.Say("room server: player " + sender + ((bool)parameters[1] ? " in" : " out of") + " its god time");
 		}
 
-		// The raid's clock: the monsters standing charge at the player's spawn in turn, every few seconds; the round's time
-		// run out loses the raid.
+		// The raid's clock: the monsters standing charge at the player's spawn in turn, each to its own side of it, every few
+		// seconds; the round's time run out loses the raid.
 		static void RaidFightTick()
 		{
 			RaidFight fight = CurrentRaidFight();
@@ -366,7 +373,7 @@ namespace Servers
 			int monster = standing[fight.Charger++ % standing.Count];
 			fight.NextCharge = now.AddSeconds(RaidChargeEvery);
 			s_RaidServer.Say("room server: monster " + monster + " charges");
-			LocalRoomServer.SendEvent(SyncNpc, new object[] { new object[] { monster, NpcChargeTo, RaidChargeSkill, 1, fight.Spawn, 800 } }, 0);
+			LocalRoomServer.SendEvent(SyncNpc, new object[] { new object[] { monster, NpcChargeTo, RaidChargeSkill, 1, fight.ChargePoints[monster], 800 } }, 0);
 		}
 	}
 }

@@ -412,11 +412,13 @@ namespace Tests.Start
 		// the RaidTri3 level, cave and boss timer rows hidden; the player is born in its god time (ModeEvent.GodTimeStart,
 		// EvtType.AddGodTime: GOD_TIME, InternalEvent.Trig_God), which its bar (FightSubUIManager) ends two seconds later
 		// (WHO_UR_DADDY, the mode's GodTimeFinish: GOD_TIME_End); the client tells the room server both (Sync_ReplaceEvent), which
-		// takes no monster's touch in between: the first that lands takes one charge (25) off the 100 it holds. The boss made shows its panel (EventConst.LoadRaidBossHpUI,
+		// takes no monster's touch in between: the first that lands takes one charge (25) off the hp it holds, the client's own
+		// that its birth sent it (Sync_Reborn: the Scout's hp added, 104 at its first level). The boss made shows its panel (EventConst.LoadRaidBossHpUI,
 		// the HUD's BossIniting). The drone's reborn lists its active skill, the Scout's Shield (uavskilldata type 1), to the
 		// HUD's drone skill button (EventHold.ReceiveVUSkillList, heard as 168), whose press hands the skill to the drone
 		// (169, UavFightComponent): beside the player (within its useSkillRange) the drone uses it (its clip Skill2, whose
-		// Trigger1 ends it), then strikes a monster again once the player steps back.
+		// Trigger1 ends it). The player standing still, the drone downs both golems (each charged to its own side of the
+		// player, the boss's body in no shot's way) and the raid is won; the chests closed, the result leads back to the raids.
 		[Fact]
 		public void ARaidsHudGodTimeAndTheDronesShieldButton()
 		{
@@ -441,8 +443,9 @@ namespace Tests.Start
 			Assert.True(self.god && godBar.bartext.isVisible, "the player is not born in its god time");
 			Assert.True(Until(() => !self.god), "the god time does not end");
 			Assert.False(godBar.bartext.isVisible, "the god time's bar stays");
-			Assert.True(Until(() => self.curHp < 100), "no monster's touch lands after the god time");
-			Assert.Equal(75, self.curHp);
+			Assert.True(self.maxHp > 100, "the drone's hp is not added");
+			Assert.True(Until(() => self.curHp < self.maxHp), "no monster's touch lands after the god time");
+			Assert.Equal(self.maxHp - 25, self.curHp);
 			Transform hud = UIFightModeRaid.Inst.transform;
 			Assert.False(hud.Find("LevelInfo").gameObject.activeSelf || hud.Find("CaveTip").gameObject.activeSelf || hud.Find("BossCD").gameObject.activeSelf, "the HUD is not set up for the raid");
 			Assert.True(Until(() => hud.Find("BossInfo").gameObject.activeSelf), "the boss's panel is not shown");
@@ -455,9 +458,15 @@ namespace Tests.Start
 			Assert.Equal(902, drones[0].sync.CurSkill.SkillData.id);
 			Assert.True(Until(() => drones[0].anim._animator.GetCurrentAnimatorStateInfo(0).IsName("Skill2"), 100), "the drone does not play the Shield");
 			Assert.True(Until(() => drones[0].sync.CurSkill == null || drones[0].sync.CurSkill.SkillData.id != 902, 200), "the drone's Shield does not end");
-			StepBack();
-			Assert.True(Until(() => Array.Exists(UnityEngine.Object.FindObjectsOfType<RaidMonController>(), m => m.GetData().curHp < 60), 600), "the drone does not strike again");
-			LeaveTheRaid();
+			Assert.True(Until(() => PhotonTool.roundState == RoundState.TotalEnded, 3000), "the drone does not down both golems");
+			Assert.True(GameProData.Inst().raidDataManager.raidIsSuccess, "the raid is not won");
+			UIBaseWindow chests = null;
+			Assert.True(Until(() => (chests = GameStart.Shown(HudType.WinRaidTC)) != null, 6000), "the chests are not shown after the win");
+			GameStart.Press(chests.transform.Find("BtnExit").gameObject);
+			Assert.True(Until(() => UIFightBatlleReport.Inst is UIFightBatllePveReport && UIFightBatlleReport.Inst.gameObject.activeInHierarchy, 500), "the raid's result is not shown");
+			GameStart.Press(UIFightBatlleReport.Inst.transform.Find("ReturnGameButton").gameObject);
+			Assert.True(Until(() => Application.loadedLevelName == "MainMenu" && GameStart.Shown(HudType.winCreateRoomRaid) != null, 8000), "the raids are not shown again");
+			RoomsTests.BackToMenu();
 			WarehouseTests.TakeOffDrones();
 		}
 
