@@ -270,7 +270,8 @@ namespace Start
 			}
 			else if (what.StartsWith("move ") && what.Split(' ').Length == 3)
 			{
-				m_Peer.Move(float.Parse(what.Split(' ')[1], CultureInfo.InvariantCulture), float.Parse(what.Split(' ')[2], CultureInfo.InvariantCulture));
+				float[] to = Array.ConvertAll(what.Substring(5).Split(' '), w => float.Parse(w, CultureInfo.InvariantCulture));
+				m_Peer.Move(to[0], to[1]);
 				Say("peer walks to " + what.Substring(5));
 			}
 			else if (what.StartsWith("hit ") && CombatTool.first != null && m_Peer.PlayerGod)
