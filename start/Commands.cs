@@ -390,7 +390,7 @@ namespace Start
 		}
 
 		// In a fight, what its view shows of the places: the player's and its heading, the joystick's centre on the screen,
-		// the camera its aim is taken from (and its body's death animation, seen in the third person), the observer view
+		// the camera its aim is taken from (and its scene camera when off, its body's death animation, seen in the third person), the observer view
 		// where it is on (its mode and the one it follows), the others' places and the heading that faces each
 		// (a monster's hp and its animator's parameters; the peer's, what its client received from the player), a drone's animator (and the state, e.g. the skill's clip, played last), and the weapons dropped (a bomb too).
 		void ShowFight()
@@ -408,6 +408,7 @@ namespace Start
 				+ (Vector2)ModeNotify.BroadcastmsgFun<Vector3>(ModeEvent.GetMoveAnchor) + " on a screen of " + Screen.width + "x" + Screen.height
 				+ (player != null ? ", field of view " + player.look.scenecamera.fieldOfView : "")
 				+ (CombatManager.Inst != null && CombatManager.Inst.other._Camera != null ? ", aiming from " + GameStart.PathOf(CombatManager.Inst.other._Camera.gameObject) : "")
+				+ (player != null && player.look.scenecamera != null && !player.look.scenecamera.enabled ? ", its scene camera off" : "")
 				+ (body != null && body.IsDieing() ? ", its body playing the death animation" : "")
 				+ (viewer != null && !viewer.pause ? ", the observer view " + viewer.ViewType + (viewer.targert != null ? " on " + viewer.targert.ID : "") : "")
 				+ (player != null ? (player.motor != null && !player.motor.enabled ? ", its motor off" : "") + Body(player, false) + Sounds(player.effect) : ""));

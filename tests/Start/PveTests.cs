@@ -371,7 +371,7 @@ namespace Tests.Start
 		// body playing the death animation and the death view on it (the mode's EventConst.OpenViewerTarget, heard as
 		// UIFightEvent.REFRESH_ObserverPerspectiveBy: the third person, the one hurt). Not paying, at the reborn countdown's
 		// end (EventID.EvAutoReborn, the mode's EventConst.RaidTotalEndRebornWithAuto) it is reborn with its hp, in the first
-		// person again, and the raid goes on: the room server, which its Sync_Reborn gave the hp back, takes one charge (25)
+		// person again (its own scene camera on: the death view's camera is its prefab's ViewCamera), and the raid goes on: the room server, which its Sync_Reborn gave the hp back, takes one charge (25)
 		// off the next touch after the god time; the player leaves for the raids.
 		[Fact]
 		public void ARaidsPlayerKilledIsRebornAtTheCountdownsEnd()
@@ -389,6 +389,7 @@ namespace Tests.Start
 			Assert.Equal(100, self.curHp);
 			Assert.True(viewer.pause && viewer.ViewType == ViewerType.None, "the death view stays after the reborn");
 			Assert.Equal(CtrlMode.First, me.ctrlMode);
+			Assert.True(me.look.scenecamera.enabled, "the player's scene camera stays off after the reborn");
 			Assert.True(Until(() => { System.Threading.Thread.Sleep(10); return self.curHp < 100; }, 1500), "no monster's touch lands after the reborn");
 			Assert.Equal(75, self.curHp);
 			Assert.Equal(RoundState.Playing, PhotonTool.roundState);
