@@ -408,7 +408,7 @@ namespace Start
 				+ (Vector2)ModeNotify.BroadcastmsgFun<Vector3>(ModeEvent.GetMoveAnchor) + " on a screen of " + Screen.width + "x" + Screen.height
 				+ (player != null ? ", field of view " + player.look.scenecamera.fieldOfView : "")
 				+ (CombatManager.Inst != null && CombatManager.Inst.other._Camera != null ? ", aiming from " + GameStart.PathOf(CombatManager.Inst.other._Camera.gameObject) : "")
-				+ (player != null && player.look.scenecamera != null && !player.look.scenecamera.enabled ? ", its scene camera off" : "")
+				+ (player != null && !player.look.scenecamera.enabled ? ", its scene camera off" : "")
 				+ (body != null && body.IsDieing() ? ", its body playing the death animation" : "")
 				+ (viewer != null && !viewer.pause ? ", the observer view " + viewer.ViewType + (viewer.targert != null ? " on " + viewer.targert.ID : "") : "")
 				+ (player != null ? (player.motor != null && !player.motor.enabled ? ", its motor off" : "") + Body(player, false) + Sounds(player.effect) : ""));
