@@ -391,18 +391,26 @@ namespace Start
 
 		// In a fight, what its view shows of the places: the player's and its heading, the joystick's centre on the screen,
 		// the camera its aim is taken from (and its scene camera when off, its body's death animation, seen in the third person), the observer view
-		// where it is on (its mode and the one it follows), the others' places and the heading that faces each
+		// where it is on (its mode, the one it follows and where it is, where its camera stands; the referee's, with no player of its own), the others' places and the heading that faces each
 		// (a monster's hp and its animator's parameters; the peer's, what its client received from the player), a drone's animator (and the state, e.g. the skill's clip, played last), and the weapons dropped (a bomb too).
 		void ShowFight()
 		{
+			CombatViewerManager viewer = CombatViewerManager.Instance;
+			Camera seen = viewer != null && viewer.targert != null ? viewer.targetViewer.camera : null;
+			string observed = viewer != null && !viewer.pause ? ", the observer view " + viewer.ViewType + (viewer.targert != null ? " on " + viewer.targert.ID + " (at " + viewer.targert.transform.position + ")"
+				+ (seen != null && seen.enabled ? " from " + seen.transform.position : "") : "") : "";
 			BasicController me = CombatTool.first;
 			if (me == null)
+			{
+				// The referee's fight: no player of its own, what its view watches.
+				if (observed != "")
+					Say("fight: no player" + observed);
 				return;
+			}
 			FightController player = me as FightController;
 			float yaw = player != null && player.recoil != null ? player.recoil.rotate.touchEuler.y : me.transform.eulerAngles.y;
 			MonoBehaviour person = player != null ? player.skinMgr.GetCurPerson() : null;
 			ThirdAnimatorManager body = person != null ? person.GetComponent<ThirdAnimatorManager>() : null;
-			CombatViewerManager viewer = CombatViewerManager.Instance;
 			Say("fight: the player at " + me.transform.position + " facing " + Mathf.RoundToInt((yaw % 360f + 360f) % 360f) + ", hp "
 				+ Fighting.FightPlayerDataManager.Inst.GetSelf().curHp + ", the joystick at "
 				+ (Vector2)ModeNotify.BroadcastmsgFun<Vector3>(ModeEvent.GetMoveAnchor) + " on a screen of " + Screen.width + "x" + Screen.height
@@ -410,7 +418,7 @@ namespace Start
 				+ (CombatManager.Inst != null && CombatManager.Inst.other._Camera != null ? ", aiming from " + GameStart.PathOf(CombatManager.Inst.other._Camera.gameObject) : "")
 				+ (player != null && !player.look.scenecamera.enabled ? ", its scene camera off" : "")
 				+ (body != null && body.IsDieing() ? ", its body playing the death animation" : "")
-				+ (viewer != null && !viewer.pause ? ", the observer view " + viewer.ViewType + (viewer.targert != null ? " on " + viewer.targert.ID : "") : "")
+				+ observed
 				+ (player != null ? (player.motor != null && !player.motor.enabled ? ", its motor off" : "") + Body(player, false) + Sounds(player.effect) : ""));
 			foreach (BasicController other in BasicController.allPlayer)
 			{

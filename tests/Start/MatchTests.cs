@@ -182,7 +182,7 @@ namespace Tests.Start
 
 		// The referee finds Ann (20001) in the other accounts' fight and watches it: Ann and Bob's clients join the room
 		// server's room and fight; the referee's panel lists them by side and watches the player found, in the third
-		// person, its body shown, then through its eyes (the panel's view button); Bob's client leaves and its player
+		// person from a few metres off, its body shown, then through its eyes (the panel's view button); Bob's client leaves and its player
 		// goes.
 		[Fact]
 		public void TheRefereeWatchesThePlayerFoundInTheFight()
@@ -199,6 +199,10 @@ namespace Tests.Start
 			Assert.Equal(ann.ID, CombatViewerManager.Instance.targert.ID);
 			Assert.Equal(ViewerType.Third, CombatViewerManager.Instance.ViewType);
 			Assert.NotNull(((FightController)CombatViewerManager.Instance.targert).skinMgr.GetCurPerson());
+			// Its camera stands back: the third distance (3) from the point the third height (0.5) above the player's eyes.
+			Combat.Controller.Look.CombatViewer seen = CombatViewerManager.Instance.targert.viewer;
+			Assert.True(Until(() => Mathf.Abs(Vector3.Distance(seen.camera.transform.position, seen.target.position + Vector3.up * 0.5f) - 3f) < 0.05f, 30),
+				"the referee's camera at " + seen.camera.transform.position + ", the player's eyes at " + seen.target.position);
 
 			GameStart.Press(PhotonTool.pvp.judge.btnChangeView.gameObject);
 			Assert.True(Until(() => CombatViewerManager.Instance.ViewType == ViewerType.First, 100), "not through the player's eyes");

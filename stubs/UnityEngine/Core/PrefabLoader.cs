@@ -27,7 +27,7 @@
 //
 // Values: strings as written; numbers and bools in invariant culture; enums by member name ("A, B" for flags);
 // Vector2/3/4 "x,y[,z[,w]]"; Quaternion "x,y,z" (Euler) or "x,y,z,w"; Color "r,g,b[,a]" (0..1); Color32 "r,g,b[,a]"
-// (0..255); Rect "x,y,width,height".
+// (0..255); Rect "x,y,width,height"; LayerMask its bits as a number (257: layers 0 and 8).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -340,6 +340,8 @@ namespace UnityEngine
 				return text;
 			if (type.IsEnum)
 				return Enum.Parse(type, text.Trim(), true);
+			if (type == typeof(LayerMask))
+				return (LayerMask)int.Parse(text.Trim(), CultureInfo.InvariantCulture);
 			string[] p = text.Split(',');
 			if (type == typeof(Vector2))
 				return new Vector2(F(p[0]), F(p[1]));
