@@ -396,7 +396,7 @@ namespace Start
 		void ShowFight()
 		{
 			CombatViewerManager viewer = CombatViewerManager.Instance;
-			Camera seen = viewer != null && viewer.targert != null ? viewer.targetViewer.camera : null;
+			Camera seen = viewer != null && viewer.targert != null ? viewer.targert.viewer.camera : null;
 			string observed = viewer != null && !viewer.pause ? ", the observer view " + viewer.ViewType + (viewer.targert != null ? " on " + viewer.targert.ID + " (at " + viewer.targert.transform.position + ")"
 				+ (seen != null && seen.enabled ? " from " + seen.transform.position : "") : "") : "";
 			BasicController me = CombatTool.first;
