@@ -20,10 +20,12 @@ public class ALG
         float dot = Vector3.Dot(rotForward, worldUp);
         Vector3 projUp = worldUp - rotForward * dot;
         projUp.Normalize();
-        float cos = Vector3.Dot(projUp, rotUp);
-        // Acos gives an angle without a sign. The roll therefore always turns one way about the
-        // forward axis.
+        float cos = Mathf.Clamp(Vector3.Dot(projUp, rotUp), -1f, 1f);
+        // Acos gives an angle without a sign. The sign of the roll about the forward axis is taken
+        // from the cross product of the two up vectors.
         float angle = Mathf.Acos(cos) * Mathf.Rad2Deg;
+        if (Vector3.Dot(Vector3.Cross(rotUp, projUp), rotForward) < 0f)
+            angle = -angle;
         Quaternion roll = Quaternion.AngleAxis(angle, rotForward);
         return roll * rot;
     }
