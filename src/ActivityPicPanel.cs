@@ -21,11 +21,11 @@ public class ActivityPicPanel : ActivityPanelBase
             {
                 Background.mainTexture = texture;
 
-                // The description is split on '|' and one part goes to each label; more parts than
-                // labels would index past LabList.
+                // The description is split on '|' and one part goes to each label; parts beyond
+                // the labels in LabList are not shown.
                 string[] ss = announcedata.des.Split('|');
 
-                for (int i = 0; i < ss.Length; i++)
+                for (int i = 0; i < ss.Length && i < LabList.Count; i++)
                 {
                     LabList[i].text = ss[i];
                 }
