@@ -40,9 +40,14 @@ public class ActivityRechargePanel : ActivityPanelBase
     private List<ActivityRechargeDataInfo> _dailyList = new List<ActivityRechargeDataInfo>();
 
     /// <summary>
-    /// Pairs with the listener added in Start so claim replies are not delivered to a disabled
+    /// Pairs with the listener added in OnEnable so claim replies are not delivered to a disabled
     /// panel.
     /// </summary>
+    void OnEnable()
+    {
+        Broadcast.BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)7516).ToString(), UpdateUIItemTips);
+    }
+
     void OnDisable()
     {
         Broadcast.BroadcastMsg.Instance.ReleaseListener<MsgBase>(
@@ -71,8 +76,6 @@ public class ActivityRechargePanel : ActivityPanelBase
         {
             LoadTexture();
         }
-
-        Broadcast.BroadcastMsg.Instance.AddListener<MsgBase>(((ushort)7516).ToString(), UpdateUIItemTips);
     }
 
 
