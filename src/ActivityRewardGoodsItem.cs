@@ -90,6 +90,7 @@ public class ActivityRewardGoodsItem : MonoBehaviour
             }
         }
 		
+        SelectRewardId = 0;
         //判断“或”是否显示
         if (_data.PreRewardId == -2 || _data.PreRewardId == -3)
         {
@@ -111,12 +112,13 @@ public class ActivityRewardGoodsItem : MonoBehaviour
         UpdateProgress(_progressData);
         Grid.repositionNow = true;
         //如果可以领取
-        if (_data.PreRewardId == -2 && _progressData.State == AchievementType.Task_CanGet)
+        if (_data.PreRewardId == -2 && null != _progressData && _progressData.State == AchievementType.Task_CanGet)
         {
             _items[0].Invoke_Choose_Reward();
         }
         // Remaining exchanges = Param1 - Param0, e.g. Param1 5 and Param0 2 shows 3, wrapped in
         // NGUI colour tags.
+        if (null != _progressData)
         des.text = string.Format("{0}{1}", LanguageManager.GetText(LanguageKey.WINACHIEVE_EXCHANGE_TIMES), "[ffd700]" +  (data.Param1 - _progressData.Param0) + "[-]");
     }
 
@@ -133,7 +135,7 @@ public class ActivityRewardGoodsItem : MonoBehaviour
         var item = ((GameObject)Instantiate(ItemPref.gameObject)).GetComponent<GoodsItem>();
         item.Init(Grid, this, SelectRewardId);
         item.UpdateUI(dataitem, num);
-        // After Init this counter has counted the items created; Invoke_Choose_Reward later
+        // Init resets this counter to 0 once the items are created; Invoke_Choose_Reward later
         // overwrites it with the chosen item's index.
         SelectRewardId += 1;
         return item;
@@ -239,8 +241,8 @@ public class ActivityRewardGoodsItem : MonoBehaviour
     /// </summary>
     public void Invoke_Get()
     {
-        // ChangeId is 1 whenever SelectRewardId is 1 or more. Right after Init it holds the item
-        // count, so a two-item row sends 1 even if nothing was chosen.
+        // ChangeId is 1 whenever SelectRewardId is 1 or more. Right after Init it holds 0, so a
+        // row where nothing was chosen sends 0.
         int change = (SelectRewardId >= 1) ? 1 : 0;
         //发送请求
         new NetSendActivityRewardGet(new ReqActivityRewardGet { RewardId = _data.Id, ChangeId = change});
