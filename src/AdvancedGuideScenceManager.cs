@@ -470,9 +470,8 @@ public class AdvancedGuideScenceManager : MonoBehaviour
     //设置指定摄像点采用固定镜头,-1表示放手由玩家控制摄像机
     private void CameraChangeByPoint(int value)
     {
-        // A negative index other than -1 throws when reading lookAtPointList. -1 is passed here
-        // and fails the check only if the list is empty.
-        if (ctrl != null && value < lookAtPointList.Count)
+        // A negative index such as -1 fails the check, so the camera is left to the player.
+        if (ctrl != null && value >= 0 && value < lookAtPointList.Count)
         {
             // Controls are frozen while the camera is aimed, then the recoil rotation is synced to
             // the new view so input does not snap it back. This leaves all controls unpaused
