@@ -40,7 +40,7 @@ public class AppRemote
         if (remotes.ContainsKey("last"))
         {
             Hashtable last = remotes["last"] as Hashtable;
-            if (last != null && !string.IsNullOrEmpty(last["url"].ToString()))
+            if (last != null && !string.IsNullOrEmpty(Convert.ToString(last["url"])))
             {
                 lastRemote.Parse(last);
                 curRemote.Parse(last);// 默认最后一次登录服务器
