@@ -106,6 +106,7 @@ namespace AppStart
                 return;
             }
 
+            this.onPrestrain = onPrestrain;
             // Stops other coroutines on the host so only one progress loop drives the bar.
             _mono.StopAllCoroutines();
             _mono.StartCoroutine(loopProgressbar());
@@ -179,7 +180,8 @@ namespace AppStart
             while (_curProgress < 1f && AppStartManager.Inst.state != AppState.TotalFinish)
             {
                 // After 30 s of waiting on the game server the socket is closed and a timeout tip
-                // is shown. Time is never incremented here, so this branch cannot fire.
+                // is shown. Time counts only while waiting on the game server.
+                if (AppStartManager.Inst.state == AppState.GameServerReceiveing) time += Time.deltaTime;
                 if (AppStartManager.Inst.state == AppState.GameServerReceiveing && time > 30f)
                 {
                     AppStartManager.Inst.reconnect.CloseTcp();
