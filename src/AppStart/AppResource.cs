@@ -148,11 +148,11 @@ namespace AppStart
         }
 
         /// <summary>
-        /// Shared by the copy and delete steps, so either one finishing starts the update download.
+        /// Shared by the copy and delete steps: delete finishing starts the copy, and copy finishing starts the update download.
         /// </summary>
         private void CopyAndDeleteFinish()
         {
-            OpenStateLock(ResState.UpdateStart);
+            OpenStateLock(_state == ResState.DeleteStart ? ResState.CopyStart : ResState.UpdateStart);
         }
 
         private void BeginUpdateDownload()
