@@ -160,7 +160,7 @@ namespace AppStart
             {
                 Hashtable update = MiniJsonExtensions.hashtableFromJson(txt);
 
-                if (update != null)
+                if (update != null && update["url"] != null && update["resource"] is ArrayList)
                 {
                     //更新校验
                     AppStart.AppStartManager.Inst.verify = update;
