@@ -125,7 +125,8 @@ namespace AppStart
 
         private IEnumerator CoLoadDumpLog()
         {
-            WWW loadUpdateTxt = new WWW("file:///" + Application.streamingAssetsPath + "/" + PathTool.Platform + "dump.log");
+            string dumpPath = Application.streamingAssetsPath + "/" + PathTool.Platform + "dump.log";
+            WWW loadUpdateTxt = new WWW(dumpPath.Contains("://") ? dumpPath : "file:///" + dumpPath);
             yield return loadUpdateTxt;
             _strSARecord = loadUpdateTxt.text;
         }
