@@ -10,6 +10,7 @@ public class AskDoWinManager : BaseWin {
 	private GameObject AskYesButton;
 	private GameObject TitleLabel;
 	private GameObject MsgLabel;
+	private bool m_textSet;
 
     public delegate void ClickOkBtn(GameObject vBtn);
     private ClickOkBtn vTest;
@@ -30,9 +31,9 @@ public class AskDoWinManager : BaseWin {
         MsgLabel = getGameObjForEvent(m_tranform, "MsgLabel");
 
         vTest = test;
-		// Clears both labels. If SetTitleAndMsg is called before Start, the label fields are still
-		// null.
-		SetTitleAndMsg("","");
+		// Clears both labels unless SetTitleAndMsg has already set them before Start.
+		if (!m_textSet)
+			SetTitleAndMsg("","");
 	}
 	
 	// Update is called once per frame
@@ -68,6 +69,11 @@ public class AskDoWinManager : BaseWin {
 	/// <param name="vMSg"></param>
 	public void SetTitleAndMsg(string vTitle,string vMSg)
 	{
+		if (TitleLabel == null)
+			TitleLabel = getGameObjForEvent(transform, "TitleLabel");
+		if (MsgLabel == null)
+			MsgLabel = getGameObjForEvent(transform, "MsgLabel");
+		m_textSet = true;
 		TitleLabel.GetComponent<UILabel>().text = vTitle;
 		MsgLabel.GetComponent<UILabel>().text = vMSg;
 	}
