@@ -38,7 +38,7 @@ public class AssetBundleLoader :MonoBehaviour {
     {
         AssetBundleCreateRequest quest = AssetBundle.CreateFromMemory(buffer);
         yield return quest;
-        CSDebug.Log("LoadAssetBundleImpl -> " + quest.assetBundle.name);
+        CSDebug.Log("LoadAssetBundleImpl -> " + (quest.assetBundle != null ? quest.assetBundle.name : "null"));
         if (callBack != null)
         {
             callBack(quest.assetBundle,userData);
@@ -51,8 +51,8 @@ public class AssetBundleLoader :MonoBehaviour {
     }
 
     /// <summary>
-    /// Fetches each URL in turn and unloads any bundle at once. A failed URL only costs an extra
-    /// frame, and finish runs once after all URLs.
+    /// Fetches each URL in turn, hands each bundle to callBack and then unloads it. A failed URL
+    /// only costs an extra frame, and finish runs once after all URLs.
     /// </summary>
     IEnumerator LoadAssetBundleBatchImpl(List<string> urls,CallBackDel callBack,object userData, CallBackFinish finish, object finishData)
     {
@@ -69,6 +69,10 @@ public class AssetBundleLoader :MonoBehaviour {
             {
                 if (source.assetBundle != null)
                 {
+                    if (callBack != null)
+                    {
+                        callBack(source.assetBundle, userData);
+                    }
                     source.assetBundle.Unload(false);
                 }
             }
