@@ -82,6 +82,8 @@ public class AutomaticAiming
         Transform root = null;
         Transform nextTran = null;
         Transform nextTranRoot = null;
+        Transform rootHit = null;
+        Transform nextHit = null;
 
         AimingObjects target;
         Vector3 centerPoint = new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0);
@@ -90,6 +92,7 @@ public class AutomaticAiming
         while (--index > -1)
         {
             target = nodeLst[index];
+            rootHit = null;
             if (target == null || (target.Targets == null) || (target.Targets.Length == 0) || !target.isEnable)
                 continue;
             root = target.transform.root;
@@ -118,6 +121,7 @@ public class AutomaticAiming
 				//视线是否有遮挡
 				if (Physics.Linecast (lookat.transform.position, root.position + Vector3.up, out hit, FightLayer.GetAtkLayer (tag)))
 				{
+					rootHit = hit.transform;
 					if (hit.collider.gameObject.layer == 8)
 						continue;
 				}
@@ -141,6 +145,7 @@ public class AutomaticAiming
 					min_dis = dis;
 					nextTran = vocmpPoint;
 					nextTranRoot = root;
+					nextHit = rootHit;
 				}
 			}
         }
@@ -180,9 +185,9 @@ public class AutomaticAiming
             {
                 _sleepTime = 0;
             }
-            // hit is the last line-of-sight result from the search loop, so auto-fire is signalled
-            // only when that linecast struck the chosen bone itself.
-            if (hit.transform != null && hit.transform == nextTran)
+            // nextHit is what the chosen candidate's own line-of-sight linecast struck, so auto-fire
+            // is signalled only when that linecast struck the chosen bone itself.
+            if (nextHit != null && nextHit == nextTran)
             {
                 Broadcast.BroadcastMsg.Instance.Broadcast(AutoAimingMsg.AutoFire.ToString());
             }
@@ -235,10 +240,10 @@ public class AutomaticAiming
             float deltaVerAngle = cVerAngle - tVerAngle;
 
             float deltaHorAngle = 0;
-            tVerAngle = Vector3.Angle(dir, Vector3.right);
-            cVerAngle = Vector3.Angle(lookat.transform.forward, Vector3.right);
-            // The horizontal size comes from angles to world right, and its sign from which half
-            // of the screen the target lies in.
+            tVerAngle = Vector3.Angle(Vector3.ProjectOnPlane(dir, Vector3.up), Vector3.ProjectOnPlane(lookat.transform.forward, Vector3.up));
+            cVerAngle = 0;
+            // The horizontal size is the angle between view and target directions flattened onto
+            // the ground plane, and its sign from which half of the screen the target lies in.
             deltaHorAngle = ((pos.x >= Screen.width / 2) ? 1 : -1) * Mathf.Abs(cVerAngle - tVerAngle);
             // The on-target tolerance shrinks with distance, taken as degrees: 2 at 1 m, 0.2 at 10
             // m.
