@@ -70,7 +70,7 @@ public class AyncLoaderQueue
 				}
 				else
 				{
-					this._cur = null;
+					isComplete = true;
 				}
 			}
 		}
