@@ -62,6 +62,12 @@ public class AyncParseAssetbundle
                 yield return aabcr;
 
                 AssetBundle ab = aabcr.assetBundle;
+                if (ab == null)
+                {
+                    aync.onAyncLoadOneResource(AssetType.NONE, "load asset error <invalid assetbundle>", null, 1);
+                    aync.Unload();
+                    continue;
+                }
                 LoadTable table = ab.mainAsset as LoadTable;
                 int count = table.names.Count;
                 for (int i = 0; i < count; i++ )
