@@ -387,7 +387,8 @@ public class BOTBase : AIBase
         _animaCtrl._animator.Rebind();
         ((BOTMoveController)_moveCtrl).SetPartolPoint(_partolPoints);
         _fightCtrl = new BOTFightController(this);
-        _fightCtrl.WponCtrl.Init();
+        _wponCtrl = _fightCtrl.WponCtrl;
+        _wponCtrl.Init();
         ((BOTAnimatorController)_animaCtrl).ChangeWeaponAnima(_wponCtrl.WeaponId);
         ShowSpawnedLocking(true);
         RefreshTeamDead();
@@ -556,7 +557,7 @@ public class BOTBase : AIBase
             RefreshTeamDead();
             DestroyWeapon();
             // Death sequence: hide the skin after 3 s, then respawn 2 s later.
-            StartCoroutine(CoHideWhenDie());
+            StartCoroutine("CoHideWhenDie");
         }
     }
 
@@ -590,7 +591,7 @@ public class BOTBase : AIBase
     public void ClearCoroutines()
     {
         // A string-based StopCoroutine stops only coroutines started by name; CoHideWhenDie is
-        // started from an IEnumerator.
+        // started by name.
         StopCoroutine("CoHideWhenDie");
     }
 
