@@ -192,8 +192,8 @@ public class BOTManager : MonoBehaviour
 
     protected void RoundResult_GameRound()
     {
-        // deadNum is only checked for TeamA when it has members; TeamB is examined only if TeamA
-        // is empty.
+        // deadNum is only checked for TeamA when it has members; TeamB is likewise examined when
+        // it has members.
         int deadNum = 0;
         if (this.TeamAList.Count > 0)
         {
@@ -208,8 +208,10 @@ public class BOTManager : MonoBehaviour
             {
                 _gameResult = GameResult.TeamB_Win;
             }
-        }else if (this.TeamBList.Count > 0)
+        }
+        if (this.TeamBList.Count > 0)
         {
+            deadNum = 0;
             foreach (BOTBase player in this.TeamBList)
             {
                 if (player.FightData.isDead)
