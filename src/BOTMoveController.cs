@@ -393,8 +393,8 @@ public class BOTMoveController : MoveControllerBase
         }
         _previousPoint = _curPoint;
         _curPoint = _nextPoint;
-        // Nearest waypoint within 500 that is neither the previous nor the current one; with fewer
-        // than three points nextPoint stays null and the loop below throws.
+        // Nearest waypoint within 500 that is neither the previous nor the current one; if none
+        // qualifies, the bot heads back to the previous point.
         float minDis = 500;
         float dis = 0;
         List<PartolPoint> pointList = new List<PartolPoint>();
@@ -416,6 +416,10 @@ public class BOTMoveController : MoveControllerBase
                 minDis = dis;
                 nextPoint = point;
             }
+        }
+        if (nextPoint == null)
+        {
+            nextPoint = _previousPoint;
         }
         _nextPoint = nextPoint;
 
