@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 using System.Xml.Serialization;
@@ -156,24 +157,24 @@ public class EquipattributeScript : ScriptableBase
 		{
 			ballisticsquat = int.Parse(node.SelectSingleNode("ballisticsquat").InnerText);
 		}
-		// float.Parse uses the current culture, so on a system whose decimal separator is a comma
-		// a value like "0.5" fails or reads differently; the same holds for every float field
+		// float.Parse uses the invariant culture, so a value like "0.5" reads the same whatever
+		// the system's decimal separator; the same holds for every float field
 		// below.
 		if (node.SelectSingleNode("accuracy") != null)
 		{
-			accuracy = float.Parse(node.SelectSingleNode("accuracy").InnerText);
+			accuracy = float.Parse(node.SelectSingleNode("accuracy").InnerText, CultureInfo.InvariantCulture);
 		}
 		if (node.SelectSingleNode("accuracydivisor") != null)
 		{
-			accuracydivisor = float.Parse(node.SelectSingleNode("accuracydivisor").InnerText);
+			accuracydivisor = float.Parse(node.SelectSingleNode("accuracydivisor").InnerText, CultureInfo.InvariantCulture);
 		}
 		if (node.SelectSingleNode("accuracymax") != null)
 		{
-			accuracymax = float.Parse(node.SelectSingleNode("accuracymax").InnerText);
+			accuracymax = float.Parse(node.SelectSingleNode("accuracymax").InnerText, CultureInfo.InvariantCulture);
 		}
 		if (node.SelectSingleNode("minaccuracy") != null)
 		{
-			minaccuracy = float.Parse(node.SelectSingleNode("minaccuracy").InnerText);
+			minaccuracy = float.Parse(node.SelectSingleNode("minaccuracy").InnerText, CultureInfo.InvariantCulture);
 		}
 		if (node.SelectSingleNode("zinaccuracy1") != null)
 		{
@@ -185,19 +186,19 @@ public class EquipattributeScript : ScriptableBase
 		}
 		if (node.SelectSingleNode("aimminrange") != null)
 		{
-			aimminrange = float.Parse(node.SelectSingleNode("aimminrange").InnerText);
+			aimminrange = float.Parse(node.SelectSingleNode("aimminrange").InnerText, CultureInfo.InvariantCulture);
 		}
 		if (node.SelectSingleNode("aimrange") != null)
 		{
-			aimrange = float.Parse(node.SelectSingleNode("aimrange").InnerText);
+			aimrange = float.Parse(node.SelectSingleNode("aimrange").InnerText, CultureInfo.InvariantCulture);
 		}
 		if (node.SelectSingleNode("aimintensify") != null)
 		{
-			aimintensify = float.Parse(node.SelectSingleNode("aimintensify").InnerText);
+			aimintensify = float.Parse(node.SelectSingleNode("aimintensify").InnerText, CultureInfo.InvariantCulture);
 		}
 		if (node.SelectSingleNode("aimspeed") != null)
 		{
-			aimspeed = float.Parse(node.SelectSingleNode("aimspeed").InnerText);
+			aimspeed = float.Parse(node.SelectSingleNode("aimspeed").InnerText, CultureInfo.InvariantCulture);
 		}
 		if (node.SelectSingleNode("penetratelevel") != null)
 		{
