@@ -240,7 +240,7 @@ public class BaseWin : VRMonoBehaviour
                 _animaFinish = null;
             }
         }
-        else if (AnimationList.Count == 0 && _animaFinish != null)
+        else if (_animaFinish != null)
         {
             _animaFinish();
             _animaFinish = null;
