@@ -59,14 +59,18 @@ public class BattleRadio : MonoBehaviour
         {
             for (int i = 0; i < playerList.Count && k < radioShowList.Length; i++)
             {
-                if (i >= radioShowList.Length || radioShowList[i] == null)
-                {
-                    continue;
-                }
                 if (playerList[i].isDead) continue;
                 if (getSelfID == playerList[i].ownerID)
                 {
                     continue;
+                }
+                while (k < radioShowList.Length && radioShowList[k] == null)
+                {
+                    k++;
+                }
+                if (k >= radioShowList.Length)
+                {
+                    break;
                 }
 
                 // Enabled here, but DrawBlip hides it again when the teammate is beyond
