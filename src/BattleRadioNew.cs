@@ -133,7 +133,7 @@ public class BattleRadioNew : MonoBehaviour {
 		{
             // While spectating, nothing is redrawn while the watched player is dead or in the
             // killer/self-death view, so the radar keeps its last frame.
-            if((watchTarget !=null && watchTarget.isDead) || InWatchKillerOrSelfDie())
+            if(watchTarget == null || watchTarget.isDead || InWatchKillerOrSelfDie())
             {
 				return;
             }
@@ -344,17 +344,16 @@ public class BattleRadioNew : MonoBehaviour {
 
             }
 
-            Vector3 pos = GetPlayerPos(selfInfo);
+            Vector3 pos = GetPlayerPos(mTargetPlayer);
 			if(offsetCom.needLerp)
 			{
 			    // Other players ease at a fixed factor of 20 per second, not valLerpMove.
-			    // Positions are relative to selfInfo rather than mTargetPlayer, which differs
-			    // while spectating.
-			    gCurPoint.transform.localPosition = Vector3.Lerp(gCurPoint.transform.localPosition, WorldPos2MapPos(GetPlayerPos(selfInfo), GetPlayerPos(player)) , Time.deltaTime * 20);
+			    // Positions are relative to mTargetPlayer, the player at the centre.
+			    gCurPoint.transform.localPosition = Vector3.Lerp(gCurPoint.transform.localPosition, WorldPos2MapPos(GetPlayerPos(mTargetPlayer), GetPlayerPos(player)) , Time.deltaTime * 20);
 			}
 			else
 			{
-			    gCurPoint.transform.localPosition = WorldPos2MapPos(GetPlayerPos(selfInfo), GetPlayerPos(player));
+			    gCurPoint.transform.localPosition = WorldPos2MapPos(GetPlayerPos(mTargetPlayer), GetPlayerPos(player));
 			}
 			// Other players' icons are rotated directly, without easing.
 			gCurPoint.transform.localEulerAngles = new Vector3(0, 0, -1 * GetPlayerRotate(player).eulerAngles.y);
