@@ -40,19 +40,18 @@ namespace BlackMarket.part
             // null, empty and "0" all mean the slot has no answer.
             if (answer == null || answer == string.Empty || answer == "0")
             {
-                // Reuse looks up _toggleList by the one-based index, while the list itself is
-                // filled from zero.
-                if (index < _toggleList.Count)
+                // Reuse converts the one-based index to the zero-based position in _toggleList.
+                if (index - 1 < _toggleList.Count)
                 {
-                    _toggleList[index].gameObject.SetActive(false);
+                    _toggleList[index - 1].gameObject.SetActive(false);
                 }
                 return;
             }
 
             GameObject o = null;
-            if (index < _toggleList.Count)
+            if (index - 1 < _toggleList.Count)
             {
-                o = _toggleList[index].gameObject;
+                o = _toggleList[index - 1].gameObject;
             }
             else
             {
@@ -66,10 +65,12 @@ namespace BlackMarket.part
             {
                 return;
             }
-            // Added on every call, including for reused objects, so a second Init grows the list
-            // further.
-            _toggleList.Add(tog);
-            tog.onChange.Add(new EventDelegate(OnTypeChange));
+            // Added only the first time a toggle is seen, so reused objects are not listed twice.
+            if (!_toggleList.Contains(tog))
+            {
+                _toggleList.Add(tog);
+                tog.onChange.Add(new EventDelegate(OnTypeChange));
+            }
 
             if (index == 1)
             {
