@@ -42,17 +42,18 @@ namespace BlackMarket.part
         {
             if (answer == null || answer == string.Empty || answer == "0")
             {
-                if (index < _toggleList.Count)
+                if (index - 1 < _toggleList.Count)
                 {
-                    _toggleList[index].gameObject.SetActive(false);
+                    _toggleList[index - 1].transform.parent.gameObject.SetActive(false);
                 }
                 return;
             }
 
             GameObject o = null;
-            if (index < _toggleList.Count)
+            // The list holds each item's "check" child, so the item itself is its parent.
+            if (index - 1 < _toggleList.Count)
             {
-                o = _toggleList[index].gameObject;
+                o = _toggleList[index - 1].transform.parent.gameObject;
             }
             else
             {
@@ -69,8 +70,11 @@ namespace BlackMarket.part
             {
                 return;
             }
-            _toggleList.Add(tog);
-            EventDelegate.Add(tog.onChange, OnTypeChange);
+            if (index > _toggleList.Count)
+            {
+                _toggleList.Add(tog);
+                EventDelegate.Add(tog.onChange, OnTypeChange);
+            }
 
             if (index == 1)
             {
@@ -102,9 +106,9 @@ namespace BlackMarket.part
                     sp.spriteName = answerTemp[1];
                 }
             }
-            // Uses the third character of the raw answer string; a duplicate index throws, so a
-            // second Init fails here.
-            _list.Add(index, answer[2].ToString());
+            // Uses the third character of the raw answer string; a repeated index overwrites the
+            // earlier entry.
+            _list[index] = answer[2].ToString();
         }
         private void OnTypeChange()
         {
