@@ -124,11 +124,16 @@ namespace BlackMarket.part
         private void GetDiamondResult()
         {
             string name = LanguageManager.GetText("WINBLACKMARKET_DIAMOND_MARKET_ERRO_" + GameProData.Inst().getMarketByDiamondResult);
-            // Code 3 opens the insufficient-diamonds prompt. Other codes fall through to the
-            // reward display without an error text check.
+            // Code 3 opens the insufficient-diamonds prompt. Other codes show their error text
+            // when one is defined, else the reward.
             if (GameProData.Inst().getMarketByDiamondResult == 3)
             {
                 GameProData.Inst().ShowDiamondInsufficient(string.Empty);
+                return;
+            }
+            if (name != string.Empty)
+            {
+                InfoQueue.I.Enqueue(name);
                 return;
             }
 
