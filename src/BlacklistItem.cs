@@ -31,8 +31,8 @@ public class BlacklistItem : MonoBehaviour
     }
 
     /// <summary>
-    /// Country flag and rank icon are set only when their data resolves; the rank label still reads
-    /// rankData.name even when rankData is null.
+    /// Country flag and rank icon are set only when their data resolves; the rank label is left
+    /// empty when rankData is null.
     /// </summary>
     private void RefreshUI()
     {
@@ -64,7 +64,7 @@ public class BlacklistItem : MonoBehaviour
             }
         }
         nameLabel.text = mData.name;
-        rankLabel.text = rankData.name;
+        rankLabel.text = rankData != null ? rankData.name : string.Empty;
         levelLabel.text = UITools.GetLevelStr(mData.level);
 
         if(mData.isOnline == 1)
