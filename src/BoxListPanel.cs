@@ -60,8 +60,9 @@ public class BoxListPanel : TipWinBase
                 global::Box Box = data[0] as Box;
                
                 TipsUibase item = new TipsUibase();
-                EquipTool.GetTipsUIBaseByID(Box.itemid, ref item);
-                if (item != null)
+                if (Box != null)
+                    EquipTool.GetTipsUIBaseByID(Box.itemid, ref item);
+                if (item != null && Box != null)
                 {
                     ActivityPanels[i].Init(item, Box);
                     ActivityPanels[i].gameObject.SetActive(true);
@@ -85,8 +86,8 @@ public class BoxListPanel : TipWinBase
         base.Show(param, onClose, oncallback, cancelCallbackOneParam);
 
         gameObject.SetActive(true);
-        // This overload removes the close handler instead of adding it.
-        UIEventListener.Get(CloseBtn).onClick -= OnClick;
+        // This overload attaches the close handler.
+        UIEventListener.Get(CloseBtn).onClick = OnClick;
     }
 
     public override void Hide()
