@@ -98,6 +98,7 @@ public class BtnSelectPanel : MonoBehaviour {
             item = ((GameObject)GameObject.Instantiate(this.btnItemPref.gameObject)).GetComponent<BtnItem>();
         }
         item.UpdateData(str, callback);
+        item.ChangeId(this._curMemberId);
         item.transform.parent = this.Grid.transform;
         this.Grid.AddChild(item.transform);
 
