@@ -238,7 +238,7 @@ public class BuyGoodsPanel : BaseWin
                 Item item = XmlsManager.Inst.item.getDataById(uibase.id);
 
                 BuyShopGoodsPanel _buyShopGoodsPanel = BuyItemPanel.GetComponent<BuyShopGoodsPanel>();
-                int curbuycount = 0;
+                int curbuycount = _buyShopGoodsPanel.CurBuyCount;
 
                 // Recorded before use so later code can tell which item was last combined or used.
                 GameProData.Inst().lastSyntheticId = uibase.id;
@@ -263,7 +263,7 @@ public class BuyGoodsPanel : BaseWin
                 else
                 {
                     // 开启宝箱前先确认
-                    if (uibase.type == CUSTOMTYPE.BOX && item.reqnum != 0)
+                    if (uibase.type == CUSTOMTYPE.BOX && item != null && item.reqnum != 0)
                     {
                         int buyCount = _buyShopGoodsPanel.CurBuyCount;
                         // Chests opened is buy count times durable: 3 bought with durable 5 gives
@@ -274,7 +274,7 @@ public class BuyGoodsPanel : BaseWin
                         // the dialog confirms.
                         return;
                     }
-                    ProxyShopStore.Instance.UserItem(uibase, _buyShopGoodsPanel.CurBuyCount);
+                    ProxyShopStore.Instance.UserItem(uibase, curbuycount);
                 }
                
             }
