@@ -317,13 +317,13 @@ namespace CS.Net
 	            try
 	            {
 	                Socket client = ar.AsyncState as Socket;
+	                // bytesSent is not checked against the length sent.
+	                int bytesSent = client.EndSend(ar);
 	
 	                if (!client.Connected)
 	                {
 	                    throw new InvalidOperationException("[SendCallback] Socket not Connected or Not Found Socket Object");
 	                }
-	                // bytesSent is not checked against the length sent.
-	                int bytesSent = client.EndSend(ar);
 	
 	                if (onSendCallback != null)
 	                {
@@ -333,6 +333,10 @@ namespace CS.Net
 	            catch (System.Net.Sockets.SocketException ex)
 	            {
 	                Exception(NetState.SendedFailed, ex);
+	            }
+	            catch (InvalidOperationException ex)
+	            {
+	                Debug.LogException(ex);
 	            }
 			}
         }
@@ -355,7 +359,8 @@ namespace CS.Net
 					else
 					{
 						// read == 0 means the peer closed the connection; already buffered data is
-						// still delivered once below.
+						// still delivered once below, receiving stops and the heartbeat finds the
+						// connection lost.
 						int read = client.EndReceive(ar);
 
 
@@ -377,6 +382,7 @@ namespace CS.Net
 							{
 								onReceiveFinish(so.stream);
 							}
+							return;
 						}
 
 						// Re-arms only while connected and not closing or disconnecting, so Close
