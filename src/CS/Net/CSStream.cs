@@ -69,13 +69,17 @@ namespace CS.Net
             return new CSStream(capacity);
         }
         /// <summary>
-        /// Released streams are pushed as they are, keeping their length, position and content. The
+        /// Released streams are reset to empty before being pushed. The
         /// pool holds at most 20, and extras are simply left unreferenced.
         /// </summary>
         public static void _release(CSStream self)
         {
             if (pool.Count < 20)
+            {
+                Array.Clear(self._buffer, 0, self._buffer.Length);
+                self._length = 0; self._origin = 0; self._position = 0;
                 pool.Push(self);
+            }
             else
                 self = null;
         }
@@ -157,9 +161,9 @@ namespace CS.Net
         }
         public void SetBuffer(byte[] buffer)
         {
-            // _capacity is not updated here, so it can disagree with the new array's size until
-            // the next grow.
+            // _capacity follows the new array's size.
             _buffer = buffer;
+            _capacity = _buffer.Length;
             this._length = _buffer.Length;
         }
         public void SetcCpacity(int capacity)
