@@ -76,8 +76,8 @@ public class NetBitStream
         }
         bs.CopyTo(_bytes, 0);
 
-        // This reads 4 bytes as the body length, unlike DecodeHeader, which reads 2.
-        _bodyLength = BitConverter.ToInt32(_bytes, 0);
+        // This reads the 2-byte length prefix, like DecodeHeader.
+        _bodyLength = BitConverter.ToUInt16(_bytes, header_length - 2);
         return true;
     }
 
@@ -290,9 +290,9 @@ public class NetBitStream
         // dropped.
         BYTES = package.GetOneComm();
         _bodyLength = 0;
-        // Reading starts at offset 4, after the 2-byte length and the 2-byte id, so the id read
-        // here comes from bytes 4 and 5.
-        _readLength = FIRST_READ_LEN;
+        // The packet's array has no length prefix: the id is read from bytes 0 and 1, and the body
+        // follows at offset 2.
+        _readLength = 0;
         msgid = ReadUShort();
     }
 
