@@ -145,13 +145,13 @@ namespace CS.Net
         /// <param name="identifier"></param>
         public void BeginWrite(ushort identifier)
         {
-            // Every BeginWrite starts a new stream, but bodylength is only added to, so reusing
-            // one instance for a second packet keeps the first packet's count.
+            // Every BeginWrite starts a new stream and restarts bodylength, so one instance can
+            // build several packets in turn.
             stream = CSStream.New();
             byte[] data = BitConverter.GetBytes(identifier);
             // Counts room for both the length field and the identifier; the length slot itself is
             // filled in later by EndWrite.
-            bodylength += HEAD_LENGTH;
+            bodylength = HEAD_LENGTH;
             bodylength += CONTENT_LENGTH;
             stream.Write(data, HEAD_LENGTH, 0, data.Length);
         }
@@ -435,7 +435,7 @@ namespace CS.Net
             int pos = 0;
             for (int i = 0; i < len; i++)
             {
-                if (stream.AllBuffer[i] == -1)
+                if ((sbyte)stream.AllBuffer[i] == -1)
                 {
                     pos = i + 1;
                     break;
@@ -561,10 +561,10 @@ namespace CS.Net
         /// <returns></returns>
         public float ReadFloat()
         {
-            // Checks 4 bytes but then advances 8.
+            // Checks 4 bytes and then advances 4.
             CheckRead(sizeof(float));
             float ret = BitConverter.ToSingle(stream.AllBuffer, position);
-            position += 8;
+            position += sizeof(float);
             return ret;
         }
         /// <summary>
@@ -575,7 +575,7 @@ namespace CS.Net
         {
             CheckRead(sizeof(double));
             double ret = BitConverter.ToDouble(stream.AllBuffer, position);
-            position += DataType.DOUBLE;
+            position += sizeof(double);
             return ret;
         }
         /// <summary>
