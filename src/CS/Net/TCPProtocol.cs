@@ -100,6 +100,7 @@ namespace CS.Net
                     _sender.receipt = receipt;
                     _sender.identifiers = identifiers;
                     this.sending.Add (_sender);
+                    bytes = _sender.content;
                 }
                 Brivabex.Console.Log(string.Format("send c++ identifier: {0} , legnth:{1}",identifiers, bytes.Length));
                 this.Send (bytes);
@@ -162,6 +163,7 @@ namespace CS.Net
             base.DisconnectCallback(ar);
             this.sending.Clear();
             this.sendQ.Clear();
+            this.sendQrunning = false;
             this.Connect();
         }
         #endregion
@@ -224,6 +226,7 @@ namespace CS.Net
                 }
                 catch (System.Net.Sockets.SocketException e)
                 {
+                    this.sendQrunning = false;
                     this.Exception(NetState.ConnectingFailed, e);
                 }
             }
