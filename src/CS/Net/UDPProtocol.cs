@@ -56,6 +56,11 @@ namespace CS.Net
         public override void Close()
         {
             base.Close();
+            if (timer != null)
+            {
+                timer.Dispose();
+                timer = null;
+            }
         }
         /// <summary>
         /// 连接成功
@@ -64,6 +69,11 @@ namespace CS.Net
         public override void ConnectCallback(System.IAsyncResult ar)
         {
             base.ConnectCallback(ar);
+            if (timer != null)
+            {
+                timer.Dispose();
+                timer = null;
+            }
             if (mNetState == NetState.Connected)
             {
                 // Heartbeat fires right away and then every second, on a thread-pool thread.
