@@ -102,12 +102,12 @@ namespace CS.Net
         public override void Connect()
         {
             UnityEngine.Debug.Log("Connect >> "+mUrl);
-            // Close stops every coroutine on the shared MonoBehaviour, not just this socket's.
+            // Close stops only the coroutines this socket started on the shared MonoBehaviour.
             Close();
 
             if (_mono != null){
                 //异步连接   
-                _mono.StartCoroutine(WebConnect("GpBinaryV16"));
+                mRoutines.Add(_mono.StartCoroutine(WebConnect("GpBinaryV16")));
                 Receive();
             }
         }
@@ -117,7 +117,7 @@ namespace CS.Net
         {
             if (_mono != null)
             {
-                _mono.StartCoroutine(this.ReceiveLoop());
+                mRoutines.Add(_mono.StartCoroutine(this.ReceiveLoop()));
             }
         }
 
@@ -176,6 +176,7 @@ namespace CS.Net
         bool m_IsConnected;
         public CSStream stream = new CSStream(1024);
         Queue<byte[]> m_Messages = new Queue<byte[]>();
+        List<UnityEngine.Coroutine> mRoutines = new List<UnityEngine.Coroutine>();
 
         /// <summary>
         /// 异步链接
@@ -219,8 +220,13 @@ namespace CS.Net
         {
             if (_mono != null)
             {
-                _mono.StopAllCoroutines();
+                foreach (var routine in mRoutines)
+                {
+                    if (routine != null)
+                        _mono.StopCoroutine(routine);
+                }
             }
+            mRoutines.Clear();
             if (m_Messages != null)
                 m_Messages.Clear();
         }
