@@ -52,6 +52,7 @@ public class ChatItemManager : BaseWin
         {
             msgestr = "[FF0000]" + _data.message + "[-]";
         }
+        MessageLabel.text = showVipIconStr + "[url=name]" + nameString + "[/url]: " + msgestr;
         // The extra 10 pixels add padding under the label. The parent uses selfHeight to stack
         // rows.
         m_selfSpriteHeight = MessageLabel.height + 10;
