@@ -57,6 +57,7 @@ public class CheckEquipment: BaseWin {
 	private FittingAttribute mAttribute;
 	public UILabel desLab;
 	private bool _canClickBuyBtn=false;
+	private GameObject mModelGroup;
 
 	public enum EquipmentPos{
 		BARREL=1,//枪管
@@ -89,6 +90,7 @@ public class CheckEquipment: BaseWin {
 	/// path and uses only the array lengths.
 	/// </summary>
 	private void Awake(){
+		_instance = this;
 		m_selfTransform = transform;
 		addEventListener();
 		itemSprite = getGameObjForEvent(m_selfTransform, "groups");
@@ -215,6 +217,8 @@ public class CheckEquipment: BaseWin {
 			RenewButton.GetComponent<UIButton>().defaultColor = Color.black;
 			RenewButton.GetComponent<UIButton>().hover = Color.black;
 			RenewButton.GetComponent<UIButton>().pressed = Color.black;
+			UIEventListener.Get(RenewButton).onClick = null;
+			UIEventListener.Get(BuyButton).onClick = null;
 		}
 		if(shopData!=null){
 			UIEventListener.Get(RenewButton).onClick = (GameObject obj)=>{
@@ -261,6 +265,10 @@ public class CheckEquipment: BaseWin {
 		}
 		UpdataShow();
 		base.GetComponent<EquipInfo>().chageLeftInfoGreen(mData);
+		if (mModelGroup != null){
+			UnityEngine.Object.Destroy(mModelGroup);
+			mModelGroup = null;
+		}
 		// The model prefab is looked up as "ui_" followed by imageURL, and the material uses
 		// imageURL together with icon, which must parse as an int.
 		UnityEngine.Object vObj = AssetCache.Inst.LoadAsset(AssetType.GAMEOBJECT,"ui_"+ mData.curItemData.imageURL);
@@ -270,6 +278,7 @@ public class CheckEquipment: BaseWin {
 			Fighting.FightWponSkin fightWponSkin=vGameObj.GetComponent<Fighting.FightWponSkin>();
 			fightWponSkin.UsedSkinner(mat);      
 			GameObject vGroupGameObj=new GameObject(vGameObj.name);
+			mModelGroup = vGroupGameObj;
 			vGameObj.name = vGameObj.name.Replace("(Clone)",string.Empty)+"_Root";
 			vGroupGameObj.transform.parent=m_selfTransform;
 			vGameObj.transform.parent =vGroupGameObj.transform;
