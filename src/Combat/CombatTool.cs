@@ -677,7 +677,7 @@ namespace Combat
             bool isUavHurted = false;
             if (data.Length>10)
             {
-                if ((byte)data[9] == 1)
+                if ((byte)data[9] == 1 && p2 != null)
                 {
                     BasicController ctrl = BasicController.Get(p2.ownerID);
                     
@@ -870,6 +870,7 @@ namespace Combat
                     {
                         CombatForm combatFormData = wpon.GetCombatFormByIndex(i);
                         object[] dataFromCache = EquipTool.GetEquipattributeDataByID(combatFormData.Primary.dyn.att.id).CopyTo();
+                        dataFromCache[6] = (int)((int)dataFromCache[6] * uavAdd.upFspeed);
                         CombatAddition.PVEDamageAddition(combatFormData.Primary.dyn.att, ref dataFromCache);
                         //copy player addition to data
                         combatFormData.Primary.dyn.att.CopyFrom(dataFromCache);
