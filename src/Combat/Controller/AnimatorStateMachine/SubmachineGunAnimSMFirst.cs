@@ -213,14 +213,15 @@ namespace Combat.Controller.AnimatorStateMachine
                 case AnimState.Show:
                     break;
                 case AnimState.Reload:
+                    if (_state == AnimState.ReloadOut || _state == AnimState.ReloadLoop0 || _state == AnimState.ReloadLoop1 || _state == AnimState.ReloadLoop2)
+                        return;
                     state = AnimState.ReloadIn;
                     break;
                 case AnimState.ReloadOut:
                 case AnimState.ReloadLoop0:
                 case AnimState.ReloadLoop1:
                 case AnimState.ReloadLoop2:
-                    // A fresh reload request is ignored while a reload loop or Out clip is
-                    // playing.
+                    // A direct request for a reload loop or Out clip is ignored.
                     return;
 
                 case AnimState.Fire2:
