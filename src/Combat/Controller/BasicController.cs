@@ -87,9 +87,13 @@ namespace Combat.Controller
         {
             if (_lst.Contains(item))
                 _lst.Remove(item);
-            // Removes the cache entry under the id the player has now.
-            if (_dic.ContainsKey(item.ID))
-                _dic.Remove(item.ID);
+            // Removes every cache entry that points at the player, whatever id it was cached under.
+            List<int> keys = new List<int>();
+            foreach (KeyValuePair<int, BasicController> pair in _dic)
+                if (ReferenceEquals(pair.Value, item))
+                    keys.Add(pair.Key);
+            for (int i = 0; i < keys.Count; i++)
+                _dic.Remove(keys[i]);
         }
 
         public virtual float GetRadius()
