@@ -167,8 +167,8 @@ namespace Combat.Controller.Behaviour
                 }
 
                 // Indices 8 to 11 hold the drone ID, the two drone identifiers and the buff
-                // length. A payload longer than 8 but shorter than 12 would fail on these reads.
-                if (data.Length > 8)
+                // length. A payload shorter than 12 skips these reads.
+                if (data.Length > 11)
                 {
                     int uavID = (int)data[8];
                     int uavGID = (int)data[9];
