@@ -90,6 +90,7 @@ namespace Combat.Controller
                     break;
                 // The extra fire loops fold back into Loop0, so the plant loop repeats until
                 // FireOut breaks it.
+                case AnimState.Fire1Loop0:
                 case AnimState.Fire1Loop1:
                 case AnimState.Fire1Loop2:
                 case AnimState.Fire1Loop3:
