@@ -306,7 +306,7 @@ namespace Combat.Controller
 				// tgtid at 0 and the fire side at right.
 				if (data.Length > 8)
 				{
-					tgtid = (int)data[8];
+					tgtid = data[8] == null ? 0 : (int)data[8];
 				}
                 FirePoint firetype = FirePoint.right;
 				if (data.Length > 8)
@@ -473,10 +473,11 @@ namespace Combat.Controller
 								muzzle = eperform.firstgunfire;
 
 								// The third-person flash object is returned to the pool when its
-								// name differs, but _muzzleGo is reused as long as it is not null.
-								if (muzzle_t != null && !muzzle_t.name.Equals (muzzle) )
+								// name differs, so the next shot creates one for the new weapon.
+								if (_muzzleGo != null && !_muzzleGo.name.Equals (muzzle) )
 								{
-									Pool.Inst.Destroygo (muzzle_t.self);
+									Pool.Inst.Destroygo (_muzzleGo);
+									_muzzleGo = null;
 								}
 							}
 							if (_muzzleGo == null)
