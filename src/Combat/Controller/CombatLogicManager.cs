@@ -263,11 +263,11 @@ namespace Combat.Controller
         {
             if (_curLogic != null)
             {
-                if (_ctrlMode == CtrlMode.First)
+                if (_ctrlMode == CtrlMode.First && _curLogic.frist != null)
                 {
                     return _curLogic.frist.IsCanExecuteByState(state);
                 }
-                else if (_ctrlMode == CtrlMode.Third)
+                else if (_ctrlMode == CtrlMode.Third && _curLogic.third != null)
                 {
                     return _curLogic.third.IsCanExecuteByState(state);
                 }
