@@ -281,9 +281,9 @@ public class CombatTriggerEvent:ObjDebug {
             }
 
             // A result of -1 means no next weapon. Landing on the last normal weapon is also
-            // skipped. Requires lastNorWponItem to be non-null.
+            // skipped when one exists.
             int wpon  = useWpon.TryToNextWeapon();
-            int lastNor = useWpon.lastNorWponItem.baseID;
+            int lastNor = useWpon.lastNorWponItem != null ? useWpon.lastNorWponItem.baseID : -1;
 
             if (wpon == -1) {
                 return;
@@ -336,7 +336,7 @@ public class CombatTriggerEvent:ObjDebug {
             // A result of -1 means no previous weapon. Landing on the last normal weapon is also
             // skipped.
             int wpon = useWpon.TryToPreWeapon ();
-            int lastNor = useWpon.lastNorWponItem.baseID;
+            int lastNor = useWpon.lastNorWponItem != null ? useWpon.lastNorWponItem.baseID : -1;
 
             if (wpon == -1) {
                 return;
