@@ -154,7 +154,10 @@ namespace Combat.Controller
             // A pending permission to continue overrides every transition above and jumps straight
             // to Loop0.
             if (_canPlayNext)
+            {
+                _canPlayNext = false;
                 state = AnimState.Fire1Loop0;
+            }
 
             ChangePlayAnimationClip(state, 0);
         }
