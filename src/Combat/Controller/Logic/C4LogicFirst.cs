@@ -27,6 +27,9 @@ namespace Combat.Controller.Logic
             base.Init(notify, unit, recoil, look, changeForm);
             // Handlers are added on each Init and removed in Clear; the pair must match or
             // handlers pile up.
+            ModeNotify.Release(ModeEvent.START_C4, C4Start);
+            ModeNotify.Release(ModeEvent.BREAK_C4, C4Interrupt);
+            ModeNotify.Release(ModeEvent.FINISH_C4, C4Finish);
             ModeNotify.Add(ModeEvent.START_C4, C4Start);
             ModeNotify.Add(ModeEvent.BREAK_C4, C4Interrupt);
             ModeNotify.Add(ModeEvent.FINISH_C4, C4Finish);
