@@ -159,7 +159,7 @@ namespace Combat.Controller.Logic
             // args[3] is left unset for this weapon.
             object[] args = new object[9];
             args[0] = cur.formID;   //武器formID
-            args[1] = (hit.transform != null) ? hit.point : _look.scenecamera.transform.forward * 100.0f;    //发射武器方向命中点
+            args[1] = (hit.transform != null) ? hit.point : _look.scenecamera.transform.position + _look.scenecamera.transform.forward * 100.0f;    //发射武器方向命中点
             args[2] = (temp == null ? _look.scenecamera.transform.position : temp.position);   //发射点
             args[4] = 8;   //发射的目标
             args[5] = Pool.PrefabType.BULLET;//子弹类型
