@@ -163,7 +163,7 @@ namespace Combat.Controller.Logic
             MonoBehaviour m = _notify.broadcastFun<MonoBehaviour>((ushort)PlayerFSMMsg.SKIN);
             Transform firePoint = (m as CombatSkin).firePoint;
             object[] args = new object[8];
-            Vector3 realFire = firePoint.forward;
+            Vector3 realFire = firePoint == null ? Vector3.zero : firePoint.forward;
             realFire *= 18.0f;
             Vector2 fireVec = new Vector2((float)(Screen.width / 2), Screen.height * 7 / 10);
             Vector3 fireStart = _look.scenecamera.ScreenToWorldPoint(fireVec);
