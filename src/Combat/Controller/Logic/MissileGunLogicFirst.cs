@@ -64,7 +64,7 @@ namespace Combat.Controller.Logic
             MonoBehaviour ske = _notify.broadcastFun<MonoBehaviour>(CombatNotify.CLI_CX_GETSKIN);
             Transform firePos = ((CombatSkin)ske).firePoint;
             object[] objs = new object[8];
-            Vector3 dir = firePos.forward;dir *= 18;
+            Vector3 dir = firePos == null ? _look.scenecamera.transform.forward : firePos.forward;dir *= 18;
             Vector2 clientPos = new Vector2(Screen.width / 2, Screen.height * 7 / 10);
             Vector3 direction = _look.scenecamera.ScreenToWorldPoint(clientPos);
             direction = direction + _look.scenecamera.transform.forward * 1;
