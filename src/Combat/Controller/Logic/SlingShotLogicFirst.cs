@@ -33,6 +33,12 @@ namespace Combat.Controller.Logic
 
         private GameObject effectObj;
 
+        /// <summary>
+        /// True after a release has launched a projectile and before the fire animation reaches its
+        /// grenade-fire point.
+        /// </summary>
+        private bool _firedOnRelease = false;
+
         public SlingShotLogicFirst()
         { }
 
@@ -127,6 +133,7 @@ namespace Combat.Controller.Logic
                     EventNotify.Broadcastmsg(EventNotifyID.RefreshCombatEquipAmmo);
                   
                     _press = false;
+                    _firedOnRelease = true;
                     // The next shot is allowed fspeed milliseconds after this release; for example
                     // fspeed 1000 blocks firing for one second.
                     _nextFireTime = Time.realtimeSinceStartup + cur.dyn.att.fspeed * 0.001f;
@@ -163,11 +170,15 @@ namespace Combat.Controller.Logic
         //开始发射，连发，扣扳机循环
         public override void OnAnimationClipPlayCenter(AnimStateCenter state)
         {
-            // The grenade-fire animation point launches the projectile a second time, in addition
-            // to the launch on release.
+            // The grenade-fire animation point launches the projectile only when the release did
+            // not already launch it.
             if (state == AnimStateCenter.GrenadeFire)
             {
-                OnFireStart();
+                if (!_firedOnRelease)
+                {
+                    OnFireStart();
+                }
+                _firedOnRelease = false;
             }
             else if (state == AnimStateCenter.BowvsFireCheckStart)
             {
@@ -215,7 +226,7 @@ namespace Combat.Controller.Logic
             Transform cook = ((CombatSkin)ms).firePoint;
 
             object[] param = new object[8];       
-            Vector3 firTargetPos = cook.forward;
+            Vector3 firTargetPos = cook == null ? _look.scenecamera.transform.forward : cook.forward;
             firTargetPos *= 18;
             // This point is 70 percent of the way up the screen; for example on a 1920x1080 screen
             // it is (960, 756).
