@@ -503,7 +503,7 @@ namespace Combat.Controller.Logic
 			Transform go = ((Combat.SkinMgr.Model.CombatSkin)beh).firePoint;
 
 			object[] objs = new object[]{cur.formID,
-										hit.transform != null ? hit.point : _look.scenecamera.transform.forward * 100 ,
+										hit.transform != null ? hit.point : _look.scenecamera.transform.position + _look.scenecamera.transform.forward * 100 ,
 					 					go == null ?  _look.scenecamera.transform.position : go.position,
 					 					null,
 					 					8,
