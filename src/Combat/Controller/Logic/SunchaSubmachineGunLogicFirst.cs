@@ -42,8 +42,8 @@ namespace Combat.Controller.Logic
             {
                 return;
             }
-            // If there is no left fire point, an odd shot sends no events and count does not
-            // advance, so the next shot uses the right barrel.
+            // If there is no left fire point, an odd shot sends no events and count still
+            // advances, so the next shot uses the right barrel.
             if (count %2 == 0)
             {
                 Transform go = ((Combat.SkinMgr.Model.CombatSkin)beh).firePoint;
@@ -56,13 +56,17 @@ namespace Combat.Controller.Logic
                 {
                     Firing(hit, go, FirePoint.left);
                 }
+                else
+                {
+                    count ++;
+                }
             }
 		}
         private void Firing(RaycastHit hit,Transform bil, Combat.Enum.FirePoint point)
         {
             Transform hurter = null;
             object[] objs = new object[]{cur.formID,
-                                        hit.transform != null ? hit.point : _look.scenecamera.transform.forward * 100 ,
+                                        hit.transform != null ? hit.point : _look.scenecamera.transform.position + _look.scenecamera.transform.forward * 100 ,
                                         bil == null ?  _look.scenecamera.transform.position : bil.position,
                                         null,
                                         8,
