@@ -105,7 +105,7 @@ namespace Combat.Controller.Look
             }
             else
             {
-                if (type == ViewerType.First)
+                if (type != ViewerType.First)
                 {
                     if(CombatViewerManager.Instance.ViewType != ViewerType.First)
                         self.rotation = rotation;
