@@ -113,14 +113,15 @@ namespace Combat.Controller
             switch (state)
             {
                 case AnimState.Fire2In:
-                    // If the charge was not held, the wind-up ends with no loop; note that IsPlay
-                    // stays set on this path.
+                    // If the charge was not held, the wind-up ends with no loop; IsPlay is
+                    // cleared on this path.
                     if (_canPlayNext)
                     {
                         state = AnimState.Fire2Loop0;
                     }
                     else
                     {
+                        IsPlay = false;
                         state = AnimState.None;
                     }
                     break;
@@ -140,8 +141,8 @@ namespace Combat.Controller
                 case AnimState.Form1End:
                 case AnimState.ReloadOut:
                 default:
-                    // Only this default path clears IsPlay, so a new Fire2 is accepted only after
-                    // the chain reaches it.
+                    // This default path clears IsPlay, as does an unheld wind-up, so a new Fire2 is
+                    // accepted only after the chain reaches one of them.
                     IsPlay = false;
                     state = AnimState.None;
                     break;
