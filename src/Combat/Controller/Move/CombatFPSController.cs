@@ -336,7 +336,7 @@ namespace Combat.Controller.Move
             {
                 if(inputCrouch)
                 {
-                    Stand();
+                    Crouch(false);
                 }
                 movement.walkSpeed = idle.speed * 0.52f;
             }
@@ -418,6 +418,7 @@ namespace Combat.Controller.Move
                 }
                 else if (inputSlowWalk)
                 {
+                    Stand();
                     movement.walkSpeed = idle.speed * 0.52f;
                 }
                 else
