@@ -88,11 +88,9 @@ namespace Combat.Data
             // and Reset forms already built rather than rebuilding them.
             if (_forms == null)
             {
-                // The size is the number of non-zero form ids. For example, form1 and form2 set
-                // with form3 zero gives 2.
-                int count = equip.form1 > 0 ? 1 : 0;
-                count = equip.form2 > 0 ? ++count : count;
-                count = equip.form3 > 0 ? ++count : count;
+                // The size is one past the slot of the highest non-zero form id. For example, form1
+                // and form2 set with form3 zero gives 2.
+                int count = equip.form3 > 0 ? 3 : (equip.form2 > 0 ? 2 : (equip.form1 > 0 ? 1 : 0));
                 _forms = new CombatForm[count];
             }
 
