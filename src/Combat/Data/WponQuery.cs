@@ -161,7 +161,6 @@ namespace Combat.Data
                             type = TryToPreThrowSoft(type);
                             break;
                     }
-                    type = TryToPreThrowSoft(type);
                     baseID = SearchServeridByWponType(use, type);
                 }
                 if (baseID != -1)
@@ -245,11 +244,11 @@ namespace Combat.Data
             switch (type)
             {
                 case WponType.Grenade:
-                    return WponType.Flashbomb;
-                case WponType.Flashbomb:
                     return WponType.Smokebomb;
-                case WponType.Smokebomb:
+                case WponType.Flashbomb:
                     return WponType.Grenade;
+                case WponType.Smokebomb:
+                    return WponType.Flashbomb;
                 default:
                     return WponType.Grenade;
             }
