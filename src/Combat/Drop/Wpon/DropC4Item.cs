@@ -59,6 +59,11 @@ namespace Combat.Drop.Wpon
 
         void BroadcastC4(bool hide)
         {
+            // A bomb whose model was not created has no place to mark.
+            if (_self == null)
+            {
+                return;
+            }
             // The result of this call is discarded.
             _self.TransformDirection(new Vector3(0.07f, 0.07f, 0.12f));
             Fighting.FightPlayerData player = Fighting.FightPlayerDataManager.Inst.GetPlayer(PhotonNetwork.player.ID);

@@ -133,9 +133,6 @@ namespace Combat.Drop.Wpon
             if (!Contanier((int)data[0]))
             {
                 Drop drop = new Drop(data);
-                // Added before go and item are set, so if CreateThirdWpon returns null and the
-                // next line throws, the entry is left without an item.
-                _lst.Add(drop);
                 Vector3 pos = Vector3.zero;
                 Vector3 forc = Vector3.zero;
                 CombatTool.GetDropForce(data, ref pos, ref forc);
@@ -144,9 +141,12 @@ namespace Combat.Drop.Wpon
                     pos += Vector3.up * 1.5f;
                 }
                 drop.go = SkinTool.CreateThirdWpon(wpon, qual);
-                drop.go.transform.position = pos;
-                drop.go.transform.eulerAngles = Vector3.zero;
-                drop.go.transform.localScale = Vector3.one * 2;
+                if (drop.go != null)
+                {
+                    drop.go.transform.position = pos;
+                    drop.go.transform.eulerAngles = Vector3.zero;
+                    drop.go.transform.localScale = Vector3.one * 2;
+                }
 
                 DropC4Item c4 = new DropC4Item();
                 forc.y = 0f;
@@ -156,6 +156,8 @@ namespace Combat.Drop.Wpon
                 c4.AddEffect(install);
 
                 drop.item = c4;
+                // Listed only once item is set; go may be null.
+                _lst.Add(drop);
 
                 // Global C4 state and position follow the latest dropped bomb.
                 GameStaticData._C4State = EC4State.OnGround;
