@@ -1048,6 +1048,10 @@ namespace Combat.Game
 
             //区域性的BUFF
             Uavbuffdata buff = XmlsManager.Inst.UavBuffDatas.GetDataByID(buffId);
+            if (buff == null)
+            {
+                return;
+            }
 
             // buffTarget 1 is an area buff placed at the position. Player buffs are handled below.
             if (buff.buffTarget == 1)
