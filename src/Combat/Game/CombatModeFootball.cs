@@ -564,14 +564,16 @@ namespace Combat.Game {
                 }
             }
 
-            // After the per-player loop, these steps assume ctrl, the local controller, is set.
-            ctrl.look.scenecamera.enabled = true;
-            ctrl.look.wponcamera.enabled = true;
+            // After the per-player loop, these steps run only when ctrl, the local controller, is set.
+            if (ctrl != null) {
+                ctrl.look.scenecamera.enabled = true;
+                ctrl.look.wponcamera.enabled = true;
 
-            ctrl.recoil.Clear();
-            ctrl.ctrlMode = CtrlMode.First;
-            PlayerWponCache cache = PlayerWponManager.Inst.Get(this.ownerID);
-            ctrl.current.SelectWpon(cache.curWponSID, EquipformType.Form1);
+                ctrl.recoil.Clear();
+                ctrl.ctrlMode = CtrlMode.First;
+                PlayerWponCache cache = PlayerWponManager.Inst.Get(this.ownerID);
+                ctrl.current.SelectWpon(cache.curWponSID, EquipformType.Form1);
+            }
 
             EventNotify.Broadcastmsg<ViewerType, int, float>((ushort)EventDefine.VIEW_OPEN, ViewerType.None, -1, 0f);
             EventNotify.Broadcastmsg((ushort)EventDefine.WPON_UI_CLEAR);
