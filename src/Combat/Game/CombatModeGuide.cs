@@ -27,7 +27,7 @@ namespace Combat.Game
             // Local fake enter payload with no server round-trip: index 0 is 0, so the player is
             // not a viewer; index 1 is 2, the team value; the byte at 9 means not VR. The unboxing
             // below expects an int at each position except the byte at 9, or the cast throws.
-            object[] arry = new object[] { id, 2, 0, 0, 0, 0, 0, 0, 0, (byte)0, 0, 0, 0, 0, 0 };
+            object[] arry = new object[] { 0, 2, 0, 0, 0, 0, 0, 0, 0, (byte)0, 0, 0, 0, 0, 0 };
             int index = 0;
 
             Debug.Log("Send_EnterBattle >>> ");
