@@ -48,7 +48,7 @@ namespace Combat.Game
             // Only a level-up (flag 1) changes the atmosphere level.
             if (lUpOrDown == 1)
             {
-                EventNotify.Broadcastmsg<int>((ushort)NotifyEvent.ChangeAtmosphereLevel, lWponId);
+                EventNotify.Broadcastmsg<int>((ushort)NotifyEvent.ChangeAtmosphereLevel, lLevel);
             }
         }
 
