@@ -153,19 +153,19 @@ namespace Combat.Game
 
             EventNotify.Broadcastmsg<object[]>((ushort)NotifyEvent.BroadLeaderGunPlayerName, new object[] { lPreId, lNextId });
 
-            var lPlayerData = FightPlayerDataManager.Inst.GetPlayerByPlayerId(lPreId);
+            var lPlayerData = FightPlayerDataManager.Inst.GetPlayerByPlayerId(lNextId);
 
             if (lPlayerData != null)
             {
-                // Only the previous ID is stored as the team leader; the next ID is only forwarded
+                // The next ID is stored as the leader of its team; both IDs are forwarded
                 // to the broadcast.
                 if (lPlayerData.team == FightTeam.TeamA)
                 {
-                    CurLeaderIdTeamA = lPreId;
+                    CurLeaderIdTeamA = lNextId;
                 }
                 else if (lPlayerData.team == FightTeam.TeamB)
                 {
-                    CurLeaderIdTeamB = lPreId;
+                    CurLeaderIdTeamB = lNextId;
                 }
             }
         }
