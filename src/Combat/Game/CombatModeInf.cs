@@ -304,12 +304,12 @@ namespace Combat.Game
 			BasicController first = CombatTool.first;
 			BasicController basicController = base.InstantiateFirstPlayer(ownerID, team, point);
 			// Only the first instantiation of the local controller applies the cached infection
-			// type. This reads cacheData[3], so cacheData must be set by OnPlayerFirstJoinGame
-			// before this call.
+			// type. This reads cacheData[3] when OnPlayerFirstJoinGame has set cacheData before
+			// this call; without it the type is HumanNormal.
 			if (null == first && null != basicController)
 			{
 				FightPlayerData player = CombatTool.playerCache.GetPlayer(this.ownerID);
-				EInfType eInfType = (EInfType)((int)this.cacheData[3]);
+				EInfType eInfType = (this.cacheData != null) ? (EInfType)((int)this.cacheData[3]) : EInfType.HumanNormal;
 				player.InfType = eInfType;
 				// Any type other than HumanNormal and MonKiller is a monster, which gets the bio
 				// skin and TeamB.
