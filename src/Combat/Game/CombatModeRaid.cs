@@ -1226,10 +1226,10 @@ namespace Combat.Game
                         {
                             EffectManagerForBattle._Instane.AddEffToPosDelay(skillConfig.eff, skillTargetPos, Vector3.forward, m_isLoop, skillConfig.time_before / 1000f);
                         }
-                        else
+                        else if (mon != null)
                         {
-                            // This path assumes mon is not null even though skillConfig.pos is not
-                            // "ori".
+                            // This path places the effect relative to the monster, so it runs only
+                            // when the monster exists.
                             var offPos = mon.SkinRoot.localToWorldMatrix.MultiplyPoint(GTool.String2Vector3(skillConfig.pos));
                             Vector3 effForward = mon.SkinRoot.forward;
                             EffectManagerForBattle._Instane.AddEffToPosDelay(skillConfig.eff, offPos, effForward, m_isLoop, skillConfig.time_before / 1000f);
@@ -1286,7 +1286,7 @@ namespace Combat.Game
                         AddToProjDicCache(skillindexId, projectObj);
                     }
                 }
-                else if (!string.IsNullOrEmpty(skillConfig.projectile) && skillConfig.projectile_dead != StringConstant.Zero)
+                else if (!string.IsNullOrEmpty(skillConfig.projectile) && skillConfig.projectile_dead != StringConstant.Zero && mon != null)
                 {
                     Vector3 forwardPos = Vector3.zero;
                     var oriPos = mon.SkinRoot.localToWorldMatrix.MultiplyPoint(Vector3.zero);
