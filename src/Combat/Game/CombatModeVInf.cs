@@ -79,10 +79,10 @@ namespace Combat.Game
 
 			if (wponID == 1)
 			{
-				// Ammo refill reloads the main and secondary clips of the local cache for every
-				// receiver, not only the picker.
+				// Ammo refill reloads the main and secondary clips of the local cache only when the
+				// local player is the picker.
 				var cache = CombatTool.firstCache;
-				if (cache != null)
+				if (cache != null && getID == ownerID)
 				{
 					var runData = cache.GetWeaponAtHand(cache.GetWponByWponSoft(WponSoft.Main));
 					if (runData != null)
