@@ -87,11 +87,12 @@ namespace Combat.Other
             // "0" is the value that means no effect.
             if (!name.Equals("0"))
             {
+                Hide();
                 effect = Pool.Inst.Instantiatego(Pool.PrefabType.EFFECT, name, bctrl.position, Quaternion.identity);
                 if (effect != null)
                 {
                     // Each new effect restarts the 1.5 s timer. The previous effect object is
-                    // overwritten without being hidden.
+                    // hidden and returned to the pool first.
                     waitTime = 1.5f;
                     effect.gameObject.SetActive(true);
                 }
