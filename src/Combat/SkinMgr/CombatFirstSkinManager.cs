@@ -123,8 +123,8 @@ namespace Combat.SkinMgr
                 return null;
             }
             Equipui e = EquipTool.GetEquipuiDataByID(form.uiid);
-            // The performance entry is read before the null check on e, and p.animation is read
-            // unguarded below, so a missing performance record throws.
+            // The performance entry is read before the null check on e; a missing performance
+            // record leaves no weapon animation recorded below.
             Equipperformance p = EquipTool.GetEquipperformanceDataByID(form.performanceid[0]);
             if(e == null)
             {
@@ -135,7 +135,7 @@ namespace Combat.SkinMgr
             _last.preWpon = _last.curWponM;
 
             _last.curwpon = e.picid;
-            _last.wponAnim = p.animation;
+            _last.wponAnim = p != null ? p.animation : null;
             _last.curWponM = SkinTool.GetFirstWponURL(_last.curwpon);
             _last.lastWponID = form.id;
             // The previous weapon is hidden only when the model URL differs, so re-equipping the
@@ -243,9 +243,9 @@ namespace Combat.SkinMgr
                 Debug.LogError(string.Format("Wpon ID [{0}] not Found for XML",form.id));
                 return null;
             }
-            // Indexing the table directly throws if the current weapon model was never loaded, so
-            // LoadWpon must run before this.
-            MonoBehaviour mono = wpon[_last.curWponM];
+            // The lookup yields null if the current weapon model was never loaded, so LoadWpon
+            // must run before this.
+            MonoBehaviour mono = GetWpon(_last.curWponM);
             if(mono != null)
             {
                 CombatSkinWpon cp = mono as CombatSkinWpon;  
