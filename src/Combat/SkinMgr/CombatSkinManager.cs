@@ -78,7 +78,7 @@ namespace Combat.SkinMgr
             {
                 callback(_first,_third);
             }
-            // Event 114 is registered here but not released in Clear, unlike 140, 21 and 24.
+            // Events 140, 114, 21 and 24 are registered here and released in Clear.
             _notify.add<bool,bool>(140,InactiveAllSkin);
             _notify.add<bool>(114,KickLeg);
             _notify.addFun<MonoBehaviour>(21,GetCurPerson);
@@ -89,6 +89,7 @@ namespace Combat.SkinMgr
         {
             base.Clear();
             _notify.release<bool,bool>(140,InactiveAllSkin);
+            _notify.release<bool>(114,KickLeg);
             _notify.releaseFun<MonoBehaviour>(21,GetCurPerson);
             _notify.releaseFun<MonoBehaviour>(24,GetCurWeapon);
         }
@@ -140,15 +141,13 @@ namespace Combat.SkinMgr
             if(mode == CtrlMode.First)
             {
                 ShortLoadFirst(skinID,team,EquipformType.Form1,null);
-                // Here the first-person weapon URL is hidden in the third-person table and the
-                // first-person model name in the first-person one. The overload below uses curwpon
-                // and curWponM the other way round.
+                // Both views hide the weapon by its model name, curWponM, as the overload below does.
                 _third.InactiveWpon(lastSkin.curWponM);
                 _third.InactivePerson(lastSkin.person.modet);
             }else if(mode == CtrlMode.Third)
             {
                 ShortLoadThird(skinID,team,EquipformType.Form1,null);
-                _first.InactiveWpon(lastSkin.curwpon);
+                _first.InactiveWpon(lastSkin.curWponM);
                 _first.InactivePerson(lastSkin.person.modef);
             }
         }
@@ -161,7 +160,7 @@ namespace Combat.SkinMgr
             if(mode == CtrlMode.First)
             {
                 ShortLoadFirst(skinID,team,data.formType,data.curForm.form);
-                _third.InactiveWpon(lastSkin.curwpon);
+                _third.InactiveWpon(lastSkin.curWponM);
                 _third.InactivePerson(lastSkin.person.modet);
             }else if(mode == CtrlMode.Third)
             {
