@@ -508,10 +508,22 @@ namespace Combat.SkinMgr
                 return;
             }
             CombatSkinPersonThird cspn = mb as CombatSkinPersonThird;
-            // Every cached weapon is moved to the left-hand joint.
-            foreach (var item in wpon.Values)
+            // Every cached weapon is moved back to the joint of the hand it is held in.
+            foreach (var item in wpon)
             {
-                cspn.AddWponJointL(item.gameObject);
+                if (wpon_L.ContainsKey(item.Key) && wpon_L[item.Key] == item.Value)
+                {
+                    cspn.AddWponJointL(item.Value.gameObject);
+                    item.Value.transform.localScale = Vector3.one * -1;
+                }
+                else
+                {
+                    cspn.AddWponJointR(item.Value.gameObject);
+                    if (wpon_L.ContainsKey(item.Key))
+                    {
+                        cspn.AddWponJointL(wpon_L[item.Key].gameObject);
+                    }
+                }
             }
         }
     }
