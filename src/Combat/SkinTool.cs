@@ -13,8 +13,8 @@ namespace Combat
         // 骨骼针对组合
         public static Dictionary<string, Transform> wponDic = new Dictionary<string, Transform>();
         /// <summary>
-        /// This class clears only wponDic. Entries in personDic stay between calls, and the first
-        /// Transform stored under a bone name is kept.
+        /// CombineFirstModel clears personDic before filling it, and the first Transform stored
+        /// under a bone name is kept.
         /// </summary>
         public static Dictionary<string, Transform> personDic = new Dictionary<string, Transform>();
 
@@ -98,6 +98,7 @@ namespace Combat
             // Cleared first because Dictionary.Add throws on duplicate keys, and DicValue adds
             // every weapon bone name.
             wponDic.Clear();
+            personDic.Clear();
             DicValue(person, wpon);
             int wLength = wpon.bones.Length;
             List<string> keyList = new List<string>(wponDic.Keys);
