@@ -78,7 +78,7 @@ namespace Combat.UAV
 					if (null != enemyCtrl)
 					{
 						var fd = FightPlayerDataManager.Inst.GetPlayer(enemyCtrl.ID);
-						if(null != enemyCtrl && fd.team != _uav.FightData.team)
+						if(null != fd && fd.team != _uav.FightData.team)
 						{
 							_enemy = enemyCtrl;
 							_uav.sync.LockEnemy(_enemy);
