@@ -55,7 +55,7 @@ public class CombatAppendInfMissile : CombatGunAppendBase
 		Transform _firePoint = ((global::Combat.SkinMgr.Model.CombatSkin)_mono).firePoint;
 		object[] os = new object[9];
 
-		Vector3 tmpv3 = _firePoint.forward;
+		Vector3 tmpv3 = _firePoint == null ? _look.scenecamera.transform.forward : _firePoint.forward;
 		tmpv3 *= 18;
 		Vector2 _rayPos = new Vector2(Screen.width / 2, Screen.height * 7 / 10);
 		Vector3 dir = _look.scenecamera.ScreenToWorldPoint(_rayPos);
