@@ -165,7 +165,7 @@ public class CombatMotor : MonoBehaviour
         {
             if (inputMoveDirection.magnitude > 0 && Walking == false)
                 Walking = true;
-            else if (Walking == true)
+            else if (inputMoveDirection.magnitude == 0 && Walking == true)
                 Walking = false;
         }
     }
