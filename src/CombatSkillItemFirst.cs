@@ -123,7 +123,7 @@ public class CombatSkillItemFirst : CombatSkillItemThird {
     /// <param name="enemy"></param>
     public override void UseSkill(object enemy) {
         // The target is chosen before the owner check so buff skills and ID-synced skills share
-        // it; for buff skills a null target throws when its ID is read.
+        // it; for buff skills a null target means no buff is sent.
         FightPlayerData data = FightPlayerDataManager.Inst.GetPlayer(_player.ID);
         BasicController target = UavManager.Instance.SelectTarget(_player, (SelectTargetType)_skillData.selectTargetType, data.team);
         // Only the local owner chooses targets and tells the server; remote copies just run the
@@ -132,7 +132,7 @@ public class CombatSkillItemFirst : CombatSkillItemThird {
             if (_skillData.Type1 == (int)SkillType.Buff) {
                 for (int i = 0; i < _skillData.buffid.Length; i++) {
                     Uavbuffdata buffData = XmlsManager.Inst.UavBuffDatas.GetDataByID(_skillData.buffid[i]);
-                    if (buffData != null) {
+                    if (buffData != null && target != null) {
                         // Each buff is sent as id, target ID and a true flag; ids missing from the
                         // buff table are skipped.
                         object[] obs = new object[3];
