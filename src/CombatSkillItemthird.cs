@@ -69,6 +69,8 @@ public class CombatSkillItemThird {
     /// 打断技能
     /// </summary>
     public void Interrupt() {
+        _running = false;
+        _fireCount = 0;
         foreach (UavSkillBehaviour behaviour in behaviourList) {
             behaviour.Stop();
         }
