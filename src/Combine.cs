@@ -20,7 +20,7 @@ public class Combine : MonoBehaviour {
 			for (int i=0; i< meshFilters.Length; i ++)
 			{
 				combine[i].mesh = meshFilters[i].sharedMesh;
-				combine[i].transform = meshFilters[i].transform.localToWorldMatrix;
+				combine[i].transform = transform.worldToLocalMatrix * meshFilters[i].transform.localToWorldMatrix;
 				// Each source child is switched off after its mesh is copied, so only the merged
 				// mesh is drawn.
 				meshFilters[i].gameObject.active=false;
