@@ -29,7 +29,7 @@ public class Common
         SubNoDiffWeaponType.ShotGun,
         SubNoDiffWeaponType.SubMachineGun,
         SubNoDiffWeaponType.MachineGun,
-        SubNoDiffWeaponType.Pistol,
+        SubNoDiffWeaponType.Rifle,
         SubNoDiffWeaponType.SniperRifle
     };
 
