@@ -39,7 +39,7 @@ public class CountDownManager : BaseWin
         {
             // Counts down in whole milliseconds. At zero it invokes the supply callback and then
             // destroys this object.
-            _downTime -= (int)(Time.deltaTime * 1000);
+            _downTime = Mathf.Max(0, _downTime - (int)(Time.deltaTime * 1000));
             showTime(_downTime);
         }
         else 
