@@ -39,7 +39,7 @@ public class Crypt
 		{
 			byte[] retVal = null;
 			size = 0;
-			using (FileStream file = new FileStream(fileName, FileMode.Open))
+			using (FileStream file = new FileStream(fileName, FileMode.Open, FileAccess.Read))
 			{
 				size = (int)file.Length;
 				MD5 md5 = new MD5CryptoServiceProvider(); 
