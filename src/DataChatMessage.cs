@@ -73,7 +73,8 @@ public class DataChatMessageManager
         {
             _typeIsList.Add((int)vData.chatType, new List<int>());
         }
-        _typeIsList[(int)vData.chatType].Add(vData.chatId);
+        if (!_typeIsList[(int)vData.chatType].Contains(vData.chatId))
+            _typeIsList[(int)vData.chatType].Add(vData.chatId);
 
         if (!_typeIsList.ContainsKey((int)DatachatType.ChatMessageType.All))
         {
@@ -81,7 +82,8 @@ public class DataChatMessageManager
         }
         // The combined tab collects only guild, public and horn messages. Friend and private
         // messages stay out of it.
-        if (vData.chatType == DatachatType.ChatMessageType.Team || vData.chatType == DatachatType.ChatMessageType.Public || vData.chatType == DatachatType.ChatMessageType.Hron)
+        if ((vData.chatType == DatachatType.ChatMessageType.Team || vData.chatType == DatachatType.ChatMessageType.Public || vData.chatType == DatachatType.ChatMessageType.Hron)
+            && !_typeIsList[(int)DatachatType.ChatMessageType.All].Contains(vData.chatId))
             _typeIsList[(int)DatachatType.ChatMessageType.All].Add(vData.chatId);
 
         // The trim runs after the id has been appended, so a channel holds at most its limit.
