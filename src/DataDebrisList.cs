@@ -258,8 +258,8 @@ public class DataDebrisList {
 		}
 		//先放入对应类型的列表中
 		List<int> sortList = null;
-		// AddOrRefreshEquip calls this again for an id that already exists, so the same id can end
-		// up in its bucket more than once.
+		// AddOrRefreshEquip calls this again for an id that already exists; an id already in its
+		// bucket is not added again.
 		string key = vDataEquip.curItemData.sarType+"_"+vDataEquip.equipType;//同种类型的武器
 		if(this.sortListForTotal.ContainsKey(key))
 		{
@@ -283,6 +283,8 @@ public class DataDebrisList {
 		}
 		for(int i = 0; i < sortList.Count; i++)
 		{
+			if(_equipID == sortList[i])
+				return;
 			if(_equipID < sortList[i])
 			{
 				sortList.Insert(i, _equipID);
@@ -320,6 +322,8 @@ public class DataDebrisList {
         }
         for (int i = 0; i < sortList.Count; i++)
         {
+            if (_FragmentID == sortList[i])
+                return;
             if (_FragmentID < sortList[i])
             {
                 sortList.Insert(i, _FragmentID);
