@@ -11,10 +11,10 @@ public class DataFriendChatManager
     public bool isRefreshChat = false;
     private Dictionary<int, DataFriendChat> _friendChatList = new Dictionary<int, DataFriendChat>();
     /// <summary>
-    /// Two roots: the jar URL is used off the editor and dataPath is used in the editor. File names
+    /// Two roots: persistentDataPath is used off the editor and dataPath is used in the editor. File names
     /// are FriendChat{id}.bin.
     /// </summary>
-    private string filepath = "jar:file://" + Application.dataPath + "!/assets/ChatDataSave/";
+    private string filepath = Application.persistentDataPath + "/ChatDataSave/";
     private string EditorUrl = Application.dataPath + "/ChatDataSave/";
     public List<int> hasChatNoReadList = new List<int>();
 
@@ -141,6 +141,7 @@ public class DataFriendChatManager
         {
             vUrl = filepath;
         }
+        Directory.CreateDirectory(vUrl);
         if (File.Exists(vUrl + "FriendChat" + vData.id.ToString() + ".bin"))
         {
             File.Delete(vUrl + "FriendChat" + vData.id.ToString() + ".bin");
@@ -213,6 +214,10 @@ public class DataFriendChatManager
     {
         foreach (DataFriendChat vData in _friendChatList.Values)
         {
+            if (!vData.hasReadFile)
+            {
+                GetFriendChatById(vData.id);
+            }
             SerializeBinary(vData);
         }
     }
