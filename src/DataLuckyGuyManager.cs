@@ -87,9 +87,9 @@ public class DataLuckyGuyManager
     }
 
     public void RemoveAllData() {
-        // Counts down from the second-to-last index, so the last entry of dataList is never
-        // removed by this loop; the id lists below are replaced with fresh lists instead.
-        int _count = dataList.Count - 1;
+        // Counts down from the last index, so every entry of dataList is removed by this
+        // loop; the id lists below are replaced with fresh lists instead.
+        int _count = dataList.Count;
         while ((--_count) > -1)
         {
             dataList.RemoveAt(_count);
