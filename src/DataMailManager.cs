@@ -204,8 +204,7 @@ public class DataMailServiceList
     }
 
     /// <summary>
-    /// Orders by ascending reply time. Equal times with different ids return 1 both ways, which
-    /// gives the sort an inconsistent order.
+    /// Orders by ascending reply time. Equal times with different ids are ordered by ascending id.
     /// </summary>
     private int MailCompare(MailServiceInfo dm1, MailServiceInfo dm2)
     {
@@ -217,9 +216,13 @@ public class DataMailServiceList
         {
             return -1;
         }
-        else
+        else if (dm1.ServiceReplyTime > dm2.ServiceReplyTime)
         {
             return 1;
+        }
+        else
+        {
+            return dm1.MailId < dm2.MailId ? -1 : 1;
         }
     }
 
