@@ -44,14 +44,18 @@ public class DataTaskManager
 		if(_list.ContainsKey(vData.id))
 		{
 			_list[vData.id] = vData;
+			foreach(List<int> item in _runingIds.Values.Concat(_canGetIds.Values).Concat(_completeIds.Values).Concat(_shareIds.Values))
+			{
+				item.Remove(vData.id);
+			}
 		}
 		else
 		{
 			_list.Add(vData.id,vData);
 		}
 
-		// Only adds ids; a task whose stat changed stays in its old state list as well, because
-		// nothing here removes it.
+		// A replaced task was first taken out of every state list, so it is listed only under
+		// its current stat.
 		AddIdsByType(vData);
 
 		isRefresh = true;
