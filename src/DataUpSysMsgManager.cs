@@ -60,8 +60,12 @@ public class DataUpSysMsgManager  {
         }
         else
         {
-            // With no queued messages and an empty tip list this index points past the list.
-            int randIdx = (int)(Random.value * thirdList.Count);
+            // With no queued messages and an empty tip list there is nothing to return.
+            if (thirdList.Count == 0)
+            {
+                return null;
+            }
+            int randIdx = Random.Range(0, thirdList.Count);
             if (lastIndex == randIdx)
             {
                 // Avoids showing the same tip twice running; e.g. with 4 tips and last index 3, a
@@ -134,7 +138,11 @@ public class DataUpSysMsgManager  {
         DataUpSystemMessage mss = new DataUpSystemMessage();
         DataUpSystemMessage ms;
 
-        int randIdx = (int)(Random.value * thirdList.Count);
+        if (thirdList.Count == 0)
+        {
+            return null;
+        }
+        int randIdx = Random.Range(0, thirdList.Count);
         if (lastIndex == randIdx)
         {
             randIdx = (randIdx + 1) % thirdList.Count;
