@@ -19,13 +19,13 @@ public static class DateHandle
 	/// <summary>
 	/// 获取标准时间戳
 	/// </summary>
-	/// <returns>当前时间 - TimeStamp1970得到的Ticks</returns>
+	/// <returns>当前时间 - TimeStamp1970得到的秒数</returns>
 	public static int GetIntTimeStamp1970 ()
 	{
 		InitTimeStamp1970 ();
 		long t = DateTime.Now.Ticks - TimeStamp1970;
 	
-		return Convert.ToInt32(t);
+		return Convert.ToInt32(Ticks2Second (t));
 	}
 	
 	//获取时间戳
