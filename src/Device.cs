@@ -54,12 +54,12 @@ public class Device
         if (node.SelectSingleNode("lv") != null)
         {
             value = (node.SelectSingleNode("lv").InnerText);
-            _lv = (value == null) ? (byte)0 : byte.Parse(value);
+            _lv = (value == null || value == string.Empty) ? (byte)0 : byte.Parse(value);
         }
         if (node.SelectSingleNode("minlv") != null)
         {
             value = (node.SelectSingleNode("minlv").InnerText);
-            _minlv = (value == null) ? (byte)0 : byte.Parse(value);
+            _minlv = (value == null || value == string.Empty) ? (byte)0 : byte.Parse(value);
         }
     }
 
@@ -77,18 +77,18 @@ public class Device
         {
             int index;
             if (brand == null)
-                index = 256;
+                index = -1;
             else
                 index = content.IndexOf(brand);
 
             error.Append(string.Format("\ncontent:{0} [brand({1}:{2})", content, brand, index));
-            if (index >= 0 || index == 256)
+            if (index >= 0 || brand == null)
             {
                 error.Append(string.Format(",model:({0}:{1})", model, model != null ? content.IndexOf(model) : -1));
-                if (model == string.Empty || content.IndexOf(model) > index)
+                if (string.IsNullOrEmpty(model) || content.IndexOf(model) > index)
                 {
                     error.Append(string.Format(",number:({0}:{1})] <{2},{3}>", num, num != null ? content.IndexOf(num) : -1, _minlv, _minlv));
-                    if (num == string.Empty || content.IndexOf(num) > index)
+                    if (string.IsNullOrEmpty(num) || content.IndexOf(num) > index)
                     {
                         find = true;
                         level = _lv;
