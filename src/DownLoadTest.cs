@@ -28,6 +28,10 @@ public class DownLoadTest : MonoBehaviour
         // 1.
         GUI.Label(new Rect(0, 0, 100, 50), (www.progress * 100).ToString() + "/100");
         if (www.progress == 1)
-            GUI.DrawTexture(new Rect(0, 100, www.texture.width, www.texture.height), www.texture);
+        {
+            if (image == null)
+                image = www.texture;
+            GUI.DrawTexture(new Rect(0, 100, image.width, image.height), image);
+        }
     }
 }
