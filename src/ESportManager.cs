@@ -343,8 +343,8 @@ public class ESportManager : MonoBehaviour
             if (leftTime > 0)//收到时间为倒计时时间可能为0
             {
                 haveTip = true;
-                // The node's leftTime is passed into the matchId parameter of ShowTip.
-                ESportManager.ShowTip(node.matchName, node.leftTime, leftTime);
+                // The node's match id is passed into the matchId parameter of ShowTip.
+                ESportManager.ShowTip(node.matchName, node.matchId, leftTime);
             }
         }
         return haveTip;
