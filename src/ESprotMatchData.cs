@@ -87,12 +87,12 @@ public class ComparerMatchInfo : IComparer<ESprotMatchData>
             //根据开始时间排序主要针对常规赛
             if (x.type == EESMatchType.CM && y.type == EESMatchType.CM)
             {
-                // Equal start times give the point to x, and the id rule then decides the order.
-                if (x.timeBegin.CompareTo(y.timeBegin) <= 0)
+                // Equal start times give no point, and the id rule then decides the order.
+                if (x.timeBegin.CompareTo(y.timeBegin) < 0)
                 {
                     ix += 10;
                 }
-                else
+                else if (x.timeBegin.CompareTo(y.timeBegin) > 0)
                 {
                     iy += 10;
                 }
