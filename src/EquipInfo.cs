@@ -91,11 +91,11 @@ public class EquipInfo : MonoBehaviour
 				if (vData == null) {
 						return;
 				}
-				_gunItem.changeItemShowOrange (0, vData.curItemData.hurt, showFormulaColor (vData.curItemData.damage, before.curItemData.damage));
-				_gunItem.changeItemShowOrange (1, vData.curItemData.accurate, showFormulaColor (vData.curItemData.accurate, before.curItemData.accurate));
-				_gunItem.changeItemShowOrange (2, vData.curItemData.stabilize, showFormulaColor (vData.curItemData.stabilize, before.curItemData.stabilize));
-				_gunItem.changeItemShowOrange (3, vData.curItemData.range, showFormulaColor (vData.curItemData.range, before.curItemData.range));
-				_gunItem.changeItemShowOrange (4, vData.curItemData.weight, showFormulaColor (vData.curItemData.weight, before.curItemData.weight));
+				_gunItem.changeItemShowOrange (0, vData.curItemData.hurt, showFormulaColor (before.curItemData.damage, vData.curItemData.damage));
+				_gunItem.changeItemShowOrange (1, vData.curItemData.accurate, showFormulaColor (before.curItemData.accurate, vData.curItemData.accurate));
+				_gunItem.changeItemShowOrange (2, vData.curItemData.stabilize, showFormulaColor (before.curItemData.stabilize, vData.curItemData.stabilize));
+				_gunItem.changeItemShowOrange (3, vData.curItemData.range, showFormulaColor (before.curItemData.range, vData.curItemData.range));
+				_gunItem.changeItemShowOrange (4, vData.curItemData.weight, showFormulaColor (before.curItemData.weight, vData.curItemData.weight));
 		}
 		
 		/// <summary>
