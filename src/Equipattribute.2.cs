@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 
@@ -359,26 +360,26 @@ public class Equipattribute :XmlObject
 			_ballisticsquat = int.Parse(node.SelectSingleNode("ballisticsquat").InnerText);
 		}
 		
-		// float.Parse uses the current culture, so a value such as "0.5" can fail or misread on a
-		// machine whose decimal separator is a comma.
+		// float.Parse uses the invariant culture, so a value such as "0.5" reads the same on every
+		// machine whatever its decimal separator.
 		if (node.SelectSingleNode("accuracy") != null)
 		{
-			_accuracy = float.Parse(node.SelectSingleNode("accuracy").InnerText);
+			_accuracy = float.Parse(node.SelectSingleNode("accuracy").InnerText, CultureInfo.InvariantCulture);
 		}
 		
 		if (node.SelectSingleNode("accuracydivisor") != null)
 		{
-			_accuracydivisor = float.Parse(node.SelectSingleNode("accuracydivisor").InnerText);
+			_accuracydivisor = float.Parse(node.SelectSingleNode("accuracydivisor").InnerText, CultureInfo.InvariantCulture);
 		}
 		
 		if (node.SelectSingleNode("accuracymax") != null)
 		{
-			_accuracymax = float.Parse(node.SelectSingleNode("accuracymax").InnerText);
+			_accuracymax = float.Parse(node.SelectSingleNode("accuracymax").InnerText, CultureInfo.InvariantCulture);
 		}
 		
 		if (node.SelectSingleNode("minaccuracy") != null)
 		{
-			_minaccuracy = float.Parse(node.SelectSingleNode("minaccuracy").InnerText);
+			_minaccuracy = float.Parse(node.SelectSingleNode("minaccuracy").InnerText, CultureInfo.InvariantCulture);
 		}
 		
 		if (node.SelectSingleNode("zinaccuracy1") != null)
@@ -393,22 +394,22 @@ public class Equipattribute :XmlObject
 		
 		if (node.SelectSingleNode("aimminrange") != null)
 		{
-			_aimminrange = float.Parse(node.SelectSingleNode("aimminrange").InnerText);
+			_aimminrange = float.Parse(node.SelectSingleNode("aimminrange").InnerText, CultureInfo.InvariantCulture);
 		}
 		
 		if (node.SelectSingleNode("aimrange") != null)
 		{
-			_aimrange = float.Parse(node.SelectSingleNode("aimrange").InnerText);
+			_aimrange = float.Parse(node.SelectSingleNode("aimrange").InnerText, CultureInfo.InvariantCulture);
 		}
 		
 		if (node.SelectSingleNode("aimintensify") != null)
 		{
-			_aimintensify = float.Parse(node.SelectSingleNode("aimintensify").InnerText);
+			_aimintensify = float.Parse(node.SelectSingleNode("aimintensify").InnerText, CultureInfo.InvariantCulture);
 		}
 		
 		if (node.SelectSingleNode("aimspeed") != null)
 		{
-			_aimspeed = float.Parse(node.SelectSingleNode("aimspeed").InnerText);
+			_aimspeed = float.Parse(node.SelectSingleNode("aimspeed").InnerText, CultureInfo.InvariantCulture);
 		}
 		
 		if (node.SelectSingleNode("penetratelevel") != null)
