@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 
@@ -95,44 +96,44 @@ public class Equipballistic :XmlObject
 		
 		if (node.SelectSingleNode("spreadbase") != null)
 		{
-			// Culture-dependent float.Parse; a missing element leaves the field at zero on a fresh
+			// Invariant-culture float.Parse; a missing element leaves the field at zero on a fresh
 			// object.
-			_spreadbase = float.Parse(node.SelectSingleNode("spreadbase").InnerText);
+			_spreadbase = float.Parse(node.SelectSingleNode("spreadbase").InnerText, CultureInfo.InvariantCulture);
 		}
 		
 		if (node.SelectSingleNode("spreaddivisor") != null)
 		{
-			_spreaddivisor = float.Parse(node.SelectSingleNode("spreaddivisor").InnerText);
+			_spreaddivisor = float.Parse(node.SelectSingleNode("spreaddivisor").InnerText, CultureInfo.InvariantCulture);
 		}
 		
 		if (node.SelectSingleNode("upbase") != null)
 		{
-			_upbase = float.Parse(node.SelectSingleNode("upbase").InnerText);
+			_upbase = float.Parse(node.SelectSingleNode("upbase").InnerText, CultureInfo.InvariantCulture);
 		}
 		
 		if (node.SelectSingleNode("lateralbase") != null)
 		{
-			_lateralbase = float.Parse(node.SelectSingleNode("lateralbase").InnerText);
+			_lateralbase = float.Parse(node.SelectSingleNode("lateralbase").InnerText, CultureInfo.InvariantCulture);
 		}
 		
 		if (node.SelectSingleNode("upmodify") != null)
 		{
-			_upmodify = float.Parse(node.SelectSingleNode("upmodify").InnerText);
+			_upmodify = float.Parse(node.SelectSingleNode("upmodify").InnerText, CultureInfo.InvariantCulture);
 		}
 		
 		if (node.SelectSingleNode("lateralmodify") != null)
 		{
-			_lateralmodify = float.Parse(node.SelectSingleNode("lateralmodify").InnerText);
+			_lateralmodify = float.Parse(node.SelectSingleNode("lateralmodify").InnerText, CultureInfo.InvariantCulture);
 		}
 		
 		if (node.SelectSingleNode("upmax") != null)
 		{
-			_upmax = float.Parse(node.SelectSingleNode("upmax").InnerText);
+			_upmax = float.Parse(node.SelectSingleNode("upmax").InnerText, CultureInfo.InvariantCulture);
 		}
 		
 		if (node.SelectSingleNode("latermax") != null)
 		{
-			_latermax = float.Parse(node.SelectSingleNode("latermax").InnerText);
+			_latermax = float.Parse(node.SelectSingleNode("latermax").InnerText, CultureInfo.InvariantCulture);
 		}
 		
 		if (node.SelectSingleNode("dirchange") != null)
@@ -142,7 +143,7 @@ public class Equipballistic :XmlObject
 		
 		if (node.SelectSingleNode("crosshair") != null)
 		{
-			_crosshair = float.Parse(node.SelectSingleNode("crosshair").InnerText);
+			_crosshair = float.Parse(node.SelectSingleNode("crosshair").InnerText, CultureInfo.InvariantCulture);
 		}
 		
 		base.Parse(node);
