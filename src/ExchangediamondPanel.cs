@@ -104,8 +104,8 @@ public class ExchangediamondPanel : UIBaseWindow
     }
 
     /// <summary>
-    /// Packs are rebuilt from the pay table on every enable and are not cleared first, so
-    /// _exchangeItems grows on each enable.
+    /// Packs are rebuilt from the pay table on every enable; the previous items are destroyed and
+    /// _exchangeItems is cleared first.
     /// </summary>
     private void OnEnable()
     {
@@ -122,6 +122,15 @@ public class ExchangediamondPanel : UIBaseWindow
         {
             ViVnShowPart.SetActive(false);
         }
+
+        foreach (ExchangediamondItem oldItem in _exchangeItems)
+        {
+            if (oldItem != null)
+            {
+                Destroy(oldItem.gameObject);
+            }
+        }
+        _exchangeItems.Clear();
 
 		foreach (Pay exchangeData in XmlsManager.Inst.pay.ExchangeDataDict.Values)
         {
