@@ -90,9 +90,9 @@ namespace FPS {
                 _EulerAngle = Vector3.zero;
                 return;
             }
-            // Unlike the position property this reads firePoint directly, so a null firePoint with
-            // only fixedfire set fails here.
-            this.selfForward = firePoint.position - body.first.joint.position;
+            // Like Initialize this reads the position property, so fixedfire is used when
+            // firePoint is null.
+            this.selfForward = position - body.first.joint.position;
             this.selfForward.y = 0;
             this.selfForward.Normalize();
             this.selfRight = Vector3.Cross(this.selfForward, Vector3.up);
@@ -106,8 +106,7 @@ namespace FPS {
             // Eases toward the target at a rate of 20 per second; at 60 fps each frame covers
             // about a third of the remaining gap.
             upDownLerp = Mathf.Lerp(this.upDownLerp, this._EulerAngle.x,Time.deltaTime*20) ;
-            // joint0Up is computed but the rotation below uses upDownLerp, so limitUpDown does not
-            // bound the applied pitch.
+            // joint0Up is used by the rotation below, so limitUpDown bounds the applied pitch.
             float joint0Up = Clamp(upDownLerp + this.body.first.adjustAngle.x,
                                    this.body.first.limitUpDown);
             // The joint is reset from this object's rotation each frame, so the pitch below is
@@ -115,7 +114,7 @@ namespace FPS {
             body.first.joint.eulerAngles = this.transform.eulerAngles - angRef;
             body.first.joint.eulerAngles += angAdjust;
             //First joint rotate
-            this.body.first.joint.Rotate(this.selfRight, (this.body.first.updownDirection ? -1 : 1) * upDownLerp);
+            this.body.first.joint.Rotate(this.selfRight, (this.body.first.updownDirection ? -1 : 1) * joint0Up);
         }
 
         /// <summary>
