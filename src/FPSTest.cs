@@ -78,6 +78,7 @@ public class FPSTest : MonoBehaviour
     public void Fire(Vector3 fireViewPoint)
     {
             angle=transform.localRotation.eulerAngles;
+            angle.y = ParseEuler(angle.y);
         
             if (_clip <= 30)
             {
@@ -155,7 +156,7 @@ public class FPSTest : MonoBehaviour
         Quaternion rot = Quaternion.Euler(angle.x, angle.y, angle.z);
         Vector3 ran=CalShootDir();
 
-        Quaternion rot1 = Quaternion.Euler(transform.localRotation.eulerAngles.x+ran.x, transform.localRotation.eulerAngles.y+ran.y, transform.localRotation.eulerAngles.z);
+        Quaternion rot1 = Quaternion.Euler(ran.x, ran.y, 0);
         
         Vector3 _newDir = rot1*Vector3.forward;
         float _x = ParseEuler(rot.eulerAngles.x);
