@@ -126,12 +126,21 @@ public class FightBeforeContainerPanel : VRMonoBehaviour
             }
 
             int i = 0;
-            // The list position gives the slot index; UpdatePlayerDataUI moves team 2 players up
+            int k = 0;
+            // Each team counts its own slots; UpdatePlayerDataUI moves team 2 players up
             // by 5.
             foreach (PlayerData data in GameProData.Inst().playerDataList)
             {
-                UpdatePlayerDataUI(data, i);
-                i++;
+                if (data != null && data.troops == 2)
+                {
+                    UpdatePlayerDataUI(data, k);
+                    k++;
+                }
+                else
+                {
+                    UpdatePlayerDataUI(data, i);
+                    i++;
+                }
             }
             playerListobj.gameObject.SetActive(true);
         }
@@ -370,6 +379,7 @@ public class FightBeforeContainerPanel : VRMonoBehaviour
     public void InvokeClickProp()
     {
         _fighttype = fightBeforeContainerType.prop;
+        InitShopDate(_fighttype);
         propContain.gameObject.SetActive(true);
         ItemContain.gameObject.SetActive(false);
         RSet();
@@ -559,6 +569,10 @@ public class FightBeforeContainerPanel : VRMonoBehaviour
                 efitem.gameObject.SetActive(true);
                 efitem.Init(proplist[j]);
             }
+        }
+        for (int j = 0; j < proplist.Count && j < _fightequipList.Count; j++)
+        {
+            _fightequipList[j].gameObject.SetActive(true);
         }
 
         // Matches owned items to prop rows by template id and shows the remaining time on the rows
