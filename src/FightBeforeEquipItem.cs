@@ -105,6 +105,10 @@ public class FightBeforeEquipItem : HudItem
     /// </summary>
     public void Invoke_BuyItem()
     {
+        if (_shopData == null)
+        {
+            return;
+        }
         ReqShopBuyGoods msg = new ReqShopBuyGoods();
         msg.UserId = GameProData.Inst().player.me.playerID;
         msg.GoodsId = _shopData.ShopID;
