@@ -103,8 +103,8 @@ namespace FightData
             if (InCameraID.Contains(ownerID))
             {
                 index = InCameraID.IndexOf(ownerID);
-                // Only the ID list is trimmed here while playerList keeps its entry, so later
-                // indices in the two lists no longer line up.
+                // The ID list is trimmed here and playerList after the check below, so indices in
+                // the two lists stay lined up.
                 InCameraID.RemoveAt(index);
 
                 // If the removed player was the one being watched, the view goes back to the main
@@ -113,6 +113,8 @@ namespace FightData
                 {
                     BattleFightManager.Inst.OnShowCameraWithParent(mainStageCamera);
                 }
+
+                playerList.RemoveAt(index);
             }
         }
 
