@@ -41,6 +41,9 @@ namespace FightData
 			_curWeaponItem = null;
             checkEquipItem = null;
             bodyArmorItem.bodyArmor = 0;
+            bodyArmorItem.bodyDef = 0;
+            bodyArmorItem.boomDef = 0;
+            bodyArmorItem.headDef = 0;
             // Guide mode skips the player's saved equipment and uses a fixed list; the -1 entry is
             // skipped like any empty slot.
             string gameMode = PhotonTool.lastRoomData.gameMode;
@@ -152,11 +155,14 @@ namespace FightData
                 {
                     continue;
                 }
-                // In Guide mode checkEquipItem is not looked up, so the value left by the last
-                // lookup, or null after RestartGame, is used.
+                // In Guide mode checkEquipItem is looked up from the weapon xml data.
                 if (PhotonTool.lastRoomData.gameMode != "Guide")
                 {
                     checkEquipItem = GameProData.Inst().ItemsDataManager.GetEquipByXml(equipID[i], i);
+                }
+                else
+                {
+                    checkEquipItem = XmlsManager.Inst._weaponsData.getDataByXmlIdToDataEquipItem(equipID[i]);
                 }
                 if (checkEquipItem == null)
                 {
@@ -267,16 +273,12 @@ namespace FightData
                 return BattleNormalConst.C4BurstID;
             }
             int type = 0;
-            // For slot 4, checkEquipItem is not looked up again, and the value from the previous
-            // lookup is reused.
+            // Slot 4 weapons are loaded with 999 rounds.
             if (equipSoft == 4)
             {
                 type = 1;
             }
-            else
-            {
-                checkEquipItem = XmlsManager.Inst._weaponsData.getDataByXmlIdToDataEquipItem(weaponID);
-            }
+            checkEquipItem = XmlsManager.Inst._weaponsData.getDataByXmlIdToDataEquipItem(weaponID);
             if (checkEquipItem == null)
             {
                 return -1;
@@ -476,7 +478,7 @@ namespace FightData
         {
             // Remembers the weapon in the current slot so that ChangeHandFromRPG can return to it;
             // rpgItem must exist.
-            lastHaveWeapon = weaponList[_curWeaponIndex];
+            lastHaveWeapon = _curWeaponIndex >= 0 ? weaponList[_curWeaponIndex] : null;
             _curWeaponItem = rpgItem;
             _curWeaponIndex = rpgItem.equipSoft;
             CheckWeaponCartridge();
@@ -485,13 +487,13 @@ namespace FightData
 
         public DataFightWeapon ChangeHandFromRPG()
         {
-            _curWeaponIndex = lastHaveWeapon.equipSoft;
+            _curWeaponIndex = lastHaveWeapon != null ? lastHaveWeapon.equipSoft : _curWeaponIndex;
             lastHaveWeapon = _curWeaponItem;
             if (weaponList[_curWeaponIndex] == null)
             {
-                // TryToNextWeapon returns a serverID, not a slot index, and that value is then
-                // used here as an index.
-                _curWeaponIndex = TryToNextWeapon();
+                // TryToNextWeapon returns a serverID, so the hand is changed by that id.
+                ChangeHandToWeapon(TryToNextWeapon());
+                return lastHaveWeapon;
             }
             _curWeaponItem = weaponList[_curWeaponIndex];
             _curWeaponIndex = _curWeaponItem.equipSoft;
@@ -701,7 +703,7 @@ namespace FightData
             weapon.reloadTime = monsterToolData.reloadtime;
             weapon.weight = monsterToolData.weight;
             weaponList[weapon.equipSoft] = weapon;
-            lastHaveWeapon = weaponList[_curWeaponIndex];
+            lastHaveWeapon = _curWeaponIndex >= 0 ? weaponList[_curWeaponIndex] : null;
             _curWeaponItem = weapon;
             _curWeaponIndex = weapon.equipSoft;
             PvePropUseData data1 = new PvePropUseData();
