@@ -92,7 +92,7 @@ public static class FightHandle
 	}
 
 	/// <summary>
-	/// The lookup uses weaponData.baseID; the baseID argument is never read.
+	/// The lookup uses the baseID argument.
 	/// </summary>
 	public static void CopyWeaponData(FightRunData weaponData, int baseID)
 	{
@@ -102,7 +102,7 @@ public static class FightHandle
 		}
 
 		// An unknown id leaves weaponData unchanged.
-		weaponsdata data = XmlsManager.Inst._weaponsData.getDataById(weaponData.baseID);
+		weaponsdata data = XmlsManager.Inst._weaponsData.getDataById(baseID);
 		if (data == null)
 		{
 			return;
