@@ -237,7 +237,8 @@ public class FightMotor : MonoBehaviour
         //获取角色当前180°面向方向的速度
         Vector3 hVelocity = new Vector3(velocity.x, 0, velocity.z);
         //上面的控制器速度经物理效果转换后得到角色的实际速度
-        movement.Velocity = (tr.position - oldHVelocity) / Time.deltaTime;
+        if (Time.deltaTime > 0f)
+            movement.Velocity = (tr.position - oldHVelocity) / Time.deltaTime;
 
         //得到每秒偏移量
         movement.vSimple = movement.Velocity;
