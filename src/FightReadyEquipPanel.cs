@@ -202,7 +202,7 @@ public class FightReadyEquipPanel : VRMonoBehaviour
 
     public override void BButton(EJoyBtnAct joyAct)
     {
-        if (selectVer <= 0)
+        if (selectVer < 0 || selectVer >= fightEquipList.Count)
         {
             return;
         }
@@ -816,7 +816,7 @@ public class FightReadyTabItem : MonoBehaviour
         Index = ItemIndex;
         selectLabel.text = (Index + 1).ToString();
         //标签查看是否解锁
-        if (GameProData.Inst().player.me.UnlockGunGroupThree)
+        if (Index == 2 && !GameProData.Inst().player.me.UnlockGunGroupThree)
         {
             if (selectLock != null)
             {
