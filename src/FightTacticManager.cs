@@ -162,6 +162,11 @@ public class FightTacticManager : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        EventNotify.Release<bool>(123, FIGHT_CHATTACTIC_ONOFF);
+    }
+
     void Update()
     {
         if (isChangeTacticValue)
