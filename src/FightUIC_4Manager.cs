@@ -19,6 +19,12 @@ public class FightUIC_4Manager : BaseWin
         UIEventListener.Get(BombSprite.gameObject).onClick = OnClickC4;
     }
 
+    void OnDestroy()
+    {
+        EventNotify.Release<bool>((ushort)EventEnum.GOT_C_4BOMB, RefreshC_4Button);
+        EventNotify.Release<bool>((ushort)EventEnum.ENABLED_BOMB_BUTTON, HideBombBtn);
+    }
+
 
     void RefreshC_4Button(bool arg1)
     {
