@@ -118,7 +118,7 @@ public class FightWeaponScript : MonoBehaviour , Interface.Fight.IWeaponScript ,
             wpAni = transform.GetChild(0).animation;
         }
 
-        anim.Init(animation,audio,curWpon.BaseData);
+        anim.Init(wpAni,audio,curWpon.BaseData);
         fireParam.Init(curWpon.baseID);
 
         // The muzzle is pooled once, only when a fire point exists and none is assigned. It is
