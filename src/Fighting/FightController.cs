@@ -189,6 +189,7 @@ namespace Fighting
             InitSkin();
             OnReborn();
 
+            FightEventManager.Instance.ReleaseListener("89", OnSetHP);
             FightEventManager.Instance.AddListener("89", OnSetHP);
 
             if (!isMine)
@@ -660,6 +661,7 @@ namespace Fighting
             // object.
             TimerSystem.Inst.Remove(spawnedLockingTime);
             FightEventManager.Instance.ReleaseListener(RoundReadyEvent, OnRoundReady);
+            FightEventManager.Instance.ReleaseListener("89", OnSetHP);
             // Only the local player's destruction unpauses the watch view.
             if (NewRoom.RoomManager.Inst != null && mine  && NewRoom.RoomManager.Inst.watch != null)
             {
