@@ -608,8 +608,11 @@ namespace Fighting
 		/// <returns></returns>
 		public object[] DoDamageGrenade(int ownerID, int damage, int range, float distance, int wponID)
 		{
-			// The indexer is used without a ContainsKey check, so an unknown ownerID throws
-			// KeyNotFoundException here, unlike the bullet methods.
+			// An unknown ownerID returns null, like the bullet methods.
+			if (!playerList.ContainsKey(ownerID))
+			{
+				return null;
+			}
 			FightPlayerData checkPlayer = playerList[ownerID];
 
 			if (checkPlayer.curHp <= 0)
@@ -821,7 +824,7 @@ namespace Fighting
 					if (containRaidMon || !data.mIsRaidMon)
 						lst.Add(data);
 				}
-				if (data == null || teamName != data.team || data.leaveRoom)
+				if (data == null || teamName == FightTeam.None || teamName != data.team || data.leaveRoom)
 					continue;
 				if (!isCheckDead)
 				{
