@@ -133,7 +133,7 @@ namespace Fighting
 
         public void RPC_DoDamage(object[] data)
         {
-            if (ctl == null)
+            if (ctl.view == null)
 		    {
 			    return;
 		    }
