@@ -186,9 +186,9 @@ namespace Fighting
 				if (classType == 2)//Melee
 				{
 					// For classType 2 the value is a tenth of the range. Range 200 gives 2.
-					return baseData.range * 0.1f;
+					return range * 0.1f;
 				}
-				return baseData.range;
+				return range;
 			}
 		}
 		public int coeffRange { get { return baseData.coeffRange; } }
