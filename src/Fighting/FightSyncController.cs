@@ -210,11 +210,11 @@ namespace Fighting
                 go = Pool.Inst.Instantiatego(type, bulletName, pos, quaternion);
             }
 
-            go.transform.position = pos;
-            go.transform.rotation = quaternion;
-
             if (go != null)
             {
+                go.transform.position = pos;
+                go.transform.rotation = quaternion;
+
                 BaseBullet bb = go.GetComponent<BaseBullet>();
                 if (btype < 100)
                 {
@@ -487,7 +487,7 @@ namespace Fighting
         public static void ChangeKillCount(FightTeam actionTeamName)
         {
             if (PhotonTool.lastRoomData.gameMode != "Trb" &&
-  PhotonTool.lastRoomData.gameMode == "Trb5v5" &&
+  PhotonTool.lastRoomData.gameMode != "Trb5v5" &&
   PhotonTool.lastRoomData.gameMode != "Gost" &&
   PhotonTool.lastRoomData.gameMode != "Ttrb" &&
   PhotonTool.lastRoomData.gameMode != "Inf" &&
@@ -495,7 +495,7 @@ namespace Fighting
   PhotonTool.lastRoomData.gameMode != "Person" &&
   PhotonTool.lastRoomData.gameMode != "Path" &&
   PhotonTool.lastRoomData.gameMode != "That" &&
-  PhotonTool.lastRoomData.gameMode == "Thuav" &&
+  PhotonTool.lastRoomData.gameMode != "Thuav" &&
   PhotonTool.lastRoomData.gameMode != "Qua" &&
   PhotonTool.lastRoomData.gameMode != "Anni" &&
   PhotonTool.lastRoomData.gameMode != "Ganni" &&
