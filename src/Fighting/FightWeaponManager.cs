@@ -126,7 +126,7 @@ namespace Fighting
             bool b = useWeapon.weaponDic.ContainsKey(cf);
             int skinid = (int)data[1];
             FightTeam team = (FightTeam)(Byte)data[2];
-            FightRunData wponData = useWeapon.weaponDic[cf];
+            FightRunData wponData = b ? useWeapon.weaponDic[cf] : null;
             return SelectWeaponScript(wponData, skinid,team);
         }
 
