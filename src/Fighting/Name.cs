@@ -297,7 +297,7 @@ namespace Fighting
                 LoadOneWeapon(wponURL);
             }
             // On the local player the weapon view model stands in as the current role object.
-            if (isMine)
+            if (isMine && mWpon.ContainsKey(wponURL))
             {
                 mRoles = (GameObject)mWpon[wponURL];
             }
