@@ -43,10 +43,9 @@ namespace Fighting
         }
         void OnDestroy()
         {
-            // The listeners released here do not match those added in Start: FIGHT_RELEASE is
-            // released, but CHANGE_SCENE is not.
+            // The listeners released here match those added in Start.
             FightEventManager.Instance.ReleaseListener((byte)EventCode.FIGHT_END, ClearTotalWpon);
-            FightEventManager.Instance.ReleaseListener((byte)EventCode.FIGHT_RELEASE, ClearTotalWpon);
+            FightEventManager.Instance.ReleaseListener((byte)EventCode.CHANGE_SCENE, ClearTotalWpon);
         }
 
         //清除武器
