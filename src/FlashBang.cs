@@ -75,12 +75,11 @@ public class FlashBang : Projectile
                 _adjustDamage = damage - Vector3.Distance(effectPos, victim.position) * _fallOff;
                 //从玩家指向爆炸中心的向量
                 Vector3 direction = (effectPos - victim.position).normalized;
-                // This return ends Kill before Destroy is reached, so the grenade object is left
-                // alive.
+                // A victim beyond range is skipped and the remaining players are still checked.
                 if (_adjustDamage < 0)
                 {
                     _adjustDamage = 0f;
-					return;
+					continue;
                 }
                 float dotValue = 0;
 
