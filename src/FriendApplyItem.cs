@@ -61,8 +61,8 @@ public class FriendApplyItem : MonoBehaviour
 
         UITools.SetHeadPortrait(faceSprite, mData.icon);
 
-        // A level of 0 or below is looked up as level 1, and rankLabel still reads rankData even
-        // when the lookup returns null.
+        // A level of 0 or below is looked up as level 1, and rankLabel is left empty when the
+        // lookup returns null.
         Levelup rankData = XmlsManager.Inst.levelup.GetHonorLvDataByLevel(mData.level > 0 ? mData.level : 1);
         if (rankData != null)
         {
@@ -75,7 +75,7 @@ public class FriendApplyItem : MonoBehaviour
         }
 
         nameLabel.text = mData.name;
-        rankLabel.text = rankData.name;
+        rankLabel.text = rankData != null ? rankData.name : string.Empty;
         levelLabel.text = UITools.GetLevelStr(mData.level);
     }
 
