@@ -99,9 +99,9 @@ public class FriendInviteManager : UIBaseWindow
         item.Init(this);
         item.UpdateUI(data);
 
-        // Keyed by the data id, so two invites of different kinds that share an id leave only the
-        // later row in the map; the earlier row then escapes recycling.
-        _items[data.GetId()] = item;
+        // Keyed by insertion order, so invites of different kinds that share an id each keep
+        // their own row in the map and are all recycled.
+        _items[_items.Count] = item;
     }
 
     private void RecycleItems()
@@ -209,7 +209,7 @@ public class FriendInviteManager : UIBaseWindow
                 }
                 // Battle invites are shown only while the inviter, found as a friend or guild
                 // member, is online; inviters found in neither are skipped.
-                if (data.isOnline == 1)
+                if (data.isOnline == 1 && isAddItem)
                 {
                     _datas.Add(item);
                 }
