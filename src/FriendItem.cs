@@ -168,12 +168,12 @@ public class FriendItem : MonoBehaviour {
         {
             gmSprite.spriteName = "comm_1_icon_gm";
             gmSprite.gameObject.SetActive(true);
-            countryFlag.gameObject.SetActive(false);
+            if (countryFlag != null) countryFlag.gameObject.SetActive(false);
         }
         else
         {
             gmSprite.gameObject.SetActive(false);
-            countryFlag.gameObject.SetActive(true);
+            if (countryFlag != null) countryFlag.gameObject.SetActive(true);
         }
 
         RefreshFollowUI();
