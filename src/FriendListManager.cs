@@ -56,11 +56,12 @@ public class FriendListManager : MonoBehaviour
         while ((++index) < length)
         {
             data = GameProData.Inst().FriendListManager.friendList[id_list[index]];
-            // Existing children are reused by position; only the shortfall is instantiated, so a
-            // reused item keeps its old name rather than the new friend id.
+            // Existing children are reused by position; only the shortfall is instantiated, and a
+            // reused item is renamed to the new friend id.
             if (children_length > index)
             {
                 item_obj = list_obj[index].gameObject;
+                item_obj.name = data.friendId.ToString();
             }
             else
             {
