@@ -214,14 +214,14 @@ public class FxBase : MonoBehaviour
             });
         }
 
-        // Spawns the named follow-up effect with the same owner and skill. _targetChar must be set
-        // here.
+        // Spawns the named follow-up effect with the same owner and skill. Without a target the
+        // default target id is passed.
         if (_character != null && !string.IsNullOrEmpty(HasFxHit))
         {
             //使其自动生成便于跟踪的FxHit
             GameObject tempFx = Pool.Inst.Instantiatego(Pool.PrefabType.EFFECT, HasFxHit, this.transform.position, this.transform.rotation);
             FxBase fxHit = tempFx.GetComponent<FxBase>();
-            fxHit.Init(_character.FightData.ownerID, _skillData.id, _targetChar.FightData.ownerID);
+            fxHit.Init(_character.FightData.ownerID, _skillData.id, _targetChar != null ? _targetChar.FightData.ownerID : 0);
         }
 
         bFxOver = true;
