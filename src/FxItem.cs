@@ -42,6 +42,10 @@ public class FxItem : MonoBehaviour
         //如果处于混战模式
         if (PhotonTool.lastRoomData.gameMode == "Mpe")
         {
+            // Default aim point, used when no pelvis joint is found below.
+            Vector3 posD = _targetChar.transform.position + Vector3.up + new Vector3(Random.Range(-0.25f, 0.25f), Random.Range(-0.25f, 0.25f), Random.Range(-0.25f, 0.25f));
+            _self.LookAt(posD);
+            _dir = (posD - _atkChar.anim.ModeManager.FirePoint.transform.position).normalized;
             MonoBehaviour mono = _targetChar.notify.broadcastFun<MonoBehaviour>((ushort)NotifyID.ANIMATION_SELECT_MODEL);
             if(mono is Combat.SkinMgr.Model.CombatSkinPersonThird)
             {
@@ -105,11 +109,13 @@ public class FxItem : MonoBehaviour
     /// </summary>
     public virtual void HitTarget()
     {
+        Uavbuffdata buffData = null;
         //遍历添加的buff数组
-        for (int i = 0; i < _skillData.buffid.Length; i++)
+        for (int i = 0; i < _skillData.buffid.Length && buffData == null; i++)
         {
             //获得uav子弹添加的buff
-            Uavbuffdata buffData = XmlsManager.Inst.UavBuffDatas.GetDataByID(_skillData.buffid[i]);
+            buffData = XmlsManager.Inst.UavBuffDatas.GetDataByID(_skillData.buffid[i]);
+        }
                 //遍历所有目标
                 foreach (Combat.Controller.BasicController cha in _targetList)
                 {
@@ -169,13 +175,12 @@ public class FxItem : MonoBehaviour
                         //将buff相关信息发送给服务器
                         object[] args = new object[2];
                         // Carries the whole buffid array and the target ID. Event 129 goes out
-                        // once per buffid entry for each target.
+                        // once for each target.
                         args[0] = _skillData.buffid;
                         args[1] = cha.ID;
                         CustomEventManager.SendToServer((byte)129, args);
                     }
                 }
-        }
     }
 
     protected virtual void FxOver()
