@@ -5,6 +5,7 @@ using System.IO;
 using Combat.SkinMgr.Model;
 using ExitGames.Client.Photon;
 using System.Text;
+using System.Globalization;
 using Combat.Controller;
 
 public partial class GTool : MonoBehaviour
@@ -813,15 +814,15 @@ public partial class GTool : MonoBehaviour
         Vector3 vec3 = new Vector3();
 
         // Null, empty, "0", or fewer than three parts give a zero vector. float.Parse uses the
-        // current culture and throws on text that is not numeric.
+        // invariant culture and throws on text that is not numeric.
         if (!string.IsNullOrEmpty(str) && str != "0")
         {
             string[] strs = str.Split(',');
             if (strs.Length >= 3)
             {
-                vec3.x = float.Parse(strs[0]); ;
-                vec3.y = float.Parse(strs[1]); ;
-                vec3.z = float.Parse(strs[2]); ;
+                vec3.x = float.Parse(strs[0], CultureInfo.InvariantCulture); ;
+                vec3.y = float.Parse(strs[1], CultureInfo.InvariantCulture); ;
+                vec3.z = float.Parse(strs[2], CultureInfo.InvariantCulture); ;
             }
         }
 
