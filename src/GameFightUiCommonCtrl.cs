@@ -72,6 +72,11 @@ public class GameFightUiCommonCtrl : BaseWin
 	{
 	}
 
+	private void OnDestroy()
+	{
+		EventNotify.Release<bool, FightTeam, Vector3>(91, new Callback<bool, FightTeam, Vector3>(this.C4FallOverGround));
+	}
+
 	private void initEvent()
 	{
 		UIEventListener.Get(this.SettingBtn).onClick = new UIEventListener.VoidDelegate(this.OnClickButton);
