@@ -395,7 +395,7 @@ public class GameFightUiSetting : MonoBehaviour
 			SaveGameobjectPosition();
 			ifClose = true;
 			break;	
-		// Restores default positions and deletes the saved X/Y for the current type. The layout
+		// Restores default positions and deletes the saved X/Y and scale for the current type. The layout
 		// screen stays open.
 		case "DefultButton":
 			int count = gameobjectsForSetting.Length;
@@ -403,6 +403,7 @@ public class GameFightUiSetting : MonoBehaviour
 			{
 				InitButtonPositionDefult(gameobjectsForSetting[count]);
 			}
+			distance = 1;
 			ifClear = true;
 			break;	
 		case "ExitButton":
@@ -434,6 +435,7 @@ public class GameFightUiSetting : MonoBehaviour
 		{
 			PlayerPrefs.DeleteKey(_type.ToString() + gameobjectsForSetting[count].name + "_X");
 			PlayerPrefs.DeleteKey(_type.ToString() + gameobjectsForSetting[count].name + "_Y");
+			PlayerPrefs.DeleteKey(_type.ToString() + gameobjectsForSetting[count].name + "_Scale");
 		}
 	}
 	
