@@ -112,7 +112,7 @@ public class GameOption
 						'|'
 					});
 					// Expects four '|' separated floats: x, y, width, height in screen fractions.
-					this.moveZone = new Rect(float.Parse(array[0]), float.Parse(array[1]), float.Parse(array[2]), float.Parse(array[3]));
+					this.moveZone = new Rect(float.Parse(array[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(array[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(array[2], System.Globalization.CultureInfo.InvariantCulture), float.Parse(array[3], System.Globalization.CultureInfo.InvariantCulture));
 				}
 				if (xmlNode2.SelectSingleNode("lookZone") != null)
 				{
@@ -121,7 +121,7 @@ public class GameOption
 					{
 						'|'
 					});
-					this.lookZone = new Rect(float.Parse(array[0]), float.Parse(array[1]), float.Parse(array[2]), float.Parse(array[3]));
+					this.lookZone = new Rect(float.Parse(array[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(array[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(array[2], System.Globalization.CultureInfo.InvariantCulture), float.Parse(array[3], System.Globalization.CultureInfo.InvariantCulture));
 				}
 				if (xmlNode2.SelectSingleNode("jumpweaken") != null)
 				{
@@ -168,7 +168,7 @@ public class GameOption
 				{
 					text =xmlNode2.SelectSingleNode("syncrate").InnerText;
 					// Read as a plain float, unlike the thousandth-scaled fields.
-					this.syncrate = (float)float.Parse(text);
+					this.syncrate = (float)float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
 				}
 			}
 		}
