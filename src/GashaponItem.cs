@@ -62,6 +62,7 @@ public class GashaponItem : MonoBehaviour
     {
         _isShow = true;
         Centent.SetActive(_isShow);
+        Centent.GetComponent<TweenScale>().PlayForward();
     }
 
     /// <summary>
@@ -71,6 +72,8 @@ public class GashaponItem : MonoBehaviour
     {
         _isShow = !_isShow;
         Centent.SetActive(_isShow);
+        if (_isShow)
+            Centent.GetComponent<TweenScale>().PlayForward();
 
         if (_callback != null && _isShow)
         {
