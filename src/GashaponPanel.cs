@@ -514,17 +514,17 @@ public class GashaponPanel : MonoBehaviour
 				newList.Insert(random.Next(newList.Count),itme);
             }
             // Slot 0 holds the prize; slots 1 to count-1 get filler items.
-            int count = Mathf.Min(TurntableObj.transform.childCount, newList.Count +angList.Count);
+            int count = Mathf.Min(TurntableObj.transform.childCount, newList.Count);
             int setPos = UnityEngine.Random.Range(0, 30);
             int pos = UnityEngine.Random.Range(0, 4);
             for (int i = 1; i < count; ++i)
             {
                 // About a one in three chance (0..10 out of 0..29) that one random slot from selet
                 // shows a high quality item.
-                if (setPos <= 10 && selet[pos] == i && !angList.Contains(rewardData))
+                if (setPos <= 10 && selet[pos] == i && angList.Count > 0 && !angList.Contains(rewardData))
                 {
                     Transform child = TurntableObj.transform.GetChild(i);
-                    RanageData item= angList[UnityEngine.Random.Range(0,2)];
+                    RanageData item= angList[UnityEngine.Random.Range(0, Mathf.Min(2, angList.Count))];
                     item.InitData();
                     SetItem(child, item);
                 }
