@@ -26,15 +26,19 @@ public class GetRewardBehaviour : GuideBehaviourBase
 						tdata.Add (tipsUibase);
 					}
 				}
-				// When no reward is found, no window opens and the step is not ended here.
+				// When no reward is found, no window opens and the step is ended here.
 				if(tdata.Count>0)
 				{
 					TipPropSubWin.ShowPropReward (new object[]{0,tdata.ToArray()}, callBack);
 				}
+				else
+				{
+					callBack ();
+				}
 		}
 
 		/// <summary>
-		/// The step ends only when the reward window calls back.
+		/// The step ends when the reward window calls back, or at once when there is no reward.
 		/// </summary>
 		private void callBack(){
 			GuideManager.Inst.RunStepEnd ();
