@@ -59,7 +59,7 @@ public class GoodsItem : MonoBehaviour
 
     }
     /// <summary>
-    /// A null data hides the cell, but the lines that follow still read data's fields.
+    /// A null data hides the cell and returns before any of data's fields are read.
     /// </summary>
     public void UpdateUI(Uibase data, int num)
     {
@@ -67,6 +67,7 @@ public class GoodsItem : MonoBehaviour
         if (data == null)
         {
             Close();
+            return;
         }
         else
         {
