@@ -60,6 +60,7 @@ public class GuideCombatAudio : MonoBehaviour
             bgAudioSource.volume = 0;
             bgAudioSource.clip = clip;
             bgAudioSource.Play();
+            isGradientClose = false;
             isGradientPlay = true;
         }
     }
