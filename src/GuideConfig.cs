@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml;
 
 /// <summary>
@@ -238,9 +239,9 @@ public class GuideConfig : XmlObject
 			
 			if (node.SelectSingleNode("waitForSecond")!=null)
 			{
-				// float.Parse uses the current culture, so "0.5" may not read as one half on a
-				// device whose culture uses a comma as the decimal mark.
-				_waitForSecond = float.Parse(node.SelectSingleNode("waitForSecond").InnerText);
+				// float.Parse uses the invariant culture, so "0.5" reads as one half on every
+				// device whatever its decimal mark.
+				_waitForSecond = float.Parse(node.SelectSingleNode("waitForSecond").InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.SelectSingleNode("fireType")!=null)
 			{
