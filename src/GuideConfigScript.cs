@@ -132,8 +132,8 @@ public class GuideConfigScript:ScriptableBase
         }
         if(node.SelectSingleNode("waitForSecond")!=null)
         {
-            // waitForSecond is parsed with the current culture's decimal separator.
-            waitForSecond=float.Parse(node.SelectSingleNode("waitForSecond").InnerText);
+            // waitForSecond is parsed with the invariant culture's decimal separator.
+            waitForSecond=float.Parse(node.SelectSingleNode("waitForSecond").InnerText, System.Globalization.CultureInfo.InvariantCulture);
         }
         if(node.SelectSingleNode("fireType")!=null)
         {
