@@ -160,6 +160,7 @@ public class GuideManager : MonoBehaviour
 
     void OnDestroy()
     {
+        CheckGuideTypeDelegate.OnCheckGuideType -= OnCheckGuideType;
         OnClose();
     }
     private void OnInitGuide()
@@ -360,8 +361,8 @@ public class GuideManager : MonoBehaviour
                 }
             }
             
-            // partGuideData is not null-checked here.
-            if(guidePartManager.partGuideData.behaviourType != (int)BehaviourTypeEnum.TRIGGER_ACAPATCH_BEHAVIOUR )
+            // With no part data, or a part that is not a patch trigger, the click is allowed.
+            if(guidePartManager.partGuideData == null || guidePartManager.partGuideData.behaviourType != (int)BehaviourTypeEnum.TRIGGER_ACAPATCH_BEHAVIOUR )
             {
                 return true;
             }
