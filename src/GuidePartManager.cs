@@ -311,18 +311,18 @@ public class GuidePartManager
     {
         // 功能开启
         isLevelChangeStepEnd = false;//播放步骤结束按钮点击才算结束
-        // Each check fires on every level change at or above its level; the PlayerPrefs and UAV
-        // progress checks inside stop repeats.
+        // Only the first pending guide whose level is reached starts on a level change; the
+        // PlayerPrefs and UAV progress checks stop repeats.
         int lvl = GameProData.Inst().player.me.level;
-        if (lvl >= LuckyRangeGuideLv)
+        if (lvl >= LuckyRangeGuideLv && !PlayerPrefs.HasKey(GuidePartKey[5]))
         {
             OnLuckRanageGuide();
         }
-        if (lvl >= UavGuideLv)
+        else if (lvl >= UavGuideLv && GameProData.Inst().gameStepData.uavStepValue < 2)
         {
             OUavEffectGuide();
         }
-        if (lvl >= SettingGuideLv)
+        else if (lvl >= SettingGuideLv)
         {
             OnSettingGuide();
         }
@@ -415,10 +415,9 @@ public class GuidePartManager
                     mGuideBehaviour = new FightBtnChangeBehaviour(_partGuideData);
                     break;
                 case GuideBehaviourType.LoadingSound:
-                    // This case returns before OnBehaviour is reached, so the behaviour object is
-                    // built but never run and no sound plays for this step.
+                    // The behaviour object is run by OnBehaviour below.
                     mGuideBehaviour = new LoadingSoundBehaviour(_partGuideData);
-                    return;
+                    break;
                 case GuideBehaviourType.OpenTipWin:
                     mGuideBehaviour = new OpenTipWinBehaviour(_partGuideData);
                     break;
