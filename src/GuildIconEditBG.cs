@@ -25,8 +25,8 @@ public class GuildIconEditBG:ObjDebug
     }
 
     /// <summary>
-    /// Uses substring matching and the last match wins. For example, id 1 matches both "1" and
-    /// "12", so "12" could be chosen. If nothing matches, OnClick receives null and does nothing.
+    /// Selects the item whose name equals the id, and the last match wins. If nothing matches,
+    /// OnClick receives null and does nothing.
     /// </summary>
     public void SetSelectByID(int id)
     {
@@ -35,7 +35,7 @@ public class GuildIconEditBG:ObjDebug
         GameObject target = null;
         for (int i = 0; i < count; i++)
         {
-            if (this.style.items[i].name.IndexOf(str) >= 0)
+            if (this.style.items[i].name == str)
             {
                 target = this.style.items[i].gameObject;
             }
