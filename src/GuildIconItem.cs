@@ -82,9 +82,9 @@ public class GuildIconItem : MonoBehaviour
     public void Init(int iconId)
     {
         int[] iconData = ProxyGuild.GetIconData(iconId);
-        // Falls back to the default emblem when the id unpacks to fewer than five parts; indexing
-        // [5] still needs six.
-        if (iconData.Length < 5)
+        // Falls back to the default emblem when the id unpacks to fewer than the six parts that
+        // indexing [5] needs.
+        if (iconData.Length < 6)
         {
             iconData = ProxyGuild.GetIconData(ProxyGuild.Instance.DefaultIcon);
         }
