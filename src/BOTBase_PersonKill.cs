@@ -55,7 +55,8 @@ public class BOTBase_PersonKill : BOTBase
         _moveCtrl.Init(this);
         _moveCtrl.SetPartolPoint(_partolPoints);
         _fightCtrl = new BOTFightController_PersonKill(this);
-        _fightCtrl.WponCtrl.Init();
+        _wponCtrl = _fightCtrl.WponCtrl;
+        _wponCtrl.Init();
 
         _animaCtrl._animator.Rebind();
         ShowSpawnedLocking(true);
