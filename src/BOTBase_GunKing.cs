@@ -128,6 +128,7 @@ public class BOTBase_GunKing : BOTBase
         // A new GunKing fight controller keeps the bot's level; ChangeWeapon then re-equips to
         // match it.
         _fightCtrl = new BOTFightController_GunKing(this);
+        _wponCtrl = _fightCtrl.WponCtrl;
         _animaCtrl._animator.Rebind();
         ((BOTFightController_GunKing)_fightCtrl).ChangeWeapon();
         ShowSpawnedLocking(true);
