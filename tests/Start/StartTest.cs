@@ -1,6 +1,7 @@
 // The start job: from the first scene through the notice, SDK sign-in, update, language package, server list and
 // Join to the main menu, where the top bar shows the name and gold the game server sent (no loading screen over it);
-// and a connection that the game server drops is made again from the tip the player taps, back in the main menu.
+// and a connection that the game server drops is made again from the tip the player taps, back in the main menu; a server
+// list whose last server has no url still lists its servers.
 using System.Threading;
 using AppStart;
 using CS.Net;
@@ -60,6 +61,14 @@ namespace Tests.Start
 			// the reconnect does not load again: set back as the login left it, so that the next test's return from a fight
 			// opens the mode window, not the login's first main menu.
 			GameRunningData.Instance.RoomCheck = true;
+		}
+
+		[Fact]
+		public void AServerListWhoseLastServerHasNoUrlStillListsItsServers()
+		{
+			AppRemote remote = new AppRemote();
+			remote.Parse("{\"server\":[{\"region\":\"Local\",\"serlist\":[{\"id\":1,\"url\":\"127.0.0.1\"}]}],\"last\":{\"id\":1}}".hashtableFromJson());
+			Assert.Equal(1, remote.Count);
 		}
 	}
 }
