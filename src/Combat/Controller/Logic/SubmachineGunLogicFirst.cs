@@ -88,8 +88,9 @@ namespace Combat.Controller.Logic
 				subLogic = CombatLogicFactory.SelectAppend(primary.perf.logictype1 ,this,sub,_player,_notify);
 				subLogic.Doing = false;
 			}
-			// Clear releases this handler. Init without a matching Clear would leave a stale
-			// ResetFov subscription.
+			// Clear releases this handler. It is released here first too, so an Init without a
+			// matching Clear does not add it twice.
+			CombatTool.first.notify.release(Combat.CustomActionConst.BattleResetFov, ResetFov);
 			CombatTool.first.notify.add(Combat.CustomActionConst.BattleResetFov, ResetFov);
 		}
 		protected virtual void SetPressState()
