@@ -142,7 +142,7 @@ namespace Combat.Game
 
             if (lUpOrDown == 1)
             {
-                EventNotify.Broadcastmsg<int>((ushort)NotifyEvent.ChangeAtmosphereLevel, lWponId);
+                EventNotify.Broadcastmsg<int>((ushort)NotifyEvent.ChangeAtmosphereLevel, lLevel);
             }
         }
 
