@@ -242,6 +242,29 @@ namespace Tests.Start
 			cid.Leave();
 		}
 
+		// In a room's fight the rifle's shot at the open sky (the look raised) sends the other player's client its tracer
+		// towards the point 100 m ahead of the eye along the aim, not 100 m from the world's origin.
+		[Fact]
+		public void TheRiflesShotAtTheSkySendsItsTracerAheadAlongTheAim()
+		{
+			Peer cid = RoomFight();
+			FightController player = (FightController)CombatTool.first;
+			Assert.True(Until(() => player.skinMgr.GetCurWeapon() != null, 2000), "the rifle is not in hand");
+			Vector2 right = new Vector2(Screen.width * 0.7f, Screen.height * 0.5f);
+			Finger(right, right + new Vector2(0f, 300f), () => false, 10);
+			Until(() => false, 20);
+			Transform eye = player.look.scenecamera.transform;
+			Vector3 from = eye.position, ahead = eye.forward;
+			HoldFire(() => false, 1);
+			object[] shot = cid.Client.Received.Find(r => (string)r[0] == "RPC" && (string)r[2] == "Sync_Fire");
+			Vector3 to = (Vector3)((object[])shot[3])[1];
+			Assert.True(Vector3.Distance(to, from + ahead * 100f) < 1f, "the tracer from " + from + " along " + ahead + " goes to " + to);
+			PhotonNetwork.LeaveRoom();
+			CombatManager.LeftRoom();
+			BackFromFight(2);
+			cid.Leave();
+		}
+
 		// In a room's fight the player turned right and back and facing the other player: the rifle's shot at his eyes
 		// (aimed from the player's own camera, which the mode's birth gives the fight's aim) takes his head, his 100 hp in
 		// the first hit, as the room server carries it back (a body hit takes 29).
