@@ -47,6 +47,8 @@ public class UavSkill
     /// </summary>
     public void Interrupt()
     {
+        _running = false;
+        _fireCount = 0;
         foreach (UavSkillBehaviour skillBehaviour in behaviourList)
         {
             skillBehaviour.Stop();
