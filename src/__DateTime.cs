@@ -33,7 +33,7 @@ public static class __DateTime
     {
         InitTimeStamp1970();
         var ticks = DateTime.UtcNow.Ticks - TimeStamp1970;
-        return Convert.ToInt32(ticks);
+        return Convert.ToInt32(Ticks2Second(ticks));
     }
 
     /// <summary>
