@@ -433,6 +433,25 @@ namespace Tests.Start
 		}
 
 		[Fact]
+		public void TheRechargeWindowOpenedAgainListsEachPackOnce()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			ExchangediamondPanel recharge = null;
+			for (int shown = 0; shown < 2; shown++)
+			{
+				MenuButton("Root");
+				GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("PlayerInfo/VipIcon").gameObject);
+				Assert.True(Until(() => GameStart.Shown(HudType.winVip) != null), "no VIP window");
+				GameStart.Press(((WinVipPanel)GameStart.Shown(HudType.winVip)).ExchangeBtn.gameObject);
+				Assert.True(Until(() => (recharge = (ExchangediamondPanel)GameStart.Shown(HudType.ExchangeDPanel)) != null), "no recharge window");
+				Until(() => false, 5);
+				Assert.Equal(XmlsManager.Inst.pay.ExchangeDataDict.Count, recharge.Grid.GetComponentsInChildren<ExchangediamondItem>().Length);
+				GameStart.Press(recharge.CloseBtn.gameObject);
+				Assert.True(Until(() => GameStart.Shown(HudType.WinMainMenu) != null), "not back in the main menu");
+			}
+		}
+
+		[Fact]
 		public void AVipActivationIsBoughtFromVipLevelOne()
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
