@@ -237,7 +237,8 @@ public class CombatMotor : MonoBehaviour
         movement.lastHitPoint = movement.hitPoint;
         lastGroundNormal = groundNormal;
         Vector3 horDir = new Vector3(velocity.x, 0, velocity.z);
-        movement.Velocity = (tr.position - lastPosition) / Time.deltaTime;
+        if (Time.deltaTime > 0f)
+            movement.Velocity = (tr.position - lastPosition) / Time.deltaTime;
         Vector3 horVelocity = new Vector3(movement.Velocity.x, 0, movement.Velocity.z);
         if (horDir == Vector3.zero)
         {
