@@ -179,9 +179,8 @@ public class CombatAppendFlashBang : CombatGunAppendBase
 			if (_adjustDamage < 0f)
 			{
 				_adjustDamage = 0f;
-				// Returns instead of continuing, so a target beyond full falloff stops the check
-				// for all remaining targets in this pulse.
-				return;
+				// A target beyond full falloff is skipped and the remaining targets are still checked.
+				continue;
 			}
 			float _dot2 = 0;
 			_dot2 = Vector3.Dot(dir, _headTf2.forward);
