@@ -241,10 +241,9 @@ public class AutomaticAiming
 
             float deltaHorAngle = 0;
             tVerAngle = Vector3.Angle(Vector3.ProjectOnPlane(dir, Vector3.up), Vector3.ProjectOnPlane(lookat.transform.forward, Vector3.up));
-            cVerAngle = 0;
             // The horizontal size is the angle between view and target directions flattened onto
             // the ground plane, and its sign from which half of the screen the target lies in.
-            deltaHorAngle = ((pos.x >= Screen.width / 2) ? 1 : -1) * Mathf.Abs(cVerAngle - tVerAngle);
+            deltaHorAngle = ((pos.x >= Screen.width / 2) ? 1 : -1) * tVerAngle;
             // The on-target tolerance shrinks with distance, taken as degrees: 2 at 1 m, 0.2 at 10
             // m.
             var sin = 2/dir.magnitude;

@@ -349,11 +349,11 @@ public class BattleRadioNew : MonoBehaviour {
 			{
 			    // Other players ease at a fixed factor of 20 per second, not valLerpMove.
 			    // Positions are relative to mTargetPlayer, the player at the centre.
-			    gCurPoint.transform.localPosition = Vector3.Lerp(gCurPoint.transform.localPosition, WorldPos2MapPos(GetPlayerPos(mTargetPlayer), GetPlayerPos(player)) , Time.deltaTime * 20);
+			    gCurPoint.transform.localPosition = Vector3.Lerp(gCurPoint.transform.localPosition, WorldPos2MapPos(pos, GetPlayerPos(player)) , Time.deltaTime * 20);
 			}
 			else
 			{
-			    gCurPoint.transform.localPosition = WorldPos2MapPos(GetPlayerPos(mTargetPlayer), GetPlayerPos(player));
+			    gCurPoint.transform.localPosition = WorldPos2MapPos(pos, GetPlayerPos(player));
 			}
 			// Other players' icons are rotated directly, without easing.
 			gCurPoint.transform.localEulerAngles = new Vector3(0, 0, -1 * GetPlayerRotate(player).eulerAngles.y);

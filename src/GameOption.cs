@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -112,7 +113,7 @@ public class GameOption
 						'|'
 					});
 					// Expects four '|' separated floats: x, y, width, height in screen fractions.
-					this.moveZone = new Rect(float.Parse(array[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(array[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(array[2], System.Globalization.CultureInfo.InvariantCulture), float.Parse(array[3], System.Globalization.CultureInfo.InvariantCulture));
+					this.moveZone = new Rect(float.Parse(array[0], CultureInfo.InvariantCulture), float.Parse(array[1], CultureInfo.InvariantCulture), float.Parse(array[2], CultureInfo.InvariantCulture), float.Parse(array[3], CultureInfo.InvariantCulture));
 				}
 				if (xmlNode2.SelectSingleNode("lookZone") != null)
 				{
@@ -121,7 +122,7 @@ public class GameOption
 					{
 						'|'
 					});
-					this.lookZone = new Rect(float.Parse(array[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(array[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(array[2], System.Globalization.CultureInfo.InvariantCulture), float.Parse(array[3], System.Globalization.CultureInfo.InvariantCulture));
+					this.lookZone = new Rect(float.Parse(array[0], CultureInfo.InvariantCulture), float.Parse(array[1], CultureInfo.InvariantCulture), float.Parse(array[2], CultureInfo.InvariantCulture), float.Parse(array[3], CultureInfo.InvariantCulture));
 				}
 				if (xmlNode2.SelectSingleNode("jumpweaken") != null)
 				{
@@ -168,7 +169,7 @@ public class GameOption
 				{
 					text =xmlNode2.SelectSingleNode("syncrate").InnerText;
 					// Read as a plain float, unlike the thousandth-scaled fields.
-					this.syncrate = (float)float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
+					this.syncrate = (float)float.Parse(text, CultureInfo.InvariantCulture);
 				}
 			}
 		}
