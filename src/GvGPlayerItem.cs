@@ -75,6 +75,7 @@ public class GvGPlayerItem : MonoBehaviour
     public void ClearUI()
     {
         mPlayerId = 0;
+        _data = null;
         PlayerNameLbl.text = string.Empty;
         RankLbl.text = string.Empty;
         RankSprite.spriteName = string.Empty;
