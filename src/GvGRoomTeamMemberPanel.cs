@@ -130,6 +130,7 @@ public class GvGRoomTeamMemberPanel : MonoBehaviour
 
         }
 
+        _items.Clear();
         int j = 0;
 
         foreach (PlayerData data in _datas)
