@@ -106,8 +106,8 @@ public class GvGTeamItem : MonoBehaviour
         }
 
         nameLabel.text = mData.PlayerName;
-        // Reads data.name even when the lookup returned null, unlike the sprite block above.
-        rankLabel.text = data.name;
+        // Reads data.name only when the lookup found a row, like the sprite block above.
+        rankLabel.text = data != null ? data.name : string.Empty;
 
         membercount.text = mData.CurrNum + "/" + mData.MaxNum;
 
