@@ -51,7 +51,7 @@ public class HonorShopTab : MonoBehaviour
     void OnDisable()
     {
         Broadcast.BroadcastMsg.Instance.ReleaseListener(MSG_HUD.UPDATE_HONOR_DATA.ToString(), UpdateUI);
-        ReceiveNotify.Add(ReceiveNotifyType.MSG_NOTIFY_PLAYERHONEY, UpdateUI);
+        ReceiveNotify.Release(ReceiveNotifyType.MSG_NOTIFY_PLAYERHONEY, UpdateUI);
         Broadcast.BroadcastMsg.Instance.ReleaseListener(MSG_HUD.UPDATE_HONOR_SHOP_DATA.ToString(), OnRefreshShopData);
     }
 
