@@ -23,6 +23,7 @@ public class HttpHelper
         {
 
             guid = UUID.RandomID();
+            aborted = false;
             GC.Collect();
             UnityEngine.Debug.Log("~~~~~Start AsyDownLoad~~~~~"+url);
             _callback = callback;
@@ -56,12 +57,13 @@ public class HttpHelper
 
     /// <summary>
     /// Takes the same lock as ReadDataCallback, so the file is not closed while a chunk is being
-    /// written. Clearing onReceive makes the next chunk stop the read loop.
+    /// written. Setting the aborted flag makes the next chunk stop the read loop.
     /// </summary>
     public void Abort()
     {
         lock (locked)
         {
+            aborted = true;
             _callback = null;
             onReceive = null;
             if (rs != null)
@@ -119,8 +121,8 @@ public class HttpHelper
             try
             {
                 rs = ar.AsyncState as WebReqState;
-                // Abort leaves onReceive null, which ends the read loop here.
-                if (onReceive == null)
+                // Abort sets the aborted flag, which ends the read loop here.
+                if (aborted)
                 {
                     return;
                 }
@@ -151,7 +153,12 @@ public class HttpHelper
              }
             catch (Exception ex)
             {
-                throw new WebException("[ReadDataCallback] " + ex);
+                if (rs != null)
+                {
+                    rs.fs.Close();
+                    rs.WebResponse.Close();
+                }
+                UnityEngine.Debug.LogError("[ReadDataCallback] " + ex);
             }
         }
     }
@@ -159,6 +166,7 @@ public class HttpHelper
 
     public long ReadLength;  //已下载的长度
     private object locked = new object();
+    private bool aborted;
 
     HttpWebRequest req;
     HttpWebResponse response;
