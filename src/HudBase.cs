@@ -145,8 +145,8 @@ public class HudBase : MonoBehaviour
             }
         }
 
-        // BaseWin is active again after every finish, even after a close that turned it off.
-        if (BaseWin != null)
+        // BaseWin is active again after an open finishes; a close leaves it off.
+        if (BaseWin != null && _animForward)
         {
             BaseWin.gameObject.SetActive(true);
         }
