@@ -677,7 +677,7 @@ public class HudManager
         if (onCloseHud != null)
             onCloseHud(hud.HudType);
 
-        if (null == _curOpenHuds[hud.HudLevelType])
+        if (null == _curOpenHuds[hud.HudLevelType] || _curOpenHuds[hud.HudLevelType] != hud)
         {
             return false;
         }
@@ -848,7 +848,7 @@ public class HudManager
 
         foreach (var item in closeHuds)
         {
-            Instance.CloseHud(item.HudType);
+            Instance.CloseHud(item.HudType, true, false, true);
         }
 
 
