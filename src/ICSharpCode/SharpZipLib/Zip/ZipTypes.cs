@@ -11,7 +11,7 @@ namespace ICSharpCode.SharpZipLib.Zip
         Stored = 0,
         Deflated = 8,
         Deflate64 = 9,
-        BZip2 = 11,
+        BZip2 = 12,
         WinZipAES = 99,
     }
 
