@@ -17,8 +17,8 @@ public class InviteTeamMBattleItem : InviteBaseBattleItem
         //走共用方法
         if (_inviteState == null)
         {
-            // The invite state is fetched once per item and its callback bound to this item;
-            // OnDestroy unbinds it so no dead item is called.
+            // The invite state is fetched for the row's player and its callback bound to this item;
+            // UpdateUI fetches it again for the current player, and OnDestroy unbinds it so no dead item is called.
             _inviteState = ProxyQualifying.Instance.GetInviteToBattleState(_playerId);
             _inviteState.ChangeStateCallback = UpdateInviteBtnDisplay;
         }
@@ -71,11 +71,12 @@ public class InviteTeamMBattleItem : InviteBaseBattleItem
             }
             ChangeItemData(tempData3.PlayerId, tempData3.MemberName, tempData3.Level, tempData3.icon);
         }
-        if (_inviteState == null)
+        if (_inviteState != null && _inviteState.ChangeStateCallback == (Callback)UpdateInviteBtnDisplay)
         {
-            _inviteState = ProxyQualifying.Instance.GetInviteToBattleState(_playerId);
-            _inviteState.ChangeStateCallback = UpdateInviteBtnDisplay;
+            _inviteState.ChangeStateCallback = null;
         }
+        _inviteState = ProxyQualifying.Instance.GetInviteToBattleState(_playerId);
+        _inviteState.ChangeStateCallback = UpdateInviteBtnDisplay;
         UpdateInviteBtnDisplay();
     }
 
