@@ -114,6 +114,7 @@ public class ItemESTabMatchCM : ItemESTabMatchBase
             else
             {
                 gobjComingTip.SetActive(false);
+                TotalSeconds--;
             }
         }
     }
