@@ -152,12 +152,12 @@ public class ItemListDataManager
                 {
                     _equipDictionary.Remove(vData.serverId);
 
-                    // This removes vData.id from the type list, while the list is filled with
-                    // serverId. Unless id equals serverId the expired server id stays in the list.
+                    // This removes the expired server id from the type list, which is filled with
+                    // serverId.
                     if ((EquipSortTypeDictionary.ContainsKey(vData.equipSoft))
-                        && (EquipSortTypeDictionary[vData.equipSoft].Contains(vData.id)))
+                        && (EquipSortTypeDictionary[vData.equipSoft].Contains(vData.serverId)))
                     {
-                        EquipSortTypeDictionary[vData.equipSoft].Remove(vData.id);
+                        EquipSortTypeDictionary[vData.equipSoft].Remove(vData.serverId);
                     }
                 }
                 else
