@@ -93,11 +93,8 @@ public class ItemRaidPlayer : MonoBehaviour
                 }
                 txtRebornTime.text = timeReborn.ToString();
 
-                if (player.IsSelf())
-                {
-                    // A player cannot revive themselves from their own row.
-                    btnReborn.isEnabled = false;
-                }
+                // A player cannot revive themselves from their own row.
+                btnReborn.isEnabled = !player.IsSelf();
                 txtDmg.gameObject.SetActive(false);
             }
             else
