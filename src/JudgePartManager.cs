@@ -31,6 +31,7 @@ public class JudgePartManager : UnityEngine.MonoBehaviour
         var dataList = GameProData.Inst().playerDataListByJudge;
         if (dataList.Count == 0)
         {
+            JudgePlayer.Inst.mode = Judge.None;
             return;
         }
         int playerId = GameProData.Inst().player.me.playerID;
