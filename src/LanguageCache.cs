@@ -107,12 +107,10 @@ public class LanguageCache : MonoBehaviour
 
         if (downQ.Count > 0)
         {
-            // Only the head of the queue is inspected on every pass, so this finds a language
-            // asset only when it is first in line; when it does, it is marked not loaded and the
-            // default package is not added.
-            for (int i = 0, length = downQ.Count; i < length; i++)
+            // Every queued entry is inspected; when a language asset is found, it is marked not
+            // loaded and the default package is not added.
+            foreach (Version op in downQ)
             {
-                Version op = downQ.Peek();
                 if (VersionCompare.IsLanguageAssets(op))
                 {
                     op.loaded = false;
@@ -121,7 +119,7 @@ public class LanguageCache : MonoBehaviour
             }
         }
 
-        // Reached when no queued head is a language asset; the same default package instance is
+        // Reached when no queued entry is a language asset; the same default package instance is
         // reused on every call.
         downQ.Enqueue(defaultLanguagePackage);
         return;
