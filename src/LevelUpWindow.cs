@@ -11,7 +11,7 @@ public class LevelUpWindow : MonoBehaviour
 
 	void Awake ()
 	{
-        // Looks up the rank for the previous level and the current one. The label gets the old
+        // Looks up the rank for the previous level and the current one. The label gets the new
         // rank's name, and a missing table entry for either level throws here.
         var oldData = XmlsManager.Inst.levelup.GetHonorLvDataByLevel(GameProData.Inst().player.me.level - 1);
         var newData = XmlsManager.Inst.levelup.GetHonorLvDataByLevel(GameProData.Inst().player.me.level);
@@ -22,6 +22,6 @@ public class LevelUpWindow : MonoBehaviour
         NewRankIcon.spriteName = newData.icon;
         NewRankIcon.atlas = UITools.UpdateAtlas(NewRankIcon.spriteName);
 
-        NewRankLbl.text = oldData.name;
+        NewRankLbl.text = newData.name;
 	}
 }
