@@ -21,14 +21,14 @@ public class LevelUp_New : MonoBehaviour
         if (preLevel != null)
         {
             PreIcon.spriteName = preLevel.icon;
-            UITools.UpdateAtlas(PreIcon.spriteName);
+            PreIcon.atlas = UITools.UpdateAtlas(PreIcon.spriteName);
             LevelName.text = preLevel.name;
             LevelLbl.text = UITools.GetLevelStr((int)preLevel.level);
         }
         if (curLevel != null)
         {
             NextIcon.spriteName = curLevel.icon;
-            UITools.UpdateAtlas(NextIcon.spriteName);
+            NextIcon.atlas = UITools.UpdateAtlas(NextIcon.spriteName);
         }
         // ChangeName reads curLevel without a null check, so the current level must have a rank
         // entry by then.
