@@ -94,7 +94,7 @@ public class LoadManager
             catch (System.IO.FileNotFoundException)
             {
                 // A missing file falls back once to the streaming root; if it is missing there too
-                // the exception leaves the loop and doRes is never set.
+                // the item is skipped and the loop goes on.
                 if (item.Type != SourceType.Streaming)
                 {
                     // Item type is changed so the main-thread pass builds the key from the
@@ -102,7 +102,13 @@ public class LoadManager
                     item.Type = SourceType.Streaming;
                     path = PathTool.AssetPath2FullPath(_sourceTypePath[item.Type],
   PathTool.Platform + "AssetBundle/" + item.ResType.ToString() + "/" + item.Path + ".assetbundle");
-                    GetBuffer(path);
+                    try
+                    {
+                        GetBuffer(path);
+                    }
+                    catch (System.IO.FileNotFoundException)
+                    {
+                    }
                 }
             }
         }
