@@ -35,6 +35,7 @@ public class LoopListView : UnityEngine.MonoBehaviour
         }
 
         scollIng = true;
+        StopAllCoroutines();
         StartCoroutine(CoScoll());
     }
 
@@ -42,11 +43,12 @@ public class LoopListView : UnityEngine.MonoBehaviour
     public void StopScoll()
     {
         scollIng = false;
+        StopAllCoroutines();
     }
 
     IEnumerator CoScoll()
     {
-        // Loops until the object is disabled; StopScoll only clears the flag and does not end this
+        // Loops until the object is disabled or StopScoll is called, which ends this
         // loop.
         while (true)
         {
