@@ -166,9 +166,8 @@ public class LuckSuperArmsPanel : MonoBehaviour
     {
         RanageItem _Item = null;
         RanageData _Data = null;
-        // Reads list[i] for every slot, so the data list must hold at least as many entries as
-        // there are slots.
-        for (int i = 0; i < ranageItemList.Count; i++)
+        // Reads list[i] for each slot that has an entry; slots beyond the data list stay hidden.
+        for (int i = 0; i < ranageItemList.Count && i < list.Count; i++)
         {
             _Item = ranageItemList[i];
             _Data = list[i];
