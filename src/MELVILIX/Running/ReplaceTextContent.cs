@@ -37,7 +37,7 @@ namespace MELVILIX.Running
 			int idx1 = source.IndexOf(match);
 			int idx2 = idx1 + match.Length;
 			int idx3 = idx2;
-			while (idx3 < source.Length && source[idx3] > 29 && source[idx3] < 40)
+			while (idx3 < source.Length && source[idx3] >= '0' && source[idx3] <= '9')
 			{
 				idx3++;
 			}
