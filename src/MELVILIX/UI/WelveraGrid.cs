@@ -315,7 +315,7 @@ namespace MELVILIX.UI {
 		void LateUpdate() {
 			if(springOpen){
 				if(spring!=null){
-					mPanel.clipOffset = new Vector2 (sv.transform.localPosition.x, -sv.transform.localPosition.y);
+					mPanel.clipOffset = new Vector2 (-sv.transform.localPosition.x, -sv.transform.localPosition.y);
 				}
 			}
 		}
@@ -426,7 +426,7 @@ namespace MELVILIX.UI {
 					return true;
 				}
 			}else {
-				if(vec.x > (softness.x) || vec.x < ((mElementCout-mPageElem) * cellWidth + softness.x)){
+				if(vec.x > (softness.x) || (mElementCout > mPageElem && vec.x < -((mElementCout-mPageElem) * cellWidth + softness.x))){
 					return true;
 				}
 			}
@@ -444,8 +444,8 @@ namespace MELVILIX.UI {
 			}else {
 				if(vec.x > (softness.x)){
 					return mOffset + new Vector3(0,softness.x,0);
-				}else if(vec.x < ((mElementCout-mPageElem) * cellWidth + softness.x)){
-					return mOffset + new Vector3((mElementCout-mPageElem) * cellWidth + softness.x, 0,0);
+				}else if(vec.x < -((mElementCout-mPageElem) * cellWidth + softness.x)){
+					return mOffset + new Vector3(-((mElementCout-mPageElem) * cellWidth + softness.x), 0,0);
 				}
 			}
 			return vec;
