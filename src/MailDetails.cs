@@ -123,9 +123,9 @@ public class MailDetails : MonoBehaviour
             UISprite Icon = ItemObj.FindChild("Icon").GetComponent<UISprite>();
             UILabel Name = ItemObj.FindChild("Name").GetComponent<UILabel>();
             UILabel Count = ItemObj.FindChild("Count").GetComponent<UILabel>();
-            if (ubase.type == CUSTOMTYPE.DEBRIS && ItemObj.FindChild("Pieces") != null)
+            if (ItemObj.FindChild("Pieces") != null)
             {
-                ItemObj.FindChild("Pieces").gameObject.SetActive(true);
+                ItemObj.FindChild("Pieces").gameObject.SetActive(ubase.type == CUSTOMTYPE.DEBRIS);
             }
             Name.text = UIHandle.GetWeaponQualityColor(ubase.quality, ubase.name);
             UISprite Bg = ItemObj.FindChild("Quality").GetComponent<UISprite>();
