@@ -121,9 +121,8 @@ public class ManageRecharge : BaseWin
         UIEventListener.Get(button.gameObject).onClick = ButtonClick;
 
         // Assumes rows named "0".."Count-1" exist under the grid with a "btn" child; a missing row
-        // makes FindChild return null and GetComponent throw. If the list was empty, list may be
-        // null here.
-        for (int i = 0; i < list.Count; i++)
+        // makes FindChild return null and GetComponent throw.
+        for (int i = 0; list != null && i < list.Count; i++)
         {
             button = transform.FindChild("ScrollView/UIGrid/" + i + "/btn").GetComponent<UIButton>();
             UIEventListener.Get(button.gameObject).onClick = ButtonClick;
