@@ -169,9 +169,9 @@ public class ActivityContinuityPanel : ActivityPanelBase {
         if (msg!=null)
         {
             MsgActivityRewardProgress progressmsg = msg as MsgActivityRewardProgress;
-            // The loop runs over _rewardList, so it depends on _itemlist having been filled to the
-            // same length in Start.
-            for (int i = 0; i < _rewardList.Count; i++)
+            // The loop runs over _itemlist, which Start fills only when it matches _rewardList in
+            // length, so an empty item list is skipped.
+            for (int i = 0; i < _itemlist.Count; i++)
             {
                 _itemlist[i].InitRewardData(_rewardList[i]);
             }
