@@ -61,6 +61,10 @@ public class ManagerFightListInfoForInf : BaseWin
 	
 	private int Sort(DataFightInfo a, DataFightInfo b)
 	{
+		if (a == null || b == null)
+		{
+			return a == b ? 0 : (a == null ? 1 : -1);
+		}
 		//分数
 		if (a.Score > b.Score)
 		{
