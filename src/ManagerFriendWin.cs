@@ -65,8 +65,8 @@ public class ManagerFriendWin : BaseWin {
 			//--友人列表
 			case "friendlistToggle": 
 				SetSubWinShow("firendsList");
-				// The add friend panel is opened for the friends and request tabs, left as it is
-				// for its own tab, and closed for the black list.
+				// The add friend panel is opened for the friends, request and its own tabs, and
+				// closed for the black list.
 				addFriend.OpenPanel();
 				break;
 
@@ -79,6 +79,7 @@ public class ManagerFriendWin : BaseWin {
 			//--寻找友人
 			case "addfriendToggle":
 				SetSubWinShow("addFriend");
+				addFriend.OpenPanel();
 				break;
 
 			//--黑名单
