@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Room browser window. Rows are built from GameProData.Inst().roomList.roomList, filtered by the
+/// Room browser window. Rows are built from a sorted copy of GameProData.Inst().roomList.roomList, filtered by the
 /// password toggle, and the clicked row's name is stored as CurChooseRoomID.
 /// </summary>
 public class ManagerRoom : BaseWin
@@ -47,8 +47,8 @@ public class ManagerRoom : BaseWin
     /// </summary>
     private void showRoomDataList()
     {
-        // Sorting runs first so _curRoomList is ready, but initRoomShowList below reads the
-        // unsorted source list, so the rows on screen keep the source order.
+        // Sorting runs first so _curRoomList is ready, and initRoomShowList below builds the
+        // rows from that sorted list.
         updateRoomShowList();
         initRoomShowList();
     }
@@ -108,19 +108,19 @@ public class ManagerRoom : BaseWin
         }
         m_transform.enabled = true;
 
-        int count = GameProData.Inst().roomList.roomList.Count;
+        int count = _curRoomList.Count;
         DataRoom roomData = null;
 
         for (int i = 0; i < count; i++)
         {
-            roomData = GameProData.Inst().roomList.roomList[i];
+            roomData = _curRoomList[i];
             // With the filter on, any room whose password is not string.Empty is skipped, but i
             // still counts it, so the rows that follow leave a gap in their y position.
             if (isPassWork == true && roomData.roomPassWord != string.Empty) continue;
 
-            // The index passed in is the position in the source list, which sets both the row's y
+            // The index passed in is the position in the sorted list, which sets both the row's y
             // offset and whether the row gets selected.
-            initRoom(GameProData.Inst().roomList.roomList[i], i);
+            initRoom(roomData, i);
         }
 
         indexPos++;
@@ -304,7 +304,7 @@ public class ManagerRoom : BaseWin
         changeSprite(room, false);
 
         UIEventListener.Get(room.gameObject).onClick = ButtonClick;
-        // Only the row built for source index 0 is auto-selected. If the filter skips that room,
+        // Only the row built for sorted index 0 is auto-selected. If the filter skips that room,
         // no row gets auto-selected.
         if (index == 0)
         {
