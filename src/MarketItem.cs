@@ -24,6 +24,7 @@ public class MarketItem : MonoBehaviour
     public UILabel buyConditionsValue;
     public UISprite progress;
     private Market _vData;
+    private int _progressFullWidth = -1;
 
     private void Start()
     {
@@ -125,9 +126,11 @@ public class MarketItem : MonoBehaviour
         float scale = (float)curBuyCount / (float)needBuyCount;
         if (scale > 1)
             scale = 1;
-        // Scales the current sprite width, not a stored full width, so calling this again shrinks
-        // the bar further each time; e.g. 200 px at 0.5 gives 100, then 50.
-        int width = progress.width;
+        // Scales the full sprite width captured on first use, so repeated calls give the same
+        // result; e.g. 200 px at 0.5 gives 100 each time.
+        if (_progressFullWidth < 0)
+            _progressFullWidth = progress.width;
+        int width = _progressFullWidth;
         // A zero ratio hides the bar, since a zero-width sprite would not render cleanly.
         progress.gameObject.SetActive(scale == 0 ? false : true);
         progress.width = (int)(width * scale);
