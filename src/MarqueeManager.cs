@@ -363,8 +363,8 @@ public class MarqueeManager : MonoBehaviour
             return;
         }
         var item = GetCurItem();
-        // GetCurItem returns null in filtered scenes. The panel is then hidden, but the state
-        // stays Closed, so Update retries every frame.
+        // GetCurItem returns null in filtered scenes. The panel is then hidden and the dropped
+        // item's entry leaves the list, as Play does.
         if (item != null)
         {
             Panel.gameObject.SetActive(true);
@@ -372,6 +372,7 @@ public class MarqueeManager : MonoBehaviour
         }
         else
         {
+            MarqueeList.RemoveAt(0);
             Panel.gameObject.SetActive(false);
         }
     }
