@@ -83,10 +83,12 @@ public class MatchPlayerItem : MonoBehaviour
 		{
 			if (GameStaticData.IsShowGuildIcon)
 			{
-                // Unlike the PvE row, this one never reactivates the guild icon, so after it has
-                // been hidden once it stays hidden.
+                // The guild icon is shown when the player has one, and hidden otherwise.
                 if (_data.GuildIconId > 0)
+                {
+                    GuildIcon.gameObject.SetActive(true);
                     GuildIcon.Init(_data.GuildIconId);
+                }
                 else
                     GuildIcon.gameObject.SetActive(false);
 			}
