@@ -91,7 +91,7 @@ public class MemoryTools : MonoBehaviour
 
         //将流反序列化成对象
         BinaryFormatter bf = new BinaryFormatter();
-        result = bf.Deserialize(zipStream);
+        result = bf.Deserialize(stream);
         return result;
     }
 
