@@ -37,6 +37,7 @@ public class Missile : Projectile{
 		
 		}else{
 			Equipattribute attr1= EquipTool.GetEquipattributeDataByID(EquipTool.GetEquipformDataByID(formID).attributeid[0]);
+			pef = EquipTool.GetEquipperformanceDataByID(EquipTool.GetEquipformDataByID(formID).performanceid[0]);
 			explosionTime =attr1.explosiontime*0.001f;
 			if(explosionTime>0){			
 			    Invoke("Kill",explosionTime);
@@ -47,7 +48,7 @@ public class Missile : Projectile{
         Vector3 direction = (Vector3)param[0];
         missileParabola.AddForce(direction, 0.25f, true); 
 		if(smokeTrail==null){
-			// pef is set only when isMine, so a remote missile relies on an earlier value here.
+			// pef is set on both local and remote copies before the trail is loaded.
 			smokeTrail = Resources.Load("Prefabs/effect/" + pef.flightanimation) as GameObject;
 		}			
 		_trail = Instantiate(smokeTrail, transform.position, transform.rotation) as GameObject;
