@@ -205,10 +205,18 @@ public class ModeGunking : BasicModelControl, Interface.Fight.IBasicModel
         int serverid = (int)data[3];
 
         // The new weapon becomes the respawn main weapon too, not just the current one.
-        mWeaponId = weaponid;
+        if (type == 1)
+        {
+            mWeaponId = weaponid;
+        }
 
         //删除枪
         EventNotify.Broadcastmsg(Message.UI_PVP_UpDownGun, serverid);
+
+        if (type != 1)
+        {
+            return;
+        }
 
         FightRunData runData = FightWeaponManager.GetFightWeaponFromXml(mWeaponId);
         FightRunData main_runData = FightSkada.useWeapon.GetWeaponAtHand(NormalEnumClass.WeaponSoft.Main);
