@@ -79,8 +79,8 @@ public class ModePerson : BasicModelControl, Interface.Fight.IBasicModel
                 Fighting.FightPlayerDataManager.Inst.GetPlayer(playerID).killNum = killNum;
                 Fighting.FightPlayerDataManager.Inst.GetPlayer(playerID).deaths = deaths;
                 Fighting.FightPlayerDataManager.Inst.GetPlayer(playerID).survive = deaths;
-                // Score is seeded from the headshot field, not the score field.
-                Fighting.FightPlayerDataManager.Inst.GetPlayer(playerID).score = headshot;
+                // Score is seeded from the score field.
+                Fighting.FightPlayerDataManager.Inst.GetPlayer(playerID).score = score;
                 Fighting.FightPlayerDataManager.Inst.GetPlayer(playerID).curHp = curHp;
                 Fighting.FightPlayerDataManager.Inst.GetPlayer(playerID).rank = rank;
                 Fighting.FightPlayerDataManager.Inst.GetPlayer(playerID).vrmode = vrmode > 0 ? EVRMode.VRCardboard : EVRMode.Normal;
