@@ -119,8 +119,8 @@ public class ModelBOT : BasicModelControl, Interface.Fight.IBasicModel
     }
     public override void OnSelfDieComplete()
     {
-        // Still respawns if either the round is not totally ended or the bot game is not over.
-        if (PhotonTool.roundState != RoundState.TotalEnded || !BOTManager.Instance.GameEnd)
+        // Respawns only if the round is not totally ended and the bot game is not over.
+        if (PhotonTool.roundState != RoundState.TotalEnded && !BOTManager.Instance.GameEnd)
         {
             ChangeFireMove(false, false);
             OnShowReadyWin(new object[] { 10 });
