@@ -2,6 +2,7 @@ using UnityEngine;
 
 
 using System.Xml;
+using System.Globalization;
 
 
 
@@ -170,9 +171,9 @@ public class Monsterboss : XmlObject{
 			this._body = int.Parse(node.SelectSingleNode("body").InnerText);
 		}
 		if(node.SelectSingleNode("movespeed") != null){
-			// float.Parse follows the current culture. Text such as "1.5" can fail or be misread
-			// where the decimal separator is a comma.
-			this._movespeed = float.Parse(node.SelectSingleNode("movespeed").InnerText);
+			// float.Parse uses the invariant culture, so text such as "1.5" reads the same
+			// on every device locale.
+			this._movespeed = float.Parse(node.SelectSingleNode("movespeed").InnerText, CultureInfo.InvariantCulture);
 		}
 		if(node.SelectSingleNode("attackspeed") != null){
 			this._attackspeed = int.Parse(node.SelectSingleNode("attackspeed").InnerText);
