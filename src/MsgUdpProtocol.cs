@@ -74,11 +74,14 @@ public class MsgUdpProtocol : MsgBase
     }
 
     /// <summary>
-    /// Runs on a thread-pool thread, and its call to TimeOut is not made under _asynclock.
+    /// Runs on a thread-pool thread, and its call to TimeOut is made under _asynclock.
     /// </summary>
     private void TimeOut(object obj)
     {
-        TimeOut();
+        lock (_asynclock)
+        {
+            TimeOut();
+        }
 
     }
 
