@@ -75,6 +75,7 @@ public class MultipleFireEffectManage : MonoBehaviour
     {
         itemCount = targetList.Count;
         gridPos = grid.localPosition;
+        _curIndex = 0;
         CreateItem();
     }
 	/// <summary>
@@ -118,8 +119,8 @@ public class MultipleFireEffectManage : MonoBehaviour
     private void AddOnFinished(UITweener uit)
     {
         Destroy(uit, delTweenDuration);
-        // Reaching the last index ends the chain; _curIndex is never reset, so a second StarFire
-        // starts from that index.
+        // Reaching the last index ends the chain; StarFire resets _curIndex, so a second StarFire
+        // starts from the first index.
         if (_curIndex == itemCount - 1)
         {
             Debug.Log("End..........");
