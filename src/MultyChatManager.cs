@@ -76,7 +76,7 @@ public class MultyChatManager : MonoBehaviour {
             } else if (vData.chatPlayerName != GameProData.Inst().player.me.playerName) {
                 vObj = (GameObject)Instantiate(chatItemLeft) as GameObject;
             } else {
-                vObj = (GameObject)Instantiate(chatItemLeft) as GameObject;
+                vObj = (GameObject)Instantiate(chatItemRight) as GameObject;
             }
             vObj.name = vData.chatId.ToString();
             vObj.transform.parent = scrollView;
