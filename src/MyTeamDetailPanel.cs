@@ -204,13 +204,9 @@ public class MyTeamDetailPanel : MonoBehaviour
         {
             MiNiTipsType nameTips = MiNiTipsType.NAME_FAIL_NUMBER;
             bool isRightName = GameStaticData.CheckStringIsOk(nameStr, ref nameTips);
-            // The rename request is sent as soon as the character check passes, before the length
-            // and sensitive-word checks further down.
-            if (isRightName)
-            {
-                NetSendQualifyingTeamName sendName = new NetSendQualifyingTeamName(nameStr);
-            }
-            else
+            // The rename request is sent only after the character, length and sensitive-word
+            // checks further down have all passed.
+            if (!isRightName)
             {
                 // Only NAME_FAIL_STRING gets its own message; every other failure reason shows the
                 // number message.
@@ -224,15 +220,19 @@ public class MyTeamDetailPanel : MonoBehaviour
                 }
                 return;
             }
-            if (name.Length < 2)
+            if (nameStr.Length < 2)
             {
                 TipExpand.AddTipMsg(this, TipType.DEFAULT, new object[] { LanguageManager.GetText("WINQUALIFYING_MYTEAMDETAIL_5") }, null, null);// 昵称过短.                
             }
             else
             {
-                if (NameManager.Instance.IsDirty(name))
+                if (NameManager.Instance.IsDirty(nameStr))
                 {
                     TipExpand.AddTipMsg(this, TipType.DEFAULT, new object[] { LanguageManager.GetText("WINQUALIFYING_MYTEAMDETAIL_6") }, null, null);// 昵称包含敏感词.        
+                }
+                else
+                {
+                    NetSendQualifyingTeamName sendName = new NetSendQualifyingTeamName(nameStr);
                 }
             }
         }
