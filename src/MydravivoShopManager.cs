@@ -58,6 +58,11 @@ public class MydravivoShopManager : BaseWin
         }
     }
 
+    void OnDestroy()
+    {
+        Destroy();
+    }
+
     void Destroy()
     {
         // Hands the remaining free count back to GameProData so a reopened window starts from it
@@ -130,7 +135,7 @@ public class MydravivoShopManager : BaseWin
         Transform item = null;
         MydravivoGoodsItem gItem = null;
         MydravivoDataByServer data = null;
-        // itemCount is never used.
+        // itemCount bounds the hiding of slots left unused after the loop.
         int itemCount = _itemList.Count;
         for (int i = 0,cnt = list.Count; i < cnt; i++)
         {
@@ -146,6 +151,7 @@ public class MydravivoShopManager : BaseWin
             gItem.gameObject.SetActive(true);
             j++;
         }
+        for (; j < itemCount; j++) _itemList[j].gameObject.SetActive(false);
 
         item = null;
         gItem = null;
