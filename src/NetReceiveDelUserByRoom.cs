@@ -13,8 +13,9 @@ public class NetReceiveDelUserByRoom
 
         int idTemp = 0;
 
-        // The same lock object as the add handler, so adding and removing players are serialized.
-        lock (GameProData.Inst().delPlayerData)
+        // The shared GameProData instance is the lock object, as in the add handler, so adding and
+        // removing players are serialized.
+        lock (GameProData.Inst())
         {
             idTemp = bitStream.ReadInt();
             List<PlayerData> listData = GameProData.Inst().playerDataList;
