@@ -67,9 +67,8 @@ public class MsgESBattleRank : MsgBase
             item.icon = icon;
             item.level = level;
             item.viplevel = vipLevel;
-            // The item rank is set from the king-level byte; the separate rank byte read before it
-            // is discarded.
-            item.rank = kingLv;
+            // The item rank is set from the rank byte; the king-level byte is not stored.
+            item.rank = rank;
             item.name = name;
             item.score = score;
             item.skin = skin;

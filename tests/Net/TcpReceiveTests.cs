@@ -83,5 +83,57 @@ namespace Tests.Net
                 EngineHost.Reset();
             }
         }
+
+        MsgESBattleRank gotRank;
+
+        void OnBattleRank(MsgBase msg)
+        {
+            gotRank = msg as MsgESBattleRank;
+        }
+
+        [Fact]
+        public void BattleRankRowsKeepTheirRankNotTheKingLevel()
+        {
+            EngineHost.Reset();
+            string key = "14054";
+            BroadcastMsg.Instance.AddListener<MsgBase>(key, OnBattleRank);
+            try
+            {
+                new GameObject("GameRunningData").AddComponent<GameRunningData>();
+
+                // Game, player, rank now and rank type; my rank and score; one row: id, icon,
+                // level, VIP level, king level 7, rank 3, name, skin, country, score.
+                var ms = new MemoryStream();
+                var w = new BinaryWriter(ms);
+                foreach (int v in new[] { 1, 42, 3, 0, 3, 250 })
+                    w.Write(v);
+                w.Write((ushort)1);
+                w.Write(42);
+                w.Write(5);
+                w.Write(new byte[] { 20, 1, 7, 3 });
+                byte[] name = new byte[32];
+                Encoding.UTF8.GetBytes("Ann").CopyTo(name, 0);
+                w.Write(name);
+                w.Write(0);
+                w.Write(1);
+                w.Write(250);
+
+                byte[] frame = Frame(14054, ms.ToArray());
+                CSStream stream = new CSStream();
+                stream.Write(frame, 0, frame.Length);
+                new TcpReceive().OnReceiveSocketFinish(stream);
+                EngineHost.RunUntil(() => gotRank != null, 10);
+
+                Assert.NotNull(gotRank);
+                Assert.Single(gotRank.Ranks);
+                Assert.Equal(3, gotRank.Ranks[0].rank);
+                Assert.Equal(250, gotRank.Ranks[0].score);
+            }
+            finally
+            {
+                BroadcastMsg.Instance.ReleaseListener<MsgBase>(key, OnBattleRank);
+                EngineHost.Reset();
+            }
+        }
     }
 }
