@@ -16,13 +16,12 @@ public class NetReceiveHonorShop
 
         int playerId = bs.ReadInt();
         int itemId = bs.ReadInt();
-        // count is read to keep the stream aligned.
+        // count and type are read to keep the stream aligned; the record holds neither.
         int count = bs.ReadInt();
         int type = bs.ReadInt();
 
         DataShop data = new DataShop();
         data.itemId = itemId;
-        data.itemId = type;
         GameProData.Inst().HaveBuyList[itemId] = data;
     }
 }
