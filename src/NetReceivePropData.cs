@@ -103,8 +103,9 @@ public class NetMsgPropData : MsgBase
                 cData.description = shopGiftData.description;
                 cData.ItemId = ItemId;
                 cData.Num = ItemNum;
-                // This type is set only on the local variable and never copied to cData.type.
+                // This type is set on the local variable and copied to cData.type.
                 type = CUSTOMTYPE.GIFT;
+                cData.type = type;
             }
         }
         // A count above 0 updates the bag; 0 or less removes the item.
