@@ -32,6 +32,7 @@ public class MsgNetReceiveTQFightPeople : MsgBase
     public MsgNetReceiveTQFightPeople(CS.Net.NetBitStream bs, ushort msgid): base(msgid)
     {
         List<QTeamRoomMemberData> temp = new List<QTeamRoomMemberData>();
+        int leftCount = 0;
 
         // Reads a fixed number of slots, twice the room size, since both sides are always sent.
         for (int i = 0; i < ProxyQualifyingTeam.Instance.MaxRoomNum*2; i++)
@@ -42,14 +43,17 @@ public class MsgNetReceiveTQFightPeople : MsgBase
             if (memberData.PlayerId != 0)
             {
                 temp.Add(memberData);
+                if (i < ProxyQualifyingTeam.Instance.MaxRoomNum)
+                {
+                    leftCount++;
+                }
             }
 
         }
         for (int i = 0; i < temp.Count; i++)
         {
-            // The first half of the filled slots goes left and the rest right. With 5 filled,
-            // integer division gives 2 left and 3 right.
-            if (i<(temp.Count/2))
+            // Filled slots from the first room-size range go left and the rest right.
+            if (i<leftCount)
             {
                 LeftList.Add(temp[i]);
             }
