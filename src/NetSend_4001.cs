@@ -2,7 +2,7 @@ using CS.Net;
 using UnityEngine;
 
 /// <summary>
-/// No BeginWrite call here, so no opcode is set before the header is encoded.
+/// BeginWrite sets opcode 4001 before the header is encoded.
 /// </summary>
 public class NetSend_4001
 {
@@ -10,6 +10,7 @@ public class NetSend_4001
 	{
 		Debug.Log(">>>>>>>>>>>>vPlatId = " + vPlatId + "   vszPlat =  " + vszPlat);
 		NetBitStream netBitStream = new NetBitStream();
+		netBitStream.BeginWrite(4001);
 		netBitStream.WriteInt(vPlatId);
 		netBitStream.WriteString(vszPlat);
 		netBitStream.EncodeHeader();
