@@ -137,6 +137,7 @@ public class NetToBattleNotify : MonoBehaviour
         // After this, AddMessage and Broadcastmsg do nothing until Inst is found again through Add
         // or Release(key).
         isOff = false;
+        mInst = null;
         q.Clear();
         notify.CleanUp();
     }
