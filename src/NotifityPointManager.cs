@@ -306,8 +306,8 @@ public class NotifityPointManager
     /// </summary>
     public void End()
     {
-        // Does nothing if Init never ran. Does not reset _bInit or clear the map or controllers,
-        // so a later Init returns early and listeners stay released.
+        // Does nothing if Init never ran. Resets _bInit and clears the controllers, so a later
+        // Init adds the listeners again and rebuilds the map and controllers.
         if (!_bInit)
         {
             return;
@@ -346,6 +346,8 @@ public class NotifityPointManager
         BroadcastMsg.Instance.ReleaseListener(NotifityPointType.Luck.ToString(), OnLuckRanage);
         BroadcastMsg.Instance.ReleaseListener(NotifityPointType.Continuity.ToString(), OnContinuity);
 
+        _allNotifityPointCtrls.Clear();
+        _bInit = false;
     }
 
     /// <summary>
