@@ -68,7 +68,7 @@ public class PVPGuide
             InitOccupyGuide();
         }
 
-        // Registers for NotifyEvent.Other; the matching Release sits in OnDestroy below.
+        // Registers for NotifyEvent.Other; RefreshFightRunData releases it once the pvp root is destroyed.
         EventNotify.Add((ushort)NotifyEvent.Other, RefreshFightRunData);
     }
 
@@ -105,6 +105,11 @@ public class PVPGuide
     /// </summary>
     void RefreshFightRunData()
     {
+        if (pvp.GetRoot() == null)
+        {
+            EventNotify.Release((ushort)NotifyEvent.Other, RefreshFightRunData);
+            return;
+        }
         //非引导界面才调用
         if (GuideManager.Inst.IsGuideRuning() == false)
         {
