@@ -92,12 +92,10 @@ public class Parabola
             istouch = (dist < (velocity * dt).magnitude);
             if (dist <= radius || istouch)
             {
-                direction = Vector3.Reflect(direction, hit.normal);
+                ColliderEnter(ref direction, hit);
                 
 				// Only horizontal speed is damped, and vertical speed survives the reflection.
 				// With 0.2, a 10 unit per second push leaves 2.
-				direction.x = direction.x*DAMPING;
-				direction.z = direction.z*DAMPING;
             }
         }
 
@@ -111,9 +109,7 @@ public class Parabola
             if (dist <= radius)
             {
                  
-                direction = Vector3.Reflect(direction, hit.normal);
-				direction.x = direction.x*DAMPING;
-				direction.z = direction.z*DAMPING;
+                ColliderEnter(ref direction, hit);
             }
         }
 
@@ -180,8 +176,7 @@ public class Parabola
     /// <param name="direction">Direction.修正后方向</param>
     protected virtual void ColliderEnter(ref Vector3 direction, RaycastHit hit)
     {
-        // Same reflection and horizontal damping as the inline wall and ceiling branches. The
-        // smoke subclass overrides this to count hits.
+        // The wall and ceiling branches call this. The smoke subclass overrides this to count hits.
         direction = Vector3.Reflect(direction, hit.normal);
 		direction.x = direction.x*DAMPING;
 		direction.z = direction.z*DAMPING;
