@@ -56,7 +56,7 @@ public class PathsTool
 
     public static void CreateFileDir(string path)
     {
-        string sourceDir = path.Substring(0, path.LastIndexOf(Path.DirectorySeparatorChar));//存储文件的目录；
+        string sourceDir = path.Substring(0, Math.Max(path.LastIndexOf('/'), path.LastIndexOf(Path.DirectorySeparatorChar)));//存储文件的目录；
         if (!Directory.Exists(sourceDir))
             Directory.CreateDirectory(sourceDir);
     }
