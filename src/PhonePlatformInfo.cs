@@ -36,9 +36,7 @@ public class PhonePlatformInfo : MonoBehaviour
 	void Start ()
 	{
 		//5秒ping消息刷新一次
-		System.Timers.Timer vT = new System.Timers.Timer (5000);
-		vT.Elapsed += new System.Timers.ElapsedEventHandler (NetworkTimerCallback);
-		vT.Start ();
+		InvokeRepeating ("OnGetNetwrokType", 5f, 5f);
 
 		//电池消息监听
 		Broadcast.BroadcastMsg.Instance.AddListener (PhonePlatformBattery.GetBatteryValue.ToString (), OnGetBatteryValue);
@@ -61,11 +59,6 @@ public class PhonePlatformInfo : MonoBehaviour
 	}
 
 	void OnGetNetwrokType ()
-	{
-		SetNetworkSp (PhotonTool.clinet.ping);
-	}
-
-	void NetworkTimerCallback (object source, System.Timers.ElapsedEventArgs e)
 	{
 		SetNetworkSp (PhotonTool.clinet.ping);
 	}
