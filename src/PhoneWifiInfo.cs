@@ -30,9 +30,7 @@ public class PhoneWifiInfo : MonoBehaviour
     void Start ()
     {
         //5秒ping消息刷新一次
-		System.Timers.Timer vT = new System.Timers.Timer (5000);        
-		vT.Elapsed += new System.Timers.ElapsedEventHandler (NetworkTimerCallback);
-		vT.Start ();
+		InvokeRepeating ("OnGetNetwrokType", 5f, 5f);
 		
         //网络类型消息监听
 		Broadcast.BroadcastMsg.Instance.AddListener (PhonePlatformBattery.GetNetworkType.ToString (), OnGetNetwrokType);
@@ -47,11 +45,6 @@ public class PhoneWifiInfo : MonoBehaviour
     }
 
     void OnGetNetwrokType ()
-    {
-        SetNetworkSp (PhotonTool.clinet.ping);
-    }
-
-    void NetworkTimerCallback (object source, System.Timers.ElapsedEventArgs e)
     {
         SetNetworkSp (PhotonTool.clinet.ping);
     }
