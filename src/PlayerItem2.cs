@@ -83,8 +83,11 @@ public class PlayerItem2 : MonoBehaviour
 		ExitGames.Client.Photon.Hashtable hashtable2 = new ExitGames.Client.Photon.Hashtable();
 		hashtable2.Add(NormalConstCustom.TeamName, text);
 		hashtable = hashtable2;
-		// This always writes to the local player's properties, whichever member this row shows.
-		PhotonNetwork.player.SetCustomProperties(hashtable);
+		// Only the local player's row writes to the local player's properties.
+		if (data.id == GameProData.Inst().player.me.playerID)
+		{
+			PhotonNetwork.player.SetCustomProperties(hashtable);
+		}
 		RefreshUI();
 	}
 
