@@ -152,9 +152,12 @@ public class PlayerItemByRoom : MonoBehaviour
 			ExitGames.Client.Photon.Hashtable hashtable2 = new ExitGames.Client.Photon.Hashtable();
 			hashtable2.Add(NormalConstCustom.TeamName, text);
 			hashtable = hashtable2;
-			// This publishes the local player's team name even when the card belongs to another
-			// member.
-			PhotonNetwork.player.SetCustomProperties(hashtable);
+			// This publishes the local player's team name only when the card belongs to the local
+			// player.
+			if (data.id == GameProData.Inst().player.me.playerID)
+			{
+				PhotonNetwork.player.SetCustomProperties(hashtable);
+			}
 			RefreshUI(data.troops);
 			return;
 		}
