@@ -155,7 +155,10 @@ public class ProjectModeTarPlayer : ProjectModeBase
     public override void AnimationUpdate()
     {
         base.AnimationUpdate();
-        CheckCollision();
+        if (tfTarget != null && isCheckRunning)
+        {
+            CheckCollision();
+        }
     }
 
     public override void AnimationEnd()
