@@ -36,12 +36,13 @@ public class ProjectModeToPosInTimeAndCheckHit : ProjectModeBase
                 float dis1 = v1.magnitude;
 
                 float y = aCurParm * Mathf.Pow(dis1, 2) + bCurParm * dis1;
+                Vector3 prevPos = projCtrl.tfSelf.position;
                 projCtrl.tfSelf.Translate(v * Time.deltaTime, Space.World);
                 //修正位置y值
                 Vector3 newPos = projCtrl.tfSelf.position;
                 newPos.y = oriPos.y + y;
                 projCtrl.tfSelf.position = newPos;
-                projCtrl.tfSelf.LookAt(newPos);
+                projCtrl.tfSelf.LookAt(newPos + (newPos - prevPos));
             }
             else
             {
