@@ -268,9 +268,9 @@ public class ProxyLuckRanage : ProxyBase {
     //每秒更新一次倒计时状态
     float time = 0;
     public override void Update() {
-        // Runs only once two or more material types are cached. The indexing below assumes keys 1
-        // and 2 are among them.
-        if (MsgLuckMaterialRefreshDic != null && MsgLuckMaterialRefreshDic.Count >1) {
+        // Runs only once material types 1 and 2 are both cached, as the indexing below reads both
+        // keys.
+        if (MsgLuckMaterialRefreshDic != null && MsgLuckMaterialRefreshDic.ContainsKey(1) && MsgLuckMaterialRefreshDic.ContainsKey(2)) {
             float roundingTime = Time.deltaTime;
             goldtime -= roundingTime;
             diamonetime -= roundingTime;
