@@ -111,7 +111,6 @@ public class ProxyRankList : ProxyBase
         _dicRankList.Add(key, saveList);
 
         MsgRankListUpdate msgList = new MsgRankListUpdate(key, 11002);
-        MsgSender.Instance.AddMsg(msgList);
     }
 
     /// <summary>
