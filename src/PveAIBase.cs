@@ -253,6 +253,7 @@ public class PveAIBase : AIBase
     {
         // Moves to layer 24 so the team ray masks 17 and 18 no longer hit the body.
         gameObject.layer = 24;
+        _thirdMono.SetJointTagAndLayer(ID, 24, _fightData.team.ToString());
         PatrolBeha.Stop();
         _moveCtrl.Agent.obstacleAvoidanceType = ObstacleAvoidanceType.NoObstacleAvoidance;
         if (_monsterData.deadMis == 0)
@@ -275,12 +276,17 @@ public class PveAIBase : AIBase
 
 
     /// <summary>
-    /// Picks a type 3 name and retries on a clash; with every name taken this recursion never ends.
+    /// Picks a free type 3 name and retries on a clash; with every name taken a used name is returned.
     /// </summary>
     protected override string CreateBotName(FightTeam team)
     {
         List<string> list = XmlsManager.Inst.npcname.GetNmesByType(3);
-        string name = list[UnityEngine.Random.Range(0, list.Count)];
+        List<string> free = list.FindAll(n => !PveAIManager.Instance.NameList.Contains(n));
+        if (free.Count == 0)
+        {
+            return list[UnityEngine.Random.Range(0, list.Count)];
+        }
+        string name = free[UnityEngine.Random.Range(0, free.Count)];
         for (int i = 0; i < PveAIManager.Instance.NameList.Count; i++)
         {
             if (PveAIManager.Instance.NameList[i].Equals(name))
