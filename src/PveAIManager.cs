@@ -210,11 +210,11 @@ public class PveAIManager
                     {
                         RaycastHit hitInfo;
                         //包括地面的
-                        Vector3 dir = attackAI.transform.position - o.transform.position;
+                        Vector3 dir = o.transform.position - attackAI.transform.position;
                         // When the height gap exceeds 3 units, the candidate is accepted only if
                         // this ray, limited to length dis, hits something on the team layer.
                         // Smaller gaps are accepted without a ray.
-                        if (Physics.Raycast(attackAI.transform.position + Vector3.up, dir, out hitInfo, dis, 1 << rayCount))
+                        if (Physics.Raycast(attackAI.transform.position + Vector3.up, dir, out hitInfo, dis, rayCount < 0 ? Physics.AllLayers : 1 << rayCount))
                         {
                             if (hitInfo.transform.gameObject != null)
                             {
