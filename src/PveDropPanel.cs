@@ -138,6 +138,7 @@ public class PveDropPanel : MonoBehaviour
             {
                 if (nodes[k] == selRaidChapterId)
                 {
+                    lastSeleteType = typekey;
                     RaidModeClick(typekey);
                     break;
                 }

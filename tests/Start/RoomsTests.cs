@@ -249,6 +249,23 @@ namespace Tests.Start
 			BackToMenu();
 		}
 
+		// The rewards of a chapter that is not its group's first (Depot, after Harbour) open with that chapter chosen.
+		[Fact]
+		public void TheRewardsOfTheSecondChapterOpenWithItChosen()
+		{
+			Tap("UIRoot/UINormalWindowRoot/UIMainMenu/Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj");
+			const string Raid = "UIRoot/UINormalWindowRoot/winCreateRoomRaid/";
+			Assert.True(Until(() => GameStart.Shown(HudType.winCreateRoomRaid) != null && Showing(Raid + "Buttons/BtnReward") != null), "no rewards button");
+			GameStart.Press(Array.Find(At(Raid + "RaidList").GetComponentsInChildren<WinRaidCell>(), c => c.cellName.text == "Depot").gameObject);
+			Assert.True(Until(() => Text(Raid + "windowOther/topRightTitle/Title") == "Outpost-Depot"), "the depot is not shown");
+			Tap(Raid + "Buttons/BtnReward");
+			WinRaidCell[] cells = At(Raid + "PveDropPanel/ModeList").GetComponentsInChildren<WinRaidCell>();
+			Assert.Equal(Color.white, Array.Find(cells, c => c.cellName.text == "Depot").cellName.color);
+			Assert.NotEqual(Color.white, Array.Find(cells, c => c.cellName.text == "Harbour").cellName.color);
+			Tap(Raid + "PveDropPanel/BtnClose");
+			BackToMenu();
+		}
+
 		const string RaidTeam = "UIRoot/UINormalWindowRoot/WinRaidTeam/";
 
 		// The co-op window with the team chapter chosen (its header's cell), and a team created for its level.
