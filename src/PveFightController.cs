@@ -58,7 +58,7 @@ public class PveFightController
 
     public void Init()
     {
-        // These skills are created but not added to SkillList, so Update does not check them.
+        // Each PveSkill adds itself to SkillList in its constructor, so Update checks them.
         _skill1 = new PveSkill(_aiBase, _aiBase.MonsterData.skill1);
         _skill2 = new PveSkill(_aiBase, _aiBase.MonsterData.skill2);
         _skill3 = new PveSkill(_aiBase, _aiBase.MonsterData.skill3);
@@ -141,11 +141,12 @@ public class PveFightController
 
 
     /// <summary>
-    /// Needs a current skill; an animation event after the wait has ended finds none.
+    /// Needs a current skill; an animation event after the wait has ended finds none and is ignored.
     /// </summary>
     public void AnimaEvent()
     {
-        _curSkill.CalculateAttack();
+        if (_curSkill != null)
+            _curSkill.CalculateAttack();
     }
 
     public virtual void Reset()
