@@ -858,10 +858,10 @@ public class LevelupXToData : DataBasicXml
                 }
             }
             nextData = _list[i + 1];
-            // Both bounds are strict, so exp exactly equal to a row's needexp matches no row in
-            // the loop; it falls through to the last row's check, e.g. with needexp 0,100,300 and
-            // exp 100 the result is the last level, not the second.
-            if (data.needexp < exp && exp < nextData.needexp)
+            // The lower bound is inclusive and the upper exclusive, so exp exactly equal to a
+            // row's needexp matches that row, e.g. with needexp 0,100,300 and exp 100 the result
+            // is the second level.
+            if (data.needexp <= exp && exp < nextData.needexp)
             {
                 return data.level;
             }
