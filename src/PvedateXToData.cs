@@ -112,9 +112,9 @@ public class PvedateXToData : DataBasicXml
     }
 
     /// <summary>
-    /// Returns the id after vId in load order. It returns 0 when vId is unknown, or when the next
-    /// index is at or past the last position. For example, with [101,102,103], GetNextId(101) = 102
-    /// and GetNextId(102) = 0.
+    /// Returns the id after vId in load order. It returns 0 when vId is unknown, or when vId is
+    /// the last id. For example, with [101,102,103], GetNextId(102) = 103
+    /// and GetNextId(103) = 0.
     /// </summary>
     public int GetNextId(int vId)
     {
@@ -122,7 +122,7 @@ public class PvedateXToData : DataBasicXml
         if (index != -1)
         {
             index++;
-            if (index >= idList.Count - 1)
+            if (index >= idList.Count)
                 return 0;
             return idList[index];
         }

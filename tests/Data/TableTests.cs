@@ -83,5 +83,19 @@ namespace Tests.Data
             Assert.Equal(10, guard.needlevel);
             Assert.Null(table.GetDataByID(1));
         }
+
+        [Fact]
+        public void PvedateTableGivesTheStageAfterEachOneUpToTheLast()
+        {
+            XmlScriptable xml = LoadXml();
+            // the project's own story stages: 10001-10003, then 10101
+            Resources.RootPath = null;
+            xml.pvedate = xml.ParseXml<PvedateScript>(Resources.Load<TextAsset>("data/pvedate"));
+            PvedateXToData table = new PvedateXToData();
+
+            Assert.Equal(10003, table.GetNextId(10002));
+            Assert.Equal(10101, table.GetNextId(10003));
+            Assert.Equal(0, table.GetNextId(10101));
+        }
     }
 }
