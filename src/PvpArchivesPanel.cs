@@ -26,7 +26,7 @@ public class PvpArchivesPanel : BaseWin {
     public void InitData(PvpArchivesPanelManager manager)
     {
         ItemPrefab.SetActive(false);
-        // Season data is read once here, and Start relies on it being non-null.
+        // Season data is read once here, and Start makes no season tabs while it is null.
         _gameData = ProxyQualifying.Instance.MsgQualifyingGameData;
         _itemList = new List<PvpArchivesItem>();
         // Builds one row per qualifying mode. UpdateListUI later indexes _itemList in the same
@@ -60,14 +60,13 @@ public class PvpArchivesPanel : BaseWin {
         if (_gameData != null)
         {
             // The season count is capped at 3 and written back onto the shared data object, so at
-            // most 3 season tabs are made. The loop below dereferences _gameData even when it is
-            // null.
+            // most 3 season tabs are made. The loop below makes no tabs when _gameData is null.
             _gameData.SeasonId = (_gameData.SeasonId >= 3) ? 3 : _gameData.SeasonId;
         }
         _PvpItemlist = new List<PvpArchivesPanelItem>();
         PvpArchivesPanelItem PvpItem = null;
         // Tab 0 is the current season. Each tab's index is also the id it sends when selected.
-        for (int i = 0; i < _gameData.SeasonId; i++)
+        for (int i = 0; _gameData != null && i < _gameData.SeasonId; i++)
         {
             PvpItem = ((GameObject)Instantiate(PvpArchivesPanelItemPref.gameObject)).GetComponent<PvpArchivesPanelItem>();
             PvpItem.transform.parent = Grid.transform;
