@@ -54,7 +54,7 @@ public class QualifyingBottomPanelBase : MonoBehaviour
         UIBaseWindow win = UIManager.GetInstance().GetGameWindow(HudType.WinWarehousePop);
         if (win == null)
         {
-            UIManager.GetInstance().ShowWindow(HudType.FightBefore, win.GetID);
+            UIManager.GetInstance().ShowWindow(HudType.FightBefore, HudType.WinQulifyingRoot);
         }
         else
         {
@@ -64,9 +64,12 @@ public class QualifyingBottomPanelBase : MonoBehaviour
 
     public void Invoke_TeamQualifyingBtn()
     {
-        // The own entry is dereferenced without a null check, so the player must already be in the
-        // team data.
-        ProxyQualifying.Instance.FindQualifyTeamMemberData(GameProData.Inst().player.me.playerID).QualifyMemberData.State = 0;
+        // The own entry's state is reset only when the player is already in the team data.
+        MsgAddMatchQualifyingData selfMember = ProxyQualifying.Instance.FindQualifyTeamMemberData(GameProData.Inst().player.me.playerID);
+        if (selfMember != null)
+        {
+            selfMember.QualifyMemberData.State = 0;
+        }
         BroadcastMsg.Instance.Broadcast<int>(WinQualifyingRoomMsg.UpdateQualifyingRoomOneMember.ToString(), GameProData.Inst().player.me.playerID);
 
         _manager.SinglePanel.SetActive(false);
