@@ -28,7 +28,7 @@ public class QualifyingFightReadyManager : BaseWin
     public UIGrid m_GunGrid;
 
     private int equilListLen = 0;
-    private bool[] isShowList;
+    private bool[] isShowList = new bool[0];
     private FightReadyAttribute m_fightAttribute;
     // Use this for initialization
     void Start()
@@ -116,8 +116,7 @@ public class QualifyingFightReadyManager : BaseWin
     private void ShowGunTotalList()
     {
         Transform vTransform = null;
-        // j is never advanced, so only the first list entry is ever visited; isShowList must be
-        // assigned before this runs.
+        // j is never advanced, so only the first list entry is ever visited.
         for (int i = 0, j = 0; i < isShowList.Length && j < _gridItemList.Count; i++)
         {
             if (!isShowList[i])
