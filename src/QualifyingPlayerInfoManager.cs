@@ -15,7 +15,7 @@ public class QualifyingPlayerInfoManager : BaseWin
     public UIGrid m_GunGrid;
 
     private int equilListLen = 0;
-    private bool[] isShowList;
+    private bool[] isShowList = new bool[0];
     private FightReadyAttribute m_fightAttribute;
 
     public UILabel playerName;
@@ -120,8 +120,7 @@ public class QualifyingPlayerInfoManager : BaseWin
     private void ShowGunTotalList()
     {
         Transform vTransform = null;
-        // j never increments, so the loop can only reference the first grid item; isShowList must
-        // be assigned first.
+        // j never increments, so the loop can only reference the first grid item.
         for (int i = 0, j = 0; i < isShowList.Length && j < _gridItemList.Count; i++)
         {
             if (!isShowList[i])
