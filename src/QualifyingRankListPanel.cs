@@ -147,6 +147,7 @@ public class QualifyingRankListPanel : MonoBehaviour
     /// </summary>
     private void RefreshAllServerData(MsgBase msg)
     {
+        if (QualifyingRankType == QualifyingRankType.FriendRank || QualifyingRankType == QualifyingRankType.TeamQRank) return;
         MsgRankListUpdate _rankListMsg = msg as MsgRankListUpdate;
         string key = ProxyRankList.Instance.GetKey(E_RANKTYPE.GRID, E_RANKMODETYPE.GRID, E_RANKMATCHTYPE.MODEALL, E_RANKSCORETYPE.SEASON);
         if (!ProxyRankList.Instance.DicRankList.ContainsKey(key))
@@ -169,6 +170,7 @@ public class QualifyingRankListPanel : MonoBehaviour
 
     private void RefreshFriendRankData()
     {
+        if (QualifyingRankType != QualifyingRankType.FriendRank) return;
         _dataList = new Dictionary<int, DataBase>();
         if (ProxyQualifying.Instance.MsgQualifyingRankData != null)
         {
@@ -200,6 +202,7 @@ public class QualifyingRankListPanel : MonoBehaviour
 
     private void RefreshTQRankList()
     {
+        if (QualifyingRankType != QualifyingRankType.TeamQRank) return;
         _dataList = new Dictionary<int, DataBase>();
         if (ProxyQualifyingTeam.Instance.RankData != null)
         {
