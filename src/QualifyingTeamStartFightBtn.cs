@@ -85,11 +85,12 @@ public class QualifyingTeamStartFightBtn : QualifyingStartFightBtnBase
 
     public override void UpdateData()
     {
-        // If the room has no members, _data and _memberData keep their previous values.
+        // If the room has no members, _data is cleared and _memberData keeps its previous value.
         if (ProxyQualifyingTeam.Instance.RoomData == null ||
             ProxyQualifyingTeam.Instance.RoomData.MemberDatas == null ||
             ProxyQualifyingTeam.Instance.RoomData.MemberDatas.Count == 0)
         {
+            _data = null;
             return;
         }
 
