@@ -168,9 +168,8 @@ public class QuickJoinRoom : MonoBehaviour
 	private void InitFastJoinConfig()
 	{
 		GameProData gameProData = GameProData.Inst();
-		// This aliases the shared list rather than copying it, so clicks change
-		// GameProData.searchList before OK is pressed, and Cancel does not undo them.
-		_searchList = gameProData.searchList;
+		// This copies the shared list, so clicks change GameProData.searchList only when OK is pressed.
+		_searchList = new List<string>(gameProData.searchList);
 		int num = 0;
 		// "All" is inferred from equal counts, not from matching ids.
 		if (_itemList.Count == _searchList.Count)
