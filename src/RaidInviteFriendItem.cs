@@ -38,6 +38,8 @@ public class RaidInviteFriendItem : MonoBehaviour
     public void UpdateUI(PlayerData player, RaidLevelDetails leveldetail)
     {
         UnDataPart.SetActive(false);
+        vipSprite.gameObject.SetActive(true);
+        HeadIconTexture.gameObject.SetActive(true);
         mPlayerId = player.id;
         vipSprite.spriteName = UITools.GetVipIcon(player.vipLv);
         PlayerName.text = player.name;
@@ -103,7 +105,7 @@ public class RaidInviteFriendItem : MonoBehaviour
     }
 
     /// <summary>
-    /// Unlike UpdateUI, this hides the VIP and head icons, and UpdateUI never turns them back on.
+    /// This hides the VIP and head icons; UpdateUI turns them back on.
     /// </summary>
     public void ClearUI()
     {
