@@ -55,6 +55,7 @@ public class RaidMonAnimController : AnimationControllerBase
 
     protected override void FlyUp(object arg1)
     {
+        if (_animator == null) return;
         if (!_animator.GetCurrentAnimatorStateInfo(0).IsName("flyup"))
         {
             _animator.SetTrigger("flyup");
@@ -63,6 +64,7 @@ public class RaidMonAnimController : AnimationControllerBase
 
     protected override void FlyDown(object arg1)
     {
+        if (_animator == null) return;
         // A Unity trigger stays set until a transition consumes it, so a land request left over
         // from earlier is cleared here and cannot cut the descent short.
         _animator.ResetTrigger("land");
@@ -74,6 +76,7 @@ public class RaidMonAnimController : AnimationControllerBase
 
     protected override void FlyLand(object arg1)
     {
+        if (_animator == null) return;
         if (!_animator.GetCurrentAnimatorStateInfo(0).IsName("land"))
         {
             _animator.SetTrigger("land");
