@@ -618,6 +618,7 @@ public class RaidMonController : AIBase {
 		// 120 when the turn finishes.
 		SetAngular (0);
 		_rotating = true;
+		_rotateCallBack = callBack;
 		// A zero direction keeps the previous target rotation, because a look rotation cannot be
 		// built from a zero vector.
 		if (dir != Vector3.zero) {
@@ -748,6 +749,11 @@ public class RaidMonController : AIBase {
 			if (Quaternion.Angle (transform.rotation, tarQua) < 1f) {
 				_rotating = false;
 				SetAngular (120);
+				if (_rotateCallBack != null) {
+					Callback cb = _rotateCallBack;
+					_rotateCallBack = null;
+					cb ();
+				}
 			}
 		}
 	}
