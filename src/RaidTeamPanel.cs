@@ -166,8 +166,8 @@ public class RaidTeamPanel : MonoBehaviour
     }
 
 	/// <summary>
-	/// A markid opens a new category only when it differs from the last one seen in this mode, so
-	/// non-adjacent repeats of a markid would make Add throw a duplicate key.
+	/// A markid opens a new category only the first time it is seen in this mode; later repeats of
+	/// a markid are skipped.
 	/// </summary>
 	void RefreshRaidChapterData()
 	{
@@ -177,7 +177,7 @@ public class RaidTeamPanel : MonoBehaviour
 		Dictionary<int,RaidChapter> rclist=GameProData.Inst().raidDataManager.mRaidChapterList;
 		foreach(RaidChapter rc in rclist.Values)
 		{
-			if (mTypeId != rc.markid && mRaidModeType==rc.raidtype)
+			if (mTypeId != rc.markid && mRaidModeType==rc.raidtype && !raidChapter.ContainsKey(rc.markid))
             {
 				mTypeId = rc.markid;
 				
