@@ -51,8 +51,8 @@ public class RanageArmsPanel : MonoBehaviour
 
     /// <summary>
     /// Guards against double taps. A draw handler clears it, and it is set back to true only when a
-    /// shortage prompt is shown or the reward window closes. If a draw fails without either, every
-    /// draw button stays locked.
+    /// shortage prompt is shown, the server reports another error, or the reward window closes. If a
+    /// draw ends without any of these, every draw button stays locked.
     /// </summary>
     public bool isClick = true;
 
@@ -432,8 +432,8 @@ public class RanageArmsPanel : MonoBehaviour
 
     /// <summary>
     /// Handles the draw result. Error 0 shows the rewards. Error 2 is the diamond shortage and
-    /// error 3 is the gold shortage, and both unlock the buttons. Any other error leaves isClick
-    /// false.
+    /// error 3 is the gold shortage, and both unlock the buttons. Any other error also unlocks
+    /// the buttons.
     /// </summary>
     private void UpdateArms(MsgBase msg)
     {
@@ -483,6 +483,10 @@ public class RanageArmsPanel : MonoBehaviour
                 {
                     LanguageManager.GetText(LanguageKey.WINUAV_TIP_UAVSTRENGTHEN_1)
                 }, SureExchangGold, null);
+                isClick = true;
+            }
+            else
+            {
                 isClick = true;
             }
         }
