@@ -120,7 +120,7 @@ public class NetSendGuildSearchResult
     }
 }
 /// <summary>
-/// This message is never passed to MsgSender, so constructing it dispatches nothing.
+/// This message is passed to MsgSender when it is constructed.
 /// </summary>
 public class MsgGuildSearchResult : MsgBase
 {
@@ -134,5 +134,6 @@ public class MsgGuildSearchResult : MsgBase
         State = bs.ReadInt();
         // The guild name is a fixed 32-byte field. It matches the 32 used by NetSendGuildSearch.
         GuildName = bs.ReadFixLengthString(32);
+        MsgSender.Instance.AddMsg(this);
     }
 }
