@@ -18,6 +18,8 @@ public class ResultVIewManager : BaseWin {
 
     public GameObject rewardItem;
 
+    private List<GameObject> rewardItems = new List<GameObject>();
+
     public Texture winTex;
 
     public Texture loseTex;
@@ -105,16 +107,27 @@ public class ResultVIewManager : BaseWin {
         
 
         // 显示奖品
+        for (int j = 0; j < rewardItems.Count; j++)
+        {
+            if (rewardItems[j] != null)
+            {
+                rewardItems[j].transform.parent = null;
+                Destroy(rewardItems[j]);
+            }
+        }
+        rewardItems.Clear();
+
         if (proplist != null)
         {
             int i = proplist.Count;
             GameObject item;
 
-            // Walks the list from last to first; InitView runs on every refresh and adds new items
-            // without clearing the old ones.
+            // Walks the list from last to first; InitView runs on every refresh and replaces the
+            // items created by the previous one.
             while (--i > -1)
             {
                 item = (GameObject)Instantiate(rewardItem);
+                rewardItems.Add(item);
                 item.transform.parent = PropListGrid.transform;
                 item.transform.localPosition = Vector3.zero;
                 item.transform.localScale = Vector3.one;
