@@ -247,6 +247,7 @@ public class RoleWatchView : WatchView
 
         //取消强制跟踪
         forceLook = false;
+        _Style = EWatchStyle.Teammate;
 
         //重置状态
         Immediate = true;
