@@ -286,7 +286,7 @@ public class RoomTeamMemberPanel : MonoBehaviour
             }
 
             //根据模式创建空位
-            if (modes.maxpeople == 8)
+            if (modes.maxpeople == 8 || (modes.sides == 0 && (int)((float)modes.maxpeople * 0.5f) == 8))
             {
                 prefList = _itemSPrefList;
             }
