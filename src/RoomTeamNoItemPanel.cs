@@ -55,7 +55,7 @@ public class RoomTeamNoItemPanel : MonoBehaviour
         }
         // This method also changes global state: a "Sath" mode forces battle mode before the rows
         // are styled.
-        if (modes.modeStr == "Sath")
+        if (modes != null && modes.modeStr == "Sath")
         {
             GameProData.Inst().FightMatchMode = FightMatchMode.BattleMode;
         }
