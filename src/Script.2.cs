@@ -68,9 +68,10 @@ public partial class XmlObject {
 		if ((i = decStr.IndexOf(';')) != -1) {
 			count1 = int.Parse (decStr.Substring (0, i));
 			decStr = decStr.Substring (i + 1);
-			// The new array is given to the parameter variable. The method returns as soon as a
+			// The caller's array is filled in place. The method returns as soon as a
 			// ';' runs out, and the arrays built so far are kept.
-			output = new int[count1][][];
+			if (output == null || output.Length < count1)
+				return;
 		}
 		else {
 			return;
@@ -127,9 +128,10 @@ public partial class XmlObject {
 		if ((i = decStr.IndexOf(';')) != -1) {
 			count1 = int.Parse (decStr.Substring (0, i));
 			decStr = decStr.Substring (i + 1);
-			// The new array is given to the parameter variable. If the string ends early, the rows
+			// The caller's array is filled in place. If the string ends early, the rows
 			// filled so far keep their values and the rest stay 0.
-			output = new int[count1][];
+			if (output == null || output.Length < count1)
+				return;
 		}
 		else {
 			return;
@@ -172,7 +174,8 @@ public partial class XmlObject {
 		if ((i = decStr.IndexOf(';')) != -1) {
 			count1 = int.Parse (decStr.Substring (0, i));
 			decStr = decStr.Substring (i + 1);
-			output = new int[count1];
+			if (output == null || output.Length < count1)
+				return;
 		}
 		else {
 			return;
@@ -204,7 +207,8 @@ public partial class XmlObject {
 		if ((i = decStr.IndexOf(';')) != -1) {
 			count1 = int.Parse (decStr.Substring (0, i));
 			decStr = decStr.Substring (i + 1);
-			output = new string[count1];
+			if (output == null || output.Length < count1)
+				return;
 		}
 		else {
 			return;
