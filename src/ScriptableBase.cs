@@ -1,4 +1,5 @@
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// Base for rows parsed from XML; the array helpers split on '|'.
@@ -67,9 +68,9 @@ public class ScriptableBase : UnityEngine.ScriptableObject
 		int num = arr.Length;
 		float[] floatArr = new float[num];
 		for(int i = 0;i<num;i++){
-			// float.Parse uses the current culture, so a decimal comma locale can misread values
-			// like "1.5".
-			floatArr[i] = float.Parse(arr[i]);
+			// Values are parsed with the invariant culture, so a decimal point is expected
+			// as in "1.5".
+			floatArr[i] = float.Parse(arr[i], CultureInfo.InvariantCulture);
 		}
 		return floatArr;
 	}

@@ -97,5 +97,24 @@ namespace Tests.Data
             Assert.Equal(10101, table.GetNextId(10003));
             Assert.Equal(0, table.GetNextId(10101));
         }
+
+        [Fact]
+        public void ATableFloatWithADecimalPointReadsTheSameUnderADecimalCommaLocale()
+        {
+            System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+            doc.LoadXml("<ROW><effectid>1</effectid><offset>1.5|0|-0.25</offset></ROW>");
+            System.Globalization.CultureInfo before = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                EffectconfigScript row = new EffectconfigScript();
+                row.Parse(doc.DocumentElement);
+                Assert.Equal(new float[] { 1.5f, 0f, -0.25f }, row.offset);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = before;
+            }
+        }
     }
 }
