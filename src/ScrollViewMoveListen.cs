@@ -33,11 +33,15 @@ public class ScrollViewMoveListen : MonoBehaviour
             if (oldY % perOffSet != 0)
             {
                 // FitY is the distance to the nearest row. With perOffSet 40, offset 95 leaves
-                // remainder 15 (15 ≤ 20, so FitY is 15); offset 115 leaves 35, so FitY becomes 5.
+                // remainder 15 (15 ≤ 20, so FitY is 15); offset 115 leaves 35, so FitY becomes -5.
                 FitY = oldY % perOffSet;
                 if (FitY > perOffSet / 2)
                 {
-                    FitY = perOffSet - FitY;
+                    FitY = FitY - perOffSet;
+                }
+                else if (FitY < -perOffSet / 2)
+                {
+                    FitY = FitY + perOffSet;
                 }
                 // Within 6 px the panel snaps at once. Farther away, it moves 1 px per frame while
                 // isFit is set.
