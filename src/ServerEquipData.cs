@@ -283,6 +283,8 @@ public class ServerEquipData
     public int GetIconId()
     {
         List<int> list = GameProData.Inst().equipList.GetWeaponsList(7, true);
+        if (list == null)
+            return 0;
         int weaponId = list[4];
         if (_serverDataDic.ContainsKey(weaponId))
         {
