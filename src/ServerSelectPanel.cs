@@ -52,7 +52,7 @@ public class ServerSelectPanel : MonoBehaviour
 
         // A pending server at 150 ms or less is applied at once. A slower pick needs confirmation
         // when the current server is fast; when the current one is also slow, it is switched
-        // locally without notifying the server.
+        // at once.
         if (tmpPhotonServer.delay <= 150)
         {
             SureChangeServer(tmpPhotonServer.channel);
@@ -71,10 +71,8 @@ public class ServerSelectPanel : MonoBehaviour
                 }
                 else
                 {
-                    // Only the local channel is updated; no NetSendPhotonServerSet is sent on this
-                    // path.
-                    NetReceivePhotonServer.mCurrPhotonChannel = tmpPhotonServer.channel;
-                    UpdataCurrPhotonServerUI();
+                    // Both servers are slow, so the switch is applied without a dialog.
+                    SureChangeServer(tmpPhotonServer.channel);
                 }
             }
         }   
