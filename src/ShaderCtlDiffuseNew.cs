@@ -13,6 +13,7 @@ public class ShaderCtlDiffuseNew : MonoBehaviour {
     float valTo;
     float durTime;
     float timeStartDisso;
+    bool dissoFinished = true;
 
     void Awake()
     {
@@ -33,13 +34,18 @@ public class ShaderCtlDiffuseNew : MonoBehaviour {
             return;
         }
 
-        // After the duration ends, updates stop and the last value written stays.
+        // After the duration ends, the end value is written once and updates stop.
         var curTime = Time.time - timeStartDisso;
         if (curTime <= durTime)
         {
             // With a zero duration the quotient is NaN or infinite; the sharp check lets this run
             // only at curTime zero.
             curMat.SetFloat(propIDDisso, Mathf.Lerp(valFrom, valTo, curTime / durTime));
+        }
+        else if (!dissoFinished)
+        {
+            curMat.SetFloat(propIDDisso, valTo);
+            dissoFinished = true;
         }
     }
 
@@ -48,6 +54,7 @@ public class ShaderCtlDiffuseNew : MonoBehaviour {
         // Needs SetMat to have been called first, or curMat is null.
         curMat.SetFloat(propIDDisso, valFrom);
         timeStartDisso = Time.time;
+        dissoFinished = false;
 
         this.valFrom = valFrom;
         this.valTo = valTo;
