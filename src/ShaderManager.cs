@@ -53,10 +53,11 @@ public class ShaderManager : MonoBehaviour
 				return shaders[i];
 		}
 		
-		// Shader.Find may return null, and that null is cached in the list too.
+		// Shader.Find may return null; only a found shader is cached in the list.
 		Shader rule = Shader.Find (name);
 		
-		shaders.Add (rule);
+		if (rule != null)
+			shaders.Add (rule);
 		
 		return rule;
 	}
@@ -70,7 +71,10 @@ public class ShaderManager : MonoBehaviour
 			return materials[name];
 		else
 		{
-			shaders.Add(Shader.Find(name));
+			Shader found = Shader.Find(name);
+			if (found == null)
+				return null;
+			shaders.Add(found);
 			
 			// Not stored in materials, so each miss calls Find again and grows the list.
 			Material m = new Material(shaders[shaders.Count - 1]);
