@@ -235,7 +235,11 @@ using UnityEngine;
 						shopId = int.Parse(shopIds[idIndex]);
 						MsgReceiveShopListGoods serverShopListByShopId = ProxyShopStore.Instance.GetServerShopListByShopId(shopId);
 						// A shop ID that GetServerShopListByShopId can't find gives null here and
-						// throws.
+						// is skipped.
+						if (serverShopListByShopId == null)
+						{
+							continue;
+						}
 						ShopData shopDataByShopId = ProxyShopStore.Instance.GetShopDataByShopId(serverShopListByShopId.ShopId);
 						if (shopDataByShopId != null)
 						{
