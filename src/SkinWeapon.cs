@@ -70,6 +70,10 @@ public class SkinWeapon : Photon.MonoBehaviour
             return;
         }
         string mname = imageUrl + "_01_" + (quality - 1);
+        if (isHighQuickly)
+        {
+            mname = imageUrl + "_gao_01_" + (quality - 1);
+        }
         if (this.materialList.ContainsKey(mname))
         {
             if (this.skinMaterial[this.materialList[mname]] == null)
