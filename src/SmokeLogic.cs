@@ -109,8 +109,13 @@ public class SmokeLogic : Projectile
             if (emitter) emitter.emit = false;
             // The cloud lasts 17 s unless it is closed earlier.
             Destroy(explosion.gameObject, 17);
+            gameObject.SetActive(false);
+            Destroy(gameObject, 17);
         }
-        Destroy(gameObject);
+        else
+        {
+            Destroy(gameObject);
+        }
     }
 
     /// <summary>
