@@ -7,10 +7,14 @@ using System;
 public class SmokeParabola : Parabola
 {
     public int touchCount = 4;
+    private int startTouchCount = -1;
     public override void AddForce(Vector3 velocity, float radius, bool groundspring)
     {
         direction = velocity;
         ground = false;
+        if (startTouchCount < 0)
+            startTouchCount = touchCount;
+        touchCount = startTouchCount;
         this.groundspring = groundspring;
         this.radius = radius;
         // Each throw starts again from damping 0.5, the value the first wall hit also uses.
