@@ -17,7 +17,7 @@ public class StreamWebglDownloadToIndexDB
     private string path;
     private Callback _onFinish;
 
-    private List<AppStart.Version.Version> items;
+    private List<AppStart.Version.Version> items = new List<AppStart.Version.Version>();
     private int index;
 
     public StreamWebglDownloadToIndexDB()
