@@ -19,10 +19,10 @@ public class SubUIManager {
             Load();
         }
 
-        // Nothing assigns window here, so this check alone does not stop a second instance from
-        // being created on later calls.
+        // window keeps the created instance, so later calls do not create a second one.
         if (window == null && prefab != null) {
             GameObject obj = Object.Instantiate(prefab) as GameObject;
+            window = obj;
             obj.transform.parent = root.transform;
             ExpandTools.Reset(obj.transform);
         }
