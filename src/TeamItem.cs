@@ -97,6 +97,7 @@ public class TeamItem : MonoBehaviour
         {
             TeamDeclaration.text = _data.StateMent;
         }
+        TeamLevel.gameObject.SetActive(true);
         TeamLevel.spriteName = ProxyGuild.GetSprLevel(_data.Level);
         TeamLevel.MakePixelPerfect();
         TeamMemberCount.text = ProxyGuild.GetMemberCount(_data.CurrentCount,_data.MaxCount);
@@ -246,7 +247,7 @@ public class TeamItem : MonoBehaviour
         {
             TeamDeclaration.text = string.Empty;
         }
-        // TeamLevel is hidden here, and Refresh never shows it again when the slot is filled
+        // TeamLevel is hidden here, and Refresh shows it again when the slot is filled
         // later.
         TeamLevel.gameObject.SetActive(false);
         TeamMemberCount.text = "--";
