@@ -39,8 +39,12 @@ public class TeamQApplyJoinItem : MonoBehaviour
         _data = data;
         _manager = manager;
         QualifyTeamData teamData = Data as QualifyTeamData;
-        // The button is redrawn from the invite state that this row already holds, so a row reused
-        // for another team keeps the state of the team it showed before.
+        // A row reused for another team starts again from the free state before the button is
+        // redrawn from the invite state that this row holds.
+        if (_inviteState != null && teamData.TeamId != _teamId)
+        {
+            _inviteState.ChangeState(InviteToBattleState.Free);
+        }
         UpdateInviteState();
         ChangeItemData(teamData);
     }
