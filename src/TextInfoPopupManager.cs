@@ -127,6 +127,6 @@ public class TextInfoPopupManager : MonoBehaviour {
 
     public void OnDestroy()
     {
-        instance = null;
+        if (instance == this) instance = null;
     }
 }
