@@ -86,12 +86,15 @@ public class TimerSystem : MonoBehaviour
 		public void Reset (GameObject go)
 		{
 			this.go = go;
+			hasGameObject = true;
+			isComplete = false;
 			
 			uOffset = DateTime.UtcNow.Ticks;
 			
 			preSec = ( int )DateHandle.GetTimeStampMs (uOffset);
 
 			
+			offset = preSec;
         }
 
 		public void OnUpdate()
