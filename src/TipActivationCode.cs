@@ -79,8 +79,9 @@ public class TipActivationCode : TipWinBase
                 // visible.
                 putCode.UpdateLabel();
             }
-        // Runs on success and on failure alike, so the queue moves on after every reply.
-        Close(false);
+        // Runs only when the code was accepted, so a rejected code leaves the dialog open for another try.
+        if (vData.vErrorId == 0)
+            Close(false);
     }
 
     public override void Close(bool cancle = false)
