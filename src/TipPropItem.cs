@@ -87,7 +87,7 @@ public class TipPropItem : HudItem
         }
 
         // IDs 1, 2 and 4 replace the icon and name with the coin, diamond and experience versions;
-        // the diamond case keeps the atlas chosen above.
+        // each case switches to the atlas that holds its icon.
         switch (vData.uibase.id)
         {
             case 4:
@@ -104,6 +104,7 @@ public class TipPropItem : HudItem
                 break;
             case 2:
                 icon.spriteName = "icon_5_icon_diamond_big";
+                icon.atlas = UITools.UpdateAtlas(icon.spriteName);
                 icon.gameObject.SetActive(true);
                 lb_name.text = LanguageManager.GetText("WINTASK_BUYTYPE_DIAMOND");
                 break;
