@@ -176,8 +176,7 @@ public class TipPropSubWin : TipWinBase
         OkBtn.transform.localPosition = new Vector3(0, OkBtn.transform.localPosition.y, 0);
         ShareBtn.SetActive(false);
         Transform trans = transform.FindChild("Title");
-        // Collects every child of "Title"; ShowTitle only enables one group, so groups enabled by
-        // earlier shows stay active.
+        // Collects every child of "Title"; ShowTitle disables all groups, then enables one.
         foreach (Transform t in trans)
         {
             title.Add(t.gameObject);
@@ -257,6 +256,10 @@ public class TipPropSubWin : TipWinBase
     /// <param name="des"></param>
     private void ShowTitle(ERewardTitleType titleType, string des = "")
     {
+        foreach (GameObject t in title)
+        {
+            t.SetActive(false);
+        }
         switch (titleType)
         {
             case ERewardTitleType.MissionComplete:
