@@ -29,7 +29,7 @@ public class TipsExpiredEqu : TipWinBase
 
     public static object[] getPicId(int itemID)
     {
-        // An id of 0 or less becomes a null entry, and the int cast in Show throws on it.
+        // An id of 0 or less becomes a null entry, which Show skips.
         if (itemID > 0)
             return new object[] { itemID };
         else return new object[1];
@@ -45,6 +45,8 @@ public class TipsExpiredEqu : TipWinBase
         for (int i = 0; i < param.Length; i++)
         {
             object[] item = param[i] as object[];
+            if (item[0] == null)
+                continue;
             // Each entry of param must be an object[] whose first element is a boxed int id.
             int itemid = (int)item[0];
             CreateExpiredItem(itemid);
