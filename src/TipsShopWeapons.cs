@@ -18,6 +18,7 @@ public class TipsShopWeapons : TipWinBase
     
     public override void Show(object[] param, Callback oncallback)
     {
+        curSelectClickPos = 0;
         UIEventListener.Get(CloseBtn).onClick = OnClick;
 
         if (GameRunningData.Instance.ShareLock == 1)

@@ -15,7 +15,7 @@
 // and is refused without the gold; the weapons page lists its draws' prices and makes ten draws for gold. The legendary
 // page lists its goods, and a rifle, for ever, is bought from its details, which show its attributes. A weapon bought
 // shows the new gun's tip with its name and time until it is closed; the legendary rifle's goes into the loadout group
-// chosen in it (the M4 is then put back from the warehouse). A tab tapped is the only one of its set on; the daily and
+// chosen in it, the first where none is (the M4 is then put back from the warehouse). A tab tapped is the only one of its set on; the daily and
 // awakening pages show their title and time to their refresh, the home page no title; the awakening page's goods are
 // bought from its list, the count left of their cap goes down.
 using System;
@@ -182,6 +182,46 @@ namespace Tests.Start
 			Assert.True(Until(() => GameStart.Shown(HudType.NewWinWarehouse).GetComponentInChildren<WeaponsPanel>().curSelectTab == 0), "no group chosen");
 			GameStart.Press(item.btncolor.gameObject);
 			Assert.True(Until(() => group[0] == m4 && GameProData.Inst().equipList.CheckIsInWeapons(m4) == 0), "the M4 is not back in the first group");
+			Return();
+		}
+
+		// A legendary rifle whose tip is closed with no group chosen goes into the first group, not into the group chosen
+		// in the tip of the rifle bought before it (the M4 is then put back from the warehouse).
+		[Fact]
+		public void ARifleWhoseTipIsClosedWithNoGroupChosenGoesIntoTheFirstGroup()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			UIShopManager shop = OpenShop();
+			GameStart.Press(shop.LegenoShopBtn);
+			UIShopLegendPanel legend = shop.UIShopLegendPanel;
+			Assert.True(Until(() => Goods(8006) != null), "the legendary page lists no goods");
+			GameStart.Game.Account.Gold += 1400;
+			int[][] groups = GameStart.Game.Account.Loadouts;
+			int m4 = groups[0][0];
+			int[] rifles = { 1009001, 1009002 };
+			for (int i = 0; i < 2; i++)
+			{
+				int pieces = Pieces(rifles[i]);
+				GameStart.Press(Goods(i == 0 ? 8006 : 8005).gameObject);
+				UIDetailsSuperPanel details = legend.DetailPanel;
+				GameStart.Press(details.GetComponentsInChildren<BuyPriceItem>()[0].btn.gameObject);
+				Assert.True(Until(() => Pieces(rifles[i]) == pieces + 1), "the rifle is not in the bag");
+				// The first rifle's tip: the second group chosen; the second's closed with none.
+				Assert.NotNull(NewGun(TipType.ShopWeapons, i == 0 ? 1 : -1));
+				GameStart.Press(details.btnReturn);
+			}
+			int ak = Newest(1009001).ServerId, gold = Newest(1009002).ServerId;
+			Assert.True(Until(() => groups[0][0] == gold), "the second rifle is not in the first group");
+			Assert.Equal(ak, groups[1][0]);
+			Return();
+
+			GameStart.Press(MenuButton("Root/BarPanel/Grid/WarehouseButton"));
+			UIWarehouseDetailsItem item = null;
+			Assert.True(Until(() => GameStart.Shown(HudType.NewWinWarehouse) != null && (item = GameStart.Shown(HudType.NewWinWarehouse)
+				.GetComponentsInChildren<UIWarehouseDetailsItem>().FirstOrDefault(e => (e.basedata as CSEquipData)?.ServerId == m4)) != null), "the M4 is not listed");
+			Assert.True(Until(() => GameStart.Shown(HudType.NewWinWarehouse).GetComponentInChildren<WeaponsPanel>().curSelectTab == 0), "no group chosen");
+			GameStart.Press(item.btncolor.gameObject);
+			Assert.True(Until(() => groups[0][0] == m4), "the M4 is not back in the first group");
 			Return();
 		}
 
