@@ -107,10 +107,10 @@ public class TotalSell : BaseWin
 		{
 			if (selectState[i])
 			{
-				// Group i adds sellCount[i-1] to gold and sellCount[i] to diamonds. For example,
-				// group 2 reads entries 1 and 2.
-				gold += sellCount[i - 1];
-				diamod += sellCount[i];
+				// Group i adds sellCount[(i-1)*2] to gold and sellCount[(i-1)*2+1] to diamonds. For example,
+				// group 2 reads entries 2 and 3.
+				gold += sellCount[(i - 1) * 2];
+				diamod += sellCount[(i - 1) * 2 + 1];
 			}
 		}
 	}
