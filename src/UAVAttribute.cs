@@ -52,6 +52,11 @@ public class UAVAttribute : MonoBehaviour
 			attrList.Clear();
 		} 
 
+		if(uavui == null)
+		{
+			return;
+		}
+
 		const int length = 10;
 		const int pveLength = 6;
 
