@@ -48,11 +48,14 @@ public class UDPProtocolSimple : IDisposable
         finally
         {
             this._udpstate = new UdpState();
+            this._dispose = false;
             // Parses ip literally; a host name throws here instead of being resolved.
             this._remoteEP = new IPEndPoint(IPAddress.Parse(ip), port);
             IPHostEntry ipHostInfo = Dns.GetHostEntry(Dns.GetHostName());
-            // Binds to the first address the local host name resolves to, with any free port.
-            IPEndPoint local = new IPEndPoint(ipHostInfo.AddressList[0], 0);
+            // Binds to the first address the local host name resolves to in the server's address
+            // family, with any free port.
+            IPAddress localAddress = Array.Find(ipHostInfo.AddressList, a => a.AddressFamily == this._remoteEP.AddressFamily) ?? ipHostInfo.AddressList[0];
+            IPEndPoint local = new IPEndPoint(localAddress, 0);
 
             UnityEngine.Debug.Log("Connect >> " + local);
             this._socket = new UdpClient(local);
