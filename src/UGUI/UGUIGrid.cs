@@ -213,10 +213,11 @@ namespace UGUI {
 			Bounds bounds = new Bounds ();
 			bounds.center = this.transform.localPosition;
 			
+			int lineCount = (mElementCout / maxPerLine + (mElementCout % maxPerLine > 0 ? 1 : 0));
 			if(sort == Arrangement.Horizontal){
-				bounds.size = new Vector3 (mElementCout * cellWidth, cellHeight, 0f);
+				bounds.size = new Vector3 (lineCount * cellWidth, maxPerLine * cellHeight, 0f);
 			}else {
-				bounds.size = new Vector3 (cellWidth, mElementCout * cellHeight, 0f);
+				bounds.size = new Vector3 (maxPerLine * cellWidth, lineCount * cellHeight, 0f);
 			}
 
 			mPanel.ConstrainTargetToBounds (this.transform, ref bounds, true);
