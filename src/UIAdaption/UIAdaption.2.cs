@@ -489,7 +489,7 @@ namespace UIAdaption
                     // the top inset.
                     case UIWidget.Pivot.Top: region.y = vec.w * -0.5f - top.delta * ver.z; break;
                     case UIWidget.Pivot.Bottom: region.y = vec.w * 0.5f + bottom.delta * ver.w; break;
-                    case UIWidget.Pivot.Center: region.y = (bottom.delta * hor.w - top.delta * hor.z) * 0.5f; break;
+                    case UIWidget.Pivot.Center: region.y = (bottom.delta * ver.w - top.delta * ver.z) * 0.5f; break;
                 }
             }
 
