@@ -419,8 +419,8 @@ public class UIAdaptionAdvanced : MonoBehaviour
                         leftD = left.delta - 1136;
                     }
                 }
-                // The width is divided by spaceWH.y here.
-                size.x = hor.x - (leftD * left.scale + rightD * right.scale) / spaceWH.y;
+                // The width is divided by spaceWH.x here.
+                size.x = hor.x - (leftD * left.scale + rightD * right.scale) / spaceWH.x;
             }
             // 剪裁offset
             if (_horPivot == UIWidget.Pivot.Left)
