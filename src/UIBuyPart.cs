@@ -86,6 +86,7 @@ public class UIBuyPart
     {
         clear();
         _uibase = equip;
+        _shopdata = data;
         if (Obtain != null)//默认不显示
         {
             Obtain.SetActive(false);
