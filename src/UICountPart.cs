@@ -270,6 +270,7 @@ public class UICountPart : MonoBehaviour{
     /// </summary>
     void Pluslogic()
     {
+        CanBuyCount = 100;
         if (_shopData != null && _shopData.LimitType == 4)
         {
             ShopData daily = null;
