@@ -214,10 +214,10 @@ public class UIESTodayIncomeList : MonoBehaviour
 			TweenRotation.Begin(arrow.gameObject, 0.5f, Quaternion.Euler(0, 0, 180));
 
 			// 如果此时没有列表数据则要求后台重新请求
-			if ((defType == EIncomeListType.Coin && msgCoin == null)
-			|| (defType == EIncomeListType.Diamond && msgDiamond == null))
+			if ((curShowingType == EIncomeListType.Coin && msgCoin == null)
+			|| (curShowingType == EIncomeListType.Diamond && msgDiamond == null))
 			{
-				new NetSendESGetTodayIncomeList(defType);
+				new NetSendESGetTodayIncomeList(curShowingType);
 			}
 		}
 	}
