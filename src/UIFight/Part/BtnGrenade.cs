@@ -70,7 +70,7 @@ namespace UIFight.Part
             else
             {
                 //新手引导的时候特殊处理
-                if (GuideManager.Inst.IsGuideScene() || GuideManager.Inst.IsAdvancedGuideScene())
+                if (GuideManager.Inst != null && (GuideManager.Inst.IsGuideScene() || GuideManager.Inst.IsAdvancedGuideScene()))
                 {
                     root.SetActive(false);
                     guideIconByGrenade.SetActive(true);
