@@ -33,6 +33,11 @@ namespace UIFight.Part
         /// </summary>
         private void RefreshPartAutoFire()
         {
+            if (Root == null)
+            {
+                EventNotify.Release((ushort)NotifyID.ON_TARGETING_SYSTEM_CHANGE, RefreshPartAutoFire);
+                return;
+            }
             if (PhotonTool.IsInSingleMission()
                 || PhotonTool.lastRoomData.gameMode == "Sa"
                 || PhotonTool.lastRoomData.gameMode == "Mpe"
