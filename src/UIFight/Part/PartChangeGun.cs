@@ -78,7 +78,7 @@ namespace UIFight.Part {
             if(GuideManager.Inst.IsGuideScene() || GuideManager.Inst.IsAdvancedGuideScene()) {
                 root.SetActive(GuideManager.Inst.isShowChangeGun);
             } else {
-                root.SetActive(true);
+                root.SetActive(PhotonTool.lastRoomData.gameMode != "Gr");
             }
             int type = (int)data.curForm.Primary.dyn.cartridge;
             WponSoft wponSoft = (WponSoft)data.curForm.ui.weaponsoft;
