@@ -58,6 +58,7 @@ namespace UIFight.Part
 
             int maxWidth = this.allExp.width;
             curExp.width = (int)(maxWidth * per);
+            curExp.enabled = true;
 
             int addData = nextExp;
             int liv = 0;
