@@ -128,6 +128,10 @@ namespace UIFight.Part
                 // local player's row.
                 otherBackground.SetActive(false);
                 baseBackground.SetActive(true);
+                if (oneselfSp != null)
+                {
+                    oneselfSp.enabled = false;
+                }
 
                 if (data == null)
                 {
