@@ -58,6 +58,7 @@ namespace UIFight.Part {
 
         private void StopFlash() {
             this._startFlash = false;
+            this._alpha = 0;
             this.FlashMask.enabled = false;
             this.FlashTexture.enabled = false;
             if(_camera != null) {
@@ -84,6 +85,8 @@ namespace UIFight.Part {
                 if(target == null)
                     return;
                 var targetRoot = target.notify.broadcastFun<MonoBehaviour>((ushort)NotifyType.Skin); 
+                if(targetRoot == null)
+                    return;
                 var targetSkin = targetRoot.GetComponent<CombatSkin>();
                 // The original shader is captured only on the first hit, so a second flash never
                 // records the rim shader as the original.
@@ -212,10 +215,12 @@ namespace UIFight.Part {
         }
 
         /// <summary>
-        /// Only the flash-light listener is released; the reset listeners remain registered.
+        /// Releases the flash-light listener and the reset listeners.
         /// </summary>
         public void Clear() {
             EventNotify.Release<object[]>((ushort)EventNotifyType.ReceiveFlashLight, this.SetFlashTime);
+            EventNotify.Release<int>((ushort)EventNotifyType.ReceiveResetFlashShader, ReceiveResetShader);
+            EventNotify.Release((ushort)EventNotifyType.ResetFlash, this.StopFlash);
         }
     }
 }
