@@ -84,6 +84,19 @@ namespace Tests.Start
 			Assert.True(Until(() => weapons.curWponSID != held, 200), "the next-weapon button does not switch the weapon");
 		}
 
+		// Four lines in the fight's chat feed (its five rows): all four are shown, the oldest on top.
+		[Fact]
+		public void FourLinesInTheFightsChatAreAllShownInTheirOrder()
+		{
+			Transform hud = m_Map.Hud();
+			UIFightBase fight = hud.Find("UIFightBase(Clone)").GetComponent<UIFightBase>();
+			for (int i = 1; i <= 4; i++)
+				fight.join.AddText("Line " + i);
+			UIFight.Part.PartTextItem[] rows = Array.FindAll(fight.join.items, r => r.transform.localPosition.x < 10000);
+			Array.Sort(rows, (a, b) => b.transform.localPosition.y.CompareTo(a.transform.localPosition.y));
+			Assert.EndsWith("Line 1, Line 2, Line 3, Line 4", string.Join(", ", Array.ConvertAll(rows, r => r.leftName.text)));
+		}
+
 		// The player's drag of a control: one finger down on it, moved by delta.
 		static void Drag(GameObject go, Vector2 delta)
 		{

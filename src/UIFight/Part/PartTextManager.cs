@@ -338,11 +338,11 @@ namespace UIFight.Part
                 PlaySoundChatTactic(strList[1]);
                 content = strList[0];
             }
-            // Lines rotate through items 0 to 2, each overwriting the oldest of them, so items
-            // must hold at least three entries.
-            items[index % 3].SetElement(content, vipLv);
-            items[index % 3].leftName.effectStyle = UILabel.Effect.Outline;
-            items[index % 3].leftName.effectColor = Color.gray;
+            // Lines rotate through items 0 to COUNT - 1, each overwriting the oldest of them, so items
+            // must hold at least COUNT entries.
+            items[index % COUNT].SetElement(content, vipLv);
+            items[index % COUNT].leftName.effectStyle = UILabel.Effect.Outline;
+            items[index % COUNT].leftName.effectColor = Color.gray;
 
             index++;
         }
