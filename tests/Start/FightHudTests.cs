@@ -97,6 +97,21 @@ namespace Tests.Start
 			Assert.EndsWith("Line 1, Line 2, Line 3, Line 4", string.Join(", ", Array.ConvertAll(rows, r => r.leftName.text)));
 		}
 
+		// A kill between the teams in the fight's feed (the kill event of the fight's damage records): the killer's name in
+		// his team's colour on the left, the killed player's name in the other team's colour on the right.
+		[Fact]
+		public void TheKillFeedShowsEachNameInItsOwnTeamsColour()
+		{
+			Transform hud = m_Map.Hud();
+			UIFightBase fight = hud.Find("UIFightBase(Clone)").GetComponent<UIFightBase>();
+			PlayerDMG killer = new PlayerDMG { ownerID = 1, team = FightTeam.TeamA, name = "Tester", wponID = 1010101 };
+			PlayerDMG killed = new PlayerDMG { ownerID = 2, team = FightTeam.TeamB, name = "Cid" };
+			EventNotify.Broadcastmsg<UIFight.Part.KillInfo>((ushort)UIFight.Event.EventID.KillInfo, UIFight.Part.KillInfo.ToKill(killer, killed));
+			UIFight.Part.PartWhoKillWhoItem entry = fight.whokill.items[(fight.whokill.index - 1) % fight.whokill.items.Length];
+			Assert.Equal("[F97878]Tester[-]", entry.leftName.text);
+			Assert.Equal("[2CA8FF]Cid[-]", entry.rightName.text);
+		}
+
 		// The player's drag of a control: one finger down on it, moved by delta.
 		static void Drag(GameObject go, Vector2 delta)
 		{

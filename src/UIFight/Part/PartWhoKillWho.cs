@@ -55,7 +55,7 @@ namespace UIFight.Part
             int addX = -5;
 
             this.rightName.transform.localPosition = Vector3.right * addX;
-            rightName.text = string.Format("{0}{1}[-]", actionColor, dieName);
+            rightName.text = string.Format("{0}{1}[-]", dieColor, dieName);
             addX -= (rightName.width + 10);
 
             if (ishead)
@@ -94,7 +94,7 @@ namespace UIFight.Part
             addX -= (wponSpr.width + 2);
 
             leftName.transform.localPosition = Vector3.right * addX;
-            leftName.text = string.Format("{0}{1}[-]", dieColor, actionName);
+            leftName.text = string.Format("{0}{1}[-]", actionColor, actionName);
 
 
             addX -= (leftName.width + 10);
