@@ -194,7 +194,7 @@ namespace UIFight.Part
                 {
                     items[curA - 1].SetLeftData(info, SelectDataFightInfo);
                 }
-                else
+                else if (info.TeamName == FightTeam.TeamB)
                 {
                     items[curB - 1].SetRightData(info, SelectDataFightInfo);
                 }
