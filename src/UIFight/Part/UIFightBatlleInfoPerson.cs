@@ -185,7 +185,7 @@ namespace UIFight.Part
 
         /// <summary>
         /// Sorts by higher score first, then more kills, then fewer deaths. When a has more deaths
-        /// it returns 0 instead of 1, so the reverse order is not reported consistently.
+        /// it returns 1, so the reverse order is reported consistently.
         /// </summary>
         public override int SortFightInfo(DataFightInfo a, DataFightInfo b)
         {
@@ -212,6 +212,10 @@ namespace UIFight.Part
                     if (a.Deaths < b.Deaths)
                     {
                         return -1;
+                    }
+                    if (a.Deaths != b.Deaths)
+                    {
+                        return 1;
                     }
                     return 0;
                 }
