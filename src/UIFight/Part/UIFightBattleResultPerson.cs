@@ -241,7 +241,7 @@ namespace UIFight.Part
 					{
 						return -1;
 					}
-					else
+					else if (a.Deaths == b.Deaths)
 					{
 						return 0;
 					}
@@ -288,8 +288,8 @@ namespace UIFight.Part
 			
 			lst.Sort(new CompareACE());
 			
-			// This loop runs over the old row count, so with no rows yet no player is marked best.
-			for (int i = 0; i < count; i++)
+			// This loop runs over the sorted list, so the first entry is marked best.
+			for (int i = 0; i < lst.Count; i++)
 			{
 				if (i == 0)
 				{
@@ -345,7 +345,7 @@ namespace UIFight.Part
 				{
 					return -1;
 				}
-				else
+				else if (a.Kills == b.Kills)
 				{
 					return 0;
 				}
