@@ -45,8 +45,8 @@ namespace UIFight.Part
         }
 
         /// <summary>
-        /// A value of 0 or less hides the shield. Because of the ceiling, the fill is 1 for any
-        /// value from 1 up to the maximum.
+        /// A value of 0 or less hides the shield. Otherwise the fill is the value as a share
+        /// of the maximum.
         /// </summary>
         public virtual void SetValue(int value)
         {
@@ -54,7 +54,7 @@ namespace UIFight.Part
             {
                 if (this.progress != null)
                 {
-                    this.progress.fillAmount = Mathf.CeilToInt(value * 1f / this._progressmax);
+                    this.progress.fillAmount = value * 1f / this._progressmax;
                 }
             }
             else
