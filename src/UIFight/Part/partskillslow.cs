@@ -32,7 +32,7 @@ namespace UIFight.Part
             {
                 go = null;
                 Effectconfig data = XmlsManager.Inst.EffectConfigData.GetDataByID(Data.buffFXf[i]);
-                for (int j = 0; j < list.Count; j++)
+                for (int j = 0; data != null && j < list.Count; j++)
                 {
                     if (list[j].name.Contains(data.effectname))
                     {
