@@ -164,8 +164,14 @@ public class UIFightAchieve : MonoDebug
         }
         riflemanSpr.MakePixelPerfect();
         bgSprite.MakePixelPerfect();
-        superwpon.MakePixelPerfect();
-        supermiddle.MakePixelPerfect();
+        if (superwpon != null)
+        {
+            superwpon.MakePixelPerfect();
+        }
+        if (supermiddle != null)
+        {
+            supermiddle.MakePixelPerfect();
+        }
         // killNum must be at least 1 here, or the index becomes -1. The same rule applies to the
         // audos lookups in OnRemoveSelf.
         xuanzhuans[killNum - 1].GetComponent<ParticleSystem>().Play();
