@@ -179,8 +179,11 @@ public class UIFightBase : VRMonoBehaviour
         FightEventManager.Instance.ReleaseListener("91", join.AddChatText);
         FightEventManager.Instance.ReleaseListener("92", SetPromptTextComm);
 
-        // Only some of the listeners added in Init are released here.
         EventNotify.Release<bool>((ushort)EventID.FIGHT_PACKAGE_SHOWORHIDE, OnCloseWponPackge);
+        EventNotify.Release((ushort)EventID.VETOFIGHT_CHANGEMAP, OnForceCloseWponPackge);
+        EventNotify.Release<int, string>((ushort)57, RefreshWaitTextInfo);
+        EventNotify.Release<UIFight.Part.KillInfo>((ushort)UIFight.Event.EventID.KillInfo, RefreshKillData);
+        EventNotify.Release<bool>((ushort)103, CustomUIEditing);
         flashLight.Clear();
         CancelInvoke("RefreshPing");
         ushort cMsg = (ushort)MSG.MsgID.KeepOffBeKick;//防挂机自己被踢消息提示
