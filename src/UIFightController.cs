@@ -64,8 +64,7 @@ public class UIFightController : VRMonoBehaviour ,IUIFightVRComponent
     #endregion 
     public virtual void Init()
     {
-        // Every subscription here has a matching Release in Clear, except TouchBabenFirst and
-        // RefreshBtnPosition. Those two stay registered after Clear.
+        // Every subscription here has a matching Release in Clear.
         EventNotify.Add((ushort)AppNotify.RefreshAllInterface, RefreshAllInterface);
         EventNotify.Add<bool>((ushort)AppNotify.RefreshBtnShoot, RefreshBtnShoot);
         EventNotify.Add<PickAndThrow, int, int>((ushort)AppNotify.OnRefreshPicAndThrow, RefreshPickAndThrow);
@@ -113,6 +112,8 @@ public class UIFightController : VRMonoBehaviour ,IUIFightVRComponent
         EventNotify.Release<PickAndThrow, int, int>((ushort)AppNotify.OnRefreshPicAndThrow, RefreshPickAndThrow);
         EventNotify.Release<int, int>((ushort)AppNotify.RefreshBulletAddition, RefreshBulletAddition);
         EventNotify.Release((ushort)AppNotify.GetRedPacket, GetRedPacket);
+        EventNotify.Release((ushort)AppNotify.TouchBabenFirst, TouchBebanFirst);
+        EventNotify.Release((ushort)AppNotify.RefreshBtnPosition, ResetPosition);
         ModeNotify.Release<object[]>(ModeEvent.RoundEnd, RoundEnd);
 
         if (HudRoot.Instance)
@@ -155,10 +156,9 @@ public class UIFightController : VRMonoBehaviour ,IUIFightVRComponent
                     Vector2 pos = fight.recoil.rotate.touchPosition;
                     // The clamp pins x to the right half of the screen, from 50% to 90% of its
                     // width. On a 1920 px screen that is 960 to 1728. A touch at (0,0) is moved to
-                    // x=960 before the check, so the zero test below only holds when the screen
-                    // width is 0.
+                    // x=960, so the zero test below checks the unclamped touch position.
                     pos.x = Mathf.Clamp(pos.x, Screen.width * 0.5f, Screen.width * 0.9f);
-                    if (pos != Vector2.zero && !fight.lookMgr.pause && PhotonTool.roundState == RoundState.Playing)
+                    if ((Vector2)fight.recoil.rotate.touchPosition != Vector2.zero && !fight.lookMgr.pause && PhotonTool.roundState == RoundState.Playing)
                     {
                         baseGroup.btnShoot.transform.position = CSUI.Core.UIManager.GetInstance().UICamera.ScreenToWorldPoint(pos);
                     }
