@@ -64,15 +64,14 @@ public class UIFightGlobalBroadcast : MonoBehaviour
 
         HideAll();
 
-        // The top-player and round items end through OnACEItemLifeEnd so the result screen opens
-        // after them. In "Person" mode both timers run for 2.5 s, so ShowGameOverResult is
-        // broadcast twice.
+        // The top-player item ends through OnACEItemLifeEnd so the result screen opens after it.
+        // Its timer runs in every mode, so the round item only needs to hide itself.
         itemLastPlayers.lifeTimer.onLifeTimeEnd = OnItemLifeEnd;
         itemFirstBlood.lifeTimer.onLifeTimeEnd = OnItemLifeEnd;
         itemHolyShit.lifeTimer.onLifeTimeEnd = OnItemLifeEnd;
         itemEndHolyShit.lifeTimer.onLifeTimeEnd = OnItemLifeEnd;
         itemACE.lifeTimer.onLifeTimeEnd = OnACEItemLifeEnd;
-        itemRound.lifeTimer.onLifeTimeEnd = OnACEItemLifeEnd;
+        itemRound.lifeTimer.onLifeTimeEnd = OnItemLifeEnd;
 
         EventNotify.Add<FightTeam>((ushort)FightEvent.GlobalLastPlayers, RefrshLastPlayers);
         EventNotify.Add<PlayerDMG>((ushort)FightEvent.GlobalFirstBlood, RefrshFirstBlood);
