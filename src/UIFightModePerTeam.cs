@@ -909,7 +909,13 @@ public class UIFightModePerson_S : UIFightModePerson
     /// </summary>
     private void OnDestroy()
     {
-
+        EventNotify.Release(EventMessage.UPDATE_FIGHT_TEAM_PLAYER);
+        EventNotify.Release(EventMessage.UPDATE_FIGHT_PROGRESS);
+        EventNotify.Release(EventMessage.UPDATE_FIGHT_ROUND_TIME);
+        EventNotify.Release(EventMessage.SWITCH_UI_MODEL);
+        EventNotify.Release(EventMessage.ACE_FLAG);
+        EventNotify.Release(EventMessage.MSG_UI_MyScore);
+        EventNotify.Release(EventMessage.MSG_UI_MyScoreAdd);
     }
 
     public override void InitFightProgress()
