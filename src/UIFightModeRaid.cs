@@ -664,6 +664,8 @@ public class UIFightModeRaid : UIFightModeBase
         // Every event added in Init is released here; a handler added without a release would
         // still be called after this HUD is destroyed.
         Broadcast.BroadcastMsg.Instance.ReleaseListener(((ushort)FightModeRaidReceiveMsg.MsgBossHitRebound).ToString());
+        EventNotify.Release(EventID.RaidChangeInfoPos);
+        EventNotify.Release(EventID.AddRaidTeammate);
         EventNotify.Release(EventID.OnPlayerLevelup);
         EventNotify.Release(EventID.TowerDestroyed);
         EventNotify.Release(EventID.BossIniting);
