@@ -441,10 +441,10 @@ public class UIFightModeTRB : UIFightModeATH
         if (string.IsNullOrEmpty(sprite2))
         {
             Prompt.C4Icon.spriteName = sprite1;
-            // With one sprite, each call toggles: a hidden label is shown with the icon placed 2
-            // units left of its half width; otherwise the icon is hidden, so one-colour ranges
-            // blink once per call.
-            if(((Component)Prompt.Lbl).transform.localPosition == Vector3.right * 10000)
+            // With one sprite, each call toggles: if the label or the icon is hidden, both are shown
+            // with the icon placed 2 units left of the label's half width; otherwise the icon is
+            // hidden, so one-colour ranges blink once per call.
+            if(((Component)Prompt.Lbl).transform.localPosition == Vector3.right * 10000 || ((Component)Prompt.C4Icon).transform.localPosition == Vector3.right * 10000)
             {
                 ((Component)Prompt.Lbl).transform.localPosition = Vector3.zero;
 
