@@ -164,7 +164,7 @@ public class UIFightSkada : MonoDebug
 
     public void Init()
     {
-        // Subscribes to both panel events; this class never unsubscribes them.
+        // Subscribes to both panel events; they are unsubscribed in OnDestroy.
         EventNotify.Add<bool, PlayerDMG, PlayerDMG>(EventID.FightMVPUIEvent, Controller);
         EventNotify.Add<bool,int, Vector3>(EventID.FightDisplaySkadaForJudge, ControllerForJudge);
         self = transform;
@@ -265,6 +265,8 @@ public class UIFightSkada : MonoDebug
     {
         // Removes the timer so its Hide callback cannot touch a destroyed transform.
         TimerSystem.Inst.Remove(timer);
+        EventNotify.Release<bool, PlayerDMG, PlayerDMG>(EventID.FightMVPUIEvent, Controller);
+        EventNotify.Release<bool, int, Vector3>(EventID.FightDisplaySkadaForJudge, ControllerForJudge);
     }
 
     public static GameObject Load(GameObject root)
