@@ -44,9 +44,14 @@ public class UIGiftPanel : MonoBehaviour
 
     void Destroy()
     {
-        // Unity calls OnDestroy on its own, not Destroy, so this release only runs when something
-        // calls it by name.
+        // Unity calls OnDestroy on its own, not Destroy, so OnDestroy forwards here to release the
+        // listener.
         Broadcast.BroadcastMsg.Instance.ReleaseListener<MsgBase>((ushort.Parse("7420")).ToString(), this.UpdateUIequipTips);
+    }
+
+    void OnDestroy()
+    {
+        Destroy();
     }
 	
 	public void Init(Uibase uibase)
@@ -65,15 +70,18 @@ public class UIGiftPanel : MonoBehaviour
 		{
 			SendMessage();
 		};
+		btn.color = Color.white;
+		btn.GetComponent<BoxCollider>().enabled = true;
 		
 		if(DiscountRoot != null){
 			
 			DiscountRoot.gameObject.SetActive (false);
 			
 		}
-		// When the item has no shop entry, _shopdata stays null and the shop branch below reads
+		// When the item has no shop entry, _shopdata is null and the shop branch below skips
 		// its ShopID.
 		ShopData sd = ProxyShopStore.Instance.GetShopDataByItemId (uibase.id);
+		_shopdata = sd;
 		if(sd != null)
 		{
 			_shopdata=sd;
@@ -109,7 +117,7 @@ public class UIGiftPanel : MonoBehaviour
 			if(WarehouseUtility.conType==ContrastPanelType.SHOPTYPE)
 			{
 				// A shop id already in dailyList is shown darkened with the "buying" text.
-				if(ProxyShopStore.Instance.dailyList.ContainsKey(_shopdata.ShopID))
+				if(_shopdata != null && ProxyShopStore.Instance.dailyList.ContainsKey(_shopdata.ShopID))
 				{
 					btn.color=Color.black;
 					Btndes.text=LanguageManager.GetText(LanguageKey.WINBLACKMARKET_BUYING);
@@ -135,9 +143,8 @@ public class UIGiftPanel : MonoBehaviour
             {
                 _boxlist = XmlsManager.Inst.box.getDataBybagId(itemdata.triggerParam[0]);
             }
-            // A Count is never negative, so this return never fires; an item without data leaves
-            // _boxlist from an earlier call or null.
-            if (_boxlist.Count < 0)
+            // Returns when the item has no data or no box list; a Count is never negative.
+            if (itemdata == null || _boxlist == null || _boxlist.Count < 0)
             {
                 return;
             }
