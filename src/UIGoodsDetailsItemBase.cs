@@ -30,11 +30,11 @@ public class UIGoodsDetailsItemBase : MonoBehaviour
             {
                 Uavui uavui = UavTool.GetUavUIByConId(uibase.id);
                 
-                if (GameProData.Inst().isShowUAVAdvanced)
+                if (uavui != null && GameProData.Inst().isShowUAVAdvanced)
                 {
                     background.spriteName = UIHandle.GetWeaponQualityBackgroundColor(uavui.advanced);
                 }
-                else
+                else if (uavui != null)
                 {
                     background.spriteName = UIHandle.GetUavAdvancedBackground(uavui.advanced);
                 }
