@@ -234,9 +234,15 @@ public class UIModelManager : MonoBehaviour
         _uiModelCtrlA = CreateCharModel(charDataA, FightTeam.TeamA);
         // SkinId is set here, after Init, because it is what the early return in UpdateSkin
         // compares against.
-        _uiModelCtrlA.SkinId = skinId;
+        if (_uiModelCtrlA != null)
+        {
+            _uiModelCtrlA.SkinId = skinId;
+        }
         _uiModelCtrlB = CreateCharModel(charDataB, FightTeam.TeamB);
-        _uiModelCtrlB.SkinId = skinId;
+        if (_uiModelCtrlB != null)
+        {
+            _uiModelCtrlB.SkinId = skinId;
+        }
         // The active team is kept across skin changes: the controller for _teamType becomes the
         // shown one and the other is hidden.
         if (_teamType == FightTeam.TeamA)
@@ -271,8 +277,8 @@ public class UIModelManager : MonoBehaviour
         
         if (oriPrefab == null)
         {
-            // Returns null when the prefab is missing; callers in UpdateSkin then set SkinId on it
-            // without a check.
+            // Returns null when the prefab is missing; callers in UpdateSkin check for null before
+            // setting SkinId.
             return null;
         }
         GameObject newModel = (GameObject)GameObject.Instantiate(oriPrefab);
