@@ -221,9 +221,15 @@ public class UIPVPController:ObjDebug, IUIFightComponent, IUIModeSpecialBehaviou
     public void Clear()
     {
        
-        // Only the dispatcher listener is removed; the EventNotify subscriptions made in Init are
-        // left as they are.
+        // Removes the dispatcher listener, the HUD close callback and the EventNotify subscriptions
+        // made in Init.
         CSUI.Core.EventDispatcher.GetInstance().MainEventManager.RemoveEventListener<HudType>("event_closen_HudType",OnCloseHudWindow);
+        HudManager.Instance.onCloseHud = null;
+        EventNotify.Release<object[], bool>(EventDefineing.OpenResultWindowFromServer, OpenFightResultFromServer);
+        EventNotify.Release(EventDefineing.SelfReborn, OnSelfReborn);
+        EventNotify.Release(EventDefineing.SelfDie, OnSelfDie);
+        EventNotify.Release(EventDefineing.ChangeToObserver, OnToObserver);
+        EventNotify.Release<FightRunData>(EventDefineing.RefreshShootCrosshair, RefreshCrosshair);
     }
 
     /// <summary>
@@ -394,8 +400,9 @@ public class UIPVPController:ObjDebug, IUIFightComponent, IUIModeSpecialBehaviou
 
         // Controls come back only for the default and player-preference views; other viewer types
         // stay hidden.
-        if (CombatViewerManager.Instance.ViewType == ViewerType.Default ||
-            CombatViewerManager.Instance.ViewType == ViewerType.GAMEPLAYERPREFERENCE)
+        if (curState != State.PLAYER_DIE &&
+            (CombatViewerManager.Instance.ViewType == ViewerType.Default ||
+            CombatViewerManager.Instance.ViewType == ViewerType.GAMEPLAYERPREFERENCE))
         {
             ShowCtrlRoot();
         }
