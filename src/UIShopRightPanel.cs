@@ -355,7 +355,7 @@ public class UIShopRightPanel : MonoBehaviour
         //活动商店特殊要求
         if (ShopUtility.IsactivityOpen)
         {
-            int length = _MenuTypeList.Count;
+            int length = count;
             if (length > 1)
             {
                 _MenuTypeList[length - 1].GetComponent<UIToggle>().value = true;
