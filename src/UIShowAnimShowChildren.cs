@@ -15,7 +15,7 @@ public class UIShowAnimShowChildren : UIShowAnimUtilBase {
             if (widget != null) {
                 // Children start invisible before their delay passes, so none shows briefly before
                 // its turn.
-                widget.color = new Color(1, 1, 1, 0);
+                widget.color = new Color(widget.color.r, widget.color.g, widget.color.b, 0);
             }
 
             TweenAlpha tAlpha = t.GetComponent<TweenAlpha>();
