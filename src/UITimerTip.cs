@@ -22,6 +22,7 @@ public class UITimerTip : MonoBehaviour
 
     private DataKick _curData;
     private bool isRefresh;
+    private bool counting;
     private static UITimerTip _instance;
 
     public static UITimerTip Instance
@@ -101,6 +102,7 @@ public class UITimerTip : MonoBehaviour
 
 
          MaxTime = _curData.time;
+         counting = true;
 
 
          initiateName = _curData.sendPlayerId.ToString();
@@ -121,6 +123,7 @@ public class UITimerTip : MonoBehaviour
         time = 0;
         this.content = content;
         this.MaxTime = MaxTime;
+        counting = true;
 
         initiateName = vInitiateName;
         reason = vReason;
@@ -150,7 +153,7 @@ public class UITimerTip : MonoBehaviour
 
         // The exact equality holds only after that clamp, so the finish callback and close run
         // once time has run out.
-        if (time == MaxTime)
+        if (counting && time == MaxTime)
         {
             if (onCallbackFinish != null)
             {
@@ -158,10 +161,15 @@ public class UITimerTip : MonoBehaviour
             }         
             OnCloseCallBack();
         }
-        else
+        else if (counting)
         {
             // Reshows the prompt every frame until the countdown ends.
             ShowBack(true);
+        }
+        else
+        {
+            ShowBack(false);
+            ShowKick();
         }
 
         // The kick event only sets a flag, and the exit coroutine starts from Update on the next
@@ -182,6 +190,7 @@ public class UITimerTip : MonoBehaviour
 
         _curData = null;
         MaxTime = 0;
+        counting = false;
         ShowBack(false);
         // Closing moves straight on to the next queued entry, if there is one.
         ShowKick();
