@@ -323,11 +323,12 @@ public class InviteFriendBattleItem : InviteBaseBattleItem
         }
 
         // The state is looked up here after ChangeItemData has set the real player id.
-        if (_inviteState == null)
+        if (_inviteState != null && _inviteState.ChangeStateCallback == (Callback)UpdateInviteBtnDisplay)
         {
-            _inviteState = ProxyQualifying.Instance.GetInviteToBattleState(_playerId);
-            _inviteState.ChangeStateCallback = UpdateInviteBtnDisplay;//设定状态切换方法
+            _inviteState.ChangeStateCallback = null;
         }
+        _inviteState = ProxyQualifying.Instance.GetInviteToBattleState(_playerId);
+        _inviteState.ChangeStateCallback = UpdateInviteBtnDisplay;//设定状态切换方法
         UpdateInviteBtnDisplay();
     }
 
