@@ -172,6 +172,7 @@ public class GvGPlayerItem : MonoBehaviour
                 // A guild icon id of 0 or less means no guild, so the icon is hidden.
                 if (_data.GuildIconId > 0)
                 {
+                    GuildIcon.gameObject.SetActive(true);
                     GuildIcon.Init(_data.GuildIconId);
                 }
                 else
