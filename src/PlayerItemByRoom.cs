@@ -216,6 +216,7 @@ public class PlayerItemByRoom : MonoBehaviour
 			{
 				if (_data.GuildIconId > 0)
 				{
+					GuildIcon.gameObject.SetActive(true);
 					GuildIcon.Init(_data.GuildIconId);
 				}
 				else
