@@ -18,8 +18,8 @@ public class Grenade : Projectile{
 		formID = (int)param[1];
 		isMine = (bool)param[2];
         sound = (string)param[4];
-        // Remote copies only schedule the timer, so attr, pef, damage and range are not set on
-        // that path.
+        // Remote copies only schedule the timer and load pef, so attr, damage and range are not
+        // set on that path.
         float explosionTime = 0;
 		if(isMine)
 		{			
@@ -37,6 +37,7 @@ public class Grenade : Projectile{
 		
 		}else{
 			Equipattribute attr1= EquipTool.GetEquipattributeDataByID(EquipTool.GetEquipformDataByID(formID).attributeid[0]);
+			pef = EquipTool.GetEquipperformanceDataByID(EquipTool.GetEquipformDataByID(formID).performanceid[0]);
 			explosionTime =attr1.explosiontime*0.001f;
 			if(explosionTime>0){			
 			    Invoke("Kill",explosionTime);
@@ -46,8 +47,7 @@ public class Grenade : Projectile{
 
         grenadeParabola.AddForce((Vector3)param[0], 0.25f, true);
 		if(smokeTrail==null){
-			// pef is assigned only on the local path, so a remote copy relies on an earlier value
-			// here.
+			// pef is set on both local and remote copies before the trail is loaded.
 			smokeTrail = Resources.Load("Prefabs/effect/" + pef.flightanimation) as GameObject;
 		}			
 		_trail = Instantiate(smokeTrail, transform.position, transform.rotation) as GameObject;
