@@ -23,10 +23,9 @@ public class NetReceiveAddUserByRoom
         PlayerData pData = null;
         List<PlayerData> listData = GameProData.Inst().playerDataList;
         List<PlayerData> listData_Judge = GameProData.Inst().playerDataListByJudge;
-        // The lock is taken on the delPlayerData object, not addPlayerData. This handler and the
-        // delete handler both use that object, so their updates to the shared list do not
-        // interleave.
-        lock (GameProData.Inst().delPlayerData)
+        // The lock is taken on the shared GameProData instance, which the delete handler locks
+        // too, so their updates to the shared list do not interleave.
+        lock (GameProData.Inst())
         {
             GameProData.Inst().addPlayerData.id = bitStream.ReadInt();
             GameProData.Inst().addPlayerData.name = bitStream.ReadFixLengthString(32);
