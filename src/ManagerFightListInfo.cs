@@ -56,6 +56,10 @@ public class ManagerFightListInfo : BaseWin
     /// </summary>
     private int Sort(DataFightInfo a, DataFightInfo b)
     {
+        if (a == null || b == null)
+        {
+            return a == b ? 0 : (a == null ? 1 : -1);
+        }
         //分数
         if (a.Score > b.Score)
         {
