@@ -242,6 +242,10 @@ public class ManagerFightListInfoAfterReward : BaseWin {
 
     private int Sort(DataFightInfo a, DataFightInfo b)
     {
+        if (a == null || b == null)
+        {
+            return a == b ? 0 : (a == null ? 1 : -1);
+        }
         
         if(a.Score > b.Score)
         {
