@@ -1,4 +1,5 @@
 using System.Xml;
+using System.Globalization;
 /// <summary>
 /// One raid monster definition, mixing integer, float and text fields.
 /// </summary>
@@ -52,15 +53,15 @@ public class RaidmonsterScript : ScriptableBase
 		{
 			this.txu = int.Parse(node.SelectSingleNode("txu").InnerText);
 		}
-		// float.Parse follows the current culture, so a table written with a dot decimal point can
-		// fail or misread on a system whose decimal separator is a comma.
+		// float.Parse uses the invariant culture, so a table written with a dot decimal point reads
+		// the same on every system.
 		if(node.SelectSingleNode("modelradius") != null)
 		{
-			this.modelradius = float.Parse(node.SelectSingleNode("modelradius").InnerText);
+			this.modelradius = float.Parse(node.SelectSingleNode("modelradius").InnerText, CultureInfo.InvariantCulture);
 		}
 		if(node.SelectSingleNode("scale") != null)
 		{
-			this.scale = float.Parse(node.SelectSingleNode("scale").InnerText);
+			this.scale = float.Parse(node.SelectSingleNode("scale").InnerText, CultureInfo.InvariantCulture);
 		}
 		if(node.SelectSingleNode("sound_die") != null)
 		{
@@ -78,10 +79,10 @@ public class RaidmonsterScript : ScriptableBase
 		{
 			this.deadeffects = node.SelectSingleNode("deadeffects").InnerText;
 		}
-		// flyheight goes through the same culture-dependent float parsing.
+		// flyheight goes through the same invariant-culture float parsing.
 		if(node.SelectSingleNode("flyheight") != null)
 		{
-			this.flyheight = float.Parse(node.SelectSingleNode("flyheight").InnerText);
+			this.flyheight = float.Parse(node.SelectSingleNode("flyheight").InnerText, CultureInfo.InvariantCulture);
 		}
 	}
 
