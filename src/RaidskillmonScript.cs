@@ -1,4 +1,5 @@
 using System.Xml;
+using System.Globalization;
 /// <summary>
 /// One raid skill definition with a ready phase and a main phase, each with its own animation,
 /// effect, bone, position, timing and sound fields.
@@ -110,15 +111,15 @@ public class RaidskillmonScript : ScriptableBase
 		{
 			this.projectile_orirot = node.SelectSingleNode("projectile_orirot").InnerText;
 		}
-		// curvity and shake_radius use culture-dependent float parsing, the same as the raid
+		// curvity and shake_radius use invariant-culture float parsing, the same as the raid
 		// monster floats.
 		if(node.SelectSingleNode("curvity") != null)
 		{
-			this.curvity = float.Parse(node.SelectSingleNode("curvity").InnerText);
+			this.curvity = float.Parse(node.SelectSingleNode("curvity").InnerText, CultureInfo.InvariantCulture);
 		}
 		if(node.SelectSingleNode("shake_radius") != null)
 		{
-			this.shake_radius = float.Parse(node.SelectSingleNode("shake_radius").InnerText);
+			this.shake_radius = float.Parse(node.SelectSingleNode("shake_radius").InnerText, CultureInfo.InvariantCulture);
 		}
 	}
 
