@@ -1,4 +1,5 @@
 using System.Xml;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -163,15 +164,15 @@ public class Raidskillmon : XmlObject
 		{
 			_projectile_orirot = node.SelectSingleNode("projectile_orirot").InnerText;
 		}
-		// float.Parse uses the current culture, so "0.5" can fail or misread where the decimal
+		// float.Parse uses the invariant culture, so "0.5" reads the same where the decimal
 		// separator is a comma.
 		if (node.SelectSingleNode("curvity") != null)
 		{
-			_curvity = float.Parse(node.SelectSingleNode("curvity").InnerText);
+			_curvity = float.Parse(node.SelectSingleNode("curvity").InnerText, CultureInfo.InvariantCulture);
 		}
 		if (node.SelectSingleNode("shake_radius") != null)
 		{
-			_shake_radius = float.Parse(node.SelectSingleNode("shake_radius").InnerText);
+			_shake_radius = float.Parse(node.SelectSingleNode("shake_radius").InnerText, CultureInfo.InvariantCulture);
 		}
 		// The base parse runs after the fields are set, so it sees this record's values.
 		base.Parse(node);
