@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// 显卡模型
@@ -102,9 +103,9 @@ public class Gpu : XmlObject
 			_name = node.SelectSingleNode("name").InnerText;
 		}
 		if (node.SelectSingleNode("gradetemp") != null) {
-			// gradetemp is parsed with float.Parse and so depends on the current culture's decimal
+			// gradetemp is parsed with the invariant culture, whatever the device's decimal
 			// separator. The other numeric fields use int.Parse and throw on empty text.
-			_gradetemp = float.Parse(node.SelectSingleNode("gradetemp").InnerText);
+			_gradetemp = float.Parse(node.SelectSingleNode("gradetemp").InnerText, CultureInfo.InvariantCulture);
 		}
 		if (node.SelectSingleNode("grade") != null) {
 			_grade = int.Parse(node.SelectSingleNode("grade").InnerText);
