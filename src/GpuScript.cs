@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// Graphics card tier record.
@@ -28,9 +29,9 @@ public class GpuScript:ScriptableBase
         }
         if(node.SelectSingleNode("gradetemp")!=null)
         {
-            // gradetemp goes through a culture-dependent float.Parse. grade, memory, lv and minlv
+            // gradetemp goes through an invariant-culture float.Parse. grade, memory, lv and minlv
             // must be plain integers or parsing throws.
-            gradetemp=float.Parse(node.SelectSingleNode("gradetemp").InnerText);
+            gradetemp=float.Parse(node.SelectSingleNode("gradetemp").InnerText, CultureInfo.InvariantCulture);
         }
         if(node.SelectSingleNode("grade")!=null)
         {
