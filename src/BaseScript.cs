@@ -266,35 +266,35 @@ public class EquipballisticScript : ScriptableBase
 		}
 		if (node.SelectSingleNode("spreadbase") != null)
 		{
-			spreadbase = float.Parse(node.SelectSingleNode("spreadbase").InnerText);
+			spreadbase = float.Parse(node.SelectSingleNode("spreadbase").InnerText, CultureInfo.InvariantCulture);
 		}
 		if (node.SelectSingleNode("spreaddivisor") != null)
 		{
-			spreaddivisor = float.Parse(node.SelectSingleNode("spreaddivisor").InnerText);
+			spreaddivisor = float.Parse(node.SelectSingleNode("spreaddivisor").InnerText, CultureInfo.InvariantCulture);
 		}
 		if (node.SelectSingleNode("upbase") != null)
 		{
-			upbase = float.Parse(node.SelectSingleNode("upbase").InnerText);
+			upbase = float.Parse(node.SelectSingleNode("upbase").InnerText, CultureInfo.InvariantCulture);
 		}
 		if (node.SelectSingleNode("lateralbase") != null)
 		{
-			lateralbase = float.Parse(node.SelectSingleNode("lateralbase").InnerText);
+			lateralbase = float.Parse(node.SelectSingleNode("lateralbase").InnerText, CultureInfo.InvariantCulture);
 		}
 		if (node.SelectSingleNode("upmodify") != null)
 		{
-			upmodify = float.Parse(node.SelectSingleNode("upmodify").InnerText);
+			upmodify = float.Parse(node.SelectSingleNode("upmodify").InnerText, CultureInfo.InvariantCulture);
 		}
 		if (node.SelectSingleNode("lateralmodify") != null)
 		{
-			lateralmodify = float.Parse(node.SelectSingleNode("lateralmodify").InnerText);
+			lateralmodify = float.Parse(node.SelectSingleNode("lateralmodify").InnerText, CultureInfo.InvariantCulture);
 		}
 		if (node.SelectSingleNode("upmax") != null)
 		{
-			upmax = float.Parse(node.SelectSingleNode("upmax").InnerText);
+			upmax = float.Parse(node.SelectSingleNode("upmax").InnerText, CultureInfo.InvariantCulture);
 		}
 		if (node.SelectSingleNode("latermax") != null)
 		{
-			latermax = float.Parse(node.SelectSingleNode("latermax").InnerText);
+			latermax = float.Parse(node.SelectSingleNode("latermax").InnerText, CultureInfo.InvariantCulture);
 		}
 		if (node.SelectSingleNode("dirchange") != null)
 		{
@@ -302,7 +302,7 @@ public class EquipballisticScript : ScriptableBase
 		}
 		if (node.SelectSingleNode("crosshair") != null)
 		{
-			crosshair = float.Parse(node.SelectSingleNode("crosshair").InnerText);
+			crosshair = float.Parse(node.SelectSingleNode("crosshair").InnerText, CultureInfo.InvariantCulture);
 		}
 	}
 
