@@ -145,6 +145,7 @@ public class ReceiveNotify : MonoBehaviour
     public void CleanUp()
     {
         isOff = false;
+        mInst = null;
         q.Clear();
         notify.CleanUp();
     }
