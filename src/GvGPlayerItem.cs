@@ -99,8 +99,8 @@ public class GvGPlayerItem : MonoBehaviour
     }
 
     /// <summary>
-    /// Besides filling the row, this writes the local Photon player's TeamName property, so each
-    /// call with any player's data overwrites the local player's property.
+    /// Besides filling the row, this writes the local Photon player's TeamName property when the
+    /// row is the local player's.
     /// </summary>
     public void UpdateUI(PlayerData data)
     {
@@ -123,7 +123,10 @@ public class GvGPlayerItem : MonoBehaviour
              {
                  {NormalConstCustom.TeamName,enemy}
              };
-        PhotonNetwork.player.SetCustomProperties(ht);
+        if (data.id == GameProData.Inst().player.me.playerID)
+        {
+            PhotonNetwork.player.SetCustomProperties(ht);
+        }
 
         RefreshUI();
     }
