@@ -178,6 +178,8 @@ public class Projectile : BaseBullet
                     continue;
                 
                 FightPlayerData player = CombatTool.playerCache.GetPlayer(controller.ID);
+                if (player == null)
+                    continue;
 				// With effectTargetType 1, teammates (except team 0) and the thrower are skipped.
 				// In Inf and Vinf modes, teammates are always skipped.
 				if (attr.effectTargetType == 1 && ((player.team == PhotonTool.round.selfTeam && (byte)player.team != 0) || player.ownerID == PhotonNetwork.player.ID)
