@@ -62,7 +62,7 @@ public class FlashBang : Projectile
                 // 取得玩家資料
                 FightPlayerData player = CombatTool.playerCache.GetPlayer(u.ID);
                 // 若玩家死掉或已輔助（無敵）則pass
-                if (player.isDead || player.god)
+                if (player == null || player.isDead || player.god)
                 {
                     continue;
                 }
