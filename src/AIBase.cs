@@ -136,15 +136,19 @@ public class AIBase : BasicController
 	}
 
 	/// <summary>
-	/// Picks a random name for the team's type (TeamA is 1, others 2) and retries on a clash with a
-	/// name already in use, so it recurses without limit once every name is taken; an empty list
-	/// throws.
+	/// Picks a random free name for the team's type (TeamA is 1, others 2); once every name is
+	/// taken a used name is returned; an empty list throws.
 	/// </summary>
 	protected virtual string CreateBotName(FightTeam team)
 	{
 		int type = team == FightTeam.TeamA ? 1 : 2;
 		List<string> list = XmlsManager.Inst.npcname.GetNmesByType(type);
-		string str = list[Random.Range(0, list.Count)];
+		List<string> free = list.FindAll(n => !BOTManager.Instance.NameList.Contains(n));
+		if (free.Count == 0)
+		{
+			return list[Random.Range(0, list.Count)];
+		}
+		string str = free[Random.Range(0, free.Count)];
 		for (int i = 0; i < BOTManager.Instance.NameList.Count; i++)
 		{
 			if (BOTManager.Instance.NameList[i].Equals(str))
