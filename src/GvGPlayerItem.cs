@@ -140,6 +140,8 @@ public class GvGPlayerItem : MonoBehaviour
             return;
 
         UnDataPart.SetActive(false);
+        vipSprite.gameObject.SetActive(true);
+        HeadIconTexture.gameObject.SetActive(true);
 
         PlayerNameLbl.text = _data.name;
 
