@@ -34,9 +34,11 @@ namespace UIFight.Part
             for (int i = 0; i < Data.buffFXf.Length; i++)
             {
                 go = null;
-                // Unlike PartSkillSlow, this has no null check on data, so an unknown effect id
-                // throws at the name lookup.
                 Effectconfig data = XmlsManager.Inst.EffectConfigData.GetDataByID(Data.buffFXf[i]);
+                if (data == null)
+                {
+                    continue;
+                }
                 for (int j = 0; j < list.Count; j++)
                 {
                     if (list[j].name.Contains(data.effectname))
