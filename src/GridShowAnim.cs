@@ -19,7 +19,7 @@ public class GridShowAnim : UIShowAnimUtilBase
             {
                 // Alpha is zeroed first so children do not show before their delay. A reused tween
                 // is reset so a replay starts again from 0.
-                sprite.color = new Color(1, 1, 1, 0);
+                sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, 0);
             }
             TweenAlpha ta = t.GetComponent<TweenAlpha>();
             if (ta == null)
