@@ -88,15 +88,12 @@ public class TipWarning : TipWinBase
 
     protected override void OnClick(GameObject go)
     {
-        base.OnClick(go);
-
-        // Hide and Close run only when a close callback was given; base.OnClick has already called
-        // Close once.
+        // With a close callback, the window hides before base.OnClick closes it once.
         if (onClose != null)
         {
             Hide();
-            Close(false);
         }
+        base.OnClick(go);
     }
 
     public override void Close(bool cancle = false)
