@@ -149,14 +149,6 @@ public class AIBase : BasicController
 			return list[Random.Range(0, list.Count)];
 		}
 		string str = free[Random.Range(0, free.Count)];
-		for (int i = 0; i < BOTManager.Instance.NameList.Count; i++)
-		{
-			if (BOTManager.Instance.NameList[i].Equals(str))
-			{
-				str = CreateBotName(team);
-				return str;
-			}
-		}
         // Names are recorded so later bots do not repeat them.
         BOTManager.Instance.NameList.Add(str);
 		return str;

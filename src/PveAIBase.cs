@@ -276,7 +276,7 @@ public class PveAIBase : AIBase
 
 
     /// <summary>
-    /// Picks a free type 3 name and retries on a clash; with every name taken a used name is returned.
+    /// Picks a free type 3 name; with every name taken a used name is returned.
     /// </summary>
     protected override string CreateBotName(FightTeam team)
     {
@@ -287,14 +287,6 @@ public class PveAIBase : AIBase
             return list[UnityEngine.Random.Range(0, list.Count)];
         }
         string name = free[UnityEngine.Random.Range(0, free.Count)];
-        for (int i = 0; i < PveAIManager.Instance.NameList.Count; i++)
-        {
-            if (PveAIManager.Instance.NameList[i].Equals(name))
-            {
-                name = CreateBotName(team);
-                return name;
-            }
-        }
         PveAIManager.Instance.NameList.Add(name);
         return name;
     }
