@@ -174,14 +174,19 @@ namespace Tests.Start
 			GameStart.Press(details.btnReturn);
 			Return();
 
-			// The M4 back into the first group from the warehouse, for the later tests' fights.
+			PutTheM4Back(m4);
+		}
+
+		// The M4 back into the first group from the warehouse, for the later tests' fights.
+		void PutTheM4Back(int m4)
+		{
 			GameStart.Press(MenuButton("Root/BarPanel/Grid/WarehouseButton"));
 			UIWarehouseDetailsItem item = null;
 			Assert.True(Until(() => GameStart.Shown(HudType.NewWinWarehouse) != null && (item = GameStart.Shown(HudType.NewWinWarehouse)
 				.GetComponentsInChildren<UIWarehouseDetailsItem>().FirstOrDefault(i => (i.basedata as CSEquipData)?.ServerId == m4)) != null), "the M4 is not listed");
 			Assert.True(Until(() => GameStart.Shown(HudType.NewWinWarehouse).GetComponentInChildren<WeaponsPanel>().curSelectTab == 0), "no group chosen");
 			GameStart.Press(item.btncolor.gameObject);
-			Assert.True(Until(() => group[0] == m4 && GameProData.Inst().equipList.CheckIsInWeapons(m4) == 0), "the M4 is not back in the first group");
+			Assert.True(Until(() => GameStart.Game.Account.Loadouts[0][0] == m4 && GameProData.Inst().equipList.CheckIsInWeapons(m4) == 0), "the M4 is not back in the first group");
 			Return();
 		}
 
@@ -214,15 +219,7 @@ namespace Tests.Start
 			Assert.True(Until(() => groups[0][0] == gold), "the second rifle is not in the first group");
 			Assert.Equal(ak, groups[1][0]);
 			Return();
-
-			GameStart.Press(MenuButton("Root/BarPanel/Grid/WarehouseButton"));
-			UIWarehouseDetailsItem item = null;
-			Assert.True(Until(() => GameStart.Shown(HudType.NewWinWarehouse) != null && (item = GameStart.Shown(HudType.NewWinWarehouse)
-				.GetComponentsInChildren<UIWarehouseDetailsItem>().FirstOrDefault(e => (e.basedata as CSEquipData)?.ServerId == m4)) != null), "the M4 is not listed");
-			Assert.True(Until(() => GameStart.Shown(HudType.NewWinWarehouse).GetComponentInChildren<WeaponsPanel>().curSelectTab == 0), "no group chosen");
-			GameStart.Press(item.btncolor.gameObject);
-			Assert.True(Until(() => groups[0][0] == m4), "the M4 is not back in the first group");
-			Return();
+			PutTheM4Back(m4);
 		}
 
 		// The indexes (a tab's page, a node's shop id) of a set's toggles that are on.
