@@ -805,6 +805,11 @@ public class UITools
             }
             iconVIP.color = color;
             iconVIP.spriteName = spriteName;
+            UISprite vipBGSp = GTool.GetComponentInChildByPath<UISprite>(iconVIP.gameObject, "BG");
+            if (vipBGSp != null)
+            {
+                vipBGSp.alpha = 1;
+            }
         }
         else
         {           
