@@ -443,7 +443,7 @@ public class UIUAVAdvanced : MonoBehaviour {
 
 		if(!tempTag)
 		{
-			WinUAV.Inst.AccessCtrl.Show();
+			WinUAV.Inst.AccessCtrl.Show(evolu.uavid);
 			return ;
 		}
 
