@@ -295,6 +295,7 @@ public class UIUAVData : MonoBehaviour
 		_serverId = 0;
 		_count = 0;
 		_exp = 0;
+		_flag = false;
 
 		Data.SetActive(false);
 		Skill.gameObject.SetActive(false);
