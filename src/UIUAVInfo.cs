@@ -113,9 +113,9 @@ public class UIUAVInfo : MonoBehaviour
     /// </summary>
     public void InitUavInfo(Uibase uibase)
     {
-        // _data is left as it was, so it must already be null here or RefreshUavInfo will show the
-        // previous equipment instead of uibaseId.
+        // _data is cleared so RefreshUavInfo shows uibaseId rather than the previous equipment.
         _serverId = 0;
+        _data = null;
         RefreshUavInfo(uibase.id);
     }
     /// <summary>
