@@ -113,10 +113,12 @@ public class UIUAVItemSkill : MonoBehaviour
                 if (uibase.type == CUSTOMTYPE.UAVPICTURE)
                 {
                     ButtonLabel.text = LanguageManager.GetText(LanguageKey.WINUAV_BTN_UAVPICTURE);  // 合成装备
+                    Button.SetActive(true);
                 }
                 else if (uibase.type == CUSTOMTYPE.UAVSKILLMATERIAL)
                 {
                     ButtonLabel.text = LanguageManager.GetText(LanguageKey.WINUAV_BTN_UAVSKILLMATERIAL); // 拆分
+                    Button.SetActive(true);
                 }
                 else
                 {
