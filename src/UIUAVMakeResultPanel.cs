@@ -23,7 +23,14 @@ public class UIUAVMakeResultPanel : MonoBehaviour
         ExpEffect.gameObject.SetActive(true);
 
         GoodsPrefab.gameObject.SetActive(false);
-        // Each call adds new result items under Grid without removing earlier ones.
+        // Each call removes earlier result items under Grid before adding new ones.
+        for (int c = Grid.transform.childCount - 1; c >= 0; c--)
+        {
+            Transform child = Grid.transform.GetChild(c);
+            if (child == GoodsPrefab.transform) continue;
+            child.SetParent(null, false);
+            Destroy(child.gameObject);
+        }
         for (int i = 0; i < msg.listCount; i++)
         {
             UIUAVMakeResultPanelItem item = ((GameObject)Instantiate(GoodsPrefab.gameObject)).GetComponent<UIUAVMakeResultPanelItem>();
