@@ -225,7 +225,8 @@ public class UIUAVManager : MonoBehaviour
             {
                 CSEquipData data =
                     ServerEquipData.Inst().GetCsEquipDataById(GameProData.Inst().equipList.GetUavList()[i]);
-                if (data != null)
+                Uavui equipUi = (data != null && _index > 0) ? UavTool.GetUavUIByConId(data.vXmlId) : null;
+                if (data != null && (_index <= 0 || (equipUi != null && equipUi.quality == _index)))
                 {
                     uavList.Insert(0,data);
                 }
