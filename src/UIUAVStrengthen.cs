@@ -404,6 +404,7 @@ public partial class UIUAVStrengthen
         var itemDatas = ServerItemData.Inst().GetListByType();
 
         int nPos = 0;
+        long remainExp = nextAdvancedExp;
         foreach (var item in itemDatas)
         {
             if (nPos >= dataList.Count)
@@ -423,11 +424,12 @@ public partial class UIUAVStrengthen
                 // example, 100 exp per item with 350 needed gives 3 items, and no later item type
                 // is used.
                 var totalExp = maxStackNum * itemXmlData.triggerParam[0];
-                if (totalExp > nextAdvancedExp)
+                if (totalExp > remainExp)
                 {
                     isStop = true;
-                    maxStackNum = (int)(nextAdvancedExp / itemXmlData.triggerParam[0]);
+                    maxStackNum = (int)(remainExp / itemXmlData.triggerParam[0]);
                 }
+                remainExp -= (long)maxStackNum * itemXmlData.triggerParam[0];
 
                 // A stack is split across slots of at most overlap items. For example, 25 items
                 // with overlap 10 fill 10, 10 and 5.
