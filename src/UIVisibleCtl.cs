@@ -19,6 +19,7 @@ public class UIVisibleCtl : MonoBehaviour
         {
             locPos = transform.localPosition;
             thisTf = transform;
+            hasInit = true;
         }
     }
 
@@ -33,6 +34,7 @@ public class UIVisibleCtl : MonoBehaviour
         {
             locPos = transform.localPosition;
             thisTf = transform;
+            hasInit = true;
         }
     }
 
