@@ -149,9 +149,9 @@ public class UIWarehouseManager : UIBaseWindow
             UIDetailsPanel.gameObject.SetActive(true);
             UIDetailsPanel.InitBaseData(data);
             CSEquipData tmpEquip = data as CSEquipData;
-            // Reads tmpEquip.type without checking tmpEquip, and tmpEquip is null when data is not
-            // a CSEquipData.
-            if (data != null && tmpEquip.type == CUSTOMTYPE.UAV)
+            // tmpEquip is null when data is not a CSEquipData, and such items leave the team
+            // buttons as they are.
+            if (tmpEquip != null && tmpEquip.type == CUSTOMTYPE.UAV)
             {
                 leftBtn.SetActive(false);
                 rightBtn.SetActive(false);
