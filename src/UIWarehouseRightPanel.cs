@@ -367,7 +367,7 @@ public class UIWarehouseRightPanel : MonoBehaviour
                 }
             }
             //默认执行第一个菜单
-            if (_MenuTypeList[0] != null)
+            if (_MenuTypeList.Count > 0 && _MenuTypeList[0] != null)
             {
                 OnClickItemShowList(_MenuTypeList[0].gameObject);
             }
