@@ -3,6 +3,8 @@ using System.Text;
 
 public static class UUID {
 
+	private static readonly System.Random sharedRandom = new System.Random (System.Environment.TickCount);
+
 	/// <summary>
 	/// 唯一
 	/// </summary>
@@ -10,7 +12,7 @@ public static class UUID {
 	public static int RandomID ()
 	{
 		StringBuilder builder = new StringBuilder ();
-		System.Random rd = new System.Random (System.Environment.TickCount);
+		System.Random rd = sharedRandom;
 		builder.Append (rd.Next (1, 10));
 		
 		for (int i = 1; i < 9; i++) {
