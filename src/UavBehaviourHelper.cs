@@ -146,8 +146,11 @@ public class UavBehaviourHelper {
             }
         }
         if (behaviour != null) {
-            // If no target is found, reading target.ID throws.
+            // If no target is found, no behaviour is created and null is returned.
             BasicController target = UavManager.Instance.SelectTargetByTrigger(atk, triggerManId, (SelectTargetType)skillData.selectTargetType);
+            if (target == null) {
+                return null;
+            }
             behaviour.Init(atk, (target.ID), skillData, null, triggerManId, true);
             behaviour.AttackBehaviorType = (AttackBehaviorType)skillData.behaviorType;
             _list.Add(behaviour);
