@@ -67,8 +67,9 @@ public class UavBuffBase :UavBehaviourBase
         Container = BasicController.Get(targetId);
         if (Container == null)
         {
-            // Finish runs when the target is missing, yet the code below still executes.
+            // Finish runs when the target is missing, and nothing further is set up.
             Finish();
+            return;
         }
         if (buff != null)
         {
