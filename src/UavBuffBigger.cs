@@ -40,9 +40,9 @@ public class UavBuffBigger : UavBuffBase
         model_x = (_trans).GetComponent<UavModelManager>();
         _bigger = true;
 
-        if (_initSize == null)
+        if (_initSize == null || _initSize.Length < model_x.PenSheQi.Length)
         {
-            _initSize = new float[model_x.PenSheQi.Length];
+            System.Array.Resize(ref _initSize, model_x.PenSheQi.Length);
         }
 
         for (int i = 0; i < model_x.PenSheQi.Length; i++)
@@ -56,9 +56,9 @@ public class UavBuffBigger : UavBuffBase
             model_x.PenSheQi[i].GetComponent<ParticleSystem>().startSize *= _maxSize ;
         }
 
-        if (_initFxSpeed == null)
+        if (_initFxSpeed == null || _initFxSpeed.Length < model_x.Weiqi.Length)
         {
-            _initFxSpeed = new float[model_x.Weiqi.Length];
+            System.Array.Resize(ref _initFxSpeed, model_x.Weiqi.Length);
         }
         for (int i = 0; i < model_x.Weiqi.Length; i++)
         {
