@@ -105,7 +105,7 @@ public class UavEasyLastBehaviour : UavSkillBehaviour {
 
         // A destroyed joint or target ends the beam at once.
         if (PhotonTool.lastRoomData.gameMode == "Mpe") {
-            if (_joint.col.transform == null) {
+            if (_joint == null || _joint.col.transform == null) {
                 _time = 0;
                 Finish();
                 return;
