@@ -278,8 +278,7 @@ public class UavManager
         float d = 0;
         float dis = 100f;          
         int partol = 0;
-        // Team A is looked for on layer 17 and team B on layer 18. For -1, the shift in 1 <<
-        // partol uses only the low 5 bits, giving layer 31.
+        // Team A is looked for on layer 17 and team B on layer 18.
         if (team == FightTeam.TeamA)
         {
             partol = 17;
@@ -311,8 +310,10 @@ public class UavManager
                             if (!isActive)
                             {
                                 // A passive search accepts a target only when the line reaches its
-                                // layer first. An active search skips the sight check.
-                                if (CheckNoCollider(attacker, item, out hit, partol) && hit.transform.gameObject.layer == partol)
+                                // layer first, or for team None when no obstacle lies between.
+                                // An active search skips the sight check.
+                                if (partol == -1 ? !CheckNoCollider(attacker, item, out hit)
+                                    : CheckNoCollider(attacker, item, out hit, partol) && hit.transform.gameObject.layer == partol)
                                 {
                                     dis = d;
                                     bc = item;
@@ -414,7 +415,8 @@ public class UavManager
                     d = Vector3.Distance(triggerMan.transform.position + Vector3.up, item.transform.position + Vector3.up);
                     if (d < dis)
                     {                        
-                        if (Physics.Linecast(triggerMan.transform.position + Vector3.up, item.transform.position + Vector3.up, out hit, 1 << partol | 256)
+                        if (partol == -1 ? !Physics.Linecast(triggerMan.transform.position + Vector3.up, item.transform.position + Vector3.up, out hit, 256)
+                            : Physics.Linecast(triggerMan.transform.position + Vector3.up, item.transform.position + Vector3.up, out hit, 1 << partol | 256)
                             && hit.transform.gameObject.layer == partol)
                         {
                             dis = d;
