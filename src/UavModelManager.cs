@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Combat.SkinMgr;
@@ -19,6 +20,7 @@ public class UavModelManager : MonoBehaviour
     public GameObject PenSheQi_tx;
     public GameObject JiaSu_tx;
     protected GameObject _fx;
+    private readonly List<GameObject> _fxList = new List<GameObject>();
 
     private Animator _animator;
 
@@ -78,9 +80,10 @@ public class UavModelManager : MonoBehaviour
 
                 if (JiaSu_tx != null)
                 {
-                    // With several tail points, each new boost instance replaces _fx. Only the
-                    // last instance is moved by SetState.
+                    // With several tail points, each new boost instance replaces _fx. Every
+                    // instance is also kept in _fxList so SetState moves all of them.
                     _fx = Instantiate(JiaSu_tx) as GameObject;
+                    _fxList.Add(_fx);
                     _fx.transform.parent = Weiqi[i];
                     _fx.transform.localPosition = Vector3.zero;
                     _fx.transform.localRotation = Quaternion.identity;
@@ -107,14 +110,22 @@ public class UavModelManager : MonoBehaviour
         {
             if (state == AnimaName.Run)
             {
-                _fx.transform.localPosition = Vector3.zero;
+                SetFxPosition(Vector3.zero);
             }
             else if (state == AnimaName.Idle)
             {
                 // Idle parks the boost effect far out of sight instead of deactivating it.
-                _fx.transform.localPosition = Vector3.one*-1*99999;
+                SetFxPosition(Vector3.one*-1*99999);
             }
         }
+    }
+
+    private void SetFxPosition(Vector3 pos)
+    {
+        _fx.transform.localPosition = pos;
+        for (int i = 0; i < _fxList.Count; i++)
+            if (_fxList[i] != null)
+                _fxList[i].transform.localPosition = pos;
     }
 
     /// <summary>
