@@ -57,8 +57,8 @@ public class UavKickLegBehaviour : UavSkillBehaviour
         atkdist = skill.attackBehaviorParam1;
         showtime = 0;
 
-        // camera stays unassigned unless the first-person scene camera exists and is enabled, yet
-        // CheckRange reads camera.transform on every other frame without a null check.
+        // camera stays unassigned unless the first-person scene camera exists and is enabled;
+        // without it CheckRange skips detection.
         if (CombatTool.firstFightCtrl != null && CombatTool.firstFightCtrl.look != null && CombatTool.firstFightCtrl.look.scenecamera != null && CombatTool.firstFightCtrl.look.scenecamera.enabled)
         {
             camera = CombatTool.firstFightCtrl.look.scenecamera;
@@ -218,6 +218,10 @@ public class UavKickLegBehaviour : UavSkillBehaviour
         if (updateRateLock % 2 == 0)
         {
             updateRateLock = 0;
+            return;
+        }
+        if (camera == null)
+        {
             return;
         }
         Vector2 v2 = new Vector2(camera.transform.position.x, camera.transform.position.z);
@@ -741,9 +745,8 @@ public class UavLinkBehaviour : UavSkillBehaviour
         }
         else
         {
-            // The -1 layer is never compared with -2, so the Linecast always takes the layer-mask
-            // branch; shifting by -1 uses bit 31 in C#.
-            layer = -1;
+            // Any other team uses layer 19, matching the victim layer chosen in HitTarget.
+            layer = 19;
         }
         foreach (FightPlayerData p in pDatas.Values)
         {
