@@ -116,9 +116,8 @@ public class UavTool
 			unAdvancedFight += (int)(hurt + hp + hurtplus + hpplus + range + maxclipnum + moverange + movespeed + frequency + reload);
 		}
         
-		// The container is dereferenced here without a null check, even though the block above
-		// allows for it being missing.
-		Uavui uavui = GetUavUIById (uavContainer.uiid);
+		// The container may be missing, as the block above allows, in which case there is no ui.
+		Uavui uavui = uavContainer != null ? GetUavUIById (uavContainer.uiid) : null;
 		if (uavui != null) 
 		{
 			unAdvancedFight += GetUavSkillById(uavui.skill2).battle;
@@ -155,8 +154,8 @@ public class UavTool
 			}
 
 			// A slot with no equipped part, or when no server data exists, falls back to the
-			// container's default part id.
-			if (id <= 0) {
+			// container's default part id when a container exists.
+			if (id <= 0 && uavContainer != null) {
 				switch(i)
 				{
 				case 0:
@@ -265,9 +264,8 @@ public class UavTool
 
 	public static void SortUavList (ref List<CSEquipData> list)
 	{
-		// The order is advanced first, then quality, then level, then ui id, each descending. Ties
-		// return 1 in both directions, so the comparer is not symmetric and List.Sort may order
-		// equal elements unpredictably.
+		// The order is advanced first, then quality, then level, then ui id, each descending. Full
+		// ties return 0.
 		list.Sort (delegate( CSEquipData data1, CSEquipData data2 ) {
 			Uavui uavui1 = GetUavUIByConId(data1.vXmlId);
 			Uavui uavui2 = GetUavUIByConId(data2.vXmlId);
@@ -287,6 +285,9 @@ public class UavTool
 						if (uavui1.id > uavui2.id) {
 							return -1;
 						}
+						if (uavui1.id == uavui2.id) {
+							return 0;
+						}
 					}
 				}
 			}
@@ -296,7 +297,7 @@ public class UavTool
 
 	public static void SortItemList(ref List<CsItemData> list)
 	{
-		// Sorting is by quality and then count, both descending; equal pairs also return 1.
+		// Sorting is by quality and then count, both descending; equal pairs return 0.
 		list.Sort (delegate( CsItemData item1, CsItemData item2 ) {
 			if (item1.quality > item2.quality) {
 				return -1;
@@ -304,6 +305,9 @@ public class UavTool
 			if (item1.quality == item2.quality) {
 				if (item1.Num > item2.Num) {
 					return -1;
+				}
+				if (item1.Num == item2.Num) {
+					return 0;
 				}
 			}
 			return 1;
