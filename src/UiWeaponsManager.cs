@@ -141,6 +141,7 @@ public class UiWeaponsManager : BaseWin
             {
                 ChooseGunToNext(true);
             }
+            changeGanMove = 0;
         }
     }
 
@@ -680,7 +681,8 @@ public class UiWeaponsManager : BaseWin
                 }
                 else 
                 {
-                    updateLabelShow(curGunObject.transform, "Label", gunDataList[vIndex].curBulletNumber.ToString() + "/" + gunDataList[vIndex].leftBulletNumber.ToString());
+                    updateLabelShow(curGunObject.transform, "Label", gunDataList[vIndex].curBulletNumber.ToString());
+                    updateLabelShow(curGunObject.transform, "LeftLabel", "/" + gunDataList[vIndex].leftBulletNumber);
                 }
             }
         }
@@ -707,8 +709,9 @@ public class UiWeaponsManager : BaseWin
         // back to the current gun and, if possible, shows another throwable.
         if (vData.curBulletNumber == 0 && vData.leftBulletNumber == 0 && throwDataList.ContainsKey(vData.index))
         {
-            // The entry stays in throwIndexList, so the arrows can still cycle to it.
+            // The entry also leaves throwIndexList, so the arrows no longer cycle to it.
             throwDataList.Remove(vData.index);
+            RemoveThrowIndex(vData.index);
             if (curThrowIndex == curWeaponsIndex)
             {
                 if (throwDataList.Count > 0)
