@@ -110,7 +110,7 @@ namespace UnityNetwork
                 addressIndex = addressIndex % hostEntry.AddressList.Length;
                 IPAddress ipAddress = hostEntry.AddressList[addressIndex];
                 IPEndPoint myEncPoint = new IPEndPoint(ipAddress, remotePort);
-                _socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                _socket = new Socket(ipAddress.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
 
                 // Returns at once, so true from Connect only means the attempt was started, not
                 // that it succeeded.
@@ -359,8 +359,9 @@ namespace UnityNetwork
         {
 
             // AddReceiveData runs before the next BeginReceive is posted, so the buffer is not
-            // refilled while it is being read. Any exception, including one from the parser or
-            // from a socket closed by Disconnect, ends the loop without notice.
+            // refilled while it is being read. Any exception, including one from the parser, ends
+            // the loop; unless the socket was already closed by Disconnect, id 3 is pushed and the
+            // client disconnects.
             try
             {
                 // Retrieve the state object and the client socket 
@@ -369,8 +370,8 @@ namespace UnityNetwork
                 Socket client = state.workSocket;
                 // Read data from the remote device.
                 int bytesRead = client.EndReceive(ar);
-                // Zero bytes means the server closed the connection. The loop ends here without
-                // pushing an event or closing the socket.
+                // Zero bytes means the server closed the connection. The loop ends here, id 3 is
+                // pushed and the client disconnects.
                 if (bytesRead > 0)
                 {
                     //真正接收得到的数据  
@@ -380,6 +381,11 @@ namespace UnityNetwork
                 }
                 else
                 {
+                    if (client == _socket)
+                    {
+                        PushPacket(3, "Receive:connection closed");
+                        Disconnect(0);
+                    }
                     return;
                 }
                 // 再次调用Begin开始异步接收
@@ -387,6 +393,11 @@ namespace UnityNetwork
             }
             catch (System.Exception)
             {
+                if (((StateObject)ar.AsyncState).workSocket == _socket && _socket != null)
+                {
+                    PushPacket(3, "ReceiveCallBack：callback error");
+                    Disconnect(0);
+                }
             }
             
         }
