@@ -29,6 +29,7 @@ namespace UnityNetwork
         }
 
         byte[] bytes = new byte[1024 * 4];
+        byte[] remainBytes = new byte[0];
 
         public bool Connect()
         {
@@ -42,6 +43,7 @@ namespace UnityNetwork
                 Debug.Log(">>>>>>connect to server : " + address + "===" + remotePort);
 
                 _socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                remainBytes = new byte[0];
 
                 IAsyncResult async = _socket.BeginConnect(endPoint, new AsyncCallback(ConnectionCallBack), _socket);
 
@@ -55,11 +57,14 @@ namespace UnityNetwork
                 }
                 else
                 {
+                    _socket.EndConnect(async);
                     PushPacket((ushort)MsgID.CLIENT_PKG_CONNECTED, string.Empty);
-                    if (socketThread == null)
+                    if (socketThread == null || !socketThread.IsAlive)
+                    {
                         socketThread = new Thread(ReceiveSorket);
-                    socketThread.IsBackground = true;
-                    socketThread.Start();
+                        socketThread.IsBackground = true;
+                        socketThread.Start();
+                    }
                 }
 
             }
@@ -95,15 +100,19 @@ namespace UnityNetwork
         public void Disconnect(int timeout)
         {
             GameStaticData.curServerState = (int)ServerState.Disconnect;
-            socketThread.Abort();
+            if (socketThread != null && socketThread != Thread.CurrentThread)
+            {
+                socketThread.Abort();
+                socketThread = null;
+            }
 
             Debug.Log(">>>>>>>>>>...The client active broken links 。。。。 ");
-            if (_socket.Connected)
+            if (_socket != null && _socket.Connected)
             {
                 _socket.Shutdown(SocketShutdown.Receive);
                 _socket.Close();
             }
-            else
+            else if (_socket != null)
             {
                 _socket.Close();
             }
@@ -135,8 +144,9 @@ namespace UnityNetwork
                     }
                     if (bytes.Length > 2)
                     {
-                        byte[] received = new byte[count];
-                        Array.Copy(bytes, 0, received, 0, count);
+                        byte[] received = new byte[remainBytes.Length + count];
+                        Array.Copy(remainBytes, 0, received, 0, remainBytes.Length);
+                        Array.Copy(bytes, 0, received, remainBytes.Length, count);
                         SplitPackage(received, 0);
                     }
                     else
@@ -190,6 +200,8 @@ namespace UnityNetwork
                 else
                     break;
             }
+            remainBytes = new byte[bytes.Length - index];
+            Array.Copy(bytes, index, remainBytes, 0, remainBytes.Length);
         }
 
         public void Send(NetBitStream bts)
