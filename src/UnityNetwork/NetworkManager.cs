@@ -34,7 +34,10 @@ namespace UnityNetwork
         /// <param name="packet"></param>
         public void AddPacket(NetPacket packet)
         {
-            Packets.Enqueue(packet);
+            lock (Packets)
+            {
+                Packets.Enqueue(packet);
+            }
         }
         /// <summary>
         /// 获得Net数据
@@ -42,9 +45,12 @@ namespace UnityNetwork
         /// <returns></returns>
         public NetPacket GetPacket()
         {
-            if (Packets.Count == 0) return null;
+            lock (Packets)
+            {
+                if (Packets.Count == 0) return null;
 
-            return (NetPacket)Packets.Dequeue();
+                return (NetPacket)Packets.Dequeue();
+            }
         }
 
         public virtual void Update()
@@ -54,7 +60,10 @@ namespace UnityNetwork
         // 释放资源
         public void Close()
         {
-            Packets.Clear();
+            lock (Packets)
+            {
+                Packets.Clear();
+            }
         }
     }
 }
