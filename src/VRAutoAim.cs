@@ -63,6 +63,10 @@ public class VRAutoAim
 		else
 		{
 			hasTarget = false;
+			if (reticle == null)
+			{
+				return;
+			}
 			if (hitSomething)
 			{
 				reticle.SetPosition(centerHitPoint);
