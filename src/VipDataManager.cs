@@ -93,15 +93,14 @@ public class VipDataManager
 
     public string GetNextLeftPic()
     {
-        // The post-increment uses the current browsed level and then moves it up by one. Each call
-        // therefore shifts the browsed level.
-        int useLevel = CheckMaxLevel(_curShowVipLevel++);
+        // Uses the current browsed level without changing it.
+        int useLevel = CheckMaxLevel(_curShowVipLevel);
         return XmlsManager.Inst.vip.GetLeftPic(useLevel);
     }
 
     public string GetNextRightPic()
     {
-        int useLevel = CheckMaxLevel(_curShowVipLevel++);
+        int useLevel = CheckMaxLevel(_curShowVipLevel);
         return XmlsManager.Inst.vip.GetRightPic(useLevel);
     }
 

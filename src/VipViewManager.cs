@@ -87,8 +87,6 @@ public class VipViewManager : BaseWin
         }
         vipLevel_curExp.text = GameProData.Inst().vipData.GetCurVipExp();
         vipLevel_curIcon.spriteName = "comm_1_icon_vip_data_" + GameProData.Inst().vipData.curVipData.level;
-        // GetNextRightPic also advances the browsed level by one, so the Last/Next buttons start
-        // from one level above the level this returns.
         vipLevel_nextIcon.spriteName = "comm_1_icon_vip_data_" + GameProData.Inst().vipData.GetNextRightPic();
 
         vipLevel_curShowIcon.spriteName = "comm_1_icon_vip_data_" + GameProData.Inst().vipData.curVipData.level;
