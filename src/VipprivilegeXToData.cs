@@ -29,8 +29,8 @@ public class VipprivilegeXToData : DataBasicXml
         _dicList.Add(tVipprivilege.id, tVipprivilege);
         
         _list.Add(tVipprivilege);
-        // Only this path updates _maxLevel. Rows loaded through dataToMyClass leave MaxLevel
-        // unchanged.
+        // This path updates _maxLevel. Rows loaded through dataToMyClass update MaxLevel
+        // too.
         _maxLevel = Mathf.Max(_maxLevel, tVipprivilege.level);
     }
 
@@ -41,6 +41,7 @@ public class VipprivilegeXToData : DataBasicXml
         tVipprivilege.Parse(childxml);
         _dicList.Add(tVipprivilege.id, tVipprivilege);
         _list.Add(tVipprivilege);
+        _maxLevel = Mathf.Max(_maxLevel, tVipprivilege.level);
     }
 
     public Vipprivilege GetDataById(int id)
