@@ -5,6 +5,7 @@ using UnityEngine;
 /// </summary>
 public class WaitDestroy : BaseEffect
 {
+    [SerializeField]
     private float MaxTime;
     private float time = 0f;
     void Start()
