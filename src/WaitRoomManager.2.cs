@@ -176,9 +176,9 @@ public class WaitRoomManager : MonoBehaviour
     /// </summary>
     public bool StartGameBtn(bool auto)
     {
-        // After a battle start in group mode, further starts are ignored until the lock is cleared
+        // After a battle start, further starts are ignored until the lock is cleared
         // somewhere else.
-        if (GameProData.Inst().LockSwapMatchMode && GameProData.Inst().FightMatchMode == FightMatchMode.GroupMode)
+        if (GameProData.Inst().LockSwapMatchMode)
         {
             return false;
         }
@@ -532,7 +532,7 @@ public class WaitRoomManager : MonoBehaviour
                 }
                 else
                 {
-                    if (_oldOwnPlayerData.isHomeowners != _ownPlayerData.isHomeowners)
+                    if (_oldOwnPlayerData.isHomeowners != _data.isHomeowners)
                     {
                         isChange = true;
                     }
@@ -557,7 +557,7 @@ public class WaitRoomManager : MonoBehaviour
                 }
                 else
                 {
-                    if (_oldOwnPlayerData.isHomeowners != _ownPlayerData.isHomeowners)
+                    if (_oldOwnPlayerData.isHomeowners != _data.isHomeowners)
                     {
                         isChange = true;
                     }
