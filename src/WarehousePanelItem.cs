@@ -452,7 +452,9 @@ public class WarehousePanelItem : MonoBehaviour
  
                 }
             }
-            // The click is broadcast even when the id doesn't match this slot's server id.
+            // The click is broadcast only when the id matches this slot's server id.
+            if (id != _equipdata.ServerId)
+                return;
             Broadcast.BroadcastMsg.Instance.Broadcast(ShopMsg.ItemClick.ToString(), _equipdata.ServerId);
             if (newGetSp != null)
             {
