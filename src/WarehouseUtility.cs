@@ -191,17 +191,20 @@ public class WarehouseUtility
                 }
                 if (NoShow.Count > 0)
                 {
-                    // Sorts highest quality first. The comparer never returns 0, so the order of
-                    // equal qualities is not stable.
+                    // Sorts highest quality first. The order of equal qualities is not stable.
                     NoShow.Sort(delegate(CSEquipData item1, CSEquipData item2)
                     {
                         if (item1.quality > item2.quality)
                         {
                             return -1;
                         }
-                        else
+                        else if (item1.quality < item2.quality)
                         {
                             return 1;
+                        }
+                        else
+                        {
+                            return 0;
                         }
                     });
 						for (int k = 0; k < NoShow.Count; k++)
