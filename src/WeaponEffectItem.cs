@@ -94,7 +94,7 @@ public class WeaponEffectItem : MonoBehaviour
                     }
                     else
                     {
-                        ShowTypeData.RealLifeTime -= Time.fixedDeltaTime;
+                        ShowTypeData.RealLifeTime -= Time.deltaTime;
                     }
                 }
             }
@@ -115,7 +115,7 @@ public class WeaponEffectItem : MonoBehaviour
                     }
                     else
                     {
-                        ShowTypeData.RealDelayTime -= Time.fixedDeltaTime;
+                        ShowTypeData.RealDelayTime -= Time.deltaTime;
                     }
                 }
             }
