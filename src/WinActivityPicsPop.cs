@@ -23,6 +23,7 @@ public class WinActivityPicsPop : CSUI.Core.UIBaseWindow
 
     ActivityPicTipPanel _curShowItem;
     bool _init = false;
+    HashSet<ActivityPicTipPanel> _loaded = new HashSet<ActivityPicTipPanel>();
 
     /// <summary>
     /// 是否全部弹出来了
@@ -148,9 +149,10 @@ public class WinActivityPicsPop : CSUI.Core.UIBaseWindow
             Mask.gameObject.SetActive(true);
         }
         AddItem(finishItem);
-        // The first finished load already counts as all finished, so popups start before slower
-        // loads are done.
-        _allFinish = true;
+        // Popups start only once every queued load has finished.
+        _loaded.Add(finishItem);
+        if (_loaded.Count >= _datas.Count)
+            _allFinish = true;
         if (_allFinish)
         {
             PopItem();
