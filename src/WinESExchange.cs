@@ -44,8 +44,8 @@ public class WinESExchange : UIBaseWindow {
 		UIEventListener.Get(btnClose).onClick = OnCloseClick;
 		// A z of -1500 moves the window toward the camera, so it draws in front of other UI.
 		this.transform.localPosition = new Vector3(0,0,-1500);
-		// Rows are cloned on every call and old clones are never removed here, so each show adds
-		// another full set of rows.
+		// Rows are cloned on every call; earlier clones are removed first, so each show builds
+		// one full set of rows.
 		ShowExchagneList ();
 	}
 
@@ -112,6 +112,15 @@ public class WinESExchange : UIBaseWindow {
 
 	private void ShowExchagneList()
 	{
+		for (int i = mUIGrid.transform.childCount - 1; i >= 0; i--)
+		{
+			Transform child = mUIGrid.transform.GetChild(i);
+			if (child != itemExchange.transform)
+			{
+				child.parent = null;
+				Destroy(child.gameObject);
+			}
+		}
 		DiamondchangeXToData xData = XmlsManager.Inst.diamondchange;
 		foreach(Diamondchange item in xData.list)
 		{
