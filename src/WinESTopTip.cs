@@ -39,8 +39,7 @@ public class WinESTopTip : MonoDebug {
     public void Show(NodeESTip node)
     {
         animing = false;
-        // Cleared first so a running CoTimer from an earlier tip sees Showing false and stops
-        // after its next tick.
+        // Cleared first; a running CoTimer from an earlier tip is stopped before the new one starts.
         Showing = false;
         curShowTime = 0;
 
@@ -66,6 +65,7 @@ public class WinESTopTip : MonoDebug {
             btnClose.gameObject.SetActive(false);
         }
 
+        StopAllCoroutines();
         StartCoroutine(CoTimer());
 
         StartOpen();
@@ -307,10 +307,9 @@ public class WinESTopTip : MonoDebug {
         {
             //需要清空房间数据，此时ESManager.matchId还是上一场比赛的id 
             int matchToExit = GameProData.Inst().DataManagerES.curMatchId;
+            int matchToEnter = matchId;
             // needToMatch and the new curMatchId are set before leaving, so whatever runs after
             // the room exit can start this match.
-            GameProData.Inst().DataManagerES.needToMatch = true;
-            GameProData.Inst().DataManagerES.curMatchId = matchId;
             // Leaving these modes goes through a confirm dialog that also tells the server the
             // previous match was left and marks the tournament state as ended. Other modes leave
             // at once.
@@ -321,6 +320,8 @@ public class WinESTopTip : MonoDebug {
                 TipExpand.AddTipMsg(TipType.DialogBox, new object[] { LanguageManager.GetText(LanguageKey.WINESPORT_EXITWARING) },
                 (object obj) =>
                 {
+                    GameProData.Inst().DataManagerES.needToMatch = true;
+                    GameProData.Inst().DataManagerES.curMatchId = matchToEnter;
                     LeaveRoom();
                     NetSendESExitMatch eret = new NetSendESExitMatch(matchToExit);
                     GameProData.Inst().DataManagerES.State = EESState.End;
@@ -329,6 +330,8 @@ public class WinESTopTip : MonoDebug {
             }
             else
             {
+                GameProData.Inst().DataManagerES.needToMatch = true;
+                GameProData.Inst().DataManagerES.curMatchId = matchId;
                 LeaveRoom();
             }
         }
