@@ -1175,10 +1175,10 @@ public class WinESports : UIBaseWindow
         int serFeeVal = 0;
 
         Item feeItem = XmlsManager.Inst.item.getDataById(data.itemIdPriceInto);
-        applyFeeItemName = feeItem.name;
+        applyFeeItemName = feeItem != null ? feeItem.name : string.Empty;
         feeVal += data.priceInto;
         Item serFeeItem = XmlsManager.Inst.item.getDataById(data.itemIdServer);
-        serverFeeName = serFeeItem.name;
+        serverFeeName = serFeeItem != null ? serFeeItem.name : string.Empty;
         // When the entry fee and the service fee use the same item, both checks compare the
         // player's balance against the combined total. For example, a 100 gold entry fee plus a 20
         // gold service fee checks against 120 gold, so both numbers turn red if the player holds
