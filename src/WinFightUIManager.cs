@@ -94,6 +94,7 @@ public class WinFightUIManager : UIBaseWindow
 
     void OnDestroy()
     {
+        EventNotify.Release<bool>((ushort)EventDefineing.CustomUIEditing, CustomUIEditing);
         if (pvp != null)
         {
             pvp.Clear();
