@@ -95,8 +95,15 @@ public class WinGroupChatListPanl : BaseWin
 
         if (FriendList.Count > 0)
         {
-            // Only the tracking list is cleared; previously spawned rows stay under the container,
-            // so clicking again adds a second set.
+            // Previously spawned rows are destroyed before the tracking list is cleared,
+            // so clicking again replaces the set.
+            foreach (CallFriendItem old in _callFriendList)
+            {
+                if (old != null)
+                {
+                    Destroy(old.gameObject);
+                }
+            }
             _callFriendList.Clear();
             foreach (FriendData d in FriendList)
             {
