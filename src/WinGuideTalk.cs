@@ -81,11 +81,11 @@ public class WinGuideTalk : UIBaseWindow
         }
 
         // Guide 1622 shows the go-to button at once and never starts the typing effect.
-        if(_guideData.id == 1622)
+        if(_guideData != null && _guideData.id == 1622)
         {
             btnGoTo.SetActive(true);
         }
-        // _guideData is dereferenced above before this call, so a null part guide fails there.
+        // _guideData may be null here; a null part guide reaches Init with empty text.
         Init(des);
 
 
