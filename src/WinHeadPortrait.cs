@@ -138,10 +138,11 @@ public class WinHeadPortrait : UIBaseWindow
         UIEventListener.Get(btnUse).onClick -= OnClick;
         UIEventListener.Get(btnClose).onClick -= OnClick;
 
-        ReceiveNotify.Release((ushort)18202, OnChangeState);
+        ReceiveNotify.Release((ushort)18201, OnChangeState);
+        Broadcast.BroadcastMsg.Instance.ReleaseListener<MsgBase>(((ushort)7304).ToString(), OnDataUpdate);
     }
 
-    private void OnDestrpy()
+    private void OnDestroy()
     {
         RemoveEventListener();
     }
@@ -249,6 +250,7 @@ public class WinHeadPortrait : UIBaseWindow
 
             if (!item.IsLocking)
             {
+                remainingValueLab.gameObject.SetActive(true);
                 // A SurplusTime of -1 is permanent and 0 leaves the label unchanged; any other
                 // value is formatted as a remaining time.
                 if (item.SurplusTime == -1)
