@@ -35,8 +35,6 @@ public class InviteFriendItem : MonoBehaviour
         UIAtlas atlas = UITools.UpdateAtlas(level.icon);
         RankSprite.atlas = atlas;
         RankSprite.MakePixelPerfect();
-        // This overwrites the rank name set above with the friend's name.
-        RankLbl.text = _data.friendName;
         GuildData teamData = ProxyGuild.Instance.FindTeamData(_data.teamId);
         // A GuildId of 0 means no team, so the team label is cleared.
         if (teamData.GuildId != 0)
