@@ -70,6 +70,10 @@ using System.Collections.Generic;
         void ShowLanguageList()
         {
             List<Language> languageTypes = new List<Language>();
+            for (int i = 1; i < strLanguage.Length; i++)
+            {
+                languageTypes.Add((Language)i);
+            }
             bool first = true;
             foreach (var item in languageTypes)
             {
