@@ -184,6 +184,7 @@ public class WinLuckRanagePanelManager : MonoBehaviour
             }
             // After an error no result will arrive, so the draw buttons are unlocked here.
             isClick = true;
+            allowclick = true;
 
             return;
         }
@@ -195,15 +196,15 @@ public class WinLuckRanagePanelManager : MonoBehaviour
     private void updataSamllbagFireBtn()
     {
 
+        samllbagFire = SamllbagFireBtn.GetComponent<samllbagFireBtn>();
         if (samllbagFire == null)
             return;
-        samllbagFire = SamllbagFireBtn.GetComponent<samllbagFireBtn>();
         if (!ProxyLuckRanage.Instance.diamondData.ContainsKey(93))
         {
             return;
         }
        
-        // Slots 0, 1 and 2 of diamondList2 supply three ids that init takes as its cd, Maxnum and
+        // Slots 2, 1 and 0 of diamondList2 supply three ids that init takes as its cd, Maxnum and
         // freeNum arguments, in that order. The list must hold at least three entries.
         int free = ProxyLuckRanage.Instance.diamondData[93][Tab-1].diamondList2[0].id;
         int badge = ProxyLuckRanage.Instance.diamondData[93][Tab - 1].diamondList2[1].id;
@@ -452,12 +453,14 @@ public class WinLuckRanagePanelManager : MonoBehaviour
         {
             if (_fireType == FireType.Ten)
             {
+                costValue = _ranageServerData.costByTenFireDiamond;
                 itemData = ServerItemData.Inst().GetPropItemData(8080401);
                 if (itemData != null && itemData.Num > 0)
                     costValue = 0;
             }
             else
             {
+                costValue = _ranageServerData.costByOneFireDiamond;
                 itemData = ServerItemData.Inst().GetPropItemData(8080301);
                 if (itemData != null && itemData.Num > 0)
                     costValue = 0;
