@@ -15,9 +15,9 @@ public class WinMail : UIBaseWindow
         {
             if (_instance == null)
             {
-                // Creating a MonoBehaviour with new gives an object without a GameObject; Start
-                // replaces it with the scene instance.
-                _instance = new WinMail();
+                // Look up the scene instance in case Start has not run yet; Start
+                // also assigns it.
+                _instance = FindObjectOfType<WinMail>();
             }
             return _instance;
         }
