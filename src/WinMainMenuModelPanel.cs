@@ -259,10 +259,12 @@ public class WinMainMenuModelPanel : MonoBehaviour
         }
 
         _uiModelCtrlA = CreateCharModel(tempSkinCharacterDataA, FightTeam.TeamA);
-        _uiModelCtrlA.SkinId = skinId;
+        if (_uiModelCtrlA != null)
+            _uiModelCtrlA.SkinId = skinId;
 
         _uiModelCtrlB = CreateCharModel(tempSkinCharacterDataB, FightTeam.TeamB);
-        _uiModelCtrlB.SkinId = skinId;
+        if (_uiModelCtrlB != null)
+            _uiModelCtrlB.SkinId = skinId;
 
         // _uiModelCtrl must point at the new model of the current side before InitFightTeam reads
         // its Character.
@@ -274,7 +276,8 @@ public class WinMainMenuModelPanel : MonoBehaviour
         {
             _uiModelCtrl = _uiModelCtrlB;
         }
-        InitFightTeam();
+        if (_uiModelCtrl != null)
+            InitFightTeam();
 
         //只有当前职业或者敌方职业显示模型  其他模型隐藏
         if (_uiModelCtrlA != null)
@@ -299,8 +302,7 @@ public class WinMainMenuModelPanel : MonoBehaviour
         }
 
         GameObject objectPrefab = (GameObject)PersionUse.LoadAsset(AssetType.GAMEOBJECT, key);
-        // A missing prefab returns null; callers such as UpdateSkin use the result without
-        // checking.
+        // A missing prefab returns null; UpdateSkin checks for it.
         if (objectPrefab == null)
         {
             return null;
