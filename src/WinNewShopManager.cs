@@ -809,7 +809,7 @@ public class NewShopManager : UIBaseWindow
         {
             return;
         }
-        InitGridItemData(SaleType.SuperSubNode);
+        ShowGoodsItem();
     }
     void OnUpdateDailyShopData()
     {
