@@ -22,6 +22,7 @@ public class WinPlayerPanel : BaseWin
 	void Start()
 	{
 		_tranform = transform;
+		InitItem();
 		AddEventListener();
 		input.label.maxLineCount = 1;
 	}
