@@ -208,9 +208,9 @@ public class WinPvesigleTC : MonoBehaviour
         for (int i = 0; i < curselRewardCount; i++)
         {
             GameObject itemobj = mGrid.transform.GetChild(i).gameObject;
-            // The offset is maxCount + i, so with three slots sweep 0 reads entries 0 to 2 and
-            // sweep 1 reads 1 to 3; entries past the list end are skipped.
-            int showItemIndex = maxCount + i;
+            // The offset is maxCount * curselRewardCount + i, so with three slots sweep 0 reads
+            // entries 0 to 2 and sweep 1 reads 3 to 5; entries past the list end are skipped.
+            int showItemIndex = maxCount * curselRewardCount + i;
             if (showItemIndex < pveSigleTcList.Count)
             {
                 PveSigleTCData data = pveSigleTcList[showItemIndex];
