@@ -27,7 +27,8 @@ public class WinQualifyingMatchVSPanel : UIBaseWindow
     public override void ShowWindow()
     {
         // Every show runs the awake setup again so the member slots reflect the latest match info.
-        // The countdown field is not reset here.
+        // The countdown restarts from 20 seconds on each show.
+        _timing = 20;
         InitWindowOnAwake();
         base.ShowWindow();
     }
