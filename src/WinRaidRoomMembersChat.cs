@@ -64,6 +64,9 @@ public class WinRaidRoomMembersChat : CSUI.Core.UIBaseWindow {
         // Listening only while enabled means a hidden window does not rebuild its rows for each
         // new chat line.
         BroadcastMsg.Instance.AddListener(TQMsg.TQUpdateRoomChat.ToString(), OnChat);        
+        if (_pools.Count > 0 || _items.Count > 0) {
+            UpdateUI();
+        }
     }
 
     /// <summary>
