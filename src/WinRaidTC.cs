@@ -150,7 +150,7 @@ public class WinRaidTC : UIBaseWindow
 
     private void BtnY(EJoyBtnAct arg1)
     {
-        if (enableOpen)
+        if (enableOpen && (indexToOpen < 0 || openStaes[indexToOpen] == 0))
         {
             // The next chest's cost is indexed by how many chests are already open, not by which
             // chest is chosen.
