@@ -85,7 +85,7 @@ public class WinRankMemberItemManager : MonoBehaviour
     }
 
     /// <summary>
-    /// myRank may be null for non-guild types. The self cells receive it as is.
+    /// myRank may be null. The self cells receive it as is.
     /// </summary>
     public void UpdateUI(E_RANKTYPE rankType, List<DataRank> rankList, DataRank myRank, bool noData)
     {
@@ -178,8 +178,8 @@ public class WinRankMemberItemManager : MonoBehaviour
         if (_rankType == E_RANKTYPE.GUILD)
         {
             // Guild branch: with a guild, the player's own guild entry is found in the list by
-            // teamId. Otherwise it is filled from guild data with rank 0, which dereferences
-            // myRank, so a DataRank must be passed in.
+            // teamId. Otherwise it is filled from guild data with rank 0 when a DataRank is
+            // passed in.
             int guildId = ProxyGuild.Instance.MyGuildData.GuildId;
             if (guildId != 0)
             {
@@ -192,7 +192,7 @@ public class WinRankMemberItemManager : MonoBehaviour
                         break;
                     }
                 }
-                if (!myRank.IsGuildData)
+                if (myRank != null && !myRank.IsGuildData)
                 {
                     myRank.rank = 0;
                     myRank.teamId = guildId;
@@ -204,8 +204,9 @@ public class WinRankMemberItemManager : MonoBehaviour
                     myRank.Score = 0;
                 }
             }
-            // Also dereferences myRank when guildId is 0.
-            myRank.IsGuildData = true;
+            // Also marks myRank, when present, if guildId is 0.
+            if (myRank != null)
+                myRank.IsGuildData = true;
         }
 
         //刷新表现
