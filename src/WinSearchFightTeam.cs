@@ -35,6 +35,11 @@ public class WinSearchFightTeam : UIBaseWindow
 
     void Start()
     {
+        if (this.Grid != null)
+        {
+            return;
+        }
+
         // The recommend request is sent before the list is set up. The rows are filled in when the
         // TQUpdateSearchList broadcast comes back.
         new NetSendRecommendQTeam();
@@ -119,10 +124,14 @@ public class WinSearchFightTeam : UIBaseWindow
             return;
         }
 
-        // The data is rebuilt before the object is enabled.
-        RefreshData(true);
-
+        // The object is enabled and set up before the data is rebuilt.
         this.gameObject.SetActive(true);
+        if (this.Grid == null)
+        {
+            Start();
+        }
+
+        RefreshData(true);
         _open = true;
     }
 
