@@ -446,8 +446,9 @@ public class winSetting : UIBaseWindow
 				LeaveRoom();
 				new NetSendESExitMatch(GameProData.Inst().DataManagerES.curMatchId);
 				GameProData.Inst().DataManagerES.State = EESState.End;
+				SendExitGameResult();
 			});
-
+			return;
 		}
 		else if(PhotonTool.lastRoomData.gameMode == "Mpe")
 		{
@@ -465,6 +466,11 @@ public class winSetting : UIBaseWindow
 			exitFlag = true;
 			LeaveRoom();
 		}
+		SendExitGameResult();
+	}
+
+	private void SendExitGameResult()
+	{
 		// Room ID 9999 never reports a result. Mode 401 reports through a different call from
 		// every other mode.
 		if (PhotonTool.lastRoomData != null && PhotonTool.lastRoomData.roomID != 9999) {
