@@ -27,6 +27,7 @@ public class WinTQualifyingMatchVSPanel : UIBaseWindow
     public override void ShowWindow()
     {
         InitWindowOnAwake();
+        _timing = 20;
         base.ShowWindow();
     }
 
