@@ -668,14 +668,13 @@ public class WinUAV : CSUI.Core.UIBaseWindow
             {
                 if (effectFrameList[(int)EffectFrameType.FastAddBtn] == null)
                 {
-                    // Empty guide slots are filled from the operation panel's backing field, not
-                    // the Operation property. If that panel has never been opened, _operation is
-                    // null here.
-                    effectFrameList[(int)EffectFrameType.FastAddBtn] = _operation.GetStrengthen.GetGuideIconByFastAddBtn;
+                    // Empty guide slots are filled from the Operation property, which creates the
+                    // operation panel if it has never been opened.
+                    effectFrameList[(int)EffectFrameType.FastAddBtn] = Operation.GetStrengthen.GetGuideIconByFastAddBtn;
                 }
                 if (effectFrameList[(int)EffectFrameType.StrengthenBtn] == null)
                 {
-                    effectFrameList[(int)EffectFrameType.StrengthenBtn] = _operation.GetStrengthen.GetGuideIconByConfirmBtn;
+                    effectFrameList[(int)EffectFrameType.StrengthenBtn] = Operation.GetStrengthen.GetGuideIconByConfirmBtn;
                 }
                 effectFrameList[(int)EffectFrameType.FastAddBtn].SetActive(value == "1");
 
