@@ -86,7 +86,12 @@ public class WinVipDataPanel : MonoBehaviour
         }
 
         float currentExp = ProxyVip.Instance.CurVipExp;
-        // Uses nextLevelData even when it is null. The bar is capped at 1; e.g. 150 of 100
+        if (nextLevelData == null)
+        {
+            UpdateTime();
+            return;
+        }
+        // The bar is capped at 1; e.g. 150 of 100
         // experience shows a full bar with orange text.
         float value = (float)currentExp / nextLevelData.exp;
         if (value > 1)
