@@ -225,6 +225,10 @@ public class WinVipInfoPanel : MonoBehaviour {
        {
            return;
        }
+       if (_texURL == null || !_texURL.Equals(www.url))
+       {
+           return;
+       }
        LoadResult(www.texture, www.url);
        SetActivityPicPrefs(www.url);
        GameRunningData.Instance.WritePersisResource(GetPersistentData(), www.texture.EncodeToJPG());
