@@ -72,7 +72,7 @@ public class InviteItem : MonoBehaviour
                             _data.channelId);
                 // Joins the Photon lobby for the invite's channel before sending the room join
                 // request.
-                var channel = new TypedLobby(channelData.name, LobbyType.Default);
+                var channel = new TypedLobby(channelData != null ? channelData.name : LanguageManager.GetText(LanguageKey.GAME_TIP_TESTCHANNEL), LobbyType.Default);
                 GameStaticData.typedLobby = channel;
                 PhotonNetwork.JoinLobby(channel);
                 GameProData.Inst().inviteDataList.Remove(GameProData.Inst().inviteData);

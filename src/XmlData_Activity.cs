@@ -674,7 +674,7 @@ public class ChannelXtoData : DataBasicXml
 				return pData;
 			}
 		}
-		return pData;
+		return null;
 	}
 }
 
