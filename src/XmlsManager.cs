@@ -254,7 +254,7 @@ public class XmlsManager
     // 查找每个装备库里数据 效率稍低
     public DataItemBase GetSomeOneInAllWeaponsById(int vId)
     {
-        if (_weaponsData.getDataById(vId) != null)
+        if (_weaponsData != null && _weaponsData.getDataById(vId) != null)
         {
             return _weaponsData.getDataById(vId).baseData;
         }
