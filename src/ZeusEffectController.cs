@@ -42,7 +42,7 @@ public class ZeusEffectController : WeaponEffectManager
         {
             ShowEffect(FireEffect, true);
 
-            string[] keys = { "011", "lansezhuan_changtai" };
+            string[] keys = { "011", "huangsezhuan_changtai" };
             SetParticlesParameter<bool>(keys, false, SetActiveElem);
 
             // Hides the field of the same name for this coroutine only.
