@@ -6,6 +6,7 @@ using UnityEngine;
 public class m4a1vs9EffectController : WeaponEffectManager
 {
     private GameObject IdleEffect;
+    private Combat.Controller.BasicController registeredListener;
     protected override void OnEnable()
     {
         base.OnEnable();
@@ -22,24 +23,19 @@ public class m4a1vs9EffectController : WeaponEffectManager
             listener = Combat.CombatTool.first;
         }
         listener.notify.add<int>((ushort)Combat.Define.SpecAniEvent.Play_IdleEffect, this.Play_IdleEffect);
+        registeredListener = listener;
     }
     /// <summary>
-    /// The listener is chosen with the same rule as in OnEnable, so a view change while enabled
-    /// makes release target a different controller than add did.
+    /// The callback is released from the same controller it was added to in OnEnable.
     /// </summary>
     protected override void OnDisable()
     {
         base.OnDisable();
-        Combat.Controller.BasicController listener = null;
-        if (Combat.Controller.CombatViewerManager.Instance.ViewType == Combat.Enum.ViewerType.First)
+        if (registeredListener != null)
         {
-            listener = Combat.Controller.CombatViewerManager.Instance.targert;
+            registeredListener.notify.release<int>((ushort)Combat.Define.SpecAniEvent.Play_IdleEffect, this.Play_IdleEffect);
+            registeredListener = null;
         }
-        else
-        {
-            listener = Combat.CombatTool.first;
-        }
-        listener.notify.release<int>((ushort)Combat.Define.SpecAniEvent.Play_IdleEffect, this.Play_IdleEffect);
     }
 
     private void Play_IdleEffect(int num)
