@@ -138,9 +138,9 @@ public class weaponsdata : ScriptableBase
                 _baseData.Data6 = int.Parse(_xml.SelectSingleNode("data6").InnerText);
             if (_xml.SelectSingleNode("data7") != null)
                 _baseData.Data7 = int.Parse(_xml.SelectSingleNode("data7").InnerText);
-            if (_xml.SelectSingleNode("bodyanimation") != null)
+            if (_xml.SelectSingleNode("bodyanimation") != null && _xml.SelectSingleNode("data7") != null)
             {
-                var list = _xml.SelectSingleNode("data7").ToString();
+                var list = _xml.SelectSingleNode("data7").InnerText;
                 if (list.Length > 0)
                 {
                     var nums = list.Split(';');
@@ -550,7 +550,7 @@ public class weaponsdata : ScriptableBase
     {
         get
         {
-            return _damage;
+            return _baseData.damage;
         }
     }
 }
