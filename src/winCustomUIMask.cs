@@ -9,7 +9,7 @@ using System;
 public class winCustomUIMask : MonoBehaviour {
 
     /// <summary>
-    /// Last known screen position for each touch ID; entries are added or updated, never removed.
+    /// Last known screen position for each touch ID; entries are added or updated, and removed on release.
     /// </summary>
     Dictionary<int, Vector2> _posDic = new Dictionary<int, Vector2>();
     
@@ -83,7 +83,7 @@ public class winCustomUIMask : MonoBehaviour {
     {
         int touchID = UICamera.currentTouchID;
         Vector2 pos = UICamera.GetTouch(touchID).pos; ;
-        // A release leaves the stored position unchanged.
+        // A release removes the stored position.
         if (isDown)
         {
             if (_posDic.ContainsKey(touchID))
@@ -94,6 +94,10 @@ public class winCustomUIMask : MonoBehaviour {
             {
                 _posDic.Add(touchID, pos);
             }
+        }
+        else
+        {
+            _posDic.Remove(touchID);
         }
     }
 }
