@@ -130,16 +130,15 @@ public class winUavMakePanel : MonoBehaviour
             color = (item2 == null ? 0 : item2.Num) / (_drawItem.num1 == 0 ? 1 : _drawItem.num1) >= 1
                 ? Color.white
                 : Color.red;
-            // Only owned-but-short materials clear the flag here; a material that is missing
-            // entirely leaves it as it was.
-            if (item2 != null && item2.Num < _drawItem.num1) isenough = false;
+            // A material that is short or missing entirely clears the flag here.
+            if ((item2 == null ? 0 : item2.Num) < _drawItem.num1) isenough = false;
             // Whole batches this material covers, e.g. 7 owned with 3 needed gives 2.
             chirdCount = (item2 == null ? 0 : item2.Num) / (_drawItem.num1 == 0 ? 1 : _drawItem.num1);
             MaterialItemList[1].Init(_drawItem.itemid1, count, color);
             MaterialItemList[1].callback = ClickPos;
-            // A missing material adds no entry, so later entries shift down and the list becomes
-            // shorter.
-            if (item2 != null)
+            // A missing material with no requirement adds no entry, so later entries shift down and
+            // the list becomes shorter.
+            if (item2 != null || _drawItem.num1 > 0)
             {
                 _makeNumList.Add(chirdCount);
                 _makeItemList.Add(item2);
@@ -150,11 +149,11 @@ public class winUavMakePanel : MonoBehaviour
             color = (item3 == null ? 0 : item3.Num) / (_drawItem.num2 == 0 ? 1 : _drawItem.num2) >= 1
                 ? Color.white
                 : Color.red;
-            if (item3 != null && item3.Num < _drawItem.num2) isenough = false;
+            if ((item3 == null ? 0 : item3.Num) < _drawItem.num2) isenough = false;
             chirdCount = (item3 == null ? 0 : item3.Num) / (_drawItem.num2 == 0 ? 1 : _drawItem.num2);
             MaterialItemList[2].Init(_drawItem.itemid2, count, color);
             MaterialItemList[2].callback = ClickPos;
-            if (item3 != null)
+            if (item3 != null || _drawItem.num2 > 0)
             {
                 _makeNumList.Add(chirdCount);
                 _makeItemList.Add(item3);
@@ -165,11 +164,11 @@ public class winUavMakePanel : MonoBehaviour
             color = (item4 == null ? 0 : item4.Num) / (_drawItem.num3 == 0 ? 1 : _drawItem.num3) >= 1
                 ? Color.white
                 : Color.red;
-            if (item4 != null && item4.Num < _drawItem.num3) isenough = false;
+            if ((item4 == null ? 0 : item4.Num) < _drawItem.num3) isenough = false;
             chirdCount = (item4 == null ? 0 : item4.Num) / (_drawItem.num3 == 0 ? 1 : _drawItem.num3);
             MaterialItemList[3].Init(_drawItem.itemid3, count, color);
             MaterialItemList[3].callback = ClickPos;
-            if (item4 != null)
+            if (item4 != null || _drawItem.num3 > 0)
             {
                 _makeNumList.Add(chirdCount);
                 _makeItemList.Add(item4);
