@@ -18,13 +18,18 @@ public class UavBuffIcebound : UavBuffBase
     }
     /// <summary>
     /// Same takeover as the base, but it also carries over the saved material values, so the first
-    /// freeze's original texture and intensity are the ones restored. A missing container is not
-    /// finished here.
+    /// freeze's original texture and intensity are the ones restored. A missing container finishes
+    /// the buff, as in the base.
     /// </summary>
     protected override void SetContainer(int targetId)
     {
         UavBuffBase buff = ((Combat.Game.CombatModeAth)CombatManager.Inst.mode).BuffManager.GetBuffByType(targetId, (int)_type);
         Container = BasicController.Get(targetId);
+        if (Container == null)
+        {
+            Finish();
+            return;
+        }
         if (buff != null)
         {
             BuffFxs = buff.BuffFxs;
