@@ -36,6 +36,10 @@ public class UavBuffBigger : UavBuffBase
     public override void Init(int id, Uavbuffdata buff, object obj, bool isMonster = false)
     {
         base.Init(id, buff,obj,isMonster);
+        if (Container == null)
+        {
+            return;
+        }
         _trans = (Container.uav as UavController).Model.transform;
         model_x = (_trans).GetComponent<UavModelManager>();
         _bigger = true;
@@ -136,6 +140,11 @@ public class UavBuffBigger : UavBuffBase
     /// </summary>
     public override void Finish()
     {
+        if (model_x == null)
+        {
+            base.Finish();
+            return;
+        }
         for (int i = 0; i < model_x.PenSheQi.Length; i++)
         {
             model_x.PenSheQi[i].GetComponent<ParticleSystem>().startSize = _initSize[i];
