@@ -4,10 +4,11 @@
 // shows it; a drone is made from a blueprint and its parts (the server takes them and adds the drone), and a second
 // one is refused for want of parts; three skill stones are merged into one of the next kind, and the one left is too
 // few to merge again; a drone shows its fight power and, fed the experience items, goes up a level as the server
-// answers, and with nothing to feed it is refused; a drone at its advance level takes another of its kind and gold
-// and becomes the next kind, and the one left, with none of its kind to take, sends nothing; a drone's attribute is
-// rolled for diamonds and the new one replaces it, then with no diamonds left the roll is refused; a skill stone is
-// set into a drone's open skill slot and taken off again, and a locked slot is refused for diamonds.
+// answers, and with nothing to feed it is refused; quick add feeds it no more than its advance level needs; a drone
+// at its advance level takes another of its kind and gold and becomes the next kind, and the one left, with none of
+// its kind to take, sends nothing; a drone's attribute is rolled for diamonds and the new one replaces it, then with
+// no diamonds left the roll is refused; a skill stone is set into a drone's open skill slot and taken off again, and
+// a locked slot is refused for diamonds.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -428,6 +429,50 @@ namespace Tests.Start
 			Assert.True(Noticed("Choose something to feed the drone"), "the refusal is not told");
 			Assert.Equal(level, account.UavLevels[9100]);
 
+			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
+			Assert.True(Until(() => uav.Find("Manager").gameObject.activeSelf), "the drone list is not back");
+			ReturnToMainMenu();
+		}
+
+		// Quick add with two kinds of experience items feeds no more than the advance level needs: what the first kind
+		// gives counts against it before the second.
+		[Fact]
+		public void QuickAddWithChipsAndPacksFeedsNoMoreThanTheAdvanceLevelNeeds()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Servers.Account account = GameStart.Game.Account;
+			int chips = account.Props[8009021];
+			CSEquipData data = ServerEquipData.Inst().GetCsEquipDataById(9100);
+			int[] level = { data.gunLevel, data.gunExp };
+			// The Scout at level 1 needs 400 to its advance level 3; four chips (50 each) and three packs (100 each) give 500.
+			account.UavLevels[9100] = new[] { 1, 0 };
+			GameStart.Game.Push(GameStart.Game.EquipFrame(9100, 7009002));
+			account.Props[8009021] = 4;
+			account.Props[8020110] = 3;
+			GameStart.Game.Push(new Servers.FrameWriter(7222).Int(account.UserId).Int(8009021).Int(4));
+			GameStart.Game.Push(new Servers.FrameWriter(7222).Int(account.UserId).Int(8020110).Int(3));
+			Assert.True(Until(() => ServerItemData.Inst().GetPropItemData(8009021)?.Num == 4 && ServerItemData.Inst().GetPropItemData(8020110)?.Num == 3
+				&& ServerEquipData.Inst().GetCsEquipDataById(9100).gunLevel == 1), "the items and the Scout's level are not told");
+			Transform uav = OpenDrones(0);
+			Transform strengthen = OpenScout(uav, out _);
+			GameStart.Press(strengthen.Find("FastAddBtn").gameObject);
+			float fed = 0;
+			Assert.True(Until(() =>
+			{
+				fed = 0;
+				Array.ForEach(strengthen.GetComponentsInChildren<UIUAVData>(), d => fed += d.Exp);
+				return fed > 0;
+			}), "nothing is fed");
+			Assert.Equal(400f, fed);
+
+			account.UavLevels[9100] = level;
+			GameStart.Game.Push(GameStart.Game.EquipFrame(9100, 7009002));
+			account.Props[8009021] = chips;
+			account.Props.Remove(8020110);
+			GameStart.Game.Push(new Servers.FrameWriter(7222).Int(account.UserId).Int(8009021).Int(chips));
+			GameStart.Game.Push(new Servers.FrameWriter(7222).Int(account.UserId).Int(8020110).Int(0));
+			Assert.True(Until(() => (ServerItemData.Inst().GetPropItemData(8009021)?.Num ?? 0) == chips && ServerItemData.Inst().GetPropItemData(8020110) == null
+				&& ServerEquipData.Inst().GetCsEquipDataById(9100).gunLevel == level[0]), "the items and the Scout's level are not put back");
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
 			Assert.True(Until(() => uav.Find("Manager").gameObject.activeSelf), "the drone list is not back");
 			ReturnToMainMenu();
