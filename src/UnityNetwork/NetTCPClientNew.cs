@@ -42,7 +42,7 @@ namespace UnityNetwork
 
                 Debug.Log(">>>>>>connect to server : " + address + "===" + remotePort);
 
-                _socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                _socket = new Socket(ip.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
                 remainBytes = new byte[0];
 
                 IAsyncResult async = _socket.BeginConnect(endPoint, new AsyncCallback(ConnectionCallBack), _socket);
