@@ -8,7 +8,7 @@
 // VIP level 1 and bought with diamonds from it on. The black market's quiz refuses a wrong answer and keeps the right
 // one, whose reward is claimed once; its offer, a weapon for the days its card reads, is bought with diamonds and its
 // second offer, refused until a recharge reaches its amount, claimed for its days. A turn of the
-// capsule machine spends a token for a prize drawn by the server; without tokens it offers the shop. The top bar's gold opens the coin exchange: an
+// capsule machine spends a token for a prize drawn by the server; without tokens it offers the shop. The top bar's gold opens the coin exchange (opened again, it lists each offer once): an
 // offer gives its gold and item for diamonds and is refused with too few (the dialog offers a recharge). The main menu's
 // month card button (shown by the server's switch) lists the cards with their prices; a card bought through the recharge
 // window (paid on the test's call) shows its time left. The luck draw's armory pool spins to one of its prizes for gold
@@ -722,6 +722,24 @@ namespace Tests.Start
 			Assert.Equal(gold, GameStart.Game.Account.Gold);
 			GameStart.Press(exchange.btnClose);
 			Assert.True(Until(() => GameStart.Shown(HudType.WinESExchange) == null), "the exchange window is still open");
+		}
+
+		// The coin exchange opened a second time lists each offer once.
+		[Fact]
+		public void TheGoldExchangeOpenedAgainListsEachOfferOnce()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			int offers = XmlsManager.Inst.diamondchange.list.Count;
+			for (int i = 0; i < 2; i++)
+			{
+				MenuButton("Root");
+				GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("RightTop/Gold").gameObject);
+				Assert.True(Until(() => GameStart.Shown(HudType.WinESExchange) != null), "no exchange window");
+				WinESExchange exchange = (WinESExchange)GameStart.Shown(HudType.WinESExchange);
+				Assert.True(Until(() => exchange.GetComponentsInChildren<ESExchangeItem>().Length == offers), "the offers are not listed once");
+				GameStart.Press(exchange.btnClose);
+				Assert.True(Until(() => GameStart.Shown(HudType.WinESExchange) == null), "the exchange window is still open");
+			}
 		}
 
 		[Fact]
