@@ -105,9 +105,9 @@ public static class __DateTime
     public static int[] SecondsToDayHMSTotal(int ticks)
     {
         var dhms = new int[4];
-        dhms[0] = (int) (ticks * S2D_RATE);
-        dhms[1] = (int) (ticks* S2H_RATE);
-        dhms[2] = (int) (ticks* M2H_RATE);
+        dhms[0] = ticks / D2S_RATE;
+        dhms[1] = ticks / H2S_RATE;
+        dhms[2] = ticks / M2S_RATE;
         dhms[3] = ticks;
         return dhms;
     }
@@ -115,10 +115,10 @@ public static class __DateTime
     public static ushort[] SecondsToDayHMS(int ticks)
     {
         var dhms = new ushort[4];
-        dhms[0] = (ushort) (ticks * S2D_RATE);
-        dhms[1] = (ushort) ((ticks - dhms[0] * D2S_RATE) * S2H_RATE);
-        dhms[2] = (ushort) ((ticks - dhms[1] * H2S_RATE) * M2H_RATE);
-        dhms[3] = (ushort) ((ticks - dhms[2] * M2S_RATE) * S2S_RATE);
+        dhms[0] = (ushort) (ticks / D2S_RATE);
+        dhms[1] = (ushort) (ticks % D2S_RATE / H2S_RATE);
+        dhms[2] = (ushort) (ticks % H2S_RATE / M2S_RATE);
+        dhms[3] = (ushort) (ticks % M2S_RATE / S2S_RATE);
         return dhms;
     }
 
