@@ -20,6 +20,7 @@ public class WeaponEffectManager : WeaponEffectBasic
 
     private WeaponSkinType _type;
     private Equipperformance _perf;
+    private BasicController _listenTarget;
 
     /// <summary>
     /// Resources path prefix. CreateEffect loads path + name, so "ui_x" resolves to
@@ -76,6 +77,7 @@ public class WeaponEffectManager : WeaponEffectBasic
             {
                 target = CombatTool.first;
             }
+            _listenTarget = target;
             if (target != null)
             {
                 target.notify.add<int>((UInt16)NotifyID.Player_Fire, Fire);
@@ -97,22 +99,13 @@ public class WeaponEffectManager : WeaponEffectBasic
     }
 
     /// <summary>
-    /// Must resolve the same target that AddEventListener used, or the handlers stay registered on
-    /// the old controller.
+    /// Releases the handlers from the target that AddEventListener used.
     /// </summary>
     private void ReleaseEventListener()
     {
         if (_type == WeaponSkinType.First && CombatTool.firstCache != null)
         {
-            BasicController target = null; 
-            if(CombatViewerManager.Instance.ViewType == ViewerType.First)
-            {
-                target = CombatViewerManager.Instance.targert;
-            }
-            else 
-            {
-                target = CombatTool.first;
-            }
+            BasicController target = _listenTarget;
             if (target != null && target.notify != null)
             {
                 target.notify.release<int>((UInt16)NotifyID.Player_Fire, Fire);
