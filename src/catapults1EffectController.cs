@@ -9,6 +9,8 @@ using UnityEngine;
 /// </summary>
 public class catapults1EffectController : WeaponEffectManager
 {
+    private BasicController _target;
+
     protected override void OnEnable()
     {
         base.OnEnable();
@@ -24,21 +26,17 @@ public class catapults1EffectController : WeaponEffectManager
             target = CombatTool.first;
         }
         target.notify.add<int>((UInt16)NotifyID.Switch_Model, Play_FireEffect);
+        _target = target;
     }
 
     protected override void OnDisable()
     {
         base.OnDisable();
-        BasicController target = null; 
-        if(CombatViewerManager.Instance.ViewType == ViewerType.First)
+        if (_target != null)
         {
-            target = CombatViewerManager.Instance.targert;
+            _target.notify.release<int>((UInt16)NotifyID.Switch_Model, Play_FireEffect);
+            _target = null;
         }
-        else 
-        {
-            target = CombatTool.first;
-        }
-        target.notify.release<int>((UInt16)NotifyID.Switch_Model, Play_FireEffect);
     }
 
     void Play_FireEffect(int num)
