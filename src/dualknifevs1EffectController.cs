@@ -9,6 +9,8 @@ using UnityEngine;
 /// </summary>
 public class dualknifevs1EffectController : WeaponEffectManager
 {
+    private BasicController _target;
+
     protected override void OnEnable()
     {
         base.OnEnable();
@@ -21,23 +23,19 @@ public class dualknifevs1EffectController : WeaponEffectManager
         {
             target = CombatTool.first;
         }
-        // Needs a non-null target in both enable and disable, or this line throws.
+        // Needs a non-null target, or this line throws.
         target.notify.add<int>((UInt16)NotifyID.Switch_Model, Play_FireEffect);
+        _target = target;
     }
 
     protected override void OnDisable()
     {
         base.OnDisable();
-        BasicController target = null; 
-        if(CombatViewerManager.Instance.ViewType == ViewerType.First)
+        if (_target != null)
         {
-            target = CombatViewerManager.Instance.targert;
+            _target.notify.release<int>((UInt16)NotifyID.Switch_Model, Play_FireEffect);
+            _target = null;
         }
-        else 
-        {
-            target = CombatTool.first;
-        }
-        target.notify.release<int>((UInt16)NotifyID.Switch_Model, Play_FireEffect);
     }
 
     void Play_FireEffect(int num)
