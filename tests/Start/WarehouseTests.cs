@@ -348,6 +348,34 @@ namespace Tests.Start
 		}
 
 		[Fact]
+		public void ADroneIsNotMadeWithNoneOfItsParts()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Servers.Account account = GameStart.Game.Account;
+			int parts = account.Props[8009002];
+			account.Props[8009002] = 0;
+			GameStart.Game.Push(new Servers.FrameWriter(7222).Int(account.UserId).Int(8009002).Int(0));
+			try
+			{
+				Assert.True(Until(() => ServerItemData.Inst().GetPropItemData(8009002) == null), "the parts are not taken");
+				Transform uav = OpenDrones(1);
+				Assert.True(Until(() => Prop(uav, 8009001) != null), "the blueprints are not listed");
+				GameStart.Press(Prop(uav, 8009001).transform.Find("Button").gameObject);
+				Assert.True(Until(() => uav.Find("MakePanel") != null && uav.Find("MakePanel").gameObject.activeSelf), "no make panel");
+				Assert.Equal("0/2", Label(uav, "MakePanel/Materials/1/Count"));
+				Assert.False(uav.Find("MakePanel/ConfirmBtn").GetComponent<UIButton>().isEnabled);
+				GameStart.Press(uav.Find("MakePanel/CloseBtn").gameObject);
+				ReturnToMainMenu();
+			}
+			finally
+			{
+				account.Props[8009002] = parts;
+				GameStart.Game.Push(new Servers.FrameWriter(7222).Int(account.UserId).Int(8009002).Int(parts));
+				Until(() => ServerItemData.Inst().GetPropItemData(8009002) != null);
+			}
+		}
+
+		[Fact]
 		public void ThreeSkillStonesMergeIntoOneOfTheNextKindOnce()
 		{
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
