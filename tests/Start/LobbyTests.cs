@@ -493,6 +493,25 @@ namespace Tests.Start
 			BackToMenu();
 		}
 
+		[Fact]
+		public void AnOwnedPortraitPickedAfterALockedOneShowsItsTimeLeft()
+		{
+			OpenMyProfile();
+			Tap("UIRoot/UINormalWindowRoot/winPerInfo/PerArchives/Head");
+			UIBaseWindow portraits = Opened(HudType.WinHeadPortrait);
+			// Portrait 2 costs 1 gold; picked while locked, the time left is hidden.
+			BuyPortrait(portraits, 2);
+			PortraitItem owned = System.Array.Find(portraits.GetComponentsInChildren<PortraitItem>(), item => item.Data != null && item.Data.id == 2);
+			Assert.True(Until(() => !owned.IsLocking), "the portrait stays locked");
+			GameObject left = portraits.transform.Find("Detail/Remaining").gameObject;
+			Assert.False(left.activeSelf);
+			GameStart.Press(owned.gameObject);
+			Assert.True(left.activeSelf, "the owned portrait's time left is hidden");
+			Tap("UIRoot/UIPopUpWindowRoot/WinHeadPortrait/btnClose");
+			Assert.True(Until(() => GameStart.Shown(HudType.WinHeadPortrait) == null), "the portraits stay shown");
+			BackToMenu();
+		}
+
 		// Switches the language as the language window's OK does; the game logs out, downloads the language's package
 		// on the way in again and is back in the main menu with it.
 		static void SwitchLanguage(Language language)
