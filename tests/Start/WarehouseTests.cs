@@ -353,8 +353,7 @@ namespace Tests.Start
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			Servers.Account account = GameStart.Game.Account;
 			int parts = account.Props[8009002];
-			account.Props[8009002] = 0;
-			GameStart.Game.Push(new Servers.FrameWriter(7222).Int(account.UserId).Int(8009002).Int(0));
+			SetProp(account, 8009002, 0);
 			try
 			{
 				Assert.True(Until(() => ServerItemData.Inst().GetPropItemData(8009002) == null), "the parts are not taken");
@@ -369,8 +368,7 @@ namespace Tests.Start
 			}
 			finally
 			{
-				account.Props[8009002] = parts;
-				GameStart.Game.Push(new Servers.FrameWriter(7222).Int(account.UserId).Int(8009002).Int(parts));
+				SetProp(account, 8009002, parts);
 				Until(() => ServerItemData.Inst().GetPropItemData(8009002) != null);
 			}
 		}
@@ -473,12 +471,9 @@ namespace Tests.Start
 			CSEquipData data = ServerEquipData.Inst().GetCsEquipDataById(9100);
 			int[] level = { data.gunLevel, data.gunExp };
 			// The Scout at level 1 needs 400 to its advance level 3; four chips (50 each) and three packs (100 each) give 500.
-			account.UavLevels[9100] = new[] { 1, 0 };
-			GameStart.Game.Push(GameStart.Game.EquipFrame(9100, 7009002));
-			account.Props[8009021] = 4;
-			account.Props[8020110] = 3;
-			GameStart.Game.Push(new Servers.FrameWriter(7222).Int(account.UserId).Int(8009021).Int(4));
-			GameStart.Game.Push(new Servers.FrameWriter(7222).Int(account.UserId).Int(8020110).Int(3));
+			SetScoutLevel(account, new[] { 1, 0 });
+			SetProp(account, 8009021, 4);
+			SetProp(account, 8020110, 3);
 			Assert.True(Until(() => ServerItemData.Inst().GetPropItemData(8009021)?.Num == 4 && ServerItemData.Inst().GetPropItemData(8020110)?.Num == 3
 				&& ServerEquipData.Inst().GetCsEquipDataById(9100).gunLevel == 1), "the items and the Scout's level are not told");
 			Transform uav = OpenDrones(0);
@@ -493,12 +488,10 @@ namespace Tests.Start
 			}), "nothing is fed");
 			Assert.Equal(400f, fed);
 
-			account.UavLevels[9100] = level;
-			GameStart.Game.Push(GameStart.Game.EquipFrame(9100, 7009002));
-			account.Props[8009021] = chips;
+			SetScoutLevel(account, level);
+			SetProp(account, 8009021, chips);
+			SetProp(account, 8020110, 0);
 			account.Props.Remove(8020110);
-			GameStart.Game.Push(new Servers.FrameWriter(7222).Int(account.UserId).Int(8009021).Int(chips));
-			GameStart.Game.Push(new Servers.FrameWriter(7222).Int(account.UserId).Int(8020110).Int(0));
 			Assert.True(Until(() => (ServerItemData.Inst().GetPropItemData(8009021)?.Num ?? 0) == chips && ServerItemData.Inst().GetPropItemData(8020110) == null
 				&& ServerEquipData.Inst().GetCsEquipDataById(9100).gunLevel == level[0]), "the items and the Scout's level are not put back");
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
@@ -517,6 +510,20 @@ namespace Tests.Start
 			Assert.True(Until(() => uav.Find("Operation/Strengthen") != null && uav.Find("Operation/Strengthen").gameObject.activeSelf),
 				"no strengthen panel");
 			return uav.Find("Operation/Strengthen");
+		}
+
+		// The account's count of an item, told to the client as the server tells it (7222).
+		static void SetProp(Servers.Account account, int item, int count)
+		{
+			account.Props[item] = count;
+			GameStart.Game.Push(new Servers.FrameWriter(7222).Int(account.UserId).Int(item).Int(count));
+		}
+
+		// The Scout's level and experience, told to the client in its equipment frame.
+		static void SetScoutLevel(Servers.Account account, int[] level)
+		{
+			account.UavLevels[9100] = level;
+			GameStart.Game.Push(GameStart.Game.EquipFrame(9100, 7009002));
 		}
 
 		// The strengthen page's figures are the fight's (UavFightData reads uavcontainer): health and damage a tenth,
@@ -564,10 +571,8 @@ namespace Tests.Start
 			// and one chip; both put back after.
 			CSEquipData data = ServerEquipData.Inst().GetCsEquipDataById(9100);
 			int[] level = { data.gunLevel, data.gunExp };
-			account.UavLevels[9100] = new[] { 1, 0 };
-			GameStart.Game.Push(GameStart.Game.EquipFrame(9100, 7009002));
-			account.Props[8009021] = 1;
-			GameStart.Game.Push(new Servers.FrameWriter(7222).Int(account.UserId).Int(8009021).Int(1));
+			SetScoutLevel(account, new[] { 1, 0 });
+			SetProp(account, 8009021, 1);
 			Assert.True(Until(() => ServerItemData.Inst().GetPropItemData(8009021)?.Num == 1
 				&& ServerEquipData.Inst().GetCsEquipDataById(9100).gunLevel == 1), "the chip and the Scout's level are not told");
 			Transform uav = OpenDrones(0);
@@ -596,13 +601,11 @@ namespace Tests.Start
 			Assert.True(fed > 50 && account.Equips.Find(e => e[0] == hawkId) == null);
 
 			account.Equips.Add(new[] { hawkId, 7009003 });
-			account.UavLevels[9100] = level;
 			GameStart.Game.Push(GameStart.Game.EquipFrame(hawkId, 7009003));
-			GameStart.Game.Push(GameStart.Game.EquipFrame(9100, 7009002));
+			SetScoutLevel(account, level);
 			Assert.True(Until(() => ServerEquipData.Inst().GetCsEquipDataById(hawkId) != null
 				&& ServerEquipData.Inst().GetCsEquipDataById(9100).gunLevel == level[0]), "the Hawk and the Scout's level are not put back");
-			account.Props[8009021] = chips;
-			GameStart.Game.Push(new Servers.FrameWriter(7222).Int(account.UserId).Int(8009021).Int(chips));
+			SetProp(account, 8009021, chips);
 			Assert.True(Until(() => (ServerItemData.Inst().GetPropItemData(8009021)?.Num ?? 0) == chips), "the chips are not put back");
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
 			Assert.True(Until(() => uav.Find("Manager").gameObject.activeSelf), "the drone list is not back");
