@@ -23,7 +23,6 @@ public class WinActivityPicsPop : CSUI.Core.UIBaseWindow
 
     ActivityPicTipPanel _curShowItem;
     bool _init = false;
-    HashSet<ActivityPicTipPanel> _loaded = new HashSet<ActivityPicTipPanel>();
 
     /// <summary>
     /// 是否全部弹出来了
@@ -150,9 +149,7 @@ public class WinActivityPicsPop : CSUI.Core.UIBaseWindow
         }
         AddItem(finishItem);
         // Popups start only once every queued load has finished.
-        _loaded.Add(finishItem);
-        if (_loaded.Count >= _datas.Count)
-            _allFinish = true;
+        _allFinish = Alls.GetRange(0, _datas.Count).TrueForAll(item => item.Finish);
         if (_allFinish)
         {
             PopItem();
