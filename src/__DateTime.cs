@@ -10,13 +10,7 @@ public static class __DateTime
     private const int H2S_RATE = 3600;
     private const int M2S_RATE = 60;
     private const int S2S_RATE = 1;
-    /// <summary>
-    /// This is about 1/86400, so multiplying seconds by it gives days.
-    /// </summary>
-    private const float S2D_RATE = 1.157e-05f;
-    private const float S2H_RATE = 0.00028f;
     private const float S2M_RATE = 0.017f;
-    private const float M2H_RATE = 0.017f;
 
     public static long TimeStamp1970 = -1;
 
