@@ -58,7 +58,7 @@ namespace Servers
 			{
 				Fighter carrier = match.Fighters.Find(f => f.Ready && f.Team == Attackers);
 				bomb.Carrier = carrier.Actor;
-				s_RoomServerOf.Say("room server: " + carrier.Name + " carries the bomb");
+				s_FightServer.Say("room server: " + carrier.Name + " carries the bomb");
 				LocalRoomServer.SendEvent(SetBombCarrier, new object[] { carrier.Actor }, 0);
 			}
 			else if (code == SetBoomState && fighter != null && match.State == Playing)
@@ -68,14 +68,14 @@ namespace Servers
 				if (state == BombPlanted && bomb.State == BombNone && sender == bomb.Carrier && data.Length > 3)
 				{
 					bomb.State = BombPlanted;
-					s_RoomServerOf.Say("room server: " + fighter.Name + " plants the bomb at site " + data[3]);
+					s_FightServer.Say("room server: " + fighter.Name + " plants the bomb at site " + data[3]);
 					LocalRoomServer.SendEvent(SetBoomStateR, data, sender);
 					match.Ends = DateTime.UtcNow.AddSeconds(FuseSeconds);
 				}
 				else if (state == BombRemoved && bomb.State == BombPlanted && fighter.Team == Defenders && fighter.Hp > 0)
 				{
 					bomb.State = BombRemoved;
-					s_RoomServerOf.Say("room server: " + fighter.Name + " defuses the bomb");
+					s_FightServer.Say("room server: " + fighter.Name + " defuses the bomb");
 					LocalRoomServer.SendEvent(SetBoomStateR, new object[] { BombRemoved }, sender);
 					EndMatch(match, Defenders, rules);
 				}
@@ -95,7 +95,7 @@ namespace Servers
 				return;
 			else if (!planted)
 			{
-				s_RoomServerOf.Say("room server: the round's time is up in room " + match.Room);
+				s_FightServer.Say("room server: the round's time is up in room " + match.Room);
 				EndMatch(match, Defenders, rules);
 			}
 			else
@@ -111,7 +111,7 @@ namespace Servers
 				Fighter planter = match.Get(bomb.Carrier);
 				if (planter != null)
 					planter.Kills += killed.Count / 2;
-				s_RoomServerOf.Say("room server: the bomb explodes, " + killed.Count / 2 + " killed");
+				s_FightServer.Say("room server: the bomb explodes, " + killed.Count / 2 + " killed");
 				LocalRoomServer.SendEvent(BombExplode, null, 0);
 				LocalRoomServer.SendEvent(ExplodeKill, new object[] { DirectKill, bomb.Carrier, C4, killed.ToArray() }, 0);
 				EndMatch(match, Attackers, rules);

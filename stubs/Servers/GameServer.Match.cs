@@ -76,7 +76,7 @@ namespace Servers
 		// The fight of the client's room, as the game server handed it out.
 		static Match CurrentMatch()
 		{
-			GameServer server = s_RoomServerOf;
+			GameServer server = s_FightServer;
 			Room room = server == null ? null : server.m_FightRoom;
 			if (room == null || PhotonNetwork.room == null || PhotonNetwork.room.name != room.Id.ToString() || !s_MatchRules.ContainsKey(room.Mode))
 				return null;
@@ -109,7 +109,7 @@ namespace Servers
 						all.AddRange(Record(f, rules));
 				}
 				all.AddRange(Record(fighter, rules));
-				s_RoomServerOf.Say("room server: " + fighter.Name + " enters the fight on side " + fighter.Team);
+				s_FightServer.Say("room server: " + fighter.Name + " enters the fight on side " + fighter.Team);
 				LocalRoomServer.SendEvent(sender, PlayerList, all.ToArray(), 0);
 				foreach (Fighter f in match.Fighters)
 				{
@@ -127,7 +127,7 @@ namespace Servers
 				{
 					match.State = Playing;
 					match.Ends = DateTime.UtcNow.AddSeconds(rules[1]);
-					s_RoomServerOf.Say("room server: the round starts in room " + match.Room);
+					s_FightServer.Say("room server: the round starts in room " + match.Room);
 					LocalRoomServer.SendEvent(RoundStarts, new object[] { rules[1] }, 0);
 				}
 			}
@@ -168,7 +168,7 @@ namespace Servers
 				owner.Hp = Math.Max(0, owner.Hp - damage);
 				if (damage > 0 && owner.Hp == 0)
 					owner.Deaths++;
-				s_RoomServerOf.Say("room server: " + owner.Name + " hit for " + damage + ", hp " + owner.Hp + " left");
+				s_FightServer.Say("room server: " + owner.Name + " hit for " + damage + ", hp " + owner.Hp + " left");
 				data[0] = owner.Hp;
 				data[6] = sender;
 			}
@@ -186,7 +186,7 @@ namespace Servers
 				BombTick(match, rules);
 			else if (DateTime.UtcNow >= match.Ends)
 			{
-				s_RoomServerOf.Say("room server: the round's time is up in room " + match.Room);
+				s_FightServer.Say("room server: the round's time is up in room " + match.Room);
 				EndMatch(match, (byte)(match.SideKills[1] > match.SideKills[2] ? 1 : match.SideKills[2] > match.SideKills[1] ? 2 : 0), rules);
 			}
 		}
@@ -209,8 +209,8 @@ namespace Servers
 					{ "uName", f.Name }, { "playerID", f.UserId }, { "rank", f.Level }, { "icon", f.Icon }, { "CountryFlagId", f.Flag } });
 			}
 			LocalRoomServer.SendEvent(FightEnds, results.ToArray(), 0);
-			s_RoomServerOf.Say("room server: side " + winner + " wins room " + match.Room + " " + a + ":" + b);
-			s_RoomServerOf.PayFight(match, winner, rules);
+			s_FightServer.Say("room server: side " + winner + " wins room " + match.Room + " " + a + ":" + b);
+			s_FightServer.PayFight(match, winner, rules);
 		}
 
 		// The game server pays the test account's fight: the mode's gold and a kill's gold for each of its kills, and the

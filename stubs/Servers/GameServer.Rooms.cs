@@ -53,7 +53,7 @@ namespace Servers
 		const byte LobbyDone = 26, LoadMap = 43;
 
 		// The game server whose fights the room server knows of: the last one started.
-		static GameServer s_RoomServerOf;
+		static GameServer s_FightServer;
 		static bool s_RoomServerListens;
 
 		readonly Dictionary<int, Room> m_Rooms = new Dictionary<int, Room>();
@@ -88,7 +88,7 @@ namespace Servers
 
 		static void RoomServerEvent(byte code, object content, int sender)
 		{
-			GameServer server = s_RoomServerOf;
+			GameServer server = s_FightServer;
 			Room room = server == null ? null : server.m_FightRoom;
 			if (code != LobbyDone || room == null || room.State != 2 || PhotonNetwork.room == null
 				|| PhotonNetwork.room.name != room.Id.ToString())
@@ -437,7 +437,7 @@ namespace Servers
 		void Fight(NetworkStream stream, Room room, byte host)
 		{
 			room.State = 2;
-			s_RoomServerOf = this;
+			s_FightServer = this;
 			m_FightRoom = room;
 			Send(stream, RoomInfo(room));
 			Send(stream, new FrameWriter(6022).Int(Account.UserId).Int(room.Id).UShort((ushort)room.Mode).UShort((ushort)room.Map)
