@@ -152,10 +152,9 @@ namespace Servers
 			return record;
 		}
 
-		static void MatchRpc(int viewId, string method, object[] parameters, int sender)
+		static void MatchRpc(int viewId, string method, object[] data, int sender)
 		{
 			Match match = CurrentMatch();
-			object[] data = parameters;
 			// A view id is its owner's number times 1000 and a number of that owner.
 			Fighter owner = match == null || data.Length < 7 ? null : match.Get(viewId / 1000);
 			if (owner == null)
