@@ -366,10 +366,9 @@ namespace Servers
 		void CapsuleMachine(NetworkStream stream)
 		{
 			Send(stream, new FrameWriter(7908).Int(Account.UserId).Int(1));
-			int weekEnd = WeekEnd();
 			FrameWriter pool = new FrameWriter(7440).Int(0).Int(0).Int(0).Int(0).Byte(0).Byte(0).Byte(0).Byte(0)
 				.Int(0).Int(0).Int(0).Int(0).UShort(1).UShort(0)
-				.Int(CapsulePool).Int(92).Int(1).Int(weekEnd);
+				.Int(CapsulePool).Int(92).Int(1).Int(WeekEnd());
 			pool.Int(CapsuleToken).Int(1);
 			for (int i = 0; i < 9; i++)
 				pool.Int(i < CapsulePrizes.Length ? CapsulePrizes[i][0] : 0).Int(i < CapsulePrizes.Length ? CapsuleStock : 0);
