@@ -309,7 +309,7 @@ namespace Servers
 		{
 			if (itemId <= 0)
 				return;
-			if (itemId == 1)
+			if (itemId == GoldItem)
 			{
 				Account.Gold += count;
 				Send(stream, new FrameWriter(7110).Int(Account.UserId).Int(Account.Gold).Int(0));
