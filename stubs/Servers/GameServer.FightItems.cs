@@ -26,7 +26,7 @@ namespace Servers
 	public sealed partial class GameServer
 	{
 		// The consumables' gold prices (the item table's buyprice); the one given at the first login; the client's EC_Success.
-		static readonly Dictionary<int, int> FightItemPrices = new Dictionary<int, int> { { 8050101, 100 }, { 8050201, 100000 } };
+		static readonly Dictionary<int, int> FightItemPrices = new Dictionary<int, int> { { BodyArmor, 100 }, { 8050201, 100000 } };
 		const int BodyArmor = 8050101, BuyDone = 30400, RaidMedKit = 8050801;
 
 		[AtLogin]
