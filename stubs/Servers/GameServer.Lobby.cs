@@ -37,10 +37,10 @@ namespace Servers
 		// The portraits on sale: id -> currency (1 gold, 2 diamonds), price.
 		public readonly Dictionary<int, int[]> Portraits = new Dictionary<int, int[]>
 		{
-			{ 1, new[] { 1, 1 } },
-			{ 2, new[] { 1, 1 } },
-			{ 7001, new[] { 1, 5000 } },
-			{ 7002, new[] { 1, 300 } },
+			{ 1, new[] { Gold, 1 } },
+			{ 2, new[] { Gold, 1 } },
+			{ 7001, new[] { Gold, 5000 } },
+			{ 7002, new[] { Gold, 300 } },
 		};
 
 		// The gift codes the server holds: code -> item id, count.
@@ -117,14 +117,14 @@ namespace Servers
 				error = 2;
 			else if (Account.Equips.Exists(e => e[1] == id))
 				error = 1;
-			else if ((price[0] == 1 ? Account.Gold : Account.Diamonds) < price[1])
-				error = price[0] == 1 ? 4 : 3;
+			else if ((price[0] == Gold ? Account.Gold : Account.Diamonds) < price[1])
+				error = price[0] == Gold ? 4 : 3;
 			Say("7207 portrait " + id + ": " + (error == 0 ? "bought" : "refused (" + error + ")"));
 			Send(stream, new FrameWriter(7208).Int(me).Int(error));
 			if (error != 0)
 				return;
 			AddEquip(stream, id);
-			if (price[0] == 1)
+			if (price[0] == Gold)
 			{
 				Account.Gold -= price[1];
 				Send(stream, new FrameWriter(7110).Int(me).Int(Account.Gold).Int(0));
