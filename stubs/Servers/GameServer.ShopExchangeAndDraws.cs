@@ -37,7 +37,7 @@ namespace Servers
 			// The offer's diamondchange row: its price (number) in gold (currencytype 1) or diamonds (2), and two items.
 			Dictionary<string, string> offer = Tables.Row("diamondchange", "id", offerId);
 			int price = offer == null ? 0 : Tables.Int(offer, "number");
-			bool gold = offer != null && Tables.Int(offer, "currencytype") == 1;
+			bool gold = offer != null && Tables.Int(offer, "currencytype") == Gold;
 			int result = offer == null ? 1 : (gold ? Account.Gold : Account.Diamonds) < price ? 4 : 0;
 			Say("7415 exchange " + offerId + ": result " + result);
 			if (result != 0)
