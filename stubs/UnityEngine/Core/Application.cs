@@ -96,8 +96,7 @@ namespace UnityEngine
 
 		static int IndexOf(string name)
 		{
-			int i = EngineHost.LevelNames.IndexOf(name);
-			return i;
+			return EngineHost.LevelNames.IndexOf(name);
 		}
 
 		static string NameOf(int index)
