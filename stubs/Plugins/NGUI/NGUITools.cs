@@ -51,7 +51,7 @@ static public class NGUITools
 
 	static public GameObject AddChild(GameObject parent, GameObject prefab)
 	{
-		GameObject go = prefab != null ? (GameObject)Object.Instantiate(prefab) : new GameObject();
+		GameObject go = prefab != null ? Object.Instantiate(prefab) : new GameObject();
 		if (prefab != null) go.name = prefab.name;
 		if (parent != null)
 		{

@@ -63,7 +63,7 @@ namespace UnityEngine
 			}
 			if (!wasBuilding)
 				EngineHost.Enter(root);
-			return ReferenceEquals(comp, null) ? (Object)root : (Object)map[comp];
+			return ReferenceEquals(comp, null) ? root : (Object)map[comp];
 		}
 
 		static GameObject CopyTree(GameObject src, Dictionary<object, object> map, List<KeyValuePair<Component, Component>> pairs)
