@@ -329,7 +329,7 @@ namespace UnityEngine
 			return t.gameObject.GetComponent(type);
 		}
 
-		static float F(string s)
+		static float ParseFloat(string s)
 		{
 			return float.Parse(s.Trim(), CultureInfo.InvariantCulture);
 		}
@@ -344,19 +344,19 @@ namespace UnityEngine
 				return (LayerMask)int.Parse(text.Trim(), CultureInfo.InvariantCulture);
 			string[] p = text.Split(',');
 			if (type == typeof(Vector2))
-				return new Vector2(F(p[0]), F(p[1]));
+				return new Vector2(ParseFloat(p[0]), ParseFloat(p[1]));
 			if (type == typeof(Vector3))
-				return new Vector3(F(p[0]), F(p[1]), p.Length > 2 ? F(p[2]) : 0f);
+				return new Vector3(ParseFloat(p[0]), ParseFloat(p[1]), p.Length > 2 ? ParseFloat(p[2]) : 0f);
 			if (type == typeof(Vector4))
-				return new Vector4(F(p[0]), F(p[1]), p.Length > 2 ? F(p[2]) : 0f, p.Length > 3 ? F(p[3]) : 0f);
+				return new Vector4(ParseFloat(p[0]), ParseFloat(p[1]), p.Length > 2 ? ParseFloat(p[2]) : 0f, p.Length > 3 ? ParseFloat(p[3]) : 0f);
 			if (type == typeof(Quaternion))
-				return p.Length >= 4 ? new Quaternion(F(p[0]), F(p[1]), F(p[2]), F(p[3])) : Quaternion.Euler(F(p[0]), F(p[1]), F(p[2]));
+				return p.Length >= 4 ? new Quaternion(ParseFloat(p[0]), ParseFloat(p[1]), ParseFloat(p[2]), ParseFloat(p[3])) : Quaternion.Euler(ParseFloat(p[0]), ParseFloat(p[1]), ParseFloat(p[2]));
 			if (type == typeof(Color))
-				return new Color(F(p[0]), F(p[1]), F(p[2]), p.Length > 3 ? F(p[3]) : 1f);
+				return new Color(ParseFloat(p[0]), ParseFloat(p[1]), ParseFloat(p[2]), p.Length > 3 ? ParseFloat(p[3]) : 1f);
 			if (type == typeof(Color32))
 				return new Color32(byte.Parse(p[0].Trim()), byte.Parse(p[1].Trim()), byte.Parse(p[2].Trim()), p.Length > 3 ? byte.Parse(p[3].Trim()) : (byte)255);
 			if (type == typeof(Rect))
-				return new Rect(F(p[0]), F(p[1]), F(p[2]), F(p[3]));
+				return new Rect(ParseFloat(p[0]), ParseFloat(p[1]), ParseFloat(p[2]), ParseFloat(p[3]));
 			Type nullable = Nullable.GetUnderlyingType(type);
 			if (nullable != null)
 				return text.Trim().Length == 0 ? null : Parse(text, nullable);
