@@ -258,7 +258,7 @@ namespace UnityEngine
 	{
 		private readonly List<AnimationState> m_States = new List<AnimationState>();
 		private AnimationState m_Playing;
-		private float m_Started;
+		private float m_StartTime;
 
 		public AnimationClip clip { get; set; }
 		public WrapMode wrapMode { get; set; }
@@ -274,7 +274,7 @@ namespace UnityEngine
 			WrapMode w = s.wrapMode != WrapMode.Default ? s.wrapMode : s.clip != null && s.clip.wrapMode != WrapMode.Default ? s.clip.wrapMode : wrapMode;
 			if (w == WrapMode.Loop || w == WrapMode.PingPong || w == WrapMode.ClampForever)
 				return true;
-			return (Time.time - m_Started) * Mathf.Abs(s.speed) < s.length;
+			return (Time.time - m_StartTime) * Mathf.Abs(s.speed) < s.length;
 		}
 
 		private AnimationState Find(string name)
@@ -313,7 +313,7 @@ namespace UnityEngine
 			s.enabled = true;
 			s.time = 0f;
 			m_Playing = s;
-			m_Started = Time.time;
+			m_StartTime = Time.time;
 			return true;
 		}
 
