@@ -157,10 +157,10 @@ namespace UnityEngine
 		public void Copy() { Clipboard = text; }
 	}
 
-	public delegate void GUIWindowFunction(int id);
-
 	public class GUI
 	{
+		public delegate void WindowFunction(int id);
+
 		private static Color s_Color = Color.white;
 		private static bool s_Enabled = true;
 		private static GUISkin s_Skin;
@@ -193,7 +193,7 @@ namespace UnityEngine
 		public static void DrawTexture(Rect position, Texture image) { }
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { }
 		public static float HorizontalScrollbar(Rect position, float value, float size, float leftValue, float rightValue) { return value; }
-		public static Rect Window(int id, Rect clientRect, GUIWindowFunction func, string text) { return clientRect; }
+		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) { return clientRect; }
 		public static void DragWindow() { }
 		public static void DragWindow(Rect position) { }
 	}
