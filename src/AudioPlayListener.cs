@@ -1,4 +1,4 @@
-// The project's sound player of a raid monster's model (missing from src/): the animation's events name a sound, played from the monster's audio source.
+// The project's sound player of a raid monster's model: the animation's events name a sound, played from the monster's audio source.
 using UnityEngine;
 
 public class AudioPlayListener : MonoBehaviour

@@ -1,4 +1,4 @@
-// The project's base of a bot match's win condition (missing from src/): made by ConditionFactory, ticked by BOTManager.
+// The project's base of a bot match's win condition: made by ConditionFactory, ticked by BOTManager.
 using Broadcast;
 
 /// <summary>

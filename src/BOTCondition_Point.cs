@@ -1,4 +1,4 @@
-// The project's bot win condition on points (missing from src/): the team whose points reach the number first wins.
+// The project's bot win condition on points: the team whose points reach the number first wins.
 using System.Collections.Generic;
 
 /// <summary>

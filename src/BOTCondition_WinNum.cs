@@ -1,4 +1,4 @@
-// The project's bot win condition on kills / wins (missing from src/): the team that reaches the number first wins.
+// The project's bot win condition on kills / wins: the team that reaches the number first wins.
 /// <summary>
 /// Counts each team's kills, as BOTManager.ShowKillEnemyPoint keeps them on the round.
 /// </summary>

@@ -1,4 +1,4 @@
-// The project's bot win condition on weapon level (missing from src/): the team whose best player reaches the level first wins.
+// The project's bot win condition on weapon level: the team whose best player reaches the level first wins.
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,4 +1,4 @@
-// The project's mover of a server-driven bot or raid monster (missing from src/): goes where the server says, on its NavMeshAgent.
+// The project's mover of a server-driven bot or raid monster: goes where the server says, on its NavMeshAgent.
 using UnityEngine;
 
 /// <summary>

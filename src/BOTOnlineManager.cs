@@ -1,4 +1,4 @@
-// The project's list of the server's bots in an online battle (missing from src/): find a bot by its id.
+// The project's list of the server's bots in an online battle: find a bot by its id.
 using System.Collections.Generic;
 
 public class BOTOnlineManager

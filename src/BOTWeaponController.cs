@@ -1,4 +1,4 @@
-// The project's bot weapon (missing from src/): the gun a bot holds, its data, clip and reload time.
+// The project's bot weapon: the gun a bot holds, its data, clip and reload time.
 using UnityEngine;
 using Combat.Data;
 

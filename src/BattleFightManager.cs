@@ -1,4 +1,4 @@
-// The project's state of the player in a battle (missing from src/): hp, gold, item gains, whether firing and moving are allowed, and the camera that follows another player after death.
+// The project's state of the player in a battle: hp, gold, item gains, whether firing and moving are allowed, and the camera that follows another player after death.
 using UnityEngine;
 
 public class BattleFightManager

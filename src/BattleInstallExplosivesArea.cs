@@ -1,4 +1,4 @@
-// The project's area where the bomb (C4) can be planted (missing from src/): a trigger that knows whether a player stands in it,
+// The project's area where the bomb (C4) can be planted: a trigger that knows whether a player stands in it,
 // and tells the mode when the local player enters or leaves it.
 using UnityEngine;
 

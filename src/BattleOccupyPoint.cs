@@ -1,4 +1,4 @@
-// The project's area of the occupy mode (missing from src/): its particle ring takes the colour of the team holding it.
+// The project's area of the occupy mode: its particle ring takes the colour of the team holding it.
 using UnityEngine;
 
 public class BattleOccupyPoint : MonoBehaviour

@@ -1,4 +1,4 @@
-// The project's building that can be destroyed (missing from src/): its id and hit points, and who to tell when they change.
+// The project's building that can be destroyed: its id and hit points, and who to tell when they change.
 using UnityEngine;
 
 public class DestroyableBuildingCtrl : MonoBehaviour

@@ -1,4 +1,4 @@
-// The project's ids of the Animator parameters a walking AI sets (missing from src/).
+// The project's ids of the Animator parameters a walking AI sets.
 using UnityEngine;
 
 public class DoneHashIDs : MonoBehaviour

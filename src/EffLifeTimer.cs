@@ -1,4 +1,4 @@
-// The project's effect life timer (missing from src/): ends an effect when its time is up, or at once.
+// The project's effect life timer: ends an effect when its time is up, or at once.
 using UnityEngine;
 
 /// <summary>

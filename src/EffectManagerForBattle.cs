@@ -1,4 +1,4 @@
-// The project's battle effect manager (missing from src/): places pooled effects at a point or on an object, after a delay, and takes them away.
+// The project's battle effect manager: places pooled effects at a point or on an object, after a delay, and takes them away.
 using UnityEngine;
 using System.Collections.Generic;
 

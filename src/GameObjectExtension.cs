@@ -1,4 +1,4 @@
-// The GameObject helpers the project calls in extension form (go.GetComponentInChildByPath<T>(path), go.GetOrAddCom<T>()), written from those callers; they use GTool's.
+// The GameObject helpers the project calls in extension form (go.GetComponentInChildByPath<T>(path), go.GetOrAddCom<T>()); they use GTool's.
 using UnityEngine;
 
 public static class GameObjectExtension

@@ -1,4 +1,4 @@
-// The project's shared pool of reusable objects (missing from src/): one pool per type, which keeps what is given back.
+// The project's shared pool of reusable objects: one pool per type, which keeps what is given back.
 using System.Collections.Generic;
 
 public class GlobalObjectPool<T> where T : class

@@ -1,4 +1,4 @@
-// The project's bot manager of the offline gun-king match (missing from src/): keeps each team's leader, the player with the highest weapon level.
+// The project's bot manager of the offline gun-king match: keeps each team's leader, the player with the highest weapon level.
 using Combat.Game;
 using System.Collections.Generic;
 

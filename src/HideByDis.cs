@@ -1,4 +1,4 @@
-// The project's marker that hides by distance (missing from src/): a tag over a monster shown only while the player is farther than a distance from it, and gone when the monster dies.
+// The project's marker that hides by distance: a tag over a monster shown only while the player is farther than a distance from it, and gone when the monster dies.
 using UnityEngine;
 using Fighting;
 

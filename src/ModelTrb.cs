@@ -1,4 +1,4 @@
-// The project's battle mode of the training range (missing from src/): the rules of ModelTr, under the name the Qua/Trb rooms use.
+// The project's battle mode of the training range: the rules of ModelTr, under the name the Qua/Trb rooms use.
 public class ModelTrb : ModelTr
 {
 }

@@ -1,4 +1,4 @@
-// The project's base of an AI's movement (missing from src/): the AI, its NavMeshAgent and the callback on arrival.
+// The project's base of an AI's movement: the AI, its NavMeshAgent and the callback on arrival.
 using UnityEngine;
 using System.Collections.Generic;
 

@@ -1,4 +1,4 @@
-// The project's simple mover of a raid monster (missing from src/): straight runs to queued points at maxspeed (the walk and the charge), and whether the monster is moving.
+// The project's simple mover of a raid monster: straight runs to queued points at maxspeed (the walk and the charge), and whether the monster is moving.
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// The project's own missing enum: broadcast keys of server messages, each the id its NetReceive* handler is dispatched and broadcast under.
+// Broadcast keys of server messages, each the id its NetReceive* handler is dispatched and broadcast under.
 
 /// <summary>
 /// Listeners use ((ushort)NetEvent.X).ToString(), the key MsgSender broadcasts the message under.

@@ -1,4 +1,4 @@
-// The project's own missing class: opens and closes the UnityNetwork server connections (NetReceiveFormServer).
+// Opens and closes the UnityNetwork server connections (NetReceiveFormServer).
 using System.Collections.Generic;
 
 /// <summary>

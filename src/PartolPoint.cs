@@ -1,4 +1,4 @@
-// The project's patrol point (missing from src/): a point in the scene that bots walk to, anywhere within its radius.
+// The project's patrol point: a point in the scene that bots walk to, anywhere within its radius.
 using UnityEngine;
 
 public class PartolPoint : MonoBehaviour

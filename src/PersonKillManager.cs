@@ -1,4 +1,4 @@
-// The project's bot manager of the offline free-for-all match (missing from src/): first kill of the match, and spawning anywhere.
+// The project's bot manager of the offline free-for-all match: first kill of the match, and spawning anywhere.
 using UnityEngine;
 
 public class PersonKillManager : BOTManager

@@ -1,4 +1,4 @@
-// The project's object pool (missing from src/): Instantiate through it, give back with Destroygo, and what was given back is handed out again.
+// The project's object pool: Instantiate through it, give back with Destroygo, and what was given back is handed out again.
 using UnityEngine;
 using System.Collections.Generic;
 

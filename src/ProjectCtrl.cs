@@ -1,4 +1,4 @@
-// The project's projectile driver (missing from src/): the component on a projectile effect that runs its ProjectModeBase.
+// The project's projectile driver: the component on a projectile effect that runs its ProjectModeBase.
 using UnityEngine;
 
 public class ProjectCtrl : MonoBehaviour

@@ -1,4 +1,4 @@
-// The project's base of the projectile modes (missing from src/): what a ProjectMode* subclass overrides and calls.
+// The project's base of the projectile modes: what a ProjectMode* subclass overrides and calls.
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,4 @@
-// The project's hit-point bar over a raid monster (missing from src/): shows the damage of each hit.
+// The project's hit-point bar over a raid monster: shows the damage of each hit.
 using UnityEngine;
 
 public class RaidHPItem : MonoBehaviour

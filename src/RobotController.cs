@@ -1,4 +1,4 @@
-// The project's controller of a robot player (missing from src/): only held by the fight controller, which marks a player run by a robot.
+// The project's controller of a robot player: only held by the fight controller, which marks a player run by a robot.
 using UnityEngine;
 
 namespace Combat.Controller

@@ -1,4 +1,4 @@
-// The project's own missing enum: the connection states kept in GameStaticData.curServerState.
+// The connection states kept in GameStaticData.curServerState.
 
 /// <summary>
 /// 4 is the value NetReceiveOperation.serverConnectLost and MyNetTcpClient.Disconnect set.

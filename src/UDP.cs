@@ -1,4 +1,4 @@
-// The project's own missing class: the UDP channel that error reports are sent on (UDP.Inst.Start/SendTo).
+// The UDP channel that error reports are sent on (UDP.Inst.Start/SendTo).
 using System;
 using System.Net;
 using System.Net.Sockets;

@@ -1,4 +1,4 @@
-// The rating window (HudType.WinEvaluation), written from its callers: DataManagerEvaluation.Clear opens it when the
+// The rating window (HudType.WinEvaluation): DataManagerEvaluation.Clear opens it when the
 // level-up tip closes; its rate button hands the rating on to the platform SDK (SDKInteraction.ClickEvaluationRateNow)
 // and closes the window, its close button closes it.
 using UnityEngine;

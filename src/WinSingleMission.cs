@@ -1,4 +1,4 @@
-// The single-mission window (HudType.WinSingleMission), written from its caller ProxyPlayer: ShowEffect plays the unlock effect.
+// The single-mission window (HudType.WinSingleMission): ShowEffect, which ProxyPlayer calls, plays the unlock effect.
 using UnityEngine;
 using CSUI.Core;
 

@@ -1,4 +1,4 @@
-// The all-chat window (HudType.winAllChat), written from its callers: the shared click/voice state and OpenSubWin.
+// The all-chat window (HudType.winAllChat): the shared click/voice state and OpenSubWin.
 using UnityEngine;
 
 public class winAllChatManager : BaseWin

@@ -1,4 +1,4 @@
-// The project's footsteps of a player in the older fight controller (missing from src/): a footstep sound per step from the player's audio source.
+// The project's footsteps of a player in the older fight controller: a footstep sound per step from the player's audio source.
 using UnityEngine;
 
 namespace Fighting

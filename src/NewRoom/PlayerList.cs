@@ -1,4 +1,4 @@
-// The project's list of the players' objects in a battle room (missing from src/; not DataFightPlayerList, which keeps data by id).
+// The project's list of the players' objects in a battle room (not DataFightPlayerList, which keeps data by id).
 using UnityEngine;
 using System.Collections.Generic;
 

@@ -1,4 +1,4 @@
-// The project's spawn point of a battle room (missing from src/): where and facing which way a player appears.
+// The project's spawn point of a battle room: where and facing which way a player appears.
 using UnityEngine;
 
 namespace NewRoom

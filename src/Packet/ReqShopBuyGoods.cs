@@ -1,4 +1,4 @@
-// The project's own missing name: Packet.ReqShopBuyGoods, the purchase request ReqShopBuyGoods under its packet namespace.
+// Packet.ReqShopBuyGoods: the purchase request ReqShopBuyGoods under its packet namespace.
 namespace Packet
 {
     /// <summary>

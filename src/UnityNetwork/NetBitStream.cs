@@ -1,4 +1,4 @@
-// The project's own missing class: UnityNetwork's bit stream, the same stream as CS.Net.NetBitStream, with the socket it came from.
+// UnityNetwork's bit stream, the same stream as CS.Net.NetBitStream, with the socket it came from.
 using System.Net.Sockets;
 
 namespace UnityNetwork

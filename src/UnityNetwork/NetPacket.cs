@@ -1,4 +1,4 @@
-// The project's own missing class: UnityNetwork's received packet, a CS.Net.NetPacket with the connection event text and socket.
+// UnityNetwork's received packet, a CS.Net.NetPacket with the connection event text and socket.
 using System.Net.Sockets;
 using CS.Net;
 

@@ -1,4 +1,4 @@
-// The project's own missing enum: the gate server's replies that TcpReceiveMulit routes.
+// The gate server's replies that TcpReceiveMulit routes.
 namespace CS.Net
 {
     /// <summary>

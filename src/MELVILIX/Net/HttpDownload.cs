@@ -1,4 +1,4 @@
-// The project's own missing class: downloads one URL to a file on a background thread, with per-read progress and completion callbacks.
+// Downloads one URL to a file on a background thread, with per-read progress and completion callbacks.
 using System;
 using System.IO;
 using System.Net;

@@ -1,4 +1,4 @@
-// The project's own missing class: one HTTP request (GET, or POST of a text body) on a background thread, its answer handed to onReadDataComplected.
+// One HTTP request (GET, or POST of a text body) on a background thread, its answer handed to onReadDataComplected.
 using System;
 using System.IO;
 using System.Net;

@@ -1,4 +1,4 @@
-// The project's footsteps and view bob of the player's walk (missing from src/): a footstep sound per step, the first-person root bobbing while steps come.
+// The project's footsteps and view bob of the player's walk: a footstep sound per step, the first-person root bobbing while steps come.
 using UnityEngine;
 
 namespace Combat.Controller.Move
