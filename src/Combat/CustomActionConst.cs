@@ -12,7 +12,7 @@ namespace Combat
         public const ushort TakeIn = 119;
         public const ushort Reload = 120;
         public const ushort Show = 118;
-        public const ushort PaoJvUpdate = (ushort)EventNotifyType.RefreshFightRunData;
+        public const ushort PaoJvUpdate = EventNotifyType.RefreshFightRunData;
         public const ushort FireStart = 115;
         public const ushort ActiveGunSight = 41409;
         public const ushort GunFireHit = 200;

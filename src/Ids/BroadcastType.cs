@@ -7,7 +7,7 @@ public enum BroadcastType
     Recoil = 4,
     Player = 2,
     Skin = PhotonMessageID.GetSkinData,
-    Monobehaviour = (int)CombatEvent.SKIN_PERSON_THIRD,
+    Monobehaviour = CombatEvent.SKIN_PERSON_THIRD,
     InfSpeedup = EventEnum.EFFECT_INF_SPEED_UP,
     PhotonStream = 27606,
 }

@@ -3,9 +3,9 @@
 /// </summary>
 public enum EConstantJoyEvent
 {
-    BtnA = (int)msg_event.VR_ABUTTON,
-    BtnB = (int)msg_event.VR_BBUTTON,
-    BtnY = (int)msg_event.VR_YBUTTON,
-    BtnLeftLeft = (int)msg_event.VR_JOYLEFT,
-    BtnRightRight = (int)msg_event.VR_JOYRIGHT,
+    BtnA = msg_event.VR_ABUTTON,
+    BtnB = msg_event.VR_BBUTTON,
+    BtnY = msg_event.VR_YBUTTON,
+    BtnLeftLeft = msg_event.VR_JOYLEFT,
+    BtnRightRight = msg_event.VR_JOYRIGHT,
 }

@@ -23,7 +23,7 @@ public enum ENotifyEvent
     ResetFaceAndPrivacyView = EventDefineing.SelfReborn,
     SetFirstPerspective = (int)UIFightEvent.REFRESH_ObserverPerspectiveBy,
     DieAnim = EventEnum.PLAYER_DIE,
-    GetThird = (int)CombatEvent.SKIN_PERSON_THIRD,
+    GetThird = CombatEvent.SKIN_PERSON_THIRD,
     TimeNotice = 28221,
     SetPlayerGod = EventEnum.EFFECT_SET_GOD,
     AddBuff = 178,

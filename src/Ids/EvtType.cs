@@ -6,6 +6,6 @@ public enum EvtType
     CombatCtrlState_ChannelingBreak = 28800,
     CombatCtrlState_DeadStatue = (int)Combat.Enum.InternalEvent.CTRL_Die,
     CombatCtrlState_Dead_BackFalseAsTrue = (int)Combat.Enum.InternalEvent.Trig_SkinInactive,
-    FindCurrentModelObj = (int)CombatEvent.SKIN_PERSON_THIRD,
+    FindCurrentModelObj = CombatEvent.SKIN_PERSON_THIRD,
     AddGodTime = (int)Combat.Enum.InternalEvent.Trig_God,
 }
