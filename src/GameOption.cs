@@ -169,7 +169,7 @@ public class GameOption
 				{
 					text =xmlNode2.SelectSingleNode("syncrate").InnerText;
 					// Read as a plain float, unlike the thousandth-scaled fields.
-					this.syncrate = (float)float.Parse(text, CultureInfo.InvariantCulture);
+					this.syncrate = float.Parse(text, CultureInfo.InvariantCulture);
 				}
 			}
 		}

@@ -323,7 +323,7 @@ public class InviteFriendBattleItem : InviteBaseBattleItem
         }
 
         // The state is looked up here after ChangeItemData has set the real player id.
-        if (_inviteState != null && _inviteState.ChangeStateCallback == (Callback)UpdateInviteBtnDisplay)
+        if (_inviteState != null && _inviteState.ChangeStateCallback == UpdateInviteBtnDisplay)
         {
             _inviteState.ChangeStateCallback = null;
         }

@@ -76,7 +76,7 @@ public class SkillRange
         // CalTargetChars.
         if (skillChar != null)
         {
-            FightTeam atkTeam = skillChar.notify.broadcastFun<FightTeam>((ushort)ControllerEvent.GetTeam);
+            FightTeam atkTeam = skillChar.notify.broadcastFun<FightTeam>(ControllerEvent.GetTeam);
             _aiList = UavManager.Instance.GetEffectTarget(atkTeam, (EffectTargetType)effectTargetType);
         }
     }

@@ -306,7 +306,7 @@ namespace Combat.Controller.Net
                 FightController lastController = BasicController.Get(hurter.ownerID) as FightController;
                 if (lastController != null)
                 {
-                    lastController.notify.broadcast<SkillActionType, object>((ushort)ControllerEvent.GetSkillAction, SkillActionType.Kill, null); //攻击加血
+                    lastController.notify.broadcast<SkillActionType, object>(ControllerEvent.GetSkillAction, SkillActionType.Kill, null); //攻击加血
                 }
 
                     if (PhotonTool.lastRoomData.gameMode == "Gunking") {
