@@ -152,7 +152,7 @@ namespace Combat.Controller.Behaviour
                 #region 清空全部的buff
                 Other.BufferTotalAddition.Instance.Clear();
                 EventNotify.Broadcastmsg((ushort)ModeEvent.ClearBufferState);
-                EventNotify.Broadcastmsg<Uavbuffdata>((ushort)178, null);
+                EventNotify.Broadcastmsg<Uavbuffdata>((ushort)ENotifyEvent.AddBuff, null);
                 #endregion
                 CombatTool.Sync_Reborn(_player.ownerID, _ctrl.skin, data, (Enum.RebornState)rs);
 
