@@ -43,7 +43,7 @@ public class PveSkill
         // Faces the enemy horizontally only: the AI's own height is kept, so it does not tilt.
         _aiBase.transform.LookAt(new UnityEngine.Vector3(_aiBase.PatrolBeha.Enemy.GetCurPosition.x, _aiBase.GetCurPosition.y, _aiBase.PatrolBeha.Enemy.GetCurPosition.z));
 
-        _aiBase.notify.broadcast<string, float, bool>((ushort)((int)ENotifyIndex.OnSkill), _skillData.AnimaName, 1.0f, true);
+        _aiBase.notify.broadcast<string, float, bool>((int)ENotifyIndex.OnSkill, _skillData.AnimaName, 1.0f, true);
         PveAudioPlayer.Instance.PlayBySource(_aiBase.Source, _skillData.sound);
         // cd is in milliseconds; e.g. cd 1500 makes the skill ready 1.5 s from now.
         _nextTime = UnityEngine.Time.time + (float)_skillData.cd / 1000f;
