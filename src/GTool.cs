@@ -820,9 +820,9 @@ public partial class GTool : MonoBehaviour
             string[] strs = str.Split(',');
             if (strs.Length >= 3)
             {
-                vec3.x = float.Parse(strs[0], CultureInfo.InvariantCulture); ;
-                vec3.y = float.Parse(strs[1], CultureInfo.InvariantCulture); ;
-                vec3.z = float.Parse(strs[2], CultureInfo.InvariantCulture); ;
+                vec3.x = float.Parse(strs[0], CultureInfo.InvariantCulture);
+                vec3.y = float.Parse(strs[1], CultureInfo.InvariantCulture);
+                vec3.z = float.Parse(strs[2], CultureInfo.InvariantCulture);
             }
         }
 
