@@ -234,7 +234,7 @@ public class LimitManager
         InitState();
         if (CombatTool.first != null)
         {
-            CombatTool.firstFightCtrl.moveMgr.pause = PhotonTool.roundState == RoundState.Playing ? false : true;
+            CombatTool.firstFightCtrl.moveMgr.pause = PhotonTool.roundState != RoundState.Playing;
             CombatTool.firstFightCtrl.lookMgr.pause = false;
         }
         _list.Clear();
