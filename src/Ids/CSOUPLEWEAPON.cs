@@ -3,7 +3,7 @@
 /// </summary>
 public enum CSOUPLEWEAPON
 {
-    Grenade = 4,
-    Vest = 7,
-    Helmet = 8,
+    Grenade = (int)Combat.Enum.WponSoft.Throw,
+    Vest = (int)Combat.Enum.WponSoft.Armor,
+    Helmet = (int)Combat.Enum.WponSoft.Helmet,
 }

@@ -3,7 +3,7 @@
 /// </summary>
 public enum EWeapoonType
 {
-    EW_Vest = 7,
-    EW_Helmet = 8,
-    EW_Grenade = 4,
+    EW_Vest = (int)Combat.Enum.WponSoft.Armor,
+    EW_Helmet = (int)Combat.Enum.WponSoft.Helmet,
+    EW_Grenade = (int)Combat.Enum.WponSoft.Throw,
 }

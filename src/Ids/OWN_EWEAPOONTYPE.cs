@@ -3,8 +3,8 @@
 /// </summary>
 public enum OWN_EWEAPOONTYPE
 {
-    EW_Vest = 7,
-    EW_Helmet = 8,
+    EW_Vest = (int)Combat.Enum.WponSoft.Armor,
+    EW_Helmet = (int)Combat.Enum.WponSoft.Helmet,
     EW_Bag = 10,
-    EW_Uav = 12,
+    EW_Uav = (int)Combat.Enum.WponSoft.UAV,
 }
