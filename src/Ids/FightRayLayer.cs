@@ -3,8 +3,8 @@
 /// </summary>
 public class FightRayLayer
 {
-    public const int TeamA = 17;
-    public const int TeamB = 18;
-    public const int Uav = 16;
+    public const int TeamA = FightLayer.LAYER_TEAM_A;
+    public const int TeamB = FightLayer.LAYER_TEAM_B;
+    public const int Uav = FightLayer.LAYER_UAV;
     public const int Cover = 8;
 }

@@ -5,8 +5,8 @@ namespace Utils
     /// </summary>
     public class MaskDef
     {
-        public const int TeamALayer = 17;
-        public const int TeamBLayer = 18;
+        public const int TeamALayer = FightLayer.LAYER_TEAM_A;
+        public const int TeamBLayer = FightLayer.LAYER_TEAM_B;
         public const int MyRoleLayer = 19;
     }
 }
