@@ -3,6 +3,6 @@
 /// </summary>
 public class SystemInfoDefine
 {
-    public const int TIME_SECEND_ONE_DAY = 86400;
-    public const int TIME_SECEND_ONE_HOUR = 3600;
+    public const int TIME_SECEND_ONE_DAY = GameConstData.Seconds_OnePerDay;
+    public const int TIME_SECEND_ONE_HOUR = GameConstData.Seconds_OnePerHour;
 }
