@@ -9,11 +9,11 @@ namespace Combat
         public const ushort GetCombatSkin = 24;
         public const ushort BattleResetFov = 41402;
         public const ushort CleanBattleMessage = 41403;
-        public const ushort TakeIn = 119;
-        public const ushort Reload = 120;
-        public const ushort Show = 118;
+        public const ushort TakeIn = (ushort)Combat.Enum.InternalEvent.CTRL_ANIM_TakeIn;
+        public const ushort Reload = (ushort)Combat.Enum.InternalEvent.CTRL_ANIM_Reload;
+        public const ushort Show = (ushort)Combat.Enum.InternalEvent.CTRL_ANIM_Show;
         public const ushort PaoJvUpdate = EventNotifyType.RefreshFightRunData;
-        public const ushort FireStart = 115;
+        public const ushort FireStart = (ushort)Combat.Enum.InternalEvent.CTRL_ANIM_Fire;
         public const ushort ActiveGunSight = 41409;
         public const ushort GunFireHit = 200;
         public const ushort GunFireHitResult = 202;

@@ -6,7 +6,7 @@ namespace Combat
     /// </summary>
     public class CustomBroadcastConst
     {
-        public const ushort GetReticle = 25;
+        public const ushort GetReticle = (ushort)Combat.Enum.InternalEvent.GetReticle;
         public const ushort ResetUavParam = 41201;
     }
 }

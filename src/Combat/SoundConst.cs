@@ -6,6 +6,6 @@ namespace Combat
     /// </summary>
     public class SoundConst
     {
-        public const ushort Play_shellcase = 211;
+        public const ushort Play_shellcase = (ushort)Combat.Enum.InternalEvent.Audio_Fight;
     }
 }

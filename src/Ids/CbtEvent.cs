@@ -3,5 +3,5 @@
 /// </summary>
 public enum CbtEvent
 {
-    ON_DAMAGE = 200,
+    ON_DAMAGE = (int)Combat.Enum.InternalEvent.Trig_Damage,
 }

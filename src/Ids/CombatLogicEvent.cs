@@ -4,8 +4,8 @@
 public enum CombatLogicEvent
 {
     ReCoil = 4,
-    ReLoad = 112,
-    Fire = 109,
-    Fire2 = 113,
-    KickLeg = 114,
+    ReLoad = (int)Combat.Enum.InternalEvent.CTRL_Reload,
+    Fire = (int)Combat.Enum.InternalEvent.CTRL_Fire,
+    Fire2 = (int)Combat.Enum.InternalEvent.CTRL_Fire2,
+    KickLeg = (int)Combat.Enum.InternalEvent.CTRL_KickLeg,
 }

@@ -8,6 +8,6 @@ public enum ECombatBroadcast
     UpdateMotionState = (int)Combat.Enum.InternalNet.Rpc_LowerAnim,
     SlowWalking = (int)Combat.Enum.InternalNet.Rpc_SlowWalk,
     LookRecoil = 4,
-    Motor = 18,
+    Motor = (int)Combat.Enum.InternalEvent.GetMotor,
     UsefulZone = 20,
 }

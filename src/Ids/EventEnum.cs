@@ -3,16 +3,16 @@
 /// </summary>
 public class EventEnum
 {
-    public const int EFFECT_SET_GOD = 204;
-    public const int EFFECT_INF_HUNTER = 207;
-    public const int EFFECT_INF_SPEED_UP = 208;
+    public const int EFFECT_SET_GOD = (int)Combat.Enum.InternalEvent.Trig_God;
+    public const int EFFECT_INF_HUNTER = (int)Combat.Enum.InternalEvent.Trig_INF_Hunter;
+    public const int EFFECT_INF_SPEED_UP = (int)Combat.Enum.InternalEvent.Trig_INF_SpeedUp;
     public const int EFFECT_WEAPON_MUZZLE = 21503;
-    public const int EFFECT_HIT_WALL = 202;
-    public const int EFFECT_PLAY_FIGHT_AUDIO = 211;
-    public const int EFFECT_PLAY_EFFECT_AUDIO = 212;
-    public const int EFFECT_PLAY_FOOT_AUDIO = 213;
-    public const int EFFECT_HIT_SOUND = 205;
-    public const int COMBAT_GET_FIRE_POINT = 214;
+    public const int EFFECT_HIT_WALL = (int)Combat.Enum.InternalEvent.Trig_HitedWell;
+    public const int EFFECT_PLAY_FIGHT_AUDIO = (int)Combat.Enum.InternalEvent.Audio_Fight;
+    public const int EFFECT_PLAY_EFFECT_AUDIO = (int)Combat.Enum.InternalEvent.Audio_Effect;
+    public const int EFFECT_PLAY_FOOT_AUDIO = (int)Combat.Enum.InternalEvent.Audio_PlayerFoot;
+    public const int EFFECT_HIT_SOUND = (int)Combat.Enum.InternalEvent.Trig_HitSound;
+    public const int COMBAT_GET_FIRE_POINT = (int)Combat.Enum.InternalEvent.Effect_FirePoint;
     public const int PLAYER_DIE = 21510;
     public const int COMBAT_PLAYER_INVINCIBLE = (int)Combat.Enum.InternalNet.Rpc_ReplaceEvent;
     public const int COMBAT_GET_FIRST_SM = (int)Combat.Enum.InternalEvent.GetPersonSkin;

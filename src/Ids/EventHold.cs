@@ -12,10 +12,10 @@ public class EventHold
     public const int Anima_Skill = (int)AnimaName.Skill1;
     public const int GetBC = 10;
     public const int GetContainerBC = 11;
-    public const int GetModelPos = 14;
-    public const int GetTeam = 16;
-    public const int GetFirePoint = 214;
-    public const int GetSkillSource = 15;
+    public const int GetModelPos = (int)Combat.Enum.InternalEvent.GetModelPos;
+    public const int GetTeam = (int)Combat.Enum.InternalEvent.GetPlayerTeam;
+    public const int GetFirePoint = (int)Combat.Enum.InternalEvent.Effect_FirePoint;
+    public const int GetSkillSource = (int)Combat.Enum.InternalEvent.GetSkillSource;
     public const int MoveForUpdate = 23313;
     public const int UAVButtonState = (int)UIFightEvent.REFRESH_UAV_BTN_STATE;
     public const int ReceiveVUSkillList = (int)UIFightEvent.REFRESH_UAV_BUILD_SKILL;

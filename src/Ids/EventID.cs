@@ -26,9 +26,9 @@ public class EventID
     public const int BT_HITED_DRAW = 35520;
     public const int ON_PROJECT_HIT = 35521;
     public const int AI_STAND = (int)ENotifyIndex.OnIdle;
-    public const int GET_ATTACK_PLAYER = 10;
+    public const int GET_ATTACK_PLAYER = (int)Combat.Enum.InternalEvent.GetAtkPlayer;
     public const int GET_NEAREST_ENEMY_PLAYER = 35524;
-    public const int GET_MODEL_POS = 14;
+    public const int GET_MODEL_POS = (int)Combat.Enum.InternalEvent.GetModelPos;
     public const int GRENADE_DAMAGE = IdCtrl.GrenderDamage;
     public const int SYNC_DO_DAMAGE = 35527;
     public const int ON_FIRE_HIT_AI = 38;
@@ -46,7 +46,7 @@ public class EventID
     public const int TOWER_RAID_REMOVE = 35540;
     public const int RAIDMONGROL_ON_DIE_DESTROY = EventConst.MonDieByOwnerMethod;
     public const int RAID_MON_HIT_PLAYER = EventConst.PlayerHitedBySkill;
-    public const int GET_AI_PERSON_SKIN = 21;
+    public const int GET_AI_PERSON_SKIN = (int)Combat.Enum.InternalEvent.GetPersonSkin;
     public const int FIGHT_SHOW_ACHIEVE = (int)UIFightEvent.REFRESH_KillAchieve;
     public const int FIGHT_PACKAGE_SHOWORHIDE = 35545;
     public const int VETOFIGHT_CHANGEMAP = 35546;

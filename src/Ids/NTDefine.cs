@@ -13,8 +13,8 @@ public class NTDefine
     public const int TriggerBornSkill = 26607;
     public const int InitUAV = (int)Combat.Enum.InternalEvent.GetSkillData;
     public const int SkillTriggerLogic = (int)Combat.Enum.InternalEvent.GetSkillAction;
-    public const int SelectWeapon_Common = 1002;
-    public const int Rpc_Pickup = 1011;
-    public const int Rpc_ThrowWpon = 1012;
-    public const int Rpc_DoDamage = 1004;
+    public const int SelectWeapon_Common = (int)Combat.Enum.InternalNet.Rpc_SelectWpon;
+    public const int Rpc_Pickup = (int)Combat.Enum.InternalNet.Rpc_PickupWpon;
+    public const int Rpc_ThrowWpon = (int)Combat.Enum.InternalNet.Rpc_ThrowWpon;
+    public const int Rpc_DoDamage = (int)Combat.Enum.InternalNet.Rpc_DoDamage;
 }

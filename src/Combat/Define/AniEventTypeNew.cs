@@ -6,6 +6,6 @@ namespace Combat.Define
     /// </summary>
     public enum AniEventTypeNew : ushort
     {
-        FireOut = 117,
+        FireOut = (ushort)Combat.Enum.InternalEvent.CTRL_ANIM_FireOut,
     }
 }

@@ -6,6 +6,6 @@ namespace Combat.Define
     /// </summary>
     public enum SpecAniEvent : ushort
     {
-        Play_IdleEffect = 216,
+        Play_IdleEffect = (ushort)Combat.Enum.InternalEvent.Play_IdleEffect,
     }
 }
