@@ -16,7 +16,7 @@ public class NetSendLoginGameToCode
         message.BeginWrite(1801);
         message.WriteString(PhonePlatformEvent.PlatFormGetSymbian(player));
         message.EncodeHeader();
-        PhotonTool.clinet.Send(message, (byte)0);
+        PhotonTool.clinet.Send(message, 0);
     }
 
 

@@ -16,7 +16,7 @@ public class NetSendQiandaoSetFirst
         message.BeginWrite(8823);
         message.WriteString(PhonePlatformEvent.PlatFormGetStart(match));
         message.EncodeHeader();
-        PhotonTool.clinet.Send(message, (byte)0);
+        PhotonTool.clinet.Send(message, 0);
     }
 
 

@@ -16,7 +16,7 @@ public class NetSendRaidReborns
         message.BeginWrite(6883);
         message.WriteString(PhonePlatformEvent.PlatFormGetAPI(code));
         message.EncodeHeader();
-        PhotonTool.clinet.Send(message, (byte)0);
+        PhotonTool.clinet.Send(message, 0);
     }
 
 

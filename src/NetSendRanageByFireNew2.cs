@@ -16,7 +16,7 @@ public class NetSendRanageByFireNew2
         message.BeginWrite(8971);
         message.WriteString(PhonePlatformEvent.PlatFormGetPlus(diamond));
         message.EncodeHeader();
-        PhotonTool.clinet.Send(message, (byte)0);
+        PhotonTool.clinet.Send(message, 0);
     }
 
 

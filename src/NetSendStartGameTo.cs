@@ -16,7 +16,7 @@ public class NetSendStartGameTo
         message.BeginWrite(6881);
         message.WriteString(PhonePlatformEvent.PlatFormGetUpdate(code));
         message.EncodeHeader();
-        PhotonTool.clinet.Send(message, (byte)0);
+        PhotonTool.clinet.Send(message, 0);
     }
 
 

@@ -192,11 +192,11 @@ public class WaitGvGRoomManager : UIBaseWindow
         // when room info comes back.
         if (mTeamInfo.InternationalState == 0)
         {
-            new NetSendGVGSetInternation((byte)1);
+            new NetSendGVGSetInternation(1);
         }
         else
         {
-            new NetSendGVGSetInternation((byte)0);
+            new NetSendGVGSetInternation(0);
         }
     }
 

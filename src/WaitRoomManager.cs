@@ -408,14 +408,14 @@ public class WaitRoomManager : MonoBehaviour
         if (GameProData.Inst().FightMatchMode == FightMatchMode.GroupMode)
         {
             // 0 asks for battle mode and 1 asks for group mode.
-            new NetSendIsMatchingEnter((byte)0);
+            new NetSendIsMatchingEnter(0);
 
             GameProData.Inst().FightMatchMode = FightMatchMode.BattleMode;
             _banChangeMode = true;
         }
         else if (GameProData.Inst().FightMatchMode == FightMatchMode.BattleMode)
         {
-            new NetSendIsMatchingEnter((byte)1);
+            new NetSendIsMatchingEnter(1);
 
             GameProData.Inst().FightMatchMode = FightMatchMode.GroupMode;
             _banChangeMode = true;
@@ -900,11 +900,11 @@ public class WaitRoomManager : MonoBehaviour
             return;
         if (GameProData.Inst().curSelectRoom.isSetTeam == 0)
         {
-            new NetSendSetTeamByRoom((byte)2);
+            new NetSendSetTeamByRoom(2);
         }
         else
         {
-            new NetSendSetTeamByRoom((byte)0);
+            new NetSendSetTeamByRoom(0);
         }
         _isOpenRandomTeamClick = false;
     }

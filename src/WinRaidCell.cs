@@ -69,16 +69,16 @@ public class WinRaidCell : WinCustomCell
 		{
 		case EDiffRaid.Normal:
 			// The four difficulties use different title colours; any other value stays white.
-			c2 = new Color32((byte)59, (byte)133, (byte)59, 255);
+			c2 = new Color32(59, 133, 59, 255);
 			break;
 		case EDiffRaid.Hard:
-			c2 = new Color32((byte)150, (byte)102, (byte)33, 255);
+			c2 = new Color32(150, 102, 33, 255);
 			break;
 		case EDiffRaid.Hell:
-			c2 = new Color32((byte)141, (byte)78, (byte)78, 255);
+			c2 = new Color32(141, 78, 78, 255);
 			break;
 		case EDiffRaid.Nightmare:
-			c2 = new Color32((byte)142, (byte)63, (byte)198, 255);
+			c2 = new Color32(142, 63, 198, 255);
 			break;
 		default:
 			break;
@@ -250,17 +250,17 @@ public class WinRaidCell : WinCustomCell
 			switch(gItemRC.diffForMP)
 			{
 			case EDiffRaid.Normal:
-				txuUnselectBG.color =  new Color32((byte)52, (byte)154, (byte)7, 255);
+				txuUnselectBG.color =  new Color32(52, 154, 7, 255);
 				break;
 			case EDiffRaid.Hard:
-				txuUnselectBG.color = new Color32((byte)198, (byte)140, (byte)0, 255);
+				txuUnselectBG.color = new Color32(198, 140, 0, 255);
 				break;
 			case EDiffRaid.Hell:
-				txuUnselectBG.color = new Color32((byte)142, (byte)63, (byte)198, 255);
+				txuUnselectBG.color = new Color32(142, 63, 198, 255);
 				break;
 			case EDiffRaid.Nightmare:
 				// Hell and Nightmare share the same selected background colour.
-				txuUnselectBG.color = new Color32((byte)142, (byte)63, (byte)198, 255);
+				txuUnselectBG.color = new Color32(142, 63, 198, 255);
 				break;
 			default:
 				break;
@@ -270,7 +270,7 @@ public class WinRaidCell : WinCustomCell
 		else
 		{
 			cellName.color = Diff2TitleColor(gItemRC.diffForMP);
-			txuUnselectBG.color = new Color32((byte)26, (byte)38, (byte)51, 255);
+			txuUnselectBG.color = new Color32(26, 38, 51, 255);
 		}
 	}
 
