@@ -297,7 +297,7 @@ public class ProxyTask : ProxyBase
         object[] propdata = new object[2];
         // The first slot is always 0. The second holds one TipsUibase per rewarded item, in
         // message order.
-        propdata[0] = (int) 0;
+        propdata[0] = 0;
         object[] tempObject = new object[nCount];
 
         for (var i = 0; i < nCount; i++)

@@ -55,6 +55,6 @@ public class Reverser<T> : System.Collections.Generic.IComparer<T>
         object t = null;
         t = x;
         x = y;
-        y = (System.Object)t;
+        y = t;
     }
 }

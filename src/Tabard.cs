@@ -182,14 +182,14 @@ public class Tabard :XmlObject
     public object[] CopyTo()
     {
         object[] temp= new object[8];
-        temp[0] =(object) _id;
-        temp[1] =(object) _guildpic;
-        temp[2] =(object) _des;
-        temp[3] =(object) _unlock;
-        temp[4] = (object)_parameter;
-        temp[5] =(object) _data1;
-        temp[6] = (object)_data2;
-        temp[7] = (object)_data3;
+        temp[0] = _id;
+        temp[1] = _guildpic;
+        temp[2] = _des;
+        temp[3] = _unlock;
+        temp[4] = _parameter;
+        temp[5] = _data1;
+        temp[6] = _data2;
+        temp[7] = _data3;
         return temp;
     }
 }

@@ -159,13 +159,13 @@ public class Taskreward :XmlObject
     public object[] CopyTo()
     {
         object[] temp= new object[7];
-        temp[0] =(object) _id;
-        temp[1] =(object) _chance;
-        temp[2] =(object) _diamond;
-        temp[3] =(object) _item1;
-        temp[4] =(object) _num1;
-        temp[5] = (object)_item2;
-        temp[6] =(object) _num2;
+        temp[0] = _id;
+        temp[1] = _chance;
+        temp[2] = _diamond;
+        temp[3] = _item1;
+        temp[4] = _num1;
+        temp[5] = _item2;
+        temp[6] = _num2;
         return temp;
     }
 }

@@ -377,26 +377,26 @@ public class Teamdan :XmlObject
     public object[] CopyTo()
     {
         object[] temp= new object[20];
-        temp[0] =(object) _level;
-        temp[1] =(object) _danbig;
-        temp[2] =(object) _danname;
-        temp[3] =(object) _dansmall;
-        temp[4] =(object) _danpic;
-        temp[5] = (object)_needscoremin;
-        temp[6] =(object) _needscoremax;
-        temp[7] =(object) _weekname;
-        temp[8] = (object)_weekdes;
-        temp[9] =(object) _weekitem1;
-        temp[10] = (object)_weeknum1;
-        temp[11] =(object) _weekitem2;
-        temp[12] =(object) _weeknum2;
-        temp[13] =(object) _mounthname;
-        temp[14] =(object) _mounthdes;
-        temp[15] =(object) _monthitem1;
-        temp[16] = (object)_monthnum1;
-        temp[17] = (object)_monthitem2;
-        temp[18] = (object)_monthnum2;
-        temp[19] =(object) _version;
+        temp[0] = _level;
+        temp[1] = _danbig;
+        temp[2] = _danname;
+        temp[3] = _dansmall;
+        temp[4] = _danpic;
+        temp[5] = _needscoremin;
+        temp[6] = _needscoremax;
+        temp[7] = _weekname;
+        temp[8] = _weekdes;
+        temp[9] = _weekitem1;
+        temp[10] = _weeknum1;
+        temp[11] = _weekitem2;
+        temp[12] = _weeknum2;
+        temp[13] = _mounthname;
+        temp[14] = _mounthdes;
+        temp[15] = _monthitem1;
+        temp[16] = _monthnum1;
+        temp[17] = _monthitem2;
+        temp[18] = _monthnum2;
+        temp[19] = _version;
         return temp;
     }
 }

@@ -73,8 +73,8 @@ public class Tips :XmlObject
     public object[] CopyTo()
     {
         object[] temp= new object[2];
-        temp[0] =(object) _id;
-        temp[1] = (object)_des;
+        temp[0] = _id;
+        temp[1] = _des;
         return temp;
     }
 }

@@ -91,9 +91,9 @@ public class Tseasontime :XmlObject
     public object[] CopyTo()
     {
         object[] temp= new object[3];
-        temp[0] =(object) _qualifying;
-        temp[1] =(object) _start;
-        temp[2] = (object)_endseason;
+        temp[0] = _qualifying;
+        temp[1] = _start;
+        temp[2] = _endseason;
         return temp;
     }
 }

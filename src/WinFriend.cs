@@ -1307,7 +1307,7 @@ public class WinFriend : CSUI.Core.UIBaseWindow
         if (_listTip.Count > 0)
         {
             object[] uis = new object[]{
-                (object)(int)TipPropSubWin.TIPS_PROP_CONTROL_TYPE.FROM_FRIEND_SHARE,
+                (int)TipPropSubWin.TIPS_PROP_CONTROL_TYPE.FROM_FRIEND_SHARE,
                 _listTip.ToArray ()};
             TipPropSubWin.ShowPropReward(uis);
         }

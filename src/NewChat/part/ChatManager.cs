@@ -194,7 +194,7 @@ namespace NewChat.part{
 		
 		public void SendChat(int targetId,int type,string msgInfo)
 		{
-            new NetSendChat(new object[] { (object)targetId, (object)type, (object)msgInfo});
+            new NetSendChat(new object[] { targetId, type, msgInfo});
         }
 	}
 }
