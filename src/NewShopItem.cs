@@ -104,7 +104,7 @@ public class NewShopItem : CSBaseItemPrefab
                 disCount.SetActive(true);
                 // The discount is the ratio times 10 with one decimal. Example: 80 against 100
                 // shows 8.0.
-                disCountLbl.text = ((float)_shopData.CurBuyPrice / (float)_shopData.BuyPrice * 10).ToString("F1") + LanguageManager.GetText("NEWWINSHOP_LABEL_DISCOUNT");
+                disCountLbl.text = ((float)_shopData.CurBuyPrice / _shopData.BuyPrice * 10).ToString("F1") + LanguageManager.GetText("NEWWINSHOP_LABEL_DISCOUNT");
                 priceLbl.text = LanguageManager.GetText("NEWWINSHOP_LABEL_ORIGINALPRICE") + _shopData.BuyPrice.ToString();
                 // The mask is 4 pixels wider than the printed original price.
                 maskBg.width = (int)priceLbl.printedSize.x + 4;

@@ -333,7 +333,7 @@ public class PerArchivesManager : PlayerInfoPanelBase
         float m_killChance = 0;  //#kd
         // A death count under 1 is treated as 1, with one decimal place; for example, 10 kills and
         // 4 deaths show "2.5".
-        m_killChance = (float)_totalData.KillCount / (float)(_totalData.DieCount < 1 ? 1 : _totalData.DieCount);
+        m_killChance = (float)_totalData.KillCount / (_totalData.DieCount < 1 ? 1 : _totalData.DieCount);
         KDLab.text = m_killChance.ToString("F1");
         // With no matches the rate shows "0%"; 3 wins out of 12 matches show "25.0%".
         if (_totalData.WinCount + _totalData.TotalCount == 0)
@@ -345,7 +345,7 @@ public class PerArchivesManager : PlayerInfoPanelBase
             m_winChance = 0;
             if (_totalData.TotalCount != 0)
             {
-                m_winChance = ((float)_totalData.WinCount / (float)_totalData.TotalCount) * 100;
+                m_winChance = ((float)_totalData.WinCount / _totalData.TotalCount) * 100;
             }
             WinChanveLab.text = m_winChance.ToString("F1") + "%";
         }

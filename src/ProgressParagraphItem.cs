@@ -105,7 +105,7 @@ public class ProgressParagraphItem : MonoBehaviour
         {
             // For example, with bounds 100 and 300 and a value of 200, the bar is at 0.5 and the
             // label sits at 0.5 times the width plus 9.
-            Slider.value = (float)(_progressData.Param0 - _minProgress) / (float)(_data.Progress - _minProgress);
+            Slider.value = (float)(_progressData.Param0 - _minProgress) / (_data.Progress - _minProgress);
             CurProgressLbl.gameObject.SetActive(true);
             CurProgressLbl.text = _progressData.Param0.ToString();
             CurProgressLbl.transform.localPosition = new Vector3(Slider.value * BacSprite.width + 9, CurProgressLbl.transform.localPosition.y, CurProgressLbl.transform.localPosition.z);

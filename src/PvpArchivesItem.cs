@@ -36,7 +36,7 @@ public class PvpArchivesItem : BaseWin {
         float killDeadScore = 0;
         // Deaths are clamped to at least 1 to avoid dividing by zero. For example, 7 kills and 0
         // deaths gives 7.0, and 9 kills and 2 deaths gives 4.5.
-        killDeadScore = (float)_data.KillCount / (float)((_data.DieCount < 1 ? 1 : _data.DieCount));
+        killDeadScore = (float)_data.KillCount / (_data.DieCount < 1 ? 1 : _data.DieCount);
         KDLab.text = killDeadScore.ToString("F1");
     }
 

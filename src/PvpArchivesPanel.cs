@@ -130,13 +130,13 @@ public class PvpArchivesPanel : BaseWin {
                 if (qualifuingData.TotalCount != 0)
                 {
                     // For example, 3 wins out of 8 gives 37.5%.
-                    _winsScore = (float)qualifuingData.WinCount / (float)qualifuingData.TotalCount * 100f;
+                    _winsScore = (float)qualifuingData.WinCount / qualifuingData.TotalCount * 100f;
                 }
                 WinRateLbl.text = _winsScore.ToString("F1") + "%";
             }
 
             float killDeadScore = 0;
-            killDeadScore = (float)qualifuingData.KillCount / (float)((qualifuingData.DieCount < 1 ? 1 : qualifuingData.DieCount));
+            killDeadScore = (float)qualifuingData.KillCount / (qualifuingData.DieCount < 1 ? 1 : qualifuingData.DieCount);
             KillDeadRateLbl.text = killDeadScore.ToString("F1");
         }
         UpdateListUI();

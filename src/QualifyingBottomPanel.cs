@@ -61,7 +61,7 @@ public class QualifyingBottomPanel : QualifyingBottomPanelBase
         if (ProxyQualifying.Instance.GetCurStageGameCount() != 0 && ProxyQualifying.Instance.QualifyingScoreData.DataEnable == 1)
         {
             // Truncated rather than rounded, for example 7 wins of 9 games shows 77%.
-            WinRateLbl.text = ((int)((float)scoreData.WinCount / (float)ProxyQualifying.Instance.GetCurStageGameCount() * 100)).ToString() + "%";
+            WinRateLbl.text = ((int)((float)scoreData.WinCount / ProxyQualifying.Instance.GetCurStageGameCount() * 100)).ToString() + "%";
         }
         else
         {

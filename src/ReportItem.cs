@@ -578,7 +578,7 @@ public class ReportItem : MonoBehaviour
 					{
 						num = 1;
 					}
-					text3 = ((float)info.Kills * 1f / (float)num).ToString("F2");
+					text3 = (info.Kills * 1f / num).ToString("F2");
 				}
 				if (lSocre_1 != null)
 				{

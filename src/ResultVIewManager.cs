@@ -147,7 +147,7 @@ public class ResultVIewManager : BaseWin {
         }
 
         //显示荣誉值 
-        totleProgress = (float)GameProData.Inst().player.me.exp / (float)XmlsManager.Inst.levelup.GetHonorLvDataByLevel(GameProData.Inst().player.me.level).needexp;
+        totleProgress = (float)GameProData.Inst().player.me.exp / XmlsManager.Inst.levelup.GetHonorLvDataByLevel(GameProData.Inst().player.me.level).needexp;
 
         // The ratio is clamped to 1 so surplus experience never overfills the bar.
         totleProgress = totleProgress > 1 ? 1 : totleProgress;

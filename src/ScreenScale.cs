@@ -9,7 +9,7 @@ public class ScreenScale : MonoBehaviour {
         // for example, 4:3 gives 1.333/1.5 ≈ 0.889 and 2:1 gives 1.778/2 ≈ 0.889.
         float v1 = 1.5f;
         float v2 = 1.7777778f;
-        float vW2 = (float)Screen.width / (float)Screen.height;
+        float vW2 = (float)Screen.width / Screen.height;
 
         float vScale = 1;
         if (vW2 < v1)

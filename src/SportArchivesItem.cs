@@ -37,7 +37,7 @@ public class SportArchivesItem : BaseWin {
 
         float killDeadScore = 0;
         // Deaths are clamped to at least 1, so 0 deaths shows kills as the ratio.
-        killDeadScore = (float)_data.KillCount / (float)((_data.DieCount < 1 ? 1 : _data.DieCount));
+        killDeadScore = (float)_data.KillCount / (_data.DieCount < 1 ? 1 : _data.DieCount);
         KDLab.text = killDeadScore.ToString("F1");
     }
 

@@ -55,7 +55,7 @@ public class SportArchivesPanel : PlayerInfoPanelBase {
         }
         KillLab.text = pvpData.KillCount + "/" + pvpData.DieCount;
         float killDeadScore = 0;
-        killDeadScore = (float)pvpData.KillCount / (float)((pvpData.DieCount < 1 ? 1 : pvpData.DieCount));
+        killDeadScore = (float)pvpData.KillCount / (pvpData.DieCount < 1 ? 1 : pvpData.DieCount);
         KDLab.text = killDeadScore.ToString("F1");
 
         // Losses are total minus wins. The win rate below uses wins divided by total, so for
@@ -72,7 +72,7 @@ public class SportArchivesPanel : PlayerInfoPanelBase {
             float _winsScore = 0f;
             if (pvpData.TotalCount != 0)
             {
-                _winsScore = (float)pvpData.WinCount / (float)pvpData.TotalCount * 100f;
+                _winsScore = (float)pvpData.WinCount / pvpData.TotalCount * 100f;
             }
             WinsLab.text = _winsScore.ToString("F1") + "%";
         }

@@ -91,7 +91,7 @@ public class TaskScoreSchedule : MonoBehaviour {
 
     void UpdateScrollValue(int curValue) {
         // Bar width is proportional to the score: 180 of 360 on a 500-wide bar gives 250.
-        int width = (int)(((float)curValue / (float)_maxScoreValue) * _maxScrollValue);
+        int width = (int)(((float)curValue / _maxScoreValue) * _maxScrollValue);
         ScheduleValue.width = width;
 
         ProcessIcon.transform.localPosition = new Vector3(ScheduleValue.width, 10, 0f);

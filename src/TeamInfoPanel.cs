@@ -61,7 +61,7 @@ public class TeamInfoPanel : MonoBehaviour
         GuildMemberCount.text = _guildData.CurrentCount.ToString() + "/" + _guildData.MaxCount.ToString();
         GuildLevelProgressLbl.text = _guildData.TeamExp.ToString() + "/" + _guildData.NeedTeamExp.ToString() ;
         // A NeedTeamExp of 0 gives a division by zero, yielding NaN or infinity for the bar.
-        GuildLevelProgressSprite.value = (float)_guildData.TeamExp/(float)_guildData.NeedTeamExp;
+        GuildLevelProgressSprite.value = (float)_guildData.TeamExp/_guildData.NeedTeamExp;
     }
     
 	private void OnClickAddMember(GameObject clickObj)

@@ -108,7 +108,7 @@ public class UIFightControllerInf : UIFightController
             localPosition.x = 320f - (320f - localPosition.x) * UIAdaption.UIAdaption.Scale * UIAdaption.UIAdaption.Scale;
             // y is measured from the bottom edge at -320 and uses the scale once. With Scale 0.5
             // and y -200: 120*0.5 - 320 = -260.
-            localPosition.y = (float) ((320.0 + (double) localPosition.y) * (double) UIAdaption.UIAdaption.Scale - 320.0);
+            localPosition.y = (float) ((320.0 + localPosition.y) * (double) UIAdaption.UIAdaption.Scale - 320.0);
             this.root.transform.localPosition = localPosition;
             this.root.transform.localScale = Vector3.one * UIAdaption.UIAdaption.Scale;
         }
@@ -134,7 +134,7 @@ public class UIFightControllerInf : UIFightController
         public void CDInterval(int delta)
         {
             // Fill shrinks from 1 to 0 as time runs out. With 5000 ms left: 5000/20000 = 0.25.
-            this.cdSpr.fillAmount = (float) this.timer.surplusTime * 1f / (float) this.timer.lifeTime;
+            this.cdSpr.fillAmount = this.timer.surplusTime * 1f / this.timer.lifeTime;
             // Remaining time is passed as whole seconds, truncated, so 1999 ms shows as 1.
             this.label.text = S2DateTime((int) this.timer.surplusTime / 1000);
         }

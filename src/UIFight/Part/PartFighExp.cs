@@ -54,7 +54,7 @@ namespace UIFight.Part
             needExp = XmlsManager.Inst.levelup.GetHonorLvDataByLevel(exp).needexp;
 
             // Example: 300 of 1000 needed gives 0.3, so a 500-pixel bar draws curExp at 150.
-            float per = (((float)nextExp / (float)needExp));
+            float per = (((float)nextExp / needExp));
 
             int maxWidth = this.allExp.width;
             curExp.width = (int)(maxWidth * per);
@@ -84,7 +84,7 @@ namespace UIFight.Part
                 {
                     GameProData.Inst().isRunGuidePartByFightCount = 0;
                 }
-                float addPer = (((float)addData / (float)oneNeedExp));
+                float addPer = (((float)addData / oneNeedExp));
 
                 addExp.width = (int)(maxWidth * addPer);
 
