@@ -472,7 +472,7 @@ public class ProxyPlayer : ProxyBase {
         else
         {
             strInfo = string.Format(LanguageManager.GetText(LanguageKey.MAIN_MARQUEE_SHOOTING_GET_REWARD), wpnName,
-                UITools.ChangeLblTextRGB(uibase.quality, uibase.name), UITools.ParseDataToTimes((float)msgReceive.num, uibase.weaponsoft));
+                UITools.ChangeLblTextRGB(uibase.quality, uibase.name), UITools.ParseDataToTimes(msgReceive.num, uibase.weaponsoft));
         }
         
         Broadcast.BroadcastMsg.Instance.Broadcast(MarqueeMsg.Add.ToString(), (int)MarqueeType.Global, (int)MarqueeHost.SHOPPING_GET_ITEM, strInfo);

@@ -46,7 +46,7 @@ public class PveSkill
         _aiBase.notify.broadcast<string, float, bool>((int)ENotifyIndex.OnSkill, _skillData.AnimaName, 1.0f, true);
         PveAudioPlayer.Instance.PlayBySource(_aiBase.Source, _skillData.sound);
         // cd is in milliseconds; e.g. cd 1500 makes the skill ready 1.5 s from now.
-        _nextTime = UnityEngine.Time.time + (float)_skillData.cd / 1000f;
+        _nextTime = UnityEngine.Time.time + _skillData.cd / 1000f;
     }
 
     public bool IsInCd()

@@ -189,7 +189,7 @@ public class RewardItem : MonoBehaviour
         if (TimeLbl != null)
         {
             // The count label text depends on the item type; the count is passed as a float.
-            TimeLbl.text = UITools.ParseDataToTimes((float)_num, ui.type, TimeLbl);
+            TimeLbl.text = UITools.ParseDataToTimes(_num, ui.type, TimeLbl);
         }
         if (ClipIcon != null)
         {

@@ -69,7 +69,7 @@ public class RewardProgressPanel : MonoBehaviour
                 ProgressParagraphItem item = CreateItem(data);
                 if (item != null)
                 {
-                    item.transform.localPosition = new Vector3((float)_items.Count, 0, 0);
+                    item.transform.localPosition = new Vector3(_items.Count, 0, 0);
                     _items.Add(item);
                     flag = true;
                 }

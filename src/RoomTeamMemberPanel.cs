@@ -160,7 +160,7 @@ public class RoomTeamMemberPanel : MonoBehaviour
             {
                 j = 1;
             }
-            var count = (int)((float)modes.maxpeople * 0.5f);
+            var count = (int)(modes.maxpeople * 0.5f);
             var team1Start = (j - 1) * count;
             var team1End = j * count;
 
@@ -249,7 +249,7 @@ public class RoomTeamMemberPanel : MonoBehaviour
             }
             else if (modes.sides == 0)
             {
-                int playerboardsize = (int)((float)modes.maxpeople * 0.5f);
+                int playerboardsize = (int)(modes.maxpeople * 0.5f);
                 if (playerboardsize == 5)
                 {
                     Grid = GridBy5V5;
@@ -271,7 +271,7 @@ public class RoomTeamMemberPanel : MonoBehaviour
                 int max = -1;
                 if (modes.sides == 0)
                 {
-                    max = (int)((float)modes.maxpeople * 0.5f);
+                    max = (int)(modes.maxpeople * 0.5f);
                 }
                 else
                 {
@@ -286,7 +286,7 @@ public class RoomTeamMemberPanel : MonoBehaviour
             }
 
             //根据模式创建空位
-            if (modes.maxpeople == 8 || (modes.sides == 0 && (int)((float)modes.maxpeople * 0.5f) == 8))
+            if (modes.maxpeople == 8 || (modes.sides == 0 && (int)(modes.maxpeople * 0.5f) == 8))
             {
                 prefList = _itemSPrefList;
             }

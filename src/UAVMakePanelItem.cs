@@ -34,7 +34,7 @@ public class UavMakePanelItem : MonoBehaviour {
         if (Count != null)
         {
             // The number is formatted according to the item type from its UI base data.
-            Count.text = UITools.ParseDataToTimes((float)data.Num, uibase.type);
+            Count.text = UITools.ParseDataToTimes(data.Num, uibase.type);
         }
     }
     public void Invokematerial()

@@ -38,7 +38,7 @@ public class UavStuffItem : MonoBehaviour {
 
         if (Count != null)
         {
-            Count.text = UITools.ParseDataToTimes((float)data.Num, uibase.type);
+            Count.text = UITools.ParseDataToTimes(data.Num, uibase.type);
         }
 
         // The highlight is always hidden on refill, so a reused cell does not stay selected.
@@ -86,7 +86,7 @@ public class UavStuffItem : MonoBehaviour {
         EquipTool.GetUIBaseByID(data.ItemId, ref uibase);
         if (Count != null)
         {
-            Count.text = UITools.ParseDataToTimes((float)data.Num, uibase.type); ;
+            Count.text = UITools.ParseDataToTimes(data.Num, uibase.type); ;
         }
 
     }

@@ -117,7 +117,7 @@ public class UIWarehouseDetailsItem : UIGoodsDetailsItemBase
             if (timeLbl != null)
             {
                 timeLbl.gameObject.SetActive(equip.surplusTime == -1 ? false : true);
-                timeLbl.text = UITools.ParseDataToTimes((float)equip.surplusTime, equip.type);
+                timeLbl.text = UITools.ParseDataToTimes(equip.surplusTime, equip.type);
             }
             if (BtnLabel != null)
             {
@@ -346,7 +346,7 @@ public class UIWarehouseDetailsItem : UIGoodsDetailsItemBase
             if (timeLbl != null)
             {
                 timeLbl.gameObject.SetActive(equip.surplusTime == -1 ? false : true);
-                timeLbl.text = UITools.ParseDataToTimes((float)equip.surplusTime, equip.type);
+                timeLbl.text = UITools.ParseDataToTimes(equip.surplusTime, equip.type);
             }
             if (BtnLabel != null)
             {
@@ -481,7 +481,7 @@ public class UIWarehouseEquipItem : UIWarehouseDetailsItem
                 if (timeLbl != null)
                 {
                     timeLbl.gameObject.SetActive(equip.surplusTime == -1 ? false : true);
-                    timeLbl.text = UITools.ParseDataToTimes((float)equip.surplusTime, equip.type);
+                    timeLbl.text = UITools.ParseDataToTimes(equip.surplusTime, equip.type);
                 }
 
 

@@ -59,7 +59,7 @@ public class UavEasyLastBehaviour : UavSkillBehaviour {
         _time = Time.time;
         // attackBehaviorParam1 is the beam length in milliseconds; e.g. 3000 ends it 3 seconds
         // after start.
-        _duration = (float)_skillData.attackBehaviorParam1 * 0.001f;
+        _duration = _skillData.attackBehaviorParam1 * 0.001f;
         _finishTime = Time.time + _duration;
         dt = FightPlayerDataManager.Inst.GetPlayer(_targetChar.ID);
 
@@ -161,7 +161,7 @@ public class UavEasyLastBehaviour : UavSkillBehaviour {
             FxOver();
             // attackBehaviorParam2 is the tick gap in milliseconds; e.g. 500 gives two ticks a
             // second.
-            _triggerTime = UnityEngine.Time.time + (float)_skillData.attackBehaviorParam2 * 0.001f;
+            _triggerTime = UnityEngine.Time.time + _skillData.attackBehaviorParam2 * 0.001f;
         }
         // A negative duration makes the beam last until one of the stop checks above ends it.
         if (_time >= _finishTime && _duration >= 0) {

@@ -125,7 +125,7 @@ public class WinCreateRoomRaid : CSUI.Core.UIBaseWindow
                     this.BestFallObj.transform.FindChild("TimeLabel").GetComponent<UILabel>().text = Utility.Time_tToDateTime(class2.Time).ToString("HH:mm yyyy/MM/dd");
                     Uibase uiData = new Uibase();
                     EquipTool.GetUIBaseByID(class2.ItemId, ref uiData);
-                    this.BestFallObj.transform.FindChild("ItemLabel").GetComponent<UILabel>().text = string.Format(LanguageManager.GetText("RAID_TIPS_2"), UIHandle.GetWeaponQualityColor(uiData.quality, uiData.name), UITools.ParseDataToTimes((float) class2.Count, uiData.type, null));
+                    this.BestFallObj.transform.FindChild("ItemLabel").GetComponent<UILabel>().text = string.Format(LanguageManager.GetText("RAID_TIPS_2"), UIHandle.GetWeaponQualityColor(uiData.quality, uiData.name), UITools.ParseDataToTimes(class2.Count, uiData.type, null));
                     this.BestFallObj.SetActive(true);
                 }
             }

@@ -259,7 +259,7 @@ public class WinHeadPortrait : UIBaseWindow
                 }
                 else if (item.SurplusTime != 0)
                 {
-                    UITools.ParseDataToTimes(remainingValueLab, (float)item.SurplusTime, 12);
+                    UITools.ParseDataToTimes(remainingValueLab, item.SurplusTime, 12);
                 }
                 btnBuy.SetActive(false);
                 // An owned portrait can be used only if it is not the one already equipped.

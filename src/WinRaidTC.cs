@@ -387,7 +387,7 @@ public class WinRaidTC : UIBaseWindow
 
             UILabel lblNum = GTool.GetComponentInChildByPath<UILabel>(gobjReward, "Num");
 
-            lblNum.text = UITools.ParseDataToTimes((float)tip.num, tip.type, null);
+            lblNum.text = UITools.ParseDataToTimes(tip.num, tip.type, null);
             UILabel lblName = GTool.GetComponentInChildByPath<UILabel>(gobjReward, "Name");
             if (tip.IsItem())
             {

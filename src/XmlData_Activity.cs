@@ -829,7 +829,7 @@ public class CustomUIData : ScriptableBase
 			string[] sizeStrs = sizeStr.Split(',');
 			// collidersize holds only two integers, for example "120,60" gives (120, 60, 1). Z is
 			// always 1, and decimals in the text make int.Parse throw.
-			colliderSize = new Vector3((float)(int.Parse(sizeStrs[0])),(float)(int.Parse(sizeStrs[1])),1);
+			colliderSize = new Vector3(int.Parse(sizeStrs[0]),int.Parse(sizeStrs[1]),1);
 		}
 		if (innnode.SelectSingleNode("customable") != null) customAble = int.Parse(innnode.SelectSingleNode("customable").InnerText);
 		// children is rebuilt on every Parse, so parsing the same object twice does not add
@@ -876,7 +876,7 @@ public class CustomUIChildData
 			string sizeStr =vXml.SelectSingleNode("size").InnerText;
 			string[] posStrs = sizeStr.Split(',');
 			// size is "w,h" as integers converted to floats, for example "64,32" gives (64, 32).
-			size = new Vector2((float)(int.Parse(posStrs[0])),(float)(int.Parse(posStrs[1])));
+			size = new Vector2(int.Parse(posStrs[0]),int.Parse(posStrs[1]));
 		}
 		if (vXml.SelectSingleNode("depth") != null) depth = int.Parse(vXml.SelectSingleNode("depth").InnerText); 
 		if (vXml.SelectSingleNode("position") != null) 

@@ -179,7 +179,7 @@ namespace UIFight.Part
             this.iconSkill.fillAmount = 0f;
             // The cooldown is scaled by the global SkillCd factor. For example, cd 10000 × 0.8
             // gives 8000.
-            _timer.lifeTime = (int)((float)(_item.cd) * BufferTotalAddition.Instance.Add.SkillCd);
+            _timer.lifeTime = (int)(_item.cd * BufferTotalAddition.Instance.Add.SkillCd);
             // A tick every 20 timer units refreshes the fill.
             _timer.interval = 20;
             _timer.intervalCallback = TickRunning;
@@ -191,7 +191,7 @@ namespace UIFight.Part
         {
             // Uses the same scaled full time as TickStart, so the fill falls from 1 to 0. For
             // example, 4000 remaining of 8000 gives 0.5.
-            float fulltime = (float)(_item.cd) * BufferTotalAddition.Instance.Add.SkillCd;
+            float fulltime = _item.cd * BufferTotalAddition.Instance.Add.SkillCd;
 
             this.cdSkill.fillAmount = Mathf.Max(0f,  _timer.surplusTime * 1f / fulltime);
         }
