@@ -102,7 +102,7 @@ public class PhoneEscapeHandle
             int subcount = 0;
             while (subcount < lenSub)
             {
-                if ((int)cachesub[subcount].parent == 0 ||
+                if (cachesub[subcount].parent == 0 ||
                     cachesub[subcount].parent == type)
                 {
                     cachesub.RemoveAt(subcount);

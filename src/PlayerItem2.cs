@@ -154,7 +154,7 @@ public class PlayerItem2 : MonoBehaviour
 		{
 			// Blue is used when the manager asks for blue, or when the match mode is 0 and the
 			// selected room is not balanced.
-			if (_manager.BacColor == "Blue" || ((int)GameProData.Inst().FightMatchMode == 0 && GameProData.Inst().curSelectRoom.isBalance == 0))
+			if (_manager.BacColor == "Blue" || (GameProData.Inst().FightMatchMode == 0 && GameProData.Inst().curSelectRoom.isBalance == 0))
 			{
                 OwnBlueBac.gameObject.SetActive(true);
 				OwnRedBac.gameObject.SetActive(false);
@@ -172,7 +172,7 @@ public class PlayerItem2 : MonoBehaviour
 		{
             OwnBlueBac.gameObject.SetActive(false);
 			OwnRedBac.gameObject.SetActive(false);
-			if (_manager.BacColor == "Blue" || ((int)GameProData.Inst().FightMatchMode == 0 && GameProData.Inst().curSelectRoom.isBalance == 0))
+			if (_manager.BacColor == "Blue" || (GameProData.Inst().FightMatchMode == 0 && GameProData.Inst().curSelectRoom.isBalance == 0))
 			{
 				BlueBac.gameObject.SetActive(true);
 				RedBac.gameObject.SetActive(false);

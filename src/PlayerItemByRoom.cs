@@ -98,7 +98,7 @@ public class PlayerItemByRoom : MonoBehaviour
 		{
 			// Background colour priority: manager colour or the unbalanced mode-0 rule first, then
 			// a mode with sides == 0 forces red, and with no manager the member's troops decide.
-			if (_manager.BacColor == "Blue" || ((int)GameProData.Inst().FightMatchMode == 0 && GameProData.Inst().curSelectRoom.isBalance == 0))
+			if (_manager.BacColor == "Blue" || (GameProData.Inst().FightMatchMode == 0 && GameProData.Inst().curSelectRoom.isBalance == 0))
 			{
 				SetBG(FightTeam.TeamB);
 			}

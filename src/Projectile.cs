@@ -182,7 +182,7 @@ public class Projectile : BaseBullet
                     continue;
 				// With effectTargetType 1, teammates (except team 0) and the thrower are skipped.
 				// In Inf and Vinf modes, teammates are always skipped.
-				if (attr.effectTargetType == 1 && ((player.team == PhotonTool.round.selfTeam && (byte)player.team != 0) || player.ownerID == PhotonNetwork.player.ID)
+				if (attr.effectTargetType == 1 && ((player.team == PhotonTool.round.selfTeam && player.team != 0) || player.ownerID == PhotonNetwork.player.ID)
                     || (PhotonTool.lastRoomData.gameMode == "Inf" && player.team == PhotonTool.round.selfTeam)
                     || (PhotonTool.lastRoomData.gameMode == "Vinf" && player.team == PhotonTool.round.selfTeam))
                     continue;

@@ -56,7 +56,7 @@ public class Projectile_High : Projectile
                 FightPlayerData player = CombatTool.playerCache.GetPlayer(col[index].ID);
                 if (player == null)
                     continue;
-                if (attr.effectTargetType == 1 && ((player.team == PhotonTool.round.selfTeam && (byte)player.team != 0) || player.ownerID == PhotonNetwork.player.ID)
+                if (attr.effectTargetType == 1 && ((player.team == PhotonTool.round.selfTeam && player.team != 0) || player.ownerID == PhotonNetwork.player.ID)
                     || (PhotonTool.lastRoomData.gameMode == "Inf" && player.team == PhotonTool.round.selfTeam)
                     || (PhotonTool.lastRoomData.gameMode == "Vinf" && player.team == PhotonTool.round.selfTeam))
                     continue;

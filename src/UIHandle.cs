@@ -395,7 +395,7 @@ public static class UIHandle
     {
         string quatelity = string.Empty;
 
-        if (0 == (int)quality)
+        if (0 == quality)
         {
             quatelity = "comm_1_quality_banner_white";
         }

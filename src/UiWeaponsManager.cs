@@ -391,7 +391,7 @@ public class UiWeaponsManager : BaseWin
         SetChangeButton();
         // Type 0 is the ordinary armed player; the zombie and MonKiller types hide both weapon
         // slots.
-        if ((int)_playerType == 0)
+        if (_playerType == 0)
         {
             
             int k = 0;

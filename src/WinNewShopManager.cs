@@ -573,7 +573,7 @@ public class NewShopManager : UIBaseWindow
         {
             // A money type of zero means no currency filter; any other value keeps only goods sold
             // for that currency.
-            if (item.Value.BuyType == (int)_moneyType || (int)_moneyType == 0)
+            if (item.Value.BuyType == (int)_moneyType || _moneyType == 0)
             {
                 // A CanBuy value of 3 hides the good from the normal and weapon lists.
                 if (item.Value.Page == (int)type && item.Value.CanBuy != 3)
@@ -591,7 +591,7 @@ public class NewShopManager : UIBaseWindow
         List<ShopData> Temp_List = new List<ShopData>();
         foreach (var item in ProxyShopStore.Instance.ShopList)
         {
-            if (item.Value.BuyType == (int)_moneyType || (int)_moneyType == 0)
+            if (item.Value.BuyType == (int)_moneyType || _moneyType == 0)
             {
                 if (item.Value.Page == (int)SaleType.Weapon && item.Value.CanBuy != 3)
                 {

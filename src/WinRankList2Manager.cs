@@ -214,7 +214,7 @@ public class WinRankList2Manager : UIBaseWindow
         _seleteRankType = (E_RANKTYPE)toIndex;
         // Index 0 and GUILD use the mode panel and hide the model; every other type hides the
         // panel and shows the model.
-        if ((int)SeleteRankType == 0)
+        if (SeleteRankType == 0)
         {
             ModePanel.Show(true);
             UIModelManager.Instance.SetModelActive(false);
@@ -277,7 +277,7 @@ public class WinRankList2Manager : UIBaseWindow
         // Only type 0 and GUILD filter scores by mode and match; others use NONE and MODEALL.
         E_RANKMODETYPE mode = E_RANKMODETYPE.NONE;
         E_RANKMATCHTYPE match = E_RANKMATCHTYPE.MODEALL;
-        if ((int)SeleteRankType == 0)
+        if (SeleteRankType == 0)
         {
             mode = ModePanel.SeleteMode;
             match = ModePanel.SeleteMatch;
