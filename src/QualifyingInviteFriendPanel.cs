@@ -53,7 +53,7 @@ public class QualifyingInviteFriendPanel : QualifyingInvitePanelBase
         }
         // The local player's entry decides whether leader-only buttons appear on the slots.
         _selfItemData = ProxyQualifying.Instance.FindQualifyTeamMemberData(GameProData.Inst().player.me.playerID);
-        Select((QualifyingInviteFriendItem)null);
+        Select(null);
 
         UpdateUI();
     }

@@ -110,7 +110,7 @@ public class QualifyingInviteTeammatePanel : QualifyingInvitePanelBase
         // The member's order is used as its slot index; an order beyond the last slot is ignored.
         if (_items.Count - 1 >= data.order)
         {
-            _items[(int)data.order].UpdateUI(data);
+            _items[data.order].UpdateUI(data);
         }
     }
 

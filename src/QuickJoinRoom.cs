@@ -251,8 +251,8 @@ public class QuickJoinRoom : MonoBehaviour
 		}
 		// Modes are saved as a comma-joined list of ids; the flags are saved as 0 or 1.
 		PlayerPrefs.SetString("FastJoinSetting", string.Join(",", gameProData.searchList.ToArray()));
-		PlayerPrefs.SetInt("IsReady", (int)gameProData.isReady);
-		PlayerPrefs.SetInt("IsFightting", (int)gameProData.isFightting);
+		PlayerPrefs.SetInt("IsReady", gameProData.isReady);
+		PlayerPrefs.SetInt("IsFightting", gameProData.isFightting);
 		base.gameObject.SetActive(false);
 	}
 }

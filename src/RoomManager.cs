@@ -196,8 +196,8 @@ public class RoomManager : BaseWin
                 // On first run, every PvP mode is saved as the default selection, together with
                 // the ready and fighting flags.
                 PlayerPrefs.SetString("FastJoinSetting", string.Join(",", GameProData.Inst().searchList.ToArray()));
-                PlayerPrefs.SetInt("IsReady", (int)GameProData.Inst().isReady);
-                PlayerPrefs.SetInt("IsFightting", (int)GameProData.Inst().isFightting);
+                PlayerPrefs.SetInt("IsReady", GameProData.Inst().isReady);
+                PlayerPrefs.SetInt("IsFightting", GameProData.Inst().isFightting);
             }
         }
         List<string> newList = new List<string>();

@@ -143,7 +143,7 @@ public class UIFightControllerInf : UIFightController
         {
             // The callback is cleared first because StartCD uses it as the "running" flag;
             // clearing it re-enables the button.
-            this.timer.callback = (Callback) null;
+            this.timer.callback = null;
             TimerSystem.Inst.Remove(this.timer);
             this.cdSpr.fillAmount = 0.0f;
             this.label.text = string.Empty;

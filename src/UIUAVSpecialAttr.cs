@@ -283,7 +283,7 @@ public class UIUAVSpecialAttr : MonoBehaviour
         }
         else
         {
-            TipExpand.AddTipMsg(TipSystem.Inst, TipType.DEFAULT, new object[] { string.Format(LanguageManager.GetText(LanguageKey.PROXYLANDINGPRIZE_TIP_7)) }, (Callback<object>)null, (Callback<object>)null);
+            TipExpand.AddTipMsg(TipSystem.Inst, TipType.DEFAULT, new object[] { string.Format(LanguageManager.GetText(LanguageKey.PROXYLANDINGPRIZE_TIP_7)) }, null, null);
         }
     }
 

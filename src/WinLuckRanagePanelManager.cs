@@ -344,7 +344,7 @@ public class WinLuckRanagePanelManager : MonoBehaviour
 
     private void GotoShop()
     {
-        CSUI.Core.UIManager.GetInstance().ShowWindow(HudType.NewWinShop, HudType.WinLuckRangePanel, (ShowWindowData)null);
+        CSUI.Core.UIManager.GetInstance().ShowWindow(HudType.NewWinShop, HudType.WinLuckRangePanel, null);
         UIShopManager shopManager = CSUI.Core.UIManager.GetInstance().GetGameWindow(HudType.NewWinShop) as UIShopManager;
         if (shopManager != null)
         {

@@ -415,7 +415,7 @@ namespace Part
 
         public void RefreshQuaDiamond()
         {
-            RefreshQuaDiamond((int)NetReceiveQualifyingHeadShot.num);
+            RefreshQuaDiamond(NetReceiveQualifyingHeadShot.num);
         }
 
         /// <summary>
