@@ -217,7 +217,7 @@ public class PhonePlatform : MonoBehaviour
 
     private void PlatformLoginSuccessCallback(string val)
     {
-		Hashtable ht = (Hashtable)MiniJsonExtensions.hashtableFromJson(val); 
+		Hashtable ht = MiniJsonExtensions.hashtableFromJson(val); 
 		var total= ht.Count;
 		string[] param = new string[total];
         Debug.LogError("PlatformLoginSuccessCallback");
@@ -247,7 +247,7 @@ public class PhonePlatform : MonoBehaviour
 
     private void PlatformLoginFailCallback(string val)
     {
-        Hashtable ht = (Hashtable)MiniJsonExtensions.hashtableFromJson(val);
+        Hashtable ht = MiniJsonExtensions.hashtableFromJson(val);
         var total = ht.Count;
         string[] param = new string[total];
         param[0] = ht["result"].ToString();
@@ -261,7 +261,7 @@ public class PhonePlatform : MonoBehaviour
 
     public void PlatformPayCallback(string val)
     {
-        Hashtable ht = (Hashtable)MiniJsonExtensions.hashtableFromJson(val);
+        Hashtable ht = MiniJsonExtensions.hashtableFromJson(val);
         var total = ht.Count;
         string[] param = new string[total];
         param[0] = ht["result"].ToString();
@@ -322,7 +322,7 @@ public class PhonePlatform : MonoBehaviour
 
     public void PlatformLogoutCallback(string msg)
     {
-        Hashtable ht = (Hashtable)MiniJsonExtensions.hashtableFromJson(msg);
+        Hashtable ht = MiniJsonExtensions.hashtableFromJson(msg);
         var total = ht.Count;
         string[] param = new string[total];
         param[0] = ht["result"].ToString();
@@ -337,7 +337,7 @@ public class PhonePlatform : MonoBehaviour
     public void PlatformPlayCallback(string msg)
     {
         if (msg == null) return;
-        Hashtable ht = (Hashtable)MiniJsonExtensions.hashtableFromJson(msg);
+        Hashtable ht = MiniJsonExtensions.hashtableFromJson(msg);
         string productId = ht["productId"].ToString();
         int price = int.Parse(ht["price"].ToString());
         int pid = productId != string.Empty ? int.Parse(productId) : 0;

@@ -51,11 +51,11 @@ public class PhotonEventCall : ObjDebug
 					bool flag = content is object[];
 					if (PhotonEventCall.onEventCall != null && flag)
 					{
-						PhotonEventCall.onEventCall((byte)eventCode, (object[])content);
+						PhotonEventCall.onEventCall(eventCode, (object[])content);
 					}
 					if (PhotonEventCall.onEventOneParameterCall != null && !flag)
 					{
-						PhotonEventCall.onEventOneParameterCall((byte)eventCode, content);
+						PhotonEventCall.onEventOneParameterCall(eventCode, content);
 					}
 				}
 				break;

@@ -213,7 +213,7 @@ public class ProxyShopStore : ProxyBase
                 gift.id = shopGiftList[shopdata.ItemID].ShopGiftbagId;
                 gift.quality = shopGiftList[shopdata.ItemID].quality;
                 gift.weaponsoft = shopGiftList[shopdata.ItemID].classType;
-                gift.subclass = (int)(shopGiftList[shopdata.ItemID].SubClassType);
+                gift.subclass = shopGiftList[shopdata.ItemID].SubClassType;
                 gift.canuse = shopGiftList[shopdata.ItemID].canuse;
                 gift.name = shopGiftList[shopdata.ItemID].name;
                 gift.spriteid = GameStaticData.GetNormalName(shopGiftList[shopdata.ItemID].Title);

@@ -305,7 +305,7 @@ public class RankMemberItem : ScrollItemBase
             }
         }
 
-        RefreshScoreType((E_RANKSCORETYPE)this._data.ScoreType);
+        RefreshScoreType(this._data.ScoreType);
         if (this.HonorSprite != null)
         {
             this.HonorSprite.spriteName = (LvData.icon).ToString();

@@ -181,12 +181,12 @@ public class RoomEventNotify : MonoBehaviour
 	{
 		// Passes ChangeRoomItemId so listeners know which room slot changed; the id must be set
 		// before this notice arrives.
-		Broadcast.BroadcastMsg.Instance.Broadcast<int>(WIN_ROOM_DATA.ROOM_CHANGE_MEMBER_DATA.ToString(), (int)GameRunningData.Instance.ChangeRoomItemId);
+		Broadcast.BroadcastMsg.Instance.Broadcast<int>(WIN_ROOM_DATA.ROOM_CHANGE_MEMBER_DATA.ToString(), GameRunningData.Instance.ChangeRoomItemId);
 	}
 
 	void OnAddUseByRoom()
 	{
-		Broadcast.BroadcastMsg.Instance.Broadcast<int>(WIN_ROOM_DATA.ROOM_ADD_MEMBER_DATA.ToString(), (int)GameRunningData.Instance.ChangeRoomItemId);
+		Broadcast.BroadcastMsg.Instance.Broadcast<int>(WIN_ROOM_DATA.ROOM_ADD_MEMBER_DATA.ToString(), GameRunningData.Instance.ChangeRoomItemId);
 	}
 
 	void OnClearRoom()
@@ -245,7 +245,7 @@ public class RoomEventNotify : MonoBehaviour
 		}
 		else
 		{
-			Broadcast.BroadcastMsg.Instance.Broadcast<int>(WIN_ROOM_DATA.ROOM_DELETE_MEMBER_DATA.ToString(), (int)GameRunningData.Instance.ChangeRoomItemId);
+			Broadcast.BroadcastMsg.Instance.Broadcast<int>(WIN_ROOM_DATA.ROOM_DELETE_MEMBER_DATA.ToString(), GameRunningData.Instance.ChangeRoomItemId);
 		}
 	}
 

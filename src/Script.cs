@@ -557,7 +557,7 @@ public class DataFightInfo
     {
         // A record counts as the local player's when it matches either the Photon player id or the
         // stored player id.
-        return ownerID == (int)PhotonNetwork.player.ID || this.PlayerId == GameProData.Inst().player.me.playerID;
+        return ownerID == PhotonNetwork.player.ID || this.PlayerId == GameProData.Inst().player.me.playerID;
     }
 }
 
@@ -709,7 +709,7 @@ public class DataFightingAchieveManager  {
 		if (killerOwner == beKillOwner) {
 			return;
 		}
-		ownerid = (int)PhotonNetwork.player.ID;
+		ownerid = PhotonNetwork.player.ID;
 
 		if (killerOwner == ownerid) 		
 		{

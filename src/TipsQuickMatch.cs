@@ -70,7 +70,7 @@ public class TipsQuickMatch : BaseWin
             GameProData.Inst().DataManagerES.curMatchId = matchId;
             GameProData.Inst().DataManagerES.ClearRoomData();
 
-            new NetSendESStartMatch((int)matchId);
+            new NetSendESStartMatch(matchId);
         }
 
         Close();

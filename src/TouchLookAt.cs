@@ -191,7 +191,7 @@ public class TouchLookAt : MonoBehaviour, ITouch
 		this.self = this.transform;
 		prePosition = this.self.position;
         var temp = this.GetComponent<TouchInput>();
-        var tempi = (TouchInput)temp;
+        var tempi = temp;
         tempi.onBegan = TouchBegan;
         tempi.onMoved = TouchMoved;
         tempi.onEnded = TouchEnded;

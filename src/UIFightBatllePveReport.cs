@@ -89,7 +89,7 @@ public class UIFightBatllePveReport : UIFightBatlleReport
             // Children are only added, so calling this twice shows the rewards twice.
             GameObject goItem = NGUITools.AddChild(this.tcGrid.gameObject, this.tcItemPrefab);
             goItem.SetActive(true);
-            TipPropItem cmp = (TipPropItem)goItem.GetComponent<TipPropItem>();
+            TipPropItem cmp = goItem.GetComponent<TipPropItem>();
 
             TipsUibase itemData = new TipsUibase();
 
@@ -99,8 +99,8 @@ public class UIFightBatllePveReport : UIFightBatlleReport
             cmp.SetData(itemData, i);
         }
 
-        (this.tcGrid as UIGrid).repositionNow = true;
-        (this.tcGrid as UIGrid).Reposition();
+        this.tcGrid.repositionNow = true;
+        this.tcGrid.Reposition();
     }
 
     public override int SortFightInfo(DataFightInfo a, DataFightInfo b)

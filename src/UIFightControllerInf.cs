@@ -136,7 +136,7 @@ public class UIFightControllerInf : UIFightController
             // Fill shrinks from 1 to 0 as time runs out. With 5000 ms left: 5000/20000 = 0.25.
             this.cdSpr.fillAmount = this.timer.surplusTime * 1f / this.timer.lifeTime;
             // Remaining time is passed as whole seconds, truncated, so 1999 ms shows as 1.
-            this.label.text = S2DateTime((int) this.timer.surplusTime / 1000);
+            this.label.text = S2DateTime(this.timer.surplusTime / 1000);
         }
 
         public void CDFinish()

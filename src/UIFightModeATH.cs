@@ -71,7 +71,7 @@ public class UIFightModeATH : UIFightModeBase
                         i = map.data3;
                 }
 
-                progress.SetData(i.ToString(), 0, 0, S2DateTime((int)modes.limitTime));
+                progress.SetData(i.ToString(), 0, 0, S2DateTime(modes.limitTime));
                 PhotonTool.round.WinKillNum = i;
             }
             else
@@ -79,9 +79,9 @@ public class UIFightModeATH : UIFightModeBase
                 // A room succeedCount other than 0 overrides the displayed target, but WinKillNum
                 // still uses modes.parameter.
                 if (PhotonTool.lastRoomData.succeedCount != 0)
-                    progress.SetData(PhotonTool.lastRoomData.succeedCount.ToString(), 0, 0, S2DateTime((int)modes.limitTime));
+                    progress.SetData(PhotonTool.lastRoomData.succeedCount.ToString(), 0, 0, S2DateTime(modes.limitTime));
                 else
-                    progress.SetData(modes.parameter.ToString(), 0, 0, S2DateTime((int)modes.limitTime));
+                    progress.SetData(modes.parameter.ToString(), 0, 0, S2DateTime(modes.limitTime));
                 PhotonTool.round.WinKillNum = modes.parameter;
             }
         }

@@ -530,8 +530,8 @@ public class UIFightModeTRB : UIFightModeATH
 
     private void ResetPosition()
     {
-        ((Component)btnC4Bomb).transform.localPosition = UIDefault.GetLocalPosition(((UnityEngine.Object)btnC4Bomb).name, (Vector3)((Component)btnC4Bomb).transform.localPosition);
-        ((Component)btnC4Bomb).transform.localScale = UIDefault.GetLocalScale(((UnityEngine.Object)btnC4Bomb).name, (Vector3)((Component)btnC4Bomb).transform.localScale) * 0.3f;
+        ((Component)btnC4Bomb).transform.localPosition = UIDefault.GetLocalPosition(((UnityEngine.Object)btnC4Bomb).name, ((Component)btnC4Bomb).transform.localPosition);
+        ((Component)btnC4Bomb).transform.localScale = UIDefault.GetLocalScale(((UnityEngine.Object)btnC4Bomb).name, ((Component)btnC4Bomb).transform.localScale) * 0.3f;
         // Re-captured here so later animations return to the slot after layout changes.
         _c4Pos = ((Component)btnC4Bomb).transform.localPosition;
         this.indisbomb.root.transform.localPosition = UIDefault.GetLocalPosition(((UnityEngine.Object)indisbomb.root).name, indisbomb.root.transform.localPosition);

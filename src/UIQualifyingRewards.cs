@@ -108,6 +108,6 @@ public class UIQualifyingRewards : MonoBehaviour
             component.target.SetActive(UIToggle.current.value);
         }
         UILabel componentInChildByPath = GTool.GetComponentInChildByPath<UILabel>(UIToggle.current.gameObject, "Txt");
-        componentInChildByPath.color = (Color)((!UIToggle.current.value) ? GameConstData.COLOR_UNSELECT_2 : GameConstData.COLOR_SELECT_2);
+        componentInChildByPath.color = (!UIToggle.current.value) ? GameConstData.COLOR_UNSELECT_2 : GameConstData.COLOR_SELECT_2;
     }
 }

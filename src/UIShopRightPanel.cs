@@ -41,12 +41,12 @@ public class UIShopRightPanel : MonoBehaviour
     private void Start()
     {
         InitWinData();
-        Broadcast.BroadcastMsg.Instance.AddListener<MsgBase>(ShopDailyMsgId.ToString(), (Broadcast.Callback<MsgBase>)UpdateUIequipTips);            
+        Broadcast.BroadcastMsg.Instance.AddListener<MsgBase>(ShopDailyMsgId.ToString(), UpdateUIequipTips);            
     }
 
     void OnDestroy()
     {
-        Broadcast.BroadcastMsg.Instance.ReleaseListener<MsgBase>(ShopDailyMsgId.ToString(), (Broadcast.Callback<MsgBase>)UpdateUIequipTips);
+        Broadcast.BroadcastMsg.Instance.ReleaseListener<MsgBase>(ShopDailyMsgId.ToString(), UpdateUIequipTips);
     }    
 
     void OnEnable()

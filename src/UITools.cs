@@ -415,11 +415,11 @@ public class UITools
                     string hour = string.Empty;
                     string mins = string.Empty;
                     string s = string.Empty;
-                    int hours = (int)(tAllS / 3600);
+                    int hours = tAllS / 3600;
                     int days = hours / 24;
-                    int min = (int)(tAllS / 60) % 60;
+                    int min = tAllS / 60 % 60;
                     int showHour = hours % 24;
-                    int second = (int)(tAllS % 60);
+                    int second = tAllS % 60;
 
                     if (showHour == 0)
                     {
@@ -552,11 +552,11 @@ public class UITools
         String mins = string.Empty;
         String s = string.Empty;
 
-        int hours = (int)(second / 3600);
+        int hours = second / 3600;
         int days = hours / 24;
-        int min = (int)(second / 60) % 60;
+        int min = second / 60 % 60;
         int showHour = hours % 24;
-        int show = (int)(second % 60);
+        int show = second % 60;
 
         if (showHour == 0)
         {
@@ -1020,11 +1020,11 @@ public class UITools
                     string hour = string.Empty;
                     string mins = string.Empty;
                     string s = string.Empty;
-                    int hours = (int)(tAllS / 3600);
+                    int hours = tAllS / 3600;
                     int days = hours / 24;
-                    int min = (int)(tAllS / 60) % 60;
+                    int min = tAllS / 60 % 60;
                     int showHour = hours % 24;
-                    int second = (int)(tAllS % 60);
+                    int second = tAllS % 60;
 
                     if (showHour == 0)
                     {
@@ -1091,11 +1091,11 @@ public class UITools
             int tAllS = seconds;
             string day = string.Empty;
             string hour = string.Empty;
-            int hours = (int)(tAllS / 3600);
+            int hours = tAllS / 3600;
             int days = hours / 24;
-            int min = (int)(tAllS / 60) % 60;
+            int min = tAllS / 60 % 60;
             int showHour = hours % 24;
-            int second = (int)(tAllS % 60);
+            int second = tAllS % 60;
 
             if (showHour == 0)
             {

@@ -380,7 +380,7 @@ public class UIUAVData : MonoBehaviour
 	{
 		if (_clickEvent != null)
 		{
-			_clickEvent((int)_index);
+			_clickEvent(_index);
 		}
 	}
 	

@@ -289,7 +289,7 @@ public class UIUAVManager : MonoBehaviour
 
 	private GameObject CreateUavItem(CSEquipData data)
 	{
-		if (itemDic.ContainsKey((int)data.ServerId))
+		if (itemDic.ContainsKey(data.ServerId))
 		{
 			return null;
 		}
@@ -300,7 +300,7 @@ public class UIUAVManager : MonoBehaviour
 		item.Config(data);
 		item.OnItemClickEvent += OnUAVItemClick;
 
-		itemDic.Add((int)data.ServerId, go);
+		itemDic.Add(data.ServerId, go);
 
 		return go;
 	}
@@ -321,9 +321,9 @@ public class UIUAVManager : MonoBehaviour
 	public void UpdateItem(CSEquipData data)
 	{
 		// Refreshes the list entry only if it exists, but the info panel is refreshed either way.
-		if (itemDic.ContainsKey((int)data.ServerId))
+		if (itemDic.ContainsKey(data.ServerId))
 		{
-			itemDic[(int)data.ServerId].GetComponent<UIUAVItem>().Config(data);
+			itemDic[data.ServerId].GetComponent<UIUAVItem>().Config(data);
 		}
 
 		WinUAV.Inst.Info.InitUavInfo(data);

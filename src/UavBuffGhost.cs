@@ -31,8 +31,8 @@ public class UavBuffGhost : UavBuffBase
         }
         // Event ids 21 and 24 return the body and head components; either may be missing, and
         // empty arrays are used then.
-        MonoBehaviour person = (MonoBehaviour)Container.notify.broadcastFun<MonoBehaviour>(21);
-        MonoBehaviour headSm = (MonoBehaviour)Container.notify.broadcastFun<MonoBehaviour>(24);
+        MonoBehaviour person = Container.notify.broadcastFun<MonoBehaviour>(21);
+        MonoBehaviour headSm = Container.notify.broadcastFun<MonoBehaviour>(24);
         Renderer[] personRd = new Renderer[0];
         Renderer[] headP = new Renderer[0];
         ParticleSystem[] pPar = new ParticleSystem[0];

@@ -106,7 +106,7 @@ public class UavKickLegBehaviour : UavSkillBehaviour
 
     protected override void ParseTarget(object target)
     {
-        IBaseGameController target1 = (IBaseGameController)_atkChar.notify.broadcastFun<IBaseGameController>(NotifyTypes.SkinController);
+        IBaseGameController target1 = _atkChar.notify.broadcastFun<IBaseGameController>(NotifyTypes.SkinController);
         FightController fightCtrl = target1 as FightController;
         if (fightCtrl != null)
         {
@@ -131,7 +131,7 @@ public class UavKickLegBehaviour : UavSkillBehaviour
     public override void FxInit()
     {
         Transform w = null;
-        IBaseGameController target = (IBaseGameController)_atkChar.notify.broadcastFun<IBaseGameController>(NotifyTypes.SkinController);
+        IBaseGameController target = _atkChar.notify.broadcastFun<IBaseGameController>(NotifyTypes.SkinController);
         FightController fightCtrl = target as FightController;
         if (fightCtrl != null)
         {

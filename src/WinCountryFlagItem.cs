@@ -35,7 +35,7 @@ public class WinCountryFlagItem : MonoBehaviour
         // Does nothing before Init, since _data would still be null and onCallback unset.
         if (onCallback != null)
         {
-            onCallback((int)_data.id);
+            onCallback(_data.id);
         }
     }
 

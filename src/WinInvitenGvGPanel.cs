@@ -248,7 +248,7 @@ public class WinInvitenGvGPanel : MonoBehaviour
         for (int i = 0; i < playerLength; i++)
         {
             _data = GameProData.Inst().playerDataList[i];
-            playerId = (int)_data.id;
+            playerId = _data.id;
             if (friendId == playerId)
             {
                 flag = true;

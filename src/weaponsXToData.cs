@@ -72,7 +72,7 @@ public class weaponsXToData : DataBasicXml
         weaponsdata tWeaponsData = getDataById(vId);
         if (tWeaponsData == null)
             return null;
-        return tWeaponsData.baseData as DataItemBase;
+        return tWeaponsData.baseData;
     }
 
     /// <summary>
@@ -105,7 +105,7 @@ public class weaponsXToData : DataBasicXml
         if (vData == null)
             return null;
         DataItemForEquip tDataItemForEquip = new DataItemForEquip();
-        tDataItemForEquip.baseItemData = vData.baseData as DataItemBase;
+        tDataItemForEquip.baseItemData = vData.baseData;
         tDataItemForEquip.baseItemData.range = vData.coeffRange;
         return tDataItemForEquip;
     }

@@ -90,7 +90,7 @@ public  class winRepair:BaseWin {
         {
             // IDs of zero or below are empty slots and take no cell, so itemIndex can fall behind
             // index.
-            if ((int)items[index]<=0)
+            if (items[index]<=0)
             {
                 continue;
             }
@@ -106,7 +106,7 @@ public  class winRepair:BaseWin {
                 item = _gridItemList[itemIndex];
             }
             item.gameObject.SetActive(true);
-            updateItemShow(index, (int)items[index], item);
+            updateItemShow(index, items[index], item);
             itemIndex++;
         }
         // Hides every cell past the last one filled.

@@ -88,7 +88,7 @@ namespace UIFight.Part
                 {
                     up.enabled = !up.enabled;
                 }
-                up.width = (int)(num * 11);
+                up.width = num * 11;
 
                 if (dow.enabled)
                 {
@@ -101,7 +101,7 @@ namespace UIFight.Part
                 {
                     up.enabled = !up.enabled;
                 }
-                up.width = (int)(8 * 11);
+                up.width = 8 * 11;
 
                 bool Isshow = ((num - 8) == 0 ? false : true);
                 if (Isshow != dow.enabled)
