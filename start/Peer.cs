@@ -14,6 +14,7 @@ using Combat;
 using Combat.Controller;
 using Combat.Data;
 using Combat.Enum;
+using Combat.Game;
 using UnityEngine;
 
 namespace Start
@@ -21,8 +22,8 @@ namespace Start
 	public sealed class Peer
 	{
 		const int Rifle = 1010101, Skin = 5010101;
-		const byte EnterBattle = 103, ReadyToFight = 121, KillReport = 21, SetBoomState = 109;
-		const byte RoundStarts = 1, RoundEnds = 2, SetBombCarrier = 14, SetBoomStateR = 28;
+		const byte EnterBattle = (byte)PhotonNetS.EnterBattle, ReadyToFight = (byte)PhotonNetS.Ready, KillReport = (byte)ENetReceive.GameKill, SetBoomState = (byte)PhotonNetS.SetBoomState;
+		const byte RoundStarts = (byte)PhotonNetR.RoundStart, RoundEnds = (byte)PhotonNetR.RoundFinish, SetBombCarrier = (byte)PhotonNetR.SetBombCarrier, SetBoomStateR = (byte)PhotonNetR.SetBoomState_R;
 		static readonly int GodSeconds = (int)typeof(FightSubUIManager).GetField("MAX_WHOUDDAY_TIME", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 
 		public readonly RoomPeer Client;
