@@ -179,9 +179,9 @@ namespace Start
 			// the bullet, the hit's tag).
 			Vector3 eyes = target.look.scenecamera.transform.position;
 			Client.RPC(m_View, "Sync_UpperAnim", PhotonTargets.ReplaceCacheOther, (byte)NewAnimBlend.EUpperState.Fire, (byte)0);
-			Client.RPC(m_View, "Sync_Fire", PhotonTargets.UnreliableOthers, Rifle, eyes, m_Place + eyes - target.position, null, Team == FightTeam.TeamA ? 18 : 17,
+			Client.RPC(m_View, "Sync_Fire", PhotonTargets.UnreliableOthers, Rifle, eyes, m_Place + eyes - target.position, null, Team == FightTeam.TeamA ? Utils.MaskDef.TeamBLayer : Utils.MaskDef.TeamALayer,
 				Pool.PrefabType.BULLET, "bullet1", target.transform.root.tag);
-			Client.RPC(target.view.viewID, "Sync_DoDamage", PhotonTargets.AllViaServer, damage, 0, 0, 0, false, 1010101, -1, target.ID, -1, (byte)0, (byte)0, 0, DeadType.Normal, false);
+			Client.RPC(target.view.viewID, "Sync_DoDamage", PhotonTargets.AllViaServer, damage, 0, 0, 0, false, Rifle, -1, target.ID, -1, (byte)0, (byte)0, 0, DeadType.Normal, false);
 			object[] back = Client.Received.FindLast(r => (string)r[0] == "RPC" && (string)r[2] == "Sync_DoDamage");
 			if (back == null || damage <= 0 || (int)((object[])back[3])[0] > 0)
 				return false;
