@@ -223,7 +223,7 @@ namespace Start
 			GameObject content = Array.IndexOf(MapLevels, level) >= 0 ? Resources.Load<GameObject>("Levels/" + level) : null;
 			if (content == null)
 				return;
-			GameObject made = (GameObject)UnityEngine.Object.Instantiate(content);
+			GameObject made = UnityEngine.Object.Instantiate(content);
 			foreach (Transform t in made.GetComponentsInChildren<Transform>(true))
 			{
 				if (t.parent == made.transform)
