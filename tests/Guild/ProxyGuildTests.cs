@@ -12,7 +12,7 @@ namespace Tests.Guild
         static NetPacket TeamDataPacket()
         {
             NetBitStream w = new NetBitStream();
-            w.BeginWrite(3004);
+            w.BeginWrite(UnityNetwork.MessageIdentifiers.NET_RECEIVE_TEAM_DATA);
             w.WriteInt(1001);            // UserId
             w.WriteInt(42);              // TeamId
             w.WriteInt(7);               // IconId

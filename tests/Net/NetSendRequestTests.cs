@@ -62,7 +62,7 @@ namespace Tests.Net
                     stream.Write(frame, 0, frame.Length);
                     NetPacket pack = new NetPacket();
                     pack.Init(stream);
-                    Assert.Equal((ushort)7001, pack.GetIdentifier());
+                    Assert.Equal(UnityNetwork.MessageIdentifiers.NET_SEND_LAND_TO_Game_SERVER, pack.GetIdentifier());
                     // length, id, seven ints, string length and "plat"
                     Assert.Equal((ushort)(2 + 2 + 7 * 4 + 2 + 4), pack.GetLength());
 

@@ -58,7 +58,7 @@ namespace Tests.Net
                 // MsgSender is drained by GameRunningData's per-frame loop.
                 new GameObject("GameRunningData").AddComponent<GameRunningData>();
 
-                byte[] frame = Frame(7688, PublicChatBody(42, 3, 17, 2, 900, "Ann", "hello"));
+                byte[] frame = Frame(UnityNetwork.MessageIdentifiers.NET_RECEIVE_PUBLIC_CHAT_MESSAGE, PublicChatBody(42, 3, 17, 2, 900, "Ann", "hello"));
                 CSStream stream = new CSStream();
                 stream.Write(frame, 0, frame.Length);
                 new TcpReceive().OnReceiveSocketFinish(stream);
@@ -67,7 +67,7 @@ namespace Tests.Net
                 EngineHost.RunUntil(() => got != null, 10);
 
                 Assert.NotNull(got);
-                Assert.Equal((ushort)7688, got.MsgType);
+                Assert.Equal(UnityNetwork.MessageIdentifiers.NET_RECEIVE_PUBLIC_CHAT_MESSAGE, got.MsgType);
                 Assert.Equal(42, got.UserId);
                 Assert.Equal(3, got.icon);
                 Assert.Equal(17, got.MemberLevel);
@@ -95,7 +95,7 @@ namespace Tests.Net
         public void BattleRankRowsKeepTheirRankNotTheKingLevel()
         {
             EngineHost.Reset();
-            string key = "14054";
+            string key = UnityNetwork.MessageIdentifiers.NET_RECEIVE_ES_BATTLE_RANK.ToString();
             BroadcastMsg.Instance.AddListener<MsgBase>(key, OnBattleRank);
             try
             {
@@ -118,7 +118,7 @@ namespace Tests.Net
                 w.Write(1);
                 w.Write(250);
 
-                byte[] frame = Frame(14054, ms.ToArray());
+                byte[] frame = Frame(UnityNetwork.MessageIdentifiers.NET_RECEIVE_ES_BATTLE_RANK, ms.ToArray());
                 CSStream stream = new CSStream();
                 stream.Write(frame, 0, frame.Length);
                 new TcpReceive().OnReceiveSocketFinish(stream);
