@@ -309,10 +309,10 @@ namespace Tests.Start
 				// starts the guide again: both are waited for, as a player's first tap comes after them.
 				int details = 0;
 				Broadcast.Callback<MsgBase> counted = delegate { details++; };
-				BroadcastMsg.Instance.AddListener<MsgBase>("16004", counted);
+				BroadcastMsg.Instance.AddListener<MsgBase>(UnityNetwork.MessageIdentifiers.NET_RECEIVE_RAID_LEVEL.ToString(), counted);
 				GameStart.Press(GameStart.Shown(HudType.WinMainMenu).transform.Find("Root/MiddlePanel/FightModeSelect/ModeList/Grid/Pvp/PvpGobj").gameObject);
 				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null && details >= 2), "no raid guide");
-				BroadcastMsg.Instance.ReleaseListener<MsgBase>("16004", counted);
+				BroadcastMsg.Instance.ReleaseListener<MsgBase>(UnityNetwork.MessageIdentifiers.NET_RECEIVE_RAID_LEVEL.ToString(), counted);
 				Assert.NotNull(GameStart.Shown(HudType.winCreateRoomRaid));
 				string said = TalkThrough();
 				RunUntil(() => GameStart.Shown(HudType.WinGuideRaidMask) != null);

@@ -488,7 +488,7 @@ namespace Tests.Start
 			Tap("UIRoot/UIPopUpWindowRoot/WinHeadPortrait/btnUse");
 			Assert.True(Until(() => account.Loadouts[7][4] == bought.ServerId && GameStart.Shown(HudType.WinHeadPortrait) == null), "the portrait is not used");
 			account.Gold = held - 300;
-			GameStart.Game.Push(new FrameWriter(7110).Int(account.UserId).Int(account.Gold).Int(0));
+			GameStart.Game.Push(new FrameWriter(UnityNetwork.MessageIdentifiers.NET_RECEIVE_PLAYER_GOLD).Int(account.UserId).Int(account.Gold).Int(0));
 			Assert.True(Until(() => GameProData.Inst().player.me.gameGold == account.Gold), "the gold is not put back");
 			BackToMenu();
 		}

@@ -494,7 +494,7 @@ namespace Tests.Start
 			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
 			// From VIP level 0: the experience of the recharges paid before this test taken back (7036).
 			GameStart.Game.Account.VipExp = 0;
-			GameStart.Game.Push(new FrameWriter(7036).Int(GameStart.Game.Account.UserId).Int(0).Int(0).Int(100).Int(0));
+			GameStart.Game.Push(new FrameWriter(UnityNetwork.MessageIdentifiers.NET_RECEIVE_PLAYER_VIP_LV).Int(GameStart.Game.Account.UserId).Int(0).Int(0).Int(100).Int(0));
 			Assert.True(Until(() => ProxyVip.Instance.CurVipLevel == 0), "not at VIP level 0");
 			MenuButton("Root");
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("PlayerInfo/VipIcon").gameObject);
@@ -866,7 +866,7 @@ namespace Tests.Start
 			// Ten draws: 1000 gold go, ten prizes of the pool (one each) and the bonus come.
 			GameStart.Game.Account.Gold += 1000;
 			int gold = GameStart.Game.Account.Gold;
-			GameStart.Game.Push(new FrameWriter(7110).Int(GameStart.Game.Account.UserId).Int(gold).Int(0));
+			GameStart.Game.Push(new FrameWriter(UnityNetwork.MessageIdentifiers.NET_RECEIVE_PLAYER_GOLD).Int(GameStart.Game.Account.UserId).Int(gold).Int(0));
 			Assert.True(Until(() => GameProData.Inst().player.me.gameGold == gold), "the gold is not pushed");
 			int[] pool = { 6000001, 8000001, 8009011 };
 			Func<int> held = () => Array.ConvertAll(pool, Held).Sum();

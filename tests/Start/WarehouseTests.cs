@@ -188,7 +188,7 @@ namespace Tests.Start
 		internal static void TakeOffDrones()
 		{
 			Servers.Account account = GameStart.Game.Account;
-			Servers.FrameWriter loadouts = new Servers.FrameWriter(7302).Int(account.UserId);
+			Servers.FrameWriter loadouts = new Servers.FrameWriter(UnityNetwork.MessageIdentifiers.NET_RECEIVE_GUN_GROUP_DATA).Int(account.UserId);
 			foreach (int[] group in account.Loadouts)
 			{
 				group[6] = 0;
@@ -516,7 +516,7 @@ namespace Tests.Start
 		static void SetProp(Servers.Account account, int item, int count)
 		{
 			account.Props[item] = count;
-			GameStart.Game.Push(new Servers.FrameWriter(7222).Int(account.UserId).Int(item).Int(count));
+			GameStart.Game.Push(new Servers.FrameWriter(UnityNetwork.MessageIdentifiers.NET_RECEIVE_PROP_DATA).Int(account.UserId).Int(item).Int(count));
 		}
 
 		// The Scout's level and experience, told to the client in its equipment frame.
@@ -705,7 +705,7 @@ namespace Tests.Start
 			Servers.Account account = GameStart.Game.Account;
 			// The account holds the price of one roll for the Scout (its quality 2 squared, times 10).
 			account.Diamonds = 40;
-			GameStart.Game.Push(new Servers.FrameWriter(7108).Int(account.UserId).Int(40).Int(0));
+			GameStart.Game.Push(new Servers.FrameWriter(UnityNetwork.MessageIdentifiers.NET_RECEIVE_PLAYER_DIAMOND).Int(account.UserId).Int(40).Int(0));
 			Assert.True(Until(() => GameProData.Inst().player.me.gameIngot == 40), "the diamonds are not told");
 			Transform uav = OpenDrones(0);
 			UIUAVItem scout = null;
