@@ -223,10 +223,10 @@ namespace Tests.Start
 			// the defenders win; the result's return goes back to the main menu.
 			object[] heard = null;
 			Callback<object[]> defused = d => heard = d;
-			FightEventManager.Instance.AddListener("109", defused);
+			FightEventManager.Instance.AddListener((byte)PhotonNetS.SetBoomState, defused);
 			cid.Defuse();
 			Assert.True(Until(() => heard != null, 300), "the defuse does not reach the player's client");
-			FightEventManager.Instance.ReleaseListener("109", defused);
+			FightEventManager.Instance.ReleaseListener((byte)PhotonNetS.SetBoomState, defused);
 			Assert.Equal((object)(byte)NormalEnumClass.BoomState.BS_REMOVED, heard[0]);
 			Assert.True(Until(() => GameRunningData.Instance.fightState == FightState.Finish, 3000), "the fight does not end: " + PhotonTool.roundState);
 			Assert.Equal(FightTeam.TeamA, PhotonTool.round.winTeam);

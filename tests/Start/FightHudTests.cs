@@ -225,8 +225,8 @@ namespace Tests.Start
 			RoomPeer cid = RoomPeer.Join(PhotonNetwork.room.name, "Cid", "20003");
 			try
 			{
-				cid.RaiseEvent(103, new object[] { (byte)FightTeam.TeamB, "Cid", 0, 1, (byte)0, 0, (byte)0, 0, 0, (byte)0 });
-				cid.RaiseEvent(121, null);
+				cid.RaiseEvent((byte)Combat.Game.PhotonNetS.EnterBattle, new object[] { (byte)FightTeam.TeamB, "Cid", 0, 1, (byte)0, 0, (byte)0, 0, 0, (byte)0 });
+				cid.RaiseEvent((byte)Combat.Game.PhotonNetS.Ready, null);
 				Transform spawn = GameObject.Find("RoomSpawnPoints").GetComponentsInChildren<BattleSpawnPoint>()[1].transform;
 				int view = cid.Instantiate("FPSNet", spawn.position, spawn.rotation);
 				object[] reborn = { spawn.position, spawn.eulerAngles, ((FightController)CombatTool.first).skin.curID, FightTeam.TeamB, 100, 100, 0, new int[3], -1, -1, -1, -1, RebornState.PLAYER_REBORN };
