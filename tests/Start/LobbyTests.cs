@@ -353,7 +353,7 @@ namespace Tests.Start
 			Assert.False(settings.transform.Find("Basic").gameObject.activeSelf);
 			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Operation/MoveMode/Option1");
 			Assert.False(settings.transform.Find("Operation/MoveMode/Option2").GetComponent<UIToggle>().value);
-			Assert.Contains("i\t49000\t0\n", System.IO.File.ReadAllText(System.IO.Path.Combine(EngineHost.DataPath, "PlayerPrefs.txt")));
+			Assert.Contains("i\t" + SystemSetStaticData.ShootButtonType + "\t0\n", System.IO.File.ReadAllText(System.IO.Path.Combine(EngineHost.DataPath, "PlayerPrefs.txt")));
 			Tap("UIRoot/UIPopUpWindowRoot/WinSetting/Operation/MoveMode/Option2");
 			Assert.Equal(MoveMode.Fixed, GameOption.Inst.moveMode);
 			UIManager.GetInstance().HideWindow(HudType.WinSetting);
