@@ -77,14 +77,14 @@ namespace Tests.Start
 			Fighting.FightPlayerData self = null;
 			Assert.True(Until(() => PhotonTool.roundState == RoundState.Playing && (self = Fighting.FightPlayerDataManager.Inst.GetSelf()) != null, 3000), "the raid's round is not played");
 			GameObject medKit = UIFightModeRaid.Inst.btnUstItem.gameObject;
-			int kits = Held(8050801);
+			int kits = Held(DataManagerRaid.ItemID);
 			Assert.Equal(self.maxHp, self.curHp);
 			GameStart.Press(medKit);
 			Until(() => false, 50);
-			Assert.Equal(kits, Held(8050801));
+			Assert.Equal(kits, Held(DataManagerRaid.ItemID));
 			Assert.True(Until(() => self.curHp < self.maxHp, 3000), "no monster hurts the player");
 			GameStart.Press(medKit);
-			Assert.True(Until(() => Held(8050801) == kits - 1, 300), "the med kit is not used");
+			Assert.True(Until(() => Held(DataManagerRaid.ItemID) == kits - 1, 300), "the med kit is not used");
 			Assert.True(Until(() => self.curHp == self.maxHp, 100), "the med kit gives no hp back");
 			Assert.True(Until(() => medKit.transform.Find("TxtCount").GetComponent<UILabel>().text == (kits - 1).ToString(), 100), "the HUD does not count the med kits left");
 
