@@ -215,8 +215,8 @@ namespace Tests.Start
 				Assert.NotNull(NewGun(TipType.ShopWeapons, i == 0 ? 1 : -1));
 				GameStart.Press(details.btnReturn);
 			}
-			int ak = Newest(1009001).ServerId, gold = Newest(1009002).ServerId;
-			Assert.True(Until(() => groups[0][0] == gold), "the second rifle is not in the first group");
+			int ak = Newest(1009001).ServerId, akGold = Newest(1009002).ServerId;
+			Assert.True(Until(() => groups[0][0] == akGold), "the second rifle is not in the first group");
 			Assert.Equal(ak, groups[1][0]);
 			Return();
 			PutTheM4Back(m4);
