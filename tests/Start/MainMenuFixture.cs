@@ -14,8 +14,8 @@ using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
-// The collections run in the order of their names: xunit's own order follows the assembly's path, so a clone elsewhere
-// (CI's) ran them in another order than here.
+// The collections run in the order of their names: xunit's own order follows the assembly's path, so a clone in another
+// folder (CI's) would run them in another order.
 [assembly: TestCollectionOrderer("Tests.Start.CollectionsByName", "StartTests")]
 
 namespace Tests.Start
