@@ -50,7 +50,7 @@ public class CallFriendItem : MonoBehaviour
     /// </summary>
     public FriendData GetIsSelect()
     {
-        if (isSelect.value == true)
+        if (isSelect.value)
         {
             return _data;
         }

@@ -222,7 +222,7 @@ public class CombatMotor : MonoBehaviour
         if (movement.enableGravity)
         {
             // A crouched jump request skips the move entirely for this frame.
-            if (Crouching == true && inputJump == true)
+            if (Crouching && inputJump)
                 return;
             velocity = ApplyGravityAndJumping(velocity);
         }

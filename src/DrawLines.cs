@@ -55,7 +55,7 @@ public class DrawLines : MonoBehaviour
     /// </summary>
     void OnPostRender()
     {
-        if (IsReady == true)
+        if (IsReady)
         {
             GL.PushMatrix();
             //绘制连线

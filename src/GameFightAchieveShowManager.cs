@@ -140,7 +140,7 @@ public class GameFightAchieveShowManager : MonoBehaviour
         {
             // In other modes, bIsRedTeam true plays clip 0 (victory) and false plays clip 1
             // (defeat).
-            if (bIsRedTeam == true)
+            if (bIsRedTeam)
                 playSoundLogic = 0;
             else
                 playSoundLogic = 1;

@@ -167,7 +167,7 @@ public class GuideManager : MonoBehaviour
     {
         // _isInitEnd is never set to true here, so this check does not block repeat
         // initialisation.
-        if (_isInitEnd == true)
+        if (_isInitEnd)
         {
             return;
         }

@@ -34,15 +34,15 @@ public class JoyPhoneMananger : VRJoyManager
 
         // Hold time only accumulates while checkTime is true, so after a long press nothing counts
         // again until release.
-        if (Input.GetButton(GamePadConfig.BtnX) && checkTimeX == true)
+        if (Input.GetButton(GamePadConfig.BtnX) && checkTimeX)
         {
             pressTimeX += Time.deltaTime;
         }
-        if (Input.GetButton(GamePadConfig.BtnY) && checkTimeY == true)
+        if (Input.GetButton(GamePadConfig.BtnY) && checkTimeY)
         {
             pressTimeY += Time.deltaTime;
         }
-        if (Input.GetButton(GamePadConfig.BtnLT) && checkTimeLT == true)
+        if (Input.GetButton(GamePadConfig.BtnLT) && checkTimeLT)
         {
             pressTimeLT += Time.deltaTime;
         }
@@ -113,7 +113,7 @@ public class JoyPhoneMananger : VRJoyManager
         {
             enableUIHorAndVer = true;
         }
-        if (enableUIHorAndVer == true)
+        if (enableUIHorAndVer)
         {
             // Raw axis is compared to exactly 1 or -1, so partial deflection moves nothing;
             // horizontal wins over vertical.
@@ -174,22 +174,22 @@ public class JoyPhoneMananger : VRJoyManager
 
         // Shared latch for all four D-pad directions: the first direction to fire blocks the
         // others until both axes round back to 0.
-        if (Mathf.RoundToInt(Input.GetAxisRaw(GamePadConfig.AxisHorCro)) >= 1 && enableCor == true)
+        if (Mathf.RoundToInt(Input.GetAxisRaw(GamePadConfig.AxisHorCro)) >= 1 && enableCor)
         {
             VRManager._Inst.CrossRight(EJoyBtnAct.Click);
             enableCor = false;
         }
-        if (Mathf.RoundToInt(Input.GetAxisRaw(GamePadConfig.AxisHorCro)) <= -1 && enableCor == true)
+        if (Mathf.RoundToInt(Input.GetAxisRaw(GamePadConfig.AxisHorCro)) <= -1 && enableCor)
         {
             VRManager._Inst.CrossLeft(EJoyBtnAct.Click);
             enableCor = false;
         }
-        if (Mathf.RoundToInt(Input.GetAxisRaw(GamePadConfig.AxisVerCro)) >= 1 && enableCor == true)
+        if (Mathf.RoundToInt(Input.GetAxisRaw(GamePadConfig.AxisVerCro)) >= 1 && enableCor)
         {
             VRManager._Inst.CrossUp(EJoyBtnAct.Click);
             enableCor = false;
         }
-        if (Mathf.RoundToInt(Input.GetAxisRaw(GamePadConfig.AxisVerCro)) <= -1 && enableCor == true)
+        if (Mathf.RoundToInt(Input.GetAxisRaw(GamePadConfig.AxisVerCro)) <= -1 && enableCor)
         {
             VRManager._Inst.CrossDown(EJoyBtnAct.Click);
             enableCor = false;

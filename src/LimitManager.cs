@@ -137,7 +137,7 @@ public class LimitManager
             }
              
             //如果类型就包含了
-            if (_buffList[i].type == data.type && parmMatch == true)
+            if (_buffList[i].type == data.type && parmMatch)
             {
                 return true;
             }

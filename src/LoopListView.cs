@@ -52,7 +52,7 @@ public class LoopListView : UnityEngine.MonoBehaviour
         // loop.
         while (true)
         {
-            if (moveing == true)
+            if (moveing)
             {
                 yield return 0;
             }

@@ -116,7 +116,7 @@ public class ManagerRoom : BaseWin
             roomData = _curRoomList[i];
             // With the filter on, any room whose password is not string.Empty is skipped, but i
             // still counts it, so the rows that follow leave a gap in their y position.
-            if (isPassWork == true && roomData.roomPassWord != string.Empty) continue;
+            if (isPassWork && roomData.roomPassWord != string.Empty) continue;
 
             // The index passed in is the position in the sorted list, which sets both the row's y
             // offset and whether the row gets selected.

@@ -58,7 +58,7 @@ public class MatchPlayerItem : MonoBehaviour
 			TeamNameLbl.text = string.Empty;
 		}
 		// 国家
-		if (GameStaticData.IsShowCountryIcon == true)
+		if (GameStaticData.IsShowCountryIcon)
 		{
 			Country country = Combat.VirtualData.Inst.country.GetDataByID(_data.CountryId);
 			if (country != null)

@@ -99,7 +99,7 @@ public class MatchPvePlayerItem : MonoBehaviour
         LevelLbl.text = UITools.GetLevelStr(_data.lv);
 
         // 国家
-        if (GameStaticData.IsShowCountryIcon == true)
+        if (GameStaticData.IsShowCountryIcon)
         {
             Country country = Combat.VirtualData.Inst.country.GetDataByID(_data.CountryId);
             if (country != null)

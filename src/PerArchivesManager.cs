@@ -110,7 +110,7 @@ public class PerArchivesManager : PlayerInfoPanelBase
             return;
         }
         //判断输入昵称是否合法
-        if (checkNameIsOk(nameStr) == true)
+        if (checkNameIsOk(nameStr))
         {
             // Only a name that passes the checks is converted and sent to the server.
             nameStr = UITools.GetArabicCompile(nameStr);
@@ -139,7 +139,7 @@ public class PerArchivesManager : PlayerInfoPanelBase
 
         // Names that int.Parse accepts are rejected. The value is trimmed first, so " 123 " counts
         // as a number; digit strings beyond the int range fail to parse and pass this check.
-        if (isNumberic(_inputNameStr.Trim(), out _result) == true)
+        if (isNumberic(_inputNameStr.Trim(), out _result))
         {
             tipType = MiNiTipsType.NAME_FAIL_NUMBER;
             return false;

@@ -598,7 +598,7 @@ public class PhonePlatformEvent
             case ENUM_PlatformDPIOSEvent.appActivation://激活 公用，ios	应用启动的时候使用
                 {
                     //只在第一次调用
-                    if (PlayerPrefs.HasKey("DP_appActivation") == true)
+                    if (PlayerPrefs.HasKey("DP_appActivation"))
                         return;
                     PlayerPrefs.SetInt("DP_appActivation", 1);
                     PlayerPrefs.Save();
@@ -711,7 +711,7 @@ public class PhonePlatformEvent
     {
         string key = "PlatformTKCustomEvent_" + eventIndex.ToString();
         //已经有了，则不调用
-        if (PlayerPrefs.HasKey(key) == true)
+        if (PlayerPrefs.HasKey(key))
             return;
         PlayerPrefs.SetInt(key, 1);
         PlayerPrefs.Save();

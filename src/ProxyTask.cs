@@ -119,7 +119,7 @@ public class ProxyTask : ProxyBase
         MsgReceiveTaskDelete mData = msg as MsgReceiveTaskDelete;
         // An unknown TaskId changes nothing and sends no removal broadcast, but the red point
         // message is still created below.
-        if (TaskDict.ContainsKey(mData.TaskId) == true)
+        if (TaskDict.ContainsKey(mData.TaskId))
         {
             // Read before removal so the group lookup and the broadcast can still use the task's
             // sgroup, id and type.
@@ -127,7 +127,7 @@ public class ProxyTask : ProxyBase
             TaskDict.Remove(mData.TaskId);
 
             if (SGroupTaskDict.ContainsKey(data.mission.sgroup) &&
-                SGroupTaskDict[data.mission.sgroup].ContainsKey(mData.TaskId) == true)
+                SGroupTaskDict[data.mission.sgroup].ContainsKey(mData.TaskId))
             {
                 SGroupTaskDict[data.mission.sgroup].Remove(mData.TaskId);
             }

@@ -1399,7 +1399,7 @@ public class XmlMapXToData : DataBasicXml
                 }
             }
 
-            if (isIn == true)
+            if (isIn)
             {
                 retList.Add(data);
             }
@@ -1451,7 +1451,7 @@ public class XmlMapXToData : DataBasicXml
                 }
             }
 
-            if (isIn == true)
+            if (isIn)
             {
                 retList.Add(data);
             }

@@ -735,7 +735,7 @@ public class RaidMonController : AIBase {
 
 	bool CheckHit(){
 		// Skill id 0 never triggers contact hits; only ids above zero do.
-		return CastingSkillId > 0 && NeedCheckHit == true;
+		return CastingSkillId > 0 && NeedCheckHit;
 	}
 
 	void UpdateSkinRootY(){

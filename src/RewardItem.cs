@@ -217,7 +217,7 @@ public class RewardItem : MonoBehaviour
     {
         // Fires once a press is held longer than delay (0.25 s). _isPress is cleared only when the
         // warehouse window is found, so if it is missing this check runs again every frame.
-        if (Time.time - lastIsDownTime >delay && _isPress == true)
+        if (Time.time - lastIsDownTime >delay && _isPress)
         {
             if (ui.type == CUSTOMTYPE.EQUIP || ui.type == CUSTOMTYPE.FIGHTITEM || ui.type == CUSTOMTYPE.SKIN || ui.type == CUSTOMTYPE.UAV)
             {

@@ -80,7 +80,7 @@ public class RoomStartBtnPanel : MonoBehaviour
 
             if (this._manager.OwnPlayerData.isHomeowners == 1)
             {
-                if (this._manager.StartGameBtn(true) == true)
+                if (this._manager.StartGameBtn(true))
                 {
                     _autoLogic = false;
                 }
@@ -91,7 +91,7 @@ public class RoomStartBtnPanel : MonoBehaviour
             }
             else
             {
-                if (this._manager.Ready(true) == true)
+                if (this._manager.Ready(true))
                 {
                     _autoLogic = false;
                 }

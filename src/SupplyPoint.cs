@@ -147,7 +147,7 @@ public class SupplyPoint : MonoBehaviour
     {
         // isActivate is cleared first, so a second entry cannot refill again before the point is
         // shown anew.
-        if (isEnter&&isActivate==true)
+        if (isEnter&&isActivate)
         {
             isActivate = false;
             string sn = this.gameObject.name;
@@ -217,7 +217,7 @@ public class SupplyPoint : MonoBehaviour
     {
         // isActivate gates the random supply pickup. Hiding also deactivates the object, so its
         // trigger callbacks stop.
-        if (isShow == true)
+        if (isShow)
         {
             isActivate = true;
             gameObject.SetActive(true);

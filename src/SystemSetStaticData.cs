@@ -47,7 +47,7 @@ public class SystemSetStaticData
         }
         set
         {
-            PlayerPrefs.SetInt(SightPrefs, value == true ? 1 : 0);
+            PlayerPrefs.SetInt(SightPrefs, value ? 1 : 0);
         }
     }
 
@@ -66,7 +66,7 @@ public class SystemSetStaticData
         }
         set
         {
-            PlayerPrefs.SetInt(ShootPrefs, value == true ? 1 : 0);
+            PlayerPrefs.SetInt(ShootPrefs, value ? 1 : 0);
         }
     }
 
@@ -85,7 +85,7 @@ public class SystemSetStaticData
         }
         set
         {
-            PlayerPrefs.SetInt(JujiShootPrefs, value == true ? 1 : 0);
+            PlayerPrefs.SetInt(JujiShootPrefs, value ? 1 : 0);
         }
     }
 

@@ -44,35 +44,35 @@ public class TipsShopWeapons : TipWinBase
         }
         // Groups 2 to 6 each get a tab only when unlocked, so a tab's index is fixed but the tab
         // count varies.
-        if (GameProData.Inst().player.me.UnlockGunGroupThree == true)
+        if (GameProData.Inst().player.me.UnlockGunGroupThree)
         {
             TipShopWeaponsItem tabItem = CreateTabItem(grid, itemPrefab);
             tabItem.Init(this, 2);
             tabItem.onCallback = OnClickcallback;
             _list.Add(tabItem);
         }
-        if (GameProData.Inst().player.me.UnlockGunGroupFour == true)
+        if (GameProData.Inst().player.me.UnlockGunGroupFour)
         {
             TipShopWeaponsItem tabItem = CreateTabItem(grid, itemPrefab);
             tabItem.Init(this, 3);
             tabItem.onCallback = OnClickcallback;
             _list.Add(tabItem);
         }
-        if (GameProData.Inst().player.me.UnlockGunGroupFive == true)
+        if (GameProData.Inst().player.me.UnlockGunGroupFive)
         {
             TipShopWeaponsItem tabItem = CreateTabItem(grid, itemPrefab);
             tabItem.Init(this, 4);
             tabItem.onCallback = OnClickcallback;
             _list.Add(tabItem);
         }
-        if (GameProData.Inst().player.me.UnlockGunGroupSix == true)
+        if (GameProData.Inst().player.me.UnlockGunGroupSix)
         {
             TipShopWeaponsItem tabItem = CreateTabItem(grid, itemPrefab);
             tabItem.Init(this, 5);
             tabItem.onCallback = OnClickcallback;
             _list.Add(tabItem);
         }
-        if (GameProData.Inst().player.me.UnlockGunGroupSeven == true)
+        if (GameProData.Inst().player.me.UnlockGunGroupSeven)
         {
             TipShopWeaponsItem tabItem = CreateTabItem(grid, itemPrefab);
             tabItem.Init(this, 6);

@@ -31,7 +31,7 @@ public class UITopBar : UIBaseWindow
 
              // A registered handler that returns true consumes the back press, so ReturnWindow is
              // skipped.
-             if (UIManager.GetInstance().onReturnOtherEvt!=null && UIManager.GetInstance().onReturnOtherEvt() == true)
+             if (UIManager.GetInstance().onReturnOtherEvt!=null && UIManager.GetInstance().onReturnOtherEvt())
              {
                  return;
              }

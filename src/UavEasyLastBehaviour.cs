@@ -134,7 +134,7 @@ public class UavEasyLastBehaviour : UavSkillBehaviour {
 
         // The beam stops when the player whose server controller owns it dies, and its hit effect
         // is removed with it.
-        if (sender != null && sender.isDead == true) {
+        if (sender != null && sender.isDead) {
             if (penXueEffObj != null)
                 GameObject.Destroy(penXueEffObj);
             _time = 0;
@@ -146,7 +146,7 @@ public class UavEasyLastBehaviour : UavSkillBehaviour {
         // absolute times; the first tick therefore fires on the first update.
         _time += UnityEngine.Time.deltaTime;
         if (_time >= _triggerTime) {
-            if (dt != null && dt.isDead == true) {
+            if (dt != null && dt.isDead) {
                 _time = 0;
                 Finish();
                 return;

@@ -290,7 +290,7 @@ public class WaitGvGRoomManager : UIBaseWindow
         }
 
         // Sends the inverse of the toggle's value, read when clicked (checked sends 0).
-        byte state = toggleSetBalance.value == true ? (byte)0 : (byte)1;
+        byte state = toggleSetBalance.value ? (byte)0 : (byte)1;
 
         new NetSendSetBalance(state); 
     }
@@ -361,7 +361,7 @@ public class WaitGvGRoomManager : UIBaseWindow
         {
             foreach (var playerItem in teamPanel.Items.Values)
             {
-                if (playerItem.Toggle.value == true)
+                if (playerItem.Toggle.value)
                 {
                     item = playerItem;
                     break;

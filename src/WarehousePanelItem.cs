@@ -301,7 +301,7 @@ public class WarehousePanelItem : MonoBehaviour
         }
         // The guide icon is shown on only the first slot still offering "equip" while the guide
         // step is pending, because the flag is cleared here.
-        if (BuyBtnLab.text == LanguageManager.GetText("NEWWINWAREHOUSE_EQUIP") && !PlayerPrefs.HasKey(GuideManager.Inst.guidePartManager.GuidePartKey[8]) && GuideManager.Inst.guidePartManager.isPutOnWeaponEffetc == true)
+        if (BuyBtnLab.text == LanguageManager.GetText("NEWWINWAREHOUSE_EQUIP") && !PlayerPrefs.HasKey(GuideManager.Inst.guidePartManager.GuidePartKey[8]) && GuideManager.Inst.guidePartManager.isPutOnWeaponEffetc)
         {
             GuideManager.Inst.guidePartManager.isPutOnWeaponEffetc = false;
             cloneGuideIcon.SetActive(true);

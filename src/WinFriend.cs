@@ -297,7 +297,7 @@ public class WinFriend : CSUI.Core.UIBaseWindow
     protected void OnReceiveNetFollowFriend(MsgBase arg1)
     {
         MsgFollowFriend msg = arg1 as MsgFollowFriend;
-        if (currEFriendTabType == EFriendTabType.Friend && mTogglFriend.value == true)
+        if (currEFriendTabType == EFriendTabType.Friend && mTogglFriend.value)
         {
             FriendList script = LoopScrellView.GetComponent<FriendList>();
             if (script != null)
@@ -710,28 +710,28 @@ public class WinFriend : CSUI.Core.UIBaseWindow
         // Any left mouse release closes every open interaction panel, including releases on the
         // panel's own buttons, so each panel lasts for one click only.
         bool isMouseButtonUp = Input.GetMouseButtonUp(0);
-        if (isMouseButtonUp == true)
+        if (isMouseButtonUp)
         {
-            if (interactiveFriend.activeSelf == true)
+            if (interactiveFriend.activeSelf)
             {
                 interactiveFriend.SetActive(false);
             }
-            if (interactiveService.activeSelf == true)
+            if (interactiveService.activeSelf)
             {
                 interactiveService.SetActive(false);
             }
-            if (interactiveApplyFriend.activeSelf == true)
+            if (interactiveApplyFriend.activeSelf)
             {
                 interactiveApplyFriend.SetActive(false);
             }
-            if (interactiveForBlack.activeSelf == true)
+            if (interactiveForBlack.activeSelf)
             {
                 interactiveForBlack.SetActive(false);
             }
         }
 
         bool isMouseButtonDown = Input.GetMouseButtonDown(0);
-        if (isMouseButtonDown == true)
+        if (isMouseButtonDown)
         {
             // The click position is kept so the next interaction panel appears at it. Clicks in
             // the lower half of the screen are raised to the midline, e.g. on a 1080-pixel screen
@@ -749,28 +749,28 @@ public class WinFriend : CSUI.Core.UIBaseWindow
 
         // Show requests only raise a flag; the panel is opened here so it lands after the mouse-up
         // branch above, which would otherwise hide a panel opened during the same click.
-        if (isShowInteractiveFriend == true)
+        if (isShowInteractiveFriend)
         {
             isShowInteractiveFriend = false;
             interactiveFriend.SetActive(true);
             interactiveFriend.transform.position = worldPos;
         }
 
-        if (isShowInteractiveService == true)
+        if (isShowInteractiveService)
         {
             isShowInteractiveService = false;
             interactiveService.SetActive(true);
             interactiveService.transform.position = worldPos;
         }
 
-        if (isShowInteractiveApplyFriend == true)
+        if (isShowInteractiveApplyFriend)
         {
             isShowInteractiveApplyFriend = false;
             interactiveApplyFriend.SetActive(true);
             interactiveApplyFriend.transform.position = worldPos;
         }
 
-        if (isShowInteractiveForBlack == true)
+        if (isShowInteractiveForBlack)
         {
             isShowInteractiveForBlack = false;
             interactiveForBlack.SetActive(true);

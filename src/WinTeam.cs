@@ -237,7 +237,7 @@ public class WinTeam : CSUI.Core.UIBaseWindow
     void InitSwitchList(bool hasGuild)
     {
         _ShowSwitchList = new List<TeamOperateType>();
-        if (hasGuild == true)
+        if (hasGuild)
         {
             _ShowSwitchList.Add(TeamOperateType.MyTeam);
             _ShowSwitchList.Add(TeamOperateType.TeamManage);

@@ -356,7 +356,7 @@ public class WinWarehousePanel : UIBaseWindow
             case 4://投掷物
                 _curStoreType = StoreType.Equip_Type;
                 _curSubtype = Combat.Enum.WponType.Grenade;
-                if (ScrollViewObj != null && ItemInfoPanel.activeSelf == true)
+                if (ScrollViewObj != null && ItemInfoPanel.activeSelf)
                 {
                     UItableObj.Reposition();
                 }

@@ -448,7 +448,7 @@ public class WinSlotMachine : UIBaseWindow
 	
 	void CloseButtonOnClick(GameObject button)
 	{
-		if (isRunningLa == true)
+		if (isRunningLa)
 		{
 			return;
 		}
@@ -458,7 +458,7 @@ public class WinSlotMachine : UIBaseWindow
 
 	void RechargeButtonOnClick(GameObject button)
 	{
-		if (isRunningLa == true)
+		if (isRunningLa)
 		{
 			return;
 		}
@@ -469,7 +469,7 @@ public class WinSlotMachine : UIBaseWindow
 
 	void SlotButtonOnClick(GameObject button)
 	{
-		if (isRunningLa == true)
+		if (isRunningLa)
 		{
 			return;
 		}

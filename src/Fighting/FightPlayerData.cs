@@ -394,7 +394,7 @@ namespace Fighting
         float GetLastHitTime(int skillid) 
         {
             float lastTime = 0.0f;
-            if (dicHitedTimeByRaidSkill.ContainsKey(skillid) == true)
+            if (dicHitedTimeByRaidSkill.ContainsKey(skillid))
             {
                 lastTime = dicHitedTimeByRaidSkill[skillid];
             }

@@ -285,7 +285,7 @@ namespace NewAnimBlend
                 return;
             }
             // Death clears the stand, walk and upper parameters to 0 and sets Dieing once.
-            if (dataAnim.isDie == true)
+            if (dataAnim.isDie)
             {
                 //播放死亡动画
                 _animator.SetInteger("StandType", 0);

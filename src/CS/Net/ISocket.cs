@@ -175,7 +175,7 @@ namespace CS.Net
             {
                 if (addressFamily == AddressFamily.InterNetwork)
                 {
-                    if (nis[i].Supports(NetworkInterfaceComponent.IPv4) == true)
+                    if (nis[i].Supports(NetworkInterfaceComponent.IPv4))
                     {
                         UnicastIPAddressInformationCollection unicast = nis[i].GetIPProperties().UnicastAddresses;
                         if (unicast.Count > 0)
@@ -190,7 +190,7 @@ namespace CS.Net
                 }
                 else if (addressFamily == AddressFamily.InterNetworkV6)
                 {
-                    if (nis[i].Supports(NetworkInterfaceComponent.IPv6) == true)
+                    if (nis[i].Supports(NetworkInterfaceComponent.IPv6))
                     {
                         UnicastIPAddressInformationCollection unicast = nis[i].GetIPProperties().UnicastAddresses;
                         if (unicast.Count > 0)

@@ -178,7 +178,7 @@ namespace CS.Net
         {
             // Does nothing when the socket is not connected or a drain is already running, so only
             // one send chain is active at a time.
-            if (this.mSocket == null || this.mSocket.Connected == false || this.sendQrunning == true)
+            if (this.mSocket == null || this.mSocket.Connected == false || this.sendQrunning)
                 return;
             this.ReadOneSenderToServer();
         }

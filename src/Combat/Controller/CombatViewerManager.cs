@@ -260,7 +260,7 @@ namespace Combat.Controller {
 
         public void  Update()
         {
-            if (pause == true) 
+            if (pause) 
             {
                 return;
             }

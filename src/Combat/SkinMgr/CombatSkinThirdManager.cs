@@ -231,7 +231,7 @@ namespace Combat.SkinMgr
             {
                 wpon.Add(_last.curWponM, go.GetComponent<CombatSkinWponThird>());
 
-                if (leftEqiup == true)
+                if (leftEqiup)
                 {
                     //左手枪
                     go_L = LoadGameObject(_last.curWponM);
@@ -255,7 +255,7 @@ namespace Combat.SkinMgr
                 {
                     person.AddWponJointR(go);
                     MonoBehaviour cs = wpon[_last.curWponM];
-                    if (leftEqiup == true && go_L != null)
+                    if (leftEqiup && go_L != null)
                     {
                         //左手枪
                         wpon_L.Add(_last.curWponM, go_L.GetComponent<CombatSkinWponThird>());

@@ -525,7 +525,7 @@ namespace UIFight.Part
                     {
                         lState.text = LanguageManager.GetText(LanguageKey.PARTFIGHTINFOITEM_0);
                     }
-                    else if (Combat.Game.CombatModePerson.mWaitBuyReborn == true)
+                    else if (Combat.Game.CombatModePerson.mWaitBuyReborn)
                     {
 
                         lState.text = LanguageManager.GetText(LanguageKey.PARTFIGHTINFOITEM_1);

@@ -69,7 +69,7 @@ namespace UIFight.Part
                 Mask.fillAmount = _time/_duration;
                 // Over only runs while root is active, which stops it repeating once the part is
                 // hidden.
-                if (_time < 0 && this.root.gameObject.activeSelf == true)
+                if (_time < 0 && this.root.gameObject.activeSelf)
                 {
                     Over();
                 }

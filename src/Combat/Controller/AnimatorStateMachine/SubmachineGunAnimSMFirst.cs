@@ -257,7 +257,7 @@ namespace Combat.Controller.AnimatorStateMachine
         /// </summary>
         protected void ChangePlayAnimationClip(AnimState state, int time)
         {
-            if (NeedSwitchIdle(state) == true)
+            if (NeedSwitchIdle(state))
             {
                 state = AnimState.Idle;
             }

@@ -408,7 +408,7 @@ namespace Combat.Controller.Move
                     canStand = false;
                 }
             }
-            if (canStand == true)
+            if (canStand)
             {
                 if (inputCrouch)
                 {

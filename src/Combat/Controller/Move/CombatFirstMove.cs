@@ -19,7 +19,7 @@ namespace Combat.Controller.Move
             }
             set
             {
-                if (_motor != null && value == true)
+                if (_motor != null && value)
                 {
                     _motor.inputMoveDirection = Vector3.zero;
                 }
