@@ -139,8 +139,7 @@ public class Activity07DailyDataInfo :ActivityPanelBase
 	private string showDailyNumSp(int vDaily) 
 	{
 		string headStr = "comm_1_icon_number_0";
-		string image = headStr + vDaily;
-		return image;
+		return headStr + vDaily;
 	}
 
 }

@@ -253,8 +253,7 @@ public class Activity30Panel : ActivityPanelBase
            
         if (nYear >= 2016 && nMonth >= 1 && nMonth <= 12)
         {
-            int daysInMonth = System.DateTime.DaysInMonth(nYear, nMonth);
-            return daysInMonth;
+            return System.DateTime.DaysInMonth(nYear, nMonth);
         }
         return 0; 
     }

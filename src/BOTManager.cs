@@ -280,8 +280,7 @@ public class BOTManager : MonoBehaviour
         int index = Random.Range(0, list.Count);
         BattleSpawnPoint spawnPoint = list[index];
         list.RemoveAt(index);
-        Vector3 pos = spawnPoint.transform.position;
-        return pos;
+        return spawnPoint.transform.position;
     }
 
     public void BuildSpawnPoint()

@@ -35,8 +35,7 @@ public class BattleRadio : MonoBehaviour
         get
         {
             int id = getSelfID;
-            FightTeam team = FightPlayerDataManager.Inst.GetPlayerTeam(id);
-            return team;
+            return FightPlayerDataManager.Inst.GetPlayerTeam(id);
         }
     }
     private int getSelfID

@@ -25,8 +25,7 @@ public class BoxListPanel : TipWinBase
             object[] model = {data};
             return model;
         }
-        object[] nulpicture = new object[1];
-        return nulpicture;
+        return new object[1];
     }
 
     public override void Show(object[] param, Callback oncallback)

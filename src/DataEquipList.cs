@@ -126,8 +126,7 @@ public class DataEquipList
     {
         if (WeaponsDictionary.ContainsKey(_select))
         {
-            List<int> TmpWeaponItemIdList = this.GetWeaponsList(_select);
-            return TmpWeaponItemIdList;
+            return this.GetWeaponsList(_select);
         }
         else
         {

@@ -183,8 +183,7 @@ public class DataTaskManager
 			return _canGetIds[vType];
 		}
 		
-		List<int> result = new List<int>();
-		return result;
+		return new List<int>();
 	}
 
 	public List<int> GetTaskCompleteIdsDataByType(int vType)

@@ -604,15 +604,13 @@ public partial class GTool : MonoBehaviour
     {
         // A balance exactly equal to the cost counts as enough.
         int rest = GameProData.Inst().player.me.gameGold - costValue;
-        bool flag = (rest >= 0) ? true : false;
-        return flag;
+        return (rest >= 0) ? true : false;
     }
 
     public static bool JudgeDiamondEnough(int costValue)
     {
         int rest = GameProData.Inst().player.me.gameIngot - costValue;
-        bool flag = (rest >= 0) ? true : false;
-        return flag;
+        return (rest >= 0) ? true : false;
     }
     public static void PlaySoundByPath(string path, float volume = 1.0f)
     {
@@ -734,8 +732,7 @@ public partial class GTool : MonoBehaviour
         // The ticks are divided by 10000 to get milliseconds, which yields a 13-digit value for
         // current dates. The epoch is taken in local time, so a local DateTime passed in maps to
         // the usual UTC-based millisecond timestamp.
-        long t = (time.Ticks - zeroTime.Ticks) / 10000;   //除10000调整为13位      
-        return t;
+        return (time.Ticks - zeroTime.Ticks) / 10000;   //除10000调整为13位
     }
 
     public static void SetBtnColorToDisable(UIButton btn)

@@ -320,8 +320,7 @@ public class GameProData
         {
             // The free count is 9 plus the VIP bonus. For example, vipsweep 3 gives 12. It is
             // recomputed on each read from the current VIP data.
-            int _free = 9 + ProxyVip.Instance.CurVipPData.vipsweep;;
-            return _free;
+            return 9 + ProxyVip.Instance.CurVipPData.vipsweep;
         }
     }
     #endregion

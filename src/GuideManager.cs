@@ -415,8 +415,7 @@ public class GuideManager : MonoBehaviour
         {
             return true;
         }
-        bool result = Guide.Part.GuideTool.OnCheckGuideType(go, funcName, _checkClickName);
-        return result;
+        return Guide.Part.GuideTool.OnCheckGuideType(go, funcName, _checkClickName);
     }
 
     public bool IsGuideScene()

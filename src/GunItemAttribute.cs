@@ -135,8 +135,7 @@ public class GunItemAttribute : BaseWin
 	{
 		if(objList!=null && objList.Count > 0)
 		{
-			int objcount = objList.Count;
-			return objcount;
+			return objList.Count;
 		}
 		else
 		{

@@ -79,8 +79,7 @@ public class HotUpdateUITool {
         // afterwards to match the final size.
         sprite.MakePixelPerfect();
         sprite.ResizeCollider();
-        UIButton btn = btnObj.AddComponent<UIButton>();
-        return btn;
+        return btnObj.AddComponent<UIButton>();
     }
 
     public static void InitLabel(GameObject root, Font font, string text, Vector3 position, int depth,Vector2 size,Color color)

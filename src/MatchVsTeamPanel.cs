@@ -397,8 +397,7 @@ public class MatchVsTeamPanel : MonoBehaviour
 	public Vector3 CalMatchPlayerItemPos(int index)
 	{
 		float vWidth = 188;
-		Vector3 _vec = new Vector3(1 * vWidth * index, 0, 0);
-		return _vec;
+		return new Vector3(1 * vWidth * index, 0, 0);
 	}
 	
 	

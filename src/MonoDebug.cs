@@ -52,8 +52,7 @@ public class MonoDebug : MonoBehaviour
         ushort sec = (ushort)(time - min * 60);
         string S3 =  min < 10 ? "0" + min : min.ToString();
         string S4 = sec < 10 ? "0" + sec : sec.ToString();
-        string S5 = S3 + S4; 
-        return S5;
+        return S3 + S4;
     }
     
     /// <summary>

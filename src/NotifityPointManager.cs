@@ -776,8 +776,7 @@ public class NotifityPointManager
         }
         else if (type == NotifityPointType.JoinTeamTip)
         {
-            int tips = (ProxyQualifyingTeam.Instance.MsgJoinList.Count == 0 ? 0 : 1);
-            return tips;
+            return (ProxyQualifyingTeam.Instance.MsgJoinList.Count == 0 ? 0 : 1);
         }
         else if (type == NotifityPointType.DailySigh)
         {
@@ -829,14 +828,12 @@ public class NotifityPointManager
         }
         else if (type == NotifityPointType.GuildChat)
         {
-            int result = ProxyGuild.Instance.UnReadChat ? 1 : 0;
-            return result;
+            return ProxyGuild.Instance.UnReadChat ? 1 : 0;
 
         }
         else if (type == NotifityPointType.Ware)
         {
-            int result = 0;
-            return result;
+            return 0;
         }
         else if (type == NotifityPointType.Luck)
         {

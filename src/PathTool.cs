@@ -46,8 +46,7 @@ public class PathTool
 	/// </summary>
 	public static string Path2Url(string parent, string assetPath)
 	{
-		string path = AssetPath2FullPath(parent, assetPath);
-		return path;
+		return AssetPath2FullPath(parent, assetPath);
 	}
 
     /// <summary>

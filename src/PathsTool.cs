@@ -25,8 +25,7 @@ public class PathsTool
 
     public static string Path2Url(string parent, string assetPath)
     {
-        string resultPath = AssetPath2FullPath(parent, assetPath);
-        return resultPath;
+        return AssetPath2FullPath(parent, assetPath);
     }
     /// <summary>
     /// 通过资源路径转换成对应的url路径

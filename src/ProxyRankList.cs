@@ -198,8 +198,7 @@ public class ProxyRankList : ProxyBase
     /// </summary>
     public string GetKey(E_RANKTYPE rankType, E_RANKMODETYPE modeType, E_RANKMATCHTYPE matchType, E_RANKSCORETYPE scoreType)
     {
-        string key = rankType.ToString() + modeType.ToString() + matchType.ToString() + scoreType.ToString();
-        return key;
+        return rankType.ToString() + modeType.ToString() + matchType.ToString() + scoreType.ToString();
     }
 
     private E_RANKMODETYPE _waitNetModeType;

@@ -89,8 +89,7 @@ public class QuickJoinModeItem : MonoBehaviour
 
 	public bool GetIsSelect()
 	{
-		bool value = toggle.value;
-		return value;
+		return toggle.value;
 	}
 
 	public void SetSelect(bool isSelect)

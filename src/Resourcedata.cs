@@ -85,7 +85,6 @@ public class Resourcedata : XmlObject
 
 	public object[] CopyTo()
 	{
-		object[] obj = new object[4] { _id, _resName, _paramA, _paramB };
-		return obj;
+		return new object[4] { _id, _resName, _paramA, _paramB };
 	}
 }

@@ -26,8 +26,7 @@ public static class RobotMath
             }
         }
 
-        string tempStr = System.Text.Encoding.UTF8.GetString(utf8Buff, 0, endIndex + 1);
-        return tempStr;
+        return System.Text.Encoding.UTF8.GetString(utf8Buff, 0, endIndex + 1);
     }
 
     /// <summary>

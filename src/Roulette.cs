@@ -122,7 +122,6 @@ public class Roulette : XmlObject
 
 	public object[] CopyTo()
 	{
-		object[] obj = new object[7] { _uid, _grid, _itemid, _mun, _rate, _odds, _picid };
-		return obj;
+		return new object[7] { _uid, _grid, _itemid, _mun, _rate, _odds, _picid };
 	}
 }

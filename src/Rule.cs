@@ -94,7 +94,6 @@ public class Rule : XmlObject
 
 	public object[] CopyTo()
 	{
-		object[] obj = new object[5] { _id, _type, _typeid, _name, _des };
-		return obj;
+		return new object[5] { _id, _type, _typeid, _name, _des };
 	}
 }

@@ -151,7 +151,6 @@ public class Scenematerial : XmlObject
 
 	public object[] CopyTo()
 	{
-		object[] obj = new object[10] { _id, _description, _puncturedlevel, _bulletsimg, _bulletssound, _mark1, _mark2, _mark3, _mark4, _mark5 };
-		return obj;
+		return new object[10] { _id, _description, _puncturedlevel, _bulletsimg, _bulletssound, _mark1, _mark2, _mark3, _mark4, _mark5 };
 	}
 }

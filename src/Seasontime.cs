@@ -77,7 +77,6 @@ public class Seasontime : XmlObject
 
 	public object[] CopyTo()
 	{
-		object[] obj = new object[3] { _qualifying, _start, _endseason };
-		return obj;
+		return new object[3] { _qualifying, _start, _endseason };
 	}
 }

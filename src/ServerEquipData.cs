@@ -289,8 +289,7 @@ public class ServerEquipData
         if (_serverDataDic.ContainsKey(weaponId))
         {
             CSEquipData equipdata = _serverDataDic[weaponId];
-            int itemId = equipdata.vXmlId;
-            return itemId;
+            return equipdata.vXmlId;
         }
         return 0;
     }

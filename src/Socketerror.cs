@@ -85,7 +85,6 @@ public class Socketerror : XmlObject
 
 	public object[] CopyTo()
 	{
-		object[] obj = new object[4] { _id, _error, _message, _message1 };
-		return obj;
+		return new object[4] { _id, _error, _message, _message1 };
 	}
 }

@@ -108,7 +108,6 @@ public class Suit : XmlObject
 
 	public object[] CopyTo()
 	{
-		object[] obj = new object[6] { _suitid, _name, _des, _num, _itemparameterid, _killanimation };
-		return obj;
+		return new object[6] { _suitid, _name, _des, _num, _itemparameterid, _killanimation };
 	}
 }

@@ -379,8 +379,7 @@ public class UIDetailsPanelBase : MonoBehaviour {
     /// </summary>
     string defaultItemIcon(string str)
     {
-        string s = str.Replace("_ns", string.Empty);
-        return s;
+        return str.Replace("_ns", string.Empty);
     }
 
     /// <summary>

@@ -766,8 +766,7 @@ public class UITools
         str = str.Replace("\\t", "\t");
 
 
-        string[] split = str.Split(new Char[]{'|'});
-        return split;
+        return str.Split(new Char[]{'|'});
     }
 
     /// <summary>

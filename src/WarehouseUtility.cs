@@ -272,8 +272,7 @@ public class WarehouseUtility
         if (Index >= 0 && Index < 7)
         {
 
-            string str = string.Format("mult_icon_bag_{0}", Index + 1);
-            return str;
+            return string.Format("mult_icon_bag_{0}", Index + 1);
         }
         else
         {

@@ -316,8 +316,7 @@ public class WinMainMenuModelPanel : MonoBehaviour
         go.transform.localEulerAngles = new Vector3(0, 0, 0);
 
 
-        UIModelController uiModelCtrl = go.GetComponent<UIModelController>();
-        return uiModelCtrl;
+        return go.GetComponent<UIModelController>();
     }
 
 

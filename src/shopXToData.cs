@@ -64,8 +64,7 @@ public class shopXToData : DataBasicXml
         {
             return null;
         }
-        DataShop dataForEquip = new DataShop();
-        return dataForEquip;
+        return new DataShop();
     }
 
     /// <summary>

@@ -199,8 +199,7 @@ public class winCustomUIObject : MonoBehaviour {
     {
         get
         {
-            Vector2 real = new Vector2(Screen.width, Screen.height);
-            return real;
+            return new Vector2(Screen.width, Screen.height);
         }
     }
 

@@ -209,8 +209,7 @@ namespace Brivabex
 
         public byte[] ReaderLog()
         {
-            byte[] buffer = File.ReadAllBytes(path);
-            return buffer;
+            return File.ReadAllBytes(path);
         }
 
         private void WriteClose()

@@ -486,8 +486,7 @@ namespace Fighting
             {
                 return null;
             }
-            GameObject gobj=GetWponByURL(CurWeaponURL);
-            return gobj;
+            return GetWponByURL(CurWeaponURL);
         }
 
         #endregion
@@ -589,8 +588,7 @@ namespace Fighting
         public static Skin CheckWeaponWithSkin(int skinid)
         {
             //Weapon skin data
-            Skin skin = XmlsManager.Inst.skin.GetSkinDataById(skinid);
-            return skin;
+            return XmlsManager.Inst.skin.GetSkinDataById(skinid);
         }
 
         #region SKIN METHODS

@@ -133,8 +133,7 @@ namespace CS.Net
             }
             //包头长度+协议长度
             //长度为总包长度，因此不需要额外加上 HEAD_LENGTH
-            byte[] one = stream.Read(HEAD_LENGTH, len-HEAD_LENGTH);
-            return one;
+            return stream.Read(HEAD_LENGTH, len-HEAD_LENGTH);
         }
         #endregion
 

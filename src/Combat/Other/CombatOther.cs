@@ -76,8 +76,7 @@ namespace Combat.Other
 
         FightController GetFirstCtrl()
         {
-            FightController firstFightCtrl = CombatTool.first as FightController;
-            return firstFightCtrl;
+            return CombatTool.first as FightController;
         }
 
         

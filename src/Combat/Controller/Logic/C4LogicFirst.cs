@@ -98,8 +98,7 @@ namespace Combat.Controller.Logic
 
         public override RaycastHit[] CalculateFireRay(Vector3 fireAngle)
         {
-            RaycastHit[] objList = null;
-            return objList;
+            return null;
         }
 
         protected override void CalculateFireRecoil(Equipattribute att)
