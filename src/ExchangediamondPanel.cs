@@ -259,7 +259,7 @@ public class ExchangediamondPanel : UIBaseWindow
             {
 
 
-                int iii = -1;
+                int itemId = -1;
                 int iRequestState = int.Parse(getHash["result"].ToString());
 
                 // Only result 0 is handled; "double" is expected to be a JSON array of pack ids,
@@ -270,9 +270,9 @@ public class ExchangediamondPanel : UIBaseWindow
 
                     for (int j = 0; j < alist.Count; j++)
                     {
-                        if (int.TryParse(alist[j].ToString(), out iii))
+                        if (int.TryParse(alist[j].ToString(), out itemId))
                         {
-                            ProxyPlayer.Instance.SetExchangeDouble(iii);
+                            ProxyPlayer.Instance.SetExchangeDouble(itemId);
 
                         }
                     }

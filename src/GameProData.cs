@@ -517,7 +517,7 @@ public class GameProData
         }
     }
 
-    public static void DDD(int uid)
+    public static void LogUid(int uid)
     {
         Debug.LogError("uid---------------" + uid);
     }

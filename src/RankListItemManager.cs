@@ -75,11 +75,11 @@ public class RankListItemManager : MonoBehaviour
         }
         updateLabelShow(transform, "NameLabel", color + _data.name);
   
-        GuildData ggggdata = ProxyGuild.Instance.FindTeamData(_data.teamId);
+        GuildData guildData = ProxyGuild.Instance.FindTeamData(_data.teamId);
         // A team id with no guild gives GuildId 0, and the team label is then cleared.
-        if (ggggdata.GuildId != 0)
+        if (guildData.GuildId != 0)
         {
-            updateLabelShow(transform, "TeamLabel", color + ggggdata.Name); 
+            updateLabelShow(transform, "TeamLabel", color + guildData.Name); 
         }
         else
         {
@@ -89,12 +89,12 @@ public class RankListItemManager : MonoBehaviour
         // Ranks 1 to 3 show only the medal, so their number is left blank.
         updateLabelShow(transform, "RankLabel", color + (_data.rank > 3 ? _data.rank.ToString() : string.Empty));
 
-        Levelup gggdata = XmlsManager.Inst.levelup.GetHonorLvDataByLevel(_data.level);
-        if (gggdata != null)
+        Levelup honorLvData = XmlsManager.Inst.levelup.GetHonorLvDataByLevel(_data.level);
+        if (honorLvData != null)
         {
-            levelIcon.atlas = UITools.UpdateAtlas(gggdata.icon);
-            levelIcon.spriteName = gggdata.icon;
-            levelLable.text = color + gggdata.name;
+            levelIcon.atlas = UITools.UpdateAtlas(honorLvData.icon);
+            levelIcon.spriteName = honorLvData.icon;
+            levelLable.text = color + honorLvData.name;
         }
         ShowVipLevel();
     }

@@ -16,12 +16,12 @@ public class TQRoomMemberChatItem : MonoBehaviour
 
         // Sender details come from the current team roster; a sender not in it leaves the row
         // unchanged, still showing its earlier content.
-        QualifyTeamMemberData temdd = ProxyQualifyingTeam.Instance.FindTeamMemberData(_data.UserId);
-        if (temdd == null)
+        QualifyTeamMemberData memberData = ProxyQualifyingTeam.Instance.FindTeamMemberData(_data.UserId);
+        if (memberData == null)
             return;
 
         // A level of zero or below is looked up as level 1.
-        Levelup junxian = XmlsManager.Inst.levelup.GetHonorLvDataByLevel(temdd.Level > 0 ? temdd.Level : 1);
+        Levelup junxian = XmlsManager.Inst.levelup.GetHonorLvDataByLevel(memberData.Level > 0 ? memberData.Level : 1);
         if (MilitaryRankLbl != null)
         {
             MilitaryRankLbl.text = junxian.name;
@@ -37,7 +37,7 @@ public class TQRoomMemberChatItem : MonoBehaviour
         {
             PlayerNameLbl.color = new Color(0f / 255f, 253f / 255f, 220f / 255f, 255f / 255f);
         }
-        PlayerNameLbl.text = "[" + temdd.MemberName + "]:";
+        PlayerNameLbl.text = "[" + memberData.MemberName + "]:";
         ContentLbl.text = _data.Content;
         // The portrait uses the icon carried by the message, not the roster entry.
         if (headSp != null)

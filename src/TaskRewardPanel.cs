@@ -172,11 +172,11 @@ public class TaskRewardPanel : MonoBehaviour {
         // the text is cut to three characters, while 100 stays "100".
         float percent = current*1f / sum*1f;
         sliderBar.value = percent;
-        string sss = (percent * 100).ToString();
-        if (sss.Length > 2) {
-            sss = sss.Substring(0, 3);
+        string percentText = (percent * 100).ToString();
+        if (percentText.Length > 2) {
+            percentText = percentText.Substring(0, 3);
         }
-        ProcessLbl.text = sss + "%";
+        ProcessLbl.text = percentText + "%";
         if (sum == current)
         {
             FinalReward = true;

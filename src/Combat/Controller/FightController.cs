@@ -311,12 +311,12 @@ namespace Combat.Controller
             if (PhotonNetwork.inRoom && ID == PhotonNetwork.player.ID && Time.time - rate > GameOption.Inst.syncrate)
             {
                 rate = Time.time;
-                CombatStream _ttt = CombatStream.New();
-                _ttt.SetLength();
+                CombatStream stream = CombatStream.New();
+                stream.SetLength();
                 // The ID is sent as a byte, so IDs above 255 wrap.
-                _ttt.SendNext((byte)ID);
-                _notify.broadcast((ushort)PhotonMessageID.PosSyncMove, _ttt);
-                CombatStream.Release(_ttt);
+                stream.SendNext((byte)ID);
+                _notify.broadcast((ushort)PhotonMessageID.PosSyncMove, stream);
+                CombatStream.Release(stream);
             }
 
 			if (obFirstSync != null && CombatViewerManager.Instance.ViewType == ViewerType.First)

@@ -30,8 +30,8 @@ namespace Combat.Game
             // Map 10101 alone gets an arrow effect at a fixed position.
             if (CurMap.id == 10101)
             {
-                GameObject gaasdd = (UnityEngine.Object.Instantiate(Resources.Load("Prefabs/effect/singlemission_jiantou")) as GameObject);
-                gaasdd.transform.position = new Vector3(-13.64f,-0.48f,17.15f);
+                GameObject arrow = (UnityEngine.Object.Instantiate(Resources.Load("Prefabs/effect/singlemission_jiantou")) as GameObject);
+                arrow.transform.position = new Vector3(-13.64f,-0.48f,17.15f);
             }
         }
 
