@@ -409,7 +409,7 @@ public class Activity30Panel : ActivityPanelBase
             int id = vCheckData.itemid;
             if (vCheckData.itemid == 1)
             {
-                id = (int)ESaveMoney.SaveGold; ;
+                id = (int)ESaveMoney.SaveGold;
             }
             else if (vCheckData.itemid == 2)
             {

@@ -25,7 +25,7 @@ public class ActivityContinuityItem : RewardItem
             Uibase info = new Uibase();
             // The same Uibase is both stored and filled, so _uibase sees the loaded values.
             _uibase = info;
-            EquipTool.GetUIBaseByID(data.ItemID, ref info); ;
+            EquipTool.GetUIBaseByID(data.ItemID, ref info);
 
             Init(info, data.ItemCount);
 

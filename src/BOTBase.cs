@@ -508,7 +508,7 @@ public class BOTBase : AIBase
         {
             // The effect is created once and parented to the bot; later calls only toggle it.
             showSpawnedLocking = Instantiate(Resources.Load("Prefabs/effect/wudizhuangtai", typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
-            showSpawnedLocking.transform.parent = transform; ;
+            showSpawnedLocking.transform.parent = transform;
             showSpawnedLocking.transform.localPosition = Vector3.zero;
         }
 

@@ -45,7 +45,7 @@ public class BigChapterObjectManager : BaseWin
             {
                 itemList[curBigId]._data.isOpen = true;
             }
-            OnClickButton(itemList[curBigId].gameObject); ;
+            OnClickButton(itemList[curBigId].gameObject);
         }
         else if(itemList.Count > 0)
         {

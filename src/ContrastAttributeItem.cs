@@ -237,7 +237,7 @@ public class ContrastAttributeItem : BaseWin
 				case (int)UAVATT.HPPLUSPVE:
 					// The value is in thousandths, shown as a percentage. For example, 125 shows
 					// as 12.50 %.
-					Attribute.text = string.Format("{0:P}", GetPveAttr(equipLevel, Uavui.hpplus, Uavui.hpplusup) / 1000f); ;
+					Attribute.text = string.Format("{0:P}", GetPveAttr(equipLevel, Uavui.hpplus, Uavui.hpplusup) / 1000f);
 					break;
 				case (int)UAVATT.HURTPLUSPVE:
 					Attribute.text = string.Format("{0:P}", GetPveAttr(equipLevel, Uavui.hurtplus, Uavui.hurtplusup) / 1000f);

@@ -375,7 +375,7 @@ public static class ExtendLog
             sb.Append(",");
             sb.Append(self[i] == null ? "null" : self[i].ToString());
         }
-        sb.Append("]"); ;
+        sb.Append("]");
 
         return sb.ToString();
     }
@@ -464,7 +464,7 @@ public static class ExtendLog
             sb.Append(",");
             sb.Append(self[i].ToString());
         }
-        sb.Append(" )"); ;
+        sb.Append(" )");
 
         return sb.ToString();
     }
@@ -516,7 +516,7 @@ public static class ExtendLog
         {
             sb.Append(t.ToString());
         }
-        sb.Append(" ]"); ;
+        sb.Append(" ]");
 
         return sb.ToString();
     }
@@ -574,7 +574,7 @@ public static class ExtendLog
             sb.Append(" } ");
         }
 
-        sb.Append(" ]"); ;
+        sb.Append(" ]");
 
         return sb.ToString();
     }

@@ -501,7 +501,7 @@ public class Equipattribute :XmlObject
 	/// between original and copy.
 	/// </summary>
 	public override object Copy() {
-		return base.MemberwiseClone();;
+		return base.MemberwiseClone();
 	}
 
 	/// <summary>

@@ -183,7 +183,7 @@ public class Equipballistic :XmlObject
 
 	public override object Copy() {
 		// Shallow copy; every field here is a value type or a string, so the copy is independent.
-		return base.MemberwiseClone();;
+		return base.MemberwiseClone();
 	}
 
 	/// <summary>

@@ -118,7 +118,7 @@ public class Equipcontainer :XmlObject
 	}
 
 	public override object Copy() {
-		return base.MemberwiseClone();;
+		return base.MemberwiseClone();
 	}
 
 	/// <summary>

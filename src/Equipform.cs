@@ -119,7 +119,7 @@ public class Equipform :XmlObject
 
 	public override object Copy() {
 		// Shallow copy: both id arrays are shared with the original.
-		return base.MemberwiseClone();;
+		return base.MemberwiseClone();
 	}
 
 	/// <summary>

@@ -165,7 +165,7 @@ public class FightTools  {
     /// </summary>
     public static int GetLayerByOwnerId(int ownerID)
     {
-        int enemylayer = 0; ;
+        int enemylayer = 0;
         FightPlayerData fpd = FightPlayerDataManager.Inst.GetPlayer(ownerID);
         if (fpd == null)
         {

@@ -100,7 +100,7 @@ public class FriendItem : MonoBehaviour {
             int day = 1;
             if (span.TotalDays >= 1)
             {
-                day = (int)span.TotalDays; ;
+                day = (int)span.TotalDays;
             }
             // Colour bands by days offline: up to 3 stays fff100, over 3 up to 7 is e60012, over 7
             // is a0a0a0.

@@ -223,7 +223,7 @@ public class FriendShareItem : MonoBehaviour
             ScheduleLbl.text = "[ffcc00]" +
                 "[" +
                 _rewardProgress.Param0.ToString() + "/" + _data.Param1.ToString()
-                + "]" + "[-]"; ;
+                + "]" + "[-]";
         }
         else
         {

@@ -315,11 +315,11 @@ public class GameFightUiSetting : MonoBehaviour
 		
 		if(isTop)
 		{
-			vY = manualHeight/2+vY;;
+			vY = manualHeight/2+vY;
 		}
 		else
 		{
-			vY = -manualHeight/2+vY;;
+			vY = -manualHeight/2+vY;
 		}
 		
 		go.transform.localPosition = new Vector3(vX,vY,0);

@@ -22,7 +22,7 @@ public class LoginData : MonoBehaviour {
 
     public void Init(ServerData vData){
 
-        serverName.text = vData.GameServerName; ;
+        serverName.text = vData.GameServerName;
         _serverId = vData.id;
         SetLoginData(vData);
     }

@@ -19,7 +19,7 @@ public class Missile : Projectile{
 		formID = (int)param[1];
 		isMine = (bool)param[2];
         sound = (string)param[4];
-        float explosionTime = 0; ;
+        float explosionTime = 0;
 		if(isMine)
 		{			
 			attr = GetAttr();

@@ -22,7 +22,7 @@ public class MsgReceiveBuyProp : MsgBase
     public int popNum;
     public MsgReceiveBuyProp(NetBitStream bs, UInt16 msgid) : base(msgid)
     {
-        uerId = bs.ReadInt(); ;
+        uerId = bs.ReadInt();
         ErrodId = bs.ReadInt();
         popID = bs.ReadInt();
         popNum = bs.ReadInt();

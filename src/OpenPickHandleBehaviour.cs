@@ -12,7 +12,7 @@ public class OpenPickHandleBehaviour : GuideBehaviourBase
     public override void OnBehaviour()
     {
         base.OnBehaviour();
-        WeaponItem item = Object.FindObjectOfType(typeof(WeaponItem)) as WeaponItem; ;
+        WeaponItem item = Object.FindObjectOfType(typeof(WeaponItem)) as WeaponItem;
         if (item != null)
         {
             item.SendMessage("OnTriggerEnter", item.collider);

@@ -108,7 +108,7 @@ public class ServerEquipData
     {
         // Slot 6 of the selected weapons holds the drone; when that id is not owned the player
         // keeps its current drone values.
-        CSEquipData data = GetCsEquipDataById(GameProData.Inst().equipList.getplayerSelectWeapons()[6]); ;
+        CSEquipData data = GetCsEquipDataById(GameProData.Inst().equipList.getplayerSelectWeapons()[6]);
         if (data != null)
         {
             player.uavid = data.vXmlId;

@@ -86,7 +86,7 @@ public class UavStuffItem : MonoBehaviour {
         EquipTool.GetUIBaseByID(data.ItemId, ref uibase);
         if (Count != null)
         {
-            Count.text = UITools.ParseDataToTimes(data.Num, uibase.type); ;
+            Count.text = UITools.ParseDataToTimes(data.Num, uibase.type);
         }
 
     }

@@ -294,7 +294,7 @@ public class UIAdaptionAdvanced : MonoBehaviour
             pNum = top.position - bottom.position;
 
             ver.x = pNum.x;
-            ver.y = pNum.y; ;
+            ver.y = pNum.y;
             ver.z = top.scale;
             ver.w = bottom.scale;
             if (uiW != null && itemType == UIAdaption.AdaptionItem.UIWidget)

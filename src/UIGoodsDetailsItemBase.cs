@@ -72,7 +72,7 @@ public class UIGoodsDetailsItemBase : MonoBehaviour
 
             if (uibase.type == CUSTOMTYPE.UAVSKILLMATERIAL)
             {
-                uavskillImage.spriteName = UITools.GetSpriteBySkill(uibase.quality); ;
+                uavskillImage.spriteName = UITools.GetSpriteBySkill(uibase.quality);
                 uavskillImage.gameObject.SetActive(true);
                 uavskillImage.MakePixelPerfect();
             }

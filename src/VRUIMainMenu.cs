@@ -75,7 +75,7 @@ public class VRUIMainMenu : MonoBehaviour
         gobjUI.transform.position = new Vector3(-500, 0, 0);
         gobjUI.transform.localEulerAngles = Vector3.zero;
         UIGear vrUI = gobjUI.GetComponent<UIGear>();
-        UIVRController uiController = vrUI.uiController; ;
+        UIVRController uiController = vrUI.uiController;
         uiController.uiCamera = uiCamera;
         SettingUICamera();
         //显示FPS
@@ -104,7 +104,7 @@ public class VRUIMainMenu : MonoBehaviour
         // Only the Cardboard root is kept, so it is the only VR UI that ToNormalMode destroys.
         gGobjVRUIRoot = gobjUI;
         UICardboard vrUI = gobjUI.GetComponent<UICardboard>();
-        UIVRController uiController = vrUI.uiController; ;
+        UIVRController uiController = vrUI.uiController;
         uiController.uiCamera = uiCamera;
         // Only the Cardboard path registers the controller with VRManager, so A and OK clicks
         // reach gazed menus only in this mode.

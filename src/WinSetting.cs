@@ -200,7 +200,7 @@ public class winSetting : UIBaseWindow
 		                  );
 		firendsToggle.value = GameProData.Inst().player.me.isAddFriend;
 		roomToggle.value = GameProData.Inst().player.me.isReceiveInvite;
-		VoiceToggle.value = PlayerPrefs.GetInt(SystemSetStaticData.VoicePrefs, 1) == 1 ? true : false; ;
+		VoiceToggle.value = PlayerPrefs.GetInt(SystemSetStaticData.VoicePrefs, 1) == 1 ? true : false;
 		EventDelegate.Add(firendsToggle.onChange, OnFriendChange);
 		EventDelegate.Add(roomToggle.onChange, OnRoomChange);
 		EventDelegate.Add(VoiceToggle.onChange, OnVoiceChange);

@@ -411,7 +411,7 @@ public class WinUAV : CSUI.Core.UIBaseWindow
             icon.spriteName = data.pic.ToString();
             icon.atlas = UITools.UpdateAtlas(icon.spriteName);
             UILabel label = obj.transform.FindChild("Label").GetComponent<UILabel>();
-            label.text = string.Format("{0}: [ffae00]{1}", data.name, data.description); ;
+            label.text = string.Format("{0}: [ffae00]{1}", data.name, data.description);
         }
     }
 

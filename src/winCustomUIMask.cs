@@ -82,7 +82,7 @@ public class winCustomUIMask : MonoBehaviour {
     private void RefreshPos(bool isDown = true)
     {
         int touchID = UICamera.currentTouchID;
-        Vector2 pos = UICamera.GetTouch(touchID).pos; ;
+        Vector2 pos = UICamera.GetTouch(touchID).pos;
         // A release removes the stored position.
         if (isDown)
         {

@@ -386,7 +386,7 @@ namespace UGUI {
 				}
 			}
 			if(GUI.Button (new Rect (10, 120, 100, 50), "Top")){
-				mPanel.transform.localPosition += mOffset;;
+				mPanel.transform.localPosition += mOffset;
 				
 				int length = curPosition.Length;
 				

@@ -265,7 +265,7 @@ namespace Combat.Game
 
             // The 0.34 lift keeps the spawned controller from starting inside the floor at the
             // spawn marker.
-            playerCtrl.transform.position = point.point + new Vector3(0f, 0.34f, 0f); ;
+            playerCtrl.transform.position = point.point + new Vector3(0f, 0.34f, 0f);
             playerCtrl.transform.rotation = point.rotation;
 
             ModeNotify.Broadcastmsg(ModeEvent.ChangeCamera, look.scenecamera);
