@@ -505,7 +505,6 @@ public class MainModePanel : UIBaseWindow
                 Hashtable _data = (Hashtable)obj;
                 // A fresh entry per item; a missing "payid" key leaves payid null, which makes the
                 // dictionary lookup below throw.
-                _ryo = null;
                 _ryo = new RechargeByPhp();
                 var enumerator = _data.GetEnumerator();
 				while (enumerator.MoveNext())

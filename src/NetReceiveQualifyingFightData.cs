@@ -93,7 +93,6 @@ public class PlayerQualifuingFightInfoData
         ModeId = 0;
         KillCount = 0;
         HeadCount = 0;
-        HeadCount = 0;
         DieCount = 0;
         TaoPaoCount = 0;
         TotalCount = 0;

@@ -216,7 +216,6 @@ namespace UI.Core
             for (int i = 0; i < length; i++)
             {
                 HudPanel s = new HudPanel();
-                s = new HudPanel();
                 s.name = panelArray[i].name;
                 s.canvas = panelArray[i];
                 s.depth = s.canvas.sortingOrder;
