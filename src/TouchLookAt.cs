@@ -190,8 +190,7 @@ public class TouchLookAt : MonoBehaviour, ITouch
 	{
 		this.self = this.transform;
 		prePosition = this.self.position;
-        var temp = this.GetComponent<TouchInput>();
-        var tempi = temp;
+        var tempi = this.GetComponent<TouchInput>();
         tempi.onBegan = TouchBegan;
         tempi.onMoved = TouchMoved;
         tempi.onEnded = TouchEnded;
