@@ -228,9 +228,9 @@ namespace Combat{
             UAVAddition uavAddition = SetUAVParameter(packge[6]);
 			
             addition += uavAddition;
-            playerData.bodyDef += (int)addition.upBodyDef;
-            playerData.headDef += (int)addition.upHeadDef;
-            playerData.boomDef += (int)addition.upBombDef;
+            playerData.bodyDef += addition.upBodyDef;
+            playerData.headDef += addition.upHeadDef;
+            playerData.boomDef += addition.upBombDef;
             // curHp and maxHp rise by the same amount so the player starts the match at full
             // health. upHp is truncated, so 100.9 adds 100.
             playerData.curHp += addition.upHpOnce + (int)(addition.upHp);

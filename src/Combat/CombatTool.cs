@@ -787,7 +787,7 @@ namespace Combat
                 }
             }
 
-            IDictionaryEnumerator iter = (IDictionaryEnumerator)dic.GetEnumerator();
+            IDictionaryEnumerator iter = dic.GetEnumerator();
             while (iter.MoveNext())
             {
                 Suit suit = VirtualData.Inst.suit.GetDataByID((int)iter.Key);
@@ -810,7 +810,7 @@ namespace Combat
         public static void RefreshWponPackageSuit(int suit)
         {
             SuitID = suit;
-            IDictionaryEnumerator iter =(IDictionaryEnumerator)firstCache.tempDic.GetEnumerator();
+            IDictionaryEnumerator iter =firstCache.tempDic.GetEnumerator();
             while (iter.MoveNext())
             {
                 FightRunData fightData = iter.Value as FightRunData;

@@ -554,7 +554,7 @@ namespace Combat.Controller {
                     }
                     PhotonTool.pvp.uimode.uictrl.gunsight.InitSnipeUIData(fc.player.wponID, fc.player.wponFormID);
                     PhotonTool.pvp.uimode.uictrl.gunsight.RefreshGunSightMask(isScope);
-                    fc.notify.broadcast<int>((ushort)ViewerNotifyType.ObserverChangeViewType, (int)0);
+                    fc.notify.broadcast<int>((ushort)ViewerNotifyType.ObserverChangeViewType, 0);
                 }
             }
         }

@@ -273,7 +273,7 @@ namespace Combat.Controller
 			{
 				isSneak = false;
 			}
-			Ghost[] objs = (Ghost[])gameObject.GetComponentsInChildren<Ghost>();
+			Ghost[] objs = gameObject.GetComponentsInChildren<Ghost>();
 			foreach (Ghost item in objs)
 			{
 					item.SetIdleState(isSneak, ctrlMode == CtrlMode.First);

@@ -350,7 +350,7 @@ namespace Combat.Game
         private void AI_Reload(object[] data)
         {
             int botID = (int)data[0];
-            BOTBase_Online bot = BOTOnlineManager.Instance.GetBot((int)botID);
+            BOTBase_Online bot = BOTOnlineManager.Instance.GetBot(botID);
             if (bot != null && !bot.IsDie())
             {
                 bot.notify.broadcast((ushort)ENotifyEvent.AI_Reload);
@@ -363,7 +363,7 @@ namespace Combat.Game
 
             Vector3 _target = new Vector3();
             int botID = (int)data[0];
-            BOTBase_Online bot = BOTOnlineManager.Instance.GetBot((int)botID);
+            BOTBase_Online bot = BOTOnlineManager.Instance.GetBot(botID);
             if (bot != null && !bot.IsDie())
             {
                 byte[] arr = (byte[])data[2];
@@ -383,7 +383,7 @@ namespace Combat.Game
             int botID = (int)data[0];
             // Byte 1 means crouch; any other value means stand up.
             bool isCrouch = (byte)data[2] == 1 ? true : false;
-            BOTBase_Online bot = BOTOnlineManager.Instance.GetBot((int)botID);
+            BOTBase_Online bot = BOTOnlineManager.Instance.GetBot(botID);
             if (bot != null && !bot.IsDie())
             {
                 if (isCrouch)

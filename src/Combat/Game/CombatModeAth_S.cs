@@ -36,7 +36,7 @@ namespace Combat.Game
             // Fake server packet in the order OnGameStateAndGameProgerss reads it: owner -1, not
             // observer, InReady, round time 0, team A and B scores 0, wait time 0.
             OnGameStateAndGameProgerss(new object[]{
-                    (int)-1,                    
+                    -1,                    
                     false,
                     RoundState.InReady,
                     0,

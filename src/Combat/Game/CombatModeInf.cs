@@ -518,7 +518,7 @@ namespace Combat.Game
 				// Monster claw weapon id. Its attack stats come from the skin's character data,
 				// with range scaled by 100.
 				int num = 1000001;
-				FightRunData fightRunData = new FightRunData(num, (FightVip)null);
+				FightRunData fightRunData = new FightRunData(num, null);
 				Character playerCharacterData = SkinMgr.combatSkinCharacter.GetPlayerCharacterData(fc.skin.curID, infType, team);
 				object[] array = fightRunData.curForm.Primary.dyn.att.CopyTo();
 				array[2] = playerCharacterData.damage;
@@ -571,7 +571,7 @@ namespace Combat.Game
 					this.ctrl.motor.inputSlowWalk = false;
 				}
 				int monKillerWponId = this.GetMonKillerWponId();
-				FightRunData wponRunData = new FightRunData(monKillerWponId, (FightVip)null);
+				FightRunData wponRunData = new FightRunData(monKillerWponId, null);
 				CombatTool.firstCache.AddWeaponAtHandAndThrow(wponRunData);
 				CombatTool.firstCache.ChangeHandToWeapon(monKillerWponId);
 				BattleFightManager.Inst.curHp = hp;
@@ -746,7 +746,7 @@ namespace Combat.Game
 			if (null != fightController)
 			{
 				int num = 1000001;
-				FightRunData fightRunData = new FightRunData(num, (FightVip)null);
+				FightRunData fightRunData = new FightRunData(num, null);
 				Character playerCharacterData = SkinMgr.combatSkinCharacter.GetPlayerCharacterData(fightController.skin.curID, infType, team);
 				object[] array = fightRunData.curForm.Primary.dyn.att.CopyTo();
 				array[2] = playerCharacterData.damage;

@@ -58,7 +58,7 @@ namespace Combat.Game
 				this.currOccTeam = currOccTeam2;
 				// The visibility flag arrives as a byte and must be unboxed as byte before
 				// widening to int.
-				this.currOccIsShow = (int)((byte)data[4]);
+				this.currOccIsShow = (byte)data[4];
 				EventNotify.Broadcastmsg<int>(UILogicEvent.UpdateOccTeam, currOccTeam2);
 				EventNotify.Broadcastmsg<object[]>(UILogicEvent.UpdateOccPrg, new object[]
 				{
@@ -94,7 +94,7 @@ namespace Combat.Game
 			}
 			else if (num == 5)
 			{
-				this.currOccIsShow = (int)((byte)data[1]);
+				this.currOccIsShow = (byte)data[1];
 				EventNotify.Broadcastmsg<object[]>(UILogicEvent.UpdateOccActTeam, new object[]
 				{
 					this.currOccIsShow

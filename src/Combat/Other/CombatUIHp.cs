@@ -73,7 +73,7 @@ namespace Combat.Other
                 bool isFirst = false;
                 if (Controller.CombatViewerManager.Instance.ViewType == Enum.ViewerType.Third)
                 {
-                    Controller.BasicController target = CombatTool.first as Controller.BasicController;
+                    Controller.BasicController target = CombatTool.first;
                     if (target != null)
                     {
                         isFirst = true;

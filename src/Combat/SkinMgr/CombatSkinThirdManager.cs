@@ -88,7 +88,7 @@ namespace Combat.SkinMgr
                 // The model is cached by its model path, so each character model is instantiated
                 // at most once.
                 CombatSkinPersonThird skin = go.GetComponent<CombatSkinPersonThird>();
-                person.Add(_last.person.modet, skin as MonoBehaviour);
+                person.Add(_last.person.modet, skin);
                 URL.ClearCloneTag(go);
                 go.transform.parent = parent;//同等级下
                 ExpandTools.Reset(go.transform);

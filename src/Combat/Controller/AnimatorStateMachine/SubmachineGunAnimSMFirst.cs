@@ -266,7 +266,7 @@ namespace Combat.Controller.AnimatorStateMachine
                 onChangeState(((int)state), (int)_state, (int)_preState);
 
             // State 0 plays no clip but is still stored as the current state.
-            if ((int)state != 0)
+            if (state != 0)
             {
                 _notify.broadcast((int)EGameEvent.PlayAnimation, new System.Object[] { state, 0 });
                 // Starts on layer 0 at normalized time 0, so the time argument never changes the
@@ -286,7 +286,7 @@ namespace Combat.Controller.AnimatorStateMachine
         /// </summary>
         private bool NeedSwitchIdle(AnimState state)
         {
-            if ((int)state != 0)
+            if (state != 0)
                 return false;
 
             // Reads the first-person cached weapon, not the weapon of this machine's owner.

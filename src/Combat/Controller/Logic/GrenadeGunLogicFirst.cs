@@ -149,7 +149,7 @@ namespace Combat.Controller.Logic
 
             Vector3 realFire = firePoint == null ? _look.scenecamera.transform.forward : firePoint.forward;
             realFire *= 18.0f;
-            Vector2 fireVec = new Vector2((float)(Screen.width / 2), Screen.height * 7 / 10);
+            Vector2 fireVec = new Vector2(Screen.width / 2, Screen.height * 7 / 10);
             Vector3 fireStart = _look.scenecamera.ScreenToWorldPoint(fireVec);
             fireStart += _look.scenecamera.transform.forward * 1f;
             //自己的，

@@ -165,7 +165,7 @@ namespace Combat.Controller.Logic
             object[] args = new object[8];
             Vector3 realFire = firePoint == null ? Vector3.zero : firePoint.forward;
             realFire *= 18.0f;
-            Vector2 fireVec = new Vector2((float)(Screen.width / 2), Screen.height * 7 / 10);
+            Vector2 fireVec = new Vector2(Screen.width / 2, Screen.height * 7 / 10);
             Vector3 fireStart = _look.scenecamera.ScreenToWorldPoint(fireVec);
             fireStart += _look.scenecamera.transform.forward * 0.5f;
             //自己的，

@@ -746,7 +746,7 @@ namespace Combat.Controller.Logic
 			
 			// Deviation scales with current kick multiplied by spread. With zero kick-up and zero
 			// lateral kick, the shot goes dead centre.
-			_tmpVec = new Vector3(20f * (float) _recoil.kickUp * _recoil.vecSpread * up , _recoil.kickLateral * 1f *_recoil.vecSpread * 10f * right, 0);
+			_tmpVec = new Vector3(20f * _recoil.kickUp * _recoil.vecSpread * up , _recoil.kickLateral * 1f *_recoil.vecSpread * 10f * right, 0);
 			
 			return _tmpVec;
 		}

@@ -189,16 +189,16 @@ namespace Combat.Controller.Look
         /// </summary>
         public static Vector2 NaNSafeVector2(Vector2 vector, Vector2 prevVector = new Vector2())
         {
-            vector.x = double.IsNaN((double)vector.x) ? prevVector.x : vector.x;
-            vector.y = double.IsNaN((double)vector.y) ? prevVector.y : vector.y;
+            vector.x = double.IsNaN(vector.x) ? prevVector.x : vector.x;
+            vector.y = double.IsNaN(vector.y) ? prevVector.y : vector.y;
             return vector;
         }
 
         public static Vector3 NaNSafeVector3(Vector3 vector, Vector3 prevVector = new Vector3())
         {
-            vector.x = double.IsNaN((double)vector.x) ? prevVector.x : vector.x;
-            vector.y = double.IsNaN((double)vector.y) ? prevVector.y : vector.y;
-            vector.z = double.IsNaN((double)vector.z) ? prevVector.z : vector.z;
+            vector.x = double.IsNaN(vector.x) ? prevVector.x : vector.x;
+            vector.y = double.IsNaN(vector.y) ? prevVector.y : vector.y;
+            vector.z = double.IsNaN(vector.z) ? prevVector.z : vector.z;
             return vector;
         }
 

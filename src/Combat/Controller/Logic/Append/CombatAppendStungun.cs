@@ -64,7 +64,7 @@ namespace Combat.Controller.Logic.Append
 
             Ray ray = new Ray(_look.scenecamera.transform.position, dir);
             RaycastHit outhit;
-            if (Physics.Raycast(ray, out outhit, (float)_unit.attr.range, GetAtkLayer()))
+            if (Physics.Raycast(ray, out outhit, _unit.attr.range, GetAtkLayer()))
             {
                 int layer = outhit.transform.gameObject.layer;
                 // Each team's layer is worked out from its team; a hit on your own team's layer
