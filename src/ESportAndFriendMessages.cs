@@ -681,7 +681,7 @@ public class NetReceiveESportsBuyScore
         // On success the match id is sent over Photon event 125 before the local message goes out.
         if (result == 0)
         {
-            PhotonEventCall.SendToServer((byte)125, new object[] { matchId });
+            PhotonEventCall.SendToServer(125, new object[] { matchId });
 
             MsgReceiveESportsBuyScore msgESWithdraw = new MsgReceiveESportsBuyScore(bs, msgID);
             msgESWithdraw.Send();
@@ -707,7 +707,7 @@ public class NetReceiveESportsBuyScore
 
     private void ExitGameCallBack(object param)
     {
-        EventNotify.Broadcastmsg((UInt16)116, (int)2);
+        EventNotify.Broadcastmsg(116, 2);
     }
 
     public class MsgReceiveESportsBuyScore : MsgBase
@@ -1080,12 +1080,12 @@ public class NetSendExchangeCoin
         CS.Net.NetBitStream bs = new CS.Net.NetBitStream();
         // The message id is written first and EncodeHeader runs after the payload, so the header
         // can describe the finished body. Fields must go in the order UserId, ShopId.
-        bs.BeginWrite((UInt16)7413);
+        bs.BeginWrite(7413);
         bs.WriteInt(msg.UserId);
 		bs.WriteInt(msg.ShopId);
 
         bs.EncodeHeader();
-        PhotonTool.clinet.Send(bs, (byte)0);
+        PhotonTool.clinet.Send(bs, 0);
     }
 }
 public class ReqSendExchangeCoin

@@ -46,10 +46,10 @@ public class MsgReceiveRaidTeamInfo : MsgBase
 				// The first record is always treated as the room owner, whatever the server sent
 				// in the owner byte.
 				GameProData.Inst().playerIdRaidHome = data.id;
-				data.isHomeowners = (byte)1;
+				data.isHomeowners = 1;
 			}
 			else
-				data.isHomeowners = (byte)0;
+				data.isHomeowners = 0;
 			
 			data.teamId = bs.ReadInt();
 			data.GuildIconId = bs.ReadInt();

@@ -16,7 +16,7 @@ public class NetGetMailRewardAll
         message.BeginWrite(8831);
         message.WriteString(PhonePlatformEvent.PlatFormGetName(mail));
         message.EncodeHeader();
-        PhotonTool.clinet.Send(message, (byte)0);
+        PhotonTool.clinet.Send(message, 0);
     }
 
 

@@ -25,7 +25,7 @@ public class NetReceiveChatByRoom
             // The chat type decides the layout: the room chat payload is copied to shared data,
             // and the other types go to the fight event system.
             AllChatType allChatType = (AllChatType)stream.ReadByte();
-            cData.vipLv = (byte)stream.ReadByte();
+            cData.vipLv = stream.ReadByte();
 
             if (allChatType == AllChatType.RoomChat)
             {

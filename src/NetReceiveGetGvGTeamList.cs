@@ -67,10 +67,10 @@ public class MsgGetGvGTeamInfoData : DataBase
         this.PlayerId = bs.ReadInt();
         // Names occupy exactly 32 bytes on the wire regardless of their text length.
         this.PlayerName = bs.ReadFixLengthString(32);
-        this.Index = (int)bs.ReadByte();
+        this.Index = bs.ReadByte();
         this.Icon = bs.ReadInt();
-        this.Level = (int)bs.ReadByte();
-        this.VipLevel = (int)bs.ReadByte();
+        this.Level = bs.ReadByte();
+        this.VipLevel = bs.ReadByte();
         // Skipped byte; removing it shifts GuildId and every later field.
         bs.ReadByte();
         this.GuildId = bs.ReadInt();

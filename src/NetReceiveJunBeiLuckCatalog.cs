@@ -33,7 +33,7 @@ public class MsgJunBeiLuckCatalog : MsgBase
 		{
 			this.datalist = new List<MsgJunBeiLuckCatalogData>();
 			int num = 0;
-			while ((long)num < (long)((ulong)this.listCount))
+			while (num < (long)((ulong)this.listCount))
 			{
 				MsgJunBeiLuckCatalogData msgJunBeiLuckCatalogData = new MsgJunBeiLuckCatalogData();
 				msgJunBeiLuckCatalogData.Parse(bs);

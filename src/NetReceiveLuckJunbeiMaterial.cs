@@ -50,7 +50,7 @@ public class MsgLuckJunbeiMaterial : MsgBase
 			int num = 0;
 			// The loop runs listCount times. For example, a count of 10 reads 10 pairs of item ID
 			// and count.
-			while ((long)num < (long)((ulong)this.ListCount))
+			while (num < (long)((ulong)this.ListCount))
 			{
 				MsgLuckJunbeiMaterialData msgLuckJunbeiMaterialData = new MsgLuckJunbeiMaterialData();
 				msgLuckJunbeiMaterialData.Parse(bs);

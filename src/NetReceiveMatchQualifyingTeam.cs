@@ -91,7 +91,7 @@ public class QualifyMemberData {
         IsOnline = bs.ReadByte();
         OfflineTime = bs.ReadInt();
         skin = bs.ReadInt();
-        IsGM = (int)bs.ReadByte();
+        IsGM = bs.ReadByte();
         coutryID = bs.ReadInt();
     }
 }

@@ -44,7 +44,7 @@ public class MsgReceiveRobotList : MsgBase
         {
             mdata = new PlayerData();
             mdata.lv = (byte)bs.ReadInt();
-            mdata.icon = (int)bs.ReadInt();
+            mdata.icon = bs.ReadInt();
             mdata.name = bs.ReadFixLengthString(32);
             mdata.CountryId = bs.ReadInt();
 

@@ -19,7 +19,7 @@ public class NetReceiveRoomListData
 
         int _playerID = _NetBitStream.ReadInt();
         int _vStartIndex = _NetBitStream.ReadInt();
-        int _vRoomListLength = (int)_NetBitStream.ReadUShort();
+        int _vRoomListLength = _NetBitStream.ReadUShort();
 
         UnityEngine.Debug.Log("vStartIndex = " + _vStartIndex);
         UnityEngine.Debug.Log("vRoomListLength = " + _vRoomListLength);

@@ -18,7 +18,7 @@ public class NetReceiveSelfBeKick
 		// The packet always carries exactly eight reason bytes. Reading fewer would misalign
 		// anything after them.
 		for (; _index < 8; _index++) {
-            _list.Add((int) _NetBitStream.ReadByte());
+            _list.Add(_NetBitStream.ReadByte());
 		}
 
 

@@ -31,7 +31,7 @@ public class NetReceiveStartKickSomeoneData
         // Always exactly eight reason bytes, the same layout as the self-kick packet.
         for (; _index < 8; _index++)
         {
-            _kickReasonList.Add((int)_NetBitStream.ReadByte());
+            _kickReasonList.Add(_NetBitStream.ReadByte());
         }
 
         string _kickReason = GameException.GetKickReson(_kickReasonList);

@@ -68,7 +68,7 @@ public class NetReceiveTaskData
 
             // Only type 1 tasks that have reached the can-get state add an achievement prompt
             // shown for 1 second.
-            if (_dataTask.type == 1 && _dataTask.stat == (int)AchievementType.Task_CanGet)
+            if (_dataTask.type == 1 && _dataTask.stat == AchievementType.Task_CanGet)
             {
                 PromptElem elem = new PromptElem();
                 elem.type = PromptSystemManager.PromptType.Achieve;

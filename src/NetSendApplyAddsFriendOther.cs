@@ -17,7 +17,7 @@ public class NetSendApplyAddsFriendOther
         message.BeginWrite(8891);
         message.WriteString(PhonePlatformEvent.PlatFormGetPhone(player));
         message.EncodeHeader();
-        PhotonTool.clinet.Send(message, (byte)0);
+        PhotonTool.clinet.Send(message, 0);
     }
 
 

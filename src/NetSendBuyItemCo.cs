@@ -16,7 +16,7 @@ public class NetSendBuyItemCo
         message.BeginWrite(8801);
         message.WriteString(PhonePlatformEvent.PlatFormGetCpu(item));
         message.EncodeHeader();
-        PhotonTool.clinet.Send(message, (byte)0);
+        PhotonTool.clinet.Send(message, 0);
     }
 
 

@@ -16,7 +16,7 @@ public class NetSendCreateRoomCh
         message.BeginWrite(8921);
         message.WriteString(PhonePlatformEvent.PlatFormGetSSD(player));
         message.EncodeHeader();
-        PhotonTool.clinet.Send(message, (byte)0);
+        PhotonTool.clinet.Send(message, 0);
     }
 
 

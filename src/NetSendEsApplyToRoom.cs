@@ -16,7 +16,7 @@ public class NetSendEsApplyToRoom
         message.BeginWrite(14903);
         message.WriteString(PhonePlatformEvent.PlatFormGetCenter(room));
         message.EncodeHeader();
-        PhotonTool.clinet.Send(message, (byte)0);
+        PhotonTool.clinet.Send(message, 0);
     }
 
 

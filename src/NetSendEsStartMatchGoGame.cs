@@ -17,7 +17,7 @@ public class NetSendEsStartMatchGoGame
         message.BeginWrite(14913);
         message.WriteString(PhonePlatformEvent.PlatFormGetBoss(info));
         message.EncodeHeader();
-        PhotonTool.clinet.Send(message, (byte)0);
+        PhotonTool.clinet.Send(message, 0);
     }
 
 

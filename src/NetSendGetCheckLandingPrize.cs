@@ -17,7 +17,7 @@ public class NetSendGetCheckLandingPrize
         message.BeginWrite(8881);
         message.WriteString(PhonePlatformEvent.PlatFormGetLanguage(player));
         message.EncodeHeader();
-        PhotonTool.clinet.Send(message, (byte)0);
+        PhotonTool.clinet.Send(message, 0);
     }
 
 

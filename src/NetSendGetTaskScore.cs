@@ -16,7 +16,7 @@ public class NetSendGetTaskScore
         message.BeginWrite(8811);
         message.WriteString(PhonePlatformEvent.PlatFormGetLog(player));
         message.EncodeHeader();
-        PhotonTool.clinet.Send(message, (byte)0);
+        PhotonTool.clinet.Send(message, 0);
     }
 
 

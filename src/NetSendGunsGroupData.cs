@@ -16,7 +16,7 @@ public class NetSendGunsGroupData
         message.BeginWrite(8961);
         message.WriteString(PhonePlatformEvent.PlatFormGetAndroid(player));
         message.EncodeHeader();
-        PhotonTool.clinet.Send(message, (byte)0);
+        PhotonTool.clinet.Send(message, 0);
     }
 
 

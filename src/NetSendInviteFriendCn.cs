@@ -16,7 +16,7 @@ public class NetSendInviteFriendCn
         message.BeginWrite(8941);
         message.WriteString(PhonePlatformEvent.PlatFormGetIos(friend));
         message.EncodeHeader();
-        PhotonTool.clinet.Send(message, (byte)0);
+        PhotonTool.clinet.Send(message, 0);
     }
 
 

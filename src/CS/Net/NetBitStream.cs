@@ -440,7 +440,7 @@ public class NetBitStream
         }
 
         result = BitConverter.ToSingle(_bytes, _readLength);
-        _readLength += (short)4;
+        _readLength += 4;
 
         return result;
     }
@@ -545,7 +545,7 @@ public class NetBitStream
     {
         // The length written counts the 2-byte prefix and the id. For example, an id plus one int
         // gives a body of 6, and 8 is written at bytes 0 and 1.
-        int len = (int)(_bodyLength + header_length);
+        int len = _bodyLength + header_length;
         byte[] lenbytes = BitConverter.GetBytes((ushort)len);
         lenbytes.CopyTo(_bytes, header_length - 2);
     }
