@@ -726,7 +726,7 @@ public class BattleRadioNew : MonoBehaviour {
                 // texture width times rate. For example, width 452 on a 1024 texture at rate 5.6
                 // gives about 2.47. It stays 0 when the map has no xml entry, and then every
                 // max-view point sits at the origin.
-                rateMax = (float)gUITxuMaxmap.width / (float)txu.width * rate;
+                rateMax = (float)gUITxuMaxmap.width / txu.width * rate;
             }
             FightEventManager.Instance.AddListener("88", ResetMap);
 

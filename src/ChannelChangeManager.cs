@@ -224,7 +224,7 @@ public class ChannelItem : MonoBehaviour
 
         // Load is a percentage of current rooms over roomNum, for example 45 of 100 is 45%, which
         // is state 1. A roomNum of zero gives infinity or NaN.
-        int state = this.GetServerState((((float)data.curRoomCount / (float)data.roomNum) * 100f));
+        int state = this.GetServerState((((float)data.curRoomCount / data.roomNum) * 100f));
         if (state == 1)
         {
             this.serverState.text = NormalChannelConst.ChannelUnblocked;

@@ -91,7 +91,7 @@ public class ContrastItem : CSBaseItemPrefab
                     if (disCount != null) { disCount.SetActive(true); }
                     // The discount is shown in tenths of the full price. For example, CurBuyPrice
                     // 80 with BuyPrice 100 gives "8.0" followed by the discount text.
-                    if (disCountLbl != null) { disCountLbl.text = (((float)_shopData.CurBuyPrice) / (float)_shopData.BuyPrice * 10.0f).ToString("F1") + LanguageManager.GetText("NEWWINSHOP_LABEL_DISCOUNT"); }
+                    if (disCountLbl != null) { disCountLbl.text = (((float)_shopData.CurBuyPrice) / _shopData.BuyPrice * 10.0f).ToString("F1") + LanguageManager.GetText("NEWWINSHOP_LABEL_DISCOUNT"); }
                     if (priceLbl != null) { priceLbl.text = LanguageManager.GetText("NEWWINSHOP_LABEL_ORIGINALPRICE") + _shopData.BuyPrice.ToString(); }
                     // The mask is 4 pixels wider than the printed original price, so this must run
                     // after priceLbl.text is set.

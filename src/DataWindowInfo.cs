@@ -56,7 +56,7 @@ public class DataWindowInfo : BaseWin
         // With no deaths the kill ratio shows 0 and not the kill count; for example 10 kills over
         // 4 deaths gives 2.5.
         if (dieNum != 0)
-            killRadio = System.Math.Round((double)killNum / (double)dieNum,2);
+            killRadio = System.Math.Round((double)killNum / dieNum,2);
         else
             killRadio = 0f;
 
@@ -67,7 +67,7 @@ public class DataWindowInfo : BaseWin
         // Escape rate is rounded to two places and then scaled, so 1 escape in 3 matches shows as
         // 33%.
         if (infos[(int)GameMode.PVP].TotalTimes != 0)
-            quickRate = System.Math.Round((double)infos[(int)GameMode.PVP].EscapeTimes / (double)infos[(int)GameMode.PVP].TotalTimes, 2);
+            quickRate = System.Math.Round((double)infos[(int)GameMode.PVP].EscapeTimes / infos[(int)GameMode.PVP].TotalTimes, 2);
         else
             quickRate = 0f;
 
@@ -91,7 +91,7 @@ public class DataWindowInfo : BaseWin
         dieNum = infos[(int)GameMode.Guide].DieTimes;
         killRadio = 0;
         if (dieNum != 0)
-            killRadio = System.Math.Round((double)killNum / (double)dieNum, 2);
+            killRadio = System.Math.Round((double)killNum / dieNum, 2);
         else
             killRadio = 0f;
 
@@ -100,7 +100,7 @@ public class DataWindowInfo : BaseWin
         headShotNum = infos[(int)GameMode.Guide].HeadShotTimes;
         quickRate = 0;
         if (infos[(int)GameMode.Guide].TotalTimes != 0)
-            quickRate = System.Math.Round((double)infos[(int)GameMode.Guide].EscapeTimes / (double)infos[(int)GameMode.Guide].TotalTimes, 2);
+            quickRate = System.Math.Round((double)infos[(int)GameMode.Guide].EscapeTimes / infos[(int)GameMode.Guide].TotalTimes, 2);
         else
             quickRate = 0f;
 

@@ -21,7 +21,7 @@ public class ExpPanel : MonoBehaviour {
     public void UpdateData()
     {
         int needexp = XmlsManager.Inst.levelup.GetHonorLvDataByLevel(GameProData.Inst().player.me.level).needexp;
-        float percent = (float)GameProData.Inst().player.me.exp / (float)needexp;
+        float percent = (float)GameProData.Inst().player.me.exp / needexp;
         Slider.value = percent;
         UILabel.text = GameProData.Inst().player.me.exp.ToString() + "/" + needexp.ToString();
         // The slider receives the raw ratio, but the marker is clamped so it never passes the

@@ -235,7 +235,7 @@ public class FriendShareItem : MonoBehaviour
 
         // Fill is progress over target times full width, e.g. 3/10 of 200 gives 60; overshoot is
         // clamped to the full width.
-        int Width = (int)(((float)_rewardProgress.Param0 / (float)_data.Param1) * _maxScheDuleSpriteWidth);
+        int Width = (int)((_rewardProgress.Param0 / (float)_data.Param1) * _maxScheDuleSpriteWidth);
         Width = Mathf.Clamp(Width, 0, _maxScheDuleSpriteWidth);
         ScheduleSprite.width = Width;
         // An empty bar is hidden outright rather than drawn at zero width.

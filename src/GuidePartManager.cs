@@ -139,7 +139,7 @@ public class GuidePartManager
         // deaths give 9 / 1 = 9.0.
         int killCount = GameProData.Inst().killCount == 0 ? 1 : GameProData.Inst().killCount;
         int deathCount = GameProData.Inst().deathCount == 0 ? 1 : GameProData.Inst().deathCount;
-        float killDeathRate = (float)killCount / (float)deathCount;
+        float killDeathRate = (float)killCount / deathCount;
         string guideID = string.Empty;
 
         // A high ratio with few deaths picks part 1; for 0.5 or below it needs at least
@@ -533,7 +533,7 @@ public class GuidePartManager
             roomInfo.gameMode = "Guide";
             roomInfo.roomName = LanguageManager.GetText("GUIDE_MODELNAME");
             roomInfo.state = RoundState.Playing;
-            roomInfo.matchmode = (FightMatchMode)FightMatchMode.PersonMode;
+            roomInfo.matchmode = FightMatchMode.PersonMode;
             roomInfo.offline = true;
             // This ID is computed but not passed on; the room is joined with playerID + 100000000.
             int myPlayID = GameProData.Inst().player.me.playerID + 200000000;

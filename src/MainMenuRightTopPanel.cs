@@ -454,7 +454,7 @@ public class MainMenuRightTopPanel : UIBaseWindow
         {
             // Deaths are clamped to at least 1 so the ratio never divides by zero: 12 kills with 0
             // deaths reports 12, and 12 kills with 4 deaths reports 3.
-            KillDeathRatio = (float)pvpMode.KillCount / ((float)(pvpMode.DieCount < 1 ? 1 : pvpMode.DieCount));
+            KillDeathRatio = (float)pvpMode.KillCount / (pvpMode.DieCount < 1 ? 1 : pvpMode.DieCount);
         }
         // The ratio is sent as a string, while the headshot score above is sent as an int.
         KillDeathParam.Add("score", "" + KillDeathRatio);

@@ -123,7 +123,7 @@ public class MarketItem : MonoBehaviour
 
 
         // 进度条
-        float scale = (float)curBuyCount / (float)needBuyCount;
+        float scale = (float)curBuyCount / needBuyCount;
         if (scale > 1)
             scale = 1;
         // Scales the full sprite width captured on first use, so repeated calls give the same
