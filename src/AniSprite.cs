@@ -67,14 +67,14 @@ public class AniSprite : MonoBehaviour
 		
 
 		
-		Vector2 frameSize = new Vector2(1.0f / (float)columnSize, 1.0f / (float)rowSize);
+		Vector2 frameSize = new Vector2(1.0f / columnSize, 1.0f / rowSize);
 		
-		int colFrame = framNumber % (int) (columnSize);
-		int rowFrame = framNumber / (int) (columnSize);
+		int colFrame = framNumber % columnSize;
+		int rowFrame = framNumber / columnSize;
 		
 		// UV origin is bottom-left, so rows count down from the top. With a 4x4 grid, row 3 gives
 		// y = 1 - 0.25 - 0.75 = 0.
-		Vector2 frameOffset = new Vector2((colFrame + colFrameStart) * frameSize.x,1-frameSize.y-((float)rowFrame + rowFrameStart) * frameSize.y);
+		Vector2 frameOffset = new Vector2((colFrame + colFrameStart) * frameSize.x,1-frameSize.y-(rowFrame + rowFrameStart) * frameSize.y);
 		
 		texture.uvRect = new Rect(frameOffset.x,  frameOffset.y, frameSize.x, frameSize.y);
 		

@@ -54,19 +54,19 @@ public class CircularCrosshairManager : MonoBehaviour
 		this.crosshair = vCrosshair;
 		if (this.crosshair && this.vIndex != null)
 		{
-			if (this.distance / (float)Screen.width <= this.vDis[0])
+			if (this.distance / Screen.width <= this.vDis[0])
 			{
 				this.showSprite.spriteName = this.vIndex[0];
 			}
-			else if (this.distance / (float)Screen.width <= this.vDis[1])
+			else if (this.distance / Screen.width <= this.vDis[1])
 			{
 				this.showSprite.spriteName = this.vIndex[1];
 			}
-			else if (this.distance / (float)Screen.width <= this.vDis[2])
+			else if (this.distance / Screen.width <= this.vDis[2])
 			{
 				this.showSprite.spriteName = this.vIndex[2];
 			}
-			else if (this.distance / (float)Screen.width <= this.vDis[3])
+			else if (this.distance / Screen.width <= this.vDis[3])
 			{
 				this.showSprite.spriteName = this.vIndex[3];
 			}

@@ -91,8 +91,8 @@ public class GameOption
 					{
 						'|'
 					});
-					this.standardscreenwidth = (float)int.Parse(array[0]);
-					this.standardscreedheight = (float)int.Parse(array[1]);
+					this.standardscreenwidth = int.Parse(array[0]);
+					this.standardscreedheight = int.Parse(array[1]);
 				}
 				if (xmlNode2.SelectSingleNode("moveframe") != null)
 				{
@@ -103,7 +103,7 @@ public class GameOption
 				{
 					text =xmlNode2.SelectSingleNode("mintouchmove").InnerText;
 					// Stored in thousandths, e.g. 12000 becomes 12.
-					this.mintouchmove = (float)int.Parse(text) * 0.001f;
+					this.mintouchmove = int.Parse(text) * 0.001f;
 				}
 				if (xmlNode2.SelectSingleNode("moveZone") != null)
 				{
@@ -127,43 +127,43 @@ public class GameOption
 				if (xmlNode2.SelectSingleNode("jumpweaken") != null)
 				{
 					text =xmlNode2.SelectSingleNode("jumpweaken").InnerText;
-					this.jumpweaken = (float)int.Parse(text) * 0.001f;
+					this.jumpweaken = int.Parse(text) * 0.001f;
 				}
 				if (xmlNode2.SelectSingleNode("dpirate") != null)
 				{
 					text =xmlNode2.SelectSingleNode("dpirate").InnerText;
 					// Thousandths like the others, so 480000 gives the default 480.
-					this.dpirate = (float)int.Parse(text) * 0.001f;
+					this.dpirate = int.Parse(text) * 0.001f;
 				}
 				if (xmlNode2.SelectSingleNode("aimsleep") != null)
 				{
 					text =xmlNode2.SelectSingleNode("aimsleep").InnerText;
-					this.aimsleep = (float)int.Parse(text) * 0.001f;
+					this.aimsleep = int.Parse(text) * 0.001f;
 				}
 				if (xmlNode2.SelectSingleNode("aimstoppixel") != null)
 				{
 					text =xmlNode2.SelectSingleNode("aimstoppixel").InnerText;
-					this.aimstoppixel = (float)int.Parse(text) * 0.001f;
+					this.aimstoppixel = int.Parse(text) * 0.001f;
 				}
 				if (xmlNode2.SelectSingleNode("silentrun") != null)
 				{
 					text =xmlNode2.SelectSingleNode("silentrun").InnerText;
-					this.silentrun = (float)int.Parse(text) * 0.001f;
+					this.silentrun = int.Parse(text) * 0.001f;
 				}
 				if (xmlNode2.SelectSingleNode("compassarea") != null)
 				{
 					text =xmlNode2.SelectSingleNode("compassarea").InnerText;
-					this.compassarea = (float)int.Parse(text) * 0.001f;
+					this.compassarea = int.Parse(text) * 0.001f;
 				}
 				if (xmlNode2.SelectSingleNode("senshorizontal") != null)
 				{
 					text =xmlNode2.SelectSingleNode("senshorizontal").InnerText;
-					this.senshorizontal = (float)int.Parse(text);
+					this.senshorizontal = int.Parse(text);
 				}
 				if (xmlNode2.SelectSingleNode("sensvertical") != null)
 				{
 					text =xmlNode2.SelectSingleNode("sensvertical").InnerText;
-					this.sensvertical = (float)int.Parse(text);
+					this.sensvertical = int.Parse(text);
 				}
 				if (xmlNode2.SelectSingleNode("syncrate") != null)
 				{

@@ -27,7 +27,7 @@ public class NGUI18Logo : MonoBehaviour
         {
             // The screen's design width is 1136 × scale, so this puts the widget's right edge on
             // the screen's right edge, at the top of the 640 height.
-            float tScreenScale = (float)Screen.width / (1136f * ((float)Screen.height / 640f));
+            float tScreenScale = Screen.width / (1136f * (Screen.height / 640f));
             UIWidget widget = target.GetComponent<UIWidget>();
             target.localPosition = new Vector3(
                 -(widget.width - 1136 * tScreenScale) * 0.5f,
@@ -37,7 +37,7 @@ public class NGUI18Logo : MonoBehaviour
 
         if (targetRightBottom != null)
         {
-            float tScreenScale = (float)Screen.width / (1136f * ((float)Screen.height / 640f));
+            float tScreenScale = Screen.width / (1136f * (Screen.height / 640f));
             UIWidget widget = targetRightBottom.GetComponent<UIWidget>();
             // The z value comes from target, not from this transform.
             targetRightBottom.localPosition = new Vector3(
@@ -47,7 +47,7 @@ public class NGUI18Logo : MonoBehaviour
         }
         if (targetLeftTop != null)
         {
-            float tScreenScale = (float)Screen.width / (1136f * ((float)Screen.height / 640f));
+            float tScreenScale = Screen.width / (1136f * (Screen.height / 640f));
             UIWidget widget = targetLeftTop.GetComponent<UIWidget>();
             // A positive x puts this one at the left edge.
             targetLeftTop.localPosition = new Vector3(

@@ -19,7 +19,7 @@ public class NGUILogo : MonoBehaviour
         {
             // This aligns the widget to the top-right corner of the widened design area. It needs
             // a UIWidget on target.
-            float tScreenScale = (float)Screen.width / (1136f * ((float)Screen.height / 640f));
+            float tScreenScale = Screen.width / (1136f * (Screen.height / 640f));
             UIWidget widget = target.GetComponent<UIWidget>();
             target.localPosition = new Vector3(
                 -(widget.width - 1136* tScreenScale) * 0.5f,
