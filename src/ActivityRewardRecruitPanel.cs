@@ -96,7 +96,7 @@ public class ActivityRewardRecruitPanel : ActivityRewardPanelBase
         }
         else if (time - (int)(Time.time - curtime) < 60 * 24)
         {
-            timeleft.text = UITools.ParseDataToTimes((float)(time - (int)(Time.time - curtime)), false);
+            timeleft.text = UITools.ParseDataToTimes(time - (int)(Time.time - curtime), false);
         }
         else
         {

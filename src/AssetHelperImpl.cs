@@ -44,7 +44,7 @@ public class AssetHelperImpl : IAssetHelper
 
         foreach (XmlNode item in mainNode)
         {
-            XmlNode info = item as XmlNode;
+            XmlNode info = item;
             // Child nodes other than ROW are skipped.
             if (info.Name == "ROW")
             {

@@ -290,7 +290,7 @@ public class BOTBase : AIBase
         if (_fightData.ownerID == -1 || showSpawnedLocking.activeSelf) { return; }
         // data[0] comes in as damage and is overwritten with the remaining HP before parsing; for
         // example 1000 - 250 stores 750.
-        int curHp = (int)_fightData.curHp - (int)data[0];
+        int curHp = _fightData.curHp - (int)data[0];
         data[0] = curHp;
         bool isDead = CombatTool.ParseKillAndHurterByDodamage(ref data, _fightData.ownerID, ref dmgOwner, ref dmg);
         CombatManager.Inst.other.hpMgr.ShowHitHp(this);
@@ -318,7 +318,7 @@ public class BOTBase : AIBase
 
             // A team value of 0 counts as free-for-all, so the kill is credited to the main player
             // even without a team difference.
-            if ((byte)_fightData.team == 0 || _fightData.team != BOTManager.Instance.MainRoleData.team)//自由battle或添加击杀显示 PVE+PVP
+            if (_fightData.team == 0 || _fightData.team != BOTManager.Instance.MainRoleData.team)//自由battle或添加击杀显示 PVE+PVP
             {
                 BOTManager.Instance.ShowKillEnemyPoint(BOTManager.Instance.MainRoleData, _fightData, (int)data[5], false);
                 BOTManager.Instance.MainRoleData.killNum++;

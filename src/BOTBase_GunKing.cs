@@ -140,7 +140,7 @@ public class BOTBase_GunKing : BOTBase
         PlayerDMG dmg = PlayerDMG.New();
         PlayerDMG dmgOwner = PlayerDMG.New();
         if (_fightData.ownerID == -1 || showSpawnedLocking.activeSelf) { return; }
-        int curHp = (int)_fightData.curHp - (int)data[0];
+        int curHp = _fightData.curHp - (int)data[0];
         data[0] = curHp;
         bool isDead = CombatTool.ParseKillAndHurterByDodamage(ref data, _fightData.ownerID, ref dmgOwner, ref dmg);
         // Grenade hits show a number effect with no ray hit, since there is no hit point.
@@ -167,7 +167,7 @@ public class BOTBase_GunKing : BOTBase
         {
             BroadcastMsg.Instance.Broadcast<int>(BOTMsg.BotDead.ToString(), _fightData.ownerID);
 
-            if ((byte)_fightData.team == 0 || _fightData.team != BOTManager.Instance.MainRoleData.team)//自由battle或添加击杀显示 PVE+PVP
+            if (_fightData.team == 0 || _fightData.team != BOTManager.Instance.MainRoleData.team)//自由battle或添加击杀显示 PVE+PVP
             {
                 BOTManager.Instance.ShowKillEnemyPoint(BOTManager.Instance.MainRoleData, _fightData, (int)data[5], false);
                 BOTManager.Instance.MainRoleData.killNum++;

@@ -262,7 +262,7 @@ public class BOTBase_Online : BOTBase
         DropManager m = ModeNotify.BroadcastmsgFun<DropManager>(ModeEvent.GetDropMgr);
         // weaponsoft 9 goes through the separate C4 drop path; every other weapon uses the normal
         // weapon drop.
-        if ((int)e.weaponsoft == 9)
+        if (e.weaponsoft == 9)
         {
             m.wpon.AddDropC4(data, e.picid, e.icon,false);
         }

@@ -47,20 +47,20 @@ public class BasicModel : ObjDebug
 
 	//事件缓存
 	public virtual void AddEvent() {
-		FightEventManager.Instance.RegisterEventForLua((byte)6);
-		FightEventManager.Instance.RegisterEventForLua((byte)27);
-		FightEventManager.Instance.RegisterEventForLua((byte)7);
+		FightEventManager.Instance.RegisterEventForLua(6);
+		FightEventManager.Instance.RegisterEventForLua(27);
+		FightEventManager.Instance.RegisterEventForLua(7);
 		FightEventManager.Instance.RegisterEventForLua(EventCode.OnRoundStart);
 		FightEventManager.Instance.RegisterEventForLua(EventCode.OnRoundEnd);
 		FightEventManager.Instance.RegisterEventForLua(EventCode.OnGameEnd);
-		FightEventManager.Instance.RegisterEventForLua((byte)13);
-		FightEventManager.Instance.RegisterEventForLua((byte)8);
-		FightEventManager.Instance.RegisterEventForLua((byte)9);
-		FightEventManager.Instance.RegisterEventForLua((byte)10);
+		FightEventManager.Instance.RegisterEventForLua(13);
+		FightEventManager.Instance.RegisterEventForLua(8);
+		FightEventManager.Instance.RegisterEventForLua(9);
+		FightEventManager.Instance.RegisterEventForLua(10);
 		FightEventManager.Instance.RegisterEventForLua(EventCode.PlayerJoinRoom);
 		FightEventManager.Instance.RegisterEventForLua(EventCode.OnRecevieEnterRoom);
 		FightEventManager.Instance.RegisterEventForLua(EventCode.RefershTeam);
-		FightEventManager.Instance.RegisterEventForLua((byte)29);
+		FightEventManager.Instance.RegisterEventForLua(29);
 		FightEventManager.Instance.RegisterEventForLua(EventCode.SynchNpc);
 
 		FightEventManager.Instance.RegisterEventForLua ("57");	//玩家自己死亡 SelfDie

@@ -46,7 +46,7 @@ public class BuffBase : MonoBehaviour
         _hasInit = true;
 
         // The target must be a live PveAIBase with a BuffManager, or the parenting below throws.
-        Container = PveAIManager.Instance.GetAIBase(targetId, FightTeam.None) as PveAIBase;
+        Container = PveAIManager.Instance.GetAIBase(targetId, FightTeam.None);
         
         transform.parent = Container.BuffManager.transform;
 

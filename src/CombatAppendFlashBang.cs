@@ -130,7 +130,7 @@ public class CombatAppendFlashBang : CombatGunAppendBase
 		MonoBehaviour _mono = _notify.broadcastFun<MonoBehaviour>((ushort)PhotonMessageID.GetAnimator);
 		_firePoint = ((global::Combat.SkinMgr.Model.CombatSkin)_mono).firePoint;
 
-		Collider[] _enemy = Physics.OverlapSphere(_firePoint.position,(float)_unit.attr.range, 918528);
+		Collider[] _enemy = Physics.OverlapSphere(_firePoint.position,_unit.attr.range, 918528);
 
 		Transform _headTf = ((FightController)CombatTool.first).look.scenecamera.transform;
 		List<BasicController> _controller = new List<BasicController>();

@@ -248,7 +248,7 @@ public class CombatGUI : Photon.MonoBehaviour
                 stream.SendNext((byte)1);
                 stream.SendNext(3);
 
-                content.Add((byte)1,stream.ToArray());
+                content.Add(1,stream.ToArray());
 
                 PhotonNetwork.networkingPeer.OpCustom(250,content,true);
             }

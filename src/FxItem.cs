@@ -178,7 +178,7 @@ public class FxItem : MonoBehaviour
                         // once for each target.
                         args[0] = _skillData.buffid;
                         args[1] = cha.ID;
-                        CustomEventManager.SendToServer((byte)129, args);
+                        CustomEventManager.SendToServer(129, args);
                     }
                 }
     }

@@ -47,7 +47,7 @@ public class JointHitBox : MonoBehaviour
         hitPoint.y = hurtData[5];
         hitPoint.z = hurtData[6];
 
-        damage.CalDamageBullet((int)bodyCoefficient, isHeader, (int)hurtData[0], (int)hurtData[1], (int)hurtData[2], (int)hurtData[3], hitPoint);
+        damage.CalDamageBullet(bodyCoefficient, isHeader, (int)hurtData[0], (int)hurtData[1], (int)hurtData[2], (int)hurtData[3], hitPoint);
     }
 
 

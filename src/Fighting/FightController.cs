@@ -235,7 +235,7 @@ namespace Fighting
                 equips = weaponManager.GetFightEquipConfigIDs();
             }
             FightTeam team = FightPlayerDataManager.Inst.GetPlayerTeam(view.ownerId);
-            ((Interface.IInit)skin).Initialize(new object[] { isMine, skin.skinid, equips, team });
+            skin.Initialize(new object[] { isMine, skin.skinid, equips, team });
         }
         /// <summary>
         /// 初始化换肤信息
