@@ -53,7 +53,7 @@ public class ChatPlayerItemManager : BaseWin {
             VipLevelSprite.color = new Color(0 / 255.0f, 0 / 255.0f, 0 / 255.0f);
 
         }
-        else if (((Transform)(transform)).GetComponent<UIToggle>().value)
+        else if (transform.GetComponent<UIToggle>().value)
         {
             getGameObjForEvent(m_selfTransform, "NameLabel").GetComponent<UILabel>().color = Color.black;
         }

@@ -127,7 +127,7 @@ public class CheckEquipment: BaseWin {
 			TimeLbl.gameObject.SetActive(true);
 			RenewButton.SetActive(true);
 			BuyButton.SetActive(false);
-			UITools.ParseDataToTimes(TimeLbl,(DataEquipBaseItem)GameProData.Inst().ItemsDataManager.equipDictionary[itemId]);
+			UITools.ParseDataToTimes(TimeLbl,GameProData.Inst().ItemsDataManager.equipDictionary[itemId]);
 			_canClickBuyBtn=true;
 			// A surplusTime of -1 marks a permanent item; its renew button shows the owned text
 			// and stays disabled through _canClickBuyBtn.

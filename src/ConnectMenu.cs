@@ -348,7 +348,7 @@ public class ConnectMenu : Photon.MonoBehaviour {
         // callbacks only clear connectingToRoom, so a failed join is not retried from the queue.
         if (action != null)
         {
-            switch ((ConnectAction.ConnectActionType)action.ActionType)
+            switch (action.ActionType)
             {
                 case ConnectAction.ConnectActionType.JoinGame:
                     QualifyingJoinGame(action.RoomData);
@@ -393,7 +393,7 @@ public class ConnectMenu : Photon.MonoBehaviour {
         int _curr_Postion = 1;
         for (int i = 0; i < temp_Arr.Count; i++)
         {
-            pd = temp_Arr[i] as PlayerData;
+            pd = temp_Arr[i];
             initHt[pd.id] = pd.postion;
         }
         // ReqJoinGame is raised before the join request goes out.

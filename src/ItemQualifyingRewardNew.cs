@@ -45,7 +45,7 @@ public class ItemQualifyingRewardNew : MonoBehaviour
         EquipTool.GetTipsUIBaseByID(id, ref base1);
         base1.num = num;
 
-        UITools.ParseDataToTimes((float)base1.num, base1.type);
+        UITools.ParseDataToTimes(base1.num, base1.type);
 
         tipItem.SetData(base1, 0);
     }

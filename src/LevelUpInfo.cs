@@ -15,15 +15,15 @@ public class LevelUpInfo : MonoBehaviour
         if (lvl < 10)
         {
             Level_Icon.mainTexture =
-                Resources.Load("Txus/TxusUIRound/anim_10_levelup_" + (int)(lvl)) as Texture;
+                Resources.Load("Txus/TxusUIRound/anim_10_levelup_" + lvl) as Texture;
             Level_Icon2.gameObject.SetActive(false);
         }
         else
         {
             Level_Icon2.mainTexture =
-                Resources.Load("Txus/TxusUIRound/anim_10_levelup_" + (int)(lvl/10)) as Texture;
+                Resources.Load("Txus/TxusUIRound/anim_10_levelup_" + (lvl/10)) as Texture;
             Level_Icon.mainTexture =
-                Resources.Load("Txus/TxusUIRound/anim_10_levelup_" + (int)(lvl%10)) as Texture;
+                Resources.Load("Txus/TxusUIRound/anim_10_levelup_" + (lvl%10)) as Texture;
             Level_Icon2.gameObject.SetActive(true);
             Level_Icon2.transform.localScale = Vector3.one;
             Level_Icon.transform.localPosition = new Vector3(-3, 29, 0);

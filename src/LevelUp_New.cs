@@ -23,7 +23,7 @@ public class LevelUp_New : MonoBehaviour
             PreIcon.spriteName = preLevel.icon;
             PreIcon.atlas = UITools.UpdateAtlas(PreIcon.spriteName);
             LevelName.text = preLevel.name;
-            LevelLbl.text = UITools.GetLevelStr((int)preLevel.level);
+            LevelLbl.text = UITools.GetLevelStr(preLevel.level);
         }
         if (curLevel != null)
         {
@@ -39,7 +39,7 @@ public class LevelUp_New : MonoBehaviour
     public void ChangeName()
     {
         LevelName.text = curLevel.name;
-        LevelLbl.text = UITools.GetLevelStr((int)curLevel.level);
+        LevelLbl.text = UITools.GetLevelStr(curLevel.level);
     }
 
     public void ClosePanel()

@@ -338,7 +338,7 @@ public class MarqueeManager : MonoBehaviour
                 newRecord.type = (int)ChatChannelType.ChatTypeSystem;
                 newRecord.message = temp.desc;
                 newRecord.DateTime = DateTime.Now;
-                BroadcastMsg.Instance.Broadcast(((MSG_HUD)MSG_HUD.SYSTEM_NOTICE).ToString(), newRecord);
+                BroadcastMsg.Instance.Broadcast(MSG_HUD.SYSTEM_NOTICE.ToString(), newRecord);
             }
         }
     }

@@ -114,7 +114,7 @@ public class ModelAth : BasicModelControl, Interface.Fight.IBasicModel
 			{ 
 				orderid, //编号
 				baseId,//基础ID
-				(int)0,//编号，和服务器其他东西重合，所有设为0
+				0,//编号，和服务器其他东西重合，所有设为0
 				baseId,//枪枝ID 预设体和xml里面的那个urlicon相对应的字段
 				baseInfor.sclipbnum,//子弹数
 				baseInfor.iniclipnum,//弹夹数

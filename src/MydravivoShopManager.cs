@@ -120,7 +120,7 @@ public class MydravivoShopManager : BaseWin
     {
         // The server-side count and cooldown override the local values every time the list is
         // redrawn.
-        _curFreeRefresCount = (int)GameProData.Inst().freeRefreshCount; //更新刷新次数
+        _curFreeRefresCount = GameProData.Inst().freeRefreshCount; //更新刷新次数
         UpdateRefreshBtn();
 
         //刷新冷却时间
