@@ -55,6 +55,17 @@ public class InviteBaseBattleItem : MonoBehaviour
         UpdateInviteBtnDisplay();
     }
     
+    // Moves the state callback from the state of the row's last player to that of _playerId.
+    protected void BindInviteState()
+    {
+        if (_inviteState != null && _inviteState.ChangeStateCallback == UpdateInviteBtnDisplay)
+        {
+            _inviteState.ChangeStateCallback = null;
+        }
+        _inviteState = ProxyQualifying.Instance.GetInviteToBattleState(_playerId);
+        _inviteState.ChangeStateCallback = UpdateInviteBtnDisplay;//设定状态切换方法
+    }
+
     protected void ChangeItemData(int id, string name, int level, int iconId)
     {
         _playerId = id;
@@ -323,12 +334,7 @@ public class InviteFriendBattleItem : InviteBaseBattleItem
         }
 
         // The state is looked up here after ChangeItemData has set the real player id.
-        if (_inviteState != null && _inviteState.ChangeStateCallback == UpdateInviteBtnDisplay)
-        {
-            _inviteState.ChangeStateCallback = null;
-        }
-        _inviteState = ProxyQualifying.Instance.GetInviteToBattleState(_playerId);
-        _inviteState.ChangeStateCallback = UpdateInviteBtnDisplay;//设定状态切换方法
+        BindInviteState();
         UpdateInviteBtnDisplay();
     }
 

@@ -71,12 +71,7 @@ public class InviteTeamMBattleItem : InviteBaseBattleItem
             }
             ChangeItemData(tempData3.PlayerId, tempData3.MemberName, tempData3.Level, tempData3.icon);
         }
-        if (_inviteState != null && _inviteState.ChangeStateCallback == UpdateInviteBtnDisplay)
-        {
-            _inviteState.ChangeStateCallback = null;
-        }
-        _inviteState = ProxyQualifying.Instance.GetInviteToBattleState(_playerId);
-        _inviteState.ChangeStateCallback = UpdateInviteBtnDisplay;
+        BindInviteState();
         UpdateInviteBtnDisplay();
     }
 
