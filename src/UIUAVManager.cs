@@ -196,24 +196,9 @@ public class UIUAVManager : MonoBehaviour
 
             foreach (var data in ServerEquipData.Inst().GetUavList())
 			{
-				if (data != null && data.type == type)
+				if (data != null && data.type == type && MatchesQuality(data))
 				{
-				    // With a quality filter, drones with no UI config entry are left out.
-				    if (_index > 0)
-				    {
-                        Uavui ui = UavTool.GetUavUIByConId(data.vXmlId);
-				        if (ui != null)
-				        {
-				            if (ui.quality == _index)
-				            {
-                                uavList.Add(data);
-				            }
-				        }
-				    }
-                    else
-				    {
-                        uavList.Add(data);
-				    }
+					uavList.Add(data);
 				}
 			}
 
@@ -225,8 +210,7 @@ public class UIUAVManager : MonoBehaviour
             {
                 CSEquipData data =
                     ServerEquipData.Inst().GetCsEquipDataById(GameProData.Inst().equipList.GetUavList()[i]);
-                Uavui equipUi = (data != null && _index > 0) ? UavTool.GetUavUIByConId(data.vXmlId) : null;
-                if (data != null && (_index <= 0 || (equipUi != null && equipUi.quality == _index)))
+                if (data != null && MatchesQuality(data))
                 {
                     uavList.Insert(0,data);
                 }
@@ -285,6 +269,17 @@ public class UIUAVManager : MonoBehaviour
 	        BroadcastMsg.Instance.Broadcast(GUIDE_MSG.GUIDE_UAV_CHANGE.ToString(), false);
             GuideManager.Inst.guidePartManager.OnUAVGuide();
         }
+	}
+
+	// With a quality filter, drones with no UI config entry are left out.
+	private bool MatchesQuality(CSEquipData data)
+	{
+		if (_index <= 0)
+		{
+			return true;
+		}
+		Uavui ui = UavTool.GetUavUIByConId(data.vXmlId);
+		return ui != null && ui.quality == _index;
 	}
 
 	private GameObject CreateUavItem(CSEquipData data)
