@@ -29,8 +29,7 @@ public class VipprivilegeXToData : DataBasicXml
         _dicList.Add(tVipprivilege.id, tVipprivilege);
         
         _list.Add(tVipprivilege);
-        // This path updates _maxLevel. Rows loaded through dataToMyClass update MaxLevel
-        // too.
+        // Rows loaded through dataToMyClass come here too, so both paths update MaxLevel.
         _maxLevel = Mathf.Max(_maxLevel, tVipprivilege.level);
     }
 
@@ -39,9 +38,7 @@ public class VipprivilegeXToData : DataBasicXml
         base.dataToMyClass(childxml);
         Vipprivilege tVipprivilege = new Vipprivilege();
         tVipprivilege.Parse(childxml);
-        _dicList.Add(tVipprivilege.id, tVipprivilege);
-        _list.Add(tVipprivilege);
-        _maxLevel = Mathf.Max(_maxLevel, tVipprivilege.level);
+        OnParseElement(tVipprivilege);
     }
 
     public Vipprivilege GetDataById(int id)
