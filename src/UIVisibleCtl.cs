@@ -15,12 +15,7 @@ public class UIVisibleCtl : MonoBehaviour
 
     void Awake()
     {
-        if (!hasInit)
-        {
-            locPos = transform.localPosition;
-            thisTf = transform;
-            hasInit = true;
-        }
+        Init();
     }
 
     public bool Showing()
