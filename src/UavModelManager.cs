@@ -122,7 +122,6 @@ public class UavModelManager : MonoBehaviour
 
     private void SetFxPosition(Vector3 pos)
     {
-        _fx.transform.localPosition = pos;
         for (int i = 0; i < _fxList.Count; i++)
             if (_fxList[i] != null)
                 _fxList[i].transform.localPosition = pos;
