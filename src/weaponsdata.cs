@@ -6,7 +6,6 @@ public class weaponsdata : ScriptableBase
     private XmlNode _xml;
     private int _bioAttack;
     private int _icon;
-    private int _damage;
     private DataItemBase _baseData = new DataItemBase();
 
     public weaponsdata(XmlNode vXml = null)
