@@ -39,8 +39,6 @@ public class WinESTopTip : MonoDebug {
     public void Show(NodeESTip node)
     {
         animing = false;
-        // Cleared first; a running CoTimer from an earlier tip is stopped before the new one starts.
-        Showing = false;
         curShowTime = 0;
 
         matchName = node.matchName;
