@@ -87,14 +87,7 @@ public class TimerSystem : MonoBehaviour
 		{
 			this.go = go;
 			hasGameObject = true;
-			isComplete = false;
-			
-			uOffset = DateTime.UtcNow.Ticks;
-			
-			preSec = ( int )DateHandle.GetTimeStampMs (uOffset);
-
-			
-			offset = preSec;
+			Reset();
         }
 
 		public void OnUpdate()
