@@ -82,12 +82,8 @@ public class ServerAllListManager : BaseWin
                     break;
                 }
                 this.clickSeverDataId = this.clickSeverDataId <= 0 ? v.Value.id : this.clickSeverDataId;
-                if (this.clickSeverDataId == v.Value.id)
-                {
-                    updateLabelShow(m_selfTransform,"ServerName",v.Value.GameServerName);
-                }
             }
-            else if (this.clickSeverDataId == v.Value.id)
+            if (this.clickSeverDataId == v.Value.id)
             {
                 updateLabelShow(m_selfTransform,"ServerName",v.Value.GameServerName);
             }
