@@ -77,7 +77,7 @@ public class ShaderManager : MonoBehaviour
 			shaders.Add(found);
 			
 			// Not stored in materials, so each miss calls Find again and grows the list.
-			Material m = new Material(shaders[shaders.Count - 1]);
+			Material m = new Material(found);
 			
 			return m;
 		}
