@@ -84,7 +84,6 @@ public class UIGiftPanel : MonoBehaviour
 		_shopdata = sd;
 		if(sd != null)
 		{
-			_shopdata=sd;
 			PriceLbl.text=sd.BuyPrice.ToString();
 			
 			UISprite icon = gameObject.transform.Find("PriceRoot/icon").GetComponent<UISprite>();
@@ -143,8 +142,8 @@ public class UIGiftPanel : MonoBehaviour
             {
                 _boxlist = XmlsManager.Inst.box.getDataBybagId(itemdata.triggerParam[0]);
             }
-            // Returns when the item has no data or no box list; a Count is never negative.
-            if (itemdata == null || _boxlist == null || _boxlist.Count < 0)
+            // Returns when the item has no data or no box list.
+            if (itemdata == null || _boxlist == null)
             {
                 return;
             }
