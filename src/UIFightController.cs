@@ -154,12 +154,11 @@ public class UIFightController : VRMonoBehaviour ,IUIFightVRComponent
                     // make fight null and throw on the next line.
                     Combat.Controller.FightController fight = CombatTool.first as Combat.Controller.FightController;
                     Vector2 pos = fight.recoil.rotate.touchPosition;
-                    // The clamp pins x to the right half of the screen, from 50% to 90% of its
-                    // width. On a 1920 px screen that is 960 to 1728. A touch at (0,0) is moved to
-                    // x=960, so the zero test below checks the unclamped touch position.
-                    pos.x = Mathf.Clamp(pos.x, Screen.width * 0.5f, Screen.width * 0.9f);
-                    if ((Vector2)fight.recoil.rotate.touchPosition != Vector2.zero && !fight.lookMgr.pause && PhotonTool.roundState == RoundState.Playing)
+                    if (pos != Vector2.zero && !fight.lookMgr.pause && PhotonTool.roundState == RoundState.Playing)
                     {
+                        // The clamp pins x to the right half of the screen, from 50% to 90% of its
+                        // width. On a 1920 px screen that is 960 to 1728.
+                        pos.x = Mathf.Clamp(pos.x, Screen.width * 0.5f, Screen.width * 0.9f);
                         baseGroup.btnShoot.transform.position = CSUI.Core.UIManager.GetInstance().UICamera.ScreenToWorldPoint(pos);
                     }
                     else
