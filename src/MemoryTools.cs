@@ -83,9 +83,6 @@ public class MemoryTools : MonoBehaviour
         // 设置内存块的起始位置
         stream.Seek(0, SeekOrigin.Begin);
 
-        // 创建压缩对象
-        DeflateStream zipStream = new DeflateStream(stream, CompressionMode.Decompress, true);
-
         // 声明对象接收变量
         object result = null;
 
