@@ -5,7 +5,6 @@ public class LoopListView : UnityEngine.MonoBehaviour
 {
     private UIGrid grid;
 
-    private bool scollIng = false;
     private bool moveing = false;
 
     private float stayTime = 3;//每个固定的时间
@@ -34,7 +33,6 @@ public class LoopListView : UnityEngine.MonoBehaviour
             return;
         }
 
-        scollIng = true;
         StopAllCoroutines();
         StartCoroutine(CoScoll());
     }
@@ -42,7 +40,6 @@ public class LoopListView : UnityEngine.MonoBehaviour
     //停止滚动
     public void StopScoll()
     {
-        scollIng = false;
         StopAllCoroutines();
     }
 
