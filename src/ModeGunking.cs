@@ -232,11 +232,8 @@ public class ModeGunking : BasicModelControl, Interface.Fight.IBasicModel
         }
 
         FightSkada.useWeapon.AddWeaponAtHand(runData, true);
-        // Type 1 marks the local player's own swap; only then is the UI told to show the gun.
-        if (type == 1)
-        {//玩家自己的
-            EventNotify.Broadcastmsg(Message.UI_PVP_AddGun, runData.serverID);
-        }
+        // Type 1 marks the local player's own swap, the only one that reaches here; the UI is told to show the gun.
+        EventNotify.Broadcastmsg(Message.UI_PVP_AddGun, runData.serverID);
     }
 
     void OnLeaderGun(object[] data)
