@@ -677,7 +677,7 @@ public class HudManager
         if (onCloseHud != null)
             onCloseHud(hud.HudType);
 
-        if (null == _curOpenHuds[hud.HudLevelType] || _curOpenHuds[hud.HudLevelType] != hud)
+        if (_curOpenHuds[hud.HudLevelType] != hud)
         {
             return false;
         }
