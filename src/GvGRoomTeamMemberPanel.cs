@@ -108,28 +108,6 @@ public class GvGRoomTeamMemberPanel : MonoBehaviour
         }
 
 
-        // Rows whose player left are collected here but not otherwise acted on in this method.
-        List<GvGPlayerItem> removeItems = new List<GvGPlayerItem>();
-        foreach (KeyValuePair<Int32, GvGPlayerItem> kv in _items)
-        {
-            bool isExit = false;
-            foreach (PlayerData data in _datas)
-            {
-                if (kv.Value.Data.id == data.id)
-                {
-                    isExit = true;
-                    break;
-                }
-
-            }
-
-            if (!isExit)
-            {
-                removeItems.Add(kv.Value);
-            }
-
-        }
-
         _items.Clear();
         int j = 0;
 
