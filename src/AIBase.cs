@@ -143,14 +143,23 @@ public class AIBase : BasicController
 	{
 		int type = team == FightTeam.TeamA ? 1 : 2;
 		List<string> list = XmlsManager.Inst.npcname.GetNmesByType(type);
-		List<string> free = list.FindAll(n => !BOTManager.Instance.NameList.Contains(n));
+		return PickFreeName(list, BOTManager.Instance.NameList);
+	}
+
+	/// <summary>
+	/// A random name of list that used does not hold, added to used; with every name used, a random
+	/// used one.
+	/// </summary>
+	protected static string PickFreeName(List<string> list, List<string> used)
+	{
+		List<string> free = list.FindAll(n => !used.Contains(n));
 		if (free.Count == 0)
 		{
 			return list[Random.Range(0, list.Count)];
 		}
 		string str = free[Random.Range(0, free.Count)];
         // Names are recorded so later bots do not repeat them.
-        BOTManager.Instance.NameList.Add(str);
+        used.Add(str);
 		return str;
 	}
 

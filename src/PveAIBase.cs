@@ -281,14 +281,7 @@ public class PveAIBase : AIBase
     protected override string CreateBotName(FightTeam team)
     {
         List<string> list = XmlsManager.Inst.npcname.GetNmesByType(3);
-        List<string> free = list.FindAll(n => !PveAIManager.Instance.NameList.Contains(n));
-        if (free.Count == 0)
-        {
-            return list[UnityEngine.Random.Range(0, list.Count)];
-        }
-        string name = free[UnityEngine.Random.Range(0, free.Count)];
-        PveAIManager.Instance.NameList.Add(name);
-        return name;
+        return PickFreeName(list, PveAIManager.Instance.NameList);
     }
 
 
