@@ -179,8 +179,6 @@ public class BOTBase_Online : BOTBase
         data[0] = _fightData.curHp - healey;
         // A kill is counted when the new HP is zero or below.
         FightDMGMgr.Inst.UpdateRecord(dmg2, dmg1, healey <= 0);
-        PlayerDMG.Release(dmg1);
-        PlayerDMG.Release(dmg2);
         // The damage number is shown only when the local player did the hit and it exceeded 100.
         if (dmg2.ownerID == CombatTool.first.ID && dmg1.dmg > 100)
         {
@@ -196,6 +194,8 @@ public class BOTBase_Online : BOTBase
             ModeNotify.Broadcastmsg(Combat.Game.ModeEvent.BattleEndKill, dmg1, dmg2);
             EventNotify.Broadcastmsg(EventNotifyType.ExpAddUIACE, ((CombatModeAth)CombatManager.Inst.mode).GetPlayerACERank());
         }
+        PlayerDMG.Release(dmg1);
+        PlayerDMG.Release(dmg2);
     }
     #endregion
 
