@@ -189,8 +189,6 @@ public class BOTFightController
             dmg2.team = _bot.FightData.team;
             dmg2.name = _bot.FightData.playerName;
             dmg2.wponID = _wponCtrl.GunData.curForm.form.id;
-            PlayerDMG.Release(dmg1);
-            PlayerDMG.Release(dmg2);
             if (_enemy.FightData == BOTManager.Instance.MainRoleData)
             {
                 // The local player's damage goes through the same 9-slot event the network uses:
@@ -212,6 +210,8 @@ public class BOTFightController
                 FightDMGMgr.Inst.UpdateRecord(dmg2, dmg1, curHp2 > 0 && curHp <= 0);
                 FightPlayerDataManager.Inst.UpdateHp(_enemy.FightData.ownerID, curHp);
             }
+            PlayerDMG.Release(dmg1);
+            PlayerDMG.Release(dmg2);
             // A kill needs the victim alive before the hit and at or below zero after it.
             if (curHp2 > 0 && curHp <= 0)
             {
