@@ -57,8 +57,6 @@ public class BOTFightController_GunKing : BOTFightController
             dmg2.team = _bot.FightData.team;
             dmg2.name = _bot.FightData.playerName;
             dmg2.wponID = _wponCtrl.GunData.curForm.form.id;
-            PlayerDMG.Release(dmg1);
-            PlayerDMG.Release(dmg2);
 
             if (_enemy.FightData == BOTManager.Instance.MainRoleData)
             {
@@ -79,6 +77,8 @@ public class BOTFightController_GunKing : BOTFightController
                 FightDMGMgr.Inst.UpdateRecord(dmg2, dmg1, curHp2 > 0 && curHp <= 0);
                 FightPlayerDataManager.Inst.UpdateHp(_enemy.FightData.ownerID, curHp);
             }
+            PlayerDMG.Release(dmg1);
+            PlayerDMG.Release(dmg2);
             if (curHp2 > 0 && curHp <= 0)
             {
                 BOTManager.Instance.ShowKillEnemyPoint(_bot.FightData, _enemy.FightData, _wponCtrl.WeaponId, false);
