@@ -126,10 +126,6 @@ public class BOTFightController_PersonKill : BOTFightController
             info.name = _bot.FightData.playerName;
             info.wponID = _wponCtrl.GunData.curForm.form.id;
 
-            // Both records are released to the pool before UpdateRecord reads them below;
-            // reordering this would change what that call sees.
-            PlayerDMG.Release(playerdmg);
-            PlayerDMG.Release(info);
             if (_enemy.FightData == BOTManager.Instance.MainRoleData)
             {
                 // For the player, damage is routed as a bullet event with the new HP rather than
@@ -142,6 +138,8 @@ public class BOTFightController_PersonKill : BOTFightController
                 FightDMGMgr.Inst.UpdateRecord(info, playerdmg, (hpBeforeDMG > 0 && !(hp > 0)));
                 FightPlayerDataManager.Inst.UpdateHp(_enemy.FightData.ownerID, hp);
             }
+            PlayerDMG.Release(playerdmg);
+            PlayerDMG.Release(info);
             // A kill is counted only on the hit that crosses from above zero to zero or below.
             if (hpBeforeDMG > 0 && hp <= 0)
             {
