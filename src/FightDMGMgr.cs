@@ -142,14 +142,15 @@ public class FightDMGMgr
         /// <returns>The mine hurter list.</returns>
         public List<PlayerDMG> GetMineHurter()
         {
-            // This appends to killList on every call, so repeated calls add the same entries
-            // again.
+            // A list of its own: the streak's kills, then those hurt and not killed; killList keeps
+            // the kills alone.
+            List<PlayerDMG> list = new List<PlayerDMG>(killList);
             foreach (KeyValuePair<int, PlayerDMG> kv in hurter)
             {
                 if (kv.Value.dmg > 0)
-                    killList.Add(kv.Value);
+                    list.Add(kv.Value);
             }
-            return killList;
+            return list;
         }
 
         public void Reset()

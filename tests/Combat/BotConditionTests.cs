@@ -76,5 +76,26 @@ namespace Tests.Combat
                 EngineHost.Reset();
             }
         }
+
+        // A fighter's record (FightDMGMgr.Record, which the bots' hits update): whom it hurt, as the panel of who
+        // killed the player asks for it (GetMineHurter), lists its kill and the one it hurt once however often it is
+        // asked, and its streak (KillNum) stays at the one kill.
+        [Fact]
+        public void AFightersHurtListLeavesItsStreakAsItIs()
+        {
+            FightDMGMgr.Record record = new FightDMGMgr.Record();
+            PlayerDMG hurt = new PlayerDMG();
+            hurt.ownerID = 1001;
+            hurt.dmg = 30;
+            record.AddHurt(hurt, false);
+            PlayerDMG killed = new PlayerDMG();
+            killed.ownerID = 1002;
+            killed.dmg = 100;
+            record.AddHurt(killed, true);
+
+            Assert.Equal(2, record.GetMineHurter().Count);
+            Assert.Equal(2, record.GetMineHurter().Count);
+            Assert.Equal(1, record.KillNum);
+        }
     }
 }
