@@ -1,4 +1,6 @@
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using Broadcast;
 using CS.Net;
@@ -133,6 +135,41 @@ namespace Tests.Net
             {
                 BroadcastMsg.Instance.ReleaseListener<MsgBase>(key, OnBattleRank);
                 EngineHost.Reset();
+            }
+        }
+
+        [Fact]
+        public void UdpSendsStayWithTheServerAfterAnotherHostWrites()
+        {
+            // UdpClients on 127.0.0.1 stand for the server and for another host; the server
+            // learns the client's port from its first datagram.
+            var server = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+            var other = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+            server.Client.ReceiveTimeout = 5000;
+            var udp = new UDPProtocol();
+            try
+            {
+                var received = new System.Threading.ManualResetEvent(false);
+                udp.onReceiveFinish = s => received.Set();
+                udp.SetIPAddressaAndPort("127.0.0.1", ((IPEndPoint)server.Client.LocalEndPoint).Port);
+                udp.Connect();
+                udp.Send(new byte[] { 1 });
+                IPEndPoint client = null;
+                server.Receive(ref client);
+
+                other.Send(new byte[] { 9 }, 1, client);
+                Assert.True(received.WaitOne(5000), "the client received nothing");
+                udp.Send(new byte[] { 2 });
+
+                IPEndPoint from = null;
+                Assert.Equal(new byte[] { 2 }, server.Receive(ref from));
+                Assert.Equal(0, other.Available);
+            }
+            finally
+            {
+                udp.Close();
+                server.Close();
+                other.Close();
             }
         }
     }

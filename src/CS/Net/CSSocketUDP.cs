@@ -240,9 +240,10 @@ namespace CS.Net
                 if (!s.Connected)
                     return;
 
-                // remote is passed by ref and overwritten with the sender of each datagram, so
-                // later sends go to whoever sent last.
-                int recv = s.EndReceiveFrom(ar, ref remote);
+                // The sender of each datagram is written to from, so remote keeps the server's
+                // address for later sends.
+                EndPoint from = remote;
+                int recv = s.EndReceiveFrom(ar, ref from);
                 if (recv > 0)
                 {
                     // The stream is never cleared here. Each datagram is appended, and the handler
