@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 public class TEST : MonoBehaviour
@@ -29,13 +30,13 @@ public class TEST : MonoBehaviour
         RijndaelManaged rijAlg = new RijndaelManaged();
 
         rijAlg.Key = key;
-        rijAlg.Mode = CipherMode.ECB;
+        rijAlg.Mode = CipherMode.CBC;
         rijAlg.Padding = PaddingMode.PKCS7;
 
         ICryptoTransform encryptor = rijAlg.CreateEncryptor();
         byte[] thisData = Encoding.UTF8.GetBytes(ContentInfo);
         byte[] results = encryptor.TransformFinalBlock(thisData, 0, thisData.Length);
-        return Convert.ToBase64String(results, 0, results.Length);
+        return Convert.ToBase64String(rijAlg.IV.Concat(results).ToArray());
     }
 
     public string decipheringContent(string encryptionContent, string strkey)
@@ -44,11 +45,12 @@ public class TEST : MonoBehaviour
         RijndaelManaged rijAlg = new RijndaelManaged();
 
         rijAlg.Key = key;
-        rijAlg.Mode = CipherMode.ECB;
+        rijAlg.Mode = CipherMode.CBC;
         rijAlg.Padding = PaddingMode.PKCS7;
-        ICryptoTransform decryptor = rijAlg.CreateDecryptor();
         byte[] thisData = Convert.FromBase64String(encryptionContent);
-        byte[] results = decryptor.TransformFinalBlock(thisData, 0, thisData.Length);
+        rijAlg.IV = thisData.Take(16).ToArray();
+        ICryptoTransform decryptor = rijAlg.CreateDecryptor();
+        byte[] results = decryptor.TransformFinalBlock(thisData, 16, thisData.Length - 16);
         return Encoding.UTF8.GetString(results);
     }
 }
