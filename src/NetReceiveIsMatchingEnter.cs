@@ -41,8 +41,12 @@ public class NetReceiveIsMatchingEnter
                 break;
         }
 
-        // EnterMatchingOK is raised for every result. The tip built above is never shown, so the
-        // error codes only affect this switch.
+        if (tip != string.Empty)
+        {
+            InfoQueue.I.Enqueue(tip);
+        }
+        // EnterMatchingOK is raised for every result: it lifts the wait room's block on a mode
+        // change, refused or not.
         ReceiveNotify.AddMessage((int)NetTeam.EI.EnterMatchingOK);
     }
 }

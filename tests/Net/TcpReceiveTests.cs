@@ -86,6 +86,34 @@ namespace Tests.Net
             }
         }
 
+        [Fact]
+        public void ARefusedMatchModeChangeShowsItsTip()
+        {
+            EngineHost.Reset();
+            new GameObject("LanguageCache").AddComponent<LanguageCache>();
+            LanguageCache.I.TranslatePack.AddNewString("PASSWORD_ERROR", "Wrong password");
+            InfoQueue.I.infos.Clear();
+            try
+            {
+                // Player, then the result: 2, the wrong password.
+                var ms = new MemoryStream();
+                var w = new BinaryWriter(ms);
+                w.Write(42);
+                w.Write(2);
+                byte[] frame = Frame(6140, ms.ToArray());
+                CSStream stream = new CSStream();
+                stream.Write(frame, 0, frame.Length);
+                new TcpReceive().OnReceiveSocketFinish(stream);
+
+                Assert.Equal(new[] { "Wrong password" }, InfoQueue.I.infos.ToArray());
+            }
+            finally
+            {
+                InfoQueue.I.infos.Clear();
+                EngineHost.Reset();
+            }
+        }
+
         MsgESBattleRank gotRank;
 
         void OnBattleRank(MsgBase msg)
