@@ -3,7 +3,7 @@ using CS.Net;
 using ExitGames.Client.Photon;
 
 /// <summary>
-/// Builds a chat-server request with the player id.
+/// Sends the chat-server request with the player id.
 /// </summary>
 public class NetSendChatServer  
 {
@@ -13,5 +13,6 @@ public class NetSendChatServer
         pkg.BeginWrite(8101);
         pkg.WriteInt(GameProData.Inst().player.me.playerID);
         pkg.EncodeHeader();
+        PhotonTool.clinet.Send(pkg);
 	}
 }

@@ -24,8 +24,24 @@ namespace Tests.Net
             return result;
         }
 
+        // The next frame the client wrote, read back the way the client's receive path reads one.
+        static NetPacket ReadFrame(NetworkStream ns)
+        {
+            byte[] head = ReadExactly(ns, 2);
+            int length = System.BitConverter.ToUInt16(head, 0);
+            byte[] rest = ReadExactly(ns, length - 2);
+            byte[] frame = new byte[length];
+            Array.Copy(head, frame, 2);
+            Array.Copy(rest, 0, frame, 2, rest.Length);
+            CSStream stream = new CSStream();
+            stream.Write(frame, 0, frame.Length);
+            NetPacket pack = new NetPacket();
+            pack.Init(stream);
+            return pack;
+        }
+
         [Fact]
-        public void GameServerLoginIsFramedWithItsIdAndFieldsInOrder()
+        public void GameServerRequestsAreFramedWithTheirIdsAndFieldsInOrder()
         {
             // A listener on 127.0.0.1 stands for the game server; the bytes the client writes to
             // its socket are the lowest point the request reaches.
@@ -50,18 +66,7 @@ namespace Tests.Net
                     new NetSendLandGameServer(77u, "plat", 3);
 
                     NetworkStream ns = server.GetStream();
-                    byte[] head = ReadExactly(ns, 2);
-                    int length = System.BitConverter.ToUInt16(head, 0);
-                    byte[] rest = ReadExactly(ns, length - 2);
-                    byte[] frame = new byte[length];
-                    Array.Copy(head, frame, 2);
-                    Array.Copy(rest, 0, frame, 2, rest.Length);
-
-                    // The frame read back the way the client's receive path reads one.
-                    CSStream stream = new CSStream();
-                    stream.Write(frame, 0, frame.Length);
-                    NetPacket pack = new NetPacket();
-                    pack.Init(stream);
+                    NetPacket pack = ReadFrame(ns);
                     Assert.Equal(UnityNetwork.MessageIdentifiers.NET_SEND_LAND_TO_Game_SERVER, pack.GetIdentifier());
                     // length, id, seven ints, string length and "plat"
                     Assert.Equal((ushort)(2 + 2 + 7 * 4 + 2 + 4), pack.GetLength());
@@ -76,6 +81,14 @@ namespace Tests.Net
                     Assert.Equal(GameStaticData.coreValue, bs.ReadInt());
                     Assert.Equal(77u, bs.ReadUInt());
                     Assert.Equal("plat", bs.ReadString());
+
+                    // The chat server's address is asked for with the player's id.
+                    new NetSendChatServer();
+                    pack = ReadFrame(ns);
+                    Assert.Equal(UnityNetwork.MessageIdentifiers.NET_SEND_CHAT_SERVER, pack.GetIdentifier());
+                    bs = new NetBitStream();
+                    bs.BeginRead(pack);
+                    Assert.Equal(4321, bs.ReadInt());
                 }
             }
             finally
