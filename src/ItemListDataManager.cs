@@ -514,8 +514,8 @@ public class ItemListDataManager
     }
 
     /// <summary>
-    /// Looks at only the first five props in enumeration order and returns the biomaterials among
-    /// them. E.g. with 8 props of which only the 6th is a material, the result is empty.
+    /// Returns the first five biomaterials among the props, in enumeration order. E.g. with 8 props
+    /// of which only the 6th is a material, the result is that one.
     /// </summary>
     public List<DataItemForProp> GetMateriaItemList()
     {
@@ -528,10 +528,10 @@ public class ItemListDataManager
             if (XmlsManager.Inst._biomaterialXToData.JudgeIsBiomaterial(itemid))
             {
                 vItemList.Add(item.Value);
-            }
-            if (++vMinRow >= 5)
-            {
-                break;
+                if (++vMinRow >= 5)
+                {
+                    break;
+                }
             }
         }
         return vItemList;

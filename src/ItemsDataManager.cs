@@ -380,10 +380,10 @@ public class ItemsDataManager
             if (XmlsManager.Inst._biomaterialXToData.JudgeIsBiomaterial(itemid))
             {
                 vItemList.Add(item.Value);
-            }
-            if (++vMinRow >= 5)
-            {
-                break;
+                if (++vMinRow >= 5)
+                {
+                    break;
+                }
             }
         }
         return vItemList;
