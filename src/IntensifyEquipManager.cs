@@ -119,30 +119,31 @@ public class IntensifyEquipManager : BaseWin
 
 		List<DataEquipBaseItem> materialList = ModifiedStatic.CurSecletedDataList;
 
-		// With an empty selection the totals and labels keep their last values.
-		if (materialNum != 0) 
+		// Totals restart from zero on every refresh, so repeated calls do not add up twice; an
+		// empty selection shows zero.
+		_costMoney = 0;
+		_addExpValue = 0;
+		for (int i = 0; i < materialItemList.Count; i++) 
 		{
-			// Totals restart from zero on every refresh, so repeated calls do not add up twice.
-			_costMoney = 0;
-			_addExpValue = 0;
-			for (int i = 0; i < materialItemList.Count; i++) 
+			// Materials beyond the slot count are ignored; slots beyond the material count are
+			// emptied.
+			if (i < materialNum) 
 			{
-				// Materials beyond the slot count are ignored; slots beyond the material count
-				// keep their old data.
-				if (i < materialNum) 
-				{
-					// Each material must be a DataItemForProp; any other type reaches InitData as
-					// null.
-					materialItemList[i].InitData(materialList[i] as DataItemForProp);
-					
-					_costMoney += materialItemList[i].SumMoney;
+				// Each material must be a DataItemForProp; any other type reaches InitData as
+				// null.
+				materialItemList[i].InitData(materialList[i] as DataItemForProp);
+				
+				_costMoney += materialItemList[i].SumMoney;
 
-					_addExpValue += materialItemList[i].SumExp;
-				}
+				_addExpValue += materialItemList[i].SumExp;
 			}
-			SetCostValue();
-			SetAddExp();
+			else
+			{
+				materialItemList[i].InitData(null);
+			}
 		}
+		SetCostValue();
+		SetAddExp();
 	}
 
 	private void SetCostValue()

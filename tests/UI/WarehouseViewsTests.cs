@@ -45,5 +45,41 @@ namespace Tests.UI
             Assert.Single(materials);
             Assert.Equal(8001, materials[0].id);
         }
+
+        [Fact]
+        public void TheLastMaterialTakenOutOfTheUpgradeLeavesNoCostAndAnEmptySlot()
+        {
+            Biomaterials();
+            GameObject root = new GameObject("Intensify");
+            root.SetActive(false);
+            IntensifyEquipManager window = root.AddComponent<IntensifyEquipManager>();
+            window.btnOK = new GameObject("btnOK");
+            window.btnOneKeyAdd = new GameObject("btnOneKeyAdd");
+            window.btnSelectEquip = new GameObject("btnSelectEquip");
+            window.tipSp = new GameObject("tip");
+            window.equipPanel = new GameObject("equip").transform;
+            window.costValue = new GameObject("cost").AddComponent<UILabel>();
+            window.equipAttribute = new GameObject("attribute").AddComponent<EquipAttribute>();
+            GameObject slot = new GameObject("slot");
+            slot.transform.parent = root.transform;
+            MaterialItem material = slot.AddComponent<MaterialItem>();
+            material.btnDeduct = new GameObject("btnDeduct");
+            material.itemIcon = new GameObject("icon").AddComponent<UISprite>();
+            material.itemNameAndNum = new GameObject("name").AddComponent<UILabel>();
+            window.materialItemList = new List<MaterialItem> { material };
+            root.SetActive(true);
+            EngineHost.RunFrames(1);
+
+            ModifiedStatic.CurSecletedData = new DataItemForEquip();
+            ModifiedStatic.CurSecletedDataList.Add(Prop(8001, 2));
+            window.InitIntensifyListItem();
+            Assert.Equal("20", window.costValue.text);
+            Assert.Equal("prop8001x2", material.itemNameAndNum.text);
+
+            material.SetItemNum(-2);
+            Assert.Empty(ModifiedStatic.CurSecletedDataList);
+            Assert.Equal("0", window.costValue.text);
+            Assert.False(material.itemNameAndNum.gameObject.activeSelf);
+        }
     }
 }
