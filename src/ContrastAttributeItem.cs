@@ -72,18 +72,17 @@ public class ContrastAttributeItem : BaseWin
     /// </summary>
     public void UpdateUI(Uibase itemBase, int index, bool comparison = false)
     {
-        // itemBase is dereferenced below even when it is null.
         if (null == ItemBaseDes || null == UAVUIPVEDes || null == UAVUIPVPDes || null == MELEEANDTHROW || null == ARMOR)
         {
             InitDesc();
         }
 
-        Equipui equi = null;
-
-        if (itemBase != null)
+        if (itemBase == null)
         {
-            equi = EquipTool.GetEquipuiDataByEquip(itemBase.id);
+            return;
         }
+
+        Equipui equi = EquipTool.GetEquipuiDataByEquip(itemBase.id);
 
         Combat.Enum.WponSoft soft = (Combat.Enum.WponSoft)itemBase.weaponsoft;
         Combat.Enum.WponType type = (Combat.Enum.WponType)itemBase.subclass;

@@ -33,6 +33,18 @@ namespace Tests.UI
         }
 
         [Fact]
+        public void AnAttributeRowGivenNoItemKeepsItsValue()
+        {
+            new GameObject("LanguageCache").AddComponent<LanguageCache>();
+            ContrastAttributeItem row = new GameObject("Row").AddComponent<ContrastAttributeItem>();
+            row.Attribute = new GameObject("Value").AddComponent<UILabel>();
+            row.Attribute.text = "31";
+
+            row.UpdateUI((Uibase)null, 0);
+            Assert.Equal("31", row.Attribute.text);
+        }
+
+        [Fact]
         public void TheBagsMaterialsAreFoundPastItsFirstFiveProps()
         {
             Biomaterials();
