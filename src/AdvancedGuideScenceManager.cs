@@ -473,14 +473,14 @@ public class AdvancedGuideScenceManager : MonoBehaviour
         // A negative index such as -1 fails the check, so the camera is left to the player.
         if (ctrl != null && value >= 0 && value < lookAtPointList.Count)
         {
-            // Controls are frozen while the camera is aimed, then the recoil rotation is synced to
-            // the new view so input does not snap it back. This leaves all controls unpaused
-            // afterwards.
-            SetContrl(true);
+            // The camera is aimed at the point and the recoil rotation is synced to the new view so
+            // input does not snap it back. Then move, look and fire are all locked, the view held
+            // fixed on the point.
+            SetContrl(false);
             ctrl.look.scenecamera.transform.LookAt(lookAtPointList[value]);
             ctrl.recoil.rotate.touchEuler = ctrl.look.scenecamera.transform.localEulerAngles;
             ctrl.recoil.rotate.touchQua = ctrl.look.scenecamera.transform.rotation;
-            SetContrl(false);
+            SetContrl(true);
         }
         OnRunStepEnd();
     }

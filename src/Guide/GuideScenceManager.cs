@@ -515,11 +515,11 @@ public class GuideScenceManager : MonoBehaviour
             // Controls are unlocked so the camera can be turned. The resulting angles are copied
             // into the recoil rotation so later touch input starts from the new facing. Then move,
             // look and fire are all locked again.
-            SetContrl(true);
+            SetContrl(false);
             ctrl.look.scenecamera.transform.LookAt(lookAtPointList[value]);
             ctrl.recoil.rotate.touchEuler = ctrl.look.scenecamera.transform.localEulerAngles;
             ctrl.recoil.rotate.touchQua = ctrl.look.scenecamera.transform.rotation;
-            SetContrl(false);
+            SetContrl(true);
         }
         OnRunStepEnd();
     }

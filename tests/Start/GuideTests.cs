@@ -206,6 +206,30 @@ namespace Tests.Start
 			}
 		}
 
+		// The guide scene's turn of the camera to a point (GuideConfig's des, an index of its points): the player's view is
+		// turned to it and its fighter stays held still.
+		[Fact]
+		public void TheGuideTurnsTheCameraToAPointAndKeepsThePlayerStill()
+		{
+			try
+			{
+				Open(0);
+				Assert.True(RunUntil(() => GameStart.Shown(HudType.winGuideTalk) != null), "no guide talk, " + GameStart.State + " in " + Application.loadedLevelName);
+				TalkThrough(() => CombatTool.first != null);
+				FightController player = (FightController)CombatTool.first;
+				Assert.NotNull(player);
+				Transform point = GuideManager.Inst.GuideScenceManager.lookAtPointList[0];
+				BroadcastMsg.Instance.Broadcast(GUIDE_MSG.GUIDE_CAMERA_CHANGE_BY_POINT.ToString(), 0);
+				Transform eye = player.look.scenecamera.transform;
+				Assert.True(Vector3.Angle(eye.forward, point.position - eye.position) < 1f, "the view is not turned to the point");
+				Assert.True(player.moveMgr.pause && player.lookMgr.pause && player.logicMgr.pause, "the player is not held still");
+			}
+			finally
+			{
+				Close();
+			}
+		}
+
 		// The settings guide: at level 10 the settings button glows, and its first tap shows the guide to the settings,
 		// which the player taps through; the settings themselves open from then on. The warehouse guide likewise.
 		[Fact]
