@@ -7,6 +7,7 @@ public class NGUI18Logo : MonoBehaviour
     public Transform targetLeftTop;
 	// Use this for initialization
 	void Start () {
+        Refresh();
 	        // The main logo is turned on only for this language, but it is still positioned for
 	        // every language.
 	        if(LanguageManager.CurrentLanguage == Language.viVn)
@@ -14,7 +15,6 @@ public class NGUI18Logo : MonoBehaviour
 
 	            target.gameObject.SetActive(true);
 	        }
-        Refresh();
     }
 
     private void Refresh()

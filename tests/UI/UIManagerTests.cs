@@ -39,5 +39,29 @@ namespace Tests.UI
             Assert.True(room.gameObject.activeSelf);
             Assert.Same(room, ui.curShownNormalWindow);
         }
+
+        // The Vietnamese logo, its target left unset, places its own object at the screen's top right.
+        [Fact]
+        public void TheVietnameseLogoWithNoTargetPlacesItself()
+        {
+            Language language = LanguageManager.CurrentLanguage;
+            LanguageManager.CurrentLanguage = Language.viVn;
+            try
+            {
+                GameObject logo = new GameObject("Logo");
+                UIWidget widget = logo.AddComponent<UIWidget>();
+                widget.width = 200;
+                widget.height = 100;
+                logo.AddComponent<NGUI18Logo>();
+                EngineHost.RunFrames(1);
+                // The 1280x720 screen is 1136 x 1280 / 1278 wide in the 640 high design.
+                Assert.Equal(-(200 - 1136f * 1280f / 1278f) * 0.5f, logo.transform.localPosition.x, 2);
+                Assert.Equal(270f, logo.transform.localPosition.y, 2);
+            }
+            finally
+            {
+                LanguageManager.CurrentLanguage = language;
+            }
+        }
     }
 }
