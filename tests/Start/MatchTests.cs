@@ -182,8 +182,8 @@ namespace Tests.Start
 
 		// The referee finds Ann (20001) in the other accounts' fight and watches it: Ann and Bob's clients join the room
 		// server's room and fight; the referee's panel lists them by side and watches the player found, in the third
-		// person from a few metres off, its body shown, then through its eyes (the panel's view button); Bob's client leaves and its player
-		// goes.
+		// person from a few metres off, its body shown, then through its eyes (the panel's view button), her crosshair red on
+		// Bob in her sight; Bob's client leaves and its player goes, her crosshair white again.
 		[Fact]
 		public void TheRefereeWatchesThePlayerFoundInTheFight()
 		{
@@ -207,11 +207,17 @@ namespace Tests.Start
 			GameStart.Press(PhotonTool.pvp.judge.btnChangeView.gameObject);
 			Assert.True(Until(() => CombatViewerManager.Instance.ViewType == ViewerType.First, 100), "not through the player's eyes");
 			Assert.Equal(CtrlMode.First, ((FightController)CombatViewerManager.Instance.targert).ctrlMode);
+			// Bob walks into Ann's sight: her crosshair turns red (once his god time is over).
+			Transform eyes = ((FightController)CombatViewerManager.Instance.targert).look.scenecamera.transform;
+			Vector3 ahead = eyes.position + eyes.forward * 4f;
+			bob.Move(ahead.x, ahead.z);
+			Assert.True(Until(() => Crosshair.colorType == CrosshairColorType.Red, 1500), "Bob in sight, the crosshair is " + Crosshair.colorType);
 
-			// Bob's client leaves the room: its player goes with it.
+			// Bob's client leaves the room: its player goes with it, and Ann's crosshair, on nothing, is white again.
 			int bobs = bob.ID;
 			bob.Leave();
 			Assert.True(Until(() => BasicController.Get(bobs) == null && PhotonNetwork.playerList.Length == 2, 100), "Bob's player stays");
+			Assert.True(Until(() => Crosshair.colorType == CrosshairColorType.White, 10), "on nothing, the crosshair is " + Crosshair.colorType);
 			Assert.Contains("Ann", PhotonTool.pvp.judge.itemCenter.txtName.text);
 			Assert.Contains("Bob", PhotonTool.pvp.judge.gridLeft.GetComponentInChildren<UIJudgeItem>().txtName.text);
 

@@ -180,9 +180,8 @@ namespace Combat.Other
                             }
                         }
                     }
-
-                    Crosshair.colorType = colorType;
                 }
+                Crosshair.colorType = colorType;
                 if (colorType == CrosshairColorType.White)
                 {
                     EventNotify.Broadcastmsg<int>(EventID.UI_COMBAT_FIRETARGERTPLAYER, -1);
