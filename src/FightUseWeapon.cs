@@ -109,7 +109,7 @@ public class FightUseWeapon : ObjDebug, IClear
 	private static FightRunData GetFightWeapon(int serverID)
 	{
 		CSEquipData equipData = GameProData.Inst().equipList.weaponCache.GetCurClickEquipData(serverID);
-		DataItemForEquip data = null;
+		DataItemForEquip data = GameProData.Inst().ItemsDataManager.GetCurClickEquipData(serverID);
 		if (equipData == null) return null;
 		FightRunData item = new FightRunData();
 		FightHandle.CopyWeaponData(item, data);

@@ -47,5 +47,34 @@ namespace Tests.Combat
                 add.BulletClipRifle = 0;
             }
         }
+
+        // The fight's weapons from the loadout (FightUseWeapon.InitializeWeapon): a server id of the battle cache is
+        // the bag's gun, copied with its clip and its reserve (a clip more).
+        [Fact]
+        public void TheLoadoutsGunIsTheBagsGun()
+        {
+            GameProData.ReplaceGameProData(null);
+            Fighting.FightSkada.useWeapon = new FightUseWeapon();
+            try
+            {
+                GameProData.Inst().equipList.weaponCache.equipDic.Add(100, new CSEquipData());
+                DataItemForEquip gun = new DataItemForEquip();
+                gun.serverId = 100;
+                gun.surplusTime = -1;
+                gun.baseItemData.baseID = 1010101;
+                gun.baseItemData.sclipbnum = 30;
+                gun.baseItemData.iniclipnum = 90;
+                GameProData.Inst().ItemsDataManager.AddEquipItemData(gun);
+                FightUseWeapon.InitializeWeapon(new[] { 100 });
+                Fighting.FightRunData weapon = Fighting.FightSkada.useWeapon.weaponDic[1010101];
+                Assert.Same(gun.baseItemData, weapon.BaseData);
+                Assert.Equal(new[] { 1010101, 30, 120 }, new[] { weapon.baseID, weapon.cartridge.value, weapon.leaveCartridge.value });
+            }
+            finally
+            {
+                GameProData.ReplaceGameProData(null);
+                Fighting.FightSkada.useWeapon = new FightUseWeapon();
+            }
+        }
     }
 }
