@@ -26,13 +26,13 @@ public static class LanguageManager
     /// <returns></returns>
     public static string ReplaceNewLine(string text)
     {
-        // Escaped two-character sequences and real line breaks all become the "#n" marker. Because
-        // "\r" is replaced first, "\r\n" ends up as "#n#n".
-        text = text.Replace(@"\r", "#n");
-        text = text.Replace("\r", "#n");
-
+        // Escaped two-character sequences and real line breaks all become the "#n" marker. "\r\n"
+        // is replaced before "\r", so it ends up as one "#n".
         text = text.Replace(@"\r\n", "#n");
         text = text.Replace("\r\n", "#n");
+
+        text = text.Replace(@"\r", "#n");
+        text = text.Replace("\r", "#n");
 
         text = text.Replace("\n", "#n");
         text = text.Replace(@"\n", "#n");

@@ -40,6 +40,14 @@ namespace Tests.UI
             Assert.Same(room, ui.curShownNormalWindow);
         }
 
+        // A text's line breaks, Windows' too, real or escaped, become one marker each (which GetText makes a line break again).
+        [Fact]
+        public void EachLineBreakOfATextBecomesOneMarker()
+        {
+            Assert.Equal("a#nb#nc#nd", LanguageManager.ReplaceNewLine("a\r\nb\nc\rd"));
+            Assert.Equal("a#nb#nc", LanguageManager.ReplaceNewLine(@"a\r\nb\nc"));
+        }
+
         // The Vietnamese logo, its target left unset, places its own object at the screen's top right.
         [Fact]
         public void TheVietnameseLogoWithNoTargetPlacesItself()
