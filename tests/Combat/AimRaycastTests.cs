@@ -1,4 +1,6 @@
+using Combat.Controller;
 using Combat.Data;
+using Combat.Enum;
 using UnityEngine;
 using Xunit;
 
@@ -45,6 +47,21 @@ namespace Tests.Combat
             body.SetActive(false);
             Assert.False(look.RaycastWorld(new Vector3(0f, 0f, 20f), 50f));
             EngineHost.Reset();
+        }
+
+        // The fighter's look, move and skill managers set up through a callback (which makes none of their own
+        // look, move or skill objects) read as not paused.
+        [Fact]
+        public void ManagersSetUpThroughACallbackReadAsNotPaused()
+        {
+            EventNotifyBase<ushort> notify = new EventNotifyBase<ushort>();
+            CombatLookManager look = new CombatLookManager();
+            look.Init(notify, (first, third) => { }, CtrlMode.First);
+            CombatMoveManager move = new CombatMoveManager();
+            move.Init(notify, (first, third) => { }, CtrlMode.Third);
+            CombatSkillManager skill = new CombatSkillManager(null);
+            skill.Init(notify, (first, third) => { }, CtrlMode.First);
+            Assert.False(look.pause || move.pause || skill.pause);
         }
     }
 }

@@ -35,11 +35,11 @@ namespace Combat.Controller
             {
                 if (_ctrlMode == CtrlMode.First)
                 {
-                    return _first.pause;
+                    return _first != null && _first.pause;
                 }
                 else
                 {
-                    return _third.pause;
+                    return _third != null && _third.pause;
                 }
             }
             set
