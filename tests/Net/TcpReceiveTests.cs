@@ -100,7 +100,7 @@ namespace Tests.Net
                 var w = new BinaryWriter(ms);
                 w.Write(42);
                 w.Write(2);
-                byte[] frame = Frame(6140, ms.ToArray());
+                byte[] frame = Frame(UnityNetwork.MessageIdentifiers.NET_RECEIVE_IS_MATCHING_ENTER, ms.ToArray());
                 CSStream stream = new CSStream();
                 stream.Write(frame, 0, frame.Length);
                 new TcpReceive().OnReceiveSocketFinish(stream);
