@@ -240,8 +240,8 @@ namespace CS.Net
                 if (!s.Connected)
                     return;
 
-                // The sender of each datagram is written to from, so remote keeps the server's
-                // address for later sends.
+                // Each datagram's sender is read into from, so remote keeps the server's address
+                // for later sends.
                 EndPoint from = remote;
                 int recv = s.EndReceiveFrom(ar, ref from);
                 if (recv > 0)
