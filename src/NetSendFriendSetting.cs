@@ -2,7 +2,7 @@ using CS.Net;
 using UnityEngine;
 
 /// <summary>
-/// The middle field is always written as 1.
+/// Sends the three privacy switches in order: friend requests, messages, room invites.
 /// </summary>
 public class NetSendFriendSetting
 {
@@ -12,7 +12,7 @@ public class NetSendFriendSetting
 		pkg.BeginWrite(4101);	
 		pkg.WriteInt(GameProData.Inst().player.me.playerID);	
 		pkg.WriteInt(vIsAdd);		
-		pkg.WriteInt(1);		
+		pkg.WriteInt(vIsGetMsg);		
 		pkg.WriteInt(vIsGetInvite);		
 		pkg.EncodeHeader();
 		PhotonTool.clinet.Send(pkg);

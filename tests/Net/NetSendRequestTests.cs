@@ -89,6 +89,14 @@ namespace Tests.Net
                     bs = new NetBitStream();
                     bs.BeginRead(pack);
                     Assert.Equal(4321, bs.ReadInt());
+
+                    // Friend privacy with messages turned off.
+                    new NetSendFriendSetting(1, 0, 1);
+                    pack = ReadFrame(ns);
+                    Assert.Equal(UnityNetwork.MessageIdentifiers.NET_SEND_FRIEND_SETTING, pack.GetIdentifier());
+                    bs = new NetBitStream();
+                    bs.BeginRead(pack);
+                    Assert.Equal(new[] { 4321, 1, 0, 1 }, new[] { bs.ReadInt(), bs.ReadInt(), bs.ReadInt(), bs.ReadInt() });
                 }
             }
             finally
