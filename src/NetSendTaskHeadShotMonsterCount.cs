@@ -2,14 +2,14 @@ using CS.Net;
 using UnityEngine;
 
 /// <summary>
-/// Shares opcode 7543 with the monster kill count but has no mode string in its body.
+/// Monster headshot report, opcode 7545: the weapon and monster ids, with no mode string.
 /// </summary>
 public class NetSendTaskHeadShotMonsterCount
 {
 	public NetSendTaskHeadShotMonsterCount(int WeaponId, int MonsterId)
 	{
 		NetBitStream netBitStream = new NetBitStream();
-		netBitStream.BeginWrite(7543);
+		netBitStream.BeginWrite(7545);
 		netBitStream.WriteInt(GameProData.Inst().player.me.playerID);
 		netBitStream.WriteInt(WeaponId);
 		netBitStream.WriteInt(MonsterId);

@@ -97,6 +97,16 @@ namespace Tests.Net
                     bs = new NetBitStream();
                     bs.BeginRead(pack);
                     Assert.Equal(new[] { 4321, 1, 0, 1 }, new[] { bs.ReadInt(), bs.ReadInt(), bs.ReadInt(), bs.ReadInt() });
+
+                    // A monster headshot goes on its own id, not the plain kill's (which carries a mode).
+                    new NetSendTaskHeadShotMonsterCount(5, 9);
+                    pack = ReadFrame(ns);
+                    Assert.Equal(UnityNetwork.MessageIdentifiers.NET_SEND_HEAD_SHOT_MONSTER_COUNT, pack.GetIdentifier());
+                    bs = new NetBitStream();
+                    bs.BeginRead(pack);
+                    Assert.Equal(4321, bs.ReadInt());
+                    Assert.Equal(5, bs.ReadInt());
+                    Assert.Equal(9, bs.ReadInt());
                 }
             }
             finally
