@@ -230,8 +230,10 @@ public class PhonePlatform : MonoBehaviour
             param[4] = ht["guest"].ToString();
             PhonePlatformEvent.guest = param[4];
         }
-       
-        PhonePlatformEvent.guest = "1";
+        else
+        {
+            PhonePlatformEvent.guest = "0";
+        }
         PhonePlatformEvent.uid = param[0];
         PhonePlatformEvent.channel = param[1];
         PhonePlatformEvent.token = param[2];

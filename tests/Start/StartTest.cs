@@ -38,6 +38,14 @@ namespace Tests.Start
 			Assert.False(loading.enabled && loading.gameObject.activeInHierarchy, "the loading screen shows over the main menu");
 		}
 
+		// The SDK stand-in signs the test account in without a guest key: no guest.
+		[Fact]
+		public void TheSdkSignInWithoutAGuestKeyIsNoGuest()
+		{
+			Assert.True(m_Game.Reached, "the start stopped at " + m_Game.StoppedAt);
+			Assert.Equal("0", PhonePlatformEvent.guest);
+		}
+
 		[Fact]
 		public void ADroppedConnectionIsMadeAgainFromTheTipBackInTheMainMenu()
 		{
