@@ -171,7 +171,7 @@ public class UIAnimation : UITweener
     {
         UIAnimation comp = UITweener.Begin<UIAnimation>(go, duration);
         comp.from = comp.value;
-        comp.to = pos;
+        comp.to = new Vector4(pos.x, pos.y, pos.z, comp.from.w);
 
         // Zero or negative duration jumps straight to the end pose and disables the tween.
         if (duration <= 0f)

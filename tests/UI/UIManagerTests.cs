@@ -48,6 +48,26 @@ namespace Tests.UI
             Assert.Equal("a#nb#nc", LanguageManager.ReplaceNewLine(@"a\r\nb\nc"));
         }
 
+        // A vertical slide begun to a place (left, right, bottom) keeps the top's offset the widget holds.
+        [Fact]
+        public void AVerticalSlideBegunToAPlaceKeepsTheTopOffset()
+        {
+            GameObject panel = new GameObject("Panel");
+            UIWidget widget = panel.AddComponent<UIWidget>();
+            Transform root = new GameObject("Root").transform;
+            widget.leftAnchor.Set(root, 0f, 10f);
+            widget.rightAnchor.Set(root, 1f, 20f);
+            widget.bottomAnchor.Set(root, 0f, 30f);
+            widget.topAnchor.Set(root, 1f, 40f);
+            UIAnimation slide = panel.AddComponent<UIAnimation>();
+            slide.MovementDir = UIAnimation.Movement.Vertical;
+            slide.from = new Vector4(10f, 20f, 30f, 40f);
+            EngineHost.RunFrames(1);
+            UIAnimation.Begin(panel, 0f, new Vector3(10f, 20f, 50f));
+            Assert.Equal(50, widget.bottomAnchor.absolute);
+            Assert.Equal(40, widget.topAnchor.absolute);
+        }
+
         // The Vietnamese logo, its target left unset, places its own object at the screen's top right.
         [Fact]
         public void TheVietnameseLogoWithNoTargetPlacesItself()
