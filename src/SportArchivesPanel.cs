@@ -102,8 +102,8 @@ public class SportArchivesPanel : PlayerInfoPanelBase {
             Grid.enabled = true;
             PlayerShowData modeAllData = ProxyPlayerInfo.Instance.FindPlayerShowData(mode.id);
             SportArchivesItem SportArchivesItem = go.GetComponent<SportArchivesItem>();
-            SportArchivesItem.InitData(mode.modeMsg, modeAllData);
             SportArchivesItem.gameObject.SetActive(true);
+            SportArchivesItem.InitData(mode.modeMsg, modeAllData);
             // Mode ids must be unique, because Dictionary.Add throws on a duplicate key.
             _itemList.Add(mode.id, SportArchivesItem);
         }

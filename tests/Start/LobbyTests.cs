@@ -155,6 +155,12 @@ namespace Tests.Start
 			account.FightRecords.Clear();
 			account.FightRecords.Add(new[] { 2, 12, 3, 1, 0, 4, 3, 5, 300 });
 			account.QualifyingRecords.Add(new[] { 1, 9, 2, 3, 4, 0, 6, 120 });
+			// A mode whose text SportArchivesItem.InitData hides.
+			System.Xml.XmlDocument row = new System.Xml.XmlDocument();
+			row.LoadXml("<ROW><id>9001</id><modeMsg>瓒崇悆妯″紡</modeMsg></ROW>");
+			Modes hidden = new Modes();
+			hidden.Parse(row.DocumentElement);
+			XmlsManager.Inst.modes.pvpList.Add(hidden);
 			try
 			{
 				UIBaseWindow profile = OpenMyProfile();
@@ -166,6 +172,7 @@ namespace Tests.Start
 				Assert.Equal("3.0", Text(profile, "SportArchives/KD"));
 				Assert.Equal("3/2", Text(profile, "SportArchives/WinFail"));
 				Assert.Equal("60.0%", Text(profile, "SportArchives/WinRate"));
+				Assert.False(System.Array.Find(profile.GetComponentsInChildren<SportArchivesItem>(true), i => i.ModeLab.text == hidden.modeMsg).gameObject.activeSelf);
 				Assert.False(profile.transform.Find("PerArchives").gameObject.activeSelf);
 
 				Tap("UIRoot/UINormalWindowRoot/winPerInfo/Tabs/QualifyingTab");
@@ -180,6 +187,7 @@ namespace Tests.Start
 			{
 				account.FightRecords.Clear();
 				account.QualifyingRecords.Clear();
+				XmlsManager.Inst.modes.pvpList.Remove(hidden);
 			}
 		}
 
