@@ -171,6 +171,10 @@ public class UIUAVEquipController : MonoBehaviour
 				curLevel = curPreCsData.gunLevel;
 			}
 		}
+		else
+		{
+			return;
+		}
 		// UAV
 		Uavui curUavUI = UavTool.GetUavUIByConId(curXmlId);
 		UavName.text = UIHandle.GetUavAdvancedColor(curUavUI.advanced, curUavUI.name);

@@ -347,6 +347,16 @@ namespace Tests.Start
 			ReturnToMainMenu();
 		}
 
+		// The drone window's equip panel shown for a drone the account no longer holds throws nothing.
+		[Fact]
+		public void TheEquipPanelForADroneNotHeldThrowsNothing()
+		{
+			OpenDrones(0);
+			WinUAV.Inst.EquipCtrl.Show(0);
+			WinUAV.Inst.EquipCtrl.Hide();
+			ReturnToMainMenu();
+		}
+
 		[Fact]
 		public void ADroneIsNotMadeWithNoneOfItsParts()
 		{
