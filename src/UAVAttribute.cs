@@ -88,15 +88,14 @@ public class UAVAttribute : MonoBehaviour
 		{
 			GameObject item = null;
 
-			// The first six rows go to PvpGrid and the last four to PveGrid, so the grid names do
-			// not match the rows they hold.
+			// The first six rows (PvE) go to PveGrid and the last four (PvP) to PvpGrid.
 			if(i < pveLength)
 			{
-				item = SetUAVAttr(PvpGrid, AttrItemPrefabs, arrt[i]);
+				item = SetUAVAttr(PveGrid, AttrItemPrefabs, arrt[i]);
 			}
 			else 
 			{
-				item = SetUAVAttr(PveGrid, AttrItemPrefabs, arrt[i]);
+				item = SetUAVAttr(PvpGrid, AttrItemPrefabs, arrt[i]);
 			}
 
 			item.SetActive(true);

@@ -167,15 +167,15 @@ public class UIuavPart : MonoBehaviour
         for (int i = 0; i < attrs.Length; i++)
         {
             GameObject g = null;
-            // Entries 0 to 4 of the GetAttrs array are parented to PvpGrid and entries 5 to 11 to
-            // PveGrid. This split depends on that array's fixed order.
+            // Entries 0 to 4 of the GetAttrs array (PvE) are parented to PveGrid and entries 5 to 11
+            // (PvP) to PvpGrid. This split depends on that array's fixed order.
             if (i < 5)
             {
-                g = SetUAVAttr(PvpGrid, AttrItemPrefabs, attrs[i]);
+                g = SetUAVAttr(PveGrid, AttrItemPrefabs, attrs[i]);
             }
             else
             {
-                g = SetUAVAttr(PveGrid, AttrItemPrefabs, attrs[i]);
+                g = SetUAVAttr(PvpGrid, AttrItemPrefabs, attrs[i]);
             }
             g.SetActive(true);
 

@@ -126,19 +126,20 @@ namespace Tests.Start
 			CSEquipData scout = ServerEquipData.Inst().GetCsEquipDataById(9100);
 
 			// Its row tapped, its details show its figures at its level (uavui hurt 100 and hp 2500, 10 and 50 more a level,
-			// tenths shown), in the part's PvpGrid, where the code puts the PVE rows.
+			// tenths shown), in the part's PveGrid, which holds no PVP row.
 			GameStart.Press(Item(9100).gameObject);
 			UIDetailsPanel details = null;
 			Assert.True(Until(() => (details = warehouse.GetComponentInChildren<UIDetailsPanel>()) != null), "no details");
 			Func<string, string> figure = name =>
 			{
-				foreach (Transform row in details.transform.Find("Root/uavPart/Pvp"))
+				foreach (Transform row in details.transform.Find("Root/uavPart/Pve"))
 					if (Label(row, "name") == name)
 						return Label(row, "curValue");
 				return null;
 			};
 			Assert.Equal(new[] { (9 + scout.gunLevel).ToString("0.0"), (245 + 5 * scout.gunLevel).ToString("0.0") },
 				new[] { figure("Damage"), figure("Health") });
+			Assert.Null(figure("PVP damage"));
 			// Its compare shows it above and a Hawk tapped in the compare's list below, each with its own damage.
 			GameObject contrast = details.transform.Find("Root/uavPart/ContrastBtn").gameObject;
 			Assert.True(Until(() => contrast.GetComponent<UIEventListener>() != null), "the compare button takes no taps");
@@ -321,6 +322,7 @@ namespace Tests.Start
 			GameStart.Press(uav.Find("MakePanel/ConfirmBtn").gameObject);
 			Assert.True(Until(() => uav.Find("MakeResult") != null && uav.Find("MakeResult").gameObject.activeSelf), "no drone made");
 			Assert.Equal("Strike", Label(uav, "MakeResult/Grid/Template(Clone)/Skill"));
+			Assert.Equal("Damage", Label(uav, "MakeResult/Grid/Template(Clone)/Attributes/Pve/AttrTemplate(Clone)/Name"));
 			Assert.Equal(1, account.Props[8009001]);
 			Assert.Equal(1, account.Props[8009002]);
 			Assert.Contains(account.Equips, e => e[1] == 7009001);
