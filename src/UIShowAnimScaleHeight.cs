@@ -18,9 +18,8 @@ public class UIShowAnimScaleHeight : UIShowAnimUtilBase
         }
 
         tScale.from = scaleForm;
-        // Ends at unit scale, not at the saved oriScale, so a non-unit original scale is not
-        // restored.
-        tScale.to = Vector3.one;
+        // Ends at the widget's saved original scale.
+        tScale.to = oriScale;
         tScale.duration = dur;
         tScale.PlayForward();
     }

@@ -68,6 +68,21 @@ namespace Tests.UI
             Assert.Equal(40, widget.topAnchor.absolute);
         }
 
+        // The height show animation of a widget scaled 2 ends at the widget's own scale.
+        [Fact]
+        public void TheHeightShowAnimationEndsAtTheWidgetsOwnScale()
+        {
+            GameObject label = new GameObject("Label");
+            label.AddComponent<UIWidget>();
+            label.transform.localScale = new Vector3(2f, 2f, 2f);
+            UIShowAnimScaleHeight show = label.AddComponent<UIShowAnimScaleHeight>();
+            show.scaleForm = new Vector3(2f, 0f, 2f);
+            show.dur = 0.1f;
+            show.Play();
+            EngineHost.RunFrames(10);
+            Assert.Equal(new Vector3(2f, 2f, 2f), label.transform.localScale);
+        }
+
         // The Vietnamese logo, its target left unset, places its own object at the screen's top right.
         [Fact]
         public void TheVietnameseLogoWithNoTargetPlacesItself()
