@@ -18,7 +18,10 @@ public class TipDefualt : TipWinBase
 
     void OnJoyA(EJoyBtnAct arg1)
     {
-        OnClick(btn);
+        if (arg1 == EJoyBtnAct.CLICK)
+        {
+            OnClick(btn);
+        }
     }
 
     public override void Show(object[] param, Callback onClose, Callback<object> oncallback, Callback<object> cancelCallbackOneParam = null)

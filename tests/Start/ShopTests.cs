@@ -363,6 +363,10 @@ namespace Tests.Start
 			Assert.Equal("You don't have enough to pay for this", ((TipDefualt)tip.win).label.text);
 			Assert.Equal(gold, GameStart.Game.Account.Gold);
 			Assert.Equal(fragments, Held(6000001));
+			// A joystick release (the tip started, a frame on) is no click of the tip's button.
+			EngineHost.RunFrames(1);
+			EventNotify.Broadcastmsg<EJoyBtnAct>((ushort)GameEvent.UI_JOYSTATE_CHANGE, EJoyBtnAct.PressUp);
+			Assert.True(tip.win.gameObject.activeInHierarchy, "a joystick release closed the tip");
 			GameStart.Press(((TipDefualt)tip.win).btn);
 			Return();
 		}
