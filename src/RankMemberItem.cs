@@ -300,7 +300,7 @@ public class RankMemberItem : ScrollItemBase
                 }
                 if (GuidName != null)
                 {
-                    GuidName.text =  _data.name;
+                    GuidName.text =  ProxyGuild.Instance.FindTeamData(_data.teamId).Name;
                 }
             }
         }

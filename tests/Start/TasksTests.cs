@@ -180,6 +180,18 @@ namespace Tests.Start
 			Assert.True(Until(() => rows.GetChild(0).GetComponent<RankMemberItem>().ScoreLbl.text == "10"), "the head shots are not listed");
 			Assert.Equal(new[] { "Alpha 10", "Bravo 3", "Tester 2", "Charlie 0" }, Rows(rows, 4));
 			GameStart.Press(window.Find("RankTabs/0").gameObject);
+
+			// On the weekly spending board a player's row with a team names the team's guild.
+			RankMemberItem row = UnityEngine.Object.Instantiate(rows.GetChild(0).gameObject).GetComponent<RankMemberItem>();
+			row.GuidName = new GameObject("Guild").AddComponent<UILabel>();
+			row.IconArchor = row.gameObject;
+			row.GuildIconPfb = new GameObject("Emblem").AddComponent<GuildIconItem>();
+			ProxyGuild.Instance.GuildSearch.Add(new GuildData { GuildId = 77, Name = "Wolves" });
+			row.UpdateUI(new DataRank { rank = 1, name = "Alpha", level = 5, teamId = 77, ScoreType = E_RANKSCORETYPE.WEEK_CONSUME });
+			EngineHost.RunFrames(2);
+			ProxyGuild.Instance.GuildSearch.RemoveAll(g => g.GuildId == 77);
+			Assert.Equal("Wolves", row.GuidName.text);
+			UnityEngine.Object.Destroy(row.gameObject);
 			Return(HudType.winTaskPanel);
 			Return();
 		}
