@@ -69,7 +69,7 @@ public class UIuavPart : MonoBehaviour
             // The Uibase overload runs first and sets uavInfo from the table entry. The
             // InitUavInfo(equip) call after it then replaces that with the owned item's data, so
             // keep this order.
-            InitData(tmpBase);
+            InitData(tmpBase, equip);
 
             uavInfo.InitUavInfo(equip);
             uavInfo.gameObject.SetActive(true);
@@ -80,9 +80,10 @@ public class UIuavPart : MonoBehaviour
     /// store进来的时候没有下发Equip;只是传入了XML ID
     /// </summary>
     /// <param name="uibase"></param>
-    public void InitData(Uibase uibase)
+    public void InitData(Uibase uibase, CSEquipData equip = null)
     {
         _data = uibase;
+        _csEquip = equip;
 
         //设置中间显示的无人机图片
         CSUI.Core.UIManager.GetInstance().SetUITxuBG("Txus/UITexs/pic_drone_bg");

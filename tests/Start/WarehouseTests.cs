@@ -470,6 +470,32 @@ namespace Tests.Start
 			GameStart.Press(GameStart.Shown(HudType.Hud_TopBar).transform.Find("ReturnPanel/BtnReturn").gameObject);
 			Assert.True(Until(() => uav.Find("Manager").gameObject.activeSelf), "the drone list is not back");
 			ReturnToMainMenu();
+
+			// Its warehouse details show level 2's damage; the Scout's table entry then shown there (a store or reward entry,
+			// no equip record) shows level 1's.
+			UIBaseWindow warehouse = Open("WarehouseButton", HudType.NewWinWarehouse);
+			Assert.True(Until(() => Item(1) != null), "the bag is not listed");
+			GameStart.Press(warehouse.transform.Find("UINormalWindowRoot/RightPanel/Tabs/1").gameObject);
+			Assert.True(Until(() => Item(9100) != null), "the drones are not listed");
+			GameStart.Press(Item(9100).gameObject);
+			UIDetailsPanel details = null;
+			Assert.True(Until(() => (details = warehouse.GetComponentInChildren<UIDetailsPanel>()) != null), "no details");
+			UIuavPart part = details.GetComponentInChildren<UIuavPart>();
+			Func<string> damage = () =>
+			{
+				foreach (Transform row in part.PveGrid.transform)
+					if (Label(row, "name") == "Damage")
+						return Label(row, "curValue");
+				return null;
+			};
+			Assert.Equal("11.0", damage());
+			Uibase entry = new Uibase();
+			EquipTool.GetUIBaseByID(scout.data.vXmlId, ref entry);
+			part.InitData(entry);
+			Assert.Equal("10.0", damage());
+			GameStart.Press(details.btnReturn);
+			Assert.True(Until(() => !details.gameObject.activeSelf), "the details stay");
+			ReturnToMainMenu();
 		}
 
 		// Quick add with two kinds of experience items feeds no more than the advance level needs: what the first kind
