@@ -48,7 +48,7 @@ public class CSEquipData : CSDataBase
 "EQUNUMSKILL2 = {15}]", vXmlId, ServerId, vType, type, refresh, ShopID, finishTime, surplusTime, weaponsoft, weaponType, quality,EQUNUMITEM[0],EQUNUMITEM[1],EQUNUMITEM[2],EQUNUMSKILL[0],EQUNUMSKILL[1]);
     }
     /// <summary>
-    /// The arrays are shared with the source, so changing a slot in the copy changes the original;
+    /// The slot arrays are copied, so changing a slot in the copy leaves the original;
     /// SkillOpenCount, weaponsPos and BaseId are not copied.
     /// </summary>
     public virtual CSEquipData Clone()
@@ -63,8 +63,8 @@ public class CSEquipData : CSDataBase
         eq.surplusTime = this.surplusTime;
         eq.vType = this.vType;
         eq.ServerId = this.ServerId;
-        eq.EQUNUMITEM = this.EQUNUMITEM;
-        eq.EQUNUMSKILL = this.EQUNUMSKILL;
+        eq.EQUNUMITEM = (int[])this.EQUNUMITEM.Clone();
+        eq.EQUNUMSKILL = (int[])this.EQUNUMSKILL.Clone();
         eq.type = this.type;
         eq.refresh = this.refresh;
         eq.ShopID = this.ShopID;

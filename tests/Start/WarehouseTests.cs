@@ -124,6 +124,10 @@ namespace Tests.Start
 			GameStart.Press(warehouse.transform.Find("UINormalWindowRoot/RightPanel/Tabs/1").gameObject);
 			Assert.True(Until(() => Item(9100) != null), "the drones are not listed");
 			CSEquipData scout = ServerEquipData.Inst().GetCsEquipDataById(9100);
+			// A copy of its record has slots of its own: a skill set in the copy leaves the record's.
+			CSEquipData copy = scout.Clone();
+			copy.EQUNUMSKILL[0] = scout.EQUNUMSKILL[0] + 1;
+			Assert.NotEqual(copy.EQUNUMSKILL[0], scout.EQUNUMSKILL[0]);
 
 			// Its row tapped, its details show its figures at its level (uavui hurt 100 and hp 2500, 10 and 50 more a level,
 			// tenths shown), in the part's PveGrid, which holds no PVP row.
