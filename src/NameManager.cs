@@ -153,15 +153,13 @@ using System.Text;
                 if (retStr.IndexOf(dirtyStr, StringComparison.OrdinalIgnoreCase) >= 0)
                 {
                     string tmpStr = string.Empty;
-                    // On the first match the whole input is replaced, not just the word. For
-                    // example, "abcXYZ" matching "xyz" with "*" returns "***". No match returns
-                    // the input unchanged.
+                    // Only each banned word is masked, ignoring case. For example, "abcXYZ"
+                    // matching "xyz" with "*" returns "abc***". No match returns the input unchanged.
                     for (int i = 0; i < dirtyStr.Length; i++)
                     {
                         tmpStr += replaceChar;
                     }
-                    retStr = tmpStr;
-                    break;
+                    retStr = Regex.Replace(retStr, Regex.Escape(dirtyStr), tmpStr, RegexOptions.IgnoreCase);
                 }
 
             }

@@ -313,6 +313,9 @@ namespace Tests.Start
 			Transform all = chat.Find("Info/Multy/Scroll/Grid");
 			Say(chat, "hello world");
 			Assert.True(Until(delegate { return Lines(all).EndsWith("[Tester]: hello world;"); }), "world: " + Lines(all));
+			// Only the banned words ("cheat", "badword") are masked; the rest of the line stays.
+			Say(chat, "no Cheat, no badword");
+			Assert.True(Until(delegate { return Lines(all).EndsWith("[Tester]: no *****, no *******;"); }), "masked: " + Lines(all));
 
 			string shown = Lines(all);
 			Say(chat, "");
