@@ -139,9 +139,12 @@ public class FriendList : ScrollDragListBase
 
     public void ResetList()
     {
-        // An empty list hides the grid; it is not shown again here when data comes back.
+        // An empty list hides the grid; it is shown again when data comes back.
         if (mDataList.Count > 0)
+        {
+            mGird.gameObject.SetActive(true);
             StartCoroutine(UpdateView());
+        }
         else
             mGird.gameObject.SetActive(false);
     }

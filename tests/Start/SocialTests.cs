@@ -1,5 +1,5 @@
 // The social jobs from the main menu, as the player taps them, against the game server stand-in's other players:
-// friends (search, a search for no name, ask, accept, follow, sorted by records and online first); chat (a private line to customer service, answered, its
+// friends (search, a search for no name, ask, accept, follow, sorted by records and online first, shown again after an empty list); chat (a private line to customer service, answered, its
 // player muted from the line's menu,
 // a world line, an empty line, a muted account, the all-chat window opening on a player); mail (read, claim one and
 // all: the gold on the top bar, the item in the bag; a customer-service mail without a title, then one answered);
@@ -209,6 +209,25 @@ namespace Tests.Start
 			Tap(win, "Sort/PopupList");
 			GameStart.Press(win.Find("Sort/Drop-down List").GetChild(0).gameObject);
 			Assert.Equal(WinFriend.EFriendSort.OnLine, WinFriend.currEFriendSort);
+
+			// With no friends yet (as before the server's friend data comes) the grid hides; a pick with them shows it again.
+			Dictionary<int, FriendData> held = friends.mFriendList, service = friends.mServiceFriendList;
+			friends.mFriendList = new Dictionary<int, FriendData>();
+			friends.mServiceFriendList = new Dictionary<int, FriendData>();
+			try
+			{
+				Tap(win, "Sort/PopupList");
+				GameStart.Press(win.Find("Sort/Drop-down List").GetChild(1).gameObject);
+				Assert.True(Until(delegate { return !grid.gameObject.activeSelf; }), "the grid shows with no friends");
+			}
+			finally
+			{
+				friends.mFriendList = held;
+				friends.mServiceFriendList = service;
+			}
+			Tap(win, "Sort/PopupList");
+			GameStart.Press(win.Find("Sort/Drop-down List").GetChild(0).gameObject);
+			Assert.True(Until(delegate { return grid.gameObject.activeSelf && Names(grid) != ""; }), "the friends' grid stays hidden");
 			BackToMenu();
 		}
 
