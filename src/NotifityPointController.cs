@@ -83,9 +83,9 @@ using System.Collections.Generic;
         public int GetRedCount()
         {
 
-            // A leaf's count comes from the manager. A parent's count is the sum of its children:
-            // two leaves with 1 each give 2, which NotifityPoint shows with otherPoint rather than
-            // the red dot.
+            // A leaf's count comes from the manager. A parent takes 1 (the red dot) if any child
+            // has it, else 2 (otherPoint) if any child has that, else 0; two leaves with 1 each
+            // give 1, not the 2 that NotifityPoint shows with otherPoint.
             if (_childs == null || _childs.Count == 0)
             {
                 _redCount = NotifityPointManager.Instance.CalculateMinLevelRed(_notifityPointType);
@@ -95,7 +95,11 @@ using System.Collections.Generic;
                 _redCount = 0;
                 foreach (NotifityPointController each in _childs)
                 {
-                    _redCount += each.GetRedCount();
+                    int count = each.GetRedCount();
+                    if (count == 1 || _redCount == 0)
+                    {
+                        _redCount = count;
+                    }
                 }
             }
             return _redCount;
