@@ -185,6 +185,7 @@ public class UIFightBase : VRMonoBehaviour
         EventNotify.Release<UIFight.Part.KillInfo>((ushort)UIFight.Event.EventID.KillInfo, RefreshKillData);
         EventNotify.Release<bool>((ushort)103, CustomUIEditing);
         flashLight.Clear();
+        behit.Clear();
         CancelInvoke("RefreshPing");
         ushort cMsg = (ushort)MSG.MsgID.KeepOffBeKick;//防挂机自己被踢消息提示
         Broadcast.BroadcastMsg.Instance.ReleaseListener<MsgBase>(cMsg.ToString(), OnReceiveKeepOffBeKick);

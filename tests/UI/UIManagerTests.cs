@@ -106,5 +106,21 @@ namespace Tests.UI
                 LanguageManager.CurrentLanguage = language;
             }
         }
+
+        // Once the fight screen is gone, a hit no longer moves its hit marker back into view.
+        [Fact]
+        public void AHitAfterTheFightScreenIsGoneLeavesItsMarker()
+        {
+            new GameObject("__EventNotify").AddComponent<EventNotify>();
+            UIFightBase fight = new GameObject("UIFightBase").AddComponent<UIFightBase>();
+            fight.behit = new UIFight.Part.BeHit();
+            fight.behit.root = new GameObject("BeHit");
+            fight.behit.Init();
+            UnityEngine.Object.Destroy(fight.gameObject);
+            EngineHost.RunFrames(1);
+            fight.behit.Hide();
+            EventNotify.Broadcastmsg<float>((ushort)MessageID.BeHitShow, 30f);
+            Assert.Equal(10000f, fight.behit.root.transform.localPosition.x);
+        }
     }
 }

@@ -26,6 +26,11 @@ namespace UIFight.Part
             EventNotify.Add<float>((ushort)MessageID.BeHitShow, Show);
         }
 
+        public override void Clear()
+        {
+            EventNotify.Release<float>((ushort)MessageID.BeHitShow, Show);
+        }
+
         /// <summary>
         /// The indicator hides once more than 1 second has passed since the last Show. After that,
         /// Hide is called every frame.
