@@ -42,8 +42,9 @@ namespace UIFight.Part
 			}
 			
 			// The listener keeps the rank label current when the server answers after this screen
-			// is shown.
+			// is shown; a screen shown again keeps one, and OnDestroy releases it.
 			ushort rankMsgId = 14040;
+			Broadcast.BroadcastMsg.Instance.ReleaseListener<MsgBase>(rankMsgId.ToString(), REFRESH_PersonMyCurrRank);
 			Broadcast.BroadcastMsg.Instance.AddListener<MsgBase>(rankMsgId.ToString(), REFRESH_PersonMyCurrRank);
 			
 			var roomData = GameProData.Inst().DataManagerES.roomData;
@@ -122,6 +123,11 @@ namespace UIFight.Part
 			UIFightModePerson.mTotalRank = msg.totalRank;
 			
 			rank_txt.text = string.Format(LanguageManager.GetText("FIGHT_TIP_MODEPERSON_3"), UIFightModePerson.mCurrRank, UIFightModePerson.mTotalRank);
+		}
+		
+		void OnDestroy()
+		{
+			Broadcast.BroadcastMsg.Instance.ReleaseListener<MsgBase>(MsgCode.MSG_ES_RANK.ToString(), REFRESH_PersonMyCurrRank);
 		}
 		
 		private void BtnDownBuyScoreButton(GameObject btn)
