@@ -243,12 +243,6 @@ namespace FightData
         /// </summary>
         public void InitWeaponForC4()
         {
-            // Returns early if checkEquipItem is null, so the C4 is only placed once some
-            // equipment has been looked up.
-            if (checkEquipItem == null)
-            {
-                return;
-            }
             checkItem = new DataFightWeapon();
             
             checkItem.cartridge = 1;

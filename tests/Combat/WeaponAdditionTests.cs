@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Combat.Other;
 using UnityEngine;
@@ -74,6 +75,27 @@ namespace Tests.Combat
             {
                 GameProData.ReplaceGameProData(null);
                 Fighting.FightSkada.useWeapon = new FightUseWeapon();
+            }
+        }
+
+        // A C4 picked up with no equipment looked up (an empty loadout at the restart) is added to the hand weapons
+        // under the id returned.
+        [Fact]
+        public void AC4PickedUpWithAnEmptyLoadoutIsAdded()
+        {
+            GameProData.ReplaceGameProData(null);
+            try
+            {
+                GameProData.Inst().equipList.weaponCache.weaponsDic[3] = new List<int>();
+                GameProData.Inst().equipList.weaponCache.weaponsDic[4] = new List<int>();
+                FightData.DataHandWeapon hand = new FightData.DataHandWeapon(new GameObject("Fight").AddComponent<GameFightUiManager>());
+                Assert.Equal(BattleNormalConst.C4BurstID, hand.AddWeaponFromXml(BattleNormalConst.C4BurstID, 0));
+                Assert.Equal(BattleNormalConst.C4BurstID, hand.GetHandWeaponByIndex(0).serverID);
+            }
+            finally
+            {
+                GameProData.ReplaceGameProData(null);
+                EngineHost.Reset();
             }
         }
     }
