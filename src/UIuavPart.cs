@@ -61,8 +61,6 @@ public class UIuavPart : MonoBehaviour
     	CSEquipData equip = data as CSEquipData;
         if (equip != null)
         {
-            _csEquip = equip;
-
             Uibase tmpBase = new Uibase();
             EquipTool.GetUIBaseByID(equip.vXmlId, ref tmpBase);
 
