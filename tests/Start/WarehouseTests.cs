@@ -134,16 +134,9 @@ namespace Tests.Start
 			GameStart.Press(Item(9100).gameObject);
 			UIDetailsPanel details = null;
 			Assert.True(Until(() => (details = warehouse.GetComponentInChildren<UIDetailsPanel>()) != null), "no details");
-			Func<string, string> figure = name =>
-			{
-				foreach (Transform row in details.transform.Find("Root/uavPart/Pve"))
-					if (Label(row, "name") == name)
-						return Label(row, "curValue");
-				return null;
-			};
 			Assert.Equal(new[] { (9 + scout.gunLevel).ToString("0.0"), (245 + 5 * scout.gunLevel).ToString("0.0") },
-				new[] { figure("Damage"), figure("Health") });
-			Assert.Null(figure("PVP damage"));
+				new[] { Figure(details, "Damage"), Figure(details, "Health") });
+			Assert.Null(Figure(details, "PVP damage"));
 			// Its compare shows it above and a Hawk tapped in the compare's list below, each with its own damage.
 			GameObject contrast = details.transform.Find("Root/uavPart/ContrastBtn").gameObject;
 			Assert.True(Until(() => contrast.GetComponent<UIEventListener>() != null), "the compare button takes no taps");
@@ -279,6 +272,15 @@ namespace Tests.Start
 		static string Label(Transform root, string path)
 		{
 			return root.Find(path).GetComponent<UILabel>().text;
+		}
+
+		// The current value of the drone details' PvE row of that name, null where it has none.
+		static string Figure(UIDetailsPanel details, string name)
+		{
+			foreach (Transform row in details.transform.Find("Root/uavPart/Pve"))
+				if (Label(row, "name") == name)
+					return Label(row, "curValue");
+			return null;
 		}
 
 		// The drone window opened from the main menu, its list showing the props of that menu (1 blueprints, 2 skill stones).
@@ -484,19 +486,11 @@ namespace Tests.Start
 			GameStart.Press(Item(9100).gameObject);
 			UIDetailsPanel details = null;
 			Assert.True(Until(() => (details = warehouse.GetComponentInChildren<UIDetailsPanel>()) != null), "no details");
-			UIuavPart part = details.GetComponentInChildren<UIuavPart>();
-			Func<string> damage = () =>
-			{
-				foreach (Transform row in part.PveGrid.transform)
-					if (Label(row, "name") == "Damage")
-						return Label(row, "curValue");
-				return null;
-			};
-			Assert.Equal("11.0", damage());
+			Assert.Equal("11.0", Figure(details, "Damage"));
 			Uibase entry = new Uibase();
 			EquipTool.GetUIBaseByID(scout.data.vXmlId, ref entry);
-			part.InitData(entry);
-			Assert.Equal("10.0", damage());
+			details.GetComponentInChildren<UIuavPart>().InitData(entry);
+			Assert.Equal("10.0", Figure(details, "Damage"));
 			GameStart.Press(details.btnReturn);
 			Assert.True(Until(() => !details.gameObject.activeSelf), "the details stay");
 			ReturnToMainMenu();
