@@ -57,15 +57,15 @@ namespace NewAnimBlend
     }
     
     /// <summary>
-    /// None is 255, the top of the byte range, so it stays clear of the implicit run 1 to 4.
+    /// None is 255, the top of the byte range, so it stays clear of the implicit run 1 to 5.
     /// </summary>
     public enum EWalkType : byte
     {
+        Stand = 0,
         Idle = 1,
         Walk,
         Jump,
         KickLeg,
-        Stand,
         Normal,
         None = 255,
     }

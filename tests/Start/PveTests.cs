@@ -156,7 +156,7 @@ namespace Tests.Start
 		// each blow takes the player's HP (Sync_DoDamage) until the player dies; the mission's kill condition fails on the
 		// player's death (no reborn in this mission): the mission is lost, the result shows, nothing is paid. The player
 		// dies with the grenade in hand: the death view in the third person holds the grenade's third-person view, the
-		// body playing the death animation.
+		// body playing the death animation, in the death pose.
 		[Fact]
 		public void PveMonstersKillThePlayerAndTheMissionIsLost()
 		{
@@ -172,6 +172,8 @@ namespace Tests.Start
 			FightController player = (FightController)CombatTool.first;
 			Assert.Equal(CtrlMode.Third, player.ctrlMode);
 			Assert.True(player.skinMgr.GetCurPerson().GetComponent<ThirdAnimatorManager>().IsDieing(), "the body does not play the death animation");
+			// The death pose (stand, walk and upper parameters at 0) is what the body's aim tilt stops for.
+			Assert.True(player.skinMgr.GetCurPerson().GetComponent<NewAnimBlend.ThirdAnimMangerBlend>().CheckIsDieingAnim(), "the body is not in the death pose");
 			Assert.Equal("grenade_t", Assert.IsType<CombatSkinWponThird>(player.skinMgr.GetCurWeapon()).name);
 			Assert.True(Until(() => PhotonTool.roundState == RoundState.TotalEnded, 3000), "the mission does not end");
 			Assert.Equal(FightTeam.TeamB, PhotonTool.round.winTeam);
