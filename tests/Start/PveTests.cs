@@ -456,7 +456,8 @@ namespace Tests.Start
 			Assert.True(Until(() => !self.god), "the god time does not end");
 			Assert.False(godBar.bartext.isVisible, "the god time's bar stays");
 			Assert.True(self.maxHp > 100, "the drone's hp is not added");
-			Assert.True(Until(() => self.curHp < self.maxHp), "no monster's touch lands after the god time");
+			Assert.True(Until(() => self.curHp < self.maxHp), "no monster's touch lands after the god time: the round " + PhotonTool.roundState
+				+ ", the monsters down " + Array.FindAll(UnityEngine.Object.FindObjectsOfType<RaidMonController>(), m => m.IsDie()).Length + ", the god " + self.god);
 			Assert.Equal(self.maxHp - 25, self.curHp);
 			Transform hud = UIFightModeRaid.Inst.transform;
 			Assert.False(hud.Find("LevelInfo").gameObject.activeSelf || hud.Find("CaveTip").gameObject.activeSelf || hud.Find("BossCD").gameObject.activeSelf, "the HUD is not set up for the raid");
